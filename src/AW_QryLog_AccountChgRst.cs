@@ -1,0 +1,70 @@
+using System;
+
+/// <summary>
+/// One account change record per message, preceded by curIndex and totalCount so records can be
+/// placed in sequence.
+/// </summary>
+public class AW_QryLog_AccountChgRst : MsgBase
+{
+    public const UInt16 wCmd = 32829;
+    public const bool isTCP = true;
+
+    public string web_user;
+    public Int32 response_code;
+    public UInt32 curIndex;
+    public UInt32 totalCount;
+    public string sn_code;
+    public MuxLogAccountChangeRecord logData = new MuxLogAccountChangeRecord();
+
+    public MsgHead msgHead = new MsgHead();
+
+    public AW_QryLog_AccountChgRst()
+    {
+        msgHead.IncKeyMsgSeq();
+    }
+
+    public override UInt16 GetMsgLen()
+    {
+        // 72 is 60 web_user + 4 response_code + 4 curIndex + 4 totalCount, plus the record, 25
+        // sn_code and a 20-byte head.
+        return (UInt16)(72 + MuxLogAccountChangeRecord.GetMsgLen() + 25 + 20);
+    }
+    public override bool IsTcp()
+    {
+        return isTCP;
+    }
+    public override byte[] GetBytes()
+    {
+        msgHead.SetHead(GetMsgLen(), wCmd);
+
+        msgHead.Write(60, web_user);
+        msgHead.Write(response_code);
+        // curIndex goes before totalCount here, which is the opposite of the feedback reply's
+        // order.
+        msgHead.Write(curIndex);
+        msgHead.Write(totalCount);
+        msgHead.Write(logData);
+        msgHead.Write(25, sn_code);
+
+
+        return msgHead.innerBuf;
+    }
+    public override bool FromByteArray(byte[] inByteArray, int arrOffset, int inLen)
+    {
+        msgHead.HeadFromByte(inByteArray, arrOffset, inLen);
+
+        msgHead.Read(inByteArray, inLen, 60, ref web_user);
+        msgHead.Read(inByteArray, inLen, ref response_code);
+        msgHead.Read(inByteArray, inLen, ref curIndex);
+        msgHead.Read(inByteArray, inLen, ref totalCount);
+        msgHead.Read(inByteArray, inLen, ref logData);
+        msgHead.Read(inByteArray, inLen, 25, ref sn_code);
+
+        return true;
+    }
+    public override void PrepareForResend()
+    {
+        msgHead.PrepareResendSeqID();
+    }
+
+};

@@ -1,0 +1,55 @@
+using System;
+using GCGame;
+
+/// <summary>
+/// Abyss level query. Its body is a single bool byte.
+/// </summary>
+public class CGGetAbyssLevelReq : MsgBase
+{
+	public const ushort wCmd = 687;
+	public const bool isTCP = true;
+
+	public bool other;
+	
+	public MsgHead msgHead = new MsgHead();
+	
+	public CGGetAbyssLevelReq()
+	{
+		msgHead.IncKeyMsgSeq();
+ 
+	}
+	
+	////// override func
+	public override ushort GetMsgLen()
+	{
+        // 20-byte head + 1 bool byte = 21.
+        return 21;
+	}
+	
+	public override bool IsTcp()
+	{
+		return isTCP;
+	}
+	
+	public override Byte[] GetBytes()
+	{
+		msgHead.SetHead(GetMsgLen(), 687);
+		msgHead.Write(other);
+
+		return msgHead.innerBuf;
+	}
+	
+	public override bool FromByteArray(Byte[] inByteArray, int arrOffset, int inLen)
+	{
+		msgHead.HeadFromByte(inByteArray,arrOffset,inLen);
+		msgHead.Read(inByteArray, inLen, ref other);
+		
+		return true;
+	}
+	
+	public override void PrepareForResend()
+	{
+		msgHead.PrepareResendSeqID();
+	}
+
+}

@@ -1,0 +1,44 @@
+/// <summary>
+/// Asks for the friend list. The body is a single placeholder bool, so the message is 21 bytes.
+/// </summary>
+public class CGGetFriendListReq : MsgBase
+{
+
+    public const ushort wCmd = 1900;
+
+    public const bool isTCP = true;
+
+    public bool unused;
+
+	public MsgHead msgHead = new MsgHead();
+
+    public CGGetFriendListReq()
+    {
+		msgHead.IncKeyMsgSeq();
+    }
+    public override ushort GetMsgLen()
+    {
+        return 21;
+    }
+    public override bool IsTcp()
+    {
+        return isTCP;
+    }
+    public override byte[] GetBytes(){
+        msgHead.SetHead(GetMsgLen(), wCmd);		
+		msgHead.Write(unused);
+        return msgHead.innerBuf;
+    }
+
+    public override bool FromByteArray(byte[] inByteArray, int arrOffset, int inLen)
+    {
+        msgHead.HeadFromByte(inByteArray, arrOffset, inLen);		
+		msgHead.Read(inByteArray, inLen, ref unused);
+        return true;
+    }
+	
+	public override void PrepareForResend()
+	{
+		msgHead.PrepareResendSeqID();
+	}
+}

@@ -1,0 +1,49 @@
+// 每日签到
+
+public class CGGetSignGiftReq : MsgBase
+{
+    /// <summary>
+    /// Command 846 claims the sign-in gift; the reply is command 847.
+    /// </summary>
+    public const ushort wCmd = 846;
+    public const bool isTCP = true;
+    public MsgHead msgHead = new MsgHead();
+    /// <summary>
+    /// A placeholder byte so the body is never empty.
+    /// </summary>
+    public bool  other; //reserved
+
+    public CGGetSignGiftReq() : base()
+    {
+		msgHead.IncKeyMsgSeq();
+    }
+
+    public override ushort GetMsgLen()
+    {
+        // 20 header bytes plus one bool byte gives 21.
+        return 21;
+    }
+
+    public override bool IsTcp()
+    {
+        return isTCP;
+    }
+
+    public override byte[] GetBytes()
+    {
+        msgHead.SetHead(GetMsgLen(),wCmd);
+        msgHead.Write(other);
+        return msgHead.innerBuf;
+    }
+
+    public override bool FromByteArray(byte[] inByteArray, int arrOffset, int inLen)
+    {
+        msgHead.HeadFromByte(inByteArray, arrOffset, inLen);
+        msgHead.Read(inByteArray, inLen ,ref other);
+        return true;
+    }
+    public override void PrepareForResend()
+    {
+        msgHead.PrepareResendSeqID();
+    }
+}

@@ -1,0 +1,55 @@
+/// <summary>
+/// Request to turn guardian auto-resume on or off. The body is only the bool.
+/// </summary>
+public class CGMobileGuardianAutoResumeOnOffReq : MsgBase
+{
+    //消息ID.
+    public const ushort wCmd = 1720;
+    public const bool isTCP = true;
+    public bool isOn;
+
+    //-----基本字段。-----
+    public MsgHead msgHead = new MsgHead();
+
+    // Wrap Construction function
+    public CGMobileGuardianAutoResumeOnOffReq()
+    {
+        msgHead.IncKeyMsgSeq();//初始化消息序列.
+    }
+
+    // Get the length of this protocol
+    public override ushort GetMsgLen()
+    {
+        // 20-byte header plus a 1-byte bool gives 21.
+        ushort ushBodyLen = 21;
+        return ushBodyLen;
+    }
+    //If it is a TCP protocol
+    public override bool IsTcp()
+    {
+        return isTCP;
+    }
+    //Serialize this protocol to the byte stream
+    public override byte[] GetBytes()
+    {
+        msgHead.SetHead(GetMsgLen(), wCmd);
+        msgHead.Write(isOn);
+        return msgHead.innerBuf;
+    }
+    //Initialize this protocol with the byte stream
+    public override bool FromByteArray(byte[] inByteArray,int arrOffset, int inLen)
+	{
+		//----- First read message header -----
+        msgHead.HeadFromByte(inByteArray, arrOffset, inLen);
+		
+        // Read message content
+        msgHead.Read(inByteArray, inLen, ref isOn);
+		
+        return true;
+    }
+    // Prepare valid ID for resend
+    public override void PrepareForResend()
+    {
+        msgHead.PrepareResendSeqID();
+    }
+}

@@ -1,0 +1,44 @@
+/// <summary>
+/// Batch send result, carrying only a 4-byte error code plus the 20-byte header, for 24 in all.
+/// </summary>
+public class GCFriendBatchSendAPRst : MsgBase
+{
+
+    public const ushort wCmd = 1950;
+
+    public const bool isTCP = true;
+
+    public int errorCode;
+
+	public MsgHead msgHead = new MsgHead();
+
+    public GCFriendBatchSendAPRst()
+    {
+		msgHead.IncKeyMsgSeq();
+    }
+    public override ushort GetMsgLen()
+    {
+        return 24;
+    }
+    public override bool IsTcp()
+    {
+        return isTCP;
+    }
+    public override byte[] GetBytes(){
+        msgHead.SetHead(GetMsgLen(), wCmd);		
+		msgHead.Write(errorCode);
+        return msgHead.innerBuf;
+    }
+
+    public override bool FromByteArray(byte[] inByteArray, int arrOffset, int inLen)
+    {
+        msgHead.HeadFromByte(inByteArray, arrOffset, inLen);		
+		msgHead.Read(inByteArray, inLen, ref errorCode);
+        return true;
+    }
+	
+	public override void PrepareForResend()
+	{
+		msgHead.PrepareResendSeqID();
+	}
+}

@@ -1,0 +1,45 @@
+/// <summary>
+/// Reply with only a placeholder bool, for 21 bytes in all. Any real result has to come from the
+/// command number itself.
+/// </summary>
+public class GCMobileDevilSquareForceGetRewardRst : MsgBase
+{
+
+    public const ushort wCmd = 1881;
+
+    public const bool isTCP = true;
+
+    public bool unused;
+
+	public MsgHead msgHead = new MsgHead();
+
+    public GCMobileDevilSquareForceGetRewardRst()
+    {
+		msgHead.IncKeyMsgSeq();
+    }
+    public override ushort GetMsgLen()
+    {
+        return 21;
+    }
+    public override bool IsTcp()
+    {
+        return isTCP;
+    }
+    public override byte[] GetBytes(){
+        msgHead.SetHead(GetMsgLen(), wCmd);		
+		msgHead.Write(unused);
+        return msgHead.innerBuf;
+    }
+
+    public override bool FromByteArray(byte[] inByteArray, int arrOffset, int inLen)
+    {
+        msgHead.HeadFromByte(inByteArray, arrOffset, inLen);		
+		msgHead.Read(inByteArray, inLen, ref unused);
+        return true;
+    }
+	
+	public override void PrepareForResend()
+	{
+		msgHead.PrepareResendSeqID();
+	}
+}

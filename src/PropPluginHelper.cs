@@ -1,0 +1,6 @@
+/// <summary>
+/// Empty placeholder class with no members.
+/// </summary>
+public class PropPluginHelper
+{
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// 用于MMO 地图指示region
+public class RegionObject : MonoBehaviour
+{
+    public int m_Region = 0;
+}

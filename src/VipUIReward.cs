@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using Stage_Template;
+using ProtoBuf;
+using Cmd = ProtoBuf.ProGlobal.Cmd;
+using ErrorCode = ProtoBuf.ProGlobal.ErrorCode;
+using UnityEngine;
+
+/// <summary>
+/// Data attached to a gift box sprite for its press preview.
+/// </summary>
+public class VipUIReward:MonoBehaviour
+{
+    public Dictionary<int, int> items;
+    /// <summary>
+    /// The class-specific item id, -1 until set.
+    /// </summary>
+    public int jobReward = -1;
+}
