@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ProtoBuf;
 using UnityEngine;
 /// <summary>
 /// Holds the rows of the download address table. Only the first row's content is ever returned.

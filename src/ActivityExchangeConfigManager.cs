@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoBuf;
 /// <summary>
 /// activity_Exchange_mobile.csv 配置表
 /// </summary>

@@ -1,4 +1,3 @@
-using ZhuXian.FXSystem;
 using UnityEngine;
 
 /// <summary>

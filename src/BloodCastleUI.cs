@@ -1,5 +1,3 @@
-using Games.LogicObj;
-using Message;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Abyss level entry request, with an optional buff flag.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Abyss level query. Its body is a single bool byte.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Request for an abyss level reward, identified by level index.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Limb-hole data query. Its body is a single bool byte.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Mall purchase request.

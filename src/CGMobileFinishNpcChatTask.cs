@@ -1,7 +1,6 @@
 using System;
 using Obj = UnityEngine.Object;
 using UnityEngine;
-using Module.Log;
 
 
 /* 543 移动端客户端请求完成NPC谈话任务 */

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Request for the fastest boss kill records. The body is one bool byte.

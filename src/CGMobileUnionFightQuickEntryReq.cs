@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Guild battle quick-entry request. Its only field is one bool byte.

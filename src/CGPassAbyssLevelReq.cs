@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Request to pass an abyss level, optionally as a sweep.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Abyss refresh request carrying a fixed array of 16 level IDs.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Request to save an added attribute to one hole.

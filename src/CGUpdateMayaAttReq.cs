@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Attribute upgrade request naming a group, a hole and an area.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Quality upgrade request for one hole in a limb group.

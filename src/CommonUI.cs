@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using Games.Item;
 
 /// <summary>
 /// Shared side-bar frame for the character menus; buttons are built once in InitMenuProc, indexed

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GameData;
 using UnityEngine;
 using System.Collections;
 using System.Text.RegularExpressions;

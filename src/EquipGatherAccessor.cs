@@ -1,5 +1,4 @@
 using UnityEngine;
-using EquipmentStrengthen;
 
 /// <summary>
 /// Scene references for the equipment gather and strengthen screen, set in the inspector and read

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 
-using CSProtocol;
 using UnityEngine;
 
 public class EquipTempleManager : ICommonManager

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
-using Client.Utils;
 using System.Linq;
 using System.Collections.Generic;
 using System;
 using System.Text.RegularExpressions;
-using Module.Log;
 
 public class EquipTempleUI : UILogicBase<EquipTempleUI>
 {

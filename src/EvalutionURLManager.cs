@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.LogicObj;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Games.LogicObj;
 
 public class ExpConfigManager
 {

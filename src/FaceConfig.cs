@@ -1,5 +1,3 @@
-using Games.GlobeDefine;
-using Games.LogicObj;
 using System.Collections.Generic;
 
 /// <summary>

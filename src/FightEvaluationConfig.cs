@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Games.LogicObj;
 
 /// <summary>
 /// One combat-power rating band: a system ID, a level range and a power cap.

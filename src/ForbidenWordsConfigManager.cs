@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Engine.Utility;
 
 /// <summary>
 /// 屏蔽字配置

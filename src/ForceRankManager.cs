@@ -1,11 +1,6 @@
-using com.game.module.fight.arg;
-using com.game.module.test;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using com.game.module.summonVip;
-using Module.Log;
-using com.game.module.union;
 /// <summary>
 /// Keeps the power, level and union boards (paged lists) and the wing, pet, artifact and gold
 /// boards (new rank lists). It merges the local player into the power and level boards and caches

@@ -1,7 +1,5 @@
 using System;
-using UIWidgets;
 using System.Collections.Generic;
-using Protocol;
 using UnityEngine;
 
 

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Entry reply, returning the applied buff and a result code.

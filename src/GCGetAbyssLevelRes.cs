@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Abyss level state reply. The AbyssSys block comes first, then the scalar fields.

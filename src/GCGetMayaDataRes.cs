@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Limb-hole group data reply, holding a group id, six hole records, a free-use count and a result.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Reply that always carries exactly ten kill records, even if fewer are meaningful.

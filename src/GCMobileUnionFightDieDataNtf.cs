@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Notification carrying exactly two death records. The array size and the length formula both

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Guild battle reward pick result. Its body is one byte and one Int32, read and written in that

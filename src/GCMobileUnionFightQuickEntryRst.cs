@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Quick-entry reply, holding an entry flag and an end time.

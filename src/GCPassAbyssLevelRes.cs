@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Reply to an abyss pass, echoing the level index and success flag alongside a result code.

@@ -1,7 +1,6 @@
 using System;
 using Obj = UnityEngine.Object;
 using UnityEngine;
-using Module.Log;
 
 /// <summary>
 /// Level-up notice for one player (command 532). The layout is a 20-byte head, then playerID (4

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Refresh reply holding only a result code.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Save reply, carrying the hole's three attribute records.

@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Attribute upgrade reply. The CacheAddMayaAtt block comes before the result code.

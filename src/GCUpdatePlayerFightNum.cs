@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Fight-power update, carrying three Int32 values.

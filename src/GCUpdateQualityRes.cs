@@ -1,5 +1,4 @@
 using System;
-using GCGame;
 
 /// <summary>
 /// Quality upgrade reply. Here limbGroup is a uint, while the request declares it as Int32; both

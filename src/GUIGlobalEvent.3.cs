@@ -1,6 +1,5 @@
 using UnityEngine; 
 using System.Collections.Generic; 
-using ProtoTable;
 
 
 public partial class GUIGlobalEvent

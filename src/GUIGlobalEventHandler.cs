@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Diagnostics;
 using System;
-using Engine.Utility;
-using ProtoTable;
 using System.Collections.Generic;
-using Mosframe;
 
 /// <summary>
 /// Central hub between screens and game logic. Each public method checks its event or delegate for

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.GlobeDefine;
 /// <summary>
 /// 玩法配置
 /// </summary>

@@ -2,21 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Engine;
-using Engine.Utility;
-using Games.SystemSetting;
-using Games.GlobeDefine;
-using Games.LevelSys;
-using Games.MainPlayerState;
-using Games.MapSys;
-using Games.Monster;
-using Games.MovieSys;
-using Games.ArtifactSys;
-using Games.MovieAddition;
-using Games.VariantSys;
-using Games.Always;
-using GCGame;
-using GCGame.Table;
 
 public class GamePolicyBase
 {

@@ -2,8 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
-using Logic;
 using System.Linq;
 
 /// <summary>

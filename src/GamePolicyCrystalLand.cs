@@ -1,4 +1,3 @@
-using ProtoTable;
 using UnityEngine;
 using System.Collections.Generic;
 

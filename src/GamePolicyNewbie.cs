@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Log;
 /// <summary>
 /// Tutorial policy for a brand-new character. It runs solo under AI control and builds a local
 /// placeholder player before the server has created a real role.

@@ -1,5 +1,3 @@
-using ProtoBuf;
-using Mobile;
 using UnityEngine;
 
 /// <summary>

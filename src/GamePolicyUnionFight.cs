@@ -1,5 +1,3 @@
-using ProtoBuf;
-using Mobile;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,13 +1,8 @@
 using System.Collections.Generic;
-using ProtoBuf;
 
 using UnityEngine;
 
 
-using Module.Log;
-using GameClient;
-using DataCenter;
-using ClientService;
 
 /// <summary>
 /// 用户主城状态，主城部分用IGSCity接口控制界面显示，该类管理主城部分的逻辑流程
@@ -429,9 +424,9 @@ public partial class GameStateCity : GameStateBase
         if (!ComponentSingleton<LocalPvpUI>.Ins.IsShowAndActive())
             return;
 
-        if (Module.Log.Logger.ms_bEnabled)
+        if (Logger.ms_bEnabled)
         {
-            Module.Log.Logger.Log("Player Appear: " + info.playerID);
+            Logger.Log("Player Appear: " + info.playerID);
         }
 
         PlayerInfo playerInfo = PlayerInfoManager.Instance().AddRemotePlayerInfo(info, 1.0f, petData);
@@ -502,8 +497,8 @@ public partial class GameStateCity : GameStateBase
             // built for them.
             if (rst.firstPlayers[i].playerInfo.roleUID == 0)
             {
-                if (Module.Log.Logger.ms_bEnabled)
-                    Module.Log.Logger.Log("HandleIngroupPvpCurStatusRst index:" + i + " roleUID:" + rst.firstPlayers[i].playerInfo.roleUID);
+                if (Logger.ms_bEnabled)
+                    Logger.Log("HandleIngroupPvpCurStatusRst index:" + i + " roleUID:" + rst.firstPlayers[i].playerInfo.roleUID);
                 continue;
             }
             int actorId = (int)(ROLE_ID_MASK + i);
@@ -637,7 +632,7 @@ public partial class GameStateCity : GameStateBase
         LotteryPaper lotteryPaper = OpenValueableboxConfigManager.Instance().getLotteryPaper(paper);
         if (lotteryPaper == null)
         {
-            Module.Log.Logger.LogError("GameStateCity_LotteryBox : RequestOpenValueableBox  请求抽奖宝箱页面序列不正确！");
+            Logger.LogError("GameStateCity_LotteryBox : RequestOpenValueableBox  请求抽奖宝箱页面序列不正确！");
             return;
         }
 

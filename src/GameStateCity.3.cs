@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoBuf;
-using ClientServiceProtocol;
-using GameUI;
 
 //游戏状态：主城
 public partial class GameStateCity : GameStateBase

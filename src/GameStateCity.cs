@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Summer;
 
 public partial class GameStateCity : GameStateBase
 {
@@ -62,7 +61,7 @@ public partial class GameStateCity : GameStateBase
     void HandleOnGetOtherPlayerInfoMC(RemotePlayerInfoForMC[] remotePlayerInfoList,int[] relationship)
     {
         if (Logger.ms_bEnabled)
-            Summer.Logger.Log("!!!remotePlayerInfoList len:" + remotePlayerInfoList.Length);
+            Logger.Log("!!!remotePlayerInfoList len:" + remotePlayerInfoList.Length);
         int len = remotePlayerInfoList.Length;
         RemotePlayerInfoForMC player = null;
         List<uint> unionIDList = new List<uint>();
@@ -97,7 +96,7 @@ public partial class GameStateCity : GameStateBase
                 unionIDList.Add(player.unionID);
         }
         if (Logger.ms_bEnabled)
-            Summer.Logger.Log("!!!remotePlayerInfoList count:" + addCount);
+            Logger.Log("!!!remotePlayerInfoList count:" + addCount);
         if (unionIDList.Count > 0)
         {
             //通过unionID获取union name

@@ -1,6 +1,5 @@
 using System.Text;
 using UnityEngine;
-using ProtoTable;
 
 public partial class GameStateCity : GameStateBase
 {

@@ -1,5 +1,4 @@
 using System.Linq;
-using ProtoTable;
 using UnityEngine;
 
 public partial class GameStateCity

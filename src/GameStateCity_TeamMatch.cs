@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using ProtoTable;
 using UnityEngine;
 
 public partial class GameStateCity

@@ -1,4 +1,3 @@
-using uGUIServer;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,6 +1,3 @@
-using Engine;
-using Engine.Utility;
-using GameClient;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using uSequencer;
 
 public class JumpSystemConfigMgr : TSingleton<JumpSystemConfigMgr>
 {

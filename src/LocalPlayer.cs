@@ -2,19 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Games.LevelDetail;
-using Games.GlobeDefine;
-using Games.MeshMap;
-using Games.Mission;
-using Games.Account;
-using ProtoBuf;
-using Games;
-using Module;
-using Module.Log;
-using Common.StateMachine;
-using StateMachine;
-using GCGame.Table;
-using GCGame;
 
 [RequireComponent(typeof(CharacterController))]
 [RequireComponent(typeof(NavMeshAgent))]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Mscc.GamePlay.ConfigUtil;
 using UnityEngine;
 
 public class LotteryBoxUI : UILogicBase<LotteryBoxUI>

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using JalsaVio.Plugins.MessageSystem;
-using JalsaVio.Model;
 
 
 /// <summary>

@@ -8,10 +8,8 @@ using System.Threading;
 #if UNITY_EDITOR
 using TowerS;
 #else
-using TowerC;
 #endif
 
-using CSytebexGame;
 
 using UnityEngine;
 

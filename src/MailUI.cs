@@ -5,7 +5,6 @@ using System.Linq;
 
 using UnityEngine;
 
-using Games.MailSpace;
 
 /// <summary>
 /// Mailbox screen: keeps one list row per mail keyed by mailIndex, shows the open mail's text and

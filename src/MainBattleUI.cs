@@ -3,29 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Games.Items;
-using Games.AI;
-using Games.GlobalDefine;
-using Games.GatherSoul;
-using Games.GlobalConfig;
-using Games.Pet;
 using System.IO;
-using Games.Wing;
-using Games.Astrology;
-using Games.Field;
-using Games.LevelDesign;
-using GCGame;
-using GCGame.Table;
-using Protocol;
-using GCGame.Buff;
-using Module.Log;
-using DataCenter;
-using UI.Quest;
-using Module.SpellGroup;
-using AI;
-using SPELL;
 using UnityEngine;
-using Module.Lang;
 
 public class MainBattleUI : UILogicBase<MainBattleUI>
 {

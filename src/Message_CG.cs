@@ -1,6 +1,4 @@
 using System;
-using ProtoBuf;
-using ScriptableFramework;
 using UnityEngine;
 
 

@@ -3,7 +3,6 @@ using System;
 using React;
 using System.Collections;
 using System.Collections.Generic;
-using ExcelConfig;
 
 /// <summary>
 /// Monster is an Actor that the React behaviour trees drive. It stays inactive until it comes into

@@ -1,4 +1,3 @@
-using ClientServerCommon;
 
 //玩家基础数据
 public class AW_QueryRoleInfoRst_Basic : MsgBase

@@ -1,7 +1,6 @@
 using System;
 using Obj = UnityEngine.Object;
 using UnityEngine;
-using Module.Log;
 
 /* 541 聊天 */
 public class CGChat : MsgBase

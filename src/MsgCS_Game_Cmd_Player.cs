@@ -1,7 +1,6 @@
 using System;
 using Obj = UnityEngine.Object;
 using UnityEngine;
-using Module.Log;
 
 /* 533 请求登录公告 */
 public class CGGetLoginNoticeReq : MsgBase

@@ -1,7 +1,6 @@
 using System;
 using Obj = UnityEngine.Object;
 using UnityEngine;
-using Module.Log;
 
 /* 632 拉取所有技能信息 */
 public class CGGetPlayerAllSkillInfo : MsgBase

@@ -1,7 +1,6 @@
 using System;
 using Obj = UnityEngine.Object;
 using UnityEngine;
-using Module.Log;
 
 /* 642 拉取战塔信息 */
 public class CGGetTowerInfoReq : MsgBase

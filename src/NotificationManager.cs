@@ -2,12 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using table;
-using Network;
-using ClientServerCommon;
 using UnityEngine;
-using GError;
-using Global;
 using GCOperator;
 using System.Linq;
 

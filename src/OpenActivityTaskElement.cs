@@ -1,11 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Engine;
-using Engine.Utility;
-using Games.Item;
-using Games.GlobeDefine;
-using ProtoBuf;
-using ProtoTable;
 using UnityEngine;
 
 //操作活动的任务对象

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameMessage.Proto;
 using UnityEngine;
 
 public class OpenActivityUI : UILogicBase<OpenActivityUI>

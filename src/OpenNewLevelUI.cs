@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UIEffect;
 
 public class OpenNewLevelAccessor : UIAccessorBase
 {

@@ -1,4 +1,3 @@
-using Service;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameCmd;
 
 /// <summary>
 /// One revenge target entry as shown on the creature revenge view.

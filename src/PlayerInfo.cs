@@ -1,5 +1,4 @@
 using UnityEngine;
-using uSequencer;
 
 /// <summary>
 /// Holds one player's data, either the local player through MyPlayerInfo or a remote player or

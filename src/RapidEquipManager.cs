@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JaldeLio.Table;
 
 /// <summary>
 /// One suggestion: the bag item that would replace the worn item, its Evaluation gain over it, and

@@ -1,5 +1,4 @@
 using System.Collections;
-using JaldeLio.Table;
 using UnityEngine;
 
 /// <summary>

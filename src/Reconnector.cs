@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ProtoTable;
 
 /// <summary>
 /// Drives one reconnect attempt as a state machine: WaitConnect, WaitLogin, SelectRole, EnterMap,

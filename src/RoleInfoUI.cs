@@ -1,9 +1,5 @@
 using UnityEngine;
-using Module.Log;
-using Module.StateSync;
 using System;
-using Module.Sequencer.ASequencer;
-using Module.Sequencer;
 
 /// <summary>
 /// Profile screen for a friend, showing equipment, wings, guardian, artifact and a 3D model.

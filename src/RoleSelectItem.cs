@@ -1,5 +1,4 @@
 using UnityEngine;
-using JaldeLio.Table;
 
 /// <summary>
 /// One character-select entry, either an existing role or the create-new slot.

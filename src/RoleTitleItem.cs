@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// One cell in a page of titles. SetCfg supplies the static config and SetInfo the server state,

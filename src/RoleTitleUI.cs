@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DataTable;
 /// <summary>
 /// 骑宠称号
 /// </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using FastBuf;
 /// <summary>
 /// 日常任务活跃度宝箱对应类
 /// </summary>

@@ -1,11 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using React;
-using proto.common;
 using System.Text;
 using System;
 using System.Collections.Generic;
-using GamePool;
 
 public class SDKManager_XiGua : MonoBehaviour {
 	public static SDKManager_XiGua Instance = null;

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Games.GlobeDefine;
-using Games.Item;
 
 /// <summary>
 /// Marketplace screen with three tabs: other players' stalls (buy), the player's own stall (list,

@@ -1,11 +1,7 @@
-using Network;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using User;
-using Global;
-using SPNetwork;
 
 
 //*******************************************************************

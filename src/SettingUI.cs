@@ -1,9 +1,5 @@
 using System;
-using ASpeedGame.Data.WorldParConfig;
-using ASpeedGame.Data.ShareInfoConfig;
 using UnityEngine;
-using Module.Log;
-using GCGame;
 
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameStructDefine;
-using Config;
 
 public class SignetInfo : MonoBehaviour
 {

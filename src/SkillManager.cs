@@ -2,11 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using Games.GlobalDefine;
-using GCGame;
 using Games.ActorPolicy;
-using Games.ActorPolicy.Config;
-using GSoap;
 
 /// <summary>
 /// 用于主管技能的基础数据：

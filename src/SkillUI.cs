@@ -2,8 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using uSequencer;
-using define;
 public class SkillUI : UILogicBase<SkillUI>
 {
     #region 定义

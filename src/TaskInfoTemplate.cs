@@ -1,7 +1,5 @@
 using UnityEngine;
 using System;
-using Games.TaskData;
-using Games.ExcelConfig;
 
 public class TaskInfoTemplate : UIVisitor
 {

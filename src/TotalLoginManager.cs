@@ -1,5 +1,4 @@
 using UnityEngine;
-using tsproto;
 using System.Collections.Generic;
 
 /// <summary>

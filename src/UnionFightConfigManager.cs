@@ -1,8 +1,4 @@
 using System.Collections.Generic;
-using ProtoBuf;
-using Module_Map.Configuration;
-using LuaInterface;
-using ProtoTable;
 
 /// <summary>
 /// One row of the guild territory table.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SkillSystem;
 using System.Collections.Generic;
 
 public class WorldBossQuestionConfig

@@ -1,6 +1,5 @@
 #pragma warning disable 0618
 using UnityEngine;
-using Games.LogicObj;
 /// <summary>
 /// Scene references for the world map screen: map strip, level dialog, star rewards, raid buttons
 /// and the loading mask.

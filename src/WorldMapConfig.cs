@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module_Map.Configuration;
 using ICSharpCode.SharpZipLib.GZip;
 
 /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Games;
-using Games.Field;
 using UnityEngine;
 
 public class WorldMapUI : UILogicBase<WorldMapUI>

@@ -1,6 +1,3 @@
-using Common;
-using Logic;
-using Protocol;
 using UnityEngine;
 
 
