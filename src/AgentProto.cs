@@ -126,8 +126,10 @@ public class WA_GetLockChatRoleListPageReq : MsgBase
 /// </summary>
 public class RoleAgentInfoItem
 {
+      [MsgStr(60)]
       public string account;
       public System.UInt64 uid;
+      [MsgStr(26)]
       public string name;
       public int lockChatEndTime;
     public static System.UInt16 GetMsgLen()
@@ -305,6 +307,7 @@ public class WA_GetLockLoginListPageReq : MsgBase
 public class AccountAgentInfoItem
 {
       public System.UInt32 id;
+      [MsgStr(60)]
       public string account;
       public int lockLoginEndTime;
       public System.UInt64 role1;
@@ -790,6 +793,7 @@ public class WA_GetRoleNameListPageReq : MsgBase
 public class RoleNameInfo
 {
       public System.UInt64 roleUid;
+      [MsgStr(26)]
       public string roleName;
     public static System.UInt16 GetMsgLen()
 		{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GotyeSDK;
 
 /// <summary>
 /// One voice message bubble: shows its length, an unread marker that clears when the global play

@@ -285,7 +285,7 @@ public partial class GUIGlobalEvent
     /// <summary>
     /// The slot, skill id and cooldown are forwarded unchanged. No range check happens here.
     /// </summary>
-    public bool RegistSkill(MainBattleUI.E_SkillSlotID slotID, int skillID, float skillCD)
+    public bool RegistSkill(MainBattleUI.E_SkillSlotID slotID, int skillID, float skillCD = 0)
     {
         if (OnRegistSkill != null)
         {
@@ -600,7 +600,7 @@ public partial class GUIGlobalEvent
         return false;
     }
 
-    public bool RefreshExp(int curExp, int maxExp, bool showExpEffect)
+    public bool RefreshExp(int curExp, int maxExp, bool showExpEffect = false)
     {
         if (OnRefreshExp != null)
         {
@@ -1370,7 +1370,7 @@ public partial class GUIGlobalEvent
     /// <param name="rankReward"></param>
     /// <param name="comtributionReward"></param>
     /// <returns></returns>
-    public bool SetBossWinDatas(int rank, int dpsReward, int dpsExpReward, int rankReward, int comtributionReward, UIItem award, int lastHitReward, UIItem answerReward = null)
+    public bool SetBossWinDatas(int rank, int dpsReward, int dpsExpReward, int rankReward, int comtributionReward, UIItem award, int lastHitReward = 0, UIItem answerReward = null)
     {
         // answerReward defaults to null when the boss has no answer reward. Listeners must accept
         // a null award.

@@ -106,7 +106,7 @@ public partial class GUIGlobalEvent
         return false;
     }
 
-    public bool SetActionPointUIInit(uint times, string content, int cost, int addAp)
+    public bool SetActionPointUIInit(uint times, string content = null, int cost = 0, int addAp = 0)
     {
         if (OnActionPointUIInitDelegate != null)
         {

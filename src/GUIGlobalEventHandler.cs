@@ -3116,7 +3116,7 @@ public class GUIGlobalEventHandler
     #endregion
 
     #region GoldenCastle
-    public bool intoCastleUI(int index)
+    public bool intoCastleUI(int index = 0)
     {
         if (OnintoCastleUI != null)
         {
@@ -3712,7 +3712,7 @@ public class GUIGlobalEventHandler
 		}
 	}
 
-    public void RequestStartEscortOrPlunder(bool isEscort, UInt64 escortOwnerId, UInt32 escortId, bool crystalEscort)
+    public void RequestStartEscortOrPlunder(bool isEscort, UInt64 escortOwnerId, UInt32 escortId, bool crystalEscort = false)
 	{
 		if(OnRequestStartEscortOrPlunder != null)
 		{

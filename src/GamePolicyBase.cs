@@ -633,7 +633,7 @@ public class GamePolicyBase
         MyPlayerInfo info = MyPlayerInfo.Instance();
 
         player.ActorData.Level = info.Level;
-        player.ActorData.Exp = (uint)info.Exp;
+        player.ActorData.Exp = (int)info.Exp;
 
         int curLevel = info.Level;
         player.ActorData.MaxExp = ActorHelper.CalcLevelExp(curLevel);
@@ -713,7 +713,7 @@ public class GamePolicyBase
         MyPlayerInfo info = MyPlayerInfo.Instance();
 
         player.ActorData.Level = info.Level;
-        player.ActorData.Exp = (uint)info.Exp;
+        player.ActorData.Exp = (int)info.Exp;
 
         int curLevel = info.Level;
         player.ActorData.MaxExp = ActorHelper.CalcLevelExp(curLevel);

@@ -1,5 +1,3 @@
-using Google.Protobuf.Protocol;
-using GotyeSDK;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -91,6 +91,29 @@ public class ItemConfig
 /// </summary>
 public class ItemConfigManager
 {
+    /// <summary>
+    /// The item table's type column; the kinds of equipment lie between NONE and BEAD.
+    /// </summary>
+    public enum E_ITEM_TYPE
+    {
+        NONE = 0,
+        WEAPON = 1,
+        ZHUANGBEI = 2,
+        SHUXING = 3,
+        BEAD = 5,
+        MISSION = 6,
+    }
+
+    /// <summary>
+    /// The item table's sub_type column.
+    /// </summary>
+    public enum E_ITEM_SUBTYPE
+    {
+        XIANGLIANG = 1,
+        PETCHIP = 2,
+        SHUZHI = 3,
+    }
+
     private const string ITEMCONFIG_NAME = "item_mobile";
     private const string EQUIPCONFIG_NAME = "equip_mobile";
 

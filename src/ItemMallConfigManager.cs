@@ -4,6 +4,16 @@ using System.Linq;
 
 public class ItemMallConfig
 {
+    /// <summary>
+    /// The CurrencyType column, numbered as E_StoreCurrency.
+    /// </summary>
+    public enum Currency
+    {
+        RED_DIAMOND = 0,
+        BLUE_DIAMOND = 3,
+        TOTAL_DIAMOND = 4,
+    }
+
     public ItemMallConfig()
     {
     }

@@ -1,5 +1,4 @@
 using GooglePlayGames.BasicApi;
-using GooglePlayGames.OurUtils;
 using LitJson.Kro;
 using React;
 using System;
@@ -748,7 +747,7 @@ public class KoreaSdkManager : MonoBehaviour
 	}
 	private void PrintLog(string content)
 	{
-		GooglePlayGames.OurUtils.Logger.d(content);
+		Logger.Log(content);
 	}
 	/// <summary>
 	/// Splits the receipt into messages of at most 250 UTF-8 bytes, in order. A receipt of 600

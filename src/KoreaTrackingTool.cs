@@ -1,4 +1,3 @@
-using GooglePlayGames.OurUtils;
 using IgaworksUnityAOS;
 using LitJson.Kro;
 using System;
@@ -26,7 +25,7 @@ public class KoreaTrackingTool : MonoBehaviour
 	}
 	private void onReceiveDeferredLinkDelegate(string deferredLink)
 	{
-		GooglePlayGames.OurUtils.Logger.d("Igaw deferredLink :" + deferredLink);
+		Logger.Log("Igaw deferredLink :" + deferredLink);
 	}
 	private void mOnReceiveDeeplinkData(string deeplink)
 	{

@@ -950,7 +950,7 @@ public class LocalPlayer : Actor, HybridControlInterface
             {
                 for(int i = 0;i < GamePolicyCrystalLand.m_GatherItem.Count;i++)
                 {
-                    if(GamePolicyCrystalLand.m_GatherItem[i]!= null && GamePolicyCrystalLand.m_GatherItem[i].m_state == GatherableItem.State.Idle)
+                    if(GamePolicyCrystalLand.m_GatherItem[i]!= null && GamePolicyCrystalLand.m_GatherItem[i].m_state == GatherableItem.EState.Idle)
                     {
                         GamePolicyCrystalLand.m_GatherItem[i].ShowGatherButton(false);
                         GamePolicyCrystalLand.m_GatherItem[i].SetTriggerState(false);

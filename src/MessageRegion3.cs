@@ -428,6 +428,7 @@ public class GCBloodyCastleCancelMatchRst :MsgBase
 public class BloodyCastleCoffinHurtInfo
 {
 
+    [MsgStr(26)]
     public string playerName;
     public uint totalHurt;
 

@@ -1521,10 +1521,12 @@ public class CGBloodyCastleStartMatchReq : MsgBase
 /// </summary>
 public class BloodyCastleMatchPlayerInfo
 {
+    [MsgStr(26)]
     public string name;
     public byte job;
     public UInt32 fightNum;
     public byte level;
+    [MsgStr(35)]
     public string roleOpenID;
     public byte vipLv;
 

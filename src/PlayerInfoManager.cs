@@ -47,7 +47,7 @@ public class PlayerInfoManager
     /// <summary>
     /// Returns null, and registers nothing, when the ID is the local player's.
     /// </summary>
-    public PlayerInfo AddRemotePlayerInfo(RemotePlayerInfo remote, float fEnergy = 1f, uSequencer.PetData petData = null, int[] buffData = null)
+    public PlayerInfo AddRemotePlayerInfo(RemotePlayerInfo remote, float fEnergy = 1f, PetData petData = null, int[] buffData = null)
     {
         // 如果此远程玩家为本地玩家，则不添加
         if (remote.playerID == MyPlayerInfo.Instance().ID)
@@ -162,7 +162,7 @@ public class PlayerInfoManager
     /// Unlike AddRemotePlayerInfo, this returns nothing, leaves PetData null when no pet is given,
     /// and does not set CurrHP or CurrMP.
     /// </summary>
-    public void AddRemoteRobotInfo(RemotePlayerInfo remote, float[] propData, float fEnergy = 1f, uSequencer.PetData petData = null, int[] buffData = null)
+    public void AddRemoteRobotInfo(RemotePlayerInfo remote, float[] propData, float fEnergy = 1f, PetData petData = null, int[] buffData = null)
     {
         // 如果此远程玩家为本地玩家，则不添加
         if (remote.playerID == MyPlayerInfo.Instance().ID)

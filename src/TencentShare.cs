@@ -1,5 +1,4 @@
 using UnityEngine;
-using MSDKDotNet;
 using System;
 
 /// <summary>

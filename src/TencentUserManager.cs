@@ -5,7 +5,6 @@ using System.Collections;
 using React;
 using UnityEngine;
 using System.Net.Sockets;
-using MSDKDotNet;
 
 /// <summary>
 /// Lazily created singleton that merges friend data from several async sources into AllData and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Spine;
 
 /// <summary>
 /// Scene references for the membership screen, assigned in the editor.

@@ -16,6 +16,32 @@ public class WorldParConfig
 public class WorldParConfigManager  
 {
     /// <summary>
+    /// ParID values of the opening levels and times that the notifications read.
+    /// </summary>
+    public enum E_WorldParConfig
+    {
+        E_WORLD_QUALIFY_OPEN_LEVEL = 1,
+        E_WORLD_UNION_OPEN_LEVEL = 2,
+        E_WORLD_WORLDBOSS_OPEN_LEVEL = 3,
+        E_WORLD_TOWER_OPEN_LEVEL = 4,
+        E_WORLD_EQUIPCAST_OPEN_LEVEL = 5,
+        E_WORLD_MAYA_MONSTER_OPEN_LEVEL = 6,
+        E_WORLD_GEM_OPEN_LEVEL = 7,
+        E_WORLD_OPEN_SKILLPOINT5 = 8,
+        E_WORLD_PET_OPEN_LEVEL = 9,
+        E_WORLD_MAYA_DAILY_OPEN_TIME1 = 10,
+        E_WORLD_MAYA_DAILY_OPEN_TIME2 = 11,
+        E_WORLD_MAYA_DAILY_OPEN_TIME3 = 12,
+        E_WORLD_MAYA_DAILY_OPEN_TIME4 = 13,
+        E_WORLD_ABYSS_OPEN_LEVEL = 14,
+        E_WORLD_ACHIEVEMENT_OPEN_LEVEL = 15,
+        E_WORLD_BLOOD_CASTLE_OPEN_LEVEL = 16,
+        E_WORLD_DEVIL_SQUARE_OPEN_LEVEL = 17,
+        E_WORLD_EQUIP_COPY_OPEN_LEVEL = 18,
+        E_WORLD_GOLDTREE_OPEN_LEVEL = 19,
+    }
+
+    /// <summary>
     /// Same CSV file as WorldParamConfig; this class keys by uint, that one by int.
     /// </summary>
     public const string CONFIG_NAME = "WorldPar_mobile";

@@ -1,0 +1,4 @@
+/// <summary>
+/// The server asks the player for an activation code.
+/// </summary>
+public delegate void AcquireActiveCode();

@@ -1,0 +1,15 @@
+/// <summary>
+/// One signet at one star level (ArtifactSignet_mobile), keyed by ID.
+/// </summary>
+public class ArtifactSignetConfig
+{
+    public uint ID;
+    public uint subtype;
+    public uint starLv;
+    public string SignetName;
+    public uint SignetUpID;
+    public int SignetUpCondition;
+    public uint starUpNeedLv;
+    public int attachPropID;
+    public float attachPropValue;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ArtifactSignetsBagUI : UILogicBase<ArtifactSignetsBagUI>
+{
+    protected override GUIMenuConfig.E_UINameType MyMenuType
+    {
+        get { return GUIMenuConfig.E_UINameType.MenuSignetsbagUI; }
+    }
+}

@@ -1,0 +1,5 @@
+public enum BloodRecoveraryType
+{
+    lanseshuijing_68 = 0,
+    honglanbaoshi_68 = 1,
+}

@@ -1,0 +1,4 @@
+public enum BlueBuyRedCrystalErrorCode
+{
+    BlueBuyRedCrystalErrorCode_SUCCESS = 0,
+}

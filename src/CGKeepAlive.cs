@@ -1,0 +1,48 @@
+using System;
+
+/// <summary>
+/// Keep-alive request carrying the client's view of the server tick.
+/// </summary>
+public class CGKeepAlive : MsgBase
+{
+    public const ushort wCmd = MsgType.CG_KEEP_ALIVE;
+    public const bool isTCP = true;
+
+    public uint keepAliveInfo;
+
+    public MsgHead msgHead = new MsgHead();
+
+    public CGKeepAlive()
+    {
+        msgHead.IncKeyMsgSeq();
+    }
+
+    public override ushort GetMsgLen()
+    {
+        return (ushort)(MsgHead.GetMsgHeadLen() + sizeof(uint));
+    }
+
+    public override bool IsTcp()
+    {
+        return isTCP;
+    }
+
+    public override byte[] GetBytes()
+    {
+        msgHead.SetHead(GetMsgLen(), wCmd);
+        msgHead.Write(keepAliveInfo);
+        return msgHead.innerBuf;
+    }
+
+    public override bool FromByteArray(byte[] inByteArray, int arrOffset, int inLen)
+    {
+        msgHead.HeadFromByte(inByteArray, arrOffset, inLen);
+        msgHead.Read(inByteArray, inLen, ref keepAliveInfo);
+        return true;
+    }
+
+    public override void PrepareForResend()
+    {
+        msgHead.PrepareResendSeqID();
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+/// <summary>
+/// Message struct carried inside messages.
+/// </summary>
+public class CarnivalRewardItem
+{
+    public uint itemID;
+    public uint itemNum;
+    public uint itemLv;
+
+    public CarnivalRewardItem()
+    {
+    }
+
+    /// <summary>
+    /// Wire size: its fields in declaration order, as MsgHead writes them.
+    /// </summary>
+    public static ushort GetMsgLen()
+    {
+        return MsgHead.SizeOf(typeof(CarnivalRewardItem));
+    }
+}

@@ -1,0 +1,5 @@
+public enum CopyTeamInfoType
+{
+    COPYTEAM_INFO_TYPE_ENTER_TEAM = 0,
+    COPYTEAM_INFO_TYPE_LEAVE_TEAM = 1,
+}

@@ -1,0 +1,22 @@
+using System;
+
+/// <summary>
+/// Message struct carried inside messages.
+/// </summary>
+public class CrossBattleGroupChgInfo
+{
+    public int groupType;
+    public uint totalPoint;
+
+    public CrossBattleGroupChgInfo()
+    {
+    }
+
+    /// <summary>
+    /// Wire size: its fields in declaration order, as MsgHead writes them.
+    /// </summary>
+    public static ushort GetMsgLen()
+    {
+        return MsgHead.SizeOf(typeof(CrossBattleGroupChgInfo));
+    }
+}

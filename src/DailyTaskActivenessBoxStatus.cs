@@ -1,0 +1,6 @@
+public enum DailyTaskActivenessBoxStatus
+{
+    DailyTaskActivenessBoxStatus_CanNotReward = 0,
+    DailyTaskActivenessBoxStatus_CanReward = 1,
+    DailyTaskActivenessBoxStatus_AlreadyReward = 2,
+}

@@ -1,0 +1,8 @@
+public enum EActorType
+{
+    Unknow = 0,
+    Pet,
+    Player,
+    Monster,
+    Npc,
+}

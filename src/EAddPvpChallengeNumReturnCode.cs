@@ -1,0 +1,4 @@
+public enum EAddPvpChallengeNumReturnCode
+{
+    AddPvpChallenge_SUCCESS = 0,
+}

@@ -1,0 +1,4 @@
+public enum EBattleRoleDB
+{
+    Miss = 0,
+}

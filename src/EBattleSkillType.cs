@@ -1,0 +1,4 @@
+public enum EBattleSkillType
+{
+    NormalAttack = 0,
+}

@@ -1,0 +1,4 @@
+public enum EBuffOfUnionErrorCode
+{
+    EBuffOfUnionErrorCode_SUCCESS = 0,
+}

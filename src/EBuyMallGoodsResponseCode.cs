@@ -1,0 +1,4 @@
+public enum EBuyMallGoodsResponseCode
+{
+    E_BMGRC_SUCCESS = 0,
+}

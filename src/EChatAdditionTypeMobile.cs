@@ -1,0 +1,9 @@
+public enum EChatAdditionTypeMobile
+{
+    E_ADDITION_JOIN_COPY = 0,
+    E_ADDITION_NONE = 1,
+    E_ADDITION_JOIN_Union = 2,
+    E_ADDITION_DISPLAY_ITEM = 3,
+    E_ADDITION_VOICE = 4,
+    E_ADDITION_JOIN_BLOODCASTLE = 5,
+}

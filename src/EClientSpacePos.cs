@@ -1,0 +1,5 @@
+public enum EClientSpacePos
+{
+    GuideAchieved = 0,
+    BranchGuideAchieved = 1,
+}

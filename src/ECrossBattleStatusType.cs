@@ -1,0 +1,5 @@
+public enum ECrossBattleStatusType
+{
+    ECBST_CLOSED = 0,
+    ECBST_OPENING,
+}

@@ -1,0 +1,4 @@
+// The tabs of the daily mission screen.
+public enum EDailyMsToggle
+{
+}

@@ -1,0 +1,20 @@
+public enum EDataEvent
+{
+    DataEvent_EXP = 0,
+    DataEvent_GUILD_CONTRIBUTION = 1,
+    DataEvent_Hp = 2,
+    DataEvent_GOLD = 3,
+    DataEvent_REDCRYSTAL = 4,
+    DataEvent_BLUECRYSTAL = 5,
+    DataEvent_ACTIVEHOOD = 6,
+    DataEvent_WKTACTIVEHOOD = 7,
+    DataEvent_REBIRTH = 8,
+    DataEvent_SKILLPOINT = 9,
+    DataEvent_HONOR = 10,
+    DataEvent_ASTROLOGY = 11,
+    DataEvent_PVPCOUNT = 12,
+    DataEvent_PVPMEDAL = 13,
+    DataEvent_GROUPPVPTIMES = 14,
+    DataEvent_CrystalGatherCount = 15,
+    DataEvent_SacredSeal = 16,
+}

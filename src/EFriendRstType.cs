@@ -1,0 +1,4 @@
+public enum EFriendRstType
+{
+    EFriendRstType_RecvAPSuccess = 0,
+}

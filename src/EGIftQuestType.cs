@@ -1,0 +1,4 @@
+public enum EGIftQuestType
+{
+    EGIFTQUEST_TYPE_MAX = 0,
+}

@@ -1,0 +1,13 @@
+public enum EGameState
+{
+    Unknow = 0,
+    Loading,
+    Play,
+    Preload,
+    Login,
+    SelectRole,
+    City,
+    Reloading,
+    Title,
+    CharacterCreating,
+}

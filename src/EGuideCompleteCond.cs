@@ -1,0 +1,6 @@
+public enum EGuideCompleteCond
+{
+    Unknow = 0,
+    Null,
+    AnyTap,
+}

@@ -1,0 +1,5 @@
+public enum EGuideStep
+{
+    Unknow = 0,
+    ShowButton,
+}

@@ -1,0 +1,6 @@
+public enum EHintType
+{
+    Crit = 0,
+    ExcellenceBlow = 1,
+    Normal = 2,
+}

@@ -1,0 +1,4 @@
+public enum EItemQuality
+{
+    ITEM_ORDINARY = 0,
+}

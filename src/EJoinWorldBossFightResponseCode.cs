@@ -1,0 +1,4 @@
+public enum EJoinWorldBossFightResponseCode
+{
+    E_JWBFRC_SUCCESS = 0,
+}

@@ -1,0 +1,4 @@
+public enum ELineState
+{
+    Empty = 0,
+}

@@ -1,0 +1,6 @@
+public enum ELocalCtrlType
+{
+    Manual = 0,
+    Hybrid = 1,
+    AI = 2,
+}

@@ -1,0 +1,4 @@
+public enum EMobileMallInStock
+{
+    Success = 0,
+}

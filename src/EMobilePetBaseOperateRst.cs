@@ -1,0 +1,11 @@
+/// <summary>
+/// Result codes the server sends in its reply; 0 is success.
+/// </summary>
+public enum EMobilePetBaseOperateRst
+{
+    E_PET_BASE_OK = 0,
+    E_PET_BASE_PET_CANNOT_LEVELUP = 1,
+    E_PET_BASE_PET_NO_ENOUGH_BLESS = 2,
+    E_PET_BASE_PET_NO_ENOUGH_PET_DAN = 3,
+    E_PET_BASE_PET_CANNOT_CANCEL_FIGHTING = 4,
+}

@@ -1,0 +1,6 @@
+public enum EMobileSoloReportOption
+{
+    SOLO_REPORT_OPTION_NONE = 0,
+    SOLO_REPORT_STATICTIC_ALLHURT = 1,
+    SOLO_REPORT_STATISTIC_RANDOMHURT = 2,
+}

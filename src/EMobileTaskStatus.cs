@@ -1,0 +1,4 @@
+public enum EMobileTaskStatus
+{
+    EMobileTaskInProcedure = 0,
+}

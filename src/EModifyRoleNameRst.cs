@@ -1,0 +1,7 @@
+/// <summary>
+/// Result codes the server sends in its reply; 0 is success.
+/// </summary>
+public enum EModifyRoleNameRst
+{
+    EModifyRoleName_SUCCESS = 0,
+}

@@ -1,0 +1,9 @@
+public enum EMonsterType
+{
+    Normal = 0,
+    Elite,
+    Boss,
+    WorldBoss,
+    WorldMonster,
+    EscortCar,
+}

@@ -1,0 +1,4 @@
+public enum ENpcDlgType
+{
+    Normal = 0,
+}

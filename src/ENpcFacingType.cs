@@ -1,0 +1,6 @@
+public enum ENpcFacingType
+{
+    Unknow = 0,
+    LocalPlayer,
+    Monster,
+}

@@ -1,0 +1,4 @@
+public enum ERebirthType
+{
+    E_REBIRTH_FREE = 0,
+}

@@ -1,0 +1,4 @@
+// How a guide step shows its button; the guide table's ShowButtonType column.
+public enum EShowButtonType
+{
+}

@@ -1,0 +1,4 @@
+public enum ESkillDirection
+{
+    None = 0,
+}

@@ -1,0 +1,6 @@
+public enum ESpecialMonsterType
+{
+    None = 0,
+    BloodCastleBoss,
+    BloodCastleCoffin,
+}

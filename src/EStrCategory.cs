@@ -1,0 +1,5 @@
+public enum EStrCategory
+{
+    OperationFeedback = 0,
+    LevelHint = 1,
+}

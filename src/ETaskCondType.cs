@@ -1,0 +1,4 @@
+public enum ETaskCondType
+{
+    EMobileTaskCondKillMonster = 0,
+}

@@ -1,0 +1,4 @@
+public enum EWorldBossBuyBuffResponseCode
+{
+    E_WBBBRC_SUCCESS = 0,
+}

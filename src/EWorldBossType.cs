@@ -1,0 +1,4 @@
+// The world boss table's BossType column.
+public enum EWorldBossType
+{
+}

@@ -1,0 +1,5 @@
+public enum EWorldPar
+{
+    EWP_GOOD_COMMENT_CONDITION_A = 0,
+    EWP_GOOD_COMMENT_CONDITION_B = 1,
+}

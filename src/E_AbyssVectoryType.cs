@@ -1,0 +1,5 @@
+public enum E_AbyssVectoryType
+{
+    Win = 0,
+    Fail,
+}

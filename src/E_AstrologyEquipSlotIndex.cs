@@ -1,0 +1,4 @@
+public enum E_AstrologyEquipSlotIndex
+{
+    All = -1,
+}

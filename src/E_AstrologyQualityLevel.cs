@@ -1,0 +1,7 @@
+public enum E_AstrologyQualityLevel
+{
+    GENERAL = 0,
+    GOOD,
+    SPECIAL,
+    EXCELLENT,
+}

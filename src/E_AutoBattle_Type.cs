@@ -1,0 +1,6 @@
+public enum E_AutoBattle_Type
+{
+    Inacitve = 0,
+    AutoMoveNotSkill,
+    AutoAll,
+}

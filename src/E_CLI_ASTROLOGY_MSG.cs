@@ -1,0 +1,4 @@
+public enum E_CLI_ASTROLOGY_MSG
+{
+    DECOMPOSE_HIGH_QUALITY = 0,
+}

@@ -1,0 +1,4 @@
+public enum E_CLI_SKILL_MSG
+{
+    SKILL_LEVEL_UP_WITHOUT_EQUIP = 0,
+}

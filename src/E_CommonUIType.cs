@@ -1,0 +1,4 @@
+public enum E_CommonUIType
+{
+    Bag = 0,
+}

@@ -1,0 +1,6 @@
+public enum E_DragonSoulType
+{
+    Unkown = 0,
+    Middle,
+    High,
+}

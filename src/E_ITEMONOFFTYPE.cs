@@ -1,0 +1,5 @@
+public enum E_ITEMONOFFTYPE
+{
+    FIRST = 0,
+    NOTFIRST = 1,
+}

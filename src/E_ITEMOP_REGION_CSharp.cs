@@ -1,0 +1,11 @@
+/// <summary>
+/// Where an item sits in an item operation (move, pick up). OUTER (3) is the ground: a move from it is a pick-up.
+/// </summary>
+public enum E_ITEMOP_REGION_CSharp
+{
+    BAG = 1,
+    EQUIP = 2,
+    OUTER = 3,
+    STORAGE = 4,
+    TEMPLE = 5,
+}

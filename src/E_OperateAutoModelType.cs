@@ -1,0 +1,4 @@
+public enum E_OperateAutoModelType
+{
+    NormalMode = 0,
+}

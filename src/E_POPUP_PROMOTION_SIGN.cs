@@ -1,0 +1,4 @@
+public enum E_POPUP_PROMOTION_SIGN
+{
+    ACTIVITY = 0,
+}

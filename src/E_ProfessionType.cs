@@ -1,0 +1,5 @@
+public enum E_ProfessionType
+{
+    MuQin = 0,
+    MengFa = 1,
+}

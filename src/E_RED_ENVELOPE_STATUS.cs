@@ -1,0 +1,5 @@
+public enum E_RED_ENVELOPE_STATUS
+{
+    CAN_AWARD = 0,
+    ALREADY_AWARDED = 1,
+}

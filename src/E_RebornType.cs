@@ -1,0 +1,5 @@
+public enum E_RebornType
+{
+    Ectype = 0,
+    Union = 1,
+}

@@ -1,0 +1,6 @@
+public enum E_RoleJob
+{
+    Master = 0,
+    Range = 1,
+    Warrior = 2,
+}

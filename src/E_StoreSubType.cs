@@ -1,0 +1,5 @@
+public enum E_StoreSubType
+{
+    All = 0,
+    Gem = 1,
+}

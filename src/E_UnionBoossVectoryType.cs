@@ -1,0 +1,5 @@
+public enum E_UnionBoossVectoryType
+{
+    Win = 0,
+    Fail = 1,
+}

@@ -1,0 +1,5 @@
+public enum E_WorldBossBattle
+{
+    Fighting = 0,
+    Preparing,
+}

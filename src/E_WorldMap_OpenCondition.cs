@@ -1,0 +1,5 @@
+public enum E_WorldMap_OpenCondition
+{
+    RoleLevel = 0,
+    Force = 1,
+}

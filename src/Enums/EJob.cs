@@ -1,0 +1,4 @@
+public enum EJob
+{
+    Warrior = 0,
+}

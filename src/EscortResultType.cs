@@ -1,0 +1,4 @@
+public enum EscortResultType
+{
+    Success = 0,
+}

@@ -1,0 +1,22 @@
+using System;
+
+/// <summary>
+/// Message struct carried inside messages.
+/// </summary>
+public class FriendListItem
+{
+    public bool isCanRecvAP;
+    public ulong targetId;
+
+    public FriendListItem()
+    {
+    }
+
+    /// <summary>
+    /// Wire size: its fields in declaration order, as MsgHead writes them.
+    /// </summary>
+    public static ushort GetMsgLen()
+    {
+        return MsgHead.SizeOf(typeof(FriendListItem));
+    }
+}

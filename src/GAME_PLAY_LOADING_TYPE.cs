@@ -1,0 +1,4 @@
+public enum GAME_PLAY_LOADING_TYPE
+{
+    OnlyTower = 0,
+}

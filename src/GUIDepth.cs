@@ -1,0 +1,5 @@
+public enum GUIDepth
+{
+    Gamepad = 12,
+    GUIAlert = 16,
+}

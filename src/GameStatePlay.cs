@@ -1,0 +1,174 @@
+using UnityEngine;
+
+/// <summary>
+/// The battle state: entered from GameStateLoading with the level's config, it builds the game
+/// policy for the level type and hands it the players as they are created.
+/// </summary>
+public class GameStatePlay : GameStateBase
+{
+    private static GameStatePlay ms_Instance = null;
+
+    private LevelConfig m_LevelConfig = null;
+    private GamePolicyBase m_GamePolicy = null;
+    private float m_fTimeElapsed = 0f;
+    private bool m_bLevelDone = false;
+
+    // What the level's bosses dropped, and what they could have dropped: the clearing draw.
+    public UIItem[] bossDropItems;
+    public UIItem[] bossUnpickedItems;
+
+    /// <summary>The play state while it is the current state, else null.</summary>
+    public static GameStatePlay Instance()
+    {
+        return ms_Instance;
+    }
+
+    public GamePolicyBase GamePolicy
+    {
+        get { return m_GamePolicy; }
+    }
+
+    public float TimeElapsed
+    {
+        get { return m_fTimeElapsed; }
+    }
+
+    public bool IsServerControl
+    {
+        get { return GameInfo.Instance().IsServerControl; }
+    }
+
+    public float LevelLeftTime
+    {
+        get { return GameInfo.Instance().LevelLeftTime; }
+    }
+
+    public override EGameState GetGameState()
+    {
+        return EGameState.Play;
+    }
+
+    public ELevelType GetLevelType()
+    {
+        return m_LevelConfig != null ? m_LevelConfig.Type : GameInfo.Instance().LevelType;
+    }
+
+    /// <summary>The prefab of a dropped item; 65535 is the money drop.</summary>
+    public static string GetDropItemPrefab(int iItemID)
+    {
+        if (iItemID == 65535)
+        {
+            return "Prefabs/Item/Drop_Money";
+        }
+        return "Prefabs/Item/Drop_Item";
+    }
+
+    public override void OnEnter(object param = null)
+    {
+        ms_Instance = this;
+        m_LevelConfig = param as LevelConfig;
+        m_fTimeElapsed = 0f;
+        m_bLevelDone = false;
+        bossDropItems = null;
+        bossUnpickedItems = null;
+
+        GamePlayEvent.Instance().OnPlayerCreated += HandleOnPlayerCreated;
+
+        m_GamePolicy = _CreateGamePolicy(m_LevelConfig);
+        if (m_GamePolicy != null)
+        {
+            m_GamePolicy.OnEnter();
+            m_GamePolicy.SpawnLoalPlayer();
+            m_GamePolicy.SpawnRemotePlayers();
+        }
+    }
+
+    public override void Update()
+    {
+        if (!m_bLevelDone)
+        {
+            m_fTimeElapsed += Time.deltaTime;
+        }
+        if (m_GamePolicy != null)
+        {
+            m_GamePolicy.Update();
+        }
+    }
+
+    public override void OnExit()
+    {
+        ms_Instance = null;
+        GamePlayEvent.Instance().OnPlayerCreated -= HandleOnPlayerCreated;
+        if (m_GamePolicy != null)
+        {
+            m_GamePolicy.OnExit();
+            m_GamePolicy = null;
+        }
+        m_LevelConfig = null;
+    }
+
+    /// <summary>The level is cleared: the clock stops and the policy ends the fight.</summary>
+    public void LeveDone()
+    {
+        if (m_bLevelDone)
+        {
+            return;
+        }
+        m_bLevelDone = true;
+        if (m_GamePolicy != null)
+        {
+            m_GamePolicy.OnLevelDone();
+        }
+    }
+
+    void HandleOnPlayerCreated(Actor actor, bool bLocal)
+    {
+        if (m_GamePolicy == null || actor.PlayerType == EPlayerType.LocalUI)
+        {
+            return;
+        }
+        if (bLocal)
+        {
+            m_GamePolicy.OnLocalPlayerCreated(actor);
+        }
+        else
+        {
+            m_GamePolicy.OnRemotePlayerCreated(actor);
+        }
+    }
+
+    GamePolicyBase _CreateGamePolicy(LevelConfig cfg)
+    {
+        if (cfg == null)
+        {
+            return null;
+        }
+        switch (cfg.Type)
+        {
+            case ELevelType.Newbie:
+                return new GamePolicyNewbie(cfg);
+            case ELevelType.WorldBoss:
+            case ELevelType.DungeonBoss:
+                return new GamePolicyGlobalBoss(cfg);
+            case ELevelType.UnionBoss:
+                return new GamePolicyUnionBoss(cfg);
+            case ELevelType.GoldenCastle:
+                return new GamePolicyGoldenCastle(cfg);
+            case ELevelType.CrystalLand:
+                return new GamePolicyCrystalLand(cfg);
+            case ELevelType.SacredRuins:
+                return new GamePolicySacredRuins(cfg);
+            case ELevelType.UnionFight:
+                return new GamePolicyUnionFight(cfg);
+            case ELevelType.PVP:
+            case ELevelType.LocalPvp:
+                return new GamePolicyPVP(cfg);
+            case ELevelType.AutoPVP:
+                return new GamePolicyAutoPVP(cfg);
+            case ELevelType.DevilSquare:
+                return new GamePolicyDevilSquare(cfg);
+            default:
+                return new GamePolicyPVE(cfg);
+        }
+    }
+}

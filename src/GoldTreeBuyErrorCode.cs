@@ -1,0 +1,4 @@
+public enum GoldTreeBuyErrorCode
+{
+    GoldTreeBuyErrorCode_SUCCESS = 0,
+}

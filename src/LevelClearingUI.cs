@@ -1,0 +1,76 @@
+using UnityEngine;
+
+/// <summary>
+/// The level result screen: time, stars, best combo, kills, coin, experience and the drops, from
+/// the clearing data the level sends; the reward button collects them.
+/// </summary>
+public class LevelClearingUI : UILogicBase<LevelClearingUI>
+{
+    public enum E_LevelType
+    {
+        ELEVEL_NORMAL_TYPE,
+        ELEVEL_QTE_TYPE,
+        PVE,
+    }
+
+    public LevelClearingAccessor m_accessor;
+
+    protected override GUIMenuConfig.E_UINameType MyMenuType
+    {
+        get { return GUIMenuConfig.E_UINameType.MenuLevelClearing; }
+    }
+
+    protected override bool NeedModal
+    {
+        get { return true; }
+    }
+
+    protected override void InitMenuProc()
+    {
+        base.InitMenuProc();
+        if (uiCtrlObj != null)
+        {
+            m_accessor = uiCtrlObj.GetComponent<LevelClearingAccessor>();
+        }
+        GUIGlobalEvent.Instance().OnSetLevelClearingDatas += SetLevelClearingDatas;
+        GUIHelper.RegistButtonEvent(m_accessor.m_GetRewardBtn, GetRewardOnClick);
+    }
+
+    protected override void DestroyMenuProc()
+    {
+        GUIGlobalEvent.Instance().OnSetLevelClearingDatas -= SetLevelClearingDatas;
+        base.DestroyMenuProc();
+    }
+
+    private void SetLevelClearingDatas(LevelPVEClearingData data)
+    {
+        m_accessor.m_LevelName.text = data.levelName;
+        m_accessor.m_ClearTime.text = GUIHelper.ConvertTimeToString(data.clearedTime);
+        for (int i = 0; i < m_accessor.m_Stars.Length; i++)
+        {
+            m_accessor.m_Stars[i].enabled = i < data.starCount;
+        }
+        m_accessor.m_MaxHit.text = data.maxHit.ToString();
+        m_accessor.m_Kills.text = data.killmonstCount.ToString();
+        m_accessor.m_Coin.text = data.coin.ToString();
+        m_accessor.m_Exp.text = data.exp.ToString();
+        int drops = data.dropItems == null ? 0 : data.dropItems.Length;
+        for (int i = 0; i < m_accessor.m_DropItems.Length; i++)
+        {
+            UIVisitor cell = m_accessor.m_DropItems[i];
+            bool used = i < drops && data.dropItems[i] != null && data.dropItems[i].Cfg != null;
+            GUIHelper.ShowActive(cell.transform, used);
+            if (used)
+            {
+                GUIHelper.FormatEquipView(cell.sprites[0], data.dropItems[i].Cfg, cell.sprites[1], true);
+                cell.labels[0].text = data.dropItems[i].Count.ToString();
+            }
+        }
+    }
+
+    private void GetRewardOnClick(GameObject go)
+    {
+        GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+        Hide(true);
+    }
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+using System;
+using System.Collections;
+
+/// <summary>
+/// A player model shown in a menu (role select, temple, ranks, daily tasks): an actor of its own
+/// that no input drives. Whoever shows it is told through onInitEnd once the model has started.
+/// </summary>
+public class LocalPlayerUI : Actor
+{
+    /// <summary>
+    /// The screen the model is shown for.
+    /// </summary>
+    public RoleUI.DisplayType m_DisplayType;
+
+    private Action<Actor> m_onInitEnd;
+
+    /// <summary>
+    /// Runs once, on the frame after it is set (the actor's own start has run by then); setting
+    /// null cancels it.
+    /// </summary>
+    public Action<Actor> onInitEnd
+    {
+        get { return m_onInitEnd; }
+        set
+        {
+            m_onInitEnd = value;
+            if (value != null && gameObject.activeInHierarchy)
+            {
+                StartCoroutine(NotifyInitEnd());
+            }
+        }
+    }
+
+    private IEnumerator NotifyInitEnd()
+    {
+        yield return null;
+        Action<Actor> callback = m_onInitEnd;
+        m_onInitEnd = null;
+        if (callback != null)
+        {
+            callback(this);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ModifyRoleNameUI : UILogicBase<ModifyRoleNameUI>
+{
+    protected override GUIMenuConfig.E_UINameType MyMenuType
+    {
+        get { return GUIMenuConfig.E_UINameType.MenuModifyRoleNameUI; }
+    }
+}

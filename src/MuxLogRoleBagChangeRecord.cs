@@ -1,0 +1,20 @@
+using System;
+
+/// <summary>
+/// Message struct carried inside messages.
+/// </summary>
+public class MuxLogRoleBagChangeRecord
+{
+
+    public MuxLogRoleBagChangeRecord()
+    {
+    }
+
+    /// <summary>
+    /// Wire size: its fields in declaration order, as MsgHead writes them.
+    /// </summary>
+    public static ushort GetMsgLen()
+    {
+        return MsgHead.SizeOf(typeof(MuxLogRoleBagChangeRecord));
+    }
+}

@@ -1,0 +1,9 @@
+public enum OperationFeedback
+{
+    OF_GUARDIAN_SUCCESS = 0,
+    OF_WING_SUCCESS = 1,
+    OF_WING_SOUL_NOT_ENOUGH = 2,
+    OF_WING_ACTIVATED = 3,
+    OF_WING_NOT_ENOUGH_COIN = 4,
+    OF_WING_ALREADY_HIGHEST_LEVEL = 5,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A picture page of the notice popup.
+/// </summary>
+public class PopupDataTexture
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// An opponent on the ranked challenge screen.
+/// </summary>
+public class QualifyChallengePlayer
+{
+}

@@ -1,0 +1,4 @@
+// The state of the ranked challenge's prayer buff.
+public enum QualifyPrayStatus
+{
+}

@@ -1,0 +1,35 @@
+/// <summary>
+/// Another player shown walking in the main city (the city's player list): role, name, level,
+/// job, union, equipment and skills, power, title and VIP level.
+/// </summary>
+public class RemotePlayerInfoForMC
+{
+    public ulong playerID;
+    [MsgStr(26)]
+    public string playerRoleName = string.Empty;
+    public int playerRoleLevel;
+    public uint playerRoleJob;
+    public uint unionID;
+    public ItemInMsg_CSharp[] playerEquip = new ItemInMsg_CSharp[10];
+    public uint[] playerEquipSkill = new uint[10];
+    public uint playerMaxHp;
+    public uint playerMaxMp;
+    public uint playerFightNum;
+    public int titleID;
+    public uint wingDressID;
+    public byte vipLevel;
+    public bool isRich;
+
+    public RemotePlayerInfoForMC()
+    {
+        for (int i = 0; i < playerEquip.Length; i++)
+        {
+            playerEquip[i] = new ItemInMsg_CSharp();
+        }
+    }
+
+    public static ushort GetMsgLen()
+    {
+        return MsgHead.SizeOf(typeof(RemotePlayerInfoForMC));
+    }
+}

@@ -1,0 +1,4 @@
+public enum ShareInfoType
+{
+    THROUGH_LEVELNUMBER = 0,
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class TotalLoginUI : UILogicBase<TotalLoginUI>
+{
+    public TotalLoginAccessor m_accessor;
+
+    protected override GUIMenuConfig.E_UINameType MyMenuType
+    {
+        get { return GUIMenuConfig.E_UINameType.MenuTotalLogin; }
+    }
+
+    protected override void InitMenuProc()
+    {
+        base.InitMenuProc();
+        if (uiCtrlObj != null)
+        {
+            m_accessor = uiCtrlObj.GetComponent<TotalLoginAccessor>();
+        }
+    }
+}

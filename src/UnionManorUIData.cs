@@ -1,0 +1,6 @@
+/// <summary>
+/// A union manor as the manor screens show it.
+/// </summary>
+public class UnionManorUIData
+{
+}

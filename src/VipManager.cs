@@ -1,0 +1,136 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The player's VIP level, recharge total and taken VIP rewards, as GCMobileVipInfo hands them,
+/// and the VIP levels of other roles asked for by CGQueryRoleVipLvReq.
+/// </summary>
+public class VipManager
+{
+    private const int QUERY_SLOTS = 10;
+
+    private static VipManager m_instance;
+
+    public static VipManager Instance()
+    {
+        if (m_instance == null)
+        {
+            m_instance = new VipManager();
+        }
+        return m_instance;
+    }
+
+    private VipData m_vipData;
+
+    VipManager()
+    {
+        GlobalEvent.Instance().OnMobileVipInfoDelegate += OnMobileVipInfo;
+    }
+
+    // Until the first GCMobileVipInfo arrives the role's detail info tells the level.
+    public uint VipLevel
+    {
+        get
+        {
+            if (m_vipData != null)
+            {
+                return m_vipData.vipLevel;
+            }
+            AssetProperty asset = MyPlayerInfo.Instance().MyAssetProperty;
+            return asset != null ? asset.vip_lvl : 0;
+        }
+    }
+
+    public uint TotalRecharge
+    {
+        get
+        {
+            if (m_vipData != null)
+            {
+                return m_vipData.totalRecharge;
+            }
+            AssetProperty asset = MyPlayerInfo.Instance().MyAssetProperty;
+            return asset != null ? asset.vip_charged : 0;
+        }
+    }
+
+    void OnMobileVipInfo(VipData data)
+    {
+        m_vipData = data;
+        AssetProperty asset = MyPlayerInfo.Instance().MyAssetProperty;
+        if (asset != null)
+        {
+            asset.vip_lvl = data.vipLevel;
+            asset.vip_charged = data.totalRecharge;
+        }
+        if (ComponentSingleton<VipUI>.Ins.IsShow)
+        {
+            RefreshVipUI();
+        }
+    }
+
+    // rewardFlags: bit n set once the reward of VIP level n has been taken.
+    public bool IsGet(int level, uint rewardFlags)
+    {
+        return level >= 0 && level < 32 && (rewardFlags & (1u << level)) != 0;
+    }
+
+    // Whether a player of vipLevel may take the (daily) reward of level.
+    public bool CanbeGet(uint vipLevel, int level, bool daily, int startVipLevelOfDailyRewards)
+    {
+        if (vipLevel < level)
+        {
+            return false;
+        }
+        return !daily || level >= startVipLevelOfDailyRewards;
+    }
+
+    public void OnEnter()
+    {
+        ComponentSingleton<VipUI>.Ins.Show();
+        RefreshVipUI();
+    }
+
+    public void OnExit()
+    {
+        ComponentSingleton<VipUI>.Ins.Hide(true);
+    }
+
+    void RefreshVipUI()
+    {
+        uint level = VipLevel;
+        bool isMax = level >= VipPlusConfigManager.Const_vipMaxLevel;
+        uint nextLevel = isMax ? level : level + 1;
+        uint nextValue = (uint)VipPlusConfigManager.Instance().GetIntData(VipPlusConfig.Type.Experience, (int)nextLevel);
+        string des = VipPlusConfigManager.Instance().GetStringData(VipPlusConfig.Type.VipDes, (int)nextLevel);
+        GUIGlobalEvent.Instance().RefreshVipBasicInfo(TotalRecharge, nextValue, des, isMax, level, nextLevel);
+        uint got = m_vipData != null ? m_vipData.getRewards : 0;
+        uint gotDaily = m_vipData != null ? m_vipData.getDailyRewards : 0;
+        int dailyStart = m_vipData != null ? m_vipData.startVipLevelOfDailyRewards : 0;
+        GUIGlobalEvent.Instance().RefreshVipDetail((int)level, got, gotDaily, dailyStart);
+    }
+
+    // Asks the server for the VIP levels of these roles, ten to a request; the replies come back
+    // through GUIGlobalEvent's role VIP info event.
+    public void RequestPlayerVipInfo(ulong[] roleUIDs)
+    {
+        if (roleUIDs == null)
+        {
+            return;
+        }
+        for (int start = 0; start < roleUIDs.Length; start += QUERY_SLOTS)
+        {
+            CGQueryRoleVipLvReq req = new CGQueryRoleVipLvReq();
+            for (int i = 0; i < QUERY_SLOTS && start + i < roleUIDs.Length; i++)
+            {
+                req.roleUIDs[i] = roleUIDs[start + i];
+            }
+            NetworkProxy.SendMsg(req, true, false);
+        }
+    }
+
+    public VipImage CreateVipImage(GameObject parent, uint level, UIWidget.Pivot pivot, int depth = 10, VipImage.Type type = VipImage.Type.v)
+    {
+        return VipImage.CreateVipImage(parent, level, pivot, depth, type);
+    }
+}
