@@ -7,7 +7,7 @@ public class AbyssAccessor : UIAccessorBase
 {
     public UITableEX m_dlgGetChestEx;
     public Transform m_chainPanel;
-    public Transform m_TweenPosBG;
+    public TweenPosition m_TweenPosBG;
     public Transform m_levelInfoDlg;
     public UISprite m_BossPic;
     public UIPanel m_scrollPanel;
@@ -37,7 +37,7 @@ public class AbyssAccessor : UIAccessorBase
     public UISprite m_chestTipBg;
     public UITableEX m_chestTipEx;
     public Transform m_buttonHelpRoot;
-    public GameObject m_boxCollider;
+    public BoxCollider m_boxCollider;
     public Transform m_levelRoot;
     public UILabel m_lblCurrentForce;
     public UILabel m_lblRefreshTime;

@@ -4,7 +4,7 @@ using System;
 public class AbyssSys
 {
     public AbyssLevel[] abyssLevel = _NewLevels();
-    public uint refreshLevelNum;
+    public int refreshLevelNum;
     public bool isFirst;
 
     // Floor 0 is unused; floors 1..15 are the abyss.

@@ -27,7 +27,7 @@ public partial class Actor : MonoBehaviour
     protected BlackBoard m_BlackBoard = new BlackBoard();
     protected BuffHandler m_BuffHandler;
     protected HitHandler m_HitHandler;
-    protected LinkEffect m_LinkEffect;
+    public LinkEffect m_LinkEffect;
     protected GameObject m_HeadDummy;
     protected Transform m_Transform;
     protected PathFlag m_CurrFlag;

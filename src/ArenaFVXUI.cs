@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The arena fight-start effect screen.
+/// </summary>
 public class ArenaFVXUI : UILogicBase<ArenaFVXUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

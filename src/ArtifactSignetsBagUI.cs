@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The bag of relic signets.
+/// </summary>
 public class ArtifactSignetsBagUI : UILogicBase<ArtifactSignetsBagUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

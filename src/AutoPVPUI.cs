@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The automatic arena fight screen.
+/// </summary>
 public class AutoPVPUI : UILogicBase<AutoPVPUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -17,7 +17,7 @@ public class BagUIAccessor : UIAccessorBase
     public UISprite m_ArtifactSprite;
     public UILabel m_artifactlabel;
     public UIPanel m_BagPanel;
-    public UIButton m_gemBagTag;
+    public UITag m_gemBagTag;
     public UIScrollView m_bagScrollView;
     public UIScrollView m_petchipBagScrollView;
     public GameObject m_middleRoot;

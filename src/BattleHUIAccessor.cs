@@ -15,11 +15,11 @@ public class BattleHUIAccessor : UIAccessorBase
     public Transform m_HPViewPrototype;
     public Transform m_tranRankInfo;
     public Transform m_questionPanel;
-    public Transform m_GoldenCastleBossFury;
+    public UISlider m_GoldenCastleBossFury;
     public UILabel[] m_wbBuffOuterLbls;
     public Transform m_wbBuffInner;
-    public Transform m_bossHp;
-    public Transform EscortinfoNode;
+    public BossHPBar m_bossHp;
+    public GameObject EscortinfoNode;
     public UIComboText m_ComoboText;
     public UILabel m_lblSelfRank_desc;
     public Transform m_PlayerProtorype;

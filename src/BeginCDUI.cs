@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The countdown before a fight begins.
+/// </summary>
 public class BeginCDUI : UILogicBase<BeginCDUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -237,7 +237,7 @@ public enum CMD
     CG_NEWLOGIC_COPY_MONSTERS = 1414, // MsgType.GC_NewLogicCopyMonsters, no message class yet, handler OnNewLogicCopyMonsters
     CG_NEWLOGIC_SKILL_RST = 1416, // MsgType.GC_NewLogicSkillRst, no message class yet, handler OnNewLogicSkillRst
     CG_NEWLOGIC_BUFF_START = 1420, // MsgType.GC_NewLogicBuffStart, no message class yet, handler OnNewLogicBuffStart
-    CG_NEWLOGIC_OBJ_BUFFS = 1421, // MsgType.GC_NewLogicObjBuffs, no message class yet, handler OnNewLogicObjBuffs
+    CG_NEWLOGIC_OBJ_BUFFS = 1421, // GCNewLogicObjBuffs
     CG_COPY_PROC_DROP_MONEY_EXP = 1430, // MsgType.GC_CopyProcDropMoneyExp, no message class yet, handler OnCopyProcDropMoneyExp
     CG_SERVER_NOTIFY = 498, // GCMobileSrvNotify
     CC_PLAYER_SCENE_LOADED_ACK = 780, // GCPlayerSceneLoadedAck

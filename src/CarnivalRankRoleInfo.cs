@@ -8,7 +8,7 @@ public class CarnivalRankRoleInfo
     public uint rankValue;
     [MsgStr(26)]
     public string roleName = string.Empty;
-    public int roleUID;
+    public ulong roleUID;
 
     public CarnivalRankRoleInfo()
     {

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The screen that names a newly created role.
+/// </summary>
 public class CreateNameUI : UILogicBase<CreateNameUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The crystal exchange screen.
+/// </summary>
 public class CrystalConvertUI : UILogicBase<CrystalConvertUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

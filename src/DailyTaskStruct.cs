@@ -6,7 +6,7 @@ using System;
 public class DailyTaskStruct
 {
     public int curTaskStatus;
-    public int taskID;
+    public uint taskID;
 
     public DailyTaskStruct()
     {

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The daily task board.
+/// </summary>
 public class DailyTasksUI : UILogicBase<DailyTasksUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The entrance screen of the devil square.
+/// </summary>
 public class DevilSquareEntranceUI : UILogicBase<DevilSquareEntranceUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

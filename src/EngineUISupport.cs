@@ -1,5 +1,4 @@
 using UnityEngine;
-using ResData = AssetBundles.ResData;
 
 /// <summary>
 /// Inspector-wired references for the events panel, grouped by section S1 to S9; the class holds no

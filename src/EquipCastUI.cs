@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The equipment casting screen, over its prefab accessor.
+/// </summary>
 public class EquipCastUI : UILogicBase<EquipCastUI>
 {
     public EquipCastAccessor m_accessor;

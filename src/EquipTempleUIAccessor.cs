@@ -11,7 +11,7 @@ public class EquipTempleUIAccessor : UIAccessorBase
     public Transform m_skillSelectTip;
     public GameObject m_leftArrow;
     public GameObject m_rightArrow;
-    public Transform m_angrySelectEx;
+    public UITableEX m_angrySelectEx;
     public Transform m_angrySkillHint;
     public GameObject m_roomCollider;
     public GameObject m_skillUpArrow;

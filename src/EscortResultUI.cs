@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The result screen of an escort run.
+/// </summary>
 public class EscortResultUI : UILogicBase<EscortResultUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -63,8 +63,8 @@ public class FadingUI : UILogicBase<FadingUI>
     }
 
     /// <summary>
-    /// The cut-scene picture fades in over fOut and holds its caption for fBlack; it stays until the
-    /// screen is closed.
+    /// The cut-scene picture fades in over fOut and holds its caption for fBlack; it stays until
+    /// the screen is closed.
     /// </summary>
     public void ShowCutSceneBG(float fOut, float fBlack, FadingFontTypeParm parm, int iFont)
     {

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The friends ranking screen.
+/// </summary>
 public class FriendRankUI : UILogicBase<FriendRankUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -514,6 +514,22 @@ public partial class GUIGlobalEvent
         }
     }
 
+    public void DepositedFundType(int fundType)
+    {
+        if (OnDepositedFundType != null)
+        {
+            OnDepositedFundType(fundType);
+        }
+    }
+
+    public void DepositFundRes(OperationActionTaskResCode resCode)
+    {
+        if (OnDepositFundRes != null)
+        {
+            OnDepositFundRes(resCode);
+        }
+    }
+
     public event DisactiveCancelTMDelegate OnDisactiveCancelTM;
 
     public event EnterInviteTeamMenuDelegate OnEnterinviteTeamMenu;
@@ -597,6 +613,14 @@ public partial class GUIGlobalEvent
 
     public event EscortResultNtfDelegate OnEscortResultNtf;
 
+    public void SetExchangeScopeTime(ExchangeItemConfigBaseInfo obj)
+    {
+        if (OnExchangeScopeTimeDelegate != null)
+        {
+            OnExchangeScopeTimeDelegate(obj);
+        }
+    }
+
     public void ExchangeSkill(SkillInfo srcSkill, int srcSlotID, SkillInfo destSkill, int destSlotID)
     {
         if (OnExchangeSkill != null)
@@ -666,8 +690,30 @@ public partial class GUIGlobalEvent
     public event OnGetOnlineRewardsRstDelegate OnGetOnlineRewardsRst;
 
     public event GetOpenActivityLeftTagsDelegate OnGetOpenActivityLeftTags;
+    public void GetOpenActivityLeftTags(List<OpenActivityTag> dataList)
+    {
+        if (OnGetOpenActivityLeftTags != null)
+        {
+            OnGetOpenActivityLeftTags(dataList);
+        }
+    }
 
     public event GetOpenActivtyTaskDelegate OnGetOpenActivityTask;
+    public void GetOpenActivityTask(int btnIndex,List<OpenActivityTask> taskList)
+    {
+        if (OnGetOpenActivityTask != null)
+        {
+            OnGetOpenActivityTask(btnIndex, taskList);
+        }
+    }
+
+    public void GetOperationActionTaskAwardRes(OperationActionTaskResCode resCode, int activityID)
+    {
+        if (OnGetOperationActionTaskAwardRes != null)
+        {
+            OnGetOperationActionTaskAwardRes(resCode, activityID);
+        }
+    }
 
     public void GetPlayerShopDetailInfo(SaleShopData shopData)
     {
@@ -678,6 +724,14 @@ public partial class GUIGlobalEvent
     }
 
     public event GetPlunderEscortInfoRstDelegate OnGetPlunderEscortInfoRst;
+
+    public void GetRedEnvelopeTaskRes(List<RedEnvelopeTask> redTask)
+    {
+        if (OnGetRedEnvelopeTaskRes != null)
+        {
+            OnGetRedEnvelopeTaskRes(redTask);
+        }
+    }
 
     public event GetSelfEscortInfoRstDelegate OnGetSelfEscortInfoRst;
 
@@ -741,6 +795,14 @@ public partial class GUIGlobalEvent
         if (OnHideCollectInCrystalLandDelegate != null)
         {
             OnHideCollectInCrystalLandDelegate(t);
+        }
+    }
+
+    public void SetHideConvertDataUI()
+    {
+        if (OnHideConvertDataUIDeleaget != null)
+        {
+            OnHideConvertDataUIDeleaget();
         }
     }
 
@@ -1259,6 +1321,14 @@ public partial class GUIGlobalEvent
 
     public event RefreshCastleInfeDelegate OnRefreshCastleInfe;
 
+    public void SetRefreshConvertData(ushort activityTagId, List<OpenActivityManager.ConvertItemDetail> data)
+    {
+        if (OnRefreshConvertDataDeleaget != null)
+        {
+            OnRefreshConvertDataDeleaget(activityTagId, data);
+        }
+    }
+
     public event RefreshCopyLevelChallengeCountDelegate OnRefreshCopyLevelChallengeCount;
 
     public event RefreshDailyTask_GetRewardDelegate OnRefreshDailyTask_GetReward;
@@ -1389,6 +1459,14 @@ public partial class GUIGlobalEvent
         if (OnRefreshEquipTepmpleNotification != null)
         {
             OnRefreshEquipTepmpleNotification();
+        }
+    }
+
+    public void SetRefreshExchangeInMainUIInfo(ushort activityTagId, List<OpenActivityManager.ConvertItemDetail> data)
+    {
+        if (OnRefreshExchangeInMainUIInfoDeleaget != null)
+        {
+            OnRefreshExchangeInMainUIInfoDeleaget(activityTagId, data);
         }
     }
 
@@ -1538,6 +1616,13 @@ public partial class GUIGlobalEvent
     }
 
     public event RefreshOpenActivityRedPointDelegate OnRefreshOpenActivityRedPoint;
+    public void RefreshOpenActivityRedPoint(int tagID, int count)
+    {
+        if (OnRefreshOpenActivityRedPoint != null)
+        {
+            OnRefreshOpenActivityRedPoint(tagID, count);
+        }
+    }
 
     public event RefreshPetBattleSlotDelegate OnRefreshPetBattleSlot;
     public void RefreshPetBattleSlot(PetEquipItem[] petItemList)
@@ -1574,6 +1659,21 @@ public partial class GUIGlobalEvent
     }
 
     public event RefreshRechargePointTaskDelegate OnRefreshRechargePointTask;
+    public void RefreshRechargePointTask(List<OpenActivityTask> taskList)
+    {
+        if (OnRefreshRechargePointTask != null)
+        {
+            OnRefreshRechargePointTask(taskList);
+        }
+    }
+
+    public void RefreshRedEnvelopeTask(int tagID)
+    {
+        if (OnRefreshRedEnvelopeTask != null)
+        {
+            OnRefreshRedEnvelopeTask(tagID);
+        }
+    }
 
     public event RefreshRobAndLotteryCountDelegate OnRefreshRobAndLotteryCount;
     public void RefreshRobAndLotteryCount(int curRob, int allRob, int[] curLottery, int[] allLottery)

@@ -724,6 +724,6 @@ public class GlobalEventHandler
     private void GlobalEventHandler_OnGetGoldenBoxTimeRst(GCMobileGetGoldenBoxTimeRst rst)
     {
         // The server end time is converted to client time before it is stored.
-        GameInfo.Instance().GetGoldenBoxTimeEndTime = rst.endTime.ConvertClientTime_GMT();
+        GameInfo.Instance().GetGoldenBoxTimeEndTime = GUIHelper.ConvertClientTime_GMT(rst.endTime);
     }
 }

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The popup that offers an item just got (use or equip it).
+/// </summary>
 public class ItemPopupUI : UILogicBase<ItemPopupUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -1073,7 +1073,7 @@ public class MayaUI : UILogicBase<MayaUI>
         var ret =
             m_bodyPartDatas[partIndex].energyHoles.GroupBy(hole => hole.quality, hole => hole).OrderByDescending(
                                                                                                                  g => g.Key).
-                                                       Select(g => new ave<MayaQuality, int>(g.Key, g.Count()));
+                                                       Select(g => new { quality = g.Key, count = g.Count() });
 
         var rd = ret.ToArray();
         for(int i = 0; i < rd.Length; ++i)

@@ -15,7 +15,8 @@ public interface IMenuEntry : IMenu
 
 /// <summary>
 /// The UI root: holds the menu camera and the built menus in the order they were shown (the last
-/// active one is on top), closes and caches them around battles, hands out panel depths and owns the joystick.
+/// active one is on top), closes and caches them around battles, hands out panel depths and owns
+/// the joystick.
 /// </summary>
 public class MenuPlatform : ComponentSingleton<MenuPlatform>
 {
@@ -72,15 +73,41 @@ public class MenuPlatform : ComponentSingleton<MenuPlatform>
         ReCreateEasyRoot();
     }
 
+    /// <summary>
+    /// The built menus, the last shown last (what the Player's "show" lists).
+    /// </summary>
+    public IList<IMenuEntry> OpenMenus
+    {
+        get { return m_OpenMenus.AsReadOnly(); }
+    }
+
     public void AddMenu(IMenuEntry menu)
     {
         m_OpenMenus.Remove(menu);
         m_OpenMenus.Add(menu);
     }
 
+    /// <summary>
+    /// A destroyed menu gives its panel depths back: the highest depth becomes that of the menus
+    /// still built.
+    /// </summary>
     public void RemoveMenu(IMenuEntry menu)
     {
         m_OpenMenus.Remove(menu);
+        MaxPanelDepth = 0;
+        for (int i = 0; i < m_OpenMenus.Count; i++)
+        {
+            GameObject win = m_OpenMenus[i].GetWinObj();
+            if (win == null)
+            {
+                continue;
+            }
+            UIPanel[] panels = win.GetComponentsInChildren<UIPanel>(true);
+            for (int j = 0; j < panels.Length; j++)
+            {
+                MaxPanelDepth = Mathf.Max(MaxPanelDepth, panels[j].depth);
+            }
+        }
     }
 
     /// <summary>

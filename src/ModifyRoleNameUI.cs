@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The role renaming screen.
+/// </summary>
 public class ModifyRoleNameUI : UILogicBase<ModifyRoleNameUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using U3D;
 using UnityEngine;
 
 public class MonsterSpawner : MonoBehaviour

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The skill animation shown to new players.
+/// </summary>
 public class NewbieSkillAnimUI : UILogicBase<NewbieSkillAnimUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

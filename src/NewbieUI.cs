@@ -177,7 +177,8 @@ public class NewbieUI : UILogicBase<NewbieUI>
     }
 
     /// <summary>
-    /// A newly opened button: its icon flies in from the centre (or appears on it), then action runs.
+    /// A newly opened button: its icon flies in from the centre (or appears on it), then action
+    /// runs.
     /// </summary>
     public void PlayOpenNewFunctionAnim(Transform t, Action action, bool fly)
     {

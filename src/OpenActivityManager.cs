@@ -80,6 +80,9 @@ public class OpenActivityManager : ICommonManager
     private bool m_waitingTasks;
     private Action m_onTasksArrived;
     private bool m_uiOpen;
+    // the window opens once the answer asked for by OnEnter is complete
+    private bool m_showUI;
+    private OperateActionTaskType m_scrollType;
 
     // red envelopes
     private Dictionary<int, RedEnvelopeConfigBaseInfo> m_redEnvelopeBase = new Dictionary<int, RedEnvelopeConfigBaseInfo>();
@@ -123,6 +126,7 @@ public class OpenActivityManager : ICommonManager
         GUIGlobalEventHandler.Instance().OnGetOperationActionTaskAwardReq += OnGetOperationActionTaskAwardReq;
         GUIGlobalEventHandler.Instance().OnDepositFundReq += OnDepositFundReq;
         GUIGlobalEventHandler.Instance().OnResetOperationActionTask += OnResetOperationActionTask;
+        GUIGlobalEventHandler.Instance().OnScrollToActionTaskByType += OnScrollToActionTaskByType;
         GUIGlobalEventHandler.Instance().OnGetRedEnvelopeTaskReq += OnGetRedEnvelopeTaskReq;
         GUIGlobalEventHandler.Instance().OnSaveRedEnvelopeReq += OnSaveRedEnvelopeReq;
         GUIGlobalEventHandler.Instance().OnGetRedEnvelopeRewardReq += OnGetRedEnvelopeRewardReq;
@@ -138,6 +142,7 @@ public class OpenActivityManager : ICommonManager
     public void OnEnter()
     {
         m_uiOpen = true;
+        m_showUI = true;
         m_reqBtnIndex = -1;
         m_reqTagID = -1;
         SendGetOperationActionTaskInfoReq(null);
@@ -147,6 +152,8 @@ public class OpenActivityManager : ICommonManager
     public void OnExit()
     {
         m_uiOpen = false;
+        m_showUI = false;
+        m_scrollType = 0;
         m_onTasksArrived = null;
         m_reqBtnIndex = -1;
         m_reqTagID = -1;
@@ -200,7 +207,18 @@ public class OpenActivityManager : ICommonManager
         for (int i = 0; i < arrTasks.Length; i++)
         {
             // unused slots of the fixed-size batch carry id 0
-            if (arrTasks[i] != null && arrTasks[i].activityID != 0)
+            if (arrTasks[i] == null || arrTasks[i].activityID == 0)
+            {
+                continue;
+            }
+            // a second request while the first is answered: keep one entry per task
+            int id = arrTasks[i].activityID;
+            int at = m_pendingTasks.FindIndex(x => x.activityID == id);
+            if (at >= 0)
+            {
+                m_pendingTasks[at] = arrTasks[i];
+            }
+            else
             {
                 m_pendingTasks.Add(arrTasks[i]);
             }
@@ -259,6 +277,11 @@ public class OpenActivityManager : ICommonManager
         {
             return;
         }
+        if (m_showUI)
+        {
+            m_showUI = false;
+            ComponentSingleton<OpenActivityUI>.Ins.Show();
+        }
         if (m_reqTagID >= 0)
         {
             SendTagTasksToUI(m_reqBtnIndex, m_reqTagID);
@@ -266,6 +289,33 @@ public class OpenActivityManager : ICommonManager
         else
         {
             GUIGlobalEvent.Instance().GetOpenActivityLeftTags(new List<OpenActivityTag>(m_tags));
+            ScrollToWantedType();
+        }
+    }
+
+    /// <summary>The window was opened for one kind of activity (the first recharge button): show its tag.</summary>
+    void OnScrollToActionTaskByType(OperateActionTaskType taskType)
+    {
+        m_scrollType = taskType;
+        if (!m_waitingTasks && m_uiOpen && !m_showUI)
+        {
+            ScrollToWantedType();
+        }
+    }
+
+    void ScrollToWantedType()
+    {
+        if (m_scrollType == 0)
+        {
+            return;
+        }
+        int index = m_tags.FindIndex(x => x.activityType == m_scrollType);
+        m_scrollType = 0;
+        if (index >= 0)
+        {
+            m_reqBtnIndex = index;
+            m_reqTagID = m_tags[index].activityTagID;
+            SendTagTasksToUI(index, m_reqTagID);
         }
     }
 

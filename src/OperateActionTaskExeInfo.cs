@@ -5,6 +5,11 @@ using System;
 /// </summary>
 public class OperateActionTaskExeInfo
 {
+    public ushort activityID;
+    public int countOfFinishA;
+    public int countOfFinishB;
+    public int countOfRev;
+    public int status;
 
     public OperateActionTaskExeInfo()
     {

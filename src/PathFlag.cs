@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using U3D;
 
 /// <summary>
 /// 引导点的一些定义

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The duel bar of a 1v1 fight: the player's head, the player's pet's head and the rival's head and the
-/// fight's remaining time, fed by the global events while listening.
+/// The duel bar of a 1v1 fight: the player's head, the player's pet's head and the rival's head and
+/// the fight's remaining time, fed by the global events while listening.
 /// </summary>
 public class PvpOneVOneUI : MonoBehaviour
 {

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The qualifying (ranked duel) screen.
+/// </summary>
 public class QualifyingUI : UILogicBase<QualifyingUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

@@ -5,6 +5,7 @@ using System;
 /// </summary>
 public class RechargePointPlayerInfo
 {
+    public int myPoint;
 
     public RechargePointPlayerInfo()
     {

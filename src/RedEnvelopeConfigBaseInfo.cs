@@ -5,6 +5,10 @@ using System;
 /// </summary>
 public class RedEnvelopeConfigBaseInfo
 {
+    public ushort tagID;
+    public uint startTime;
+    public uint endTime;
+    public uint rewardEndTime;
 
     public RedEnvelopeConfigBaseInfo()
     {

@@ -5,6 +5,9 @@ using System;
 /// </summary>
 public class RedEnvelopeStructInPlayerInfo
 {
+    public ushort tagID;
+    public int redEnvelopeStatusType;
+    public int alreadyRcvDays;
 
     public RedEnvelopeStructInPlayerInfo()
     {

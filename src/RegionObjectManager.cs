@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using U3D;
 
 public class RegionObjectManager : MonoBehaviour
 {

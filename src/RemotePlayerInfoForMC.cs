@@ -4,7 +4,7 @@
 /// </summary>
 public class RemotePlayerInfoForMC
 {
-    public ulong playerID;
+    public uint playerID;
     [MsgStr(26)]
     public string playerRoleName = string.Empty;
     public int playerRoleLevel;

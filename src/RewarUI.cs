@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The reward screen of the arena seasons.
+/// </summary>
 public class RewarUI : UILogicBase<RewarUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

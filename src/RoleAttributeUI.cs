@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The role attribute details screen.
+/// </summary>
 public class RoleAttributeUI : UILogicBase<RoleAttributeUI>
 {
     protected override GUIMenuConfig.E_UINameType MyMenuType

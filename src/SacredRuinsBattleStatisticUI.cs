@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The fight statistics of the sacred ruins, over its prefab accessor.
+/// </summary>
 public class SacredRuinsBattleStatisticUI : UILogicBase<SacredRuinsBattleStatisticUI>
 {
     public SacredRuinsBattleStatisticAccessor m_accessor;

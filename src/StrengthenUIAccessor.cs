@@ -10,10 +10,10 @@ public class StrengthenUIAccessor : UIAccessorBase
     public UITags m_tags;
     public UILabel m_lblFailTip;
     public GemInlayShow m_gemRoot;
-    public Transform m_leftEquipmentsController;
+    public StrengthenEquipmentController m_leftEquipmentsController;
     public Transform m_gemBagHight;
     public StrengthenEquipInfo m_str_curInfo;
-    public Transform m_OrangeIconRoot;
+    public UIVisitor m_OrangeIconRoot;
     public UIToggle m_protectToggle;
     public UITableEX m_Inlay_GemsTabelEx;
     public UIScrollView m_gemScrollView;
@@ -61,7 +61,7 @@ public class StrengthenUIAccessor : UIAccessorBase
     public UILabel m_Strengthen_Probability_label;
     public UILabel m_Strengthen_ProThum_label;
     public UISprite m_strengthen_RealForeForce;
-    public Transform m_Reforg_LockSlots;
+    public UITableEX m_Reforg_LockSlots;
     public UILabel m_Reforg_VIPHint;
     public UILabel m_Reforg_MaterialCostLabel;
     public UILabel m_Reforg_CrystalCostLabel;

@@ -649,6 +649,8 @@ public enum RunItemErrorCode_CSharp
     MAKE_ITEM_ERROR, //合成物品出错
     TYPE_CANNOT_DETATCH_STONE,//没有空位不能卸下符石
     TYPE_CANNOT_DESTROY,//---道具不能被丢弃
+    ITEM_USE_ADDEXPCARD_EXP_NEED_MORE,
+    ITEM_USE_ADDEXPCARD_GOLD_NEED_MORE,
 };
 
 public struct SuperWingData

@@ -9,8 +9,8 @@ public class TSingleton<T> where T : class
     private static T ms_Instance;
 
     /// <summary>
-    /// With bCreate false a missing instance stays missing and null is returned; bRenew replaces the
-    /// current instance by a new one.
+    /// With bCreate false a missing instance stays missing and null is returned; bRenew replaces
+    /// the current instance by a new one.
     /// </summary>
     public static T Instance(bool bCreate = true, bool bRenew = false)
     {

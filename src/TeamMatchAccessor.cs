@@ -35,7 +35,7 @@ public class TeamMatchAccessor : UIAccessorBase
     public UIAnchor m_topRight;
     public UITableEX m_CopyMapEx;
     public UISprite m_level_RFPSprite;
-    public Transform m_dropEx;
+    public UITableEX m_dropEx;
     public UILabel m_lblCancel;
     public UIPanel m_TransArrowPanel;
     public Transform m_TransRightBGS;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using U3D;
 using UnityEngine;
 
 public class Teleporter : MonoBehaviour

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The cumulative login reward screen, over its prefab accessor.
+/// </summary>
 public class TotalLoginUI : UILogicBase<TotalLoginUI>
 {
     public TotalLoginAccessor m_accessor;

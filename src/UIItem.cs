@@ -4,8 +4,8 @@ using System.Text;
 
 /// <summary>
 /// One item as the bag, equipment and shop screens show it: the simple item's config, count and
-/// level, plus its server record (itemMsgRef) and what is derived from it. itemFlags bit 0 marks a bound item, bit 1 an item
-/// in use (a worn dress).
+/// level, plus its server record (itemMsgRef) and what is derived from it. itemFlags bit 0 marks a
+/// bound item, bit 1 an item in use (a worn dress).
 /// </summary>
 public class UIItem : SimpleUIItem
 {

@@ -44,7 +44,8 @@ public class UILogicBase<T> : ComponentSingleton<T>, IMenuEntry where T : UILogi
     }
 
     /// <summary>
-    /// False for notices and boxes that take no part in the menu order (top menu, cache, close all).
+    /// False for notices and boxes that take no part in the menu order (top menu, cache, close
+    /// all).
     /// </summary>
     protected virtual bool NeedInUIList
     {
@@ -113,7 +114,7 @@ public class UILogicBase<T> : ComponentSingleton<T>, IMenuEntry where T : UILogi
 
     public virtual bool IsShowAndActive()
     {
-        return IsShow && uiCtrlObj.activeSelf;
+        return IsActive;
     }
 
     public virtual void Show()

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The union manor fight screen; the chat window sits just above it.
+/// </summary>
 public class UnionManorFightUI : UILogicBase<UnionManorFightUI>
 {
     public UIAccessorBase m_accessor;

@@ -1,5 +1,8 @@
 using UnityEngine;
 
+/// <summary>
+/// The waiting screen before a union manor fight; the chat window sits just above it.
+/// </summary>
 public class UnionManorWaitingUI : UILogicBase<UnionManorWaitingUI>
 {
     public UIAccessorBase m_accessor;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The union screen: a main page and a second-level page over it; going back closes the second page.
+/// The union screen: a main page and a second-level page over it; going back closes the second
+/// page.
 /// </summary>
 public class UnionUI : UILogicBase<UnionUI>
 {

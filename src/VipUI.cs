@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Cmd = ProtoBuf.ProGlobal.Cmd;
-using ErrorCode = ProtoBuf.ProGlobal.ErrorCode;
 using UnityEngine;
 
 

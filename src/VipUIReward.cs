@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Cmd = ProtoBuf.ProGlobal.Cmd;
-using ErrorCode = ProtoBuf.ProGlobal.ErrorCode;
 using UnityEngine;
 
 /// <summary>

@@ -16,9 +16,9 @@ public class WingAccessor : UIAccessorBase
     public Transform m_updateVfxRoot;
     public UILabel m_wing_deltime;
     public Transform PressingTipRoot;
-    public Transform m_wing_upgrade_SliderLabel;
+    public UILabel m_wing_upgrade_SliderLabel;
     public UILabel m_upgrade_explain;
-    public UITextureAmount m_texUpdate;
+    public UITexUpdate m_texUpdate;
     public Transform m_wing_xiaohao;
     public Transform m_UpBtnVFX;
     public Transform m_wing_preview;

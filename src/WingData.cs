@@ -3,7 +3,7 @@ using System;
 /// <summary>The role's wing: its type, whether it is active and shown, and the upgrade state (soul spent, failures).</summary>
 public class WingData
 {
-    public int wingType;
+    public ushort wingType;
     public bool isActivate;
     public bool isShow;
     public uint costSoul;

@@ -1,0 +1,127 @@
+// Stand-in for the Unity player: it does the engine's part that a scene and the player would do.
+// It sets the paths and the screen size, creates the boot scene's objects, runs frames about 30 a
+// second and carries out the commands click, type, gm, wait, show and quit.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public class PlayerHost
+{
+    const float FrameSeconds = 1f / 30f;
+
+    public TextWriter Output = Console.Out;
+
+    /// <summary>Sets the paths and the screen, then creates the objects of the boot scene.</summary>
+    public void Boot(string resourcesPath, string dataPath)
+    {
+        EngineLoop.ResourcesPath = resourcesPath;
+        Application.dataPath = Path.Combine(dataPath, "Data");
+        Application.persistentDataPath = Path.Combine(dataPath, "Persistent");
+        Application.streamingAssetsPath = Path.Combine(dataPath, "StreamingAssets");
+        Application.temporaryCachePath = Path.Combine(dataPath, "Cache");
+        Directory.CreateDirectory(Application.persistentDataPath);
+        Directory.CreateDirectory(Application.temporaryCachePath);
+        Screen.width = 1280;
+        Screen.height = 720;
+        new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+        new GameObject("Cheat").AddComponent<Cheat>();
+        new GameObject("GameDirector").AddComponent<GameDirector>();
+    }
+
+    /// <summary>Runs one frame and waits for the rest of its 1/30 second.</summary>
+    public void Frame()
+    {
+        DateTime start = DateTime.UtcNow;
+        EngineLoop.RunFrame(FrameSeconds);
+        TimeSpan left = TimeSpan.FromSeconds(FrameSeconds) - (DateTime.UtcNow - start);
+        if (left > TimeSpan.Zero)
+            Thread.Sleep(left);
+    }
+
+    /// <summary>Carries out one command line; false once the Player is to stop.</summary>
+    public bool Execute(string line)
+    {
+        string[] parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0)
+            return true;
+        string arg = parts.Length > 1 ? parts[1] : string.Empty;
+        switch (parts[0])
+        {
+            case "click":
+                GameObject target = Find(arg);
+                if (target == null || !UICamera.SimulateClick(target))
+                    Output.WriteLine("no active object " + arg);
+                break;
+            case "type":
+                string[] pathText = arg.Split(new[] { ' ' }, 2);
+                GameObject input = Find(pathText[0]);
+                if (input == null || !UIInput.SimulateType(input, pathText.Length > 1 ? pathText[1] : string.Empty))
+                    Output.WriteLine("no input " + pathText[0]);
+                break;
+            case "gm":
+                GUI.typedText = arg;
+                GUI.enterPressed = true;
+                break;
+            case "wait":
+                int frames;
+                for (int i = int.TryParse(arg, out frames) ? frames : 1; i > 0 && !EngineLoop.QuitRequested; i--)
+                    Frame();
+                break;
+            case "show":
+                Show();
+                break;
+            case "quit":
+                return false;
+            default:
+                Output.WriteLine("unknown command " + parts[0]);
+                break;
+        }
+        return !EngineLoop.QuitRequested;
+    }
+
+    /// <summary>The GameObject at PATH: names from a root object, joined by '/'.</summary>
+    public static GameObject Find(string path)
+    {
+        string[] names = path.Split(new[] { '/' }, 2);
+        foreach (GameObject root in EngineLoop.RootObjects)
+        {
+            if (root.name != names[0])
+                continue;
+            Transform found = names.Length > 1 ? root.transform.Find(names[1]) : root.transform;
+            if (found != null && found.gameObject.activeInHierarchy)
+                return found.gameObject;
+        }
+        return null;
+    }
+
+    /// <summary>Prints each open screen under a UI root and the text of its active labels.</summary>
+    public void Show()
+    {
+        foreach (GameObject root in EngineLoop.RootObjects)
+        {
+            if (!root.activeInHierarchy || root.GetComponent<UIRoot>() == null)
+                continue;
+            for (int i = 0; i < root.transform.childCount; i++)
+            {
+                Transform screen = root.transform.GetChild(i);
+                if (!screen.gameObject.activeSelf)
+                    continue;
+                Output.WriteLine("screen " + root.name + "/" + screen.name);
+                foreach (UILabel label in screen.GetComponentsInChildren<UILabel>())
+                    if (!string.IsNullOrEmpty(label.text))
+                        Output.WriteLine("  " + PathOf(label.transform, root.transform) + ": " + label.text);
+            }
+        }
+    }
+
+    static string PathOf(Transform t, Transform root)
+    {
+        StringBuilder path = new StringBuilder(t.name);
+        for (Transform p = t.parent; p != null && p != root; p = p.parent)
+            path.Insert(0, p.name + "/");
+        return root.name + "/" + path;
+    }
+}
