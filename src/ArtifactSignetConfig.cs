@@ -4,7 +4,7 @@
 public class ArtifactSignetConfig
 {
     public uint ID;
-    public uint subtype;
+    public int subtype;
     public uint starLv;
     public string SignetName;
     public uint SignetUpID;

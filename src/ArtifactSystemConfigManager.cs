@@ -93,7 +93,7 @@ public class ArtifactSystemConfigManager
     {
         ArtifactSignetConfig cfg = new ArtifactSignetConfig();
         if (!string.IsNullOrEmpty(sc["ID"])) cfg.ID = uint.Parse(sc["ID"]);
-        if (!string.IsNullOrEmpty(sc["subtype"])) cfg.subtype = uint.Parse(sc["subtype"]);
+        if (!string.IsNullOrEmpty(sc["subtype"])) cfg.subtype = int.Parse(sc["subtype"]);
         if (!string.IsNullOrEmpty(sc["starLv"])) cfg.starLv = uint.Parse(sc["starLv"]);
         if (!string.IsNullOrEmpty(sc["SignetName"])) cfg.SignetName = sc["SignetName"];
         if (!string.IsNullOrEmpty(sc["SignetUpID"])) cfg.SignetUpID = uint.Parse(sc["SignetUpID"]);

@@ -2983,7 +2983,7 @@ public class BagManager : ICommonManager
     /// <param name="item">Item.</param>
     /// <param name="idx">Index.</param>
     /// <param name="equipSlot">Equip slot.</param>
-    public UIItem genUIItem(ItemInMsg_CSharp item, uint idx, uint equipSlot, BagType bagType, bool isEquip = false)
+    public UIItem genUIItem(ItemInMsg_CSharp item, uint idx = 0, uint equipSlot = 0, BagType bagType = BagType.Bag_Normal, bool isEquip = false)
     {
         // Returns null when the item type has no config. Callers that set Count or index fields on
         // the result will throw for such items.
@@ -4086,7 +4086,7 @@ public class BagManager : ICommonManager
             gemSlot = uitem.GemSlots[index];
             if (gemSlot != null && gemSlot.UnLock && gemSlot.GemID != 0)
             {
-                baseProperty = EquipConfigManager.Instance().changeAttachAttrTypeToProp((E_ATTACH_ATTR_TYPE)gemSlot.cfg.effect);
+                baseProperty = EquipConfigManager.Instance().changeAttachAttrTypeToProp(gemSlot.cfg.effect);
                 baseProp = ap.getProperty(E_PROPERTY_ITEM_TYPE.GEM, baseProperty);
                 scaleProp = ap.getScaleProperty(E_PROPERTY_ITEM_TYPE.SCALE_EQUIP, baseProperty);
                 propertyType = E_PROPERTY_ITEM_TYPE.GEM;

@@ -1909,6 +1909,30 @@ public partial class BagUI : UILogicBase<BagUI> {
         }
     }
 
+    // While the wing is locked, the lock label counts down the time left until the free wing can
+    // be activated (as the last wing info gave it) after the level it needs; at 0 it says so.
+    private void OnWingOpenTimeChange()
+    {
+        bool valid = false;
+        double leftSeconds = MyPlayerInfo.Instance().GetWingLeftTime(ref valid);
+        if (!valid)
+        {
+            return;
+        }
+        if (leftSeconds > 0)
+        {
+            UILabel label = ActorHelper.FindChild(m_accessor.m_Equip, "WingLevellimitLabel").GetComponent<UILabel>();
+            TimeCoolDown cool = TimeCoolDown.Begin(label, (uint)leftSeconds);
+            cool.mTimeType = TimeCoolDown.TimeType.FormatTimeSpanHMS;
+            cool.coolTimePrefix = label.text + " ";
+            cool.OnFinish = OnWingOpenTimeFinish;
+        }
+        else
+        {
+            OnWingOpenTimeFinish();
+        }
+    }
+
     private void OnWingOpenTimeFinish()
     {
         var up = ActorHelper.FindChild(m_accessor.m_Equip, "WingLevellimitLabel").GetComponent<UILabel>();

@@ -28,6 +28,11 @@ public class BattleHUDUI : UILogicBase<BattleHUDUI>
         Friend,
         Neutrality,
         EnemyPet,
+        Red,
+        Blue,
+        ERed,
+        EGreen,
+        Green,
     }
 
     [SerializeField]

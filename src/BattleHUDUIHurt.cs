@@ -5,16 +5,17 @@ public class BattleHUDUIHurt : MonoBehaviour
 {
     private Camera m_UICamera;
     private Camera m_GameCamera;
-    private BattleHUDUI.E_HUDColor_Type m_eType;
+    // What the hit did (miss, ...), as BattleHUDUI.ShowDS hands it on.
+    private EBattleRoleDB m_eType;
 
     public Transform Target { get; private set; }
 
-    public BattleHUDUI.E_HUDColor_Type ColorType
+    public EBattleRoleDB Type
     {
         get { return m_eType; }
     }
 
-    public void SetInfo(Camera uiCamera, Camera gameCamera, Transform target, BattleHUDUI.E_HUDColor_Type eType)
+    public void SetInfo(Camera uiCamera, Camera gameCamera, Transform target, EBattleRoleDB eType)
     {
         m_UICamera = uiCamera;
         m_GameCamera = gameCamera;

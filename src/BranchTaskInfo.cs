@@ -7,7 +7,7 @@ public class BranchTaskInfo
 {
     public int lastRefreshLevel;
     public int[] performDatas = new int[MsgType.BRANCH_TASK_MAX_TYPE];
-    public int pickRewards;
+    public uint pickRewards;
 
     public BranchTaskInfo()
     {

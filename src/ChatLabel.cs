@@ -202,7 +202,7 @@ public class ChatLabel : MonoBehaviour
         }
         else
         {
-            timestr = GUIHelper.FormatTimeSpanHM(GUIHelper.ConvertGMTToTS((long)data.sendTime));
+            timestr = GUIHelper.FormatTimeSpanHM(GUIHelper.ConvertGMTToTS((ulong)data.sendTime));
         }
         m_time.TextImmediately = timestr;
         float timeOffsetX;

@@ -345,7 +345,7 @@ public class Cheat : MonoBehaviour
         }
         else if (tmpCommand[0] == "WorldBoss")
         {
-            WorldBossConfig _config = TSingleton<WorldBossConfigManager>.Instance().GetWorldBossConfig((uint)GameInfo.Instance().WorldBossID);
+            WorldBossConfig _config = TSingleton<WorldBossConfigManager>.Instance().GetWorldBossConfig(GameInfo.Instance().WorldBossID);
             GamePlayEvent.Instance().SyncSpawnMonster(_config.BossMonsterID, 201, new Vector3(0, 0, 0), Quaternion.AngleAxis(180f, Vector3.up), 9999, 0, 0, false, 10000, 10000);
         }
         else if (tmpCommand[0] == "Ask")
@@ -401,7 +401,7 @@ public class Cheat : MonoBehaviour
         }
         else if (tmpCommand[0] == "TestCamAnim")
         {
-            StartCoroutine(_Level.Instance().PlayCamAnim("xianzonglin02"));
+            StartCoroutine(_Level.Instance().PlayCamAnim("xianzonglin02", 0f));
         }
         else if (tmpCommand[0] == "InputType")
         {
@@ -661,7 +661,7 @@ public class Cheat : MonoBehaviour
         }
         else if (tmpCommand[0] == "ClearEquip")
         {
-            StartCoroutine(_Level.Instance().RemoveNewbieEquipFromPlayer());
+            StartCoroutine(_Level.Instance().RemoveNewbieEquipFromPlayer(null));
         }
         else if (tmpCommand[0] == "KillPet")
         {
@@ -1394,7 +1394,7 @@ public class Cheat : MonoBehaviour
             monster.MonsterCfg = MonsterCfg;
             monster.ActorCfg = ActorCfg;
             monster.ID = MonsterSpawner.GenMonsterID();
-            monster.ActorData.TeamID = (uint)0;
+            monster.ActorData.TeamID = 0;
             monster.InitPosition = Vector3.zero;
             monster.Region = 0;
             monster.Mark = 0;

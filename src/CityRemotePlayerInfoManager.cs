@@ -54,7 +54,7 @@ public class CityRemotePlayerInfoManager
         info.JobID = JobConfigManager.Instance().GetJobIDByJobType((E_JOB_TYPE)(int)player.playerRoleJob);
         info.JobType = (int)player.playerRoleJob;
         info.UnionID = player.unionID;
-        info.Equips = player.playerEquip;
+        info.Equips = RemotePlayerEquipInfoForMC.ToItems(player.playerEquip);
         info.Skills = player.playerEquipSkill;
         info.MaxHP = player.playerMaxHp;
         info.MaxMP = player.playerMaxMp;

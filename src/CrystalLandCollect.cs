@@ -9,6 +9,8 @@ public class CrystalLandCollect : MonoBehaviour
 {
     public Transform target;
     public Action<Transform> callback;
+    // Counts the seconds of the gathering down on the button.
+    public UILabel countLabel;
 
     void Start()
     {
@@ -24,6 +26,19 @@ public class CrystalLandCollect : MonoBehaviour
     public void ShowTarget()
     {
         gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// The local player gathers the crystal this button follows: it counts count seconds down.
+    /// </summary>
+    public void CountTarget(Transform tsf, int count)
+    {
+        target = tsf;
+        ShowTarget();
+        if (countLabel != null)
+        {
+            TimeCoolDown.Begin(countLabel, (uint)Mathf.Max(count, 0));
+        }
     }
 
     public void HideTarget()

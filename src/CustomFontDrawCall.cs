@@ -22,6 +22,8 @@ public class CustomFontDrawCall : MonoBehaviour
         CustomDepth_10,
         CustomDepth_60,
         CustomDepth_70,
+        None,
+        UnSet,
     }
 
     public void AddUsedFont(CustomFontMesh fontMesh)

@@ -591,7 +591,7 @@ public class ForceRankManager : ICommonManager
         displayConfig.shoesLevel = shoes.itemLev;
 
         displayConfig.wingID = (int)info.wingType;
-        displayConfig.WingDressID = (int)info.wingDressID;
+        displayConfig.WingDressID = (uint)info.wingDressID;
 
         roleDisplay.CreateActor((int)info.playerRoleJob + 1, info.roleUID, displayConfig, RoleUI.DisplayType.ForceRank);
         if (roleDisplayS == null)

@@ -261,7 +261,7 @@ public static class GUIHelper
 	/// </summary>
 	/// <param name="_trans"></param>
 	/// <param name="_show"></param>
-    public static void ShowActive(Transform _trans, bool _show)
+    public static void ShowActive(this Transform _trans, bool _show = true)
     {
         if (_trans == null)
         {
@@ -781,6 +781,12 @@ public static class GUIHelper
         }
 
         return string.Empty;
+    }
+
+    // The job's head picture as a texture of its own, named like its head sprite.
+    public static Texture GetJobHeadTexture(E_JOB_TYPE job)
+    {
+        return PrefabCache.Instance().LoadPrefab("texture/" + GetJobHeadIconName(job)) as Texture;
     }
 
     public static string GetJobHeadIconName(E_JOB_TYPE job)
@@ -2256,7 +2262,7 @@ public static class GUIHelper
     /// <param name="icon"></param>
     /// <param name="item"></param>
     /// <param name="iconBG"></param>
-    public static void FormatEquipView(UISprite icon, ItemConfig cfg, UISprite iconBG,bool TimeLimit = true)
+    public static void FormatEquipView(UISprite icon, ItemConfig cfg, UISprite iconBG = null,bool TimeLimit = true)
     {
         // Type 7, sub-type 10 is a pet fragment, except for the icon named here. IsPetChip applies
         // the same test.
@@ -3070,7 +3076,7 @@ public static class GUIHelper
         }
     }
 
-    public static void SetButtonActive(bool active, UISprite[] btnSprites, UILabel[] btnLabels, Collider _colliser)
+    public static void SetButtonActive(bool active, UISprite[] btnSprites, UILabel[] btnLabels, Collider _colliser = null)
     {
         SetButtonActive(active, btnSprites, btnLabels, _colliser, Color.white);
     }
@@ -3511,7 +3517,7 @@ public static class GUIHelper
     /// <param name="needNum"></param>
     /// <param name="goToAction"></param>
     /// <param name="cancelAction"></param>
-    public static void CreateCleanBagHint(int needNum, Action goToAction, Action cancelAction)
+    public static void CreateCleanBagHint(int needNum, Action goToAction, Action cancelAction = null)
     {
         string hintMsg = string.Format(ParseStringTable(1050857), needNum);
 
@@ -3548,7 +3554,7 @@ public static class GUIHelper
         }
     }
 
-    public static GameObject GetLineVFXGo(Transform _parent,bool clipping)
+    public static GameObject GetLineVFXGo(Transform _parent,bool clipping = false)
     {
         GameObject line = GUIHelper.LoadGUIPrefabWithParent(clipping ? m_lineVFXPath_Clipping : m_lineVFXPath_NoClipping, _parent, m_lineVFXScale, Vector3.zero);
         Material lineMat = GetLineVFXMat(line);
@@ -3724,7 +3730,7 @@ public static class GUIHelper
         }
     }
 
-    public static void CreateDisactiveEXBtnLabel(Transform parent ,string msg,Vector3 pos ,int fontSize)
+    public static void CreateDisactiveEXBtnLabel(Transform parent ,string msg,Vector3 pos ,int fontSize = 16)
     {
         UILabel bottomLabel = null;
         // The depth is set one above the highest widget under the parent only when the label is

@@ -7,7 +7,7 @@ using UnityEngine;
 /// its arguments on unchanged to every handler, in the order they were added, and returns true
 /// only when at least one handler was attached.
 /// </summary>
-public class GamePlayEvent
+public partial class GamePlayEvent
 {
 	private static GamePlayEvent ms_Instance;
 

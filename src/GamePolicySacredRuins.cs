@@ -146,7 +146,7 @@ public class GamePolicySacredRuins : GamePolicyBase
 		if (actor.CloneMaster == null) {
 			base.OnRemotePlayerCreated (actor, iTeamID); //没有克隆体的情况，注册引用			
 			ComponentSingleton<MSGBoxUI>.Ins.Hide (true);
-			GUIGlobalEvent.Instance ().HandleOnAddSacredRuinsMinMapPoint (actor.RoleID, iTeamID == 1 ? MainBattleUI.E_MinMapPointType.Friend : MainBattleUI.E_MinMapPointType.Enemy, actor.transform.localPosition.x, actor.transform.localPosition.z);
+			GUIGlobalEvent.Instance ().HandleOnAddSacredRuinsMinMapPoint (actor.RoleID, iTeamID == 1 ? MainBattleUI.E_MinMapPointType.Friend : MainBattleUI.E_MinMapPointType.Enmy, actor.transform.localPosition.x, actor.transform.localPosition.z);
 			if (pInfo.SacredRuinsStatusType == ECrossBattlePlayerStatusType.ECBPST_TRANSIT) {
 				ComponentSingleton<BattleHUDUI>.Ins.ChangeIndicatorHead (actor.ID, UIEnemyIndicator.E_INDICATOR_PVP_TYPE.HALIDOM, actor.JobCfg.JobType);	
 				curHalidomOwner = actor;

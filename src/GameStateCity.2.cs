@@ -320,7 +320,7 @@ public partial class GameStateCity : GameStateBase
         PlayerInfoManager.Instance().Clear();
         // 发送战斗请求
         NetworkProxy.SendEnterCopyRequest(6016, false, false, 0, false, false, 
-            false, 0, ClientService.EMobileCopyDiffcult.ECopyDiffcultNormal);
+            false, 0, EMobileCopyDiffcult.ECopyDiffcultNormal);
     }
 
     /// <summary>

@@ -67,6 +67,22 @@ public partial class GameStateCity
         GlobalEvent.Instance().OnRefreshOnlineTime += RefreshOnlineTime;
         GlobalEvent.Instance().OnGetOnlineRewardsRst += GetOnliineRewardsRst;
         GUIGlobalEventHandler.Instance().OnRequestupDateOnlieneState += upDateOnlieneState;
+        GlobalEvent.Instance().OnAddActionPointByCrystal += HandleOnAddActionPointByCrystal;
+        // OnExit keeps this one hooked (the reply may come after leaving), so it is hooked once.
+        GlobalEvent.Instance().OnFindUnionNameByUnionIDRes -= HandleOnFindUnionNameByUnionIDRes;
+        GlobalEvent.Instance().OnFindUnionNameByUnionIDRes += HandleOnFindUnionNameByUnionIDRes;
+        GamePlayEvent.Instance().OnPickItem += HandleOnPickItem;
+        GamePlayEvent.Instance().OnAddExp += HandleOnAddExp;
+        GamePlayEvent.Instance().OnLevelUp += HandleOnLevelUp;
+        GUIGlobalEventHandler.Instance().OnOpenCommonSystemMenu += HandleOnOpenCommonAndBagMenu;
+        GUIGlobalEventHandler.Instance().OnOpenMapLevelMenu += HandleOnOpenMapLevelMenu;
+        GUIGlobalEventHandler.Instance().OnOpenMailMenu += HandleOnOpenMailMenu;
+        GUIGlobalEventHandler.Instance().OnOpenQualifyingMenu += HandleOnOpenQualifyingMenu;
+        GUIGlobalEventHandler.Instance().OnOnOpenMainUIBC += HandleOnOpenMainMenu;
+        GUIGlobalEventHandler.Instance().OnOpenStoreMenu += HandleOnOpenStoreMenu;
+        GUIGlobalEventHandler.Instance().OnAddActionPoint += HandleOnAddActionPoint;
+        GUIGlobalEventHandler.Instance().OnActionPointConfirmDelegate += OnActionPointConfirm;
+        GUIGlobalEventHandler.Instance().OnActionPointCancelDelegate += OnActionPointCancel;
 
         OnEnter_TeamMatch();
         OnEnter_Abyss();
@@ -79,6 +95,13 @@ public partial class GameStateCity
         OnEnter_RoutineTasks();
         OnEnter_LotteryBox();
         OnEnter_SacredRuins();
+        OnEnter_Tower();
+        OnEnter_UnionBoss();
+        OnEnter_WorldBoss();
+        OnEnter_DailyTasks();
+        OnEnter_BloodCastle();
+        OnEnter_UnionFight();
+        OnEnter_Escort();
 
         m_GamePolicy = _CreateGamePolicy(m_LevelConfig);
         m_GamePolicy.OnEnter();

@@ -435,7 +435,7 @@ public partial class GameStateCity : GameStateBase
                 // The server gives the remaining fight time in milliseconds. The UI expects
                 // seconds.
                 GUIGlobalEvent.Instance().RefreshUnionBossQuickEnter((int)unionBossInfo.currentBossFightingLeftTime / 1000,
-                    bossConfig.IsUnionBoss ? MainUI.E_QUICK_ENTER_TYPE.UNION_BOSS : MainUI.E_QUICK_ENTER_TYPE.WORLD_BOSS);
+                    bossConfig.IsUnionBoss ? MainUI.E_QUICK_ENTER_TYPE.UNION : MainUI.E_QUICK_ENTER_TYPE.WORLD_BOSS);
             }
         }
     }

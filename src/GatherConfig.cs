@@ -24,7 +24,7 @@ public class GatherConfig
     public int hand_attr_value;
     public uint shoe_attr;
     public int shoe_attr_value;
-    public int full_add_attr_type;
+    public E_PROPERTY full_add_attr_type;
     public float full_add_attr;
     public int full_return_percent;
     public int exercise_add_percent;

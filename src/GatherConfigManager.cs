@@ -61,7 +61,7 @@ public class GatherConfigManager
         if (!string.IsNullOrEmpty(sc["hand_attr_value"])) cfg.hand_attr_value = int.Parse(sc["hand_attr_value"]);
         if (!string.IsNullOrEmpty(sc["shoe_attr"])) cfg.shoe_attr = uint.Parse(sc["shoe_attr"]);
         if (!string.IsNullOrEmpty(sc["shoe_attr_value"])) cfg.shoe_attr_value = int.Parse(sc["shoe_attr_value"]);
-        if (!string.IsNullOrEmpty(sc["full_add_attr_type"])) cfg.full_add_attr_type = int.Parse(sc["full_add_attr_type"]);
+        if (!string.IsNullOrEmpty(sc["full_add_attr_type"])) cfg.full_add_attr_type = (E_PROPERTY)int.Parse(sc["full_add_attr_type"]);
         if (!string.IsNullOrEmpty(sc["full_add_attr"])) cfg.full_add_attr = float.Parse(sc["full_add_attr"]);
         if (!string.IsNullOrEmpty(sc["full_return_percent"])) cfg.full_return_percent = int.Parse(sc["full_return_percent"]);
         if (!string.IsNullOrEmpty(sc["exercise_add_percent"])) cfg.exercise_add_percent = int.Parse(sc["exercise_add_percent"]);

@@ -10,5 +10,7 @@ public class Guardinfo : UIVisitor
     public string m_Normalattackname1;
     public string m_Normalattackname2;
     public Transform m_nameTF;
+    // The guard's monster config ID, as text (set on the prefab).
+    public string roleOpenID;
     
 }

@@ -304,9 +304,9 @@ public static class Helper
     }
 
     // 1..30 group 1, 31..40 group 2, ... by tens of levels.
-    public static int LocalGroup(uint level)
+    public static int LocalGroup(int level)
     {
-        return level <= 30 ? 1 : (int)((level - 21) / 10);
+        return level <= 30 ? 1 : (level - 21) / 10;
     }
 
     public static int CalculateLevelDiffValue(int difficulty)

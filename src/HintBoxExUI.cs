@@ -116,7 +116,7 @@ public class HintBoxExUI : UILogicBase<HintBoxExUI>
         
     }
 
-    public void ShowHintBoxEx(string msg, string okbtnName, System.Action okbtncallback, string cantelbtnName, System.Action cantelbtncallback)
+    public void ShowHintBoxEx(string msg, string okbtnName, System.Action okbtncallback, string cantelbtnName, System.Action cantelbtncallback = null)
     {
         // Each call raises the count, but the text and callbacks of the newest call replace the
         // earlier ones.

@@ -6,7 +6,7 @@ using System;
 public class IngroupPvpRankInfoEle
 {
     public uint fightNum;
-    public RemotePlayerInfo playerInfo = new RemotePlayerInfo();
+    public RemotePlayerInfoForMC playerInfo = new RemotePlayerInfoForMC();
     public int winTimes;
 
     public IngroupPvpRankInfoEle()

@@ -4,6 +4,6 @@
 public class ItemAttach
 {
     public uint attachID;
-    public uint attachType;
+    public E_PROPERTY attachType;
     public uint attachValue;
 }

@@ -110,7 +110,7 @@ public class ItemInfo : MonoBehaviour {
     {
         // The highlight is skipped while an item is being dragged, and is applied only while the
         // bag screen is open.
-        if (GUIDragSlotBase.s_DragItem == null && CommonUIManager.Instance().CurCommonType == E_CommonUIType.Bag && ComponentSingleton<BagUI>.Ins.IsShow)
+        if (GUIDragSlotBase.s_DragItem == null && CommonUIManager.Instance().CurCommonType == E_COMMON_UI.BAG && ComponentSingleton<BagUI>.Ins.IsShow)
         {
             ComponentSingleton<BagUI>.Ins.ShowHighlight(m_curShowItem);
         }
@@ -457,7 +457,7 @@ public class ItemInfo : MonoBehaviour {
         }
         // Items are used through BagUI, so nothing happens unless the bag screen is the one being
         // shown.
-        if (CommonUIManager.Instance().CurCommonType == E_CommonUIType.Bag && ComponentSingleton<BagUI>.Ins.IsShow)
+        if (CommonUIManager.Instance().CurCommonType == E_COMMON_UI.BAG && ComponentSingleton<BagUI>.Ins.IsShow)
         {
             bool useBatch = false;
             if (m_curShowItem.Cfg.can_batch)

@@ -262,7 +262,7 @@ public class LoadingUI : UILogicBase<LoadingUI>
     /// <summary>
     /// Locks the slider to forceID. A null tick keeps the previous one.
     /// </summary>
-    public void ForceRefreshNewSlider(int forceID, System.Action tick)
+    public void ForceRefreshNewSlider(int forceID, System.Action tick = null)
     {
         forceIDCache = forceID;
         forceEndRefreshFunction = true;

@@ -225,7 +225,7 @@ public class LocalPvpUI : UILogicBase<LocalPvpUI>
             for (int i = 0; i < msg.prizeItems.Length; i++)
             {
                 UIItem ui = new UIItem();
-                ui.Cfg = ItemConfigManager.Instance().GetItemConfigFromCSV((int)msg.prizeItems[i].itemType);
+                ui.Cfg = ItemConfigManager.Instance().GetItemConfigFromCSV((uint)msg.prizeItems[i].itemType);
                 ui.Count = (int)msg.prizeItems[i].itemDurableOrNum;
                 if (ui.Cfg != null)
                 {

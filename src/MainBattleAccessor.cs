@@ -88,6 +88,8 @@ public class MainBattleAccessor : UIAccessorBase
     public Transform m_hpcostRoot;
     public UILabel m_hpCost;
     public UIVisitor m_hpVisitor;
+    // Template row of the team list, copied for each team mate.
+    public UIVisitor UTeamTmp;
     public UISprite m_hpCostType;
     public GameObject[] m_guadeSkill;
     public Transform m_SkipBattleBtn;

@@ -19,6 +19,9 @@ public class ProbabilityShowUI : UILogicBase<ProbabilityShowUI>
         DECORATE = 1,
         CASTLE = 2,
         BAPTIZE = 3,
+        // The lottery box's names for its two papers: paper 1 (pet) and paper 2 (kingdom).
+        Pet = WONDER,
+        Kingdom = DECORATE,
     }
 
     private EProbabilityType curType = EProbabilityType.WONDER;

@@ -1,6 +1,7 @@
 /// <summary>
 /// Another player shown walking in the main city (the city's player list): role, name, level,
-/// job, union, equipment and skills, power, title and VIP level.
+/// job, union, equipment and skills, power, title and VIP level; the in-group PvP leaders shown
+/// in the city also carry their role id, guardian and wing.
 /// </summary>
 public class RemotePlayerInfoForMC
 {
@@ -10,7 +11,7 @@ public class RemotePlayerInfoForMC
     public int playerRoleLevel;
     public uint playerRoleJob;
     public uint unionID;
-    public ItemInMsg_CSharp[] playerEquip = new ItemInMsg_CSharp[10];
+    public RemotePlayerEquipInfoForMC[] playerEquip = new RemotePlayerEquipInfoForMC[10];
     public uint[] playerEquipSkill = new uint[10];
     public uint playerMaxHp;
     public uint playerMaxMp;
@@ -19,12 +20,15 @@ public class RemotePlayerInfoForMC
     public uint wingDressID;
     public byte vipLevel;
     public bool isRich;
+    public ulong roleUID;
+    public ushort guardianType;
+    public ushort wingType;
 
     public RemotePlayerInfoForMC()
     {
         for (int i = 0; i < playerEquip.Length; i++)
         {
-            playerEquip[i] = new ItemInMsg_CSharp();
+            playerEquip[i] = new RemotePlayerEquipInfoForMC();
         }
     }
 

@@ -9,6 +9,9 @@ public class StrengthenEquipmentController : MonoBehaviour
     public Transform m_hightLight;
     public GameObject m_cellPrototype;
     public UIGrid m_grid;
+    // The equipment list's table (its parent holds the list's scroll view) and the gem bag's.
+    public UITableEX m_BagTableEX;
+    public UITableEX m_GemBagTableEX;
 
     public StrengthenEquipmentItem AddEquipCell(int index, UIEventListener.VoidDelegate onClick)
     {

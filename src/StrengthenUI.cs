@@ -798,7 +798,7 @@ public class StrengthenUI : UILogicBase<StrengthenUI>
 
     void SetBagSize(BagUI.E_Tag bagType, int _column, int _maxCount)
     {
-        if (bagType == BagUI.E_Tag.All)
+        if (bagType == BagUI.E_Tag.Normal)
         {
             SetNormalBagSize(_column, _maxCount);
         }

@@ -674,6 +674,9 @@ public enum TaskStatusForDailyTask
     Abandon_DailyTask = 1,
     AlreadyRevAward_DailyTask = 2,
     CompleteTask_DailyTask = 3,
+    // a task not started yet: no status
+    None_DailyTask = No_Status_DailyTask,
+    BeingTask_DailyTask = 4,
 };
 
 //任务类型ID

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Team player element
 /// </summary>
-public class TeamPlayerElement : MonoBehaviour
+public partial class TeamPlayerElement : MonoBehaviour
 {
     public UISprite mHPFill;
     public UISprite mMPFill;

@@ -4,6 +4,6 @@
 public class UIGemSlot
 {
     public bool UnLock;
-    public int GemID;
+    public uint GemID;
     public ItemConfig cfg;
 }

@@ -144,6 +144,12 @@ public class UITableEX : MonoBehaviour, IEnumerable
 		return newChild;
 	}
 	
+	// Add a duplicate of the prototype and reposition (the item is not used).
+	public Transform Add()
+	{
+		return Add(null);
+	}
+
 	// Add a duplicate of the prototype and optionally reposition.
 	public Transform Add(object item, bool reposition = true, bool playAnim = false)
 	{

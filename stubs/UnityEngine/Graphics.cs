@@ -106,6 +106,8 @@ namespace UnityEngine
         Color GetColor(string propertyName) { return m_properties.TryGetValue(propertyName, out object v) && v is Color c ? c : Color.white; }
         public void SetFloat(string propertyName, float value) { m_properties[propertyName] = value; }
         public void SetVector(string propertyName, Vector4 vector) { m_properties[propertyName] = vector; }
+        public void SetFloat(int nameID, float value) { SetFloat(Shader.NameOf(nameID), value); }
+        public void SetVector(int nameID, Vector4 vector) { SetVector(Shader.NameOf(nameID), vector); }
         public bool HasProperty(string propertyName) { return m_properties.ContainsKey(propertyName); }
 
         internal override Object CloneAsset() { return new Material(this) { name = name + "(Clone)" }; }
@@ -128,6 +130,8 @@ namespace UnityEngine
             }
             return id;
         }
+
+        internal static string NameOf(int id) { return s_properties[id]; }
     }
 
     public class Texture : Object
@@ -168,7 +172,7 @@ namespace UnityEngine
         public Bounds bounds { get; set; }
 
         public void Clear() { vertices = new Vector3[0]; uv = new Vector2[0]; triangles = new int[0]; }
-        public void CombineMeshes(CombineInstance[] combine) { }
+        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes = true, bool useMatrices = true) { }
     }
 
     public class MeshFilter : Component

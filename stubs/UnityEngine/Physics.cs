@@ -57,7 +57,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask = -1)
         {
             hitInfo = default(RaycastHit);
             return false;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Time, Application, Screen, Input (nothing pressed), Debug (standard
+// Stand-in for the Unity engine: Time, Application, SystemInfo, Screen, Input (nothing pressed), Debug (standard
 // output and error), PlayerPrefs (kept in a file under Application.persistentDataPath),
 // StackTraceUtility, Handheld, QualitySettings, RenderSettings, Social, AndroidJavaClass and their enums.
 using System;
@@ -105,6 +105,11 @@ namespace UnityEngine
         public static void LoadLevel(string name) { EngineLoop.LoadLevel(name); }
 
         public static AsyncOperation LoadLevelAdditiveAsync(string levelName) { return new AsyncOperation(); }
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceModel { get { return Environment.MachineName; } }
     }
 
     public static class Screen

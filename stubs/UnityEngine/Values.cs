@@ -226,6 +226,8 @@ namespace UnityEngine
             return m_keys.FindIndex(k => k.time == time);
         }
 
+        public int AddKey(Keyframe key) { return AddKey(key.time, key.value); }
+
         public float Evaluate(float time)
         {
             if (m_keys.Count == 0)

@@ -1,0 +1,48 @@
+using System;
+
+/// <summary>
+/// The mute time changed (GlobalEvent.SetLockChatLeftTime).
+/// </summary>
+public class GCMobileLockChatLeftTimeChangeRst : MsgBase
+{
+    public const ushort wCmd = MsgType.GC_MOBILE_LOCK_CHAT_LEFT_TIME_CHANGE_RST;
+    public const bool isTCP = true;
+
+    public uint leftTime;
+
+    public MsgHead msgHead = new MsgHead();
+
+    public GCMobileLockChatLeftTimeChangeRst()
+    {
+        msgHead.IncKeyMsgSeq();
+    }
+
+    public override ushort GetMsgLen()
+    {
+        return (ushort)(MsgHead.GetMsgHeadLen() + sizeof(uint));
+    }
+
+    public override bool IsTcp()
+    {
+        return isTCP;
+    }
+
+    public override byte[] GetBytes()
+    {
+        msgHead.SetHead(GetMsgLen(), wCmd);
+        msgHead.Write(leftTime);
+        return msgHead.innerBuf;
+    }
+
+    public override bool FromByteArray(byte[] inByteArray, int arrOffset, int inLen)
+    {
+        msgHead.HeadFromByte(inByteArray, arrOffset, inLen);
+        msgHead.Read(inByteArray, inLen, ref leftTime);
+        return true;
+    }
+
+    public override void PrepareForResend()
+    {
+        msgHead.PrepareResendSeqID();
+    }
+}

@@ -1,0 +1,330 @@
+using UnityEngine;
+
+/// <summary>
+/// The city's menu openers and player-state handlers (hooked in OnEnter, unhooked in OnExit), and
+/// the small feature parts whose open event the city serves: tower, union boss, world boss,
+/// blood castle, union fight, escort and crystal land.
+/// </summary>
+public partial class GameStateCity
+{
+    // MOL point-card support flag from the server; non-zero: several cards may be charged.
+    public ulong m_MOLChargeTag = 0;
+
+    // A manor notice (fightId 0) that came while the union screen was closed; handed on once it
+    // is open again.
+    public static GCMobileUnionFightEndNtf ms_UnionFightEndNtfBackup = null;
+
+    // Blood castle entries left today, from the server's castle info.
+    public int bloodCastleRemainCount = 0;
+
+    #region menus
+    void HandleOnOpenMapLevelMenu()
+    {
+        ComponentSingleton<MainUI>.Ins.Hide();
+        WorldMapManager.Instance().OnEnter();
+    }
+
+    void HandleOnOpenQualifyingMenu()
+    {
+        ComponentSingleton<MainUI>.Ins.Hide();
+        ComponentSingleton<QualifyingUI>.Ins.Show();
+        NetworkProxy.SendMsg(new CGMobileQualifyingBaseInfoReq());
+    }
+
+    void HandleOnOpenTowerMenu()
+    {
+        ComponentSingleton<MainUI>.Ins.Hide();
+        ComponentSingleton<TowerUI>.Ins.Show();
+        NetworkProxy.SendGetTowerInfoReq();
+    }
+
+    void HandleOnOpenCommonAndBagMenu()
+    {
+        Helper.QuickOpenMenu(E_COMMON_UI.BAG);
+    }
+
+    void HandleOnOpenMailMenu()
+    {
+        ComponentSingleton<MailUI>.Ins.Show();
+        MailManager.Instance().Init();
+    }
+
+    void HandleOnOpenStoreMenu()
+    {
+        ComponentSingleton<MainUI>.Ins.Hide();
+        ItemMallManager.Instance().SetStoreType(E_ItemMallType.RedCrystal, E_StoreSubType.All, 0);
+    }
+
+    // The main screen has opened: its hero, money, experience and timers are filled again.
+    void HandleOnOpenMainMenu()
+    {
+        MyPlayerInfo player = MyPlayerInfo.Instance();
+        GUIGlobalEvent.Instance().RefreshHeroInfo((E_JOB_TYPE)player.JobType, player.Name, player.Level);
+        GUIGlobalEvent.Instance().RefreshCoin(player.MyAssetProperty.gold);
+        GUIGlobalEvent.Instance().RefreshExp(player.Exp, ActorHelper.CalcLevelExp(player.Level), false);
+        upDateOnlieneState();
+        ExamineRedTip();
+    }
+    #endregion
+
+    #region action point
+    // Buying action points: the server first says how many buys are used today, and the reply
+    // (GlobalEventHandler) fills the buy box; its OK and Cancel come back here.
+    void HandleOnAddActionPoint()
+    {
+        NetworkProxy.SendMsg(new CGGetAddActionPointStatusReq());
+    }
+
+    void OnActionPointConfirm()
+    {
+        // The buys left today are the server's to judge; its refusal comes back as the result.
+        AddAPConfig apConfig = AddAPConfigManager.Instance().GetAPConfigFromCSV(MyPlayerInfo.Instance().addApTimes + 1);
+        if (apConfig != null && apConfig.cost_crystal > (int)MyPlayerInfo.Instance().MyAssetProperty.totalCrystal)
+        {
+            AutoBuyManager.Instance().gotoCharge();
+            return;
+        }
+        NetworkProxy.SendMsg(new CGAddActionPointByCrystal());
+    }
+
+    void OnActionPointCancel()
+    {
+        MenuPlatform.Ins.OpenAllCacheMenus();
+    }
+
+    // 0: bought; otherwise the buy failed. Either way the buy box is refreshed from the server.
+    void HandleOnAddActionPointByCrystal(int res)
+    {
+        if (res == 0)
+        {
+            GUISFXHelper.PlaySFX(E_SfxType.jiangli_lingqu);
+        }
+        else
+        {
+            Helper.ShowOpFeedback(res);
+        }
+        HandleOnAddActionPoint();
+    }
+    #endregion
+
+    #region player
+    // An item picked up in the city goes into the bag slot the server names.
+    void HandleOnPickItem(bool bSucceed, int iRgnSrc, int iRgnTgt, BagType bagType, byte bySlotTgt, ItemInMsg_CSharp itemSrc, ItemInMsg_CSharp itemTgt)
+    {
+        if (!bSucceed || itemTgt == null)
+        {
+            return;
+        }
+        BagManager.Instance().addItemToBag(bagType, bySlotTgt, itemTgt);
+    }
+
+    void HandleOnAddExp(uint uiActorID, int iAddExp, uint uiCurrExp)
+    {
+        MyPlayerInfo player = MyPlayerInfo.Instance();
+        if (player.ID != uiActorID)
+        {
+            return;
+        }
+        player.Exp = (int)uiCurrExp;
+        GUIGlobalEvent.Instance().RefreshExp(player.Exp, ActorHelper.CalcLevelExp(player.Level), iAddExp > 0);
+    }
+
+    // The level itself is stored by GlobalEventHandler; the city refreshes what depends on it.
+    void HandleOnLevelUp(uint uiActorID, uint uiLevel)
+    {
+        MyPlayerInfo player = MyPlayerInfo.Instance();
+        if (player.ID != uiActorID)
+        {
+            return;
+        }
+        GUIGlobalEvent.Instance().RefreshExp(player.Exp, ActorHelper.CalcLevelExp((int)uiLevel), false);
+        getTasksinfo();
+        RefreshDailyTasksTips();
+    }
+    #endregion
+
+    #region tower
+    void OnEnter_Tower()
+    {
+        GUIGlobalEventHandler.Instance().OnOpenTowerMenu += HandleOnOpenTowerMenu;
+    }
+
+    void OnExit_Tower()
+    {
+        GUIGlobalEventHandler.Instance().OnOpenTowerMenu -= HandleOnOpenTowerMenu;
+    }
+    #endregion
+
+    #region union boss / world boss
+    // The quick-enter buttons of the main screen: the union boss opens the union screen on its
+    // boss tab, the dungeon boss asks for the kingdom boss, the world boss opens its screen.
+    void HandleOnQuickEnterUnionBoss(MainUI.E_QUICK_ENTER_TYPE type)
+    {
+        switch (type)
+        {
+            case MainUI.E_QUICK_ENTER_TYPE.UNION:
+                Helper.QuickOpenMenu(E_COMMON_UI.UNION);
+                GUIGlobalEvent.Instance().ClickUnionMenu(2);
+                break;
+            case MainUI.E_QUICK_ENTER_TYPE.DUNGEON_BOSS:
+                HandlerRequestDungeonBossInfo();
+                break;
+            case MainUI.E_QUICK_ENTER_TYPE.WORLD_BOSS:
+                HandleOnOpenWorldBossMenu();
+                break;
+        }
+    }
+
+    void OnEnter_UnionBoss()
+    {
+        GUIGlobalEventHandler.Instance().OnQuickEnterUnionBoss += HandleOnQuickEnterUnionBoss;
+    }
+
+    void OnExit_UnionBoss()
+    {
+        GUIGlobalEventHandler.Instance().OnQuickEnterUnionBoss -= HandleOnQuickEnterUnionBoss;
+    }
+
+    void HandleOnOpenWorldBossMenu()
+    {
+        ComponentSingleton<MainUI>.Ins.Hide();
+        ComponentSingleton<WorldBossUI>.Ins.Show();
+        NetworkProxy.SendWorldBossListReq();
+    }
+
+    void OnEnter_WorldBoss()
+    {
+        GUIGlobalEventHandler.Instance().OnOpenWorldBossMenu += HandleOnOpenWorldBossMenu;
+    }
+
+    void OnExit_WorldBoss()
+    {
+        GUIGlobalEventHandler.Instance().OnOpenWorldBossMenu -= HandleOnOpenWorldBossMenu;
+    }
+    #endregion
+
+    #region union fight
+    // The manor fight quick-enter button opens the union screen on its manors.
+    void HandleOnUnionBossFight()
+    {
+        Helper.QuickOpenMenu(E_COMMON_UI.UNION);
+        GUIGlobalEventHandler.Instance().RefreshUnionManor();
+    }
+
+    void OnEnter_UnionFight()
+    {
+        GUIGlobalEventHandler.Instance().OnQuickEnterUnionFight += HandleOnUnionBossFight;
+    }
+
+    void OnExit_UnionFight()
+    {
+        GUIGlobalEventHandler.Instance().OnQuickEnterUnionFight -= HandleOnUnionBossFight;
+        ms_UnionFightEndNtfBackup = null;
+    }
+
+    // A parked manor notice is handed on once the union screen shows: the manors are asked for
+    // again.
+    void Update_UnionFight()
+    {
+        if (ms_UnionFightEndNtfBackup == null || !ComponentSingleton<UnionUI>.Ins.IsShowAndActive())
+        {
+            return;
+        }
+        ms_UnionFightEndNtfBackup = null;
+        GUIGlobalEventHandler.Instance().RefreshUnionManor();
+    }
+    #endregion
+
+    #region blood castle
+    void HandleOnOpenBloodCastle()
+    {
+        ComponentSingleton<ActivityUI>.Ins.Hide();
+        ComponentSingleton<MainUI>.Ins.Hide();
+        ComponentSingleton<BloodCastleUI>.Ins.Show();
+        NetworkProxy.SendGetBloodyCastleInfoReq();
+    }
+
+    void HandleOnBloodCastleInfoRst(GCGetBloodyCastleInfoRst msg)
+    {
+        bloodCastleRemainCount = (int)msg.leftTimes;
+        GUIGlobalEvent.Instance().RefreshCastleInfe((int)msg.leftTimes, bloodCastleMaxCount, msg.maxScore);
+    }
+
+    void HandleOnBloodCastleStartMatch()
+    {
+        GUIGlobalEvent.Instance().RefreshBloodCastleStartMatch(null);
+    }
+
+    void HandleOnBloodCastleCanceMatch(int cancecode)
+    {
+        GUIGlobalEvent.Instance().RefreshBloodCastleCanceMatch();
+    }
+
+    // The castle's team is complete: after the count-down the level loads, and the castle screen
+    // opens again on returning.
+    void BloodCastleTeamMatchSucceed(int iLevelID)
+    {
+        GameObject coolDownObj = TimeCoolDown.CreateTCDGameObjec("BloodCastleTimeCoolDown");
+        TimeCoolDown coolDown = TimeCoolDown.Begin(coolDownObj, 4f);
+        coolDown.OnFinish = () =>
+        {
+            GameInfo.Instance().BeforeBattlePage = GUIMenuConfig.E_UINameType.MenuBloodCastle;
+            GameDirector.Instance().ChangeGameState(EGameState.Loading, iLevelID);
+        };
+    }
+
+    void OnEnter_BloodCastle()
+    {
+        GUIGlobalEventHandler.Instance().OnOpenBloodCastle += HandleOnOpenBloodCastle;
+        GlobalEvent.Instance().OnBloodCastleInfoRst += HandleOnBloodCastleInfoRst;
+        GlobalEvent.Instance().OnBloodCastleStartMatch += HandleOnBloodCastleStartMatch;
+        GlobalEvent.Instance().OnBloodCastleCanceMatch += HandleOnBloodCastleCanceMatch;
+        if (GameInfo.Instance().BeforeBattlePage == GUIMenuConfig.E_UINameType.MenuBloodCastle)
+        {
+            HandleOnOpenBloodCastle();
+        }
+    }
+
+    void OnExit_BloodCastle()
+    {
+        GUIGlobalEventHandler.Instance().OnOpenBloodCastle -= HandleOnOpenBloodCastle;
+        GlobalEvent.Instance().OnBloodCastleInfoRst -= HandleOnBloodCastleInfoRst;
+        GlobalEvent.Instance().OnBloodCastleStartMatch -= HandleOnBloodCastleStartMatch;
+        GlobalEvent.Instance().OnBloodCastleCanceMatch -= HandleOnBloodCastleCanceMatch;
+    }
+    #endregion
+
+    #region escort / crystal land
+    void HandleOnOpenEscortDartCarUI(bool open)
+    {
+        if (open)
+        {
+            ComponentSingleton<MainUI>.Ins.Hide();
+            ComponentSingleton<EscortDartCarUI>.Ins.Show();
+        }
+        else
+        {
+            GUIHelper.CheckDailyTaskBeforeOpenMainUI(() =>
+            {
+                ComponentSingleton<EscortDartCarUI>.Ins.Hide();
+            });
+        }
+    }
+
+    void OnEnter_Escort()
+    {
+        GlobalEvent.Instance().OnOpenEscortDartCarUI += HandleOnOpenEscortDartCarUI;
+    }
+
+    void OnExit_Escort()
+    {
+        GlobalEvent.Instance().OnOpenEscortDartCarUI -= HandleOnOpenEscortDartCarUI;
+    }
+
+    // Crystal land has no screen of the city's own: the city hooks nothing for it, so leaving
+    // has nothing to undo.
+    void OnExit_CrystalLand()
+    {
+    }
+    #endregion
+}
