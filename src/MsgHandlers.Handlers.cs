@@ -880,10 +880,9 @@ public partial class MsgHandlers
     {
         GCMobileUnionBossFightingNewMonster oMsg = new GCMobileUnionBossFightingNewMonster();
         oMsg.FromByteArray(rcvBuf, bufOffset, msgLen);
-        if (Logger.ms_bEnabled)
-        {
-            Logger.Log("OnGCMobileUnionBossFightingNewMonster: received " + oMsg.GetType().Name);
-        }
+        // Spawned as the Cheat console spawns a boss: facing the entry, on the boss team (9999).
+        Vector3 pos = new Vector3(oMsg.monsterPos.intX * 0.01f, oMsg.monsterPos.intY * 0.01f, oMsg.monsterPos.intZ * 0.01f);
+        GamePlayEvent.Instance().SyncSpawnMonster((int)oMsg.monsterTypeID, oMsg.monsterInsID, pos, Quaternion.AngleAxis(180f, Vector3.up), 9999, 0, 0, oMsg.isNewBoss, (int)oMsg.monsterHp, (int)oMsg.monsterMaxHp);
     }
 
     private static void OnGCMobileUnionBossFightingEnd(MComm inMComm, byte[] rcvBuf, int bufOffset, ushort msgLen)

@@ -27,6 +27,7 @@ public class PlayerHost
         Screen.width = 1280;
         Screen.height = 720;
         new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+        new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
         new GameObject("Cheat").AddComponent<Cheat>();
         new GameObject("GameDirector").AddComponent<GameDirector>();
     }
