@@ -1029,7 +1029,18 @@ public class MComm
                 return;
             }
 
-            int chkLen = m_testSocket.EndReceive(_iar);
+            int chkLen;
+            try
+            {
+                chkLen = m_testSocket.EndReceive(_iar);
+            }
+            catch (Exception e)
+            {
+                // The socket was closed (ResetCommStat) while this receive was pending.
+                if (Logger.ms_bEnabled)
+                    Logger.Log("ReceivedDataCallback, " + e.Message);
+                return;
+            }
             if (chkLen == 0)
             {
                 TmpSetGuiText("srv disconnected");
