@@ -22,6 +22,7 @@ public class LocalPushManager : MonoBehaviour
     void Awake()
     {
         instance = this;
+        DontDestroyOnLoad(gameObject);
     }
 
     void OnDestroy()

@@ -29,6 +29,8 @@ public class PlayerHost
         new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
         new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
         new GameObject("Cheat").AddComponent<Cheat>();
+        new GameObject("SDKManager_Tw").AddComponent<SDKManager_Tw>();
+        new GameObject("LocalPushManager").AddComponent<LocalPushManager>();
         new GameObject("GameDirector").AddComponent<GameDirector>();
     }
 
