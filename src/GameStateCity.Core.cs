@@ -102,6 +102,8 @@ public partial class GameStateCity
         OnEnter_BloodCastle();
         OnEnter_UnionFight();
         OnEnter_Escort();
+        // The tips' enter half; OnExit calls NotificationManager's Destroy.
+        NotificationManager.Instance().Init();
 
         m_GamePolicy = _CreateGamePolicy(m_LevelConfig);
         m_GamePolicy.OnEnter();
