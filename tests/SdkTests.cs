@@ -6,8 +6,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class SdkTests
 {
     static void Boot()
