@@ -176,6 +176,7 @@ public class UILogicBase<T> : ComponentSingleton<T>, IMenuEntry where T : UILogi
                 }
             }
             InitMenuProc();
+            InitGuideButtons();
         }
         OnShowActive();
         platform.CheckCameraMark();
@@ -229,12 +230,12 @@ public class UILogicBase<T> : ComponentSingleton<T>, IMenuEntry where T : UILogi
 
     /// <summary>
     /// Runs once after the window is built: wires the prefab's listeners to this screen's
-    /// "NameOnClick" methods and collects the guide buttons. Screens fetch their accessor after it.
+    /// "NameOnClick" methods. Screens fetch their accessor after it; Show then collects the guide
+    /// buttons, which screens read from their accessor.
     /// </summary>
     protected virtual void InitMenuProc()
     {
         GUIHelper.RegistUIEvents(gameObject, uiCtrlObj);
-        InitGuideButtons();
     }
 
     /// <summary>
