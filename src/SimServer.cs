@@ -86,6 +86,14 @@ public class SimServer
             res.itemTgt = req.itemSrc;
             reply = res;
         }
+        else if (msg is CGReceiveBagItemList)
+        {
+            // The newbie role has an empty bag (GamePolicyNewbie announces it with ReceiveBagMark).
+            GCReceiveBagItemList res = new GCReceiveBagItemList();
+            res.bagType = ((CGReceiveBagItemList)msg).bagType;
+            res.mark = ((CGReceiveBagItemList)msg).mark;
+            reply = res;
+        }
         else if (Logger.ms_bEnabled)
         {
             Logger.Log("SimServer, no answer to " + msg.GetType().Name);
