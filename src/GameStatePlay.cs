@@ -12,6 +12,7 @@ public class GameStatePlay : GameStateBase
     private GamePolicyBase m_GamePolicy = null;
     private float m_fTimeElapsed = 0f;
     private bool m_bLevelDone = false;
+    private bool m_bLevelStarted = false;
 
     // What the level's bosses dropped, and what they could have dropped: the clearing draw.
     public UIItem[] bossDropItems;
@@ -69,6 +70,7 @@ public class GameStatePlay : GameStateBase
         m_LevelConfig = param as LevelConfig;
         m_fTimeElapsed = 0f;
         m_bLevelDone = false;
+        m_bLevelStarted = false;
         bossDropItems = null;
         bossUnpickedItems = null;
 
@@ -92,6 +94,12 @@ public class GameStatePlay : GameStateBase
         if (m_GamePolicy != null)
         {
             m_GamePolicy.Update();
+        }
+        // The level's script starts once, after the level reports its Start call.
+        if (!m_bLevelStarted && _Level.Instance() != null && _Level.Instance().IsStartCall)
+        {
+            m_bLevelStarted = true;
+            _Level.Instance().RunReactor();
         }
     }
 

@@ -94,7 +94,8 @@ namespace React
     }
 
     /// <summary>Calls methodName(args) on the first component of the Reactor's GameObject that has it.
-    /// A missing method fails; a method that ends without a result succeeds.</summary>
+    /// A missing method fails; a method that ends without a result succeeds; a condition (a method
+    /// returning bool) succeeds when true.</summary>
     public class ActionNode : BaseNode
     {
         public string methodName;
@@ -120,9 +121,14 @@ namespace React
                 for (int i = 0; i < args.Length; i++)
                 {
                     Type t = ps[i].ParameterType;
-                    callArgs[i] = (args[i] == null || t.IsInstanceOfType(args[i])) ? args[i] : Convert.ChangeType(args[i], t);
+                    callArgs[i] = (args[i] == null || t.IsInstanceOfType(args[i])) ? args[i] : t.IsEnum ? Enum.ToObject(t, args[i]) : Convert.ChangeType(args[i], t);
                 }
-                return mi.Invoke(comp, callArgs) as IEnumerator<NodeResult> ?? Done(NodeResult.Success);
+                object result = mi.Invoke(comp, callArgs);
+                if (result is bool)
+                {
+                    return Done((bool)result ? NodeResult.Success : NodeResult.Failure);
+                }
+                return result as IEnumerator<NodeResult> ?? Done(NodeResult.Success);
             }
             return Done(NodeResult.Failure);
         }
