@@ -36,7 +36,7 @@ public class PrefabCache
             : AssetBundleHelper.getAsset(name, type);
         if (obj == null)
         {
-            obj = type == E_LOADASSET_TYPE.REACTABLES ? _LoadReactable(name) : UnityEngine.Resources.Load(name);
+            obj = type == E_LOADASSET_TYPE.REACTABLES ? Reactable.Load(name) : UnityEngine.Resources.Load(name);
         }
         if (obj != null)
         {
@@ -47,37 +47,6 @@ public class PrefabCache
             Logger.LogWarning("PrefabCache: no prefab " + name);
         }
         return obj;
-    }
-
-    /// <summary>
-    /// A level's behaviour tree shipped as text in Resources: blocks of lines, tried in turn until
-    /// one succeeds; each line is one action or condition of the tree, ["Method", args...], and a
-    /// block runs its lines while they succeed. A name with no text gives an empty tree.
-    /// </summary>
-    private static Reactable _LoadReactable(string name)
-    {
-        Reactable react = new Reactable();
-        react.name = name;
-        React.SelectorNode blocks = new React.SelectorNode();
-        react.root.children.Add(blocks);
-        UnityEngine.TextAsset text = UnityEngine.Resources.Load(name, typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
-        React.SequenceNode block = null;
-        foreach (string line in text != null ? text.text.Split('\n') : new string[0])
-        {
-            System.Collections.ArrayList call = React.JsonSerializer.Decode(line) as System.Collections.ArrayList;
-            if (call == null)
-            {
-                block = null;
-                continue;
-            }
-            if (block == null)
-            {
-                block = new React.SequenceNode();
-                blocks.children.Add(block);
-            }
-            block.children.Add(new React.ActionNode((string)call[0], call.GetRange(1, call.Count - 1).ToArray()));
-        }
-        return react;
     }
 
     public void Clear()

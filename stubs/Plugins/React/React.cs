@@ -151,6 +151,38 @@ public class Reactable : ScriptableObject
         return (React.Root)root.Copy();
     }
 
+    /// <summary>
+    /// Stand-in for a Reactable asset, which the editor would make: a level's behaviour tree shipped
+    /// as text in Resources. Blocks of lines are tried in turn until one succeeds; each line is one
+    /// action or condition of the tree, ["Method", args...], and a block runs its lines while they
+    /// succeed. A name with no text gives an empty tree.
+    /// </summary>
+    public static Reactable Load(string name)
+    {
+        Reactable react = new Reactable();
+        react.name = name;
+        React.SelectorNode blocks = new React.SelectorNode();
+        react.root.children.Add(blocks);
+        UnityEngine.TextAsset text = UnityEngine.Resources.Load(name, typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
+        React.SequenceNode block = null;
+        foreach (string line in text != null ? text.text.Split('\n') : new string[0])
+        {
+            System.Collections.ArrayList call = React.JsonSerializer.Decode(line) as System.Collections.ArrayList;
+            if (call == null)
+            {
+                block = null;
+                continue;
+            }
+            if (block == null)
+            {
+                block = new React.SequenceNode();
+                blocks.children.Add(block);
+            }
+            block.children.Add(new React.ActionNode((string)call[0], call.GetRange(1, call.Count - 1).ToArray()));
+        }
+        return react;
+    }
+
     internal React.Root TakeRoot()
     {
         React.Root cached = CacheRoot ? TSingleton<ReactableRootCache>.Instance(true, false).PopRoot(name) : null;
