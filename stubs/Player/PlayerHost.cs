@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -53,7 +54,7 @@ public class PlayerHost
         {
             case "click":
                 GameObject target = Find(arg);
-                if (target == null || !UICamera.SimulateClick(target))
+                if (target != null ? !UICamera.SimulateClick(target) : !ClickPrefabButton(arg))
                     Output.WriteLine("no active object " + arg);
                 break;
             case "type":
@@ -96,6 +97,37 @@ public class PlayerHost
                 return found.gameObject;
         }
         return null;
+    }
+
+    /// <summary>
+    /// A button of a screen's prefab, which a blank placeholder window lacks: the screen names it
+    /// by its "NameOnClick" handler. It is made at PATH on the first click, with a listener wired
+    /// as GUIHelper.RegistUIEvents wires a prefab's buttons, so later clicks find it.
+    /// </summary>
+    static bool ClickPrefabButton(string path)
+    {
+        int slash = path.LastIndexOf('/');
+        GameObject parent = slash > 0 ? Find(path.Substring(0, slash)) : null;
+        if (parent == null)
+            return false;
+        string handler = path.Substring(slash + 1) + "OnClick";
+        foreach (IMenuEntry menu in MenuPlatform.Ins.OpenMenus)
+        {
+            Component screen = menu as Component;
+            GameObject window = menu.GetWinObj();
+            Transform t = parent.transform;
+            while (t != null && window != null && t != window.transform)
+                t = t.parent;
+            if (t == null || window == null || screen == null
+                || screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+                continue;
+            GameObject button = new GameObject(path.Substring(slash + 1));
+            button.transform.SetParent(parent.transform, false);
+            button.AddComponent<UIEventListener>();
+            GUIHelper.RegistUIEvents(screen.gameObject, button);
+            return UICamera.SimulateClick(button);
+        }
+        return false;
     }
 
     /// <summary>Prints each open screen under a UI root and the text of its active labels.</summary>
