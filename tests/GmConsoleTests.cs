@@ -13,12 +13,20 @@ public class GmConsoleTests
     {
         EngineLoop.Reset();
         ServerStub server = new ServerStub();
-        server.Start(0, ServerStub.DefaultHttpPort);
+        server.Start(0, 0);
+        // The shipped settings with the resource server's port of this run.
         string data = Path.Combine(Path.GetTempPath(), "gm-tests-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
         try
         {
             PlayerHost player = new PlayerHost { Output = TextWriter.Null };
-            player.Boot(TablesTests.ResourcesDir(), data);
+            player.Boot(res, data);
             for (int i = 0; i < 900 && PlayerHost.Find("UI Root/MenuLogin") == null; i++)
                 player.Execute("wait 1");
 
