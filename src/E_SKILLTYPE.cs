@@ -1,5 +1,5 @@
 public enum E_SKILLTYPE
 {
-    E_ST_PASSIVE = 0,
-    E_ST_ACTIVE = 1,
+    E_ST_ACTIVE = 0,
+    E_ST_PASSIVE = 1,
 }
