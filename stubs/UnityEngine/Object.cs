@@ -126,6 +126,7 @@ namespace UnityEngine
             go.m_tag = source.m_tag;
             go.layer = source.layer;
             go.m_placeholder = source.m_placeholder;
+            go.m_container = source.m_container;
             Transform st = source.transform, t = go.transform;
             if (parent != null)
                 t.SetParent(parent, false);
