@@ -1,0 +1,239 @@
+// Stands in for the game server's skill system (job 12): each role has two skill pages (the
+// second opened with CGActiveSkillPageReq), each with its own points, skill levels and three
+// equip slots. Points: one a role level. Every reply is built from the request with the game's
+// message classes; what later replies need stays in memory per role.
+using System;
+using System.Collections.Generic;
+
+public static class SkillHandlers
+{
+    const int PAGES = 2;
+    const int SLOTS = 3;
+    const int OK = (int)PlayerSkillControlResult.PLAYER_SKILL_CONTROL_SUCCESS;
+    const int FAIL = (int)PlayerSkillControlResult.PLAYER_SKILL_CONTROL_FAIL;
+
+    /// <summary>Each job's active skills (base ids of the skill table); no passive ones yet.</summary>
+    static readonly Dictionary<int, uint[]> JobSkills = new Dictionary<int, uint[]>
+    {
+        { (int)E_JOB_TYPE.WARRIOR, new uint[] { 40001, 40002 } },
+        { (int)E_JOB_TYPE.MAGICIAN, new uint[] { 40243, 40244 } },
+        { (int)E_JOB_TYPE.ARCHER, new uint[] { 40122, 40123 } },
+        { (int)E_JOB_TYPE.CIKE, new uint[] { 31001, 31002 } },
+    };
+
+    class Page
+    {
+        /// <summary>Base skill id -> points spent on it.</summary>
+        public Dictionary<uint, uint> Levels = new Dictionary<uint, uint>();
+        public uint[] Equip = new uint[SLOTS];
+        public uint Spent;
+    }
+
+    class Skills
+    {
+        public Page[] Pages = { new Page(), new Page() };
+        public int Cur;
+        public bool Page2Open;
+    }
+
+    static readonly Dictionary<ulong, Skills> Roles = new Dictionary<ulong, Skills>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGGetPlayerAllSkillInfo.wCmd] = OnAll;
+        s.Handlers[CGSkillUpgrade.wCmd] = OnUpgrade;
+        s.Handlers[CGEquipSkill.wCmd] = OnEquip;
+        s.Handlers[CGUnequipSkillReq.wCmd] = OnUnequip;
+        s.Handlers[CGSwapSkillReq.wCmd] = OnSwap;
+        s.Handlers[CGClearSkillPoint.wCmd] = OnClear;
+        s.Handlers[CGSwitchSkillPageReq.wCmd] = OnSwitch;
+        s.Handlers[CGActiveSkillPageReq.wCmd] = OnActivePage;
+        // Unlocking with crystals: the role has none.
+        s.Handlers[CGUnlockSkill.wCmd] = (c, m) => c.Send(new GCUnlockSkill { result = (int)PlayerSkillControlResult.PLAYER_CRYSTAL_NOTENOUGH });
+    }
+
+    static T Read<T>(T msg, byte[] m) where T : MsgBase
+    {
+        msg.FromByteArray(m, 0, m.Length);
+        return msg;
+    }
+
+    static Skills Of(GameConnection c)
+    {
+        Skills k;
+        if (!Roles.TryGetValue(c.Role.ID, out k))
+        {
+            k = new Skills();
+            Roles[c.Role.ID] = k;
+        }
+        return k;
+    }
+
+    static uint[] Known(GameConnection c)
+    {
+        uint[] ids;
+        return JobSkills.TryGetValue(c.Role.Job, out ids) ? ids : new uint[0];
+    }
+
+    /// <summary>Every page's skills, the current page last, then the page state.</summary>
+    static void OnAll(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<MsgBase> replies = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            Skills k = Of(c);
+            for (int n = 0; n < PAGES; n++)
+            {
+                int p = (k.Cur + 1 + n) % PAGES;
+                Page page = k.Pages[p];
+                GCGetPlayerAllSkillInfo rst = new GCGetPlayerAllSkillInfo { skillPage = (byte)p, result = OK, remainPoint = (uint)c.Role.Level - page.Spent };
+                uint[] ids = Known(c);
+                for (int i = 0; i < ids.Length && i < rst.initiativeSkills.Length; i++)
+                {
+                    uint lv;
+                    page.Levels.TryGetValue(ids[i], out lv);
+                    rst.initiativeSkills[i].skillID = ids[i];
+                    rst.initiativeSkills[i].skillLevel = lv;
+                }
+                Array.Copy(page.Equip, rst.curEquipSkills, SLOTS);
+                replies.Add(rst);
+            }
+            replies.Add(new GCPlayerCurSkillPageInfo { curSkillPage = (byte)k.Cur, isSkillPage2Open = k.Page2Open });
+        }
+        foreach (MsgBase r in replies)
+        {
+            c.Send(r);
+        }
+    }
+
+    /// <summary>One point into a skill of the job, while the page has points left.</summary>
+    static void OnUpgrade(GameConnection c, byte[] m)
+    {
+        CGSkillUpgrade req = Read(new CGSkillUpgrade(), m);
+        int rst = FAIL;
+        lock (c.World.Lock)
+        {
+            if (c.Role != null && req.skillPage < PAGES && Array.IndexOf(Known(c), req.skillID) >= 0)
+            {
+                Page page = Of(c).Pages[req.skillPage];
+                if (page.Spent < c.Role.Level)
+                {
+                    uint lv;
+                    page.Levels.TryGetValue(req.skillID, out lv);
+                    page.Levels[req.skillID] = lv + 1;
+                    page.Spent++;
+                    rst = OK;
+                }
+            }
+        }
+        c.Send(new GCSkillUpgrade { result = rst });
+    }
+
+    static void OnEquip(GameConnection c, byte[] m)
+    {
+        CGEquipSkill req = Read(new CGEquipSkill(), m);
+        int rst = FAIL;
+        lock (c.World.Lock)
+        {
+            if (c.Role != null && req.skillPage < PAGES && req.position < SLOTS && Array.IndexOf(Known(c), req.skillID) >= 0)
+            {
+                uint[] equip = Of(c).Pages[req.skillPage].Equip;
+                int old = Array.IndexOf(equip, req.skillID);
+                if (old >= 0)
+                {
+                    equip[old] = 0;
+                }
+                equip[req.position] = req.skillID;
+                rst = OK;
+            }
+        }
+        c.Send(new GCEquipSkill { result = rst, equipSkillID = req.skillID, equipSkillPos = req.position, skillPage = req.skillPage });
+    }
+
+    static void OnUnequip(GameConnection c, byte[] m)
+    {
+        CGUnequipSkillReq req = Read(new CGUnequipSkillReq(), m);
+        int rst = FAIL;
+        lock (c.World.Lock)
+        {
+            if (c.Role != null && req.skillPage < PAGES && req.position < SLOTS && Of(c).Pages[req.skillPage].Equip[req.position] == req.skillID)
+            {
+                Of(c).Pages[req.skillPage].Equip[req.position] = 0;
+                rst = OK;
+            }
+        }
+        c.Send(new GCUnequipSkillRes { result = rst });
+    }
+
+    static void OnSwap(GameConnection c, byte[] m)
+    {
+        CGSwapSkillReq req = Read(new CGSwapSkillReq(), m);
+        int rst = FAIL;
+        lock (c.World.Lock)
+        {
+            if (c.Role != null && req.skillPage < PAGES && req.position_from < SLOTS && req.position_to < SLOTS)
+            {
+                uint[] equip = Of(c).Pages[req.skillPage].Equip;
+                if (equip[req.position_from] == req.skillID_from && equip[req.position_to] == req.skillID_to)
+                {
+                    equip[req.position_from] = req.skillID_to;
+                    equip[req.position_to] = req.skillID_from;
+                    rst = OK;
+                }
+            }
+        }
+        c.Send(new GCSwapSkillRes { result = rst, position_from = req.position_from, skillID_from = req.skillID_from, position_to = req.position_to, skillID_to = req.skillID_to, skillPage = req.skillPage });
+    }
+
+    /// <summary>Gives back the page's points and takes its skills off.</summary>
+    static void OnClear(GameConnection c, byte[] m)
+    {
+        CGClearSkillPoint req = Read(new CGClearSkillPoint(), m);
+        GCClearSkillPoint rst = new GCClearSkillPoint { result = FAIL, skillPage = req.skillPage };
+        lock (c.World.Lock)
+        {
+            if (c.Role != null && req.skillPage < PAGES)
+            {
+                Of(c).Pages[req.skillPage] = new Page();
+                rst.result = OK;
+                rst.remainPoint = (uint)c.Role.Level;
+            }
+        }
+        c.Send(rst);
+    }
+
+    static void OnSwitch(GameConnection c, byte[] m)
+    {
+        CGSwitchSkillPageReq req = Read(new CGSwitchSkillPageReq(), m);
+        int rst = (int)PlayerSkillControlResult.PLAYER_SKILL_PAGE_NO_ACTIVE;
+        lock (c.World.Lock)
+        {
+            if (c.Role != null && (req.skillPage == 0 || (req.skillPage == 1 && Of(c).Page2Open)))
+            {
+                Of(c).Cur = req.skillPage;
+                rst = OK;
+            }
+        }
+        c.Send(new GCSwitchSkillPageRst { result = rst });
+    }
+
+    /// <summary>Opens the second page; the stand-in knows no price for it.</summary>
+    static void OnActivePage(GameConnection c, byte[] m)
+    {
+        CGActiveSkillPageReq req = Read(new CGActiveSkillPageReq(), m);
+        int rst = FAIL;
+        lock (c.World.Lock)
+        {
+            if (c.Role != null && req.skillPage == 1)
+            {
+                rst = Of(c).Page2Open ? (int)PlayerSkillControlResult.PLAYER_SKILL_PAGE_ALREADY_ACTIVE : OK;
+                Of(c).Page2Open = true;
+            }
+        }
+        c.Send(new GCActiveSkillPageRst { result = rst });
+    }
+}
