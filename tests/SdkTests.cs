@@ -48,6 +48,8 @@ public class SdkTests
     public void CityTickComputesTheActionPointTimesFromTheTable()
     {
         Boot();
+        // A fresh manager, as a new start has: earlier tests' cities leave theirs with later ticks.
+        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         List<DailyMissionActionPoint> times = null;
         Action<List<DailyMissionActionPoint>> onTimes = list => times = list;
         GUIGlobalEventHandler.Instance().OnGetActionPointDelegate += onTimes;
