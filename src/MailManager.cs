@@ -77,8 +77,12 @@ public class MailManager
         MailData mail = new MailData();
         mail.mailID = brief.mailId;
         mail.reason = (int)brief.reason;
-        mail.sendName = brief.sendName;
-        mail.title = brief.title;
+        MailConfig config = MailConfigManager.Instance().GetMailConfigFromCSV(mail.reason);
+        if (config != null)
+        {
+            mail.sendName = config.sender;
+            mail.title = config.title;
+        }
         mail.expireTime = brief.expireTime;
         mail.isRead = brief.isRead;
         mail.isPick = brief.isPick;
@@ -198,10 +202,10 @@ public class MailManager
         }
     }
 
-    // rst 0: picked; a picked mail has done its work and goes.
+    // A picked mail has done its work and goes.
     void HandlePickAttachmentRst(uint mailID, int rst)
     {
-        if (rst != 0)
+        if (rst != (int)MobileMailAttachmentPickRst.MAIL_ATTACHMENT_PICK_SUCCEED)
         {
             Helper.ShowOpFeedback(rst);
             return;
@@ -232,7 +236,7 @@ public class MailManager
 
     void HandleDeleteMailRst(uint mailID, int rst)
     {
-        if (rst != 0)
+        if (rst != (int)MobileDeleteMailRst.MAIL_DELETE_SUCCEED)
         {
             Helper.ShowOpFeedback(rst);
             return;

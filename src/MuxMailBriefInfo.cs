@@ -7,11 +7,9 @@ public class MuxMailBriefInfo
 {
     public uint mailId;
     public bool isPick;
+    // The sender and title are the reason's row in the mail reason table: a page of
+    // MsgType.MAIL_COUNT_PER_PAGE briefs must fit the 512 bytes MComm receives.
     public uint reason;
-    [MsgStr(26)]
-    public string sendName = string.Empty;
-    [MsgStr(64)]
-    public string title = string.Empty;
     public uint expireTime;
     public bool isRead;
     public bool hasAttach;
