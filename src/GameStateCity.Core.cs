@@ -77,6 +77,7 @@ public partial class GameStateCity
         GUIGlobalEventHandler.Instance().OnOpenCommonSystemMenu += HandleOnOpenCommonAndBagMenu;
         GUIGlobalEventHandler.Instance().OnOpenMapLevelMenu += HandleOnOpenMapLevelMenu;
         GUIGlobalEventHandler.Instance().OnOpenMailMenu += HandleOnOpenMailMenu;
+        GUIGlobalEventHandler.Instance().OnCloseMailMenu += HandleOnCloseMailMenu;
         GUIGlobalEventHandler.Instance().OnOpenQualifyingMenu += HandleOnOpenQualifyingMenu;
         GUIGlobalEventHandler.Instance().OnOnOpenMainUIBC += HandleOnOpenMainMenu;
         GUIGlobalEventHandler.Instance().OnOpenStoreMenu += HandleOnOpenStoreMenu;

@@ -49,6 +49,12 @@ public partial class GameStateCity
         MailManager.Instance().Init();
     }
 
+    // MailUI's exit button.
+    void HandleOnCloseMailMenu()
+    {
+        ComponentSingleton<MailUI>.Ins.Hide();
+    }
+
     void HandleOnOpenStoreMenu()
     {
         ComponentSingleton<MainUI>.Ins.Hide();

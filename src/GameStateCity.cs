@@ -350,6 +350,7 @@ public partial class GameStateCity : GameStateBase
         GUIGlobalEventHandler.Instance().OnOpenCommonSystemMenu -= HandleOnOpenCommonAndBagMenu;
         GUIGlobalEventHandler.Instance().OnOpenMapLevelMenu -= HandleOnOpenMapLevelMenu;
         GUIGlobalEventHandler.Instance().OnOpenMailMenu -= HandleOnOpenMailMenu;
+        GUIGlobalEventHandler.Instance().OnCloseMailMenu -= HandleOnCloseMailMenu;
         GUIGlobalEventHandler.Instance().OnOpenQualifyingMenu -= HandleOnOpenQualifyingMenu;
         GUIGlobalEventHandler.Instance().OnOnOpenMainUIBC -= HandleOnOpenMainMenu;
         GUIGlobalEventHandler.Instance().OnOpenStoreMenu -= HandleOnOpenStoreMenu;
