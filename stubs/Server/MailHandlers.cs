@@ -1,0 +1,188 @@
+// Stands in for the game server's mail service (job 22): each role's mailbox, kept in memory. A
+// role that enters the world for the first time gets two system mails (reasons 1 and 2 of the mail
+// reason table), each announced by GCMobileNewMailNtf; the list goes out in pages of
+// MsgType.MAIL_COUNT_PER_PAGE; reading marks a mail read; picking hands the gold to the role and
+// marks the attachments picked; deleting removes the mail.
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+public static class MailHandlers
+{
+    private class Mail
+    {
+        public MuxMailBriefInfo Brief = new MuxMailBriefInfo();
+        public MuxMail_CSharp Body = new MuxMail_CSharp();
+    }
+
+    private const uint GoldItemID = 65535;
+    private static readonly ConditionalWeakTable<GameRole, List<Mail>> ms_boxes = new ConditionalWeakTable<GameRole, List<Mail>>();
+    private static uint ms_nextMailID = 1;
+
+    public static void Register(GameServerStub s)
+    {
+        Action<GameConnection, byte[]> selectRole;
+        s.Handlers.TryGetValue(CGSelectRole.wCmd, out selectRole);
+        s.Handlers[CGSelectRole.wCmd] = (c, m) =>
+        {
+            selectRole?.Invoke(c, m);
+            Welcome(c);
+        };
+        s.Handlers[CGMobileGetMailListReq.wCmd] = OnList;
+        s.Handlers[CGMobileReadMailReq.wCmd] = OnRead;
+        s.Handlers[CGMobilePickMailAttachmentReq.wCmd] = OnPick;
+        s.Handlers[CGMobileDeleteMailReq.wCmd] = OnDelete;
+    }
+
+    private static T Read<T>(T msg, byte[] m) where T : MsgBase
+    {
+        msg.FromByteArray(m, 0, m.Length);
+        return msg;
+    }
+
+    private static void Welcome(GameConnection c)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<Mail> news = new List<Mail>();
+        lock (c.World.Lock)
+        {
+            List<Mail> box;
+            if (ms_boxes.TryGetValue(c.Role, out box))
+            {
+                return;
+            }
+            box = new List<Mail>();
+            ms_boxes.Add(c.Role, box);
+            Mail welcome = NewMail(1, c.Role.Name);
+            Mail reward = NewMail(2, "500");
+            reward.Brief.hasAttach = true;
+            reward.Body.resAttach[0].itemID = GoldItemID;
+            reward.Body.resAttach[0].itemValue = 500;
+            reward.Body.itemAttach[0].itemID = 1001;
+            reward.Body.itemAttach[0].itemValue = 5;
+            box.Add(welcome);
+            box.Add(reward);
+            news.AddRange(box);
+        }
+        foreach (Mail mail in news)
+        {
+            c.Send(new GCMobileNewMailNtf { newMail = mail.Brief });
+        }
+    }
+
+    private static Mail NewMail(uint reason, string args)
+    {
+        Mail mail = new Mail();
+        mail.Brief.mailId = ms_nextMailID++;
+        mail.Brief.reason = reason;
+        mail.Brief.expireTime = (uint)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 7 * 86400);
+        mail.Body.args = args;
+        return mail;
+    }
+
+    private static List<Mail> Box(GameConnection c)
+    {
+        List<Mail> box;
+        return c.Role != null && ms_boxes.TryGetValue(c.Role, out box) ? box : new List<Mail>();
+    }
+
+    private static void OnList(GameConnection c, byte[] m)
+    {
+        List<GCMobileGetMailListRst> pages = new List<GCMobileGetMailListRst>();
+        lock (c.World.Lock)
+        {
+            List<Mail> box = Box(c);
+            for (int at = 0; at == 0 || at < box.Count; at += MsgType.MAIL_COUNT_PER_PAGE)
+            {
+                GCMobileGetMailListRst page = new GCMobileGetMailListRst { pageIndex = (byte)pages.Count, isLastPage = at + MsgType.MAIL_COUNT_PER_PAGE >= box.Count };
+                for (int i = 0; i < MsgType.MAIL_COUNT_PER_PAGE && at + i < box.Count; i++)
+                {
+                    page.mails[i] = box[at + i].Brief;
+                }
+                pages.Add(page);
+            }
+        }
+        foreach (GCMobileGetMailListRst page in pages)
+        {
+            c.Send(page);
+        }
+    }
+
+    private static void OnRead(GameConnection c, byte[] m)
+    {
+        CGMobileReadMailReq req = Read(new CGMobileReadMailReq(), m);
+        GCMobileReadMailRst rst = new GCMobileReadMailRst { mailId = req.mailId };
+        lock (c.World.Lock)
+        {
+            Mail mail = Box(c).Find(x => x.Brief.mailId == req.mailId);
+            if (mail != null)
+            {
+                mail.Brief.isRead = true;
+                rst.mail = mail.Body;
+                rst.rst = true;
+            }
+        }
+        c.Send(rst);
+    }
+
+    private static void OnPick(GameConnection c, byte[] m)
+    {
+        CGMobilePickMailAttachmentReq req = Read(new CGMobilePickMailAttachmentReq(), m);
+        GCMobilePickMailAttachmentRst rst = new GCMobilePickMailAttachmentRst { mailId = req.mailId, rst = (int)MobileMailAttachmentPickRst.MAIL_ATTACHMENT_PICK_SUCCEED };
+        lock (c.World.Lock)
+        {
+            Mail mail = Box(c).Find(x => x.Brief.mailId == req.mailId);
+            if (mail == null)
+            {
+                rst.rst = (int)MobileMailAttachmentPickRst.MAIL_ATTACHMENT_NO_MAIL;
+            }
+            else if (!mail.Brief.hasAttach)
+            {
+                rst.rst = (int)MobileMailAttachmentPickRst.MAIL_ATTACHMENT_IS_EMPTY;
+            }
+            else if (mail.Brief.isPick)
+            {
+                rst.rst = (int)MobileMailAttachmentPickRst.MAIL_ATTACHMENT_HAVE_PICKED;
+            }
+            else
+            {
+                foreach (MailData_Attachment a in mail.Body.resAttach)
+                {
+                    if (a.itemID == GoldItemID)
+                    {
+                        c.Role.Gold += a.itemValue;
+                    }
+                }
+                mail.Brief.isPick = true;
+            }
+        }
+        c.Send(rst);
+    }
+
+    private static void OnDelete(GameConnection c, byte[] m)
+    {
+        CGMobileDeleteMailReq req = Read(new CGMobileDeleteMailReq(), m);
+        GCMobileDeleteMailRst rst = new GCMobileDeleteMailRst { mailId = req.mailId, deleteRst = (int)MobileDeleteMailRst.MAIL_DELETE_SUCCEED };
+        lock (c.World.Lock)
+        {
+            List<Mail> box = Box(c);
+            Mail mail = box.Find(x => x.Brief.mailId == req.mailId);
+            if (mail == null)
+            {
+                rst.deleteRst = (int)MobileDeleteMailRst.MAIL_DELETE_NO_MAIL;
+            }
+            else if (mail.Brief.hasAttach && !mail.Brief.isPick)
+            {
+                rst.deleteRst = (int)MobileDeleteMailRst.MAIL_DELETE_ATTACTMENT_NO_PICK;
+            }
+            else
+            {
+                box.Remove(mail);
+            }
+        }
+        c.Send(rst);
+    }
+}
