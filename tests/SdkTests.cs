@@ -48,6 +48,9 @@ public class SdkTests
     public void CityTickComputesTheActionPointTimesFromTheTable()
     {
         Boot();
+        // A fresh manager: one left by an earlier test that ran the city keeps its last tick time,
+        // while Boot starts the clock again from 0.
+        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         List<DailyMissionActionPoint> times = null;
         Action<List<DailyMissionActionPoint>> onTimes = list => times = list;
         GUIGlobalEventHandler.Instance().OnGetActionPointDelegate += onTimes;
