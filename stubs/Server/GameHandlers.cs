@@ -141,6 +141,7 @@ public static class GameHandlers
             s.Handlers[cmd] = (c, m) => { };
         }
         SkillHandlers.Register(s);
+        MailHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
