@@ -14,6 +14,8 @@ public class GameRole
     public int Job;
     public int Level = 1;
     public long Gold = 1000;
+    /// <summary>Unlocked cells of the normal bag.</summary>
+    public uint UnlockedGrids = 40;
     /// <summary>Bag type (BagType) -> its grid; a null cell is empty.</summary>
     public Dictionary<int, List<ItemInMsg_CSharp>> Bags = new Dictionary<int, List<ItemInMsg_CSharp>>();
 }
@@ -140,6 +142,7 @@ public static class GameHandlers
         {
             s.Handlers[cmd] = (c, m) => { };
         }
+        BagHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
@@ -262,7 +265,7 @@ public static class GameHandlers
         {
             return;
         }
-        c.Send(new GCReceiveBagMark { bagType = req.bagType, listLen = (uint)Pages(c.Role, req.bagType), mark = 1, unlockEndGrid_Normal = 40 });
+        c.Send(new GCReceiveBagMark { bagType = req.bagType, listLen = (uint)Pages(c.Role, req.bagType), mark = 1, unlockEndGrid_Normal = c.Role.UnlockedGrids });
     }
 
     private static void OnBagItemList(GameConnection c, byte[] m)
