@@ -48,6 +48,8 @@ public class SdkTests
     public void CityTickComputesTheActionPointTimesFromTheTable()
     {
         Boot();
+        // A city run by an earlier test leaves the manager's last tick ahead of the reset clock.
+        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         List<DailyMissionActionPoint> times = null;
         Action<List<DailyMissionActionPoint>> onTimes = list => times = list;
         GUIGlobalEventHandler.Instance().OnGetActionPointDelegate += onTimes;
