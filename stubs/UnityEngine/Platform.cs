@@ -316,14 +316,29 @@ namespace UnityEngine
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { callback?.Invoke(false); }
     }
 
-    // There is no Java side: GetStatic gives null.
+    // The Java side: a static field read gives an object named "Class.field"; every call on an
+    // object goes to CallHandler (set by the plug-in stand-in that answers as the Java code would);
+    // without one a call does nothing and gives the default.
     public class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public T GetStatic<T>(string fieldName) { return default(T); }
+        /// <summary>(object name, method, arguments) to the Java method's result.</summary>
+        public static Func<string, string, object[], object> CallHandler;
+
+        readonly string m_name;
+
+        public AndroidJavaObject(string className, params object[] args) { m_name = className; }
+        public void Call(string methodName, params object[] args) { Invoke(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { object r = Invoke(methodName, args); return r is T ? (T)r : default(T); }
+        public T GetStatic<T>(string fieldName)
+        {
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(m_name + "." + fieldName) : default(T);
+        }
         public void Dispose() { }
+
+        object Invoke(string methodName, object[] args)
+        {
+            return CallHandler != null ? CallHandler(m_name, methodName, args) : null;
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
