@@ -1,9 +1,11 @@
 // Stand-in for the Unity player: it does the engine's part that a scene and the player would do.
 // It sets the paths and the screen size, creates the boot scene's objects, runs frames about 30 a
-// second and carries out the commands click, type, gm, wait, show and quit.
+// second and carries out the commands click, type, gm, wait, show and quit. A click on a button
+// that only the screen's (unshipped) prefab holds reaches the screen's "NameOnClick" handler.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -29,6 +31,7 @@ public class PlayerHost
         new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
         new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
         new GameObject("Cheat").AddComponent<Cheat>();
+        new GameObject("SDKManager_Tw").AddComponent<SDKManager_Tw>();
         new GameObject("GameDirector").AddComponent<GameDirector>();
     }
 
@@ -53,14 +56,17 @@ public class PlayerHost
         {
             case "click":
                 GameObject target = Find(arg);
-                if (target == null || !UICamera.SimulateClick(target))
+                if (target != null && !s_prefabButtons.Contains(target) ? !UICamera.SimulateClick(target) : !ClickPrefabButton(arg, target))
                     Output.WriteLine("no active object " + arg);
                 break;
             case "type":
-                string[] pathText = arg.Split(new[] { ' ' }, 2);
-                GameObject input = Find(pathText[0]);
-                if (input == null || !UIInput.SimulateType(input, pathText.Length > 1 ? pathText[1] : string.Empty))
-                    Output.WriteLine("no input " + pathText[0]);
+                // Paths hold spaces ("UI Root/..."): the path is the first part before a space that names an object.
+                int cut = arg.IndexOf(' ');
+                while (cut > 0 && Find(arg.Substring(0, cut)) == null)
+                    cut = arg.IndexOf(' ', cut + 1);
+                GameObject input = cut > 0 ? Find(arg.Substring(0, cut)) : Find(arg);
+                if (input == null || !UIInput.SimulateType(input, cut > 0 ? arg.Substring(cut + 1) : string.Empty))
+                    Output.WriteLine("no input " + arg);
                 break;
             case "gm":
                 GUI.typedText = arg;
@@ -96,6 +102,45 @@ public class PlayerHost
                 return found.gameObject;
         }
         return null;
+    }
+
+    /// <summary>The prefab buttons made by ClickPrefabButton.</summary>
+    static readonly HashSet<GameObject> s_prefabButtons = new HashSet<GameObject>();
+
+    /// <summary>
+    /// A button of a screen's prefab, which a blank placeholder window lacks: the open screen names
+    /// it by its "NameOnClick" handler. It is made as a blank child at PATH, takes the click, and
+    /// the handler gets it as GUIHelper.RegistUIEvents wires a prefab's buttons.
+    /// </summary>
+    static bool ClickPrefabButton(string path, GameObject button)
+    {
+        int slash = path.LastIndexOf('/');
+        GameObject parent = slash > 0 ? Find(path.Substring(0, slash)) : null;
+        if (parent == null)
+            return false;
+        string handler = path.Substring(slash + 1) + "OnClick";
+        foreach (IMenuEntry menu in MenuPlatform.Ins.OpenMenus)
+        {
+            Component screen = menu as Component;
+            GameObject window = menu.GetWinObj();
+            Transform t = parent.transform;
+            while (t != null && window != null && t != window.transform)
+                t = t.parent;
+            if (t == null || window == null || screen == null
+                || screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+                continue;
+            if (button == null)
+            {
+                button = new GameObject(path.Substring(slash + 1));
+                button.transform.SetParent(parent.transform, false);
+                s_prefabButtons.Add(button);
+            }
+            if (!UICamera.SimulateClick(button))
+                return false;
+            screen.gameObject.SendMessage(handler, button, SendMessageOptions.DontRequireReceiver);
+            return true;
+        }
+        return false;
     }
 
     /// <summary>Prints each open screen under a UI root and the text of its active labels.</summary>
