@@ -129,6 +129,8 @@ public static class GameHandlers
         s.Handlers[CGReturnToRoleSelect.wCmd] = (c, m) => SendRoleList(c);
         s.Handlers[CGReceiveBagMark.wCmd] = OnBagMark;
         s.Handlers[CGReceiveBagItemList.wCmd] = OnBagItemList;
+        // Entering the world: the equipment-set info the client blocks its screens for (nothing gathered yet).
+        s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = (c, m) => c.Send(new GCMobileEquipGatherBaseInfoRst());
         // Payment: nothing is ever bought. The recharge system answers with its defaults (no
         // purchase, no first-recharge reward) and an empty product list; a payment order or
         // receipt (CGPIPGoogle*) is never confirmed.

@@ -1,6 +1,7 @@
 // Stands in for the resource server (CDN and web server) that AssetBundleDownloader reads: the
-// channel settings, shutdown notice, picture list, version file, server list, notices and the
-// configuration package, over HTTP on 127.0.0.1. Text files come from stubs/Server/www, where
+// channel settings, shutdown notice, picture list, version file, server list, notices, the
+// configuration package and the asset bundles (blank), over HTTP on 127.0.0.1. Text files come
+// from stubs/Server/www, where
 // {HTTP_PORT} and {GAME_PORT} stand for the ports bound. The configuration package is built at
 // start from the tables (src/Resources/*.csv): a zip whose entries are the lower-case file names,
 // each byte stored 10 higher, the form the downloader's decryptoZip reads back.
@@ -16,6 +17,7 @@ public class ResourceServerStub
 {
     public const string ConfigPackageName = "configs_e.zip";
     public const string ReactablesPackageName = "reactables.zip";
+    private static readonly byte[] BlankBundle = Encoding.UTF8.GetBytes("blank asset bundle");
 
     private readonly string m_wwwDir;
     private readonly string m_tablesDir;
@@ -139,6 +141,10 @@ public class ResourceServerStub
         else if (name.Equals(ReactablesPackageName, StringComparison.OrdinalIgnoreCase))
         {
             body = m_emptyPackage;
+        }
+        else if (name.EndsWith(".assetbundle", StringComparison.OrdinalIgnoreCase))
+        {
+            body = BlankBundle; // the engine stand-in loads every bundle as blank placeholders
         }
         else
         {
