@@ -120,14 +120,14 @@ public class UIWrapContent : MonoBehaviour
 
 public class UICenterOnChild : MonoBehaviour
 {
-    /// <summary>Called once the centring has finished (at once here).</summary>
+    /// <summary>Called once the centring has finished (at once here; never without a scroll view to move).</summary>
     public System.Action onFinished;
 
     GameObject mCenteredObject;
 
     public GameObject centeredObject { get { return mCenteredObject; } }
 
-    /// <summary>Moves the scroll view so target sits at its panel's centre, then runs onFinished.</summary>
+    /// <summary>Moves the scroll view so target sits at its panel's centre, then runs onFinished; with no scroll view above it, nothing moves (as in NGUI).</summary>
     public void CenterOn(Transform target)
     {
         if (target == null) return;
@@ -143,8 +143,8 @@ public class UICenterOnChild : MonoBehaviour
             if (!sv.canMoveVertically) offset.y = 0f;
             offset.z = 0f;
             sv.MoveRelative(-offset);
+            if (onFinished != null) onFinished();
         }
-        if (onFinished != null) onFinished();
     }
 }
 
