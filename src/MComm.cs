@@ -1029,7 +1029,17 @@ public class MComm
                 return;
             }
 
-            int chkLen = m_testSocket.EndReceive(_iar);
+            int chkLen;
+            try
+            {
+                chkLen = m_testSocket.EndReceive(_iar);
+            }
+            catch (Exception)
+            {
+                // The socket was closed under the pending receive (a reconnect closes it).
+                m_connStatus = EConnStatus.DisConnected;
+                return;
+            }
             if (chkLen == 0)
             {
                 TmpSetGuiText("srv disconnected");
