@@ -1,0 +1,197 @@
+// Jobs 1-4 of JOBS.md from the program's start: the Player's frame loop (PlayerHost) with the
+// server stand-ins in this process. The engine and the game keep static state (singletons), so
+// the four jobs are stages of one shared run (StartAndLoginRun): each test brings the run to its
+// stage and checks what the stage left behind.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public sealed class StartAndLoginRun : IDisposable
+{
+    const string Login = "UI Root/MenuLogin";
+    const string Role = "UI Root/MenuRole";
+
+    public readonly ServerStub Server = new ServerStub();
+    public readonly PlayerHost Player = new PlayerHost();
+    readonly string m_data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    int m_stage;
+
+    // What each stage saw.
+    public string LoginScreen, RoleScreen, RefusedName, RoleList;
+    public ServerListItemConfig[] ServerList;
+    public int TablesVersion;
+    public GameAccount Account;
+    public string[] RolesAfterCreate, RolesAfterDelete;
+    public ulong SelectedRole;
+    public EGameState StateAfterSelect;
+    public int LevelAfterSelect;
+
+    public StartAndLoginRun()
+    {
+        EngineLoop.Reset();
+        Server.Start(0, ServerStub.DefaultHttpPort);
+        Player.Output = new StringWriter();
+        Player.Boot(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources"), m_data);
+    }
+
+    public void Dispose()
+    {
+        EngineLoop.Reset();
+        Server.Stop();
+        try { Directory.Delete(m_data, true); } catch (Exception) { }
+    }
+
+    /// <summary>The open screens and their labels, as the Player's show prints them.</summary>
+    public string Show()
+    {
+        StringWriter w = new StringWriter();
+        Player.Output = w;
+        Player.Execute("show");
+        return w.ToString();
+    }
+
+    public void Do(string command)
+    {
+        StringWriter w = new StringWriter();
+        Player.Output = w;
+        Player.Execute(command);
+        Assert.Equal(string.Empty, w.ToString());
+    }
+
+    /// <summary>Runs frames until cond holds; fails after max frames.</summary>
+    void WaitFor(Func<bool> cond, int max, string what)
+    {
+        for (int i = 0; i < max && !cond(); i++)
+            Player.Frame();
+        Assert.True(cond(), "timed out waiting for " + what + "\n" + Show());
+    }
+
+    static bool IsIn(EGameState s) { return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == s; }
+
+    public void Reach(int stage)
+    {
+        for (; m_stage < stage; m_stage++)
+        {
+            switch (m_stage)
+            {
+                case 0: // boot, version and tables, loading bar, login screen
+                    WaitFor(() => IsIn(EGameState.Login) && PlayerHost.Find(Login + "/inputUI_currServer") != null, 900, "the login screen");
+                    Player.Frame();
+                    LoginScreen = Show();
+                    ServerList = AssetBundleDownloader.Instance().serverConfigList;
+                    TablesVersion = PlayerPrefs.GetInt(E_LOCAL_DATA.ver.ToString());
+                    break;
+                case 1: // resource update: nothing more to do, stage 0 read it all
+                    break;
+                case 2: // log in: the TW sign-in, connect, handshake, account, role list
+                    Do("click " + Login + "/EnterGame");
+                    WaitFor(() => IsIn(EGameState.SelectRole) && PlayerHost.Find(Role + "/m_NameInput") != null, 900, "the role screen");
+                    Player.Frame();
+                    RoleScreen = Show();
+                    lock (Server.Game.World.Lock)
+                        Account = Server.Game.World.Accounts.Values.Single();
+                    break;
+                case 3: // roles: a refused name, create, delete, create, select, enter the city
+                    Do("type " + Role + "/m_NameInput admin1");
+                    Do("click " + Role + "/CreateRoleButton");
+                    Wait(15);
+                    RefusedName = Show();
+                    CreateRole("Hero");
+                    CreateRole("Doomed");
+                    RolesAfterCreate = Roles();
+                    Do("click " + Role + "/DeleteRoleButton"); // the selected one
+                    for (int i = 0; i < 3; i++)
+                    {
+                        Wait(3);
+                        Do("click UI Root/MenuMSGBox/m_OkBtn");
+                    }
+                    WaitFor(() => Roles().Length == 1 && MyPlayerInfo.Instance().BasicRoleList.Count == 1, 300, "the deletion");
+                    RolesAfterDelete = Roles();
+                    // Back to the login, which signs in again by itself (the SDK holds its token):
+                    // the role list now holds the one left.
+                    Do("click " + Role + "/BackLoginButton");
+                    WaitFor(() => IsIn(EGameState.Login), 300, "the login screen again");
+                    WaitFor(() => IsIn(EGameState.SelectRole) && PlayerHost.Find(Role + "/m_NameInput") != null, 900, "the role list");
+                    Wait(5);
+                    RoleList = Show();
+                    Do("click " + Role + "/GameStartButton");
+                    WaitFor(() => IsIn(EGameState.City), 900, "the city");
+                    SelectedRole = MyPlayerInfo.Instance().RoleID;
+                    StateAfterSelect = GameDirector.Instance().CurGameState.GetGameState();
+                    LevelAfterSelect = GameInfo.Instance().LevelID;
+                    break;
+            }
+        }
+    }
+
+    void Wait(int frames) { Do("wait " + frames); }
+
+    void CreateRole(string name)
+    {
+        int before = Roles().Length;
+        Do("type " + Role + "/m_NameInput " + name);
+        Do("click " + Role + "/CreateRoleButton");
+        WaitFor(() => Roles().Length == before + 1 && MyPlayerInfo.Instance().BasicRoleList.Count == before + 1, 300, "role " + name);
+        Wait(2);
+    }
+
+    string[] Roles()
+    {
+        lock (Server.Game.World.Lock)
+            return Server.Game.World.Accounts.Values.SelectMany(a => a.Roles).Select(r => r.Name).ToArray();
+    }
+}
+
+public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
+{
+    readonly StartAndLoginRun m_run;
+
+    public StartAndLoginTests(StartAndLoginRun run) { m_run = run; }
+
+    [Fact]
+    public void Job1_StartOpensTheLoginScreenWithTheServerList()
+    {
+        m_run.Reach(1);
+        Assert.Contains("screen UI Root/MenuLogin", m_run.LoginScreen);
+        Assert.Contains("UI Root/MenuLogin/inputUI_currServer: Local", m_run.LoginScreen);
+        Assert.Contains("UI Root/MenuLogin/serverRangeLabel: Servers 1-10", m_run.LoginScreen);
+    }
+
+    [Fact]
+    public void Job2_ResourceUpdateReadsVersionServerListAndTables()
+    {
+        m_run.Reach(2);
+        Assert.Equal(1013119, m_run.TablesVersion);
+        Assert.Contains("UI Root/MenuLogin/verLabel: ver:1013119", m_run.LoginScreen);
+        ServerListItemConfig local = Assert.Single(m_run.ServerList);
+        Assert.Equal("127.0.0.1", local.ip);
+        Assert.Equal(m_run.Server.GamePort, local.port);
+    }
+
+    [Fact]
+    public void Job3_LogInShowsTheRoleScreen()
+    {
+        m_run.Reach(3);
+        Assert.NotNull(m_run.Account);
+        Assert.Contains("screen UI Root/MenuRole", m_run.RoleScreen);
+        Assert.DoesNotContain("screen UI Root/MenuLogin", m_run.RoleScreen);
+    }
+
+    [Fact]
+    public void Job4_RolesCreateRefuseDeleteSelectAndEnterTheCity()
+    {
+        m_run.Reach(4);
+        Assert.Contains("m_warnLabel: That name is not allowed.", m_run.RefusedName);
+        Assert.Equal(new[] { "Hero", "Doomed" }, m_run.RolesAfterCreate);
+        string left = Assert.Single(m_run.RolesAfterDelete);
+        Assert.Contains(left, m_run.RolesAfterCreate);
+        Assert.Contains("roleNamelLabel: " + left, m_run.RoleList);
+        Assert.Equal(m_run.Account.Roles.Single().ID, m_run.SelectedRole);
+        Assert.Equal(EGameState.City, m_run.StateAfterSelect);
+        Assert.Equal(1000, m_run.LevelAfterSelect);
+    }
+}
