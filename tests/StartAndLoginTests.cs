@@ -24,6 +24,7 @@ public sealed class StartAndLoginRun : IDisposable
     public string LoginScreen, RoleScreen, RefusedName, RoleList;
     public ServerListItemConfig[] ServerList;
     public int TablesVersion;
+    public float LoadingBarMax;
     public GameAccount Account;
     public string[] RolesAfterCreate, RolesAfterDelete;
     public ulong SelectedRole;
@@ -79,7 +80,13 @@ public sealed class StartAndLoginRun : IDisposable
             switch (m_stage)
             {
                 case 0: // boot, version and tables, loading bar, login screen
-                    WaitFor(() => IsIn(EGameState.Login) && PlayerHost.Find(Login + "/inputUI_currServer") != null, 900, "the login screen");
+                    WaitFor(() =>
+                    {
+                        GameObject bar = PlayerHost.Find("UI Root/MenuLoading/m_londingSlider");
+                        if (bar != null)
+                            LoadingBarMax = Math.Max(LoadingBarMax, bar.GetComponent<UISlider>().value);
+                        return IsIn(EGameState.Login) && PlayerHost.Find(Login + "/inputUI_currServer") != null;
+                    }, 900, "the login screen");
                     Player.Frame();
                     LoginScreen = Show();
                     ServerList = AssetBundleDownloader.Instance().serverConfigList;
@@ -156,6 +163,8 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
     public void Job1_StartOpensTheLoginScreenWithTheServerList()
     {
         m_run.Reach(1);
+        Assert.Equal(1f, m_run.LoadingBarMax);
+        Assert.DoesNotContain("screen UI Root/MenuLoading", m_run.LoginScreen);
         Assert.Contains("screen UI Root/MenuLogin", m_run.LoginScreen);
         Assert.Contains("UI Root/MenuLogin/inputUI_currServer: Local", m_run.LoginScreen);
         Assert.Contains("UI Root/MenuLogin/serverRangeLabel: Servers 1-10", m_run.LoginScreen);
