@@ -1,6 +1,7 @@
 // Stand-in for the Unity player: it does the engine's part that a scene and the player would do.
 // It sets the paths and the screen size, creates the boot scene's objects, runs frames about 30 a
-// second and carries out the commands click, type, gm, wait, show and quit.
+// second and carries out the commands click, type, gm, wait, show and quit. A click on a button
+// that only the screen's (unshipped) prefab holds reaches the screen's "NameOnClick" handler.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -60,10 +61,13 @@ public class PlayerHost
                     Output.WriteLine("no active object " + arg);
                 break;
             case "type":
-                string[] pathText = arg.Split(new[] { ' ' }, 2);
-                GameObject input = Find(pathText[0]);
-                if (input == null || !UIInput.SimulateType(input, pathText.Length > 1 ? pathText[1] : string.Empty))
-                    Output.WriteLine("no input " + pathText[0]);
+                // Paths hold spaces ("UI Root/..."): the path is the first part before a space that names an object.
+                int cut = arg.IndexOf(' ');
+                while (cut > 0 && Find(arg.Substring(0, cut)) == null)
+                    cut = arg.IndexOf(' ', cut + 1);
+                GameObject input = cut > 0 ? Find(arg.Substring(0, cut)) : Find(arg);
+                if (input == null || !UIInput.SimulateType(input, cut > 0 ? arg.Substring(cut + 1) : string.Empty))
+                    Output.WriteLine("no input " + arg);
                 break;
             case "gm":
                 GUI.typedText = arg;
