@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
@@ -86,7 +87,10 @@ public class NetworkTests
 
         BasicRoleInfo_CSharp[] received = null;
         GlobalEvent.RoleListHandler onRoleList = (num, roles) => received = roles;
-        GlobalEvent.Instance().OnRoleList += onRoleList;
+        // The only listener while the test runs: listeners left by earlier tests' games stay out.
+        FieldInfo listeners = typeof(GlobalEvent).GetField("OnRoleList", BindingFlags.NonPublic | BindingFlags.Instance);
+        object earlier = listeners.GetValue(GlobalEvent.Instance());
+        listeners.SetValue(GlobalEvent.Instance(), onRoleList);
         try
         {
             MComm.CommIns.UseSimServer = false;
@@ -111,7 +115,7 @@ public class NetworkTests
         }
         finally
         {
-            GlobalEvent.Instance().OnRoleList -= onRoleList;
+            listeners.SetValue(GlobalEvent.Instance(), earlier);
             MComm.CommIns.ResetCommStat();
             listener.Stop();
         }
