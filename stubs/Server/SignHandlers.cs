@@ -1,0 +1,157 @@
+// Stands in for the game server's sign-in, total-login, online and reach-level reward logic (job
+// 28): each role's state is kept in memory, and each request is answered with the game's own reply
+// message, built from the request and that state.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+public static class SignHandlers
+{
+    /// <summary>What the server keeps per role for these rewards.</summary>
+    private class SignState
+    {
+        public SignDailySys Sign = new SignDailySys();
+        public LoginSevenDaysGiftStruct TotalLogin = new LoginSevenDaysGiftStruct();
+        public int OnlineStep = 1;
+        public DateTime OnlineReadyAt;
+        public RewardToReachLevel ReachLevel = new RewardToReachLevel();
+    }
+
+    // Seconds between online reward stages (the onlinerewards table's first DemandTime).
+    public static int OnlineSeconds = 300;
+    // Non-zero answers a refused claim (a gift already taken, a reward not ready yet).
+    private const int Refused = 1;
+
+    private static Dictionary<string, string[]> s_totalLogin, s_online;
+
+    private static readonly ConditionalWeakTable<GameRole, SignState> s_states = new ConditionalWeakTable<GameRole, SignState>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGGetSignDailySysInfoReq.wCmd] = (c, m) => Answer(c, st => new GCGetSignDailySysInfoRes { signDailySys = st.Sign });
+        s.Handlers[CGGetSignGiftReq.wCmd] = (c, m) => Answer(c, OnSignGift);
+        s.Handlers[CGGetLoginSevenGiftStatusReq.wCmd] = (c, m) => Answer(c, st => new GCGetLoginSevenGiftStatusRes { result = st.TotalLogin });
+        s.Handlers[CGGetLoginSevenGiftReq.wCmd] = (c, m) =>
+        {
+            CGGetLoginSevenGiftReq req = new CGGetLoginSevenGiftReq();
+            req.FromByteArray(m, 0, m.Length);
+            Answer(c, st => OnTotalLoginGift(st, req.ID_Config));
+        };
+        s.Handlers[CGMobileQueryOnlineRewardStateReq.wCmd] = (c, m) => Answer(c, st => new GCMobileQueryOnlineRewardStateRst { step = st.OnlineStep, leftTime = LeftSeconds(st) });
+        s.Handlers[CGMobileGetOnlineRewardReq.wCmd] = (c, m) => Answer(c, OnOnlineReward);
+        s.Handlers[CGGetRewardToReachLevelInfo.wCmd] = (c, m) => Answer(c, st => new GCGetRewardToReachLevelInfo { info = st.ReachLevel });
+        s.Handlers[CGReceiveReachLevelGiftReq.wCmd] = (c, m) =>
+        {
+            CGReceiveReachLevelGiftReq req = new CGReceiveReachLevelGiftReq();
+            req.FromByteArray(m, 0, m.Length);
+            Answer(c, st => OnReachLevelGift(st, (int)req.giftID));
+        };
+    }
+
+    private static void Answer(GameConnection c, Func<SignState, MsgBase> reply)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        MsgBase msg;
+        lock (c.World.Lock)
+        {
+            msg = reply(s_states.GetValue(c.Role, NewState));
+        }
+        c.Send(msg);
+    }
+
+    /// <summary>A new role has logged in on its first day: day 1 of the total login can be taken,
+    /// the rest not yet; the first online stage counts down from now.</summary>
+    private static SignState NewState(GameRole role)
+    {
+        SignState st = new SignState();
+        st.Sign.nextResetSignTime = (ulong)new DateTimeOffset(DateTime.UtcNow.Date.AddDays(1)).ToUnixTimeSeconds();
+        st.TotalLogin.loginNum = 1;
+        for (int i = 1; i < st.TotalLogin.revStatus.Length; i++)
+        {
+            st.TotalLogin.revStatus[i] = (uint)(i == 1 ? CurSevenDaysGiftStatus.Can_Rev_SevenDaysGift : CurSevenDaysGiftStatus.No_Rev_SevenDaysGift);
+        }
+        st.OnlineReadyAt = DateTime.UtcNow.AddSeconds(OnlineSeconds);
+        return st;
+    }
+
+    /// <summary>Today's base gift once; the VIP gift needs a VIP level, which nobody has (unpaid).</summary>
+    private static MsgBase OnSignGift(SignState st)
+    {
+        GCGetSignGiftRes rst = new GCGetSignGiftRes { result = Refused };
+        if (!st.Sign.alreadyReceiveBaseGift)
+        {
+            st.Sign.alreadyReceiveBaseGift = true;
+            st.Sign.alreadyReceiveNum++;
+            rst.result = 0;
+        }
+        rst.alreadyReceiveBaseGift = st.Sign.alreadyReceiveBaseGift;
+        rst.alreadyReceiveVipGift = st.Sign.alreadyReceiveVipGift;
+        return rst;
+    }
+
+    /// <summary>The table row's TotalDay is its day; a day that can be taken becomes taken.</summary>
+    private static MsgBase OnTotalLoginGift(SignState st, uint configID)
+    {
+        string[] row;
+        int day;
+        uint[] status = st.TotalLogin.revStatus;
+        if (!Table("TotalLogin_mobile", ref s_totalLogin).TryGetValue(configID.ToString(), out row) || !int.TryParse(row[2], out day)
+            || day >= status.Length || status[day] != (uint)CurSevenDaysGiftStatus.Can_Rev_SevenDaysGift)
+        {
+            return new GCGetLoginSevenGiftRes { result = Refused };
+        }
+        status[day] = (uint)CurSevenDaysGiftStatus.Already_Rev_SevenDaysGift;
+        return new GCGetLoginSevenGiftRes { result = (int)ELoginSevenDaysRst.E_LoginSevenDays_OK };
+    }
+
+    private static uint LeftSeconds(SignState st)
+    {
+        return (uint)Math.Max(0, Math.Ceiling((st.OnlineReadyAt - DateTime.UtcNow).TotalSeconds));
+    }
+
+    /// <summary>A ready stage is taken and the next one starts counting; early claims are refused.</summary>
+    private static MsgBase OnOnlineReward(SignState st)
+    {
+        GCMobileGetOnlineRewardRst rst = new GCMobileGetOnlineRewardRst { errCode = Refused };
+        if (st.OnlineStep > 0 && LeftSeconds(st) == 0)
+        {
+            st.OnlineStep = Table("onlinerewards", ref s_online).ContainsKey((st.OnlineStep + 1).ToString()) ? st.OnlineStep + 1 : 0;
+            st.OnlineReadyAt = DateTime.UtcNow.AddSeconds(OnlineSeconds);
+            rst.errCode = 0;
+        }
+        rst.newStep = st.OnlineStep;
+        rst.newLeftTime = st.OnlineStep > 0 ? LeftSeconds(st) : 0;
+        return rst;
+    }
+
+    private static MsgBase OnReachLevelGift(SignState st, int giftID)
+    {
+        int[] got = st.ReachLevel.hasReceiveGift;
+        int free = Array.IndexOf(got, 0);
+        if (giftID == 0 || free < 0 || Array.IndexOf(got, giftID) >= 0)
+        {
+            return new GCReceiveReachLevelGiftRes { result = Refused };
+        }
+        got[free] = giftID;
+        return new GCReceiveReachLevelGiftRes { result = 0 };
+    }
+
+    /// <summary>A table of src/Resources by its first column (ID), rows split on commas.</summary>
+    private static Dictionary<string, string[]> Table(string name, ref Dictionary<string, string[]> cache)
+    {
+        if (cache == null)
+        {
+            cache = new Dictionary<string, string[]>();
+            foreach (string line in File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv")))
+            {
+                string[] cells = line.Split(',');
+                cache[cells[0]] = cells;
+            }
+        }
+        return cache;
+    }
+}
