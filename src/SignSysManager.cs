@@ -24,6 +24,7 @@ public class SignSysManager
         GlobalEvent.Instance().OnSignDailySysInfoDelegate += HandleSignDailySysInfo;
         GlobalEvent.Instance().OnGetSignGiftResDelegate += HandleGetSignGiftRes;
         GUIGlobalEventHandler.Instance().OnGetSignSysGiftDelegate += GetSignGift;
+        GUIGlobalEventHandler.Instance().OnSignSysCloseUIDelegate += OnExit;
     }
 
     public void OnEnter()
