@@ -1,4 +1,4 @@
 public enum EGIftQuestType
 {
-    EGIFTQUEST_TYPE_MAX = 0,
+    EGIFTQUEST_TYPE_MAX = 14,
 }

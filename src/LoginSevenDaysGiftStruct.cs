@@ -6,7 +6,7 @@ using System;
 public class LoginSevenDaysGiftStruct
 {
     public uint loginNum;
-    public uint[] revStatus = new uint[10];
+    public uint[] revStatus = new uint[TotalLoginManager.DAYS + 1];
 
     public LoginSevenDaysGiftStruct()
     {
