@@ -22,6 +22,8 @@ public class SdkTests
         director.SetActive(false);
         typeof(GameDirector).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static)
             .SetValue(null, director.AddComponent<GameDirector>());
+        // A city left by an earlier test keeps its tick time in the NotificationManager; start a fresh one.
+        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     // Job 39: the login screen's enter button asks SDKManager_Tw to sign in (GameStateLogin.OnSDKEnterGame);
