@@ -22,6 +22,8 @@ public class SdkTests
         director.SetActive(false);
         typeof(GameDirector).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static)
             .SetValue(null, director.AddComponent<GameDirector>());
+        // A city left by an earlier test keeps its tick time in the NotificationManager; start a fresh one.
+        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     // Job 39: the login screen's enter button asks SDKManager_Tw to sign in (GameStateLogin.OnSDKEnterGame);
@@ -48,8 +50,6 @@ public class SdkTests
     public void CityTickComputesTheActionPointTimesFromTheTable()
     {
         Boot();
-        // A fresh manager, as a new start has: earlier tests' cities leave theirs with later ticks.
-        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         List<DailyMissionActionPoint> times = null;
         Action<List<DailyMissionActionPoint>> onTimes = list => times = list;
         GUIGlobalEventHandler.Instance().OnGetActionPointDelegate += onTimes;

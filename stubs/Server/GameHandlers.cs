@@ -147,6 +147,7 @@ public static class GameHandlers
         SkillHandlers.Register(s);
         MailHandlers.Register(s);
         BagHandlers.Register(s);
+        SignHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
