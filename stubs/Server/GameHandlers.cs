@@ -129,17 +129,14 @@ public static class GameHandlers
         s.Handlers[CGReturnToRoleSelect.wCmd] = (c, m) => SendRoleList(c);
         s.Handlers[CGReceiveBagMark.wCmd] = OnBagMark;
         s.Handlers[CGReceiveBagItemList.wCmd] = OnBagItemList;
-        // Payment: nothing is ever bought. The recharge system answers with its defaults (no
-        // purchase, no first-recharge reward) and an empty product list; a payment order or
-        // receipt (CGPIPGoogle*) is never confirmed.
-        s.Handlers[CGGetRechargeSysInfoReq.wCmd] = (c, m) => c.Send(new GCGetRechargeSysInfoRst());
-        s.Handlers[CGGetRechargeListReq.wCmd] = (c, m) => c.Send(new GCGetRechargeListRst());
+        // Payment (PayHandlers): a payment order or receipt (CGPIPGoogle*) is never confirmed.
         // Reports that want no answer.
         s.Handlers[CGPIPGoogleOrderInfo.wCmd] = s.Handlers[CGPIPGoogleSignature.wCmd] = (c, m) => { };
         foreach (ushort cmd in new ushort[] { CGMobileCopyLoadingComplete.wCmd, CGClientPlayerInitComplete.wCmd, CGTssClientReportReq.wCmd, CGTssClientReportEndReq.wCmd })
         {
             s.Handlers[cmd] = (c, m) => { };
         }
+        PayHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -1,0 +1,137 @@
+// Stands in for the game server's recharge and VIP systems (job 26). The recharge list is the
+// server's own pack offer; an order for a listed pack gets an order number, but no payment is ever
+// confirmed: a balance refresh answers that the server does not allow it, a store receipt is not
+// taken, and no recharge success notice is ever sent, so nothing grants crystals or VIP levels.
+// Each role keeps its VIP state (level 0, nothing recharged) and the VIP gifts it has taken.
+using System;
+using System.Runtime.CompilerServices;
+
+public static class PayHandlers
+{
+    // cardID, cardType (0 crystals, 1 month card), crystals, price, extra bound crystals
+    private static readonly int[,] Packs =
+    {
+        { 1, 0, 60, 6, 6 }, { 2, 0, 300, 30, 30 }, { 3, 0, 980, 98, 98 }, { 4, 0, 1980, 198, 198 },
+        { 5, 0, 3280, 328, 328 }, { 6, 0, 6480, 648, 648 }, { 7, 1, 300, 30, 0 },
+    };
+
+    /// <summary>The item the extra crystals come as: bound crystals.</summary>
+    private const uint ExtCrystalItem = 65534;
+
+    /// <summary>The VIP level whose daily gift is the first one a role may take.</summary>
+    public const int DailyRewardsFromVip = 1;
+
+    private static readonly ConditionalWeakTable<GameRole, VipData> s_vip = new ConditionalWeakTable<GameRole, VipData>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGGetRechargeListReq.wCmd] = (c, m) => c.Send(RechargeList());
+        s.Handlers[CGGetRechargeSysInfoReq.wCmd] = (c, m) =>
+        {
+            c.Send(new GCGetRechargeSysInfoRst());
+            SendVipInfo(c);
+        };
+        s.Handlers[CGRechargeOrderReq.wCmd] = OnRechargeOrder;
+        s.Handlers[CGRefreshBalanceReq.wCmd] = (c, m) =>
+        {
+            CGRefreshBalanceReq req = Read(new CGRefreshBalanceReq(), m);
+            c.Send(new GCRefreshBalanceRst { errorCode = 4, productCode = string.Empty, orderID = req.orderID ?? string.Empty });
+        };
+        s.Handlers[CGAppStorePayReceipt.wCmd] = (c, m) => { };
+        s.Handlers[CGMobileVipPickRewardReq.wCmd] = OnVipPickReward;
+    }
+
+    private static GCGetRechargeListRst RechargeList()
+    {
+        GCGetRechargeListRst rst = new GCGetRechargeListRst { rate = 10, validEleNum = (uint)Packs.GetLength(0) };
+        for (int i = 0; i < Packs.GetLength(0); i++)
+        {
+            RechargeListItem item = rst.rechargeList[i];
+            item.cardID = (uint)Packs[i, 0];
+            item.cardType = Packs[i, 1];
+            item.getCrystal = Packs[i, 2];
+            item.needMoney = Packs[i, 3];
+            item.getExtCrystal = Packs[i, 4];
+            item.extCrystalType = ExtCrystalItem;
+        }
+        return rst;
+    }
+
+    private static void OnRechargeOrder(GameConnection c, byte[] m)
+    {
+        CGRechargeOrderReq req = Read(new CGRechargeOrderReq(), m);
+        GCRechargeOrderRst rst = new GCRechargeOrderRst { errorCode = 1, orderID = string.Empty, notifyUri = string.Empty, productID = req.productID ?? string.Empty, orderSign = string.Empty };
+        for (int i = 0; i < Packs.GetLength(0); i++)
+        {
+            if (Packs[i, 0].ToString() == req.productID)
+            {
+                rst.errorCode = 0;
+                rst.orderID = Guid.NewGuid().ToString("N");
+                rst.price = (uint)Packs[i, 3];
+            }
+        }
+        c.Send(rst);
+    }
+
+    private static VipData Vip(GameConnection c)
+    {
+        return s_vip.GetValue(c.Role, r => new VipData { startVipLevelOfDailyRewards = DailyRewardsFromVip });
+    }
+
+    private static void SendVipInfo(GameConnection c)
+    {
+        if (c.Role != null)
+        {
+            c.Send(new GCMobileVipInfo { vipData = Vip(c) });
+        }
+    }
+
+    // rst: 1 taken, 2 no such gift, 3 VIP level too low, 4 already taken
+    private static void OnVipPickReward(GameConnection c, byte[] m)
+    {
+        CGMobileVipPickRewardReq req = Read(new CGMobileVipPickRewardReq(), m);
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCMobileVipPickRewardRst rst = new GCMobileVipPickRewardRst { vipLevel = req.vipLevel, isDailyReward = req.isDailyReward };
+        lock (c.World.Lock)
+        {
+            VipData vip = Vip(c);
+            uint bit = req.vipLevel < 32 ? 1u << req.vipLevel : 0;
+            uint taken = req.isDailyReward ? vip.getDailyRewards : vip.getRewards;
+            if (bit == 0 || (req.isDailyReward && req.vipLevel < vip.startVipLevelOfDailyRewards))
+            {
+                rst.rst = 2;
+            }
+            else if (req.vipLevel > vip.vipLevel)
+            {
+                rst.rst = 3;
+            }
+            else if ((taken & bit) != 0)
+            {
+                rst.rst = 4;
+            }
+            else
+            {
+                rst.rst = 1;
+                if (req.isDailyReward)
+                {
+                    vip.getDailyRewards |= bit;
+                }
+                else
+                {
+                    vip.getRewards |= bit;
+                }
+            }
+        }
+        c.Send(rst);
+        SendVipInfo(c);
+    }
+
+    private static T Read<T>(T msg, byte[] m) where T : MsgBase
+    {
+        msg.FromByteArray(m, 0, m.Length);
+        return msg;
+    }
+}
