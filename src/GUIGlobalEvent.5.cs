@@ -2213,6 +2213,13 @@ public partial class GUIGlobalEvent
     public event System.Action OnSetRoutineTaskProgress;
 
     public event System.Action<string, int, bool> OnSetSecondVipInfoDelegate;
+    public void SetSecondVipInfo(string title, int itemId, bool state)
+    {
+        if (OnSetSecondVipInfoDelegate != null)
+        {
+            OnSetSecondVipInfoDelegate(title, itemId, state);
+        }
+    }
 
     public event System.Action<int, AstrologyData.Region, AstrologyData, bool> OnSetStarToAstrologyZone;
     public void SetStarToAstrologyZone(int index, AstrologyData.Region region, AstrologyData data, bool isDec)

@@ -26,6 +26,11 @@ public class GamePayManager
     private bool[] m_firstRechargePickFlags = new bool[3];
     private bool m_monthCardPickFlag;
 
+    GamePayManager()
+    {
+        GlobalEvent.Instance().OnGCRechargeOrderRstDelegate += OnRechargeOrderRst;
+    }
+
     public bool isFirstPay
     {
         get { return m_rechargeSys.isFirstPay; }
@@ -71,8 +76,10 @@ public class GamePayManager
         m_monthCardPickFlag = false;
     }
 
+    // The screen shows the list it has and redraws it when the server's list comes.
     public void ShowPayUI()
     {
+        getRechargeList();
         ComponentSingleton<GamePayUI>.Ins.Show();
     }
 
@@ -133,6 +140,16 @@ public class GamePayManager
         CGRechargeOrderReq req = new CGRechargeOrderReq();
         req.productID = item.cardID.ToString();
         NetworkProxy.SendMsg(req, true, false);
+    }
+
+    // The server opened the order: the platform's billing takes the payment, and polls the server
+    // for the balance.
+    void OnRechargeOrderRst(GCRechargeOrderRst msg)
+    {
+        if (msg.errorCode == 0)
+        {
+            SDKManager_Tw.instance.Pay(msg.productID, (int)msg.price);
+        }
     }
 
     // day: 0..2 for the rewards of days two to four

@@ -21,10 +21,19 @@ public class VipManager
     }
 
     private VipData m_vipData;
+    // the VIP level the screen shows, and whether its detail panel shows the daily gift
+    private int m_showLevel;
+    private bool m_showDaily;
 
     VipManager()
     {
         GlobalEvent.Instance().OnMobileVipInfoDelegate += OnMobileVipInfo;
+        GUIGlobalEventHandler.Instance().OnNextVipShowDelegate += () => ShowLevel(m_showLevel + 1);
+        GUIGlobalEventHandler.Instance().OnPreviousVipShowDelegate += () => ShowLevel(m_showLevel - 1);
+        GUIGlobalEventHandler.Instance().OnCloseVipUIDelegate += OnExit;
+        GUIGlobalEventHandler.Instance().OnRechargeVipDelegate += () => GamePayManager.Instance().ShowPayUI();
+        GUIGlobalEventHandler.Instance().OnOpenVipSencondViewDelegate += OpenSecondView;
+        GUIGlobalEventHandler.Instance().OnGetVipRewardDelegate += GetReward;
     }
 
     // Until the first GCMobileVipInfo arrives the role's detail info tells the level.
@@ -87,8 +96,36 @@ public class VipManager
 
     public void OnEnter()
     {
+        m_showLevel = (int)VipLevel;
         ComponentSingleton<VipUI>.Ins.Show();
         RefreshVipUI();
+    }
+
+    void ShowLevel(int level)
+    {
+        m_showLevel = Mathf.Clamp(level, 0, VipPlusConfigManager.Const_vipMaxLevel);
+        RefreshVipUI();
+    }
+
+    // The detail panel of the shown level's one-time or daily gift; its button is on while the
+    // gift may be taken.
+    void OpenSecondView(bool isDaily)
+    {
+        m_showDaily = isDaily;
+        int giftId = VipPlusConfigManager.Instance().GetIntData(isDaily ? VipPlusConfig.Type.EverydayGift : VipPlusConfig.Type.DisposableGift, m_showLevel);
+        uint got = m_vipData == null ? 0 : (isDaily ? m_vipData.getDailyRewards : m_vipData.getRewards);
+        int dailyStart = m_vipData != null ? m_vipData.startVipLevelOfDailyRewards : 0;
+        bool state = CanbeGet(VipLevel, m_showLevel, isDaily, dailyStart) && !IsGet(m_showLevel, got);
+        string title = VipPlusConfigManager.Instance().GetStringData(VipPlusConfig.Type.VipDes, m_showLevel);
+        GUIGlobalEvent.Instance().SetSecondVipInfo(title, giftId, state);
+    }
+
+    void GetReward()
+    {
+        CGMobileVipPickRewardReq req = new CGMobileVipPickRewardReq();
+        req.vipLevel = (byte)m_showLevel;
+        req.isDailyReward = m_showDaily;
+        NetworkProxy.SendMsg(req, true, false);
     }
 
     public void OnExit()
@@ -107,7 +144,7 @@ public class VipManager
         uint got = m_vipData != null ? m_vipData.getRewards : 0;
         uint gotDaily = m_vipData != null ? m_vipData.getDailyRewards : 0;
         int dailyStart = m_vipData != null ? m_vipData.startVipLevelOfDailyRewards : 0;
-        GUIGlobalEvent.Instance().RefreshVipDetail((int)level, got, gotDaily, dailyStart);
+        GUIGlobalEvent.Instance().RefreshVipDetail(m_showLevel, got, gotDaily, dailyStart);
     }
 
     // Asks the server for the VIP levels of these roles, ten to a request; the replies come back
