@@ -133,11 +133,7 @@ public static class GameHandlers
         s.Handlers[CGReceiveBagItemList.wCmd] = OnBagItemList;
         // Entering the world: the equipment-set info the client blocks its screens for (nothing gathered yet).
         s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = (c, m) => c.Send(new GCMobileEquipGatherBaseInfoRst());
-        // Payment: nothing is ever bought. The recharge system answers with its defaults (no
-        // purchase, no first-recharge reward) and an empty product list; a payment order or
-        // receipt (CGPIPGoogle*) is never confirmed.
-        s.Handlers[CGGetRechargeSysInfoReq.wCmd] = (c, m) => c.Send(new GCGetRechargeSysInfoRst());
-        s.Handlers[CGGetRechargeListReq.wCmd] = (c, m) => c.Send(new GCGetRechargeListRst());
+        // Payment (PayHandlers): a payment order or receipt (CGPIPGoogle*) is never confirmed.
         // Reports that want no answer.
         s.Handlers[CGPIPGoogleOrderInfo.wCmd] = s.Handlers[CGPIPGoogleSignature.wCmd] = (c, m) => { };
         foreach (ushort cmd in new ushort[] { CGMobileCopyLoadingComplete.wCmd, CGClientPlayerInitComplete.wCmd, CGTssClientReportReq.wCmd, CGTssClientReportEndReq.wCmd })
@@ -148,6 +144,7 @@ public static class GameHandlers
         MailHandlers.Register(s);
         BagHandlers.Register(s);
         SignHandlers.Register(s);
+        PayHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
