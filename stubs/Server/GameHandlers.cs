@@ -140,6 +140,7 @@ public static class GameHandlers
         {
             s.Handlers[cmd] = (c, m) => { };
         }
+        SettingsHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
