@@ -261,6 +261,7 @@ public class _Level : MonoBehaviour
         GamePlayEvent.Instance().OnRegionEndRst -= HandleOnRegionEndRst;
 
         GUIGlobalEventHandler.Instance().OnClickSkipNewbie -= _Level_OnClickSkipNewbie;
+        GUIGlobalEventHandler.Instance().OnCreateName -= HandleOnCreateName;
 
         ms_Instance = null;
     }

@@ -48,6 +48,8 @@ public class SdkTests
     public void CityTickComputesTheActionPointTimesFromTheTable()
     {
         Boot();
+        // A fresh manager, as on a new start: an earlier city test's manager keeps its last tick time.
+        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         List<DailyMissionActionPoint> times = null;
         Action<List<DailyMissionActionPoint>> onTimes = list => times = list;
         GUIGlobalEventHandler.Instance().OnGetActionPointDelegate += onTimes;

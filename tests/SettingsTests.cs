@@ -24,7 +24,7 @@ public class SettingsTests
 
     // Job 35: from the city, the main screen's settings button opens the settings screen with the
     // switches kept on the device, a switch click stores its new state, and a suggestion reaches
-    // the game server, which answers it; the help, probability and share screens open from their
+    // the game server, which answers it, and its log-out button restarts at the login screen; the help, probability and share screens open from their
     // callers and show what the tables hold.
     [Fact]
     public void SettingsHelpProbabilityAndShareOpenFromTheCity()
@@ -96,9 +96,8 @@ public class SettingsTests
             Assert.True(MyPlayerInfo.Instance().IsEvaluation);
             Assert.False(share.IsShow);
 
-            // Help: a help button (the prefab that GUIHelper.RegisterHelpButton loads) opens the help screen at its topic, with the topic's text.
-            HelpButton help = GUIHelper.LoadGUIPrefabWithParent(GUIHelper.m_helpButton, null, Vector3.one, Vector3.zero).GetComponent<HelpButton>();
-            help.m_helpMenuType = HelpUI.HelpMenuType.Pet;
+            // Help: a help button opens the help screen at its topic, with the topic's text.
+            HelpButton help = GUIHelper.RegisterHelpButton(ComponentSingleton<MainUI>.Ins.transform, HelpUI.HelpMenuType.Pet);
             help.HelpButtonOnClick();
             Frames(5);
             HelpUIAccessor hacc = ComponentSingleton<HelpUI>.Ins.GetWinObj().GetComponentInChildren<HelpUIAccessor>();
@@ -115,6 +114,10 @@ public class SettingsTests
             Assert.Equal("5", first.labels[1].text);
             Assert.Equal("50‰", first.labels[2].text);
             Assert.NotNull(rows.Find("1"));
+
+            // The settings screen's log-out button restarts the game at the login screen.
+            setting.gameObject.SendMessage("btn_logoutOnClick");
+            FramesUntil(EGameState.Login);
         }
         finally
         {
