@@ -22,10 +22,10 @@ public class SettingsTests
         Assert.Equal(state, GameDirector.Instance().CurGameState.GetGameState());
     }
 
-    // Job 35: from the city, the main screen's settings button opens the settings screen with the
-    // switches kept on the device, a switch click stores its new state, and a suggestion reaches
-    // the game server, which answers it, and its log-out button restarts at the login screen; the help, probability and share screens open from their
-    // callers and show what the tables hold.
+    // Job 35: in the city, the main screen's settings button opens the settings screen with the
+    // switches kept on the device; a switch click stores its new state, a suggestion reaches the
+    // game server, which answers it, and log-out restarts at the login screen. The rating, help
+    // and probability screens open from their callers and show what the tables hold.
     [Fact]
     public void SettingsHelpProbabilityAndShareOpenFromTheCity()
     {
