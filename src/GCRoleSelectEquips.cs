@@ -7,7 +7,7 @@ public class GCRoleSelectEquips : MsgBase
 {
     public const ushort wCmd = MsgType.GC_ROLESELECT_EQUIPS;
     public const bool isTCP = true;
-    public const int EQUIP_NUM = 12;
+    public const int EQUIP_NUM = 8;
 
     public ulong roleUID;
     public ItemInMsg_CSharp[] playerEquips = new ItemInMsg_CSharp[EQUIP_NUM];

@@ -145,6 +145,7 @@ public static class GameHandlers
         BagHandlers.Register(s);
         SignHandlers.Register(s);
         PayHandlers.Register(s);
+        SettingsHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
