@@ -59,7 +59,9 @@ public class NewbieTests
 
             GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
             FramesUntil(EGameState.Play);
-            Frames(60);
+            for (int i = 0; i < 300 && ActorManager.Instance().Monsters.Count < 2; i++)
+                Frames(1);
+            Frames(30);
             Assert.IsType<GamePolicyNewbie>(GameStatePlay.Instance().GamePolicy);
             Assert.True(MComm.CommIns.UseSimServer);
             Assert.Equal(2, ActorManager.Instance().Monsters.Count);

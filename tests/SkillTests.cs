@@ -87,6 +87,10 @@ public class SkillTests
             Frames(30);
             Assert.Equal(40002u, sm.EquipedSkills[0]);
             Assert.Same(sm.skillList[1], ui.m_SkillEquipHandler.GetSkillInfo(0));
+
+            // The page closes again, as the frame's close does, leaving no page open for later tests.
+            CommonUIManager.Instance().ClearCurManager();
+            Assert.False(ui.IsShow);
         }
         finally
         {
