@@ -12,7 +12,10 @@ public class ActorStateHit : ActorStateBase
         return EActorState.Hit;
     }
 
-    private const float DURATION = 0.3f;
+    protected virtual float DefaultDuration { get { return 0.3f; } }
+    protected virtual string AnimName { get { return "hit"; } }
+    protected virtual float SkillDuration(ReactSkillConfig skill) { return skill.HitBackDuration; }
+    protected virtual float SkillSpeed(ReactSkillConfig skill) { return skill.HitBackSpeed; }
 
     private float m_fElapsed;
     private float m_fDuration;
@@ -24,19 +27,19 @@ public class ActorStateHit : ActorStateBase
     {
         ReactSkillConfig skill = param as ReactSkillConfig;
         m_fElapsed = 0f;
-        m_fDuration = DURATION;
+        m_fDuration = DefaultDuration;
         m_fSpeed = 0f;
         if (skill != null)
         {
-            if (skill.HitBackDuration > 0f)
-                m_fDuration = skill.HitBackDuration;
-            m_fSpeed = skill.HitBackSpeed;
+            if (SkillDuration(skill) > 0f)
+                m_fDuration = SkillDuration(skill);
+            m_fSpeed = SkillSpeed(skill);
         }
         Actor enemy = m_OwnerActor.ActorData.Enemy;
         m_Direction = enemy != null ? m_OwnerActor.Position - enemy.Position : -m_OwnerActor.Transform.forward;
         m_Direction.y = 0f;
         m_Direction = m_Direction.sqrMagnitude > 0.0001f ? m_Direction.normalized : Vector3.zero;
-        m_AnimProxy.PlayAnimation("hit", true, 0.05f);
+        m_AnimProxy.PlayAnimation(AnimName, true, 0.05f);
     }
 
     public override bool CanChangeToState(EActorState eState, object param)
