@@ -108,6 +108,9 @@ public partial class GameStateCity
 
         m_GamePolicy = _CreateGamePolicy(m_LevelConfig);
         m_GamePolicy.OnEnter();
+        // The city's policy shows no battle screen: the city opens on the main screen, which the
+        // level's script uncovers when it closes the loading screen.
+        GUIHelper.OpenAndRefreshMainUI();
 
         // Back from a level the equipment is already in: the local player is spawned now
         // instead of on the equip-ready event.

@@ -94,6 +94,13 @@ public class SimServer
             res.mark = ((CGReceiveBagItemList)msg).mark;
             reply = res;
         }
+        else if (msg is CGGetPlayerAllSkillInfo)
+        {
+            // The newbie role has learned no skill yet.
+            GCGetPlayerAllSkillInfo res = new GCGetPlayerAllSkillInfo();
+            res.result = (int)PlayerSkillControlResult.PLAYER_SKILL_CONTROL_SUCCESS;
+            reply = res;
+        }
         else if (Logger.ms_bEnabled)
         {
             Logger.Log("SimServer, no answer to " + msg.GetType().Name);

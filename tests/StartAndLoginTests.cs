@@ -28,6 +28,7 @@ public sealed class StartAndLoginRun : IDisposable
     public ulong SelectedRole;
     public EGameState StateAfterSelect;
     public int LevelAfterSelect;
+    public string CityScreen;
 
     public StartAndLoginRun()
     {
@@ -128,6 +129,8 @@ public sealed class StartAndLoginRun : IDisposable
                     SelectedRole = MyPlayerInfo.Instance().RoleID;
                     StateAfterSelect = GameDirector.Instance().CurGameState.GetGameState();
                     LevelAfterSelect = GameInfo.Instance().LevelID;
+                    WaitFor(() => PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, 300, "the main screen");
+                    CityScreen = Show();
                     break;
             }
         }
@@ -200,5 +203,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
         Assert.Equal(m_run.Account.Roles.Single().ID, m_run.SelectedRole);
         Assert.Equal(EGameState.City, m_run.StateAfterSelect);
         Assert.Equal(1000, m_run.LevelAfterSelect);
+        Assert.Contains("UI Root/MenuMainUI/m_heroNameLabel: " + left, m_run.CityScreen);
+        Assert.NotNull(ActorManager.Instance().LocalPlayer);
     }
 }

@@ -9,13 +9,18 @@ public abstract class UIRect : MonoBehaviour
 
     public abstract float alpha { get; set; }
 
-    /// <summary>The nearest UIRect above this one, or null.</summary>
+    /// <summary>The nearest UIRect above this one, or null. A window drawn through NGUI has a panel on
+    /// its top object under the UI root; a blank placeholder window gets it when first asked.</summary>
     public UIRect parent
     {
         get
         {
             Transform t = transform.parent;
-            return t != null ? NGUITools.FindInParents<UIRect>(t.gameObject) : null;
+            UIRect found = t != null ? NGUITools.FindInParents<UIRect>(t.gameObject) : null;
+            for (Transform top = t; found == null && top != null; top = top.parent)
+                if (top.parent != null && top.parent.GetComponents<UIRoot>().Length > 0)
+                    found = top.GetComponent<UIPanel>();
+            return found;
         }
     }
 

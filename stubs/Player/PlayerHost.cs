@@ -141,7 +141,7 @@ public class PlayerHost
     {
         foreach (GameObject root in EngineLoop.RootObjects)
         {
-            if (!root.activeInHierarchy || root.GetComponent<UIRoot>() == null)
+            if (!root.activeInHierarchy || root.GetComponents<UIRoot>().Length == 0)
                 continue;
             for (int i = 0; i < root.transform.childCount; i++)
             {

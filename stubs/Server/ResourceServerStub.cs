@@ -17,7 +17,6 @@ public class ResourceServerStub
 {
     public const string ConfigPackageName = "configs_e.zip";
     public const string ReactablesPackageName = "reactables.zip";
-    private static readonly byte[] BlankBundle = Encoding.UTF8.GetBytes("blank asset bundle");
 
     private readonly string m_wwwDir;
     private readonly string m_tablesDir;
@@ -144,7 +143,10 @@ public class ResourceServerStub
         }
         else if (name.EndsWith(".assetbundle", StringComparison.OrdinalIgnoreCase))
         {
-            body = BlankBundle; // the engine stand-in loads every bundle as blank placeholders
+            // A blank bundle names its assets (the engine stand-in makes them blank placeholders): the
+            // avatar's parts are asked for as "<part>.prefab", the rest by the bundle's name.
+            string asset = Path.GetFileNameWithoutExtension(name);
+            body = Encoding.UTF8.GetBytes(path.Contains("/Avatar/") ? asset + ".prefab" : asset);
         }
         else
         {
