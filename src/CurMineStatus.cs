@@ -4,5 +4,5 @@ public enum CurMineStatus
     NoStatus_Mine = 1,
     AlreadyPaid_Mine = 2,
     WaitPickUp_Mine = 3,
-    None = 4,
+    None = NoStatus_Mine,
 }

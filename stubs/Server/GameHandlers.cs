@@ -147,6 +147,7 @@ public static class GameHandlers
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
         TaskHandlers.Register(s);
+        MineHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class MineEscortTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    static System.Collections.Generic.List<string> Rows(MineAccessor acc)
+    {
+        System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
+        foreach (UIVisitor v in acc.m_infoTablego.GetComponentsInChildren<UIVisitor>())
+            rows.Add(v.labels[0].text);
+        return rows;
+    }
+
+    // Job 30: from the city, the treasure hunt screen shows the server's mining state, starts
+    // mining and takes what the basket holds.
+    [Fact]
+    public void MineAndEscortFromTheCity()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        string data = Path.Combine(Path.GetTempPath(), "mine-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("mine" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            GUIGlobalEventHandler.Instance().CreateName("Mine" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            FramesUntil(() => InState(EGameState.City));
+            Frames(60);
+
+            // The main screen's treasure hunt button opens the mine screen with the server's
+            // state: idle, its map's yield every ten minutes and what it may find.
+            GUIHelper.OpenAndRefreshMainUI(false);
+            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("ScoopMineBtnOnClick");
+            ScoopMineUI mine = ComponentSingleton<ScoopMineUI>.Ins;
+            FramesUntil(() => mine.IsShow);
+            MineAccessor acc = (MineAccessor)typeof(ScoopMineUI).GetField("m_accessor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mine);
+            FramesUntil(() => Rows(acc).Contains("May find"));
+            Assert.Equal("Treasure map 1", acc.m_ExplainLabel.text);
+            Assert.Contains("100 every ten minutes", Rows(acc));
+            Assert.Contains("50 every ten minutes", Rows(acc));
+
+            // Its start button starts mining (the stand-in counts it an hour old): the screen
+            // shows the time mined and the basket's six periods of coins, experience and finds.
+            MineHandlers.HeadStart = 3600;
+            UICamera.SimulateClick(acc.m_StartMineBtn);
+            FramesUntil(() => Rows(acc).Contains("More waits past the basket."));
+            Assert.Contains("3", Rows(acc));
+            Assert.StartsWith("Mined for 1h", acc.m_workTimeLabel.text);
+            Assert.Contains("600", Rows(acc));
+            Assert.Contains("300", Rows(acc));
+
+            // Its stop button takes the basket: the role has the coins and the mine is idle again.
+            UICamera.SimulateClick(acc.m_StopMineBtn);
+            FramesUntil(() => Rows(acc).Contains("May find"));
+            GameRole role = null;
+            foreach (GameAccount a in server.Game.World.Accounts.Values)
+                role = a.Roles[0];
+            Assert.Equal(1600, role.Gold);
+        }
+        finally
+        {
+            server.Stop();
+            MineHandlers.HeadStart = 0;
+        }
+    }
+}
