@@ -1045,6 +1045,7 @@ public class MComm
             {
                 TmpSetGuiText("srv disconnected");
                 m_connStatus = EConnStatus.DisConnected;
+                return;
             }
 
             ////对收到的数据进行压缩整理，之后开始新一轮接收////////////////////////

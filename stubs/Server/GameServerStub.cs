@@ -52,6 +52,20 @@ public class GameServerStub
         }
     }
 
+    /// <summary>Drops every client's connection (as a lost network would); the server keeps
+    /// listening and what it keeps stays.</summary>
+    public void DropConnections()
+    {
+        lock (m_connections)
+        {
+            foreach (GameConnection c in m_connections)
+            {
+                c.Close();
+            }
+            m_connections.Clear();
+        }
+    }
+
     private void Accept()
     {
         while (true)
@@ -115,6 +129,9 @@ public class GameConnection
     {
         try
         {
+            // Shut down first: a bare close leaves the client's link up while this connection's
+            // thread is still blocked receiving on it.
+            m_socket.Shutdown(SocketShutdown.Both);
             m_socket.Close();
         }
         catch (Exception)
