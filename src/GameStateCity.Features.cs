@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -320,11 +321,86 @@ public partial class GameStateCity
     void OnEnter_Escort()
     {
         GlobalEvent.Instance().OnOpenEscortDartCarUI += HandleOnOpenEscortDartCarUI;
+        GUIGlobalEventHandler h = GUIGlobalEventHandler.Instance();
+        h.OnRequestSelfEscortInfo += RequestSelfEscortInfo;
+        h.OnRequestSelectEscort += RequestSelectEscort;
+        h.OnRequestCancelSelectEscort += RequestCancelSelectEscort;
+        h.OnRequestsetCanBePlunderList += NetworkProxy.SendGetCanBePlunderListReq;
+        h.OnRequestsetPlunderEscortInfo += RequestPlunderEscortInfo;
+        GlobalEvent g = GlobalEvent.Instance();
+        g.OnGetSelfEscortInfoRst += HandleOnGetSelfEscortInfoRst;
+        g.OnSelectEscortRst += HandleOnSelectEscortRst;
+        g.OnCancelSelectEscortRst += HandleOnCancelSelectEscortRst;
+        g.OnGetCanBePlunderListRst += HandleOnGetCanBePlunderListRst;
+        g.OnGetPlunderEscortInfoRst += GUIGlobalEvent.Instance().GetPlunderEscortInfoRst;
     }
 
     void OnExit_Escort()
     {
         GlobalEvent.Instance().OnOpenEscortDartCarUI -= HandleOnOpenEscortDartCarUI;
+        GUIGlobalEventHandler h = GUIGlobalEventHandler.Instance();
+        h.OnRequestSelfEscortInfo -= RequestSelfEscortInfo;
+        h.OnRequestSelectEscort -= RequestSelectEscort;
+        h.OnRequestCancelSelectEscort -= RequestCancelSelectEscort;
+        h.OnRequestsetCanBePlunderList -= NetworkProxy.SendGetCanBePlunderListReq;
+        h.OnRequestsetPlunderEscortInfo -= RequestPlunderEscortInfo;
+        GlobalEvent g = GlobalEvent.Instance();
+        g.OnGetSelfEscortInfoRst -= HandleOnGetSelfEscortInfoRst;
+        g.OnSelectEscortRst -= HandleOnSelectEscortRst;
+        g.OnCancelSelectEscortRst -= HandleOnCancelSelectEscortRst;
+        g.OnGetCanBePlunderListRst -= HandleOnGetCanBePlunderListRst;
+        g.OnGetPlunderEscortInfoRst -= GUIGlobalEvent.Instance().GetPlunderEscortInfoRst;
+    }
+
+    // The escort screen's requests go to the server; its replies go back to the screen.
+    void RequestSelfEscortInfo()
+    {
+        NetworkProxy.SendMsg(new CGGetSelfEscortInfoReq());
+    }
+
+    void RequestSelectEscort(bool isCrystal)
+    {
+        NetworkProxy.SendMsg(new CGSelectEscortReq { isCrystalEscort = isCrystal });
+    }
+
+    void RequestCancelSelectEscort(uint escortId)
+    {
+        NetworkProxy.SendMsg(new CGCancelSelectEscortReq { escortId = escortId });
+    }
+
+    void RequestPlunderEscortInfo(ulong escortOwnerId, string escortOwnerName)
+    {
+        NetworkProxy.SendMsg(new CGGetPlunderEscortInfoReq { escortOwnerId = escortOwnerId, escortOwnerName = escortOwnerName });
+    }
+
+    void HandleOnGetSelfEscortInfoRst(EscortData d)
+    {
+        GUIGlobalEvent.Instance().GetSelfEscortInfoRst(d.escortId, d.progress, d.escortCount, d.maxEscortCount, d.crystalEscortCount,
+            d.maxCrystalEscortCount, d.plunderCount, d.maxPlunderCount, d.canPickProgressReward, d.progressRewardId);
+    }
+
+    void HandleOnSelectEscortRst(bool isCrystal, uint escortId)
+    {
+        GUIGlobalEvent.Instance().SelectEscortRst(escortId);
+    }
+
+    void HandleOnCancelSelectEscortRst(uint escortId)
+    {
+        GUIGlobalEvent.Instance().CancelSelectEscortRst();
+    }
+
+    // The list's empty entries (no role) are left out; the screen keys the carts by their owner.
+    void HandleOnGetCanBePlunderListRst(CanBePlunderEscort[] list)
+    {
+        Dictionary<ulong, CanBePlunderEscort> carts = new Dictionary<ulong, CanBePlunderEscort>();
+        foreach (CanBePlunderEscort cart in list)
+        {
+            if (cart != null && cart.roleId != 0)
+            {
+                carts[cart.roleId] = cart;
+            }
+        }
+        GUIGlobalEvent.Instance().GetCanBePlunderListRst(carts);
     }
 
     // Crystal land has no screen of the city's own: the city hooks nothing for it, so leaving

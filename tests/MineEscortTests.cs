@@ -36,7 +36,8 @@ public class MineEscortTests
     }
 
     // Job 30: from the city, the treasure hunt screen shows the server's mining state, starts
-    // mining and takes what the basket holds.
+    // mining and takes what the basket holds; the escort screen shows the day's escorts and
+    // takes and gives back a cart.
     [Fact]
     public void MineAndEscortFromTheCity()
     {
@@ -92,7 +93,7 @@ public class MineEscortTests
 
             // Its start button starts mining (the stand-in counts it an hour old): the screen
             // shows the time mined and the basket's six periods of coins, experience and finds.
-            MineHandlers.HeadStart = 3600;
+            MineEscortHandlers.HeadStart = 3600;
             UICamera.SimulateClick(acc.m_StartMineBtn);
             FramesUntil(() => Rows(acc).Contains("More waits past the basket."));
             Assert.Contains("3", Rows(acc));
@@ -107,11 +108,29 @@ public class MineEscortTests
             foreach (GameAccount a in server.Game.World.Accounts.Values)
                 role = a.Roles[0];
             Assert.Equal(1600, role.Gold);
+            mine.gameObject.SendMessage("quitMineOnClick");
+
+            // The routine tasks' escort link opens the escort screen with the day's escorts,
+            // plunders and crystal escorts left, as the server keeps them.
+            GUIGlobalEventHandler.Instance().QuickLinksTask(28);
+            EscortDartCarUI escort = ComponentSingleton<EscortDartCarUI>.Ins;
+            EscortAccessor e = escort.m_accessor;
+            FramesUntil(() => escort.IsShow && e.m_EscorTimesLabel.text == "3/3");
+            Assert.Equal("3/3", e.m_plundercountLabel.text);
+            Assert.Equal("Crystal escorts: 1/1", e.m_crystalescortTimesLabel.text);
+
+            // Its escort button asks the server for a cart: the lowest tier's, whose reward the
+            // selection panel shows; the panel's cancel button gives it back and closes the panel.
+            UICamera.SimulateClick(e.m_Escortbtn);
+            FramesUntil(() => e.m_escortitem1label.text.Contains("Experience[ffecb4]*500"));
+            Assert.True(e.m_HaveEscortRoot.activeSelf);
+            UICamera.SimulateClick(e.m_Cancelbtn);
+            FramesUntil(() => e.m_SelectPanel.transform.localPosition.x == 2000);
         }
         finally
         {
             server.Stop();
-            MineHandlers.HeadStart = 0;
+            MineEscortHandlers.HeadStart = 0;
         }
     }
 }

@@ -147,7 +147,7 @@ public static class GameHandlers
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
         TaskHandlers.Register(s);
-        MineHandlers.Register(s);
+        MineEscortHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -1,18 +1,31 @@
-// Stands in for the game server's treasure mining (job 30): each role's mining is kept in memory
-// (idle, or mining since a start time); the mine info, start and claim requests are answered with
-// the game's own reply messages, the yield worked out from the mine table and the time mined.
+// Stands in for the game server's treasure mining and escort (job 30): each role's mining is kept
+// in memory (idle, or mining since a start time), and its escort (the cart it holds, the day's
+// escorts, crystal escorts and plunders left); the requests are answered with the game's own reply
+// messages, the yield worked out from the mine table and the time mined, the carts from the
+// escort table.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 
-public static class MineHandlers
+public static class MineEscortHandlers
 {
     private class MineState
     {
         // null while idle.
         public DateTime? Started;
+        // The escort: the cart held (0 for none) and the day's counts left.
+        public EscortData Escort = new EscortData
+        {
+            escortCount = Escorts, maxEscortCount = Escorts, crystalEscortCount = CrystalEscorts,
+            maxCrystalEscortCount = CrystalEscorts, plunderCount = Plunders, maxPlunderCount = Plunders,
+        };
     }
+
+    // The day's escorts, crystal escorts and plunders.
+    private const int Escorts = 3, CrystalEscorts = 1, Plunders = 3;
+    // GCSelectEscortRst's success code.
+    private const int EscortSelected = 82000;
 
     // Seconds a started mining counts as already mined (a test sets it; 0 in play).
     public static int HeadStart = 0;
@@ -22,7 +35,7 @@ public static class MineHandlers
     private const int Period = 600;
     private const int Refused = 1;
 
-    private static Dictionary<string, string[]> s_mines, s_worldPar;
+    private static Dictionary<string, string[]> s_mines, s_worldPar, s_escorts;
     private static readonly ConditionalWeakTable<GameRole, MineState> s_states = new ConditionalWeakTable<GameRole, MineState>();
 
     public static void Register(GameServerStub s)
@@ -44,6 +57,54 @@ public static class MineHandlers
             req.FromByteArray(m, 0, m.Length);
             Answer(c, (role, st) => OnClaim(role, st, req.consumeCrystal));
         };
+        s.Handlers[CGGetSelfEscortInfoReq.wCmd] = (c, m) => Answer(c, (role, st) => new GCGetSelfEscortInfoRst { selfEscortData = st.Escort });
+        s.Handlers[CGSelectEscortReq.wCmd] = (c, m) =>
+        {
+            CGSelectEscortReq req = new CGSelectEscortReq();
+            req.FromByteArray(m, 0, m.Length);
+            Answer(c, (role, st) => OnSelectEscort(role, st, req.isCrystalEscort));
+        };
+        s.Handlers[CGCancelSelectEscortReq.wCmd] = (c, m) => Answer(c, (role, st) =>
+        {
+            GCCancelSelectEscortRst rst = new GCCancelSelectEscortRst { escortId = st.Escort.escortId, rst = st.Escort.escortId != 0 ? 0 : Refused };
+            st.Escort.escortId = 0;
+            return rst;
+        });
+        // No other role escorts a cart in the stand-in: nothing to plunder.
+        s.Handlers[CGGetCanBePlunderListReq.wCmd] = (c, m) => c.Send(new GCGetCanBePlunderListRst());
+    }
+
+    /// <summary>A role without a cart is given one for its level: the lowest tier, or with a
+    /// crystal escort (one of the day's) the highest.</summary>
+    private static GCSelectEscortRst OnSelectEscort(GameRole role, MineState st, bool crystal)
+    {
+        GCSelectEscortRst rst = new GCSelectEscortRst { isCrystalEscort = crystal, rst = Refused };
+        if (st.Escort.escortId != 0 || (crystal && st.Escort.crystalEscortCount <= 0))
+        {
+            return rst;
+        }
+        string[] pick = null;
+        foreach (string[] row in Table("Escort_mobile", ref s_escorts).Values)
+        {
+            int tier, minLevel;
+            if (int.TryParse(row[1], out tier) && int.TryParse(row[2], out minLevel) && role.Level >= minLevel
+                && (pick == null || (crystal ? tier > int.Parse(pick[1]) : tier < int.Parse(pick[1]))))
+            {
+                pick = row;
+            }
+        }
+        if (pick == null)
+        {
+            return rst;
+        }
+        if (crystal)
+        {
+            st.Escort.crystalEscortCount--;
+        }
+        st.Escort.escortId = uint.Parse(pick[0]);
+        rst.escortId = st.Escort.escortId;
+        rst.rst = EscortSelected;
+        return rst;
     }
 
     private static void Answer(GameConnection c, Func<GameRole, MineState, MsgBase> reply)
