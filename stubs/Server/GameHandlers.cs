@@ -146,6 +146,8 @@ public static class GameHandlers
         SignHandlers.Register(s);
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
+        TaskHandlers.Register(s);
+        MineEscortHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
