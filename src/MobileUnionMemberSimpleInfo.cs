@@ -1,15 +1,17 @@
 using System;
 
 /// <summary>
-/// Message struct carried inside messages.
+/// Message struct carried inside messages. Ten of them make a member page
+/// (GCMobileUnionMemberList), which must fit MComm's 512 bytes: the flag bits (online, elite, vice)
+/// and the day's donations take a byte, the level two bytes as in the other role structs.
 /// </summary>
 public class MobileUnionMemberSimpleInfo
 {
-    public int infoFlag;
-    public int roleDonateTimes;
+    public byte infoFlag;
+    public byte roleDonateTimes;
     public uint roleFightCapacity;
     public uint roleJob;
-    public int roleLevel;
+    public ushort roleLevel;
     [MsgStr(26)]
     public string roleName = string.Empty;
     public ulong roleUID;

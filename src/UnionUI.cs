@@ -37,4 +37,10 @@ public class UnionUI : UILogicBase<UnionUI>
         GUIHelper.ShowActive(m_accessor.m_SecondPage, false);
         GUIHelper.ShowActive(m_accessor.m_MainPage, true);
     }
+
+    // The close button leaves the union system (its handlers go, the main screen comes back).
+    public void CloseBtnOnClick()
+    {
+        UnionManager.Instance().OnExit();
+    }
 }
