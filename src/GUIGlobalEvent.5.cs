@@ -836,6 +836,13 @@ public partial class GUIGlobalEvent
     }
 
     public event InitEquipDisplayDelegate OnInitEquipDisplay;
+    public void InitEquipDisplay(UIItem[] equips)
+    {
+        if (OnInitEquipDisplay != null)
+        {
+            OnInitEquipDisplay(equips);
+        }
+    }
 
     public event InitEquipTempleDataDelegate OnInitEquipTempleData;
     public void InitEquipTempleData(EquipTempleData[] arrData, int selectSetIndex, int selectedSkillId, int defaultSkillId)
@@ -2289,6 +2296,19 @@ public partial class GUIGlobalEvent
     public event System.Action<bool, CarnivalSetType> OnShowCarnivalBtnInMainUI;
 
     public event ShowChatDataDelegate OnShowChatData;
+
+    /// <summary>
+    /// Returns false when no chat screen listens, so the message can wait for one.
+    /// </summary>
+    public bool ShowChatData(ChatData data)
+    {
+        if (OnShowChatData != null)
+        {
+            OnShowChatData(data);
+            return true;
+        }
+        return false;
+    }
 
     public event System.Action<ChatData> OnShowChatDataToTeamMatch;
 

@@ -1,10 +1,101 @@
+using System.Collections.Generic;
+
 /// <summary>
+/// Chat: sends what the chat screen hands it (GUIGlobalEventHandler.SendChatInfo) to the server,
+/// and keeps what the server sends per channel until the chat screen takes it (CheckChatQueue).
 /// Voice chat: the channel a recorded message goes to and the recording state. Recording and
 /// playback are the voice service's; where the platform has none, a recording sends nothing.
 /// </summary>
 public class MUChatManager
 {
     private static MUChatManager m_instance;
+
+    // Received messages per channel not yet shown; no more than a chat grid holds.
+    private Dictionary<E_ChatType, LinkedList<ChatData>> m_chatQueues = new Dictionary<E_ChatType, LinkedList<ChatData>>();
+
+    private MUChatManager()
+    {
+        GUIGlobalEventHandler.Instance().OnSendChatInfo += HandleOnSendChatInfo;
+        GUIGlobalEventHandler.Instance().OnCheckChatQueue += HandleOnCheckChatQueue;
+        GlobalEvent.Instance().OnReceiveChatData += HandleOnReceiveChatData;
+        GUIGlobalEventHandler.Instance().OnRequestEquipDisplay += HandleOnRequestEquipDisplay;
+    }
+
+    // The chat screen's equipment share lists the worn equipment, then the bag's.
+    private void HandleOnRequestEquipDisplay()
+    {
+        GUIGlobalEvent.Instance().InitEquipDisplay(BagManager.Instance().getAllBagEquipList().ToArray());
+    }
+
+    private void HandleOnSendChatInfo(ChatData data)
+    {
+        CGChat chat = new CGChat();
+        chat.chatType = (int)GUIHelper.CovertToSType(data.type);
+        chat.srcName = MyPlayerInfo.Instance().Name;
+        chat.srcRoleUID = MyPlayerInfo.Instance().RoleID;
+        chat.tgtName = data.receiver;
+        chat.tgtRoleUID = data.receiverRoleID;
+        chat.chatCont = data.context;
+        chat.chatAdditionType = (int)data.chatAdditionType;
+        if (data.cci != null)
+        {
+            chat.cliChatInfo = data.cci;
+        }
+        chat.sendTime = (ulong)GameInfo.GetNowTimeSpan();
+        chat.vipLevel = (byte)VipManager.Instance().VipLevel;
+        NetworkProxy.SendMsg(chat);
+    }
+
+    private void HandleOnReceiveChatData(GCChat chat)
+    {
+        if (chat.errorCode != 0)
+        {
+            Helper.ShowOpFeedback(chat.errorCode);
+            return;
+        }
+        ChatData data = new ChatData();
+        data.type = GUIHelper.CovertToCType((EChatTypeMobile)chat.chatType);
+        data.chatAdditionType = (EChatAdditionTypeMobile)chat.chatAdditionType;
+        data.cci = chat.cliChatInfo;
+        data.context = chat.chatCont;
+        data.sender = chat.sourcePlayerName;
+        data.senderRoleID = chat.sourcePlayerID;
+        data.senderVIP = chat.vipLevel;
+        data.receiver = chat.targetPlayerName;
+        data.receiverRoleID = chat.targetPlayerID;
+        data.sendTime = chat.sendTime;
+        // The world tab gathers every channel but private talk.
+        data.ShowInWorldGrid = data.type != E_ChatType.Private;
+
+        LinkedList<ChatData> queue;
+        if (!m_chatQueues.TryGetValue(data.type, out queue))
+        {
+            m_chatQueues[data.type] = queue = new LinkedList<ChatData>();
+        }
+        queue.AddLast(data);
+        if (queue.Count > ChatGrid.MaxCount)
+        {
+            queue.RemoveFirst();
+        }
+        HandleOnCheckChatQueue(data.type);
+    }
+
+    // The next waiting message of the channel goes to the chat screen; the screen asks again
+    // after showing it, so the queue empties while a screen listens.
+    private void HandleOnCheckChatQueue(E_ChatType type)
+    {
+        LinkedList<ChatData> queue;
+        if (!m_chatQueues.TryGetValue(type, out queue) || queue.Count == 0)
+        {
+            return;
+        }
+        ChatData data = queue.First.Value;
+        queue.RemoveFirst();
+        if (!GUIGlobalEvent.Instance().ShowChatData(data))
+        {
+            queue.AddFirst(data);
+        }
+    }
 
     public static MUChatManager Instance()
     {
@@ -59,6 +150,7 @@ public class MUChatManager
     public void ClearMenuData()
     {
         m_sendTarget = MUGotyeSendTarget.Room;
+        m_chatQueues.Clear();
     }
 
     public void OnReset()
@@ -66,5 +158,6 @@ public class MUChatManager
         m_talking = false;
         m_loggedIn = false;
         m_sendTarget = MUGotyeSendTarget.Room;
+        m_chatQueues.Clear();
     }
 }

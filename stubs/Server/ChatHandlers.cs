@@ -1,0 +1,101 @@
+// Stands in for the game server's chat service (job 21): a message (CGChat) goes out as GCChat,
+// under the sender's role as the server knows it, to the roles in the world that its channel
+// reaches: everyone for the world and all-server channels, the sender's union for union chat, the
+// target and the sender for private talk. A private message to a role that isn't online, or union
+// chat without a union, comes back to the sender refused. (No teams are kept: team chat reaches
+// the sender alone.)
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+public static class ChatHandlers
+{
+    // Non-zero errorCode refuses the message.
+    private const int Refused = 1;
+    private static readonly ConditionalWeakTable<GameWorld, List<GameConnection>> ms_online = new ConditionalWeakTable<GameWorld, List<GameConnection>>();
+
+    public static void Register(GameServerStub s)
+    {
+        Action<GameConnection, byte[]> selectRole;
+        s.Handlers.TryGetValue(CGSelectRole.wCmd, out selectRole);
+        s.Handlers[CGSelectRole.wCmd] = (c, m) =>
+        {
+            selectRole?.Invoke(c, m);
+            lock (c.World.Lock)
+            {
+                List<GameConnection> online = Online(c.World);
+                if (!online.Contains(c))
+                {
+                    online.Add(c);
+                }
+            }
+        };
+        s.Handlers[CGChat.wCmd] = OnChat;
+    }
+
+    private static List<GameConnection> Online(GameWorld w)
+    {
+        return ms_online.GetValue(w, x => new List<GameConnection>());
+    }
+
+    private static void OnChat(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        CGChat req = new CGChat();
+        req.FromByteArray(m, 0, m.Length);
+        GCChat chat = new GCChat
+        {
+            chatType = req.chatType,
+            extInfo = req.extInfo,
+            sourcePlayerID = c.Role.ID,
+            sourcePlayerName = c.Role.Name,
+            targetPlayerID = req.tgtRoleUID,
+            targetPlayerName = req.tgtName,
+            chatCont = req.chatCont,
+            cliChatInfo = req.cliChatInfo,
+            chatAdditionType = req.chatAdditionType,
+            sendTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+        };
+        List<GameConnection> to = new List<GameConnection>();
+        lock (c.World.Lock)
+        {
+            List<GameConnection> online = Online(c.World);
+            switch ((EChatTypeMobile)req.chatType)
+            {
+                case EChatTypeMobile.E_PRIVATE_CHAT:
+                    to.AddRange(online.FindAll(x => x.Role != null && x.Role.ID == req.tgtRoleUID));
+                    break;
+                case EChatTypeMobile.E_UNION_CHAT:
+                    GuildHandlers.Guild g = GuildHandlers.Guilds(c.World).Find(x => x.Members.ContainsKey(c.Role));
+                    if (g != null)
+                    {
+                        to.AddRange(online.FindAll(x => x.Role != null && g.Members.ContainsKey(x.Role)));
+                    }
+                    break;
+                case EChatTypeMobile.E_TEAM_CHAT:
+                    to.Add(c);
+                    break;
+                default:
+                    to.AddRange(online.FindAll(x => x.Role != null));
+                    break;
+            }
+        }
+        if (to.Count == 0)
+        {
+            chat.errorCode = Refused;
+            c.Send(chat);
+            return;
+        }
+        if (!to.Contains(c))
+        {
+            to.Add(c);
+        }
+        foreach (GameConnection x in to)
+        {
+            x.Send(chat);
+        }
+    }
+}

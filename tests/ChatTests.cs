@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class ChatTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    // Job 21: in the city the chat screen opens with the main screen; its chat button opens the
+    // big panel. Its equipment button lists the role's equipment, and a row sent on the
+    // all-server channel comes back from the server as a link named after the item into the world
+    // tab; typed text sent after the cooldown comes back under the role's name.
+    [Fact]
+    public void LinkAndTextOnTheAllServerChannel()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        // The new role starts with a Short Sword in its bag.
+        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
+        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
+        {
+            create(c, m);
+            lock (c.World.Lock)
+            {
+                List<ItemInMsg_CSharp> bag = new List<ItemInMsg_CSharp>(new ItemInMsg_CSharp[BagManager.BAG_NUM]);
+                bag[0] = new ItemInMsg_CSharp { itemUID = 601, itemType = 2001, itemDurableOrNum = 100 };
+                c.Account.Roles[c.Account.Roles.Count - 1].Bags[(int)BagType.Bag_Normal] = bag;
+            }
+        };
+        string data = Path.Combine(Path.GetTempPath(), "chat-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("chat" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in ActorManager.Instance().Monsters.Values.ToList())
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            string name = "Chat" + Guid.NewGuid().ToString("N").Substring(0, 4);
+            GUIGlobalEventHandler.Instance().CreateName(name);
+            FramesUntil(() => InState(EGameState.City));
+            Frames(30);
+
+            ChatUI chat = ComponentSingleton<ChatUI>.Ins;
+            Assert.True(chat.IsShow);
+            chat.gameObject.SendMessage("ChatButtonOnClick");
+            Assert.True(chat.IsChatOpen);
+            Assert.Equal(E_ChatType.AllServer, chat.CurTagType);
+            ChatGrid world = chat.m_accessor.m_worldGrid;
+
+            chat.gameObject.SendMessage("EquipDisplayOnClick");
+            UIVisitor sword = chat.m_accessor.m_equipEX.GetComponentsInChildren<UIVisitor>().Single();
+            UIEventListener.Get(sword.gameObject).onClick(sword.gameObject);
+            FramesUntil(() => world.GetChatLabel(1) != null);
+            Assert.Equal("Short Sword", world.GetChatLabel(1).chatLink.m_msg.Text);
+
+            // The chat's cooldown runs three seconds of the clock.
+            Thread.Sleep(3100);
+            Frames(2);
+            chat.m_accessor.m_input.value = "hello there";
+            chat.gameObject.SendMessage("SendBtnOnClick");
+            Assert.Equal(string.Empty, chat.m_accessor.m_input.value);
+            FramesUntil(() => world.GetChatLabel(2) != null);
+            Assert.Contains("hello there", world.GetChatLabel(2).m_msg.Text);
+            Assert.Equal(name, world.GetChatLabel(2).roleName);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
