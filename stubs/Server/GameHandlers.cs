@@ -148,6 +148,7 @@ public static class GameHandlers
         SettingsHandlers.Register(s);
         GuildHandlers.Register(s);
         ChatHandlers.Register(s);
+        FriendHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
