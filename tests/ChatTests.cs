@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -58,6 +59,10 @@ public class ChatTests
             Directory.CreateDirectory(Path.GetDirectoryName(to));
             File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
         }
+        // Chat screens of earlier tests' games (in the same process) stay on these events; this
+        // game's chat screen is to be their only listener.
+        foreach (string e in new[] { "OnShowChatData", "OnInitEquipDisplay" })
+            typeof(GUIGlobalEvent).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GUIGlobalEvent.Instance(), null);
         try
         {
             EngineLoop.Reset();
