@@ -31,10 +31,11 @@ public class GuildTests
     // Job 20: the main screen's union button opens the union screen, which learns from the server
     // that the role has no union; the union list shows the union another role founded; joining it
     // brings the member list (its founder first, as owner); a gold donation raises the union's
-    // money and the role's contribution; quitting (with the box's OK) leaves it; creating a union
-    // makes the role its owner and only member; the close button brings the main screen back.
+    // money and the role's contribution, which buys an item in the union's shop; quitting (with
+    // the box's OK) leaves it; creating a union makes the role its owner and only member; the
+    // close button brings the main screen back.
     [Fact]
-    public void JoinDonateQuitCreate()
+    public void JoinDonateShopQuitCreate()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -114,6 +115,29 @@ public class GuildTests
             Assert.Equal(100u, union.GetUnionMoney());
             Assert.Equal(10u, union.GetUnionDonation());
             Assert.Equal(0, role.Gold);
+
+            // The union's shop shows its goods; one is bought with the contribution.
+            System.Collections.Generic.Dictionary<int, UnionItem> goods = new System.Collections.Generic.Dictionary<int, UnionItem>();
+            int contribution = -1;
+            GUIGlobalEvent.Instance().OnRefreshUnionShopItem += item => goods[item.uiIndex] = item;
+            GUIGlobalEvent.Instance().OnRefreshUnionShopInfo += (points, refresh) => contribution = points;
+            GUIGlobalEventHandler.Instance().RequestRefreshUnionShop();
+            FramesUntil(() => contribution == 10);
+            Assert.Equal("Healing Potion", goods[0].cfg.name);
+            Assert.Equal(20, goods[0].count);
+            Assert.Equal(5, goods[0].cost);
+            GUIGlobalEventHandler.Instance().BuyUnionItem(0);
+            UnionBuyItemUI buy = ComponentSingleton<UnionBuyItemUI>.Ins;
+            Assert.True(buy.IsShow);
+            Assert.Contains("Healing Potion", buy.m_accessor.m_ItemName.text);
+            UIEventListener.Get(buy.m_accessor.m_OkBtn).onClick(buy.m_accessor.m_OkBtn);
+            FramesUntil(() => contribution == 5);
+            Assert.Equal(19, goods[0].count);
+            Assert.Equal(5u, union.GetUnionDonation());
+            lock (world.Lock)
+            {
+                Assert.Equal(1u, role.Bags[(int)BagType.Bag_Normal].Single(x => x != null && x.itemType == 1001).itemDurableOrNum);
+            }
 
             GUIGlobalEventHandler.Instance().RequestExitUnion();
             UIEventListener.Get(ComponentSingleton<MSGBoxUI>.Ins.m_accessor.m_OkBtn).onClick(ComponentSingleton<MSGBoxUI>.Ins.m_accessor.m_OkBtn);

@@ -2,7 +2,9 @@
 // memory. A role creates a union and owns it, or joins one from the union list (every union takes
 // newcomers at once); its own union's details go out with the member list in pages of ten; a
 // donation of gold (the donation table's row) raises the union's money and the member's
-// contribution once a day; quitting leaves the union, and the last member's leaving ends it.
+// contribution once a day; the union's shop sells its stock for contribution, into the buyer's bag
+// (the client sees it when its bag is listed again); quitting leaves the union, and the last
+// member's leaving ends it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +17,7 @@ public static class GuildHandlers
         public MobileUnionDetailInfo Info = new MobileUnionDetailInfo();
         public List<GameRole> Roles = new List<GameRole>();
         public Dictionary<GameRole, MobileUnionMemberDetailInfo> Members = new Dictionary<GameRole, MobileUnionMemberDetailInfo>();
+        public MobileUnionShopInfo Shop = new MobileUnionShopInfo();
     }
 
     // No code of EMobileUnionRst names a refusal; any other value is one for the client.
@@ -23,6 +26,9 @@ public static class GuildHandlers
     private static readonly ConditionalWeakTable<GameWorld, List<Guild>> ms_guilds = new ConditionalWeakTable<GameWorld, List<Guild>>();
     private static uint ms_nextUnionID = 1;
     private static Dictionary<string, string[]> ms_donations;
+    private static ulong ms_nextItemUID = 900001;
+    // A new union's shop: item type, stock, contribution each.
+    private static readonly uint[,] ShopStock = { { 1001, 20, 5 }, { 1002, 20, 5 }, { 3001, 5, 10 } };
 
     public static void Register(GameServerStub s)
     {
@@ -32,6 +38,8 @@ public static class GuildHandlers
         s.Handlers[CGMobileUnionApplyReq.wCmd] = OnApply;
         s.Handlers[CGMobileUnionDonateReq.wCmd] = OnDonate;
         s.Handlers[CGMobileUnionOpReq.wCmd] = OnOp;
+        s.Handlers[CGMobileUnionShopInfoReq.wCmd] = OnShop;
+        s.Handlers[CGMobileUnionShopBuyReq.wCmd] = OnShopBuy;
     }
 
     public static List<Guild> Guilds(GameWorld w)
@@ -46,6 +54,10 @@ public static class GuildHandlers
         g.Info.simpleInfo.unionID = ms_nextUnionID++;
         g.Info.simpleInfo.unionName = name;
         g.Info.ownerRoleUID = owner.ID;
+        for (int i = 0; i < ShopStock.GetLength(0); i++)
+        {
+            g.Shop.unionShopItems[i] = new MobileUnionShopItemInfo { itemTypeID = ShopStock[i, 0], itemNum = ShopStock[i, 1], needContribution = ShopStock[i, 2] };
+        }
         Guilds(w).Add(g);
         Enter(g, owner);
         return g;
@@ -261,6 +273,71 @@ public static class GuildHandlers
             }
         }
         c.Send(rst);
+    }
+
+    private static void OnShop(GameConnection c, byte[] m)
+    {
+        CGMobileUnionShopInfoReq req = Read(new CGMobileUnionShopInfoReq(), m);
+        GCMobileUnionShopInfoRst rst = new GCMobileUnionShopInfoRst { unionID = req.unionID, shopQryRst = Refused };
+        lock (c.World.Lock)
+        {
+            Guild g = GuildOf(c);
+            if (g != null && g.Info.simpleInfo.unionID == req.unionID)
+            {
+                rst.unionShopInfo = g.Shop;
+                rst.shopQryRst = (int)EMobileUnionRst.EMobileUnionShopQrySucceed;
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>Some of an item in stock, paid with contribution, into the buyer's normal bag.</summary>
+    private static void OnShopBuy(GameConnection c, byte[] m)
+    {
+        CGMobileUnionShopBuyReq req = Read(new CGMobileUnionShopBuyReq(), m);
+        GCMobileUnionShopBuyRst rst = new GCMobileUnionShopBuyRst { unionBuyRst = Refused, unionBuyItemInfo = req.unionBuyItemInfo };
+        lock (c.World.Lock)
+        {
+            Guild g = GuildOf(c);
+            uint num = req.unionBuyItemInfo.itemNum;
+            MobileUnionShopItemInfo item = g == null || g.Info.simpleInfo.unionID != req.unionID ? null
+                : Array.Find(g.Shop.unionShopItems, x => x.itemTypeID != 0 && x.itemTypeID == req.unionBuyItemInfo.itemTypeID);
+            if (item != null && num > 0 && num <= item.itemNum && g.Members[c.Role].roleContribution >= item.needContribution * num)
+            {
+                item.itemNum -= num;
+                g.Members[c.Role].roleContribution -= item.needContribution * num;
+                Give(c.Role, item.itemTypeID, num);
+                rst.unionBuyItemInfo = new MobileUnionShopItemInfo { itemTypeID = item.itemTypeID, itemNum = num, needContribution = item.needContribution };
+                rst.unionBuyRst = (int)EMobileUnionRst.EMobileUnionShopBuySucceed;
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>Onto a stack of the same item in the normal bag, or into its first empty cell.</summary>
+    private static void Give(GameRole r, uint type, uint num)
+    {
+        List<ItemInMsg_CSharp> bag;
+        if (!r.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
+        {
+            r.Bags[(int)BagType.Bag_Normal] = bag = new List<ItemInMsg_CSharp>();
+        }
+        ItemInMsg_CSharp same = bag.Find(x => x != null && x.itemType == type);
+        if (same != null)
+        {
+            same.itemDurableOrNum += num;
+            return;
+        }
+        ItemInMsg_CSharp item = new ItemInMsg_CSharp { itemUID = ms_nextItemUID++, itemType = (ushort)type, itemDurableOrNum = num };
+        int free = bag.IndexOf(null);
+        if (free >= 0)
+        {
+            bag[free] = item;
+        }
+        else
+        {
+            bag.Add(item);
+        }
     }
 
     /// <summary>The donation table of src/Resources by donate_id, rows split on commas.</summary>
