@@ -89,13 +89,16 @@ public static class ChatHandlers
             c.Send(chat);
             return;
         }
-        if (!to.Contains(c))
-        {
-            to.Add(c);
-        }
+        to.Remove(c);
         foreach (GameConnection x in to)
         {
             x.Send(chat);
         }
+        // The sender reads its own private message's time on its own clock (ChatLabel.SetData).
+        if (req.chatType == (int)EChatTypeMobile.E_PRIVATE_CHAT)
+        {
+            chat.sendTime = req.sendTime;
+        }
+        c.Send(chat);
     }
 }
