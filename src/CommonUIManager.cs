@@ -44,6 +44,7 @@ public class CommonUIManager
         h.OnOpenMayaTrainMenu += delegate { OnEnter(E_COMMON_UI.MAYA); };
         h.OnOpenEquipTemple += delegate { OnEnter(E_COMMON_UI.TEMPLE); };
         h.OnOpenRoleTitleUI += delegate { OnEnter(E_COMMON_UI.ROLETITLE); };
+        h.OnopenArtifactUI += delegate { OnEnter(E_COMMON_UI.ARTIFACT); };
         h.OnOpenMainMenu += HandleOnOpenMainMenu;
     }
 
@@ -197,6 +198,7 @@ public class CommonUIManager
             case E_COMMON_UI.MAYA: return MayaManager.Instance();
             case E_COMMON_UI.TEMPLE: return EquipTempleManager.Instance();
             case E_COMMON_UI.UNION: return UnionManager.Instance();
+            case E_COMMON_UI.ARTIFACT: return ArtifactSystemManager.Instance();
             default: return null;
         }
     }

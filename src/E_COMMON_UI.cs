@@ -15,4 +15,5 @@ public enum E_COMMON_UI
     ROLETITLE = 7,
     PET = 8,
     TREASURE_HOUSE = 9,
+    ARTIFACT = 10,
 }

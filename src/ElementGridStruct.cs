@@ -5,9 +5,9 @@ using System;
 /// </summary>
 public class ElementGridStruct
 {
-    public uint elementID;
+    public ushort elementID;
     public uint elementNum;
-    public uint gridPos;
+    public ushort gridPos;
 
     public ElementGridStruct()
     {

@@ -1,0 +1,169 @@
+// Stands in for the game server's artifact and signet logic (job 17): each role's artifact is kept
+// in memory; unlocking the next artifact and ranking up take their materials from the role's bag
+// (as the artifact tables ask), signets take the experience asked for and go up a star at the
+// table's need. Each request is answered with the game's own reply message. The element bag is
+// empty (no element is ever handed out here).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+public static class ArtifactHandlers
+{
+    private const int Refused = 1;
+
+    private static Dictionary<string, string[]> s_artifacts, s_rankUps, s_signets;
+
+    private static readonly ConditionalWeakTable<GameRole, RoleArtifactStruct> s_states = new ConditionalWeakTable<GameRole, RoleArtifactStruct>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGMobileGetArtifactInfoReq.wCmd] = (c, m) => Answer(c, a => new GCMobileGetArtifactInfoRst { artifactInfo = a });
+        s.Handlers[CGMobileElemenBagReq.wCmd] = (c, m) => c.Send(new GCMobileElemenBagRst { isBegin = true, isEnd = true });
+        s.Handlers[CGMobileArtifactUpReq.wCmd] = (c, m) => Answer(c, a => OnArtifactUp(c, a));
+        s.Handlers[CGMobileArtifactRankUpReq.wCmd] = (c, m) => Answer(c, a => OnRankUp(c, a));
+        s.Handlers[CGMobileArtifactSignetAddExpReq.wCmd] = (c, m) =>
+        {
+            CGMobileArtifactSignetAddExpReq req = new CGMobileArtifactSignetAddExpReq();
+            req.FromByteArray(m, 0, m.Length);
+            Answer(c, a => OnSignetAddExp(a, req.signetType, req.exp));
+        };
+    }
+
+    private static void Answer(GameConnection c, Func<RoleArtifactStruct, MsgBase> reply)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        MsgBase msg;
+        lock (c.World.Lock)
+        {
+            msg = reply(s_states.GetValue(c.Role, NewArtifact));
+        }
+        c.Send(msg);
+    }
+
+    /// <summary>No artifact yet, rank 1; signet i is of type i + 1 at its star-0 row.</summary>
+    private static RoleArtifactStruct NewArtifact(GameRole role)
+    {
+        RoleArtifactStruct a = new RoleArtifactStruct { artifactRank = 1 };
+        for (int i = 0; i < a.signetList.Length; i++)
+        {
+            a.signetList[i].signetType = i + 1;
+            a.signetList[i].signetID = SignetRow(i + 1, 0);
+        }
+        return a;
+    }
+
+    /// <summary>The artifact whose preID is the current one, for its item.</summary>
+    private static MsgBase OnArtifactUp(GameConnection c, RoleArtifactStruct a)
+    {
+        foreach (string[] row in Table("Artifact_mobile", ref s_artifacts).Values)
+        {
+            if (row[3] == a.artifactID.ToString() && Pay(c, int.Parse(row[12]), int.Parse(row[13])))
+            {
+                a.artifactID = ushort.Parse(row[0]);
+                return new GCMobileArtifactUpRst { newArtifactID = a.artifactID };
+            }
+        }
+        return new GCMobileArtifactUpRst { errorCode = Refused, newArtifactID = a.artifactID };
+    }
+
+    /// <summary>The next rank's row, for its two items.</summary>
+    private static MsgBase OnRankUp(GameConnection c, RoleArtifactStruct a)
+    {
+        string[] row;
+        if (a.artifactID > 0 && Table("ArtifactRankUp_mobile", ref s_rankUps).TryGetValue((a.artifactRank + 1).ToString(), out row)
+            && Has(c, int.Parse(row[5]), int.Parse(row[6])) && Has(c, int.Parse(row[7]), int.Parse(row[8])))
+        {
+            Pay(c, int.Parse(row[5]), int.Parse(row[6]));
+            Pay(c, int.Parse(row[7]), int.Parse(row[8]));
+            a.artifactRank++;
+            return new GCMobileArtifactRankUpRst { newArtifactRank = a.artifactRank };
+        }
+        return new GCMobileArtifactRankUpRst { errorCode = Refused, newArtifactRank = a.artifactRank };
+    }
+
+    /// <summary>The experience goes to the signet; at the next row's need it takes that row.</summary>
+    private static MsgBase OnSignetAddExp(RoleArtifactStruct a, int signetType, uint exp)
+    {
+        if (signetType < 1 || signetType > a.signetList.Length)
+        {
+            return new GCMobileArtifactSignetAddExpRst { errorCode = Refused };
+        }
+        ArtifactSignetStruct sig = a.signetList[signetType - 1];
+        sig.signetStarExp += exp;
+        string[] row, up;
+        Dictionary<string, string[]> signets = Table("ArtifactSignet_mobile", ref s_signets);
+        while (signets.TryGetValue(sig.signetID.ToString(), out row) && signets.TryGetValue(row[4], out up) && sig.signetStarExp >= uint.Parse(up[6]))
+        {
+            sig.signetStarExp -= uint.Parse(up[6]);
+            sig.signetID = uint.Parse(up[0]);
+            sig.signetStarLv = uint.Parse(up[2]);
+        }
+        return new GCMobileArtifactSignetAddExpRst { curSingetInfo = sig };
+    }
+
+    private static uint SignetRow(int type, int starLv)
+    {
+        foreach (string[] row in Table("ArtifactSignet_mobile", ref s_signets).Values)
+        {
+            if (row[1] == type.ToString() && row[2] == starLv.ToString())
+            {
+                return uint.Parse(row[0]);
+            }
+        }
+        return 0;
+    }
+
+    private static bool Has(GameConnection c, int itemID, int num)
+    {
+        List<ItemInMsg_CSharp> bag;
+        long have = 0;
+        if (itemID > 0 && c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
+        {
+            bag.ForEach(it => have += it != null && it.itemType == itemID ? it.itemDurableOrNum : 0);
+        }
+        return itemID <= 0 || have >= num;
+    }
+
+    /// <summary>Takes num of the item from the normal bag, telling the client each cell's new count.</summary>
+    private static bool Pay(GameConnection c, int itemID, int num)
+    {
+        if (!Has(c, itemID, num))
+        {
+            return false;
+        }
+        List<ItemInMsg_CSharp> bag;
+        uint left = itemID > 0 ? (uint)num : 0;
+        if (c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
+        {
+            for (int i = 0; i < bag.Count && left > 0; i++)
+            {
+                if (bag[i] != null && bag[i].itemType == itemID)
+                {
+                    uint n = Math.Min(left, bag[i].itemDurableOrNum);
+                    left -= n;
+                    c.Send(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)i, n));
+                }
+            }
+        }
+        return true;
+    }
+
+    /// <summary>A table of src/Resources by its first column, rows split on commas.</summary>
+    private static Dictionary<string, string[]> Table(string name, ref Dictionary<string, string[]> cache)
+    {
+        if (cache == null)
+        {
+            cache = new Dictionary<string, string[]>();
+            foreach (string line in File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv")))
+            {
+                string[] cells = line.Split(',');
+                cache[cells[0]] = cells;
+            }
+        }
+        return cache;
+    }
+}
