@@ -19,7 +19,7 @@ public static class BagHandlers
         s.Handlers[CGStartCleanBagReq.wCmd] = (c, m) => { };
         s.Handlers[CGCleanBag.wCmd] = OnCleanBag;
         s.Handlers[CGEndCleanBagReq.wCmd] = (c, m) => c.Send(new GCEndCleanBagRes { result = (int)RunItemErrorCode_CSharp.Clean_SUCCESS });
-        // The server sends the role's guardian state (none here) as the role enters the world,
+        // The server sends the role's guardian state (GuardianHandlers) as the role enters the world,
         // which the bag screen reads when it opens; the stand-in sends it with the normal bag's
         // mark, asked for at that moment (BagManager.init beside RegistGetDatasEvent).
         Action<GameConnection, byte[]> mark = s.Handlers[CGReceiveBagMark.wCmd];
@@ -28,7 +28,7 @@ public static class BagHandlers
             mark(c, m);
             if (c.Role != null && Read(new CGReceiveBagMark(), m).bagType == (int)BagType.Bag_Normal)
             {
-                c.Send(new GCMobileGuardianInfo());
+                c.Send(GuardianHandlers.Info(c));
             }
         };
     }

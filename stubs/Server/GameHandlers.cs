@@ -147,6 +147,7 @@ public static class GameHandlers
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
         ArtifactHandlers.Register(s);
+        GuardianHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
