@@ -50,6 +50,11 @@ public class RoleTitleManager
     {
         m_curTitleID = curTitleID;
         MyPlayerInfo.Instance().TitleId = curTitleID;
+        // The title cells read whether the role owns a title from its table row.
+        foreach (RoleTitleConfig cfg in RoleTitleConfigManager.Instance().Data)
+        {
+            cfg.isHave = m_titles.Exists(t => t.titleID == cfg.id && t.isHave != 0);
+        }
         RefreshUI();
     }
 

@@ -148,6 +148,7 @@ public static class GameHandlers
         SettingsHandlers.Register(s);
         ArtifactHandlers.Register(s);
         GuardianHandlers.Register(s);
+        TitleHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
