@@ -149,6 +149,7 @@ public static class GameHandlers
         ArtifactHandlers.Register(s);
         GuardianHandlers.Register(s);
         TitleHandlers.Register(s);
+        CarnivalHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -1,0 +1,169 @@
+// Stands in for the game server's carnival (job 27): the carnival's tasks (as the admin tool adds
+// them, WA_AddCarnivalTaskReq) are Tasks below, by default one set-1 day running from today: a
+// level goal and the level ranking's first place. Asked for the task list, the server sends each
+// set's tasks and then the role's state of each; a level goal is done once the role's level reaches
+// it, a ranking's holder is the world's role of that place; a done task's reward is taken once
+// (the reward's items are not put in the bag here).
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+public static class CarnivalHandlers
+{
+    /// <summary>A carnival task: its set and its wire form.</summary>
+    public class Task
+    {
+        public int SetType;
+        public CarnivalTaskStruct Def;
+    }
+
+    // The claim's success code, as the client checks it.
+    private const int RewardOk = 69900;
+    private const int RewardRefused = 69901;
+
+    public static readonly List<Task> Tasks = DefaultTasks();
+
+    private static readonly ConditionalWeakTable<GameRole, HashSet<int>> s_rewarded = new ConditionalWeakTable<GameRole, HashSet<int>>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGCarnivalGetTaskListReq.wCmd] = OnTaskList;
+        s.Handlers[CGCarnivalGetRoleTaskInfoReq.wCmd] = (c, m) => SendRoleInfo(c);
+        s.Handlers[CGCarnivalRewardReq.wCmd] = OnReward;
+    }
+
+    private static List<Task> DefaultTasks()
+    {
+        ulong start = (ulong)new DateTimeOffset(DateTime.UtcNow.Date).ToUnixTimeSeconds();
+        List<Task> tasks = new List<Task>();
+        foreach (CarnivalType type in new CarnivalType[] { CarnivalType.CarnivalType_Level_All, CarnivalType.CarnivalType_Level_Rank })
+        {
+            CarnivalTaskStruct t = new CarnivalTaskStruct
+            {
+                carnivalID = tasks.Count + 1,
+                carnivalTagID = 1,
+                carnivalType = (uint)type,
+                canivalValue = 1,
+                inRankCondition = type == CarnivalType.CarnivalType_Level_Rank ? 1u : 0u,
+                openStartTime = start,
+                openEndTime = (uint)(start + 7 * 86400 - 1),
+            };
+            t.carnivalReward.rewardValue = 10;
+            t.carnivalReward.rewardItems[0] = new CarnivalRewardItem { itemID = 1001, itemNum = 2, itemLv = 1 };
+            tasks.Add(new Task { SetType = (int)CarnivalSetType.CarnivalSetType_1, Def = t });
+        }
+        return tasks;
+    }
+
+    /// <summary>Each set's tasks, three a message, then the role's state of them.</summary>
+    private static void OnTaskList(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<MsgBase> msgs = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            foreach (int set in Enum.GetValues(typeof(CarnivalSetType)))
+            {
+                List<Task> tasks = Tasks.FindAll(t => t.SetType == set);
+                for (int i = 0; i == 0 || i < tasks.Count; i += 3)
+                {
+                    GCCarnivalGetTaskListRst page = new GCCarnivalGetTaskListRst { setType = set, isListStart = i == 0, isListEnd = i + 3 >= tasks.Count };
+                    for (int j = 0; j < 3 && i + j < tasks.Count; j++)
+                    {
+                        page.taskList[page.validEleNum++] = WithHolder(c, tasks[i + j].Def);
+                    }
+                    msgs.Add(page);
+                }
+            }
+        }
+        msgs.ForEach(c.Send);
+        SendRoleInfo(c);
+    }
+
+    private static void SendRoleInfo(GameConnection c)
+    {
+        List<MsgBase> msgs = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            foreach (int set in Enum.GetValues(typeof(CarnivalSetType)))
+            {
+                GCCarnivalGetRoleTaskInfoRst info = new GCCarnivalGetRoleTaskInfoRst { setType = set };
+                List<Task> tasks = Tasks.FindAll(t => t.SetType == set);
+                for (int i = 0; i < tasks.Count && i < info.taskInfoList.Length; i++)
+                {
+                    info.taskInfoList[i] = State(c, tasks[i].Def);
+                }
+                msgs.Add(info);
+            }
+        }
+        msgs.ForEach(c.Send);
+    }
+
+    private static void OnReward(GameConnection c, byte[] m)
+    {
+        CGCarnivalRewardReq req = new CGCarnivalRewardReq();
+        req.FromByteArray(m, 0, m.Length);
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCCarnivalRewardRst rst = new GCCarnivalRewardRst { errorCode = RewardRefused, carnivalID = req.carnivalID };
+        lock (c.World.Lock)
+        {
+            Task task = Tasks.Find(t => t.Def.carnivalID == req.carnivalID);
+            if (task != null)
+            {
+                rst.setType = task.SetType;
+                if (State(c, task.Def).status == (uint)CarnivalTaskStatus.CarnivalTaskStatus_Done)
+                {
+                    s_rewarded.GetOrCreateValue(c.Role).Add(task.Def.carnivalID);
+                    rst.errorCode = RewardOk;
+                }
+                rst.taskInfo = State(c, task.Def);
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>Goals: done at the level asked (canivalValue). Rankings: done when the event is over
+    /// and the role holds the place (canivalValue).</summary>
+    private static CarnivalRoleTaskInfo State(GameConnection c, CarnivalTaskStruct t)
+    {
+        CarnivalRoleTaskInfo info = new CarnivalRoleTaskInfo { carnivalID = t.carnivalID, selfRankValue = (uint)c.Role.Level, status = (uint)CarnivalTaskStatus.CarnivalTaskStatus_Doing };
+        bool done = t.carnivalType < (uint)CarnivalType.CarnivalType_WingLevel_Rank
+            ? c.Role.Level >= t.canivalValue
+            : DateTimeOffset.UtcNow.ToUnixTimeSeconds() > t.openEndTime && Holder(c, t) == c.Role;
+        if (s_rewarded.GetOrCreateValue(c.Role).Contains(t.carnivalID))
+        {
+            info.status = (uint)CarnivalTaskStatus.CarnivalTaskStatus_Rewarded;
+        }
+        else if (done)
+        {
+            info.status = (uint)CarnivalTaskStatus.CarnivalTaskStatus_Done;
+        }
+        return info;
+    }
+
+    /// <summary>The role at the task's place of the level ranking, among those at inRankCondition.</summary>
+    private static GameRole Holder(GameConnection c, CarnivalTaskStruct t)
+    {
+        List<GameRole> roles = new List<GameRole>();
+        foreach (GameAccount a in c.World.Accounts.Values)
+        {
+            roles.AddRange(a.Roles.FindAll(r => r.Level >= t.inRankCondition));
+        }
+        roles.Sort((x, y) => y.Level.CompareTo(x.Level));
+        return t.carnivalType >= (uint)CarnivalType.CarnivalType_WingLevel_Rank && t.canivalValue >= 1 && t.canivalValue <= roles.Count ? roles[(int)t.canivalValue - 1] : null;
+    }
+
+    /// <summary>The task as sent: a ranking names its place's holder.</summary>
+    private static CarnivalTaskStruct WithHolder(GameConnection c, CarnivalTaskStruct t)
+    {
+        GameRole holder = Holder(c, t);
+        t.rankRoleInfo = holder == null ? new CarnivalRankRoleInfo() : new CarnivalRankRoleInfo { roleUID = holder.ID, roleName = holder.Name, rankValue = (uint)holder.Level };
+        return t;
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class CarnivalTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    // Job 27: the main screen's carnival button opens the carnival with the server's day: the
+    // role's level goal can be claimed and the level ranking names the role first; claiming takes
+    // the reward and the goal shows it taken.
+    [Fact]
+    public void CarnivalOpensAndRewardIsClaimed()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        string data = Path.Combine(Path.GetTempPath(), "carnival-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("carn" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            string name = "Carn" + Guid.NewGuid().ToString("N").Substring(0, 4);
+            GUIGlobalEventHandler.Instance().CreateName(name);
+            FramesUntil(() => InState(EGameState.City));
+            Frames(60);
+
+            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("CarnivalBtOnClick");
+            CarnivalUI ui = ComponentSingleton<CarnivalUI>.Ins;
+            CarnivalElement goal = null, first = null;
+            FramesUntil(() =>
+            {
+                goal = ui.IsShow ? ui.m_accessor.m_myElement : null;
+                first = ui.IsShow ? ui.m_accessor.m_taskEx.GetComponentInChildren<CarnivalElement>() : null;
+                return goal != null && first != null && goal.labels[2].text == GUIHelper.ParseStringTable(1050320);
+            });
+            Assert.True(CarnivalManager.Instance().activeMainUIBtn);
+            Assert.True(CarnivalManager.Instance().hasRedPoint(CarnivalSetType.CarnivalSetType_1));
+            Assert.Equal(name, first.labels[1].text);
+            Assert.Equal("10", first.labels[3].text);
+
+            UIEventListener.Get(goal.buttons[0].gameObject).onClick(goal.buttons[0].gameObject);
+            FramesUntil(() => goal.labels[2].text == GUIHelper.ParseStringTable(1050318));
+            Assert.False(CarnivalManager.Instance().hasRedPoint(CarnivalSetType.CarnivalSetType_1));
+            ui.gameObject.SendMessage("CloseBtnOnClick");
+            Assert.False(ui.IsShow);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
