@@ -18,12 +18,14 @@ public class OperateActionTaskStruct
     public int consumptionItemNum;
     public uint[] rewardItemIDs = new uint[MsgType.OPERATION_ACTION_TASK_GIFT_ARR_SIZE];
     public int[] rewardItemNums = new int[MsgType.OPERATION_ACTION_TASK_GIFT_ARR_SIZE];
-    [MsgStr(64)]
-    public string subContent = string.Empty;
+    // Three of these go in one GCGetOperationActionTaskInfoRes, which the client's 512-byte
+    // messages must hold: the texts are short (160 bytes a task).
     [MsgStr(32)]
+    public string subContent = string.Empty;
+    [MsgStr(16)]
     public string tagName = string.Empty;
     public int priority;
-    [MsgStr(128)]
+    [MsgStr(24)]
     public string tagPicUrl = string.Empty;
 
     public OperateActionTaskStruct()

@@ -29,9 +29,10 @@ public class CarnivalTests
 
     // Job 27: the main screen's carnival button opens the carnival with the server's day: the
     // role's level goal can be claimed and the level ranking names the role first; claiming takes
-    // the reward and the goal shows it taken.
+    // the reward and the goal shows it taken. Its events button opens the opening events with the
+    // server's level gift, which is taken the same way.
     [Fact]
-    public void CarnivalOpensAndRewardIsClaimed()
+    public void CarnivalAndOpeningEventRewardsAreTaken()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -91,6 +92,24 @@ public class CarnivalTests
             Assert.False(CarnivalManager.Instance().hasRedPoint(CarnivalSetType.CarnivalSetType_1));
             ui.gameObject.SendMessage("CloseBtnOnClick");
             Assert.False(ui.IsShow);
+
+            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("OpenActivityBtOnClick");
+            OpenActivityUI events = ComponentSingleton<OpenActivityUI>.Ins;
+            OpenActivityTaskElement gift = null;
+            FramesUntil(() =>
+            {
+                gift = events.IsShow ? events.m_accessor.m_S1TableEx.GetComponentInChildren<OpenActivityTaskElement>() : null;
+                return gift != null && gift.labels[2].text == GUIHelper.ParseStringTable(1050320);
+            });
+            OpenActivityVisitor tag = events.m_accessor.m_LeftBtnWrapAssist.GetComponentInChildren<OpenActivityVisitor>();
+            Assert.Equal("Level Gift", tag.labels[0].text);
+            Assert.Equal("1", tag.labels[1].text);
+            Assert.Equal("Reach level 1", gift.labels[0].text);
+
+            UIEventListener.Get(gift.buttons[0].gameObject).onClick(gift.buttons[0].gameObject);
+            FramesUntil(() => gift.sprites[1].enabled);
+            Assert.Equal(string.Empty, gift.labels[2].text);
+            Assert.Equal(0, OpenActivityManager.Instance().GetRedPointCountByTagID(1));
         }
         finally
         {

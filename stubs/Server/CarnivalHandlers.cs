@@ -1,4 +1,9 @@
-// Stands in for the game server's carnival (job 27): the carnival's tasks (as the admin tool adds
+// Stands in for the game server's opening events and carnival (job 27).
+// Opening events: the operating activities (as the admin tool sets them) are Activities below, by
+// default one level gift running from today with the rewards of the activity table's row 1; asked
+// for them, the server sends the tasks three a message, the role's progress and the end; a task
+// whose goal the role has reached can be taken once (its items are not put in the bag here).
+// Carnival: the carnival's tasks (as the admin tool adds
 // them, WA_AddCarnivalTaskReq) are Tasks below, by default one set-1 day running from today: a
 // level goal and the level ranking's first place. Asked for the task list, the server sends each
 // set's tasks and then the role's state of each; a level goal is done once the role's level reaches
@@ -6,6 +11,7 @@
 // (the reward's items are not put in the bag here).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.CompilerServices;
 
 public static class CarnivalHandlers
@@ -23,6 +29,10 @@ public static class CarnivalHandlers
 
     public static readonly List<Task> Tasks = DefaultTasks();
 
+    public static readonly List<OperateActionTaskStruct> Activities = DefaultActivities();
+
+    private static readonly ConditionalWeakTable<GameRole, HashSet<int>> s_activityTaken = new ConditionalWeakTable<GameRole, HashSet<int>>();
+
     private static readonly ConditionalWeakTable<GameRole, HashSet<int>> s_rewarded = new ConditionalWeakTable<GameRole, HashSet<int>>();
 
     public static void Register(GameServerStub s)
@@ -30,6 +40,101 @@ public static class CarnivalHandlers
         s.Handlers[CGCarnivalGetTaskListReq.wCmd] = OnTaskList;
         s.Handlers[CGCarnivalGetRoleTaskInfoReq.wCmd] = (c, m) => SendRoleInfo(c);
         s.Handlers[CGCarnivalRewardReq.wCmd] = OnReward;
+        s.Handlers[CGGetOperationActionTaskInfoReq.wCmd] = OnActivities;
+        s.Handlers[CGGetOperationActionTaskAwardReq.wCmd] = OnActivityAward;
+    }
+
+    private static List<OperateActionTaskStruct> DefaultActivities()
+    {
+        uint start = (uint)new DateTimeOffset(DateTime.UtcNow.Date).ToUnixTimeSeconds();
+        OperateActionTaskStruct t = new OperateActionTaskStruct
+        {
+            activityID = 1,
+            activityTagID = 1,
+            activityType = (int)OperateActionTaskType.OperateActionTask_Reach_Level,
+            startTime = start,
+            endTime = start + 7 * 86400 - 1,
+            completionA = 1,
+            canRevNum = 1,
+            tagName = "Level gift",
+            priority = 1,
+        };
+        // The activity table's row 1: item ids and counts split on ';'.
+        string[] row = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "Activity_mobile.csv"))[1].Split(',');
+        string[] ids = row[1].Split(';'), nums = row[2].Split(';');
+        for (int i = 0; i < ids.Length && i < t.rewardItemIDs.Length; i++)
+        {
+            t.rewardItemIDs[i] = uint.Parse(ids[i]);
+            t.rewardItemNums[i] = int.Parse(nums[i]);
+        }
+        return new List<OperateActionTaskStruct> { t };
+    }
+
+    /// <summary>The tasks three a message, the role's progress, then the end (nothing bought in the fund).</summary>
+    private static void OnActivities(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<MsgBase> msgs = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            GCGetOperationActionTaskInfoInThePlayerRes progress = new GCGetOperationActionTaskInfoInThePlayerRes();
+            for (int i = 0; i < Activities.Count; i += 3)
+            {
+                GCGetOperationActionTaskInfoRes page = new GCGetOperationActionTaskInfoRes();
+                for (int j = 0; j < 3 && i + j < Activities.Count; j++)
+                {
+                    page.allActionTask[j] = Activities[i + j];
+                }
+                msgs.Add(page);
+            }
+            for (int i = 0; i < Activities.Count && i < progress.allActionTask.Length; i++)
+            {
+                progress.allActionTask[i] = Progress(c, Activities[i]);
+            }
+            msgs.Add(progress);
+            msgs.Add(new GCGetOperationActionTaskInfoEndRes { end = true, depositFundType = -1 });
+        }
+        msgs.ForEach(c.Send);
+    }
+
+    private static void OnActivityAward(GameConnection c, byte[] m)
+    {
+        CGGetOperationActionTaskAwardReq req = new CGGetOperationActionTaskAwardReq();
+        req.FromByteArray(m, 0, m.Length);
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCGetOperationActionTaskAwardRes rst = new GCGetOperationActionTaskAwardRes { resCode = (int)OperationActionTaskResCode.OperationActionTask_No_FINISH };
+        lock (c.World.Lock)
+        {
+            OperateActionTaskStruct t = Activities.Find(a => a.activityID == req.activityID);
+            if (t != null && Progress(c, t).status == (int)OperateActionTaskStatusType.OperateActionTaskStatus_Finish)
+            {
+                s_activityTaken.GetOrCreateValue(c.Role).Add(t.activityID);
+                rst.resCode = (int)OperationActionTaskResCode.OperationActionTask_FINISH;
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>A level gift is finished at its level (completionA); taken once, it is received.</summary>
+    private static OperateActionTaskExeInfo Progress(GameConnection c, OperateActionTaskStruct t)
+    {
+        OperateActionTaskExeInfo info = new OperateActionTaskExeInfo { activityID = t.activityID, countOfFinishA = c.Role.Level, status = (int)OperateActionTaskStatusType.OperateActionTaskStatus_Executing };
+        if (s_activityTaken.GetOrCreateValue(c.Role).Contains(t.activityID))
+        {
+            info.countOfRev = 1;
+            info.status = (int)OperateActionTaskStatusType.OperateActionTaskStatus_AlreadyRev;
+        }
+        else if (t.activityType == (int)OperateActionTaskType.OperateActionTask_Reach_Level && c.Role.Level >= t.completionA)
+        {
+            info.status = (int)OperateActionTaskStatusType.OperateActionTaskStatus_Finish;
+        }
+        return info;
     }
 
     private static List<Task> DefaultTasks()
