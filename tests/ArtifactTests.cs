@@ -30,7 +30,8 @@ public class ArtifactTests
 
     // Job 17: the bag's artifact button opens the artifact screen with the server's state (none
     // yet: the list, the first artifact to unlock); its unlock button pays the bag's items and the
-    // artifact's page shows its rank and first signet; the rank-up page's button ranks it up.
+    // artifact's page shows its rank and first signet; the rank-up page's button ranks it up; closing
+    // goes back to the bag.
     [Fact]
     public void ArtifactUnlocksAndRanksUpFromTheBag()
     {
@@ -108,6 +109,11 @@ public class ArtifactTests
             FramesUntil(() => ui.m_accessor.m_currLabel.text == "2");
             Assert.Equal("2", ui.m_accessor.m_ArtifactLevelLabel.text);
             Assert.Equal(0, BagManager.Instance().getItemAllNum(4001));
+
+            // Its close button goes back to the bag.
+            ui.gameObject.SendMessage("closeArtifactUIButtonOnClick");
+            Assert.False(ui.IsShow);
+            Assert.True(ComponentSingleton<BagUI>.Ins.IsShow);
         }
         finally
         {
