@@ -151,6 +151,10 @@ public static class GameHandlers
         GuildHandlers.Register(s);
         ChatHandlers.Register(s);
         FriendHandlers.Register(s);
+        ArtifactHandlers.Register(s);
+        GuardianHandlers.Register(s);
+        TitleHandlers.Register(s);
+        CarnivalHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
