@@ -6,7 +6,7 @@ using System;
 public class IngroupPvpRankInfoEle
 {
     public uint fightNum;
-    public RemotePlayerInfoForMC playerInfo = new RemotePlayerInfoForMC();
+    public IngroupPvpRankPlayerInfo playerInfo = new IngroupPvpRankPlayerInfo();
     public int winTimes;
 
     public IngroupPvpRankInfoEle()

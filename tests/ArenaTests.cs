@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class ArenaTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    // Job 32: in the city, the local PvP screen opens with the player's own line; its rank
+    // button asks the server for the in-group leaders and the rank screen shows one card a job,
+    // the player's and another role's among them. The main screen's rank button opens the power
+    // board with the server's roles.
+    [Fact]
+    public void ArenaAndRanksFromTheCity()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        string data = Path.Combine(Path.GetTempPath(), "arena-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            int rst;
+            server.Game.World.CreateRole(server.Game.World.Login("rival"), "Rival", (int)E_JOB_TYPE.MAGICIAN, out rst);
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("arena" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            string name = "Ar" + Guid.NewGuid().ToString("N").Substring(0, 4);
+            GUIGlobalEventHandler.Instance().CreateName(name);
+            FramesUntil(() => InState(EGameState.City));
+            Frames(60);
+
+            GUIGlobalEventHandler.Instance().OpenLocalPvp();
+            LocalPvpUI pvp = ComponentSingleton<LocalPvpUI>.Ins;
+            FramesUntil(() => pvp.IsShow);
+            Assert.Equal(name + " Lv" + MyPlayerInfo.Instance().Level, pvp.m_accessor.m_lblMyName.text);
+
+            pvp.gameObject.SendMessage("BtnRankOnClick");
+            LocalPvpRankUI rank = ComponentSingleton<LocalPvpRankUI>.Ins;
+            FramesUntil(() => rank.IsShow && rank.m_accessor.m_itemEx.transform.childCount > 4);
+            LocalPvpVisitor[] cards = rank.m_accessor.m_itemEx.GetComponentsInChildren<LocalPvpVisitor>();
+            Assert.Equal(name, cards[(int)E_JOB_TYPE.WARRIOR].labels[4].text);
+            Assert.Equal("Rival", cards[(int)E_JOB_TYPE.MAGICIAN].labels[4].text);
+            Assert.True(cards[(int)E_JOB_TYPE.ARCHER].m_noBodyTs.gameObject.activeSelf);
+            rank.gameObject.SendMessage("ExitUIOnClick");
+            pvp.gameObject.SendMessage("BtnReturnOnClick");
+            FramesUntil(() => !pvp.IsShow);
+
+            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("ForceRankBtnOnClick");
+            ForceRankUI force = ComponentSingleton<ForceRankUI>.Ins;
+            FramesUntil(() => force.IsShow);
+            ForceRankAccessor board = (ForceRankAccessor)typeof(ForceRankUI).GetField("_accessor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(force);
+            FramesUntil(() => board.ForceWrapContent.transform.childCount > 1);
+            ForceRankItem[] rows = board.ForceWrapContent.GetComponentsInChildren<ForceRankItem>();
+            Assert.Equal(new[] { name, "Rival" }, Array.ConvertAll(rows, r => r.NameLabel.text));
+            force.CloseOnClick();
+            Assert.False(force.IsShow);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
