@@ -98,8 +98,16 @@ public class ArenaTests
             FramesUntil(() => board.ForceWrapContent.transform.childCount > 1);
             ForceRankItem[] rows = board.ForceWrapContent.GetComponentsInChildren<ForceRankItem>();
             Assert.Equal(new[] { name, "Rival" }, Array.ConvertAll(rows, r => r.NameLabel.text));
+            Frames(10);
             force.CloseOnClick();
             Assert.False(force.IsShow);
+
+            WorldMapManager.Instance().OpenCopyTeamMatchMenu(true);
+            TeamMatchUI team = ComponentSingleton<TeamMatchUI>.Ins;
+            FramesUntil(() => team.IsShow && team.m_accessor.m_match_myInfo.labels[0].text == name);
+            Assert.Equal("Lv" + MyPlayerInfo.Instance().Level, team.m_accessor.m_match_myInfo.labels[1].text);
+            team.gameObject.SendMessage("BackButtonOnClick");
+            FramesUntil(() => !team.IsShow);
         }
         finally
         {

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: Transform (parent and children, Find by path, local and world
-// position, rotation and scale).
+// position, rotation and scale). Find under a placeholder's container (a Transform or GameObject
+// field's child) makes the prefab child it names.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -156,6 +157,14 @@ namespace UnityEngine
                         next = c;
                         break;
                     }
+                if (next == null && t.m_gameObject.m_container && t.m_gameObject.IsPlaceholder)
+                {
+                    // A placeholder's container holds the prefab's named children: one asked for is made.
+                    GameObject made = new GameObject(part, false);
+                    made.m_container = true;
+                    made.m_transform.SetParent(t, false);
+                    next = made.m_transform;
+                }
                 if (next == null)
                     return null;
                 t = next;
