@@ -147,6 +147,7 @@ public static class GameHandlers
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
         ArenaHandlers.Register(s);
+        TowerHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

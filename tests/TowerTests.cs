@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class TowerTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    // Job 33: in the city, the abyss opens with the floors the client drew for the day and the
+    // server now keeps; the wipe-out button passes the first floor, whose flag and chest then show.
+    [Fact]
+    public void AbyssFromTheCity()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        string data = Path.Combine(Path.GetTempPath(), "tower-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("tower" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            GUIGlobalEventHandler.Instance().CreateName("Tw" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            FramesUntil(() => InState(EGameState.City));
+            Frames(60);
+
+            // The abyss prefab holds fifteen floors, their line dots and chests (a blank one would give ten).
+            AbyssAccessor prefab = GUIHelper.LoadMenuPrefab(GUIMenuConfig.E_UINameType.MenuAbyss.ToString()).GetComponent<AbyssAccessor>();
+            Transform[] dots = new Transform[15];
+            for (int i = 0; i < 15; i++)
+            {
+                new GameObject("floor" + i).transform.parent = prefab.m_levelRoot;
+                prefab.m_levelRoot.GetChild(i).GetComponent<AbyssLevelElement>();
+                dots[i] = new GameObject("dot" + i).transform;
+                dots[i].parent = prefab.transform;
+                new GameObject("box" + i).transform.parent = prefab.m_boxPanel.transform;
+                prefab.m_boxPanel.transform.GetChild(i).GetComponent<UIVisitor>();
+            }
+            prefab.m_transLineDot = dots;
+
+            GUIGlobalEventHandler.Instance().OpenAbyssMenu();
+            AbyssUI abyss = ComponentSingleton<AbyssUI>.Ins;
+            FramesUntil(() => abyss.IsShow);
+            Frames(100);
+            AbyssLevelElement[] floors = abyss.m_accessor.m_levelRoot.GetComponentsInChildren<AbyssLevelElement>();
+            Assert.Equal(15, floors.Length);
+            Assert.Equal("1", floors[0].m_lblNum.text);
+            Assert.Equal("15", floors[14].m_lblNum.text);
+            Assert.Equal("Abyss Gate", floors[0].m_lblBossName.text);
+            Assert.Equal("abyss_boss_icon", floors[0].m_levelIcon.spriteName);
+            Assert.Equal("BAOXIANG2", floors[0].m_boxSprite.spriteName);
+
+            abyss.gameObject.SendMessage("WipeOutButtonOnClick");
+            FramesUntil(() => floors[0].m_levelIcon.spriteName != "abyss_boss_icon");
+            Assert.Equal("BAOXIANG2Open", floors[0].m_boxSprite.spriteName);
+            Assert.Equal("abyss_boss_icon", floors[1].m_levelIcon.spriteName);
+
+            // The passed floor's chest is claimed; opened again, the abyss shows it taken.
+            UIEventListener.Get(floors[0].m_boxCollider.gameObject).onClick(floors[0].m_boxCollider.gameObject);
+            Assert.True(abyss.m_accessor.m_dlgGetChest.gameObject.activeSelf);
+            abyss.gameObject.SendMessage("BtnGetChestOKOnClick", abyss.gameObject);
+            Frames(30);
+            abyss.gameObject.SendMessage("BackButtonOnClick");
+            FramesUntil(() => !abyss.IsShow);
+            GUIGlobalEventHandler.Instance().OpenAbyssMenu();
+            FramesUntil(() => abyss.IsShow);
+            floors = abyss.m_accessor.m_levelRoot.GetComponentsInChildren<AbyssLevelElement>();
+            FramesUntil(() => floors[0].m_boxSprite.spriteName == "BAOXIANG2Opened");
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
