@@ -153,11 +153,17 @@ public partial class GameStateCity
     void OnEnter_Tower()
     {
         GUIGlobalEventHandler.Instance().OnOpenTowerMenu += HandleOnOpenTowerMenu;
+        GlobalEvent.Instance().OnLocalTowerInfoRes += HandleOnLocalTowerInfoRes;
+        GlobalEvent.Instance().OnTowerInfoRes += HandleOnTowerInfoRes;
+        GUIGlobalEventHandler.Instance().OnExitTowerMenu += HandleOnExitTowerMenu;
     }
 
     void OnExit_Tower()
     {
         GUIGlobalEventHandler.Instance().OnOpenTowerMenu -= HandleOnOpenTowerMenu;
+        GlobalEvent.Instance().OnLocalTowerInfoRes -= HandleOnLocalTowerInfoRes;
+        GlobalEvent.Instance().OnTowerInfoRes -= HandleOnTowerInfoRes;
+        GUIGlobalEventHandler.Instance().OnExitTowerMenu -= HandleOnExitTowerMenu;
     }
     #endregion
 

@@ -27,10 +27,11 @@ public class TowerTests
         return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
     }
 
-    // Job 33: in the city, the abyss opens with the floors the client drew for the day and the
+    // Job 33: in the city, the tower opens with the floors the player can reach, each with its
+    // monster, and the server's climbing and challenge state; its back button closes it. The abyss opens with the floors the client drew for the day and the
     // server now keeps; the wipe-out button passes the first floor, whose flag and chest then show.
     [Fact]
-    public void AbyssFromTheCity()
+    public void TowerAndAbyssFromTheCity()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -69,6 +70,17 @@ public class TowerTests
             GUIGlobalEventHandler.Instance().CreateName("Tw" + Guid.NewGuid().ToString("N").Substring(0, 4));
             FramesUntil(() => InState(EGameState.City));
             Frames(60);
+
+            GUIGlobalEventHandler.Instance().OpenTowerMenu();
+            TowerUI tower = ComponentSingleton<TowerUI>.Ins;
+            FramesUntil(() => tower.IsShow && tower.m_accessor.m_PVPChallengeTime.text == "3");
+            TowerElement[] layers = tower.m_accessor.m_towerDatasEX.GetComponentsInChildren<TowerElement>();
+            Assert.Equal(4, layers.Length);
+            Assert.Equal(MonsterConfigManager.Instance().GetMonsterConfigFromCSV(2).Name, layers[0].pve_name.text);
+            Assert.False(layers[0].IsPassed);
+            Assert.Equal("0", tower.m_accessor.m_DPLabel.text);
+            tower.gameObject.SendMessage("BackBtnOnClick");
+            FramesUntil(() => !tower.IsShow);
 
             // The abyss prefab holds fifteen floors, their line dots and chests (a blank one would give ten).
             AbyssAccessor prefab = GUIHelper.LoadMenuPrefab(GUIMenuConfig.E_UINameType.MenuAbyss.ToString()).GetComponent<AbyssAccessor>();

@@ -1,15 +1,29 @@
-// Stands in for the game server's tower and abyss logic (job 33): each role's abyss floors (the
-// levels the client drew for them, passed floors and unclaimed chests) are kept in memory, and each
+// Stands in for the game server's tower and abyss logic (job 33): a new role's tower state (no floor
+// climbed, none held); each role's abyss floors (the levels the client drew for them, passed floors
+// and unclaimed chests) are kept in memory, and each
 // request is answered with the game's own reply message, built from the request and that state.
 using System;
 using System.Runtime.CompilerServices;
 
 public static class TowerHandlers
 {
+    // Tower-master challenges a day (the count travels in nextChallengeTime).
+    private const ulong ChallengeTimes = 3;
+
     private static readonly ConditionalWeakTable<GameRole, AbyssSys> s_abyss = new ConditionalWeakTable<GameRole, AbyssSys>();
 
     public static void Register(GameServerStub s)
     {
+        // The tower: the role's own climbing state, then the floors' holders (nobody holds one yet).
+        s.Handlers[CGGetTowerInfoReq.wCmd] = (c, m) =>
+        {
+            if (c.Role == null)
+            {
+                return;
+            }
+            c.Send(new GCGetSelfTowerInfoRes { nextChallengeTime = ChallengeTimes });
+            c.Send(new GCGetTowerInfoRes());
+        };
         s.Handlers[CGGetAbyssLevelReq.wCmd] = (c, m) => Answer(c, a => AbyssLevels(a));
         s.Handlers[CGRefreshAbyssLevelReq.wCmd] = (c, m) =>
         {

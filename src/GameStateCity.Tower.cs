@@ -1,0 +1,67 @@
+/// <summary>
+/// The tower screen's data: the server's answers to the tower request (the player's own climbing
+/// and tower-master state, then who holds which floor) are kept in TowerInfo and handed to the
+/// open TowerUI floor by floor.
+/// </summary>
+public partial class GameStateCity
+{
+    void HandleOnLocalTowerInfoRes(ref LocalTowerInfo info)
+    {
+        TowerInfo.Instance().LocalTowerInfo = info;
+        if (!ComponentSingleton<TowerUI>.Ins.IsShow)
+        {
+            return;
+        }
+        GUIGlobalEvent.Instance().InitTowerLayers();
+        // The day's coin is the last floor climbed's base reward.
+        TowerFloorConfig last = TowerConfig.Instance().GetFloorConfig((int)info.uiLastPVEFloor);
+        GUIGlobalEvent.Instance().RefreshTowerOwnPVEData((int)info.uiPVEFloor, (int)info.uiLastPVEFloor, last != null ? (int)last.DailyRewardCoinBase : 0, 0);
+        GUIGlobalEvent.Instance().RefreshTowerOvenPVPData((int)info.uiPVPOccupyFloor, info.uiPVPOccupantRemainTime, (uint)info.iAvaiableChallengeTimes, (uint)info.uiPVPProtectedTime, 0, 0);
+    }
+
+    // Every floor's monsters (TowerUI keeps the floors it has built); the last wave's first
+    // monster leads the floor (a floor's empty wave slots are skipped).
+    void HandleOnTowerInfoRes(OccupantInfoInTower[] arrOccupantInfo, int result)
+    {
+        TowerInfo.Instance().UpdateOccupantInfo(arrOccupantInfo);
+        if (!ComponentSingleton<TowerUI>.Ins.IsShow || TowerInfo.Instance().LocalTowerInfo == null)
+        {
+            return;
+        }
+        for (int floor = 1; floor <= Helper.TOWER_MAX_LAYER; floor++)
+        {
+            UITowerData data = new UITowerData();
+            data.type = E_UI_TOWER_TYPE.Monster;
+            data.layer = floor;
+            data.name = string.Empty;
+            TowerFloorConfig cfg = TowerConfig.Instance().GetFloorConfig(floor);
+            MonsterWaveConfig wave = null;
+            for (int i = 0; cfg != null && i < cfg.MonsterWaves.Length; i++)
+            {
+                if (cfg.MonsterWaves[i].IsValid())
+                {
+                    wave = cfg.MonsterWaves[i];
+                }
+            }
+            if (wave != null)
+            {
+                data.mainMonsterId = wave.arrMonsterID[0];
+                MonsterConfig monster = MonsterConfigManager.Instance().GetMonsterConfigFromCSV(data.mainMonsterId);
+                if (monster != null)
+                {
+                    data.name = monster.Name;
+                }
+            }
+            GUIGlobalEvent.Instance().RefreshTowerDatas(data);
+        }
+    }
+
+    // The tower screen's back button: the main screen comes back.
+    void HandleOnExitTowerMenu()
+    {
+        GUIHelper.CheckDailyTaskBeforeOpenMainUI(delegate
+        {
+            ComponentSingleton<TowerUI>.Ins.Hide(true);
+        });
+    }
+}
