@@ -30,7 +30,7 @@ public class ArenaTests
     // Job 32: in the city, the local PvP screen opens with the player's own line; its rank
     // button asks the server for the in-group leaders and the rank screen shows one card a job,
     // the player's and another role's among them. The main screen's rank button opens the power
-    // board with the server's roles.
+    // board with the server's roles; the team match screen opens with the player's line and closes.
     [Fact]
     public void ArenaAndRanksFromTheCity()
     {

@@ -1,7 +1,7 @@
 // Stands in for the game server's tower and abyss logic (job 33): a new role's tower state (no floor
 // climbed, none held); each role's abyss floors (the levels the client drew for them, passed floors
-// and unclaimed chests) are kept in memory, and each
-// request is answered with the game's own reply message, built from the request and that state.
+// and unclaimed chests) are kept in memory, and each request is answered with the game's own reply
+// message, built from the request and that state.
 using System;
 using System.Runtime.CompilerServices;
 
