@@ -76,8 +76,9 @@ public class TowerTests
             FramesUntil(() => tower.IsShow && tower.m_accessor.m_PVPChallengeTime.text == "3");
             TowerElement[] layers = tower.m_accessor.m_towerDatasEX.GetComponentsInChildren<TowerElement>();
             Assert.Equal(4, layers.Length);
-            Assert.Equal(MonsterConfigManager.Instance().GetMonsterConfigFromCSV(2).Name, layers[0].pve_name.text);
-            Assert.False(layers[0].IsPassed);
+            TowerElement first = Array.Find(layers, l => l.Index == 1);
+            FramesUntil(() => first.pve_name.text == MonsterConfigManager.Instance().GetMonsterConfigFromCSV(2).Name);
+            Assert.False(first.IsPassed);
             Assert.Equal("0", tower.m_accessor.m_DPLabel.text);
             tower.gameObject.SendMessage("BackBtnOnClick");
             FramesUntil(() => !tower.IsShow);
