@@ -155,6 +155,8 @@ public static class GameHandlers
         GuardianHandlers.Register(s);
         TitleHandlers.Register(s);
         CarnivalHandlers.Register(s);
+        ArenaHandlers.Register(s);
+        TowerHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
