@@ -20,6 +20,11 @@ public class PetUI : UILogicBase<PetUI>
 
     public PetAccessor m_accessor;
 
+    // The main page's pet cards, one a pet (by uiIndex), and the revenge page's rows.
+    private PetInfoElement[] m_petElements;
+    private UIVisitor[] m_revengeRows;
+    private readonly PetEquipSlotHandler m_slotHandler = new PetEquipSlotHandler();
+
     protected override GUIMenuConfig.E_UINameType MyMenuType
     {
         get { return GUIMenuConfig.E_UINameType.MenuPet; }
@@ -67,18 +72,110 @@ public class PetUI : UILogicBase<PetUI>
         {
             m_accessor = uiCtrlObj.GetComponent<PetAccessor>();
         }
-        GUIGlobalEvent.Instance().OnClickPetUIBtn += ShowPage;
+        m_petElements = m_accessor.m_root_petMain.GetComponentsInChildren<PetInfoElement>(true);
+        for (int i = 0; i < m_petElements.Length; i++)
+        {
+            m_petElements[i].evolutionBtnOnClick = OnPetCardButton;
+            m_petElements[i].activeBattleOnClick = OnPetCardBattle;
+            GUIHelper.ShowActive(m_petElements[i].transform, false);
+        }
+        m_revengeRows = m_accessor.m_root_pet_revenge.GetComponentsInChildren<UIVisitor>(true);
+        for (int i = 0; i < m_accessor.m_petEquipSlots.Length; i++)
+        {
+            m_slotHandler.AddEquipSlot((E_PetEquipSlotType)(i + 1), m_accessor.m_petEquipSlots[i]);
+        }
+        GUIGlobalEvent ge = GUIGlobalEvent.Instance();
+        ge.OnClickPetUIBtn += ShowPage;
+        ge.OnRefreshDragonMainInfo += ShowPet;
+        ge.OnPetLevelUpRst += ShowPet;
+        ge.OnRefreshPetBattleSlot += ShowBattleSlots;
+        ge.OnInitPetRevengeList += ShowRevengeList;
         ShowPage(EButtonType.Main);
     }
 
     protected override void DestroyMenuProc()
     {
-        GUIGlobalEvent.Instance().OnClickPetUIBtn -= ShowPage;
+        GUIGlobalEvent ge = GUIGlobalEvent.Instance();
+        ge.OnClickPetUIBtn -= ShowPage;
+        ge.OnRefreshDragonMainInfo -= ShowPet;
+        ge.OnPetLevelUpRst -= ShowPet;
+        ge.OnRefreshPetBattleSlot -= ShowBattleSlots;
+        ge.OnInitPetRevengeList -= ShowRevengeList;
         base.DestroyMenuProc();
+    }
+
+    /// <summary>
+    /// A pet's card shows it (null: the manager only closes the detail view).
+    /// </summary>
+    private void ShowPet(DragonData data)
+    {
+        if (data == null || data.uiIndex < 0 || data.uiIndex >= m_petElements.Length)
+        {
+            return;
+        }
+        GUIHelper.ShowActive(m_petElements[data.uiIndex].transform, true);
+        m_petElements[data.uiIndex].SetInfo(data);
+    }
+
+    /// <summary>
+    /// A locked card's button activates the pet, an active one's evolves it.
+    /// </summary>
+    private void OnPetCardButton(PetInfoElement card)
+    {
+        if (card.GetLock())
+        {
+            GUIGlobalEventHandler.Instance().RequestUnLockDragon(card.PetData);
+        }
+        else
+        {
+            GUIGlobalEventHandler.Instance().PetEvolutionRequest(card.PetData);
+        }
+    }
+
+    private void OnPetCardBattle(PetInfoElement card)
+    {
+        GUIGlobalEventHandler.Instance().RequestActiveBattle(card.PetData);
+    }
+
+    /// <summary>
+    /// The battle slots hold the fighting pets; the cards show which pets fight.
+    /// </summary>
+    private void ShowBattleSlots(PetEquipItem[] items)
+    {
+        for (int i = 0; i < m_accessor.m_petEquipSlots.Length; i++)
+        {
+            m_accessor.m_petEquipSlots[i].m_item = items != null && i < items.Length ? items[i] : null;
+        }
+        for (int i = 0; i < m_petElements.Length; i++)
+        {
+            if (m_petElements[i].PetData != null)
+            {
+                m_petElements[i].BattleActive = m_petElements[i].PetData.battleActive;
+            }
+        }
+    }
+
+    /// <summary>
+    /// One row a role that robbed the player: its name, level and the fragment it took.
+    /// </summary>
+    private void ShowRevengeList(System.Collections.Generic.List<PetRevengeData> list)
+    {
+        for (int i = 0; i < m_revengeRows.Length; i++)
+        {
+            bool show = i < list.Count;
+            GUIHelper.ShowActive(m_revengeRows[i].transform, show);
+            if (show)
+            {
+                m_revengeRows[i].labels[0].text = list[i].targetName;
+                m_revengeRows[i].labels[1].text = "Lv." + list[i].level;
+                m_revengeRows[i].labels[2].text = soulNames[(int)list[i].soulType] + list[i].alphaNum + " x" + list[i].soulNum;
+            }
+        }
     }
 
     private void ShowPage(EButtonType page)
     {
+        GUIGlobalEventHandler.Instance().NoticeLogicPetMenuChange(page);
         GUIHelper.ShowActive(m_accessor.m_root_petMain, page == EButtonType.Main);
         GUIHelper.ShowActive(m_accessor.m_evolutionRoot, page == EButtonType.Train);
         GUIHelper.ShowActive(m_accessor.m_root_dragonSoul, page == EButtonType.Soul);
