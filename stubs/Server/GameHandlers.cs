@@ -147,6 +147,7 @@ public static class GameHandlers
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
         PetHandlers.Register(s);
+        WingHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class WingTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    // Job 14: the new role holds 25 wing feathers; in the city the bag's wing button shows the
+    // locked wing with the feathers it takes, its activate button spends 10 on the first wing,
+    // ten feedings fill the level's bless with 10 more and the next press raises the wing to
+    // level 2, as the server's replies say.
+    [Fact]
+    public void WingActivatesAndLevelsUp()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
+        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
+        {
+            create(c, m);
+            lock (c.World.Lock)
+            {
+                List<ItemInMsg_CSharp> bag = new List<ItemInMsg_CSharp>(new ItemInMsg_CSharp[BagManager.BAG_NUM]);
+                bag[0] = new ItemInMsg_CSharp { itemUID = 601, itemType = 12008, itemDurableOrNum = 25 };
+                c.Account.Roles[c.Account.Roles.Count - 1].Bags[(int)BagType.Bag_Normal] = bag;
+            }
+        };
+        string data = Path.Combine(Path.GetTempPath(), "wing-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("wing" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            GUIGlobalEventHandler.Instance().CreateName("Wing" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            FramesUntil(() => InState(EGameState.City));
+            Frames(60);
+
+            GUIGlobalEventHandler.Instance().OpenCommonSystemMenu();
+            BagUI bag = ComponentSingleton<BagUI>.Ins;
+            FramesUntil(() => bag.IsShow);
+            bag.gameObject.SendMessage("WingBtnOnClick");
+            WingAccessor wing = bag.m_accessor.m_wing_root.GetComponentInChildren<WingAccessor>();
+            Assert.Contains("25/10", wing.m_wing_ownlabel.text);
+            Assert.Equal("Feather WingsLv1", wing.m_wing_name.text);
+
+            bag.gameObject.SendMessage("ActiveWingBtnOnClick");
+            FramesUntil(() => MyPlayerInfo.Instance().wingData.refWingData.isActivate && BagManager.Instance().getItemTotalNum(12008) == 15);
+            for (int i = 0; i < 10; i++)
+            {
+                uint bless = MyPlayerInfo.Instance().wingData.refWingData.costSoul;
+                GUIGlobalEventHandler.Instance().AddWingSoulOnPressing(false);
+                FramesUntil(() => MyPlayerInfo.Instance().wingData.refWingData.costSoul == bless + 1);
+            }
+            Assert.Equal(5, BagManager.Instance().getItemTotalNum(12008));
+            GUIGlobalEventHandler.Instance().AddWingSoulOnPressing(false);
+            FramesUntil(() => wing.m_wing_name.text == "Feather WingsLv2");
+            Assert.Equal(2, MyPlayerInfo.Instance().wingData.cfg.level);
+            Assert.Equal(0u, MyPlayerInfo.Instance().wingData.refWingData.costSoul);
+
+            CommonUIManager.Instance().ClearCurManager();
+            Assert.False(bag.IsShow);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
