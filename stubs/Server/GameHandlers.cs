@@ -148,6 +148,7 @@ public static class GameHandlers
         SettingsHandlers.Register(s);
         PetHandlers.Register(s);
         WingHandlers.Register(s);
+        AstrologyHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
