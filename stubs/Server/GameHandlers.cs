@@ -149,6 +149,7 @@ public static class GameHandlers
         PetHandlers.Register(s);
         WingHandlers.Register(s);
         AstrologyHandlers.Register(s);
+        MayaHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

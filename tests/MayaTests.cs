@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class MayaTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    // Job 16: in the city the frame's Maya page asks the server for the six limb groups; the
+    // screen builds the body parts with their energy holes (the head's open at level 1, the
+    // chest's at 30); a tap on the head's first hole shows the knowledge its first stone costs.
+    [Fact]
+    public void MayaShowsTheBodyPartsAndAHole()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        string data = Path.Combine(Path.GetTempPath(), "maya-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("maya" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            GUIGlobalEventHandler.Instance().CreateName("Maya" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            FramesUntil(() => InState(EGameState.City));
+            Frames(60);
+
+            Helper.QuickOpenMenu(E_COMMON_UI.MAYA);
+            MayaUI ui = ComponentSingleton<MayaUI>.Ins;
+            FramesUntil(() => ui.IsShow && ui.m_accessor != null && ui.m_accessor.m_bodyPartsEx.transform.childCount > 6);
+            MayaVisitor head = Array.Find(ui.m_accessor.m_bodyPartsEx.GetComponentsInChildren<MayaVisitor>(true), v => v.Index == 0 && v.m_energyHoleTrans != null && v.mTrans.parent == ui.m_accessor.m_bodyPartsEx.transform);
+            MayaVisitor[] holes = head.m_energyHoleTrans.GetComponentsInChildren<MayaVisitor>(true);
+            Assert.False(holes[0].sprites[3].enabled);
+            Assert.True(holes[5].labels[2].enabled);
+            MayaVisitor chest = Array.Find(ui.m_accessor.m_tagEx.GetComponentsInChildren<MayaVisitor>(true), v => v.Index == 1 && v.mTrans.parent == ui.m_accessor.m_tagEx.transform);
+            Assert.EndsWith("Lv30", chest.labels[1].text);
+
+            UICamera.SimulateClick(holes[0].gameObject);
+            Assert.Equal("0/5", ui.m_accessor.m_quality_lblSeeingNum.text);
+
+            CommonUIManager.Instance().ClearCurManager();
+            Assert.False(ui.IsShow);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
