@@ -28,9 +28,9 @@ public class AstrologyTests
     }
 
     // Job 15: in the city the frame's astrology page shows the star tower's first floor from the
-    // server; its draw button draws a star on the tower (paid in gold), its pick button puts the
-    // star into the cache, a tap on the cached star moves it into the star bag, and dragging it
-    // onto the first sign wears it, adding its attack to the role.
+    // server; its draw button draws a star on the tower (paid with the role's 1000 gold), its
+    // pick button puts the star into the cache, a tap on the cached star moves it into the star
+    // bag, and dragging it onto the first sign wears it, adding its attack to the role.
     [Fact]
     public void StarTowerDrawPickAndWear()
     {
@@ -82,6 +82,7 @@ public class AstrologyTests
             FramesUntil(() => (cached = Array.Find(ui.m_accessor.m_towerStarEX.GetComponentsInChildren<UIVisitor>(true), v => v.indexStr == "CacheStar_")) != null);
             Assert.Contains("Aries", cached.labels[0].text);
             Assert.Equal("Lv1", cached.labels[1].text);
+            Assert.Equal(0, MyPlayerInfo.Instance().MyAssetProperty.gold);
 
             FramesUntil(() => cached.gameObject.activeInHierarchy);
             UICamera.SimulateClick(cached.gameObject);

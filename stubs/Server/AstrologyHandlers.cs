@@ -45,7 +45,16 @@ public static class AstrologyHandlers
             Array.Copy(st.Bag, rst.getAstrologyList, st.Bag.Length);
             return rst;
         });
-        s.Handlers[CGAddAstrologyFloor.wCmd] = (c, m) => Answer(c, st => OnDraw(c.Role, st, Read(new CGAddAstrologyFloor(), m)));
+        s.Handlers[CGAddAstrologyFloor.wCmd] = (c, m) =>
+        {
+            long gold = c.Role != null ? c.Role.Gold : 0;
+            Answer(c, st => OnDraw(c.Role, st, Read(new CGAddAstrologyFloor(), m)));
+            // The gold the draw took, as the server tells a role its gold changed.
+            if (c.Role != null && c.Role.Gold != gold)
+            {
+                c.Send(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)(c.Role.Gold - gold), originVal = (uint)gold });
+            }
+        };
         s.Handlers[CGGetAstrologyCurFloor.wCmd] = (c, m) => Answer(c, st =>
         {
             GCGetAstrologyCurFloor rst = new GCGetAstrologyCurFloor { result = Fail, gridNumInCache = Array.IndexOf(st.Cache, 0u) };
