@@ -28,10 +28,11 @@ public class WingTests
         return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
     }
 
-    // Job 14: the new role holds 25 wing feathers; in the city the bag's wing button shows the
-    // locked wing with the feathers it takes, its activate button spends 10 on the first wing,
-    // ten feedings fill the level's bless with 10 more and the next press raises the wing to
-    // level 2, as the server's replies say.
+    // Job 14: the new role holds 25 wing feathers and a super wing; in the city the bag's wing
+    // button shows the locked wing with the feathers it takes, its activate button spends 10 on
+    // the first wing, ten feedings fill the level's bless with 10 more and the next press raises
+    // the wing to level 2, as the server's replies say. The bag's dress button opens the super
+    // wing screen with the super wing, and its wear button puts it on.
     [Fact]
     public void WingActivatesAndLevelsUp()
     {
@@ -45,6 +46,7 @@ public class WingTests
             {
                 List<ItemInMsg_CSharp> bag = new List<ItemInMsg_CSharp>(new ItemInMsg_CSharp[BagManager.BAG_NUM]);
                 bag[0] = new ItemInMsg_CSharp { itemUID = 601, itemType = 12008, itemDurableOrNum = 25 };
+                bag[1] = new ItemInMsg_CSharp { itemUID = 602, itemType = 6001, itemDurableOrNum = 1 };
                 c.Account.Roles[c.Account.Roles.Count - 1].Bags[(int)BagType.Bag_Normal] = bag;
             }
         };
@@ -105,6 +107,16 @@ public class WingTests
             FramesUntil(() => wing.m_wing_name.text == "Feather WingsLv2");
             Assert.Equal(2, MyPlayerInfo.Instance().wingData.cfg.level);
             Assert.Equal(0u, MyPlayerInfo.Instance().wingData.refWingData.costSoul);
+
+            bag.gameObject.SendMessage("DressButtonOnClick");
+            SuperWingUI super = ComponentSingleton<SuperWingUI>.Ins;
+            FramesUntil(() => super.IsShow && super.wingdatelist.Count == 1);
+            Assert.Equal("Flame Wings", super.m_accessor.m_TitleLabel.text);
+            UICamera.SimulateClick(super.m_accessor.m_WingInfoVisitor.buttons[0].gameObject);
+            FramesUntil(() => MyPlayerInfo.Instance().SuperWingID == 6001 && super.wingdatelist[0].isUsed);
+            Assert.Equal(GUIHelper.ParseStringTable(1050969), super.m_accessor.m_WingInfoVisitor.labels[2].text);
+            UICamera.SimulateClick(super.m_accessor.ExitButton);
+            Assert.False(super.IsShow);
 
             CommonUIManager.Instance().ClearCurManager();
             Assert.False(bag.IsShow);

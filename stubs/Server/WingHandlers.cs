@@ -13,6 +13,8 @@ public static class WingHandlers
     private const int OK = (int)OperationFeedback.OF_WING_SUCCESS;
     // WingDevilManager.itemWingSoulId: the wing feather.
     private const ushort Feather = 12008;
+    // UIItem.IsAttach: a worn fashion item.
+    private const int Worn = 2;
 
     // Wing table rows by id: next_id, cost_wing_soul, active_wing_soul, success_prab, base_success_prab.
     private static Dictionary<int, int[]> s_wings;
@@ -45,6 +47,12 @@ public static class WingHandlers
                 w.isShow = w.isActivate ? req.isOn : w.isShow;
                 return new GCMobileWingShowOnOffRst { rst = w.isActivate ? OK : (int)OperationFeedback.OF_WING_SOUL_NOT_ENOUGH, isOn = w.isShow };
             });
+        };
+        s.Handlers[CGMobileDressOnoffReq.wCmd] = (c, m) =>
+        {
+            CGMobileDressOnoffReq req = new CGMobileDressOnoffReq();
+            req.FromByteArray(m, 0, m.Length);
+            Answer(c, w => OnDress(c, req));
         };
         s.Handlers[CGMobileWingLevelUpReq.wCmd] = (c, m) =>
         {
@@ -131,6 +139,38 @@ public static class WingHandlers
         rst.costSoul = w.costSoul;
         rst.currentLevelFailReturnSoul = w.currentLevelFailReturnSoul;
         rst.currentLevelFailCount = w.currentLevelFailCount;
+        return rst;
+    }
+
+    /// <summary>
+    /// A super wing (a fashion item in the normal bag) is worn or taken off: its item's worn flag
+    /// (itemFlags bit 1) changes; wearing one takes off the one worn before.
+    /// </summary>
+    private static MsgBase OnDress(GameConnection c, CGMobileDressOnoffReq req)
+    {
+        GCMobileDressOnoffRst rst = new GCMobileDressOnoffRst { region = req.region, slot = req.slot, isOn = req.isOn, rst = 1 };
+        List<ItemInMsg_CSharp> bag;
+        if (!c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) || req.slot >= bag.Count || bag[req.slot] == null)
+        {
+            return rst;
+        }
+        if (req.isOn)
+        {
+            foreach (ItemInMsg_CSharp other in bag)
+            {
+                if (other != null && other != bag[req.slot] && (other.itemFlags & Worn) != 0)
+                {
+                    other.itemFlags &= ~Worn;
+                }
+            }
+            bag[req.slot].itemFlags |= Worn;
+        }
+        else
+        {
+            bag[req.slot].itemFlags &= ~Worn;
+        }
+        rst.item = bag[req.slot];
+        rst.rst = 0;
         return rst;
     }
 
