@@ -157,6 +157,10 @@ public static class GameHandlers
         CarnivalHandlers.Register(s);
         ArenaHandlers.Register(s);
         TowerHandlers.Register(s);
+        PetHandlers.Register(s);
+        WingHandlers.Register(s);
+        AstrologyHandlers.Register(s);
+        MayaHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
