@@ -60,6 +60,7 @@ public partial class GameStateCity
         GamePlayEvent.Instance().OnChangedEquip += HandleOnChangedEquip;
         GamePlayEvent.Instance().OnPlayerCreated += HandleOnPlayerCreated;
         GamePlayEvent.Instance().OnAddMoney += HandleOnAddMoney;
+        GamePlayEvent.Instance().OnAddKnowledge += HandleOnAddKnowledge;
         GamePlayEvent.Instance().OnPlayerInited += HandleOnPlayerInited;
         GlobalEvent.Instance().OnUnionBossInfoRst += HandleOnUnionBossInfoMainUI;
         GlobalEvent.Instance().OnUnionFightQuickEntryRst += HandleOnUnionFightQuickEntryRst;

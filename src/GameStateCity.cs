@@ -346,6 +346,7 @@ public partial class GameStateCity : GameStateBase
         GamePlayEvent.Instance().OnAddExp -= HandleOnAddExp;
         GamePlayEvent.Instance().OnLevelUp -= HandleOnLevelUp;
         GamePlayEvent.Instance().OnAddMoney -= HandleOnAddMoney;
+        GamePlayEvent.Instance().OnAddKnowledge -= HandleOnAddKnowledge;
         GamePlayEvent.Instance().OnPlayerInited -= HandleOnPlayerInited;
         GUIGlobalEventHandler.Instance().OnOpenCommonSystemMenu -= HandleOnOpenCommonAndBagMenu;
         GUIGlobalEventHandler.Instance().OnOpenMapLevelMenu -= HandleOnOpenMapLevelMenu;
