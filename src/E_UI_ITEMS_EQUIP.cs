@@ -1,4 +1,4 @@
-// Equip slots: config equip_pos - 1, the wing (5) kept aside and slot 6 skipped (BagManager.GetItemEquipSlot).
+// Equip slots: config equip_pos - 1, a ring (5) worn in slot 5 or 6 and later positions one further on (BagManager.GetItemEquipSlot).
 public enum E_UI_ITEMS_EQUIP
 {
     None = -1,
@@ -7,8 +7,8 @@ public enum E_UI_ITEMS_EQUIP
     Weapon = 2,
     Gloves = 3,
     Shoes = 4,
+    RingLeft = 5,
+    RingRight = 6,
     Necklace = 7,
-    RingLeft = 8,
-    RingRight = 9,
-    Size = 10,
+    Size = 8,
 }

@@ -148,6 +148,12 @@ public class GUIBagItemSlot : ItemSlot
     protected override void OnSlotUpdate()
     {
         base.OnSlotUpdate();
+        // An item dropped here from the worn equipment is back in the bag (GUIEquipmentSlot marks
+        // the other way); BagUI sends the move with this region.
+        if (RealItem != null)
+        {
+            RealItem.itemRegion = E_ITEMOP_REGION_CSharp.BAG;
+        }
         UpdateChecks();
     }
 }

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// A slot holding one item (bag cell, equipment, background cell): clicking reports its item,
-/// and a drop that moved items between two slots reports both slots, the dragged-from one first.
+/// and a drop that moved items between two slots reports both slots, the dropped-on one first (as
+/// the astrology slots do; BagUI reads the first as the target).
 /// </summary>
 public class ItemSlot : GUIDragSlotBase
 {
@@ -63,7 +64,7 @@ public class ItemSlot : GUIDragSlotBase
     {
         if (from != null && OnChangeAction != null)
         {
-            OnChangeAction(from, this);
+            OnChangeAction(this, from);
         }
     }
 }

@@ -10,7 +10,7 @@ public class RemotePlayerInfo
     public ushort guardianType;
     public uint playerCurHp;
     public uint playerCurMp;
-    public ItemInMsg_CSharp[] playerEquip = new ItemInMsg_CSharp[10];
+    public ItemInMsg_CSharp[] playerEquip = new ItemInMsg_CSharp[8];
     public uint[] playerEquipSkill = new uint[10];
     public uint playerFightNum;
     public uint playerID;

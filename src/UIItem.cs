@@ -19,7 +19,16 @@ public class UIItem : SimpleUIItem
     public E_ITEMOP_REGION_CSharp itemRegion;
     public BagType bagType;
     public int gridPos;
-    public int Evaluation;
+    private int m_evaluation;
+    /// <summary>
+    /// The power score of the item alone; equipment works it out as it is read
+    /// (BagManager.getEquipEvaluation), so it follows the item's level and stones.
+    /// </summary>
+    public int Evaluation
+    {
+        get { return Cfg != null && GUIHelper.IsEquip(Cfg) ? BagManager.Instance().getEquipEvaluation(this) : m_evaluation; }
+        set { m_evaluation = value; }
+    }
     public bool IsBind { get; private set; }
     public UIGemSlot[] GemSlots { get; private set; }
     public ItemAttach[] Attaches { get; private set; }
