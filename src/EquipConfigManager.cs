@@ -255,14 +255,16 @@ public class EquipConfigManager
     }
 
     /// <summary>
-    /// The casting rows of a job (the type column), in table order.
+    /// The casting rows whose equipment the job may wear, in table order (the type column is the
+    /// kind of equipment: 1 ring, 2 weapon, 3 defence; EquipCastManager sorts by it).
     /// </summary>
     public List<EquipCastConfig> GetEquipCastDataByJob(int iJob)
     {
         List<EquipCastConfig> list = new List<EquipCastConfig>();
         foreach (EquipCastConfig cfg in m_CastConfigs)
         {
-            if (cfg.type == (uint)iJob)
+            ItemConfig item = ItemConfigManager.Instance().GetItemConfigFromCSV(cfg.ID);
+            if (item != null && (item.class_limit < 0 || item.class_limit == iJob))
             {
                 list.Add(cfg);
             }

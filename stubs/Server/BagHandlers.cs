@@ -117,7 +117,7 @@ public static class BagHandlers
         c.Send(Take(c, req.bagType, req.gridNum, uint.MaxValue));
     }
 
-    private static GCBagRemoveItemRes Take(GameConnection c, int bagType, uint slot, uint num)
+    internal static GCBagRemoveItemRes Take(GameConnection c, int bagType, uint slot, uint num)
     {
         GCBagRemoveItemRes rst = new GCBagRemoveItemRes { bagType = bagType, gridNum = slot, nErrorCode = Success };
         lock (c.World.Lock)

@@ -1,14 +1,124 @@
 // Stands in for the game server's equipment logic (jobs 9-11): another role's details and worn
-// equipment for the look-up screen, each answered with the game's own reply message built from
-// the request and the roles GameWorld keeps. Wearing and taking off go through BagHandlers' move.
+// equipment for the look-up screen, casting (the EquipCast table), each answered with the game's
+// own reply message built from the request and the roles GameWorld keeps. Wearing and taking off
+// go through BagHandlers' move.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 public static class EquipHandlers
 {
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGGetFriendDetailInfoReq.wCmd] = OnRoleDetail;
+        s.Handlers[CGItemCastReq.wCmd] = OnCast;
+    }
+
+    /// <summary>The rows of a table in src/Resources, each a column -> cell map.</summary>
+    private static List<Dictionary<string, string>> Table(string name)
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv"));
+        string[] head = lines[0].Split(',');
+        List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+        for (int i = 1; i < lines.Length; i++)
+        {
+            string[] cells = lines[i].Split(',');
+            Dictionary<string, string> row = new Dictionary<string, string>();
+            for (int j = 0; j < head.Length && j < cells.Length; j++)
+            {
+                row[head[j]] = cells[j];
+            }
+            rows.Add(row);
+        }
+        return rows;
+    }
+
+    private static List<ItemInMsg_CSharp> Bag(GameRole r, int bagType)
+    {
+        List<ItemInMsg_CSharp> bag;
+        return r != null && r.Bags.TryGetValue(bagType, out bag) ? bag : new List<ItemInMsg_CSharp>();
+    }
+
+    private static long Count(List<ItemInMsg_CSharp> bag, uint itemType)
+    {
+        long n = 0;
+        foreach (ItemInMsg_CSharp it in bag)
+        {
+            if (it != null && it.itemType == itemType)
+            {
+                n += it.itemDurableOrNum;
+            }
+        }
+        return n;
+    }
+
+    /// <summary>Takes num of an item from the normal bag: the cells' new counts, to send.</summary>
+    private static void TakeItems(GameConnection c, uint itemType, uint num, List<GCBagRemoveItemRes> taken)
+    {
+        List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
+        for (int i = 0; i < bag.Count && num > 0; i++)
+        {
+            if (bag[i] != null && bag[i].itemType == itemType)
+            {
+                uint n = Math.Min(num, bag[i].itemDurableOrNum);
+                num -= n;
+                taken.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)i, n));
+            }
+        }
+    }
+
+    /// <summary>Casts the item in the cell into the table's new item, for the table's fragments
+    /// (the fragments' cells with their new counts go first), when its level and the purse reach
+    /// the row's.</summary>
+    private static void OnCast(GameConnection c, byte[] m)
+    {
+        CGItemCastReq req = Read(new CGItemCastReq(), m);
+        GCItemCastRst rst = new GCItemCastRst { region = req.region, slot = req.slot, itemRst = (int)ItemCastRst.ITEM_CAST_ITEM_NOT_EXIST };
+        List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+        List<Dictionary<string, string>> rows = Table("EquipCast_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> cells = Bag(c.Role, req.region == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : (int)BagType.Bag_Normal);
+            ItemInMsg_CSharp item = req.slot < cells.Count ? cells[req.slot] : null;
+            Dictionary<string, string> row = item == null ? null : rows.Find(r => uint.Parse(r["ID"]) == item.itemType);
+            List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
+            if (row == null)
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_CANNOT;
+            }
+            else if (item.itemLev < uint.Parse(row["enchantlvl"]))
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_NO_ENOUGH_ITEM_LEVEL;
+            }
+            else if (Count(bag, uint.Parse(row["fragment1"])) < uint.Parse(row["num1"]))
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_NO_ENOUGH_ITEM1;
+            }
+            else if (uint.Parse(row["fragment2"]) != 0 && Count(bag, uint.Parse(row["fragment2"])) < uint.Parse(row["num2"]))
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_NO_ENOUGH_ITEM2;
+            }
+            else if (c.Role.Gold < long.Parse(row["goldnum"]))
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_NO_ENOUGH_GOLD;
+            }
+            else
+            {
+                TakeItems(c, uint.Parse(row["fragment1"]), uint.Parse(row["num1"]), taken);
+                if (uint.Parse(row["fragment2"]) != 0)
+                {
+                    TakeItems(c, uint.Parse(row["fragment2"]), uint.Parse(row["num2"]), taken);
+                }
+                item.itemType = ushort.Parse(row["newID"]);
+                rst.item = item;
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_SUCCEED;
+            }
+        }
+        foreach (GCBagRemoveItemRes t in taken)
+        {
+            c.Send(t);
+        }
+        c.Send(rst);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class ForgingTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    // Job 10: the warrior carries a +1 short sword and 6 goblin ears; the golden castle's cast
+    // button opens the cast screen listing the sword with the 5 ears and 100 gold the table asks;
+    // its upgrade button casts it into an iron sword, on the server too, taking 5 ears; the list
+    // then has nothing left to cast, and the close button closes the screen.
+    [Fact]
+    public void CastTurnsTheSwordIntoAnIronSword()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        GameRole mine = null;
+        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
+        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
+        {
+            create(c, m);
+            lock (c.World.Lock)
+            {
+                mine = c.Account.Roles[c.Account.Roles.Count - 1];
+                List<ItemInMsg_CSharp> bag = new List<ItemInMsg_CSharp>(new ItemInMsg_CSharp[BagManager.BAG_NUM]);
+                bag[0] = new ItemInMsg_CSharp { itemUID = 701, itemType = 2001, itemLev = 1, itemDurableOrNum = 100 };
+                bag[3] = new ItemInMsg_CSharp { itemUID = 702, itemType = 4001, itemDurableOrNum = 6 };
+                mine.Bags[(int)BagType.Bag_Normal] = bag;
+            }
+        };
+        string data = Path.Combine(Path.GetTempPath(), "forging-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("equip" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster mon in new List<Monster>(ActorManager.Instance().Monsters.Values))
+                mon.SubtractHP(null, mon.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            GUIGlobalEventHandler.Instance().CreateName("Equip" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            FramesUntil(() => InState(EGameState.City));
+            Frames(30);
+
+            GUIGlobalEventHandler.Instance().openCastleFeteUI();
+            EquipCastUI cast = ComponentSingleton<EquipCastUI>.Ins;
+            Assert.True(cast.IsShow);
+            EquipCastAccessor ui = cast.m_accessor;
+            Assert.Equal("+1", ui.fromLevelLabel.text);
+            Assert.Equal("sword01", ui.fromIconSprite.spriteName);
+            Assert.Equal("sword02", ui.toIconSprite.spriteName);
+            Assert.Equal("5", ui.upNumLabel.text);
+            Assert.Equal("6", ui.upOwnLabel.text);
+            Assert.False(ui.downNumLabel.enabled);
+            Assert.Equal("100", ui.costLabel.text);
+            Assert.True(ui.upgradeButton.isEnabled);
+
+            cast.gameObject.SendMessage("upgradeButtonOnClick");
+            FramesUntil(() => BagManager.Instance().bagCells[0].Cfg.id == 2005);
+            Assert.Equal(1, BagManager.Instance().bagCells[3].Count);
+            Assert.Equal(2005, mine.Bags[(int)BagType.Bag_Normal][0].itemType);
+            Assert.Equal(1u, mine.Bags[(int)BagType.Bag_Normal][3].itemDurableOrNum);
+            Assert.True(ui.noEquipUpgrade.activeSelf);
+
+            cast.gameObject.SendMessage("CloseBtnOnClick");
+            Assert.False(cast.IsShow);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
