@@ -1,11 +1,11 @@
-// The config equip_pos - 1 (EquipTempleManager).
+// The config equip_pos - 1 (EquipTempleManager), in E_UI_ITEMS_EQUIP's order.
 public enum E_UI_ITEM_CFG_EQUIP
 {
-    HELMET = 0,
-    CHEST = 1,
-    WEAPON = 2,
+    WEAPON = 0,
+    HELMET = 1,
+    CHEST = 2,
     GLOVE = 3,
     SHOE = 4,
+    RING = 5,
     NECK = 6,
-    RING = 7,
 }

@@ -29,7 +29,7 @@ public class EquipTests
     }
 
     // Job 9: the new warrior carries a short sword and leather armour; in the city the quick-equip
-    // panel offers the armour and wears it, the bag screen shows it in its slot and wears the sword
+    // panel offers the sword and wears it, the bag screen shows it in its slot and wears the armour
     // with its use button, the attribute button opens the attribute screen, taking the sword off
     // puts it back in the bag, and looking up another role shows its worn equipment.
     [Fact]
@@ -42,7 +42,7 @@ public class EquipTests
         GameRole other = server.Game.World.CreateRole(otherAccount, "Other" + Guid.NewGuid().ToString("N").Substring(0, 4), (int)E_JOB_TYPE.WARRIOR, out rst);
         other.Level = 12;
         other.Bags[(int)BagType.EquipBlob] = new List<ItemInMsg_CSharp>(new ItemInMsg_CSharp[8]);
-        other.Bags[(int)BagType.EquipBlob][2] = new ItemInMsg_CSharp { itemUID = 900, itemType = 2001, itemDurableOrNum = 100 };
+        other.Bags[(int)BagType.EquipBlob][0] = new ItemInMsg_CSharp { itemUID = 900, itemType = 2001, itemDurableOrNum = 100 };
         GameRole mine = null;
         Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
         server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
@@ -93,25 +93,25 @@ public class EquipTests
             FramesUntil(() => InState(EGameState.City));
             Frames(30);
 
-            // Quick equip: the panel offers the armour; its button (after the bind prompt's OK)
-            // wears it, on the server too, and the sword is offered next; its close button skips it.
+            // Quick equip: the panel offers the sword; its button (after the bind prompt's OK)
+            // wears it, on the server too, and the armour is offered next; its close button skips it.
             GUIHelper.OpenAndRefreshMainUI(false);
             RapidEquipUI rapid = ComponentSingleton<RapidEquipUI>.Ins;
-            FramesUntil(() => rapid.IsShow && rapid.m_accessor.m_lblName.text.Contains("Leather Armour"));
-            Assert.Equal("10", rapid.m_accessor.m_lblPowerSpan.text);
+            FramesUntil(() => rapid.IsShow && rapid.m_accessor.m_lblName.text.Contains("Short Sword"));
+            Assert.Equal("20", rapid.m_accessor.m_lblPowerSpan.text);
             rapid.gameObject.SendMessage("BtnEquipOnClick", rapid.m_accessor.m_btnRapidEquip.gameObject);
             MSGBoxUI box = ComponentSingleton<MSGBoxUI>.Ins;
             Assert.True(box.IsShow);
             box.gameObject.SendMessage("OkOnClick", box.gameObject);
-            FramesUntil(() => BagManager.Instance().equipCells[1] != null);
-            Assert.Equal(2101u, BagManager.Instance().equipCells[1].Cfg.id);
-            Assert.Null(BagManager.Instance().bagCells[1]);
-            Assert.Equal(602ul, mine.Bags[(int)BagType.EquipBlob][1].itemUID);
-            FramesUntil(() => rapid.IsShow && rapid.m_accessor.m_lblName.text.Contains("Short Sword"));
+            FramesUntil(() => BagManager.Instance().equipCells[0] != null);
+            Assert.Equal(2001u, BagManager.Instance().equipCells[0].Cfg.id);
+            Assert.Null(BagManager.Instance().bagCells[0]);
+            Assert.Equal(601ul, mine.Bags[(int)BagType.EquipBlob][0].itemUID);
+            FramesUntil(() => rapid.IsShow && rapid.m_accessor.m_lblName.text.Contains("Leather Armour"));
             rapid.gameObject.SendMessage("BtnCloseOnClick", rapid.m_accessor.m_btnClose.gameObject);
             Assert.False(rapid.IsShow);
 
-            // The bag screen: the worn armour is in its slot; the sword's use button wears it.
+            // The bag screen: the worn sword is in its slot; the armour's use button wears it.
             GUIGlobalEventHandler.Instance().OpenCommonSystemMenu();
             Frames(30);
             BagUI bagUI = ComponentSingleton<BagUI>.Ins;
@@ -122,17 +122,16 @@ public class EquipTests
             for (int i = 0; i < slots.Length; i++)
                 slots[i].m_EquipmentSlotType = i < 8 ? (E_UI_ITEMS_EQUIP)i : E_UI_ITEMS_EQUIP.None;
             GUIGlobalEventHandler.Instance().RequestBag(BagUI.E_Tag.Normal);
-            Assert.Equal(2101u, bagUI.EquipmentField.GetItem(E_UI_ITEMS_EQUIP.Clothes).Cfg.id);
-            bagUI.ItemClickEvent(BagManager.Instance().bagCells[0]);
+            Assert.Equal(2001u, bagUI.EquipmentField.GetItem(E_UI_ITEMS_EQUIP.Weapon).Cfg.id);
+            bagUI.ItemClickEvent(BagManager.Instance().bagCells[1]);
             bagUI.UseBtnOnClick();
             Assert.True(box.IsShow);
             box.gameObject.SendMessage("OkOnClick", box.gameObject);
             FramesUntil(() => BagManager.Instance().equipCells[2] != null);
-            Assert.Equal(2001u, bagUI.EquipmentField.GetItem(E_UI_ITEMS_EQUIP.Weapon).Cfg.id);
-            Assert.Equal(601ul, mine.Bags[(int)BagType.EquipBlob][2].itemUID);
+            Assert.Equal(2101u, bagUI.EquipmentField.GetItem(E_UI_ITEMS_EQUIP.Clothes).Cfg.id);
+            Assert.Equal(602ul, mine.Bags[(int)BagType.EquipBlob][2].itemUID);
 
-            // The attribute button opens the attribute screen with the role's values; without the
-            // sword its attack is lower; its close button closes it.
+            // The attribute button opens the attribute screen with the role's values.
             bagUI.gameObject.SendMessage("AttributeBtnOnClick");
             Frames(5);
             RoleAttributeUI attrs = ComponentSingleton<RoleAttributeUI>.Ins;
@@ -141,12 +140,13 @@ public class EquipTests
             Assert.Equal("100", attrs.m_accessor.m_attributes[1].text);
             int attackWorn = int.Parse(attrs.m_accessor.m_attributes[3].text);
 
-            // Dragging the sword onto a bag cell takes it off.
+            // Dragging the sword onto a bag cell takes it off; the attack shown drops; the
+            // attribute screen's close button closes it.
             bagUI.NormalBag.GetSlot(5).Drop(bagUI.EquipmentField.GetEquipmentSlot(E_UI_ITEMS_EQUIP.Weapon));
-            FramesUntil(() => BagManager.Instance().equipCells[2] == null);
+            FramesUntil(() => BagManager.Instance().equipCells[0] == null);
             Assert.Equal(2001u, BagManager.Instance().bagCells[5].Cfg.id);
             Assert.Null(bagUI.EquipmentField.GetItem(E_UI_ITEMS_EQUIP.Weapon));
-            Assert.Null(mine.Bags[(int)BagType.EquipBlob][2]);
+            Assert.Null(mine.Bags[(int)BagType.EquipBlob][0]);
             bagUI.gameObject.SendMessage("AttributeBtnOnClick");
             Frames(5);
             Assert.True(int.Parse(attrs.m_accessor.m_attributes[3].text) < attackWorn);
@@ -158,8 +158,8 @@ public class EquipTests
             RoleInfoUI info = ComponentSingleton<RoleInfoUI>.Ins;
             FramesUntil(() => info.IsShow && info.m_accessor.FriendName.text == other.Name);
             Assert.Equal("LV.12", info.m_accessor.FriendLevel.text);
-            Assert.Equal("sword01", info.m_accessor.m_equipments[2].sprites[0].spriteName);
-            Assert.False(info.m_accessor.m_equipments[0].sprites[0].enabled);
+            Assert.Equal("sword01", info.m_accessor.m_equipments[0].sprites[0].spriteName);
+            Assert.False(info.m_accessor.m_equipments[1].sprites[0].enabled);
             info.gameObject.SendMessage("RoleInfoCloseBtnOnClick");
             Assert.False(info.IsShow);
         }
