@@ -7,5 +7,7 @@ public enum E_ITEMOP_REGION_CSharp
     EQUIP = 2,
     OUTER = 3,
     STORAGE = 4,
-    TEMPLE = 5,
+    // The equipment temple's cells: EquipTempleManager sends its moves as TEMPLE and reads the
+    // replies as STORAGE, one region under two names.
+    TEMPLE = STORAGE,
 }

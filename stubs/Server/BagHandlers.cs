@@ -68,8 +68,8 @@ public static class BagHandlers
     private static void OnMove(GameConnection c, byte[] m)
     {
         CGMoveItemRequest req = Read(new CGMoveItemRequest(), m);
-        int srcBag = req.rgnSrc == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : req.bagType;
-        int tgtBag = req.rgnTgt == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : req.bagType;
+        int srcBag = req.rgnSrc == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : req.rgnSrc == (int)E_ITEMOP_REGION_CSharp.TEMPLE ? EquipHandlers.TempleBag : req.bagType;
+        int tgtBag = req.rgnTgt == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : req.rgnTgt == (int)E_ITEMOP_REGION_CSharp.TEMPLE ? EquipHandlers.TempleBag : req.bagType;
         GCMoveItemResponse rst = new GCMoveItemResponse { bagType = req.bagType, rgnSrc = req.rgnSrc, slotSrc = req.slotSrc, rgnTgt = req.rgnTgt, slotTgt = req.slotTgt };
         lock (c.World.Lock)
         {

@@ -1,17 +1,55 @@
 // Stands in for the game server's equipment logic (jobs 9-11): another role's details and worn
-// equipment for the look-up screen, casting (the EquipCast table), each answered with the game's
-// own reply message built from the request and the roles GameWorld keeps. Wearing and taking off
-// go through BagHandlers' move.
+// equipment for the look-up screen, casting (the EquipCast table), the equipment temple's sets,
+// each answered with the game's own reply message built from the request and the roles GameWorld
+// keeps. Wearing and taking off, also into and out of the temple, go through BagHandlers' move.
 using System;
 using System.Collections.Generic;
 using System.IO;
 
 public static class EquipHandlers
 {
+    /// <summary>GameRole.Bags key of the temple's cells: set * 5 + hole (EquipTempleManager).</summary>
+    public const int TempleBag = 100;
+    const int TempleHoles = 5;
+
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGGetFriendDetailInfoReq.wCmd] = OnRoleDetail;
         s.Handlers[CGItemCastReq.wCmd] = OnCast;
+        s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = OnTempleInfo;
+    }
+
+    /// <summary>The temple's sets (as many as the Gather table has), none chosen (255), all on one
+    /// page; then each set's five holes from the role's temple cells.</summary>
+    private static void OnTempleInfo(GameConnection c, byte[] m)
+    {
+        int sets = 0;
+        foreach (Dictionary<string, string> row in Table("Gather_mobile"))
+        {
+            sets = Math.Max(sets, int.Parse(row["setID"]));
+        }
+        GCMobileEquipGatherBaseInfoRst info = new GCMobileEquipGatherBaseInfoRst { isEnd = true };
+        info.baseInfo.selectSetIndex = 255;
+        List<GCMobileEquipGatherEquipInfoRst> holes = new List<GCMobileEquipGatherEquipInfoRst>();
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> temple = Bag(c.Role, TempleBag);
+            for (int i = 0; i < sets && i < info.baseInfo.gatherSet.Length; i++)
+            {
+                GCMobileEquipGatherEquipInfoRst set = new GCMobileEquipGatherEquipInfoRst { setIndex = (byte)i };
+                for (int j = 0; j < set.equipList.Length; j++)
+                {
+                    int cell = i * TempleHoles + j;
+                    set.equipList[j] = cell < temple.Count && temple[cell] != null ? temple[cell] : new ItemInMsg_CSharp();
+                }
+                holes.Add(set);
+            }
+        }
+        c.Send(info);
+        foreach (GCMobileEquipGatherEquipInfoRst set in holes)
+        {
+            c.Send(set);
+        }
     }
 
     /// <summary>The rows of a table in src/Resources, each a column -> cell map.</summary>
