@@ -31,9 +31,10 @@ public class ForgingTests
     // Job 10: the warrior carries a +1 short sword and 6 goblin ears; the golden castle's cast
     // button opens the cast screen listing the sword with the 5 ears and 100 gold the table asks;
     // its upgrade button casts it into an iron sword, on the server too, taking 5 ears; the list
-    // then has nothing left to cast, and the close button closes the screen.
+    // then has nothing left to cast, and the close button closes the screen. A necklace is then
+    // decomposed into essence.
     [Fact]
-    public void CastTurnsTheSwordIntoAnIronSword()
+    public void CastAndDecompose()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -48,6 +49,7 @@ public class ForgingTests
                 List<ItemInMsg_CSharp> bag = new List<ItemInMsg_CSharp>(new ItemInMsg_CSharp[BagManager.BAG_NUM]);
                 bag[0] = new ItemInMsg_CSharp { itemUID = 701, itemType = 2001, itemLev = 1, itemDurableOrNum = 100 };
                 bag[3] = new ItemInMsg_CSharp { itemUID = 702, itemType = 4001, itemDurableOrNum = 6 };
+                bag[5] = new ItemInMsg_CSharp { itemUID = 703, itemType = 2201, itemDurableOrNum = 100 };
                 mine.Bags[(int)BagType.Bag_Normal] = bag;
             }
         };
@@ -109,6 +111,26 @@ public class ForgingTests
 
             cast.gameObject.SendMessage("CloseBtnOnClick");
             Assert.False(cast.IsShow);
+
+            // The bag's decompose tab and button break the necklace (quality 2) into 2 essence: the
+            // result screen lists them, the necklace's cell empties and the essence fills the first
+            // free cell, on the server too; the result's confirm button closes it.
+            GUIGlobalEventHandler.Instance().OpenCommonSystemMenu();
+            Frames(10);
+            ComponentSingleton<BagUI>.Ins.gameObject.SendMessage("BagDecomposeTagOnTagClick");
+            GUIGlobalEventHandler.Instance().EquipmentDecompose(new UIItem[] { BagManager.Instance().bagCells[5] });
+            EquipDecomposeUI decompose = ComponentSingleton<EquipDecomposeUI>.Ins;
+            FramesUntil(() => decompose.IsShow);
+            UIVisitor got = decompose.m_accessor.m_TableEx.GetComponentsInChildren<UIVisitor>()[0];
+            Assert.Equal("2", got.labels[0].text);
+            Assert.Equal("essence", got.sprites[1].spriteName);
+            Assert.Null(BagManager.Instance().bagCells[5]);
+            Assert.Equal(130u, BagManager.Instance().bagCells[1].Cfg.id);
+            Assert.Equal(2, BagManager.Instance().bagCells[1].Count);
+            Assert.Null(mine.Bags[(int)BagType.Bag_Normal][5]);
+            Assert.Equal(2u, mine.Bags[(int)BagType.Bag_Normal][1].itemDurableOrNum);
+            decompose.gameObject.SendMessage("BtnConfirmOnClick", decompose.gameObject);
+            Assert.False(decompose.IsShow);
         }
         finally
         {

@@ -1,5 +1,6 @@
 // Stands in for the game server's equipment logic (jobs 9-11): another role's details and worn
-// equipment for the look-up screen, casting (the EquipCast table), the equipment temple's sets,
+// equipment for the look-up screen, casting (the EquipCast table), decomposing into essence (the
+// EquipDecompose table), the equipment temple's sets,
 // each answered with the game's own reply message built from the request and the roles GameWorld
 // keeps. Wearing and taking off, also into and out of the temple, go through BagHandlers' move.
 using System;
@@ -11,12 +12,65 @@ public static class EquipHandlers
     /// <summary>GameRole.Bags key of the temple's cells: set * 5 + hole (EquipTempleManager).</summary>
     public const int TempleBag = 100;
     const int TempleHoles = 5;
+    /// <summary>Unique ids of the items these handlers make.</summary>
+    static long s_nextItemUID = 900000;
 
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGGetFriendDetailInfoReq.wCmd] = OnRoleDetail;
         s.Handlers[CGItemCastReq.wCmd] = OnCast;
+        s.Handlers[CGItemDecomposeReq.wCmd] = OnDecompose;
         s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = OnTempleInfo;
+    }
+
+    /// <summary>Breaks the bag item in the cell into the essence the EquipDecompose table gives for
+    /// its quality and level: the cell empties, the essence joins the cell the client named (sent
+    /// as a pick-up into the bag), then the essence got and the result.</summary>
+    private static void OnDecompose(GameConnection c, byte[] m)
+    {
+        const ushort Essence = 130; // BagManager.ID_STIVE
+        CGItemDecomposeReq req = Read(new CGItemDecomposeReq(), m);
+        GCItemDecomposeRst rst = new GCItemDecomposeRst { region = req.region, slot = req.slot, rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_ITEM_NOT_EXIST };
+        GCBagRemoveItemRes removed = null;
+        GCMoveItemResponse got = null;
+        uint num = 0;
+        List<Dictionary<string, string>> rows = Table("EquipDecompose_mobile");
+        List<Dictionary<string, string>> equips = Table("equip_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
+            ItemInMsg_CSharp item = req.region == (int)E_ITEMOP_REGION_CSharp.BAG && req.slot < bag.Count ? bag[req.slot] : null;
+            Dictionary<string, string> equip = item == null ? null : equips.Find(r => r["ID"] == item.itemType.ToString());
+            Dictionary<string, string> row = equip == null ? null : rows.Find(r => r["quality"] == equip["quality"] && r["level"] == item.itemLev.ToString());
+            if (item != null && row == null)
+            {
+                rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_CAN_NOT;
+            }
+            else if (row != null && (req.stiveSlot >= bag.Count || (bag[req.stiveSlot] != null && bag[req.stiveSlot].itemType != Essence)))
+            {
+                rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_BAG_NO_ENOUGH_SPACE;
+            }
+            else if (row != null)
+            {
+                removed = BagHandlers.Take(c, (int)BagType.Bag_Normal, req.slot, uint.MaxValue);
+                num = uint.Parse(row["num"]);
+                ItemInMsg_CSharp cell = bag[req.stiveSlot];
+                if (cell == null)
+                {
+                    bag[req.stiveSlot] = cell = new ItemInMsg_CSharp { itemUID = (ulong)System.Threading.Interlocked.Increment(ref s_nextItemUID), itemType = Essence };
+                }
+                cell.itemDurableOrNum += num;
+                got = new GCMoveItemResponse { response = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, bagType = (int)BagType.Bag_Normal, rgnSrc = (int)E_ITEMOP_REGION_CSharp.OUTER, rgnTgt = (int)E_ITEMOP_REGION_CSharp.BAG, slotTgt = req.stiveSlot, itemSrc = cell, itemTgt = cell };
+                rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_SUCCEED;
+            }
+        }
+        if (removed != null)
+        {
+            c.Send(removed);
+            c.Send(got);
+            c.Send(new GCMobileNewItemDecomposed { newItemType = Essence, newItemNum = num });
+        }
+        c.Send(rst);
     }
 
     /// <summary>The temple's sets (as many as the Gather table has), none chosen (255), all on one
