@@ -158,11 +158,13 @@ public class CommonUIManager
         m_curType = NONE;
     }
 
-    // The strengthen screen lists the worn equipment and the equipment in the bag.
+    // The strengthen screen lists the worn equipment and the equipment in the bag, in cells it
+    // makes for the bag's size (and the eight worn ones).
     void EnterStrengthen()
     {
         StrengthenManager.Instance();
         ComponentSingleton<StrengthenUI>.Ins.Show();
+        GUIGlobalEvent.Instance().SetBagSize(BagUI.E_Tag.Normal, (int)BagManager.BAG_WIDTH, BagManager.Instance().bagCells.Length);
         List<UIItem> equipments = new List<UIItem>();
         AddEquipments(equipments, BagManager.Instance().equipCells);
         AddEquipments(equipments, BagManager.Instance().bagCells);

@@ -32,9 +32,9 @@ public class ForgingTests
     // button opens the cast screen listing the sword with the 5 ears and 100 gold the table asks;
     // its upgrade button casts it into an iron sword, on the server too, taking 5 ears; the list
     // then has nothing left to cast, and the close button closes the screen. A necklace is then
-    // decomposed into essence.
+    // decomposed into essence, and the essence strengthens the iron sword.
     [Fact]
-    public void CastAndDecompose()
+    public void CastDecomposeStrengthen()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -131,6 +131,24 @@ public class ForgingTests
             Assert.Equal(2u, mine.Bags[(int)BagType.Bag_Normal][1].itemDurableOrNum);
             decompose.gameObject.SendMessage("BtnConfirmOnClick", decompose.gameObject);
             Assert.False(decompose.IsShow);
+
+            // The forging menu's strengthen page: the iron sword (+1) is chosen, with its next
+            // level, the essence it costs against the 2 owned and a 90-100% chance; the max button
+            // takes the chance to 100% and the strengthen button raises it to +2, on the server
+            // too, for one essence; the page then shows the next step against the essence left.
+            GUIGlobalEventHandler.Instance().OpenForgingMenu();
+            StrengthenUI stren = ComponentSingleton<StrengthenUI>.Ins;
+            Assert.True(stren.IsShow);
+            Assert.Equal(2005u, stren.CurSelectionItem_Left.Cfg.id);
+            Assert.Equal("[FFECB4]2/1[-]", stren.m_accessor.m_Strengthen_soul_costLabel.text);
+            stren.gameObject.SendMessage("StrenthenMaxBtnOnClick");
+            stren.gameObject.SendMessage("StrengthenBtnOnClick");
+            FramesUntil(() => stren.CurSelectionItem_Left.Level == 2);
+            Assert.Same(BagManager.Instance().bagCells[0], stren.CurSelectionItem_Left);
+            Assert.Equal(2, mine.Bags[(int)BagType.Bag_Normal][0].itemLev);
+            Assert.Equal(1, BagManager.Instance().bagCells[1].Count);
+            Assert.Equal(1u, mine.Bags[(int)BagType.Bag_Normal][1].itemDurableOrNum);
+            FramesUntil(() => stren.m_accessor.m_Strengthen_soul_costLabel.text == "[FFECB4]1/1[-]");
         }
         finally
         {

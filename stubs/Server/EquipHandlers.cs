@@ -1,6 +1,6 @@
 // Stands in for the game server's equipment logic (jobs 9-11): another role's details and worn
-// equipment for the look-up screen, casting (the EquipCast table), decomposing into essence (the
-// EquipDecompose table), the equipment temple's sets,
+// equipment for the look-up screen, strengthening (the EquipLevelup table), casting (the EquipCast
+// table), decomposing into essence (the EquipDecompose table), the equipment temple's sets,
 // each answered with the game's own reply message built from the request and the roles GameWorld
 // keeps. Wearing and taking off, also into and out of the temple, go through BagHandlers' move.
 using System;
@@ -20,7 +20,53 @@ public static class EquipHandlers
         s.Handlers[CGGetFriendDetailInfoReq.wCmd] = OnRoleDetail;
         s.Handlers[CGItemCastReq.wCmd] = OnCast;
         s.Handlers[CGItemDecomposeReq.wCmd] = OnDecompose;
+        s.Handlers[CGItemUpReq.wCmd] = OnStrengthen;
         s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = OnTempleInfo;
+    }
+
+    /// <summary>Strengthens the item in the cell by the EquipLevelup row of its quality, equipment
+    /// level and level, for the row's essence (the cells it came from go first): it goes up with
+    /// the chance the client chose (in 1/10000), else down to the row's fail level.</summary>
+    private static void OnStrengthen(GameConnection c, byte[] m)
+    {
+        const uint Essence = 130; // BagManager.ID_STIVE
+        CGItemUpReq req = Read(new CGItemUpReq(), m);
+        GCItemUpRst rst = new GCItemUpRst { region = req.region, slot = req.slot, itemUpRst = (int)ItemUpRst.ITEM_UP_CAN_NOT };
+        List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+        List<Dictionary<string, string>> rows = Table("EquipLevelup_mobile");
+        List<Dictionary<string, string>> equips = Table("equip_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> cells = Bag(c.Role, req.region == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : (int)BagType.Bag_Normal);
+            ItemInMsg_CSharp item = req.slot < cells.Count ? cells[req.slot] : null;
+            Dictionary<string, string> equip = item == null ? null : equips.Find(r => r["ID"] == item.itemType.ToString());
+            Dictionary<string, string> row = equip == null ? null : rows.Find(r => r["quality"] == equip["quality"] && r["equip_level"] == equip["level_limit"] && r["current_level"] == item.itemLev.ToString());
+            if (equip != null && row == null)
+            {
+                rst.itemUpRst = (int)ItemUpRst.ITEM_UP_MAX_LEV;
+            }
+            else if (row != null && Count(Bag(c.Role, (int)BagType.Bag_Normal), Essence) < uint.Parse(row["soul_cost"]))
+            {
+                rst.itemUpRst = (int)ItemUpRst.ITEM_UP_NO_ENOUGH_SOUL;
+            }
+            else if (row != null && c.Role.Gold < long.Parse(row["gold_fixed_cost"]))
+            {
+                rst.itemUpRst = (int)ItemUpRst.ITEM_UP_NO_ENOUGH_GOLD;
+            }
+            else if (row != null)
+            {
+                TakeItems(c, Essence, uint.Parse(row["soul_cost"]), taken);
+                bool up = Random.Shared.Next(10000) < req.probAdd;
+                item.itemLev = ushort.Parse(row[up ? "success_level" : "fail_level"]);
+                rst.itemUpRst = (int)(up ? ItemUpRst.ITEM_UP_SUCCEED : ItemUpRst.ITEM_UP_FAIL);
+                rst.item = item;
+            }
+        }
+        foreach (GCBagRemoveItemRes t in taken)
+        {
+            c.Send(t);
+        }
+        c.Send(rst);
     }
 
     /// <summary>Breaks the bag item in the cell into the essence the EquipDecompose table gives for
