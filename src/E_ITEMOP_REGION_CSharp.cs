@@ -6,8 +6,9 @@ public enum E_ITEMOP_REGION_CSharp
     BAG = 1,
     EQUIP = 2,
     OUTER = 3,
-    STORAGE = 4,
     // The equipment temple's cells: EquipTempleManager sends its moves as TEMPLE and reads the
-    // replies as STORAGE, one region under two names.
+    // replies as STORAGE, one region under two names; 5, a source whose items the client shows
+    // as got (MsgHandlers.OnMoveItemRes).
+    STORAGE = 5,
     TEMPLE = STORAGE,
 }
