@@ -1,14 +1,16 @@
-// Equip slots: config equip_pos - 1, the wing (5) kept aside and slot 6 skipped (BagManager.GetItemEquipSlot).
+// Equip slots: config equip_pos - 1 (weapon 1, head 2, clothes 3, gloves 4, shoes 5: the temple's
+// equipPos), a ring (5) worn in slot 5 or 6 and later positions one further on
+// (BagManager.GetItemEquipSlot).
 public enum E_UI_ITEMS_EQUIP
 {
     None = -1,
-    Head = 0,
-    Clothes = 1,
-    Weapon = 2,
+    Weapon = 0,
+    Head = 1,
+    Clothes = 2,
     Gloves = 3,
     Shoes = 4,
+    RingLeft = 5,
+    RingRight = 6,
     Necklace = 7,
-    RingLeft = 8,
-    RingRight = 9,
-    Size = 10,
+    Size = 8,
 }

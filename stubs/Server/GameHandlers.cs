@@ -161,6 +161,7 @@ public static class GameHandlers
         WingHandlers.Register(s);
         AstrologyHandlers.Register(s);
         MayaHandlers.Register(s);
+        EquipHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

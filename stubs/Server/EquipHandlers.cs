@@ -1,0 +1,314 @@
+// Stands in for the game server's equipment logic (jobs 9-11): another role's details and worn
+// equipment for the look-up screen, strengthening (the EquipLevelup table), casting (the EquipCast
+// table), decomposing into essence (the EquipDecompose table), the equipment temple's sets,
+// each answered with the game's own reply message built from the request and the roles GameWorld
+// keeps. Wearing and taking off, also into and out of the temple, go through BagHandlers' move.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+public static class EquipHandlers
+{
+    /// <summary>GameRole.Bags key of the temple's cells: set * 5 + hole (EquipTempleManager).</summary>
+    public const int TempleBag = 100;
+    const int TempleHoles = 5;
+    /// <summary>Unique ids of the items these handlers make.</summary>
+    static long s_nextItemUID = 900000;
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGGetFriendDetailInfoReq.wCmd] = OnRoleDetail;
+        s.Handlers[CGItemCastReq.wCmd] = OnCast;
+        s.Handlers[CGItemDecomposeReq.wCmd] = OnDecompose;
+        s.Handlers[CGItemUpReq.wCmd] = OnStrengthen;
+        s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = OnTempleInfo;
+    }
+
+    /// <summary>Strengthens the item in the cell by the EquipLevelup row of its quality, equipment
+    /// level and level, for the row's essence (the cells it came from go first): it goes up with
+    /// the chance the client chose (in 1/10000), else down to the row's fail level.</summary>
+    private static void OnStrengthen(GameConnection c, byte[] m)
+    {
+        const uint Essence = 130; // BagManager.ID_STIVE
+        CGItemUpReq req = Read(new CGItemUpReq(), m);
+        GCItemUpRst rst = new GCItemUpRst { region = req.region, slot = req.slot, itemUpRst = (int)ItemUpRst.ITEM_UP_CAN_NOT };
+        List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+        List<Dictionary<string, string>> rows = Table("EquipLevelup_mobile");
+        List<Dictionary<string, string>> equips = Table("equip_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> cells = Bag(c.Role, req.region == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : (int)BagType.Bag_Normal);
+            ItemInMsg_CSharp item = req.slot < cells.Count ? cells[req.slot] : null;
+            Dictionary<string, string> equip = item == null ? null : equips.Find(r => r["ID"] == item.itemType.ToString());
+            Dictionary<string, string> row = equip == null ? null : rows.Find(r => r["quality"] == equip["quality"] && r["equip_level"] == equip["level_limit"] && r["current_level"] == item.itemLev.ToString());
+            if (equip != null && row == null)
+            {
+                rst.itemUpRst = (int)ItemUpRst.ITEM_UP_MAX_LEV;
+            }
+            else if (row != null && Count(Bag(c.Role, (int)BagType.Bag_Normal), Essence) < uint.Parse(row["soul_cost"]))
+            {
+                rst.itemUpRst = (int)ItemUpRst.ITEM_UP_NO_ENOUGH_SOUL;
+            }
+            else if (row != null && c.Role.Gold < long.Parse(row["gold_fixed_cost"]))
+            {
+                rst.itemUpRst = (int)ItemUpRst.ITEM_UP_NO_ENOUGH_GOLD;
+            }
+            else if (row != null)
+            {
+                TakeItems(c, Essence, uint.Parse(row["soul_cost"]), taken);
+                bool up = Random.Shared.Next(10000) < req.probAdd;
+                item.itemLev = ushort.Parse(row[up ? "success_level" : "fail_level"]);
+                rst.itemUpRst = (int)(up ? ItemUpRst.ITEM_UP_SUCCEED : ItemUpRst.ITEM_UP_FAIL);
+                rst.item = item;
+            }
+        }
+        foreach (GCBagRemoveItemRes t in taken)
+        {
+            c.Send(t);
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>Breaks the bag item in the cell into the essence the EquipDecompose table gives for
+    /// its quality and level: the cell empties, the essence joins the cell the client named (sent
+    /// as a pick-up into the bag), then the essence got and the result.</summary>
+    private static void OnDecompose(GameConnection c, byte[] m)
+    {
+        const ushort Essence = 130; // BagManager.ID_STIVE
+        CGItemDecomposeReq req = Read(new CGItemDecomposeReq(), m);
+        GCItemDecomposeRst rst = new GCItemDecomposeRst { region = req.region, slot = req.slot, rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_ITEM_NOT_EXIST };
+        GCBagRemoveItemRes removed = null;
+        GCMoveItemResponse got = null;
+        uint num = 0;
+        List<Dictionary<string, string>> rows = Table("EquipDecompose_mobile");
+        List<Dictionary<string, string>> equips = Table("equip_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
+            ItemInMsg_CSharp item = req.region == (int)E_ITEMOP_REGION_CSharp.BAG && req.slot < bag.Count ? bag[req.slot] : null;
+            Dictionary<string, string> equip = item == null ? null : equips.Find(r => r["ID"] == item.itemType.ToString());
+            Dictionary<string, string> row = equip == null ? null : rows.Find(r => r["quality"] == equip["quality"] && r["level"] == item.itemLev.ToString());
+            if (item != null && row == null)
+            {
+                rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_CAN_NOT;
+            }
+            else if (row != null && (req.stiveSlot >= bag.Count || (bag[req.stiveSlot] != null && bag[req.stiveSlot].itemType != Essence)))
+            {
+                rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_BAG_NO_ENOUGH_SPACE;
+            }
+            else if (row != null)
+            {
+                removed = BagHandlers.Take(c, (int)BagType.Bag_Normal, req.slot, uint.MaxValue);
+                num = uint.Parse(row["num"]);
+                ItemInMsg_CSharp cell = bag[req.stiveSlot];
+                if (cell == null)
+                {
+                    bag[req.stiveSlot] = cell = new ItemInMsg_CSharp { itemUID = (ulong)System.Threading.Interlocked.Increment(ref s_nextItemUID), itemType = Essence };
+                }
+                cell.itemDurableOrNum += num;
+                got = new GCMoveItemResponse { response = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, bagType = (int)BagType.Bag_Normal, rgnSrc = (int)E_ITEMOP_REGION_CSharp.OUTER, rgnTgt = (int)E_ITEMOP_REGION_CSharp.BAG, slotTgt = req.stiveSlot, itemSrc = cell, itemTgt = cell };
+                rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_SUCCEED;
+            }
+        }
+        if (removed != null)
+        {
+            c.Send(removed);
+            c.Send(got);
+            c.Send(new GCMobileNewItemDecomposed { newItemType = Essence, newItemNum = num });
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>The temple's sets (as many as the Gather table has), none chosen (255), all on one
+    /// page; then each set's five holes from the role's temple cells.</summary>
+    private static void OnTempleInfo(GameConnection c, byte[] m)
+    {
+        int sets = 0;
+        foreach (Dictionary<string, string> row in Table("Gather_mobile"))
+        {
+            sets = Math.Max(sets, int.Parse(row["setID"]));
+        }
+        GCMobileEquipGatherBaseInfoRst info = new GCMobileEquipGatherBaseInfoRst { isEnd = true };
+        info.baseInfo.selectSetIndex = 255;
+        List<GCMobileEquipGatherEquipInfoRst> holes = new List<GCMobileEquipGatherEquipInfoRst>();
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> temple = Bag(c.Role, TempleBag);
+            for (int i = 0; i < sets && i < info.baseInfo.gatherSet.Length; i++)
+            {
+                GCMobileEquipGatherEquipInfoRst set = new GCMobileEquipGatherEquipInfoRst { setIndex = (byte)i };
+                for (int j = 0; j < set.equipList.Length; j++)
+                {
+                    int cell = i * TempleHoles + j;
+                    set.equipList[j] = cell < temple.Count && temple[cell] != null ? temple[cell] : new ItemInMsg_CSharp();
+                }
+                holes.Add(set);
+            }
+        }
+        c.Send(info);
+        foreach (GCMobileEquipGatherEquipInfoRst set in holes)
+        {
+            c.Send(set);
+        }
+    }
+
+    /// <summary>The rows of a table in src/Resources, each a column -> cell map.</summary>
+    private static List<Dictionary<string, string>> Table(string name)
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv"));
+        string[] head = lines[0].Split(',');
+        List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+        for (int i = 1; i < lines.Length; i++)
+        {
+            string[] cells = lines[i].Split(',');
+            Dictionary<string, string> row = new Dictionary<string, string>();
+            for (int j = 0; j < head.Length && j < cells.Length; j++)
+            {
+                row[head[j]] = cells[j];
+            }
+            rows.Add(row);
+        }
+        return rows;
+    }
+
+    private static List<ItemInMsg_CSharp> Bag(GameRole r, int bagType)
+    {
+        List<ItemInMsg_CSharp> bag;
+        return r != null && r.Bags.TryGetValue(bagType, out bag) ? bag : new List<ItemInMsg_CSharp>();
+    }
+
+    private static long Count(List<ItemInMsg_CSharp> bag, uint itemType)
+    {
+        long n = 0;
+        foreach (ItemInMsg_CSharp it in bag)
+        {
+            if (it != null && it.itemType == itemType)
+            {
+                n += it.itemDurableOrNum;
+            }
+        }
+        return n;
+    }
+
+    /// <summary>Takes num of an item from the normal bag: the cells' new counts, to send.</summary>
+    private static void TakeItems(GameConnection c, uint itemType, uint num, List<GCBagRemoveItemRes> taken)
+    {
+        List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
+        for (int i = 0; i < bag.Count && num > 0; i++)
+        {
+            if (bag[i] != null && bag[i].itemType == itemType)
+            {
+                uint n = Math.Min(num, bag[i].itemDurableOrNum);
+                num -= n;
+                taken.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)i, n));
+            }
+        }
+    }
+
+    /// <summary>Casts the item in the cell into the table's new item, for the table's fragments
+    /// (the fragments' cells with their new counts go first), when its level and the purse reach
+    /// the row's.</summary>
+    private static void OnCast(GameConnection c, byte[] m)
+    {
+        CGItemCastReq req = Read(new CGItemCastReq(), m);
+        GCItemCastRst rst = new GCItemCastRst { region = req.region, slot = req.slot, itemRst = (int)ItemCastRst.ITEM_CAST_ITEM_NOT_EXIST };
+        List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+        List<Dictionary<string, string>> rows = Table("EquipCast_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> cells = Bag(c.Role, req.region == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : (int)BagType.Bag_Normal);
+            ItemInMsg_CSharp item = req.slot < cells.Count ? cells[req.slot] : null;
+            Dictionary<string, string> row = item == null ? null : rows.Find(r => uint.Parse(r["ID"]) == item.itemType);
+            List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
+            if (row == null)
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_CANNOT;
+            }
+            else if (item.itemLev < uint.Parse(row["enchantlvl"]))
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_NO_ENOUGH_ITEM_LEVEL;
+            }
+            else if (Count(bag, uint.Parse(row["fragment1"])) < uint.Parse(row["num1"]))
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_NO_ENOUGH_ITEM1;
+            }
+            else if (uint.Parse(row["fragment2"]) != 0 && Count(bag, uint.Parse(row["fragment2"])) < uint.Parse(row["num2"]))
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_NO_ENOUGH_ITEM2;
+            }
+            else if (c.Role.Gold < long.Parse(row["goldnum"]))
+            {
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_NO_ENOUGH_GOLD;
+            }
+            else
+            {
+                TakeItems(c, uint.Parse(row["fragment1"]), uint.Parse(row["num1"]), taken);
+                if (uint.Parse(row["fragment2"]) != 0)
+                {
+                    TakeItems(c, uint.Parse(row["fragment2"]), uint.Parse(row["num2"]), taken);
+                }
+                item.itemType = ushort.Parse(row["newID"]);
+                rst.item = item;
+                rst.itemRst = (int)ItemCastRst.ITEM_CAST_SUCCEED;
+            }
+        }
+        foreach (GCBagRemoveItemRes t in taken)
+        {
+            c.Send(t);
+        }
+        c.Send(rst);
+    }
+
+    private static T Read<T>(T msg, byte[] m) where T : MsgBase
+    {
+        msg.FromByteArray(m, 0, m.Length);
+        return msg;
+    }
+
+    private static GameRole FindRole(GameWorld world, ulong id)
+    {
+        foreach (GameAccount a in world.Accounts.Values)
+        {
+            GameRole r = a.Roles.Find(x => x.ID == id);
+            if (r != null)
+            {
+                return r;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The looked-up role's name, level, job and the 8 cells of its equipment bag.</summary>
+    private static void OnRoleDetail(GameConnection c, byte[] m)
+    {
+        CGGetFriendDetailInfoReq req = Read(new CGGetFriendDetailInfoReq(), m);
+        GCGetFriendDetailInfoRst rst = new GCGetFriendDetailInfoRst();
+        lock (c.World.Lock)
+        {
+            GameRole r = FindRole(c.World, req.targetId);
+            if (r == null)
+            {
+                return;
+            }
+            RemotePlayerInfo info = rst.remoteInfo;
+            info.roleUID = r.ID;
+            info.playerRoleName = r.Name;
+            info.playerRoleLevel = r.Level;
+            info.playerRoleJob = (uint)r.Job;
+            info.playerCurHp = info.playerMaxHp = 100;
+            info.playerCurMp = info.playerMaxMp = 100;
+            List<ItemInMsg_CSharp> equips;
+            if (r.Bags.TryGetValue((int)BagType.EquipBlob, out equips))
+            {
+                for (int i = 0; i < info.playerEquip.Length && i < equips.Count; i++)
+                {
+                    if (equips[i] != null)
+                    {
+                        info.playerEquip[i] = equips[i];
+                    }
+                }
+            }
+        }
+        c.Send(rst);
+    }
+}
