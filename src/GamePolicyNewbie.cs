@@ -155,6 +155,9 @@ public class GamePolicyNewbie : GamePolicyBase
 	/// <summary>
 	/// init newbie player info
 	/// </summary>
+	// The player's ID from the login, kept while the newbie level uses its own.
+	uint m_uiPlayerID;
+
 	void _InitPlayerInfo()
 	{
 		// The placeholder role is built from the job chosen on the creation screen. Its role id
@@ -175,6 +178,7 @@ public class GamePolicyNewbie : GamePolicyBase
 		//player info field
 		MyPlayerInfo.Instance().RoleID = (ulong)0;
 		MyPlayerInfo.Instance().Name = "Newbie";
+		m_uiPlayerID = MyPlayerInfo.Instance().ID;
 		MyPlayerInfo.Instance().ID = (268435440);
 		MyPlayerInfo.Instance().Level = 1;
 		MyPlayerInfo.Instance().JobID = jobCfg.JobID;
@@ -298,5 +302,7 @@ public class GamePolicyNewbie : GamePolicyBase
 
 		// Clears the wing data on exit so the next policy does not inherit it.
 		MyPlayerInfo.Instance().wingData = null ;
+		// The player goes on as the one the game server knows from the login.
+		MyPlayerInfo.Instance().SetID(m_uiPlayerID);
 	}
 }

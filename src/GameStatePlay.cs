@@ -83,6 +83,17 @@ public class GameStatePlay : GameStateBase
             m_GamePolicy.SpawnLoalPlayer();
             m_GamePolicy.SpawnRemotePlayers();
         }
+
+        // After the policy's own handlers, so a mode that revives its players itself goes first.
+        GlobalEvent.Instance().OnSwitchLevel += HandleOnSwitchLevel;
+        GlobalEvent.Instance().OnRebirthResult += HandleOnRebirthResult;
+        GUIGlobalEventHandler.Instance().OnConfirmReborn += HandleOnConfirmReborn;
+        GUIGlobalEventHandler.Instance().OnExitLevelAfterDead += HandleOnExitLevel;
+        GUIGlobalEventHandler.Instance().OnExitLevel += HandleOnExitLevel;
+        GamePlayEvent.Instance().OnDropPickableItems += HandleOnDropPickableItems;
+        GamePlayEvent.Instance().OnActorDead += HandleOnActorDead;
+        GamePlayEvent.Instance().OnPickItem += HandleOnPickItem;
+        GlobalEvent.Instance().OnMobileCopyScore += HandleOnMobileCopyScore;
     }
 
     public override void Update()
@@ -107,6 +118,15 @@ public class GameStatePlay : GameStateBase
     {
         ms_Instance = null;
         GamePlayEvent.Instance().OnPlayerCreated -= HandleOnPlayerCreated;
+        GlobalEvent.Instance().OnSwitchLevel -= HandleOnSwitchLevel;
+        GlobalEvent.Instance().OnRebirthResult -= HandleOnRebirthResult;
+        GUIGlobalEventHandler.Instance().OnConfirmReborn -= HandleOnConfirmReborn;
+        GUIGlobalEventHandler.Instance().OnExitLevelAfterDead -= HandleOnExitLevel;
+        GUIGlobalEventHandler.Instance().OnExitLevel -= HandleOnExitLevel;
+        GamePlayEvent.Instance().OnDropPickableItems -= HandleOnDropPickableItems;
+        GamePlayEvent.Instance().OnActorDead -= HandleOnActorDead;
+        GamePlayEvent.Instance().OnPickItem -= HandleOnPickItem;
+        GlobalEvent.Instance().OnMobileCopyScore -= HandleOnMobileCopyScore;
         if (m_GamePolicy != null)
         {
             m_GamePolicy.OnExit();
@@ -126,6 +146,102 @@ public class GameStatePlay : GameStateBase
         if (m_GamePolicy != null)
         {
             m_GamePolicy.OnLevelDone();
+        }
+    }
+
+    /// <summary>A dropped item picked up goes into the bag slot the server names.</summary>
+    void HandleOnPickItem(bool bSucceed, int iRgnSrc, int iRgnTgt, BagType bagType, byte bySlotTgt, ItemInMsg_CSharp itemSrc, ItemInMsg_CSharp itemTgt)
+    {
+        if (bSucceed && itemTgt != null)
+        {
+            BagManager.Instance().addItemToBag(bagType, bySlotTgt, itemTgt);
+        }
+    }
+
+    void HandleOnActorDead(Actor actor)
+    {
+        if (m_GamePolicy != null)
+        {
+            m_GamePolicy.OnActorDead(actor);
+        }
+    }
+
+    /// <summary>The server's score of the cleared copy goes to the policy, which shows the clearing.</summary>
+    void HandleOnMobileCopyScore(ref GlobalEvent.stLevelPrizeParam param)
+    {
+        if (m_GamePolicy != null)
+        {
+            m_GamePolicy.HandleOnMobileCopyScore(ref param);
+        }
+    }
+
+    /// <summary>The server moves the player on (back to the city after leaving the copy).</summary>
+    void HandleOnSwitchLevel(int iLevelID)
+    {
+        GameDirector.Instance().ChangeGameState(EGameState.Loading, iLevelID);
+    }
+
+    /// <summary>The reborn screen's revive button asks the server to revive the local player.</summary>
+    void HandleOnConfirmReborn(bool bCost)
+    {
+        NetworkProxy.SendRebirthRequest(ERebirthType.E_REBIRTH_FREE);
+    }
+
+    /// <summary>The exit buttons (battle screen, reborn screen after death) leave the copy.</summary>
+    void HandleOnExitLevel()
+    {
+        if (ComponentSingleton<RebornUI>.Ins.IsShowAndActive())
+        {
+            ComponentSingleton<RebornUI>.Ins.Hide(true);
+        }
+        NetworkProxy.SendLeaveCopyRequest();
+    }
+
+    /// <summary>The server revived an actor: one still dead comes back to life.</summary>
+    void HandleOnRebirthResult(uint uiActorID, bool bCoin)
+    {
+        Actor actor = ActorManager.Instance().FindActor(uiActorID);
+        if (actor == null || actor.IsAlive)
+        {
+            return;
+        }
+        actor.Relife(bCoin);
+        if (actor.PlayerType == EPlayerType.Local && ComponentSingleton<RebornUI>.Ins.IsShowAndActive())
+        {
+            ComponentSingleton<RebornUI>.Ins.Hide(true);
+        }
+    }
+
+    /// <summary>Items the server dropped lie on the ground to be picked up; a boss's drops are
+    /// also the cards of the clearing draw.</summary>
+    void HandleOnDropPickableItems(uint uiMonsterID, MobilePickableItem[] items, Vector3 pos)
+    {
+        Monster monster = ActorManager.Instance().FindActor(uiMonsterID) as Monster;
+        bool bBoss = monster != null && monster.MonsterType == EMonsterType.Boss;
+        System.Collections.Generic.List<UIItem> drops = new System.Collections.Generic.List<UIItem>(bossDropItems ?? new UIItem[0]);
+        foreach (MobilePickableItem it in items)
+        {
+            if (it == null || it.resItemInfo.itemType == 0)
+            {
+                continue;
+            }
+            PickableItem item = BattleHelper.CreatePickableItem(GetDropItemPrefab((int)it.resItemInfo.itemType), pos);
+            if (item != null)
+            {
+                item.ItemInst = it;
+                item.Init();
+            }
+            if (bBoss)
+            {
+                UIItem ui = new UIItem();
+                ui.Cfg = ItemConfigManager.Instance().GetItemConfigFromCSV(it.resItemInfo.itemType);
+                ui.Count = (int)it.resItemInfo.itemDurableOrNum;
+                drops.Add(ui);
+            }
+        }
+        if (bBoss)
+        {
+            bossDropItems = drops.ToArray();
         }
     }
 

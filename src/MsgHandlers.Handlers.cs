@@ -340,9 +340,12 @@ public partial class MsgHandlers
     {
         GCMobileAICtrler oMsg = new GCMobileAICtrler();
         oMsg.FromByteArray(rcvBuf, bufOffset, msgLen);
-        if (Logger.ms_bEnabled)
+        // The copy's monsters are run by the player the server names.
+        GameInfo.Instance().AIControllerID = oMsg.ctrlerPlayerID;
+        GameInfo.Instance().AIController = oMsg.ctrlerPlayerID == MyPlayerInfo.Instance().ID;
+        if (_Level.Instance() != null)
         {
-            Logger.Log("OnGCMobileAICtrler: received " + oMsg.GetType().Name);
+            _Level.Instance().OnSetAIController(GameInfo.Instance().AIController);
         }
     }
 

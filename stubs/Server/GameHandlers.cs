@@ -146,6 +146,7 @@ public static class GameHandlers
         SignHandlers.Register(s);
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
+        BattleHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -162,7 +162,18 @@ namespace UnityEngine
         readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
         string m_playing;
 
-        public AnimationClip clip { get; set; }
+        AnimationClip m_clip;
+        // A placeholder's animation holds its prefab's clip, blank (length 0).
+        public AnimationClip clip
+        {
+            get
+            {
+                if (m_clip == null && gameObject != null && gameObject.IsPlaceholder)
+                    m_clip = new AnimationClip { name = name };
+                return m_clip;
+            }
+            set { m_clip = value; }
+        }
         public AnimationCullingType cullingType { get; set; }
         public bool playAutomatically { get; set; } = true;
         public bool isPlaying { get { return m_playing != null; } }

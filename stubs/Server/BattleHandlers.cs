@@ -1,0 +1,273 @@
+// Stands in for the game server's copy (level) logic (job 7): entering a level, the scene-loaded
+// handshake and who runs the monsters, a boss's death and its drops, picking them up, reviving,
+// the clearing score and leaving for the city. Each role's copy is kept in memory; each request
+// is answered with the game's own reply message, built from the request and that state.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+public static class BattleHandlers
+{
+    /// <summary>The copy a role is in.</summary>
+    private class CopyState
+    {
+        public uint LevelID;
+        public DateTime EnteredAt;
+        /// <summary>Monster instance -> config ID and place, as the client reported their spawns.</summary>
+        public Dictionary<uint, uint> Monsters = new Dictionary<uint, uint>();
+        public Dictionary<uint, PosInMsg_CSharp> Places = new Dictionary<uint, PosInMsg_CSharp>();
+        /// <summary>Dropped items lying in the copy, by item UID.</summary>
+        public Dictionary<ulong, ItemInMsg_CSharp> Drops = new Dictionary<ulong, ItemInMsg_CSharp>();
+    }
+
+    private const int MoveSucceed = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS;
+    private static ulong s_nextItemUID = 900000;
+    private static Dictionary<string, string[]> s_levels, s_monsters, s_worldMap;
+    private static readonly ConditionalWeakTable<GameRole, CopyState> s_states = new ConditionalWeakTable<GameRole, CopyState>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGMobileCopyTeamReq.wCmd] = OnCopyTeam;
+        s.Handlers[CGMobileCopyLoadingComplete.wCmd] = OnLoadingComplete;
+        s.Handlers[CGMobileIncopyCustomMsg.wCmd] = OnCustomMsg;
+        s.Handlers[CGMobileObjectDie.wCmd] = OnObjectDie;
+        s.Handlers[CGMobilePlayerRebirth.wCmd] = (c, m) =>
+        {
+            CGMobilePlayerRebirth req = Read(new CGMobilePlayerRebirth(), m);
+            c.Send(new GCMobileCopyRebirthRst { rst = c.Role != null, playerID = c.Account.PlayerID, rebirthType = req.rebirthType });
+        };
+        s.Handlers[CGSoloCopyFightReport.wCmd] = OnFightReport;
+        s.Handlers[CGMobileLeaveCopyReq.wCmd] = OnLeaveCopy;
+        Action<GameConnection, byte[]> move = s.Handlers[CGMoveItemRequest.wCmd];
+        s.Handlers[CGMoveItemRequest.wCmd] = (c, m) =>
+        {
+            CGMoveItemRequest req = Read(new CGMoveItemRequest(), m);
+            if (req.rgnSrc == (int)E_ITEMOP_REGION_CSharp.OUTER)
+            {
+                OnPick(c, req);
+            }
+            else
+            {
+                move(c, m);
+            }
+        };
+    }
+
+    private static T Read<T>(T msg, byte[] m) where T : MsgBase
+    {
+        msg.FromByteArray(m, 0, m.Length);
+        return msg;
+    }
+
+    private static CopyState State(GameConnection c)
+    {
+        return s_states.GetValue(c.Role, r => new CopyState());
+    }
+
+    /// <summary>Entering a level alone: the team is made at once and the player is sent to its map.</summary>
+    private static void OnCopyTeam(GameConnection c, byte[] m)
+    {
+        CGMobileCopyTeamReq req = Read(new CGMobileCopyTeamReq(), m);
+        if (c.Role == null || req.reqType != NetworkProxy.COPY_TEAM_REQ_ENTER)
+        {
+            return;
+        }
+        bool known = Table("Level_mobile", ref s_levels).ContainsKey(req.copyTypeID.ToString());
+        c.Send(new GCMobileCopyTeamRst
+        {
+            rstType = (int)(known ? ECopyTeamRstType.ECopyTeamSuc : ECopyTeamRstType.ECopyTeamTeamInterrupted),
+            copyTypeID = req.copyTypeID,
+            copyTeamID = c.Account.PlayerID,
+            isInviteMode = req.isInviteMode,
+            isAcceptInvite = req.isAcceptInvite,
+        });
+        if (!known)
+        {
+            return;
+        }
+        lock (c.World.Lock)
+        {
+            CopyState st = State(c);
+            st.LevelID = req.copyTypeID;
+            st.Monsters.Clear();
+            st.Places.Clear();
+            st.Drops.Clear();
+        }
+        c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = req.copyTypeID });
+    }
+
+    /// <summary>The level has loaded: its only player runs the monsters, and the fight starts.</summary>
+    private static void OnLoadingComplete(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        uint level;
+        lock (c.World.Lock)
+        {
+            CopyState st = State(c);
+            level = st.LevelID;
+            st.EnteredAt = DateTime.UtcNow;
+        }
+        if (level == 0)
+        {
+            return;
+        }
+        c.Send(new GCMobileAICtrler { copyTypeID = level, copyTeamID = c.Account.PlayerID, ctrlerPlayerID = c.Account.PlayerID });
+        c.Send(new GCPlayerSceneLoadedAck());
+    }
+
+    /// <summary>The client runs the monsters and reports each one it spawns.</summary>
+    private static void OnCustomMsg(GameConnection c, byte[] m)
+    {
+        CGMobileIncopyCustomMsg req = Read(new CGMobileIncopyCustomMsg(), m);
+        if (c.Role == null || req.cliMsgType != (uint)ECliCustomMsgType.SYNC_SPAWN_MONSTER)
+        {
+            return;
+        }
+        lock (c.World.Lock)
+        {
+            State(c).Monsters[req.customArg2] = req.customArg1;
+            State(c).Places[req.customArg2] = req.srcPos;
+        }
+    }
+
+    /// <summary>A boss the client killed: its drops (the level's drop list on the world map) fall
+    /// where it stood, then the server confirms the death.</summary>
+    private static void OnObjectDie(GameConnection c, byte[] m)
+    {
+        CGMobileObjectDie req = Read(new CGMobileObjectDie(), m);
+        if (c.Role == null)
+        {
+            return;
+        }
+        uint cfgID;
+        GCMobilePickableItems drops = null;
+        lock (c.World.Lock)
+        {
+            CopyState st = State(c);
+            st.Monsters.TryGetValue(req.deadID, out cfgID);
+            string[] monster, map;
+            if (cfgID != 0 && Table("Monster_mobile", ref s_monsters).TryGetValue(cfgID.ToString(), out monster)
+                && monster[Column("Monster_mobile", "MonsterType")] == ((int)EMonsterType.Boss).ToString()
+                && Table("worldMap_mobile", ref s_worldMap).TryGetValue(st.LevelID.ToString(), out map))
+            {
+                drops = new GCMobilePickableItems { monsterID = req.deadID, dropPos = st.Places[req.deadID] };
+                string[] items = map[Column("worldMap_mobile", "DropItems")].Split(';');
+                for (int i = 0; i < items.Length && i < drops.pickableItems.Length; i++)
+                {
+                    ItemInMsg_CSharp item = drops.pickableItems[i].resItemInfo;
+                    item.itemUID = ++s_nextItemUID;
+                    item.itemType = ushort.Parse(items[i]);
+                    item.itemDurableOrNum = 1;
+                    st.Drops[item.itemUID] = item;
+                }
+            }
+        }
+        if (drops != null)
+        {
+            c.Send(drops);
+        }
+        c.Send(new GCMobileObjectDieRst { killerInstID = req.killerID, defenderCfgID = cfgID, defenderInstID = req.deadID });
+    }
+
+    /// <summary>A dropped item picked up goes to the first free cell of the normal bag.</summary>
+    private static void OnPick(GameConnection c, CGMoveItemRequest req)
+    {
+        GCMoveItemResponse rst = new GCMoveItemResponse { bagType = req.bagType, rgnSrc = req.rgnSrc, rgnTgt = req.rgnTgt, itemSrc = req.itemSrc };
+        rst.response = (int)RunItemErrorCode_CSharp.TYPE_BAG_GRID_EMPTY;
+        lock (c.World.Lock)
+        {
+            ItemInMsg_CSharp item;
+            if (c.Role != null && State(c).Drops.TryGetValue(req.itemSrc.itemUID, out item))
+            {
+                List<ItemInMsg_CSharp> bag;
+                if (!c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
+                {
+                    c.Role.Bags[(int)BagType.Bag_Normal] = bag = new List<ItemInMsg_CSharp>();
+                }
+                int slot = bag.IndexOf(null);
+                if (slot < 0)
+                {
+                    slot = bag.Count;
+                    bag.Add(null);
+                }
+                bag[slot] = item;
+                State(c).Drops.Remove(item.itemUID);
+                rst.response = MoveSucceed;
+                rst.slotTgt = (byte)slot;
+                rst.itemSrc = item;
+                rst.itemTgt = item;
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>The level is cleared: the score gives the level's money and experience, and stars
+    /// by the time taken against the level's Star03 (three) and Star02 (two) seconds.</summary>
+    private static void OnFightReport(GameConnection c, byte[] m)
+    {
+        CGSoloCopyFightReport req = Read(new CGSoloCopyFightReport(), m);
+        string[] level;
+        GCMobileCopyScore score = new GCMobileCopyScore { maxHitVal = req.maxDmgVal, maxDmgVal = req.beDmgedAmount, monsterKilled = req.monsterKilled };
+        lock (c.World.Lock)
+        {
+            CopyState st = c.Role == null ? null : State(c);
+            if (st == null || st.LevelID == 0 || !Table("Level_mobile", ref s_levels).TryGetValue(st.LevelID.ToString(), out level))
+            {
+                return;
+            }
+            score.timeUsed = (uint)(DateTime.UtcNow - st.EnteredAt).TotalSeconds;
+            score.starNum = score.timeUsed <= uint.Parse(level[Column("Level_mobile", "Star03")]) ? 3u : score.timeUsed <= uint.Parse(level[Column("Level_mobile", "Star02")]) ? 2u : 1u;
+            score.moneyNum = uint.Parse(level[Column("Level_mobile", "SweepMoney")]);
+            score.expNum = uint.Parse(level[Column("Level_mobile", "SweepExp")]);
+            c.Role.Gold += score.moneyNum;
+        }
+        c.Send(score);
+    }
+
+    /// <summary>Leaving the copy (cleared, dead or by the exit button) goes back to the city.</summary>
+    private static void OnLeaveCopy(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        lock (c.World.Lock)
+        {
+            CopyState st = State(c);
+            st.LevelID = 0;
+            st.Drops.Clear();
+            st.Monsters.Clear();
+            st.Places.Clear();
+        }
+        c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = c.World.CityMapID });
+    }
+
+    private static readonly Dictionary<string, List<string>> s_heads = new Dictionary<string, List<string>>();
+
+    private static int Column(string table, string name)
+    {
+        return s_heads[table].IndexOf(name);
+    }
+
+    /// <summary>A table of src/Resources by its first column (ID), rows split on commas.</summary>
+    private static Dictionary<string, string[]> Table(string name, ref Dictionary<string, string[]> cache)
+    {
+        if (cache == null)
+        {
+            Dictionary<string, string[]> rows = new Dictionary<string, string[]>();
+            string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv"));
+            s_heads[name] = new List<string>(lines[0].Split(','));
+            foreach (string line in lines)
+            {
+                string[] cells = line.Split(',');
+                rows[cells[0]] = cells;
+            }
+            cache = rows;
+        }
+        return cache;
+    }
+}
