@@ -32,7 +32,8 @@ public class BattleTests
     // the copy, the level loads, its script summons a goblin and the goblin king, and the battle
     // screens show. The player dies, the reborn screen's button revives him; the king's death
     // drops the level's items, which the player picks up into the bag; clearing the level brings
-    // the server's score to the card draw screen, and taking the rewards returns to the city.
+    // the server's score to the card draw screen, and taking the rewards returns to the city,
+    // where the level is swept.
     [Fact]
     public void LevelFromTheCity()
     {
@@ -120,6 +121,17 @@ public class BattleTests
             Assert.Equal(2, Array.FindAll(draw.m_accessor.m_drawCards, c => !c.IsCardBack).Length);
             draw.gameObject.SendMessage("OnModalClick");
             FramesUntil(() => InState(EGameState.City));
+            Frames(30);
+
+            // The cleared level is swept twice from the world map: the reward window sums the
+            // server's money and experience of both.
+            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
+            GUIGlobalEventHandler.Instance().WipeOutLevel(1101, 2, WorldMapManager.ELevelType.NormalLevel, EMobileCopyDiffcult.ECopyDiffcultNormal);
+            SweepRewardUI sweep = ComponentSingleton<SweepRewardUI>.Ins;
+            FramesUntil(() => sweep.IsShowAndActive());
+            UIVisitor rewards = (UIVisitor)typeof(SweepRewardUI).GetField("m_visitor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sweep);
+            Assert.Equal("200", rewards.labels[0].text);
+            Assert.Equal("400", rewards.labels[1].text);
         }
         finally
         {

@@ -17,6 +17,8 @@ public static class BattleHandlers
         /// <summary>Monster instance -> config ID and place, as the client reported their spawns.</summary>
         public Dictionary<uint, uint> Monsters = new Dictionary<uint, uint>();
         public Dictionary<uint, PosInMsg_CSharp> Places = new Dictionary<uint, PosInMsg_CSharp>();
+        /// <summary>Sweeps done today, by level.</summary>
+        public Dictionary<uint, uint> Sweeps = new Dictionary<uint, uint>();
         /// <summary>Dropped items lying in the copy, by item UID.</summary>
         public Dictionary<ulong, ItemInMsg_CSharp> Drops = new Dictionary<ulong, ItemInMsg_CSharp>();
     }
@@ -39,6 +41,7 @@ public static class BattleHandlers
         };
         s.Handlers[CGSoloCopyFightReport.wCmd] = OnFightReport;
         s.Handlers[CGMobileLeaveCopyReq.wCmd] = OnLeaveCopy;
+        s.Handlers[CGMobileCopySweepReq.wCmd] = OnSweep;
         Action<GameConnection, byte[]> move = s.Handlers[CGMoveItemRequest.wCmd];
         s.Handlers[CGMoveItemRequest.wCmd] = (c, m) =>
         {
@@ -134,8 +137,8 @@ public static class BattleHandlers
         }
     }
 
-    /// <summary>A boss the client killed: its drops (the level's drop list on the world map) fall
-    /// where it stood, then the server confirms the death.</summary>
+    /// <summary>A monster of the copy the client killed: a boss's drops (the level's drop list on
+    /// the world map) fall where it stood, then the server confirms the death.</summary>
     private static void OnObjectDie(GameConnection c, byte[] m)
     {
         CGMobileObjectDie req = Read(new CGMobileObjectDie(), m);
@@ -166,6 +169,10 @@ public static class BattleHandlers
                 }
             }
         }
+        if (cfgID == 0)
+        {
+            return;
+        }
         if (drops != null)
         {
             c.Send(drops);
@@ -183,24 +190,73 @@ public static class BattleHandlers
             ItemInMsg_CSharp item;
             if (c.Role != null && State(c).Drops.TryGetValue(req.itemSrc.itemUID, out item))
             {
-                List<ItemInMsg_CSharp> bag;
-                if (!c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
-                {
-                    c.Role.Bags[(int)BagType.Bag_Normal] = bag = new List<ItemInMsg_CSharp>();
-                }
-                int slot = bag.IndexOf(null);
-                if (slot < 0)
-                {
-                    slot = bag.Count;
-                    bag.Add(null);
-                }
-                bag[slot] = item;
+                int slot = IntoBag(c.Role, item);
                 State(c).Drops.Remove(item.itemUID);
                 rst.response = MoveSucceed;
                 rst.slotTgt = (byte)slot;
                 rst.itemSrc = item;
                 rst.itemTgt = item;
             }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>The first free cell of the normal bag takes the item; its slot.</summary>
+    private static int IntoBag(GameRole role, ItemInMsg_CSharp item)
+    {
+        List<ItemInMsg_CSharp> bag;
+        if (!role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
+        {
+            role.Bags[(int)BagType.Bag_Normal] = bag = new List<ItemInMsg_CSharp>();
+        }
+        int slot = bag.IndexOf(null);
+        if (slot < 0)
+        {
+            slot = bag.Count;
+            bag.Add(null);
+        }
+        bag[slot] = item;
+        return slot;
+    }
+
+    /// <summary>A sweep of a cleared level: its money and experience and one of each of the world
+    /// map's drops (into the bag), within the map's sweeps a day.</summary>
+    private static void OnSweep(GameConnection c, byte[] m)
+    {
+        CGMobileCopySweepReq req = Read(new CGMobileCopySweepReq(), m);
+        GCMobileCopySweepRst rst = new GCMobileCopySweepRst { levelTypeID = req.levelTypeID };
+        lock (c.World.Lock)
+        {
+            string[] level, map;
+            if (c.Role == null || !Table("Level_mobile", ref s_levels).TryGetValue(req.levelTypeID.ToString(), out level)
+                || !Table("worldMap_mobile", ref s_worldMap).TryGetValue(req.levelTypeID.ToString(), out map))
+            {
+                return;
+            }
+            CopyState st = State(c);
+            uint done, limit = uint.Parse(map[Column("worldMap_mobile", "SweepLimitToday")]);
+            st.Sweeps.TryGetValue(req.levelTypeID, out done);
+            if (done < limit)
+            {
+                st.Sweeps[req.levelTypeID] = ++done;
+                rst.sweepExpVal = uint.Parse(level[Column("Level_mobile", "SweepExp")]);
+                rst.sweepMoneyNum = uint.Parse(level[Column("Level_mobile", "SweepMoney")]);
+                c.Role.Gold += rst.sweepMoneyNum;
+                string[] items = map[Column("worldMap_mobile", "DropItems")].Split(';');
+                for (int i = 0; i < items.Length && i < rst.sweepPrizeItems.Length; i++)
+                {
+                    ItemInMsg_CSharp item = rst.sweepPrizeItems[i];
+                    item.itemUID = ++s_nextItemUID;
+                    item.itemType = ushort.Parse(items[i]);
+                    item.itemDurableOrNum = 1;
+                    IntoBag(c.Role, item);
+                }
+            }
+            else
+            {
+                rst.sweepRst = 1;
+            }
+            rst.leftSweepTimes = limit - done;
         }
         c.Send(rst);
     }
