@@ -30,10 +30,10 @@ public class BattleTests
 
     // Job 7: from the city the world map's level 1101 is entered; the server sends the player to
     // the copy, the level loads, its script summons a goblin and the goblin king, and the battle
-    // screens show. The player dies, the reborn screen's button revives him; the king's death
-    // drops the level's items, which the player picks up into the bag; clearing the level brings
-    // the server's score to the card draw screen, and taking the rewards returns to the city,
-    // where the level is swept.
+    // screens show. The player dies, the reborn screen's button revives him, the potion button
+    // heals him; the king's death drops the level's items, which the player picks up into the
+    // bag; clearing the level brings the server's score to the card draw screen, and taking the
+    // rewards returns to the city, where the level is swept.
     [Fact]
     public void LevelFromTheCity()
     {
@@ -95,6 +95,15 @@ public class BattleTests
             FramesUntil(() => me.IsAlive);
             Assert.False(ComponentSingleton<RebornUI>.Ins.IsShowAndActive());
             Assert.Equal(me.ActorData.MaxHP, me.ActorData.HP);
+
+            // Hurt, the player drinks from the potion button (HP slot); the server grants it.
+            me.SubtractHP(null, me.ActorData.MaxHP / 2);
+            int hurt = me.ActorData.HP;
+            ComponentSingleton<MainBattleUI>.Ins.gameObject.SendMessage("HPButtonOnClick");
+            Assert.True(me.ActorData.HP > hurt);
+            int healed = me.ActorData.HP;
+            Frames(30);
+            Assert.Equal(healed, me.ActorData.HP);
 
             // The player kills both; the king's drops fall where it stood.
             Monster king = null;

@@ -1,7 +1,9 @@
 // Stands in for the game server's copy (level) logic (job 7): entering a level, the scene-loaded
-// handshake and who runs the monsters, a boss's death and its drops, picking them up, reviving,
-// the clearing score and leaving for the city. Each role's copy is kept in memory; each request
-// is answered with the game's own reply message, built from the request and that state.
+// handshake and who runs the monsters, the potion, a boss's death and its drops, picking them
+// up, reviving, the clearing score, sweeps and leaving for the city; and of the timed modes
+// (job 34) the kingdom (dungeon) boss: the bosses' state, the fight's entry and its damage
+// ranking. Each role's copy is kept in memory; each request is answered with the game's own
+// reply message, built from the request, that state and the tables in src/Resources.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -17,7 +19,7 @@ public static class BattleHandlers
         /// <summary>Monster instance -> config ID and place, as the client reported their spawns.</summary>
         public Dictionary<uint, uint> Monsters = new Dictionary<uint, uint>();
         public Dictionary<uint, PosInMsg_CSharp> Places = new Dictionary<uint, PosInMsg_CSharp>();
-        /// <summary>Sweeps done today, by level.</summary>
+        /// <summary>Sweeps done, by level (the stand-in's day never ends).</summary>
         public Dictionary<uint, uint> Sweeps = new Dictionary<uint, uint>();
         /// <summary>Dropped items lying in the copy, by item UID.</summary>
         public Dictionary<ulong, ItemInMsg_CSharp> Drops = new Dictionary<ulong, ItemInMsg_CSharp>();
@@ -25,7 +27,7 @@ public static class BattleHandlers
 
     private const int MoveSucceed = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS;
     private static ulong s_nextItemUID = 900000;
-    private static Dictionary<string, string[]> s_levels, s_monsters, s_worldMap;
+    private static Dictionary<string, string[]> s_levels, s_monsters, s_worldMap, s_bosses;
     private static readonly ConditionalWeakTable<GameRole, CopyState> s_states = new ConditionalWeakTable<GameRole, CopyState>();
 
     public static void Register(GameServerStub s)
@@ -37,11 +39,19 @@ public static class BattleHandlers
         s.Handlers[CGMobilePlayerRebirth.wCmd] = (c, m) =>
         {
             CGMobilePlayerRebirth req = Read(new CGMobilePlayerRebirth(), m);
-            c.Send(new GCMobileCopyRebirthRst { rst = c.Role != null, playerID = c.Account.PlayerID, rebirthType = req.rebirthType });
+            if (c.Role != null)
+            {
+                c.Send(new GCMobileCopyRebirthRst { rst = true, playerID = c.Account.PlayerID, rebirthType = req.rebirthType });
+            }
         };
+        // The potion button: the bottle is free in the stand-in, and always drunk.
+        s.Handlers[CGUseBloodConditionReq.wCmd] = (c, m) => c.Send(new GCUseBloodConditionRes { price = 0 });
+        s.Handlers[CGUseBloodBottleReq.wCmd] = (c, m) => c.Send(new GCUseBloodBottleRes { oriHp = Read(new CGUseBloodBottleReq(), m).oriHp, isSuccess = true });
         s.Handlers[CGSoloCopyFightReport.wCmd] = OnFightReport;
         s.Handlers[CGMobileLeaveCopyReq.wCmd] = OnLeaveCopy;
         s.Handlers[CGMobileCopySweepReq.wCmd] = OnSweep;
+        s.Handlers[CGMobileKindomBossInfoReq.wCmd] = OnKindomBossInfo;
+        s.Handlers[CGMobileUnionBossFightingReq.wCmd] = OnBossFighting;
         Action<GameConnection, byte[]> move = s.Handlers[CGMoveItemRequest.wCmd];
         s.Handlers[CGMoveItemRequest.wCmd] = (c, m) =>
         {
@@ -120,6 +130,91 @@ public static class BattleHandlers
         }
         c.Send(new GCMobileAICtrler { copyTypeID = level, copyTeamID = c.Account.PlayerID, ctrlerPlayerID = c.Account.PlayerID });
         c.Send(new GCPlayerSceneLoadedAck());
+        string[] boss = DungeonBoss(level);
+        if (boss != null)
+        {
+            SendRanking(c, boss, 0);
+        }
+    }
+
+    /// <summary>The dungeon boss (a row of the boss table that is no union's) fought in a level.</summary>
+    private static string[] DungeonBoss(uint level)
+    {
+        foreach (string[] row in Table("UnionBoss_mobile", ref s_bosses).Values)
+        {
+            if (row[Column("UnionBoss_mobile", "LevelID")] == level.ToString() && row[Column("UnionBoss_mobile", "IsUnionBoss")] == "0")
+            {
+                return row;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The boss fight's damage ranking: the role alone, the boss's life from the monster table.</summary>
+    private static void SendRanking(GameConnection c, string[] boss, uint damage)
+    {
+        string[] monster;
+        if (!Table("Monster_mobile", ref s_monsters).TryGetValue(boss[Column("UnionBoss_mobile", "BossID")], out monster))
+        {
+            return;
+        }
+        uint hp = uint.Parse(monster[Column("Monster_mobile", "HP")]);
+        GCMobileUnionBossFightingNewRank rank = new GCMobileUnionBossFightingNewRank { bossType = (int)EBossFightType.E_BFT_UNIONBOSS, bossHpMax = hp, bossHpLeft = hp - Math.Min(hp, damage), curPlayerNum = 1 };
+        rank.selfRankInfo = rank.rankInfoArr[0];
+        rank.selfRankInfo.roleName = c.Role.Name;
+        rank.selfRankInfo.roleUID = (uint)c.Role.ID;
+        rank.selfRankInfo.dmgValue = damage;
+        c.Send(rank);
+    }
+
+    /// <summary>The kingdom's bosses: the first dungeon boss of the table can be fought, at full life,
+    /// for its coin cost; no union holds the lair.</summary>
+    private static void OnKindomBossInfo(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCMobileKindomBossInfoRst rst = new GCMobileKindomBossInfoRst();
+        foreach (string[] row in Table("UnionBoss_mobile", ref s_bosses).Values)
+        {
+            if (row[Column("UnionBoss_mobile", "IsUnionBoss")] == "0")
+            {
+                rst.kindomBossInfo.currentBossIndex = int.Parse(row[0]);
+                rst.kindomBossInfo.leftHpPercent = 10000;
+                rst.kindomBossInfo.fightConsum = uint.Parse(row[Column("UnionBoss_mobile", "CoinCost")]);
+                break;
+            }
+        }
+        lock (c.World.Lock)
+        {
+            rst.selfUnionMoney = (uint)c.Role.Gold;
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>The fight button of a dungeon boss: the coin cost is paid and the player goes to the
+    /// boss's level.</summary>
+    private static void OnBossFighting(GameConnection c, byte[] m)
+    {
+        CGMobileUnionBossFightingReq req = Read(new CGMobileUnionBossFightingReq(), m);
+        string[] boss;
+        if (c.Role == null || !Table("UnionBoss_mobile", ref s_bosses).TryGetValue(req.bossIndex.ToString(), out boss))
+        {
+            return;
+        }
+        uint level = uint.Parse(boss[Column("UnionBoss_mobile", "LevelID")]);
+        lock (c.World.Lock)
+        {
+            c.Role.Gold -= req.useUnionMoney;
+            CopyState st = State(c);
+            st.LevelID = level;
+            st.Monsters.Clear();
+            st.Places.Clear();
+            st.Drops.Clear();
+        }
+        c.Send(new GCMobileUnionBossFightingRst { bossIndex = req.bossIndex });
+        c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = level });
     }
 
     /// <summary>The client runs the monsters and reports each one it spawns.</summary>
@@ -173,6 +268,7 @@ public static class BattleHandlers
         {
             return;
         }
+
         if (drops != null)
         {
             c.Send(drops);
@@ -306,24 +402,31 @@ public static class BattleHandlers
 
     private static int Column(string table, string name)
     {
-        return s_heads[table].IndexOf(name);
+        lock (s_heads)
+        {
+            return s_heads[table].IndexOf(name);
+        }
     }
 
     /// <summary>A table of src/Resources by its first column (ID), rows split on commas.</summary>
     private static Dictionary<string, string[]> Table(string name, ref Dictionary<string, string[]> cache)
     {
-        if (cache == null)
+        lock (s_heads)
         {
-            Dictionary<string, string[]> rows = new Dictionary<string, string[]>();
-            string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv"));
-            s_heads[name] = new List<string>(lines[0].Split(','));
-            foreach (string line in lines)
-            {
-                string[] cells = line.Split(',');
-                rows[cells[0]] = cells;
-            }
-            cache = rows;
+            return cache ?? (cache = ReadTable(name));
         }
-        return cache;
+    }
+
+    private static Dictionary<string, string[]> ReadTable(string name)
+    {
+        Dictionary<string, string[]> rows = new Dictionary<string, string[]>();
+        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv"));
+        s_heads[name] = new List<string>(lines[0].Split(','));
+        foreach (string line in lines)
+        {
+            string[] cells = line.Split(',');
+            rows[cells[0]] = cells;
+        }
+        return rows;
     }
 }
