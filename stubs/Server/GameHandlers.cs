@@ -162,6 +162,7 @@ public static class GameHandlers
         AstrologyHandlers.Register(s);
         MayaHandlers.Register(s);
         EquipHandlers.Register(s);
+        BattleHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
