@@ -332,9 +332,10 @@ public class WorldMapManager
         }
     }
 
+    // Back to the main screen (or the daily task board the map was left for).
     void HandleCloseWorldMapUI()
     {
-        OnExit();
+        GUIHelper.CheckDailyTaskBeforeOpenMainUI(OnExit);
     }
 
     void HandleSetLastBigWorldMapID(int id, bool save)

@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class CityMapTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    // Job 6: in the city, the main screen's map button opens the world map with the table's
+    // chapter and levels; its back button closes it. A level's enter button asks the server,
+    // whose switch-map reply loads the level; leaving it brings the city back with its main screen.
+    [Fact]
+    public void WorldMapFromTheCity()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        string data = Path.Combine(Path.GetTempPath(), "citymap-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("map" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            GUIGlobalEventHandler.Instance().CreateName("Map" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            FramesUntil(() => InState(EGameState.City));
+            Frames(60);
+
+            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
+            WorldMapUI map = ComponentSingleton<WorldMapUI>.Ins;
+            Assert.True(map.IsShow);
+            Assert.False(ComponentSingleton<MainUI>.Ins.IsShow);
+            WorldMapAccessor acc = map.m_accessor;
+            FramesUntil(() => acc.m_mapName.text == "Chapter 1: Goblin Woods");
+
+            Frames(30);
+            LevelElement[] levels = acc.m_MapTableEx.GetComponentsInChildren<LevelElement>();
+            Assert.Equal(new[] { "Goblin Woods", "Goblin Camp\n[C2B9AD]Opens at level 3" }, Array.ConvertAll(levels, l => l.m_LevelName.text));
+
+            // A level opens its dialog with the table's name and cost; back closes the dialog,
+            // back again the map.
+            UICamera.SimulateClick(levels[0].gameObject);
+            Assert.Equal("Goblin Woods", acc.m_LD_levelName.text);
+            Assert.Equal("5", acc.m_LD_Ap.text);
+            Frames(30);
+            map.gameObject.SendMessage("BackButtonOnClick");
+            Assert.True(map.IsShow);
+            Frames(30);
+            map.gameObject.SendMessage("BackButtonOnClick");
+            Assert.False(map.IsShow);
+            Assert.True(ComponentSingleton<MainUI>.Ins.IsShow);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
