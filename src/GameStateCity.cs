@@ -276,6 +276,13 @@ public partial class GameStateCity : GameStateBase
     //add NPC
     void _AddNpcs()
     {
+        // A spawn point for each npc of the table, where it stands; each makes its npc on Start.
+        foreach (NpcConfig cfg in NpcConfigManager.Instance().GetNpcConfigs())
+        {
+            GameObject go = new GameObject("NpcSpawner" + cfg.ID);
+            go.transform.position = cfg.Position;
+            go.AddComponent<NpcSpawner>().m_NpcCfgID = cfg.ID;
+        }
     }
 
     //for test
@@ -313,6 +320,7 @@ public partial class GameStateCity : GameStateBase
         if (!m_bLevelStarted && _Level.Instance() != null && _Level.Instance().IsStartCall)
         {
             m_bLevelStarted = true;
+            _AddNpcs();
             ClientSpaceInfo.Instance().ApplyAllSetting();
             _Level.Instance().RunReactor();
         }

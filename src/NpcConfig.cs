@@ -7,4 +7,6 @@ public class NpcConfig
     public string Name;
     public int ActorCfgID;
     public uint DialogID;
+    // where the npc stands in its level
+    public UnityEngine.Vector3 Position;
 }

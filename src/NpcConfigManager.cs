@@ -37,7 +37,13 @@ public class NpcConfigManager
         if (!string.IsNullOrEmpty(sc["Name"])) cfg.Name = sc["Name"];
         if (!string.IsNullOrEmpty(sc["ActorCfgID"])) cfg.ActorCfgID = int.Parse(sc["ActorCfgID"]);
         if (!string.IsNullOrEmpty(sc["DialogID"])) cfg.DialogID = uint.Parse(sc["DialogID"]);
+        if (!string.IsNullOrEmpty(sc["Position"])) cfg.Position = CSVHelper.ArrayDataConvertToVector3(CSVHelper.ConvertToArrayData(sc["Position"]));
         return cfg;
+    }
+
+    public Dictionary<uint, NpcConfig>.ValueCollection GetNpcConfigs()
+    {
+        return m_NpcConfigs.Values;
     }
 
     /// <summary>

@@ -71,6 +71,26 @@ public class CityMapTests
             FramesUntil(() => InState(EGameState.City));
             Frames(60);
 
+            // The city's npc stands where the table puts it; going to it (what a tap on it asks)
+            // walks the player there and its dialog opens with the table's lines, a tap on the
+            // screen shows the next and after the last the main screen is back.
+            FramesUntil(() => ActorManager.Instance().GetNpcByNpcCfgID(1) != null);
+            GlobalEvent.Instance().PathFindingToNpc(1);
+            DialogUI dialog = ComponentSingleton<DialogUI>.Ins;
+            FramesUntil(() => dialog.IsShow);
+            Vector3 apart = ActorManager.Instance().GetNpcByNpcCfgID(1).Position - ActorManager.Instance().LocalPlayer.Position;
+            Assert.InRange(new Vector3(apart.x, 0, apart.z).magnitude, 0f, 2f);
+            Assert.False(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
+            Assert.Equal("【Village Elder】[-]", dialog.m_accessor.m_npcNameLabel.text);
+            Assert.Equal("Welcome to Riverton, young hero.", dialog.m_accessor.m_dialogLabel.text);
+            Frames(30);
+            dialog.gameObject.SendMessage("OnModalClick");
+            FramesUntil(() => dialog.m_accessor.m_dialogLabel.text == "Goblins roam the woods to the east.");
+            Frames(30);
+            dialog.gameObject.SendMessage("OnModalClick");
+            FramesUntil(() => !dialog.IsShow);
+            Assert.True(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
+
             ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
             WorldMapUI map = ComponentSingleton<WorldMapUI>.Ins;
             Assert.True(map.IsShow);
