@@ -27,11 +27,12 @@ public class CityMapTests
         return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
     }
 
-    // Job 6: in the city, the main screen's map button opens the world map with the table's
-    // chapter and levels; its back button closes it. A level's enter button asks the server,
-    // whose switch-map reply loads the level; leaving it brings the city back with its main screen.
+    // Job 6: in the city, the npc table's elder stands in the city and talking to him plays his
+    // dialog; the main screen's map button opens the world map with the tables' chapter and
+    // levels, a level's dialog, and its back button brings the main screen back. (Entering a
+    // level from the map and coming back is job 7's BattleTests.)
     [Fact]
-    public void WorldMapFromTheCity()
+    public void NpcDialogAndWorldMapFromTheCity()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -90,6 +91,13 @@ public class CityMapTests
             dialog.gameObject.SendMessage("OnModalClick");
             FramesUntil(() => !dialog.IsShow);
             Assert.True(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
+            // Talked to again, the dialog's skip button ends it at its first line.
+            GlobalEvent.Instance().PathFindingToNpc(1);
+            FramesUntil(() => dialog.IsShow);
+            Assert.Equal("Welcome to Riverton, young hero.", dialog.m_accessor.m_dialogLabel.text);
+            dialog.gameObject.SendMessage("SkipBtnOnClick");
+            Assert.False(dialog.IsShow);
+            Assert.True(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
 
             ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
             WorldMapUI map = ComponentSingleton<WorldMapUI>.Ins;
@@ -113,7 +121,8 @@ public class CityMapTests
             Frames(30);
             map.gameObject.SendMessage("BackButtonOnClick");
             Assert.False(map.IsShow);
-            Assert.True(ComponentSingleton<MainUI>.Ins.IsShow);
+            Frames(30);
+            Assert.True(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
         }
         finally
         {
