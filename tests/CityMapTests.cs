@@ -84,6 +84,7 @@ public class CityMapTests
             Assert.False(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
             Assert.Equal("【Village Elder】[-]", dialog.m_accessor.m_npcNameLabel.text);
             Assert.Equal("Welcome to Riverton, young hero.", dialog.m_accessor.m_dialogLabel.text);
+            Assert.Equal("Tap the screen to go on", dialog.m_accessor.m_top_label.text);
             Frames(30);
             dialog.gameObject.SendMessage("OnModalClick");
             FramesUntil(() => dialog.m_accessor.m_dialogLabel.text == "Goblins roam the woods to the east.");
