@@ -14,6 +14,8 @@ public class GameRole
     public int Job;
     public int Level = 1;
     public long Gold = 1000;
+    /// <summary>Crystals (the client's blue crystals).</summary>
+    public uint Crystal;
     /// <summary>Unlocked cells of the normal bag.</summary>
     public uint UnlockedGrids = 40;
     /// <summary>Bag type (BagType) -> its grid; a null cell is empty.</summary>
@@ -146,6 +148,7 @@ public static class GameHandlers
         SignHandlers.Register(s);
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
+        SaleHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
@@ -253,6 +256,7 @@ public static class GameHandlers
         d.basicInfo.roleClass = role.Job;
         d.basicInfo.roleLevel = role.Level;
         d.curMoney = role.Gold;
+        d.blueCrystal = role.Crystal;
         d.curHp = d.maxHp = 100;
         d.curMp = d.maxMp = 100;
         d.bagNum = 92; // BagManager.BAG_NUM
