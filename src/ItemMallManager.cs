@@ -20,6 +20,28 @@ public class ItemMallManager
     ItemMallManager()
     {
         GUIGlobalEventHandler.Instance().OnMallDataByTypeReq += MallDataByTypeReq;
+        GlobalEvent.Instance().OnBuyMallGoodsRst += HandleBuyMallGoodsRst;
+    }
+
+    // The mall screen's purchase (ItemMallUI registers it while it is open).
+    public void BuyMallGoods(uint goodsId, uint goodsCount, uint itemID, uint cost, bool isAutoBuy)
+    {
+        CGMobileBuyMallGoodsReq req = new CGMobileBuyMallGoodsReq();
+        req.goodsId = goodsId;
+        req.goodsCount = goodsCount;
+        req.itemId = itemID;
+        req.totalCost = cost;
+        req.autoBuyGoods = isAutoBuy;
+        NetworkProxy.SendMsg(req, true, false);
+    }
+
+    // The goods themselves come into the bag; a refused purchase is told.
+    void HandleBuyMallGoodsRst(bool auto, int result, uint goodsId, uint goodsCount)
+    {
+        if (result != (int)EBuyMallGoodsResponseCode.E_BMGRC_SUCCESS)
+        {
+            Helper.ShowOpFeedback(result);
+        }
     }
 
     // Opens the mall on this mall's page.

@@ -160,6 +160,7 @@ public class ItemMallUI : UILogicBase<ItemMallUI>
         GUIGlobalEvent.Instance().OnRefreshSacredSeal += HandlerRefreshSacredSeal;
         GUIGlobalEvent.Instance().OnRefreshPVPMedal += HandlerRefreshPVPMedal;
         GUIGlobalEvent.Instance().OnInitMallType += HandlerInitMallType;
+        GUIGlobalEventHandler.Instance().OnBuyMallGoodsRequest += ItemMallManager.Instance().BuyMallGoods;
 		
 		GUIHelper.RegisterHelpButton(m_accessor.m_helpButtonRoot, HelpUI.HelpMenuType.ItemMall, 30, -20);
 		
@@ -177,6 +178,7 @@ public class ItemMallUI : UILogicBase<ItemMallUI>
         GUIGlobalEvent.Instance().OnRefreshQualifyHonor -= HandlerRefreshQualifyHonor;
 		
 		GUIGlobalEvent.Instance().OnInitMallType -= HandlerInitMallType;
+        GUIGlobalEventHandler.Instance().OnBuyMallGoodsRequest -= ItemMallManager.Instance().BuyMallGoods;
 		GUIGlobalEvent.Instance().OnRefreshPVPMedal -= HandlerRefreshPVPMedal;
 		GUIGlobalEvent.Instance().OnRefreshSacredSeal -= HandlerRefreshSacredSeal;
     }

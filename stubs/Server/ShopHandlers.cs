@@ -1,0 +1,212 @@
+// Stands in for the game server's shops (job 25): the item mall sells the goods of the mall table
+// (itemMall_mobile) at their price in the role's crystals or gold; the golden hall's treasure boxes
+// (the gold store) keep each role's draws left today and sell draws at the WorldPar prices. Money
+// changes go out as the role's data events, bought or drawn goods as items coming into the bag.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+public static class ShopHandlers
+{
+    /// <summary>Draws a day of each treasure box (wood, silver, gold, mix).</summary>
+    public const int BoxDraws = 10;
+    const int BoxSuccess = 69000;
+    const int BoxRefused = 69001;
+
+    private static readonly ConditionalWeakTable<GameRole, int[]> ms_boxDraws = new ConditionalWeakTable<GameRole, int[]>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGMobileBuyMallGoodsReq.wCmd] = OnBuyMallGoods;
+        s.Handlers[CGMobileGoldenHallBoxBaseInfoReq.wCmd] = (c, m) => SendBoxInfo(c);
+        s.Handlers[CGMobileDrawGoldenHallBoxReq.wCmd] = OnDrawBox;
+    }
+
+    private static T Read<T>(T msg, byte[] m) where T : MsgBase
+    {
+        msg.FromByteArray(m, 0, m.Length);
+        return msg;
+    }
+
+    /// <summary>A table of src/Resources: its header's column -> cell, a row each.</summary>
+    internal static List<Dictionary<string, string>> Table(string name)
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv"));
+        string[] head = lines[0].Split(',');
+        List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+        for (int i = 1; i < lines.Length; i++)
+        {
+            string[] cells = lines[i].Split(',');
+            Dictionary<string, string> row = new Dictionary<string, string>();
+            for (int j = 0; j < head.Length && j < cells.Length; j++)
+            {
+                row[head[j]] = cells[j];
+            }
+            rows.Add(row);
+        }
+        return rows;
+    }
+
+    internal static uint WorldPar(E_WORLD_PAR par)
+    {
+        Dictionary<string, string> row = Table("WorldPar_mobile").Find(r => r["ParID"] == ((int)par).ToString());
+        return row == null ? 0 : uint.Parse(row["ParContent"]);
+    }
+
+    /// <summary>Takes the price from the role (under World.Lock): gold when gold, crystals
+    /// otherwise; the data event that tells the client, or null when it can't pay.</summary>
+    internal static GCObjEventMobile Pay(GameRole role, bool gold, uint price)
+    {
+        if (gold ? role.Gold < price : role.Crystal < price)
+        {
+            return null;
+        }
+        GCObjEventMobile paid = new GCObjEventMobile { chgVal = -(int)price };
+        if (gold)
+        {
+            paid.eventType = (int)EDataEvent.DataEvent_GOLD;
+            paid.originVal = (uint)role.Gold;
+            role.Gold -= price;
+        }
+        else
+        {
+            paid.eventType = (int)EDataEvent.DataEvent_BLUECRYSTAL;
+            paid.originVal = role.Crystal;
+            role.Crystal -= price;
+        }
+        return paid;
+    }
+
+    /// <summary>Puts num of the item in the normal bag (on a stack of it, or the first empty
+    /// unlocked cell), under World.Lock; the message that brings it to the client (an item moved
+    /// in from outside the bags), or null when the bag has no room.</summary>
+    internal static GCMoveItemResponse Give(GameRole role, ushort itemType, uint num)
+    {
+        List<ItemInMsg_CSharp> bag;
+        if (!role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
+        {
+            role.Bags[(int)BagType.Bag_Normal] = bag = new List<ItemInMsg_CSharp>();
+        }
+        while (bag.Count < role.UnlockedGrids)
+        {
+            bag.Add(null);
+        }
+        int slot = bag.FindIndex(x => x != null && x.itemType == itemType);
+        if (slot < 0 || slot >= role.UnlockedGrids)
+        {
+            slot = bag.FindIndex(x => x == null);
+        }
+        if (slot < 0 || slot >= role.UnlockedGrids)
+        {
+            return null;
+        }
+        if (bag[slot] == null)
+        {
+            bag[slot] = new ItemInMsg_CSharp { itemUID = (ulong)DateTime.UtcNow.Ticks, itemType = itemType };
+        }
+        bag[slot].itemDurableOrNum += num;
+        return new GCMoveItemResponse
+        {
+            response = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, bagType = (int)BagType.Bag_Normal,
+            rgnSrc = (int)E_ITEMOP_REGION_CSharp.OUTER, itemSrc = new ItemInMsg_CSharp { itemUID = bag[slot].itemUID, itemType = itemType, itemDurableOrNum = num },
+            rgnTgt = (int)E_ITEMOP_REGION_CSharp.BAG, slotTgt = (byte)slot, itemTgt = bag[slot],
+        };
+    }
+
+    /// <summary>goodsCount lots of a mall row (Num items each) at UnitPrice an item, paid in its
+    /// currency (crystals or gold); the payment and the goods before the result.</summary>
+    private static void OnBuyMallGoods(GameConnection c, byte[] m)
+    {
+        CGMobileBuyMallGoodsReq req = Read(new CGMobileBuyMallGoodsReq(), m);
+        GCMobileBuyMallGoodsRst rst = new GCMobileBuyMallGoodsRst { responseCode = 1, autoBuyGoods = req.autoBuyGoods, goodsId = req.goodsId, goodsCount = req.goodsCount };
+        Dictionary<string, string> row = Table("itemMall_mobile").Find(r => r["Index"] == req.goodsId.ToString());
+        GCObjEventMobile paid = null;
+        GCMoveItemResponse given = null;
+        if (row != null && c.Role != null && req.goodsCount > 0)
+        {
+            uint num = uint.Parse(row["Num"]) * req.goodsCount;
+            uint price = uint.Parse(row["UnitPrice"]) * num;
+            E_StoreCurrency currency = (E_StoreCurrency)int.Parse(row["CurrencyType"]);
+            bool gold = currency == E_StoreCurrency.Gold;
+            lock (c.World.Lock)
+            {
+                if ((gold || currency == E_StoreCurrency.BlueCryStal || currency == E_StoreCurrency.Crystal) && price == req.totalCost
+                    && (gold ? c.Role.Gold >= price : c.Role.Crystal >= price) && (given = Give(c.Role, ushort.Parse(row["ItemId"]), num)) != null)
+                {
+                    paid = Pay(c.Role, gold, price);
+                    rst.responseCode = (int)EBuyMallGoodsResponseCode.E_BMGRC_SUCCESS;
+                }
+            }
+        }
+        if (given != null)
+        {
+            c.Send(paid);
+            c.Send(given);
+        }
+        c.Send(rst);
+    }
+
+    private static int[] Draws(GameRole role)
+    {
+        return ms_boxDraws.GetValue(role, r => new int[] { BoxDraws, BoxDraws, BoxDraws, BoxDraws });
+    }
+
+    private static void SendBoxInfo(GameConnection c)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCMobileGoldenHallBoxBaseInfoRst rst = new GCMobileGoldenHallBoxBaseInfoRst();
+        lock (c.World.Lock)
+        {
+            int[] left = Draws(c.Role);
+            rst.woodLeftCount = (byte)left[0];
+            rst.silverLeftCount = (byte)left[1];
+            rst.goldLeftCount = (byte)left[2];
+            rst.mixLeftCount = (byte)left[3];
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>requestNum draws of a box (1 wood for gold, 2 silver, 3 gold, 4 mix for crystals)
+    /// at its WorldPar price each; a draw gives boxType healing potions.</summary>
+    private static void OnDrawBox(GameConnection c, byte[] m)
+    {
+        CGMobileDrawGoldenHallBoxReq req = Read(new CGMobileDrawGoldenHallBoxReq(), m);
+        GCMobileDrawGoldenHallBoxRst rst = new GCMobileDrawGoldenHallBoxRst { boxType = req.boxType, requestNum = req.requestNum, rst = BoxRefused };
+        E_WORLD_PAR[] prices = { E_WORLD_PAR.GOLD_GOLDEN_HALL_BOX_NORMAL_NEED_COPPER, E_WORLD_PAR.GOLD_GOLDEN_HALL_BOX_NORMAL_NEED_BLUE_CRYSTAL, E_WORLD_PAR.GOLD_GOLDEN_HALL_BOX_GOLD_NEED_RED_CRYSTAL, E_WORLD_PAR.GOLD_MIX_NEED_BLUE_CRYSTAL };
+        List<MsgBase> sent = new List<MsgBase>();
+        if (c.Role != null && req.boxType >= 1 && req.boxType <= 4 && req.requestNum >= 1 && req.requestNum <= rst.drawedItemType.Length)
+        {
+            uint price = WorldPar(prices[req.boxType - 1]) * req.requestNum;
+            lock (c.World.Lock)
+            {
+                int[] left = Draws(c.Role);
+                GCObjEventMobile paid;
+                if (left[req.boxType - 1] >= req.requestNum && (paid = Pay(c.Role, req.boxType == 1, price)) != null)
+                {
+                    left[req.boxType - 1] -= req.requestNum;
+                    sent.Add(paid);
+                    for (int i = 0; i < req.requestNum; i++)
+                    {
+                        GCMoveItemResponse given = Give(c.Role, 1001, (uint)req.boxType);
+                        if (given != null)
+                        {
+                            sent.Add(given);
+                            rst.drawedItemType[i] = 1001;
+                            rst.drawedItemNum[i] = (uint)req.boxType;
+                        }
+                    }
+                    rst.rst = BoxSuccess;
+                }
+            }
+        }
+        foreach (MsgBase msg in sent)
+        {
+            c.Send(msg);
+        }
+        c.Send(rst);
+    }
+}

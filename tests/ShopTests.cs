@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class ShopTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    static T[] Rows<T>(Transform table) where T : Component
+    {
+        return table.GetComponentsInChildren<T>().Where(v => v.transform.parent == table).ToArray();
+    }
+
+    // Job 25: the role starts with 100 crystals and 1000 gold. The main screen's store button opens
+    // the item mall; on its blue crystal tab the healing potion sells at 10: buying 2 takes 20
+    // crystals and the potions come into the bag. The golden castle's treasure button opens the gold
+    // store with 10 draws a box left; one wood box draw costs 100 gold, shows its prize and leaves 9.
+    [Fact]
+    public void ItemMallAndGoldStoreSell()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
+        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
+        {
+            create(c, m);
+            lock (c.World.Lock)
+            {
+                c.Account.Roles[c.Account.Roles.Count - 1].Crystal = 100;
+            }
+        };
+        string data = Path.Combine(Path.GetTempPath(), "shop-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("shop" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            string name = "Shop" + Guid.NewGuid().ToString("N").Substring(0, 3);
+            GUIGlobalEventHandler.Instance().CreateName(name);
+            FramesUntil(() => InState(EGameState.City));
+            Frames(30);
+
+            // The item mall: the blue crystal tab lists the potion; buy 2.
+            GUIGlobalEventHandler.Instance().OpenStoreMenu();
+            ItemMallUI mall = ComponentSingleton<ItemMallUI>.Ins;
+            Assert.True(mall.IsShow);
+            ItemMallUIAccessor macc = mall.GetWinObj().GetComponentInChildren<ItemMallUIAccessor>();
+            ItemVisitor tab = macc.m_upTagEx.GetComponentsInChildren<ItemVisitor>().First(v => v.m_mallType == E_ItemMallType.BlueCrystal);
+            UIEventListener.Get(tab.gameObject).onClick(tab.gameObject);
+            Frames(5);
+            ItemVisitor potion = mall.GetWinObj().GetComponentsInChildren<ItemVisitor>().First(v => v.labels.Length > 3 && v.labels[3].text.Contains("Healing Potion"));
+            Assert.Equal("10", potion.labels[1].text);
+            UIEventListener.Get(potion.m_tranInfo.gameObject).onClick(potion.m_tranInfo.gameObject);
+            UnionBuyItemUI buy = ComponentSingleton<UnionBuyItemUI>.Ins;
+            Assert.True(buy.IsShow);
+            UICamera.SimulateClick(buy.m_accessor.m_AddBtn);
+            Assert.Equal("20", buy.m_accessor.m_PriceLabel.text);
+            UICamera.SimulateClick(buy.m_accessor.m_OkBtn);
+            FramesUntil(() => MyPlayerInfo.Instance().MyAssetProperty.totalCrystal == 80);
+            FramesUntil(() => BagManager.Instance().bagCells.Any(c => c != null && c.Cfg.id == 1001 && c.Count == 2));
+            mall.gameObject.SendMessage("CloseBtnOnClick");
+            Assert.False(mall.IsShow);
+
+            // The gold store: 10 wood box draws left; one draw for 100 gold.
+            GUIGlobalEventHandler.Instance().openGoldenTreasureUI();
+            GoldStoreUI store = ComponentSingleton<GoldStoreUI>.Ins;
+            GoldStoreAccessor sacc = store.GetWinObj().GetComponentInChildren<GoldStoreAccessor>();
+            FramesUntil(() => store.IsShow && sacc.woodTimesLabel.text.StartsWith("[00ff00]10/"));
+            Assert.Equal("1000", sacc.goldLabel.text);
+            store.gameObject.SendMessage("WoodOnClick");
+            store.gameObject.SendMessage("OnceOnClick");
+            FramesUntil(() => sacc.woodTimesLabel.text.StartsWith("[00ff00]9/"));
+            Assert.Equal(900, MyPlayerInfo.Instance().MyAssetProperty.gold);
+            Assert.True(ComponentSingleton<QTELateUI>.Ins.IsShow);
+            Assert.Equal(3, BagManager.Instance().bagCells.First(c => c != null && c.Cfg.id == 1001).Count);
+            store.gameObject.SendMessage("CloseOnClick");
+            Assert.False(store.IsShow);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
