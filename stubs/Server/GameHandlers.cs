@@ -150,6 +150,7 @@ public static class GameHandlers
         SettingsHandlers.Register(s);
         SaleHandlers.Register(s);
         ShopHandlers.Register(s);
+        LuckyDrawHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+public class LuckyDrawTests
+{
+    static void Frames(int n)
+    {
+        for (int i = 0; i < n; i++)
+        {
+            EngineLoop.RunFrame(1f / 30f);
+            Thread.Sleep(2);
+        }
+    }
+
+    static void FramesUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 3000 && !done(); i++)
+            Frames(1);
+        Assert.True(done());
+    }
+
+    static bool InState(EGameState state)
+    {
+        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
+    }
+
+    static T[] Rows<T>(Transform table) where T : Component
+    {
+        return table.GetComponentsInChildren<T>().Where(v => v.transform.parent == table).ToArray();
+    }
+
+    // Job 29: the role starts with 100 crystals and 1000 gold. The main screen's money tree button
+    // opens the tree (10 crystals a shake); a shake pays out 5 to 20 crystals and the winner is
+    // listed when the tree opens again. The add-coin button opens the golden hand with 5 uses, the
+    // first free: it gives 1010 gold and the next use costs 10 crystals.
+    [Fact]
+    public void GoldTreeAndGoldenHandPayOut()
+    {
+        ServerStub server = new ServerStub();
+        server.Start(0, 0);
+        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
+        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
+        {
+            create(c, m);
+            lock (c.World.Lock)
+            {
+                c.Account.Roles[c.Account.Roles.Count - 1].Crystal = 100;
+            }
+        };
+        string data = Path.Combine(Path.GetTempPath(), "lucky-test-" + Guid.NewGuid().ToString("N"));
+        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(res, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
+        }
+        try
+        {
+            EngineLoop.Reset();
+            EngineLoop.ResourcesPath = res;
+            Application.dataPath = Path.Combine(data, "Data");
+            Application.persistentDataPath = Path.Combine(data, "Persistent");
+            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
+            Application.temporaryCachePath = Path.Combine(data, "Cache");
+            Directory.CreateDirectory(Application.persistentDataPath);
+            Directory.CreateDirectory(Application.temporaryCachePath);
+            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
+            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
+            new GameObject("GameDirector").AddComponent<GameDirector>();
+            FramesUntil(() => InState(EGameState.Login));
+            GUIGlobalEventHandler.Instance().StartBtnOnClick("lucky" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
+            FramesUntil(() => InState(EGameState.SelectRole));
+            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
+            FramesUntil(() => InState(EGameState.Play));
+            Frames(60);
+            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
+                m.SubtractHP(null, m.ActorData.MaxHP);
+            Frames(60);
+            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
+            Frames(60);
+            string name = "Luck" + Guid.NewGuid().ToString("N").Substring(0, 3);
+            GUIGlobalEventHandler.Instance().CreateName(name);
+            FramesUntil(() => InState(EGameState.City));
+            Frames(30);
+
+            GameObject main = ComponentSingleton<MainUI>.Ins.gameObject;
+
+            // The money tree.
+            main.SendMessage("GoldTreeBtnOnClick");
+            GoldTreeUI tree = ComponentSingleton<GoldTreeUI>.Ins;
+            GoldTreeAccessor tacc = tree.GetWinObj().GetComponentInChildren<GoldTreeAccessor>();
+            FramesUntil(() => tree.IsShow && tacc.CostLabel.text == "10");
+            Assert.True(tacc.GetButton.isEnabled);
+            tree.gameObject.SendMessage("GetButtonOnClick");
+            FramesUntil(() => MyPlayerInfo.Instance().MyAssetProperty.totalCrystal != 100);
+            Frames(5);
+            uint crystals = MyPlayerInfo.Instance().MyAssetProperty.totalCrystal;
+            Assert.InRange(crystals, 95u, 110u);
+            tree.gameObject.SendMessage("CloseOnClick");
+            Assert.False(tree.IsShow);
+            Frames(1);
+            main.SendMessage("GoldTreeBtnOnClick");
+            tacc = tree.GetWinObj().GetComponentInChildren<GoldTreeAccessor>();
+            FramesUntil(() => tacc.rightItems[0].NameLabel.text.StartsWith(name));
+            Assert.Contains((crystals - 90).ToString(), tacc.rightItems[0].GemLabel.text);
+            tree.gameObject.SendMessage("CloseOnClick");
+
+            // The golden hand.
+            main.SendMessage("AddCoinOnClick");
+            GoldenHandUI hand = ComponentSingleton<GoldenHandUI>.Ins;
+            GoldenHandAccessor hacc = hand.GetWinObj().GetComponentInChildren<GoldenHandAccessor>();
+            FramesUntil(() => hand.IsShow && hacc.GemLabel.text == "0");
+            Assert.Equal(5u, GoldenHandManager.Instance.RemainTiems);
+            hand.gameObject.SendMessage("UseOnClick");
+            FramesUntil(() => GoldenHandManager.Instance.RemainTiems == 4);
+            Frames(5);
+            Assert.Equal(2010, MyPlayerInfo.Instance().MyAssetProperty.gold);
+            Assert.Equal("10", hacc.GemLabel.text);
+            hand.gameObject.SendMessage("CloseOnClick");
+            Assert.False(hand.IsShow);
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
