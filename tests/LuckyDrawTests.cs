@@ -37,9 +37,10 @@ public class LuckyDrawTests
     // Job 29: the role starts with 100 crystals and 1000 gold. The main screen's money tree button
     // opens the tree (10 crystals a shake); a shake pays out 5 to 20 crystals and the winner is
     // listed when the tree opens again. The add-coin button opens the golden hand with 5 uses, the
-    // first free: it gives 1010 gold and the next use costs 10 crystals.
+    // first free: it gives 1010 gold and the next use costs 10 crystals. The treasure box button
+    // opens the lottery box: its first single draw is free, the next costs 10 crystals.
     [Fact]
-    public void GoldTreeAndGoldenHandPayOut()
+    public void GoldTreeGoldenHandAndLotteryBoxPayOut()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -98,8 +99,7 @@ public class LuckyDrawTests
             FramesUntil(() => tree.IsShow && tacc.CostLabel.text == "10");
             Assert.True(tacc.GetButton.isEnabled);
             tree.gameObject.SendMessage("GetButtonOnClick");
-            FramesUntil(() => MyPlayerInfo.Instance().MyAssetProperty.totalCrystal != 100);
-            Frames(5);
+            Frames(30);
             uint crystals = MyPlayerInfo.Instance().MyAssetProperty.totalCrystal;
             Assert.InRange(crystals, 95u, 110u);
             tree.gameObject.SendMessage("CloseOnClick");
@@ -124,6 +124,27 @@ public class LuckyDrawTests
             Assert.Equal("10", hacc.GemLabel.text);
             hand.gameObject.SendMessage("CloseOnClick");
             Assert.False(hand.IsShow);
+
+            // The lottery box: the single draw is free at first; its prize comes into the bag and
+            // the free time starts counting; the next single draw costs 10 crystals.
+            main.SendMessage("ValueableBoxBtnOnClick");
+            LotteryBoxUI box = ComponentSingleton<LotteryBoxUI>.Ins;
+            LotteryBoxAccessor bacc = box.GetWinObj().GetComponentInChildren<LotteryBoxAccessor>();
+            FramesUntil(() => box.IsShow && !bacc.OneTimeNeedIco.gameObject.activeSelf);
+            Assert.Equal("10", bacc.OneTimeNeedL.text);
+            int potions = BagManager.Instance().bagCells.Where(c => c != null && c.Cfg.id == 1001).Sum(c => c.Count);
+            box.gameObject.SendMessage("BuyOneTimeButtonOnClick");
+            FramesUntil(() => bacc.OneTimeFreeTimeLabel.gameObject.activeSelf);
+            rewardnode prize = bacc.rewardpanel.GetComponent<rewardnode>();
+            Assert.True(prize.m_cells[0].gameObject.activeSelf);
+            Assert.True(BagManager.Instance().bagCells.Where(c => c != null && c.Cfg.id == 1001).Sum(c => c.Count) == potions + 5
+                || BagManager.Instance().bagCells.Any(c => c != null && c.Cfg.id == 3001));
+            Assert.Equal(crystals, MyPlayerInfo.Instance().MyAssetProperty.totalCrystal);
+            Frames(35);
+            box.gameObject.SendMessage("BuyOneTimeButtonOnClick");
+            FramesUntil(() => MyPlayerInfo.Instance().MyAssetProperty.totalCrystal == crystals - 10);
+            box.gameObject.SendMessage("exitLotteryUIOnClick");
+            Assert.False(box.IsShow);
         }
         finally
         {

@@ -139,8 +139,8 @@ public class SaleTests
             // Take them off: the shelf empties and the bag has all 5 again.
             UIEventListener.Get(shelf.gameObject).onClick(shelf.gameObject);
             ui.HandlerItemInfoUI(SaleItemData.e_SaleRegion.Shelve);
-            FramesUntil(() => BagManager.Instance().bagCells[0] != null && BagManager.Instance().bagCells[0].Count == 5);
-            Assert.False(shelf.sprites[0].gameObject.activeSelf);
+            FramesUntil(() => !shelf.sprites[0].gameObject.activeSelf);
+            Assert.Equal(5, BagManager.Instance().bagCells[0].Count);
 
             ui.gameObject.SendMessage("CloseUIBtnOnClick", ui.gameObject);
             Assert.False(ui.IsShow);

@@ -1,9 +1,12 @@
 // Stands in for the game server's lucky draws (job 29): the world's money tree (pay crystals, get a
 // random number of crystals in its range; the last winners are listed) and the golden hand (a
 // role's uses a day by the VIP table, each paid and paid out by the GoldenHand table). Money
-// changes go out as the role's data events.
+// changes go out as the role's data events. The lottery boxes draw by the OpenValueablebox table's
+// odds (showProbability) for the role's level, at the LotteryPaper price, a single draw free once
+// its free time has come round; rare prizes are announced.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 public static class LuckyDrawHandlers
@@ -15,12 +18,25 @@ public static class LuckyDrawHandlers
     private static readonly ConditionalWeakTable<GameWorld, List<GoldTreeRecordStruct>> ms_treeRecords = new ConditionalWeakTable<GameWorld, List<GoldTreeRecordStruct>>();
     private static readonly ConditionalWeakTable<GameRole, int[]> ms_handUsed = new ConditionalWeakTable<GameRole, int[]>();
     private static readonly Random ms_random = new Random();
+    const int BoxSuccess = 81000, BoxRefused = 81001;
+
+    private class LotteryState
+    {
+        public uint[] NextFree = new uint[20];
+        public ushort[] OpenedToday = new ushort[20];
+    }
+
+    private static readonly ConditionalWeakTable<GameRole, LotteryState> ms_lottery = new ConditionalWeakTable<GameRole, LotteryState>();
+    private static readonly ConditionalWeakTable<GameWorld, List<BroadcastInOpenValueableBox>> ms_lotteryNews = new ConditionalWeakTable<GameWorld, List<BroadcastInOpenValueableBox>>();
 
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGMobileGetGoldTreeInfoReq.wCmd] = (c, m) => SendTree(c);
         s.Handlers[CGMobileGoldTreeBuyReq.wCmd] = OnTreeBuy;
         s.Handlers[CGUseGoldenHandReq.wCmd] = OnGoldenHand;
+        s.Handlers[CGOpenValueableBoxInfoReq.wCmd] = (c, m) => SendLotteryInfo(c);
+        s.Handlers[CGOpenValueableBoxReq.wCmd] = OnLotteryBox;
+        s.Handlers[CGOpenValueableBoxBroadcastReq.wCmd] = OnLotteryNews;
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
@@ -130,6 +146,102 @@ public static class LuckyDrawHandlers
         foreach (GCObjEventMobile e in events)
         {
             c.Send(e);
+        }
+        c.Send(rst);
+    }
+
+    private static void SendLotteryInfo(GameConnection c)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCOpenValueableBoxInfoRes rst = new GCOpenValueableBoxInfoRes();
+        lock (c.World.Lock)
+        {
+            LotteryState state = ms_lottery.GetOrCreateValue(c.Role);
+            Array.Copy(state.NextFree, rst.nextClickTime, rst.nextClickTime.Length);
+            Array.Copy(state.OpenedToday, rst.todayOpenTimes, rst.todayOpenTimes.Length);
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>One or ten draws of a paper: free when single and its free time has come (the next
+    /// then a freetime later), else paid in crystals; the prizes go to the bag before the result.</summary>
+    private static void OnLotteryBox(GameConnection c, byte[] m)
+    {
+        CGOpenValueableBoxReq req = Read(new CGOpenValueableBoxReq(), m);
+        GCOpenValueableBoxRes rst = new GCOpenValueableBoxRes { paper = req.paper, result = BoxRefused };
+        Dictionary<string, string> paper = ShopHandlers.Table("LotteryPaper_mobile").Find(r => r["paper"] == req.paper.ToString());
+        List<Dictionary<string, string>> prizes = ShopHandlers.Table("OpenValueablebox_mobile").FindAll(r => r["paper"] == req.paper.ToString());
+        List<MsgBase> sent = new List<MsgBase>();
+        uint now = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        int n = req.oneTime ? 1 : 10;
+        lock (c.World.Lock)
+        {
+            if (c.Role != null && paper != null && req.paper < 20)
+            {
+                prizes = prizes.FindAll(r => int.Parse(r["levelMin"]) <= c.Role.Level && c.Role.Level <= int.Parse(r["levelMax"]));
+                LotteryState state = ms_lottery.GetOrCreateValue(c.Role);
+                bool free = req.oneTime && now >= state.NextFree[req.paper];
+                GCObjEventMobile paid = free ? new GCObjEventMobile() : ShopHandlers.Pay(c.Role, false, uint.Parse(paper[req.oneTime ? "useCrystalNum_1" : "useCrystalNum_10"]));
+                if (paid != null && prizes.Count > 0)
+                {
+                    if (free)
+                    {
+                        state.NextFree[req.paper] = now + uint.Parse(paper["freetime"]);
+                    }
+                    else
+                    {
+                        sent.Add(paid);
+                    }
+                    state.OpenedToday[req.paper] += (ushort)n;
+                    int total = prizes.ConvertAll(r => int.Parse(r["showProbability"])).Sum();
+                    for (int i = 0; i < n; i++)
+                    {
+                        int roll = ms_random.Next(total);
+                        Dictionary<string, string> prize = prizes.Find(r => (roll -= int.Parse(r["showProbability"])) < 0);
+                        ItemInOpenValueableBoxReward got = rst.itemList[i];
+                        got.configID = uint.Parse(prize["ID"]);
+                        got.itemID = uint.Parse(prize["itemId"]);
+                        got.itemNum = int.Parse(prize["itemNum"]);
+                        GCMoveItemResponse given = ShopHandlers.Give(c.Role, (ushort)got.itemID, (uint)got.itemNum);
+                        if (given != null)
+                        {
+                            sent.Add(given);
+                        }
+                        if (prize["itemRare"] != "0")
+                        {
+                            List<BroadcastInOpenValueableBox> news = ms_lotteryNews.GetOrCreateValue(c.World);
+                            news.Insert(0, new BroadcastInOpenValueableBox { roleName = c.Role.Name, dataTime = now, item = new ItemInOpenValueableBoxReward { configID = got.configID, itemID = got.itemID, itemNum = got.itemNum } });
+                            if (news.Count > 10)
+                            {
+                                news.RemoveAt(10);
+                            }
+                        }
+                    }
+                    rst.nextClickTime = state.NextFree[req.paper];
+                    rst.result = BoxSuccess;
+                }
+            }
+        }
+        foreach (MsgBase msg in sent)
+        {
+            c.Send(msg);
+        }
+        c.Send(rst);
+    }
+
+    private static void OnLotteryNews(GameConnection c, byte[] m)
+    {
+        GCOpenValueableBoxBroadcastRes rst = new GCOpenValueableBoxBroadcastRes();
+        lock (c.World.Lock)
+        {
+            List<BroadcastInOpenValueableBox> news = ms_lotteryNews.GetOrCreateValue(c.World);
+            for (int i = 0; i < news.Count && i < rst.broadcastList.Length; i++)
+            {
+                rst.broadcastList[i] = news[i];
+            }
         }
         c.Send(rst);
     }
