@@ -38,8 +38,9 @@ public class ShopTests
     // the item mall; on its blue crystal tab the healing potion sells at 10: buying 2 takes 20
     // crystals and the potions come into the bag. The golden castle's treasure button opens the gold
     // store with 10 draws a box left; one wood box draw costs 100 gold, shows its prize and leaves 9.
+    // The main screen's exchange button opens the exchanges: 10 goblin ears become a ruby.
     [Fact]
-    public void ItemMallAndGoldStoreSell()
+    public void ItemMallGoldStoreAndExchangeSell()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -49,7 +50,9 @@ public class ShopTests
             create(c, m);
             lock (c.World.Lock)
             {
-                c.Account.Roles[c.Account.Roles.Count - 1].Crystal = 100;
+                GameRole role = c.Account.Roles[c.Account.Roles.Count - 1];
+                role.Crystal = 100;
+                role.Bags[(int)BagType.Bag_Normal] = new List<ItemInMsg_CSharp> { new ItemInMsg_CSharp { itemUID = 601, itemType = 4001, itemDurableOrNum = 10 } };
             }
         };
         string data = Path.Combine(Path.GetTempPath(), "shop-test-" + Guid.NewGuid().ToString("N"));
@@ -124,6 +127,21 @@ public class ShopTests
             Assert.Equal(3, BagManager.Instance().bagCells.First(c => c != null && c.Cfg.id == 1001).Count);
             store.gameObject.SendMessage("CloseOnClick");
             Assert.False(store.IsShow);
+
+            // The exchange: 10 goblin ears for a ruby. Done once, the ears are gone and the
+            // exchange can't be done again.
+            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("ExchangeBtnOnClick");
+            ExchangeInMainUI exchange = ComponentSingleton<ExchangeInMainUI>.Ins;
+            ExchangeInMainUIAccessor eacc = exchange.GetWinObj().GetComponentInChildren<ExchangeInMainUIAccessor>();
+            FramesUntil(() => eacc.ConvertTemplateParent.transform.Find("1") != null);
+            OpenActivityConvertItem ears = eacc.ConvertTemplateParent.transform.Find("1").GetComponent<OpenActivityConvertItem>();
+            Assert.True(ears.ConvertButton.isEnabled);
+            ears.GetReard();
+            FramesUntil(() => !ears.ConvertButton.isEnabled);
+            Assert.DoesNotContain(BagManager.Instance().bagCells, c => c != null && c.Cfg.id == 4001);
+            Assert.Contains(BagManager.Instance().bagCells, c => c != null && c.Cfg.id == 3001 && c.Count == 1);
+            exchange.gameObject.SendMessage("CloseBtnOnClick");
+            Assert.False(exchange.IsShow);
         }
         finally
         {

@@ -2,9 +2,12 @@
 // (itemMall_mobile) at their price in the role's crystals or gold; the golden hall's treasure boxes
 // (the gold store) keep each role's draws left today and sell draws at the WorldPar prices. Money
 // changes go out as the role's data events, bought or drawn goods as items coming into the bag.
+// The exchanges of the exchange table (activity_Exchange_mobile) are open today and each may be
+// done Count times a role: its items (or gold, 65535) out of the bag, its reward in.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 public static class ShopHandlers
@@ -15,12 +18,16 @@ public static class ShopHandlers
     const int BoxRefused = 69001;
 
     private static readonly ConditionalWeakTable<GameRole, int[]> ms_boxDraws = new ConditionalWeakTable<GameRole, int[]>();
+    private static readonly ConditionalWeakTable<GameRole, Dictionary<ushort, ushort>> ms_exchanged = new ConditionalWeakTable<GameRole, Dictionary<ushort, ushort>>();
+    const uint GoldItem = 65535;
 
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGMobileBuyMallGoodsReq.wCmd] = OnBuyMallGoods;
         s.Handlers[CGMobileGoldenHallBoxBaseInfoReq.wCmd] = (c, m) => SendBoxInfo(c);
         s.Handlers[CGMobileDrawGoldenHallBoxReq.wCmd] = OnDrawBox;
+        s.Handlers[CGMobileExchangeItemReq.wCmd] = (c, m) => SendExchanges(c);
+        s.Handlers[CGExeMobileExchangeItemReq.wCmd] = OnExchange;
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
@@ -208,5 +215,107 @@ public static class ShopHandlers
             c.Send(msg);
         }
         c.Send(rst);
+    }
+
+    /// <summary>The open exchanges (a day back to a day ahead), then how often the role did each.</summary>
+    private static void SendExchanges(GameConnection c)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        uint now = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        GCMobileExchangeItemRes list = new GCMobileExchangeItemRes { end = true };
+        List<Dictionary<string, string>> rows = Table("activity_Exchange_mobile");
+        for (int i = 0; i < rows.Count && i < list.baseInfo.Length; i++)
+        {
+            list.baseInfo[i].activityID = ushort.Parse(rows[i]["activityID"]);
+            list.baseInfo[i].startTime = now - 86400;
+            list.baseInfo[i].endTime = now + 86400;
+        }
+        GCMobileExchangeInfoInPlayerRes done = new GCMobileExchangeInfoInPlayerRes();
+        lock (c.World.Lock)
+        {
+            int n = 0;
+            foreach (KeyValuePair<ushort, ushort> e in ms_exchanged.GetOrCreateValue(c.Role))
+            {
+                if (n < done.transitionItemInfoInPlayer.Length)
+                {
+                    done.transitionItemInfoInPlayer[n].exchangeID = e.Key;
+                    done.transitionItemInfoInPlayer[n++].exchangeCount = e.Value;
+                }
+            }
+        }
+        c.Send(list);
+        c.Send(done);
+    }
+
+    private static void OnExchange(GameConnection c, byte[] m)
+    {
+        CGExeMobileExchangeItemReq req = Read(new CGExeMobileExchangeItemReq(), m);
+        GCExeMobileExchangeItemRes rst = new GCExeMobileExchangeItemRes { activityID = req.activityID, result = (int)OperationActionSysRst.E_OperationActionSys_OK + 1 };
+        Dictionary<string, string> row = Table("activity_Exchange_mobile").Find(r => r["activityID"] == req.activityID.ToString());
+        List<MsgBase> sent = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            Dictionary<ushort, ushort> done = c.Role == null ? null : ms_exchanged.GetOrCreateValue(c.Role);
+            ushort times = 0;
+            if (row != null && done != null && (!done.TryGetValue(req.activityID, out times) || times < ushort.Parse(row["Count"])))
+            {
+                List<ItemInMsg_CSharp> bag;
+                c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag);
+                bag = bag ?? new List<ItemInMsg_CSharp>();
+                List<KeyValuePair<uint, uint>> needs = new List<KeyValuePair<uint, uint>>();
+                foreach (string k in new[] { "A", "B", "C", "D" })
+                {
+                    if (row["Condition_" + k] != "0")
+                    {
+                        needs.Add(new KeyValuePair<uint, uint>(uint.Parse(row["Condition_" + k]), uint.Parse(row["Condition_" + k + "_Num"])));
+                    }
+                }
+                bool enough = needs.TrueForAll(n => n.Key == GoldItem ? c.Role.Gold >= n.Value
+                    : bag.FindAll(it => it != null && it.itemType == n.Key).Sum(it => (long)it.itemDurableOrNum) >= n.Value);
+                GCMoveItemResponse given = enough ? Give(c.Role, ushort.Parse(row["rewards_ID"]), uint.Parse(row["rewards_Num"])) : null;
+                if (given != null)
+                {
+                    foreach (KeyValuePair<uint, uint> n in needs)
+                    {
+                        if (n.Key == GoldItem)
+                        {
+                            sent.Add(Pay(c.Role, true, n.Value));
+                            continue;
+                        }
+                        uint left = n.Value;
+                        for (int i = 0; i < bag.Count && left > 0; i++)
+                        {
+                            if (bag[i] != null && bag[i].itemType == n.Key)
+                            {
+                                uint take = Math.Min(left, bag[i].itemDurableOrNum);
+                                left -= take;
+                                bag[i].itemDurableOrNum -= take;
+                                sent.Add(new GCBagRemoveItemRes { bagType = (int)BagType.Bag_Normal, gridNum = (uint)i, nErrorCode = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, equipItem = Copy(bag[i]) });
+                                if (bag[i].itemDurableOrNum == 0)
+                                {
+                                    bag[i] = null;
+                                }
+                            }
+                        }
+                    }
+                    sent.Add(given);
+                    done[req.activityID] = rst.alreadyRevNum = (ushort)(times + 1);
+                    rst.result = (int)OperationActionSysRst.E_OperationActionSys_OK;
+                }
+            }
+        }
+        foreach (MsgBase msg in sent)
+        {
+            c.Send(msg);
+        }
+        c.Send(rst);
+    }
+
+    private static ItemInMsg_CSharp Copy(ItemInMsg_CSharp it)
+    {
+        return new ItemInMsg_CSharp { itemUID = it.itemUID, itemType = it.itemType, itemLev = it.itemLev, itemDurableOrNum = it.itemDurableOrNum, itemFlags = it.itemFlags, itemAttach = (ushort[])it.itemAttach.Clone() };
     }
 }
