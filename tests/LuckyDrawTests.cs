@@ -38,9 +38,10 @@ public class LuckyDrawTests
     // opens the tree (10 crystals a shake); a shake pays out 5 to 20 crystals and the winner is
     // listed when the tree opens again. The add-coin button opens the golden hand with 5 uses, the
     // first free: it gives 1010 gold and the next use costs 10 crystals. The treasure box button
-    // opens the lottery box: its first single draw is free, the next costs 10 crystals.
+    // opens the lottery box: its first single draw is free, the next costs 10 crystals. The common
+    // frame's prayer tab opens supplication: a prayer costs 1000 gold, the next 2000.
     [Fact]
-    public void GoldTreeGoldenHandAndLotteryBoxPayOut()
+    public void LuckyDrawsPayOut()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
@@ -145,6 +146,20 @@ public class LuckyDrawTests
             FramesUntil(() => MyPlayerInfo.Instance().MyAssetProperty.totalCrystal == crystals - 10);
             box.gameObject.SendMessage("exitLotteryUIOnClick");
             Assert.False(box.IsShow);
+
+            // Supplication, the common frame's prayer tab: the first prayer costs 1000 gold and
+            // leaves 39 of 40; the next costs 2000.
+            GUIGlobalEventHandler.Instance().OpenCommonSystemMenu();
+            Frames(5);
+            GUIGlobalEvent.Instance().ClickCommonBtn(CommonUI.EButtonType.Supplication);
+            SupplicationUI pray = ComponentSingleton<SupplicationUI>.Ins;
+            SupplicationUIAccessor pacc = pray.GetWinObj().GetComponentInChildren<SupplicationUIAccessor>();
+            FramesUntil(() => pray.IsShow && pacc.m_NeedGoldLaber.text == "1000");
+            Assert.Equal("40/40", pacc.m_supplicationCount.text);
+            pray.gameObject.SendMessage("GoldSupplicationBtnOnClick");
+            FramesUntil(() => pacc.m_NeedGoldLaber.text == "2000");
+            Assert.Equal("39/40", pacc.m_supplicationCount.text);
+            Assert.Equal(1010, MyPlayerInfo.Instance().MyAssetProperty.gold);
         }
         finally
         {

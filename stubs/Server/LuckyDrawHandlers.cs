@@ -3,7 +3,10 @@
 // role's uses a day by the VIP table, each paid and paid out by the GoldenHand table). Money
 // changes go out as the role's data events. The lottery boxes draw by the OpenValueablebox table's
 // odds (showProbability) for the role's level, at the LotteryPaper price, a single draw free once
-// its free time has come round; rare prizes are announced.
+// its free time has come round; rare prizes are announced. Supplication: each prayer (SupplicationCost
+// price in gold or crystals, by the reopened rate after a reopen) adds AttrMin..AttrMax of the
+// current grade to one of the SupplicationAttr attributes; a full grade adds CompletAttrMin..Max
+// more and goes to the next; a reopen starts the count and grades again.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,6 +29,7 @@ public static class LuckyDrawHandlers
         public ushort[] OpenedToday = new ushort[20];
     }
 
+    private static readonly ConditionalWeakTable<GameRole, SupplicationInfo> ms_supplication = new ConditionalWeakTable<GameRole, SupplicationInfo>();
     private static readonly ConditionalWeakTable<GameRole, LotteryState> ms_lottery = new ConditionalWeakTable<GameRole, LotteryState>();
     private static readonly ConditionalWeakTable<GameWorld, List<BroadcastInOpenValueableBox>> ms_lotteryNews = new ConditionalWeakTable<GameWorld, List<BroadcastInOpenValueableBox>>();
 
@@ -37,6 +41,9 @@ public static class LuckyDrawHandlers
         s.Handlers[CGOpenValueableBoxInfoReq.wCmd] = (c, m) => SendLotteryInfo(c);
         s.Handlers[CGOpenValueableBoxReq.wCmd] = OnLotteryBox;
         s.Handlers[CGOpenValueableBoxBroadcastReq.wCmd] = OnLotteryNews;
+        s.Handlers[CGMobileGetSupplicationReq.wCmd] = OnGetSupplication;
+        s.Handlers[CGMobileSupplicateReq.wCmd] = OnSupplicate;
+        s.Handlers[CGMobileReopenSupplicationReq.wCmd] = OnReopenSupplication;
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
@@ -244,5 +251,89 @@ public static class LuckyDrawHandlers
             }
         }
         c.Send(rst);
+    }
+
+    private static void OnGetSupplication(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCMobileGetSupplicationRst rst = new GCMobileGetSupplicationRst();
+        lock (c.World.Lock)
+        {
+            rst.supplicateInfo = ms_supplication.GetOrCreateValue(c.Role);
+            c.Send(rst);
+        }
+    }
+
+    private static void OnSupplicate(GameConnection c, byte[] m)
+    {
+        CGMobileSupplicateReq req = Read(new CGMobileSupplicateReq(), m);
+        GCMobileSupplicateRst rst = new GCMobileSupplicateRst { rst = 1 };
+        List<Dictionary<string, string>> costs = ShopHandlers.Table("SupplicationCost_mobile");
+        List<Dictionary<string, string>> grades = ShopHandlers.Table("SupplicationGrade_mobile");
+        List<Dictionary<string, string>> attrs = ShopHandlers.Table("SupplicationAttr_mobile");
+        uint max = ShopHandlers.WorldPar(E_WORLD_PAR.SUPPLICATION_COUNT_MAX), rate = ShopHandlers.WorldPar((E_WORLD_PAR)263);
+        GCObjEventMobile paid = null;
+        lock (c.World.Lock)
+        {
+            SupplicationInfo info = c.Role == null ? null : ms_supplication.GetOrCreateValue(c.Role);
+            Dictionary<string, string> cost = costs.Find(r => info != null && r["Count"] == (info.supplicationCount + 1).ToString()) ?? costs[costs.Count - 1];
+            Dictionary<string, string> grade = grades.Find(r => info != null && r["ID"] == info.supplicationGrade.ToString());
+            uint price = uint.Parse(cost[req.useGold ? "CostGold" : "CostCrystal"]) * (info != null && info.reopenNum > 0 ? rate : 100) / 100;
+            if (grade != null && info.supplicationCount + info.reopenNum * 40 < max && int.Parse(grade["FullAttr"]) > info.supplicationGradeProgress
+                && (paid = ShopHandlers.Pay(c.Role, req.useGold, price)) != null)
+            {
+                int type = int.Parse(attrs[ms_random.Next(attrs.Count)]["AttrType"]);
+                uint add = (uint)ms_random.Next(int.Parse(grade["AttrMin"]), int.Parse(grade["AttrMax"]) + 1);
+                info.attrDatas[type] += add;
+                info.supplicationGradeProgress += add;
+                info.supplicationCount++;
+                rst.attrType = (byte)type;
+                rst.addAttrValue = add;
+                rst.totalAttrValue = info.attrDatas[type];
+                if (info.supplicationGradeProgress >= uint.Parse(grade["FullAttr"]))
+                {
+                    int extra = int.Parse(attrs[ms_random.Next(attrs.Count)]["AttrType"]);
+                    uint more = (uint)ms_random.Next(int.Parse(grade["CompletAttrMin"]), int.Parse(grade["CompletAttrMax"]) + 1);
+                    info.attrDatas[extra] += more;
+                    rst.extraAttrType = (uint)extra;
+                    rst.addExtraAttrValue = more;
+                    rst.TotalExtraAttrValue = info.attrDatas[extra];
+                    if (grades.Exists(r => r["ID"] == (info.supplicationGrade + 1).ToString()))
+                    {
+                        info.supplicationGrade++;
+                        info.supplicationGradeProgress = 0;
+                    }
+                }
+                rst.supplicationGrade = (byte)info.supplicationGrade;
+                rst.supplicationGradeProgress = info.supplicationGradeProgress;
+                rst.supplicationCount = info.supplicationCount;
+                rst.rst = (int)EMobileSupplicateRst.EMobileSupplicateRst_Success;
+            }
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
+        }
+        c.Send(rst);
+    }
+
+    private static void OnReopenSupplication(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        lock (c.World.Lock)
+        {
+            SupplicationInfo info = ms_supplication.GetOrCreateValue(c.Role);
+            info.reopenNum++;
+            info.supplicationCount = 0;
+            info.supplicationGrade = 0;
+            info.supplicationGradeProgress = 0;
+        }
+        c.Send(new GCMobileReopenSupplicationRst { rst = (int)EMobileReopenSupplicationRst.EMobileReopenSupplicationRst_Success });
     }
 }
