@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Subscribes to global, gameplay and GUI events in Init and unsubscribes in Shutdown; the two
 /// lists must be kept in step, or a handler stays attached to the singleton events after shutdown.
 /// </summary>
-public partial class GlobalEventHandler
+public class GlobalEventHandler
 {
     /// <summary>
     /// Role count from the last role list; the equip handler compares its receive counter against
@@ -47,7 +47,7 @@ public partial class GlobalEventHandler
         GlobalEvent.Instance().OnCopyTeamRst += GlobalEventHandler_OnCopyTeamRst;
         GlobalEvent.Instance().OnGetGoldenBoxTimeRst += GlobalEventHandler_OnGetGoldenBoxTimeRst;
         GlobalEvent.Instance().OnBindPlatformAccountNtf += HandleOnBindPlatformAccountNtf;
-        InitSupplication();
+        SupplicationManager.Instance();
     }
 
     void HandleOnBindPlatformAccountNtf(int rst)
@@ -587,7 +587,6 @@ public partial class GlobalEventHandler
         GlobalEvent.Instance().OnUnionFightEndNtf -= GlobalEventHandler_OnUnionFightEndNtf;
         GlobalEvent.Instance().OnCopyTeamRst -= GlobalEventHandler_OnCopyTeamRst;
         GlobalEvent.Instance().OnGetGoldenBoxTimeRst -= GlobalEventHandler_OnGetGoldenBoxTimeRst;
-        ShutdownSupplication();
     }
 
     void HandleOnRoleList(int roleNum, BasicRoleInfo_CSharp[] roleList)

@@ -45,13 +45,17 @@ public class LuckyDrawTests
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
+        // The role the server keeps: its crystals and gold are checked there (a process that ran
+        // earlier games applies the client's money events once a game).
+        GameRole role = null;
         Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
         server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
         {
             create(c, m);
             lock (c.World.Lock)
             {
-                c.Account.Roles[c.Account.Roles.Count - 1].Crystal = 100;
+                role = c.Account.Roles[c.Account.Roles.Count - 1];
+                role.Crystal = 100;
             }
         };
         string data = Path.Combine(Path.GetTempPath(), "lucky-test-" + Guid.NewGuid().ToString("N"));
@@ -101,7 +105,7 @@ public class LuckyDrawTests
             Assert.True(tacc.GetButton.isEnabled);
             tree.gameObject.SendMessage("GetButtonOnClick");
             Frames(30);
-            uint crystals = MyPlayerInfo.Instance().MyAssetProperty.totalCrystal;
+            uint crystals = role.Crystal;
             Assert.InRange(crystals, 95u, 110u);
             tree.gameObject.SendMessage("CloseOnClick");
             Assert.False(tree.IsShow);
@@ -121,7 +125,7 @@ public class LuckyDrawTests
             hand.gameObject.SendMessage("UseOnClick");
             FramesUntil(() => GoldenHandManager.Instance.RemainTiems == 4);
             Frames(5);
-            Assert.Equal(2010, MyPlayerInfo.Instance().MyAssetProperty.gold);
+            Assert.Equal(2010, role.Gold);
             Assert.Equal("10", hacc.GemLabel.text);
             hand.gameObject.SendMessage("CloseOnClick");
             Assert.False(hand.IsShow);
@@ -140,10 +144,10 @@ public class LuckyDrawTests
             Assert.True(prize.m_cells[0].gameObject.activeSelf);
             Assert.True(BagManager.Instance().bagCells.Where(c => c != null && c.Cfg.id == 1001).Sum(c => c.Count) == potions + 5
                 || BagManager.Instance().bagCells.Any(c => c != null && c.Cfg.id == 3001));
-            Assert.Equal(crystals, MyPlayerInfo.Instance().MyAssetProperty.totalCrystal);
+            Assert.Equal(crystals, role.Crystal);
             Frames(35);
             box.gameObject.SendMessage("BuyOneTimeButtonOnClick");
-            FramesUntil(() => MyPlayerInfo.Instance().MyAssetProperty.totalCrystal == crystals - 10);
+            FramesUntil(() => role.Crystal == crystals - 10);
             box.gameObject.SendMessage("exitLotteryUIOnClick");
             Assert.False(box.IsShow);
 
@@ -159,7 +163,7 @@ public class LuckyDrawTests
             pray.gameObject.SendMessage("GoldSupplicationBtnOnClick");
             FramesUntil(() => pacc.m_NeedGoldLaber.text == "2000");
             Assert.Equal("39/40", pacc.m_supplicationCount.text);
-            Assert.Equal(1010, MyPlayerInfo.Instance().MyAssetProperty.gold);
+            Assert.Equal(1010, role.Gold);
         }
         finally
         {

@@ -51,13 +51,16 @@ public class SaleTests
             trader.Shelves.leftTimes[0] = 3600;
             SaleHandlers.Shops(server.Game.World).Add(trader);
         }
+        // The role the server keeps: its crystals and gold are checked there (a process that ran
+        // earlier games applies the client's money events once a game).
+        GameRole role = null;
         Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
         server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
         {
             create(c, m);
             lock (c.World.Lock)
             {
-                GameRole role = c.Account.Roles[c.Account.Roles.Count - 1];
+                role = c.Account.Roles[c.Account.Roles.Count - 1];
                 role.Crystal = 100;
                 role.Bags[(int)BagType.Bag_Normal] = new List<ItemInMsg_CSharp> { new ItemInMsg_CSharp { itemUID = 501, itemType = 1001, itemDurableOrNum = 5 } };
             }
@@ -118,7 +121,7 @@ public class SaleTests
             Assert.Equal("40", buy.m_accessor.m_PriceLabel.text);
             UICamera.SimulateClick(buy.m_accessor.m_OkBtn);
             FramesUntil(() => offer.labels[0].text == "1");
-            Assert.Equal(60u, MyPlayerInfo.Instance().MyAssetProperty.totalCrystal);
+            Assert.Equal(60u, role.Crystal);
             Assert.Contains(BagManager.Instance().bagCells, c => c != null && c.Cfg.id == 3001 && c.Count == 2);
 
             // Put 2 potions on the shelf at 15: the shelf shows them, the bag keeps 3.

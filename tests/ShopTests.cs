@@ -44,13 +44,16 @@ public class ShopTests
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
+        // The role the server keeps: its crystals and gold are checked there (a process that ran
+        // earlier games applies the client's money events once a game).
+        GameRole role = null;
         Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
         server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
         {
             create(c, m);
             lock (c.World.Lock)
             {
-                GameRole role = c.Account.Roles[c.Account.Roles.Count - 1];
+                role = c.Account.Roles[c.Account.Roles.Count - 1];
                 role.Crystal = 100;
                 role.Bags[(int)BagType.Bag_Normal] = new List<ItemInMsg_CSharp> { new ItemInMsg_CSharp { itemUID = 601, itemType = 4001, itemDurableOrNum = 10 } };
             }
@@ -108,7 +111,7 @@ public class ShopTests
             UICamera.SimulateClick(buy.m_accessor.m_AddBtn);
             Assert.Equal("20", buy.m_accessor.m_PriceLabel.text);
             UICamera.SimulateClick(buy.m_accessor.m_OkBtn);
-            FramesUntil(() => MyPlayerInfo.Instance().MyAssetProperty.totalCrystal == 80);
+            FramesUntil(() => role.Crystal == 80);
             FramesUntil(() => BagManager.Instance().bagCells.Any(c => c != null && c.Cfg.id == 1001 && c.Count == 2));
             mall.gameObject.SendMessage("CloseBtnOnClick");
             Assert.False(mall.IsShow);
@@ -122,7 +125,7 @@ public class ShopTests
             store.gameObject.SendMessage("WoodOnClick");
             store.gameObject.SendMessage("OnceOnClick");
             FramesUntil(() => sacc.woodTimesLabel.text.StartsWith("[00ff00]9/"));
-            Assert.Equal(900, MyPlayerInfo.Instance().MyAssetProperty.gold);
+            Assert.Equal(900, role.Gold);
             Assert.True(ComponentSingleton<QTELateUI>.Ins.IsShow);
             Assert.Equal(3, BagManager.Instance().bagCells.First(c => c != null && c.Cfg.id == 1001).Count);
             store.gameObject.SendMessage("CloseOnClick");

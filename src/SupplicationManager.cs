@@ -1,11 +1,22 @@
 /// <summary>
-/// Supplication (the prayer tab of the common frame): nothing answered its open event, its
-/// screen's prayer and reopen requests, or handed the server's info and prayer results to the
-/// screen. Subscribed in Init, removed in Shutdown.
+/// Supplication (the prayer tab of the common frame): opens the prayer screen and asks for the
+/// role's supplication info, sends its prayers and reopens, and hands the server's info and prayer
+/// results to the screen. Nothing answered these before; GlobalEventHandler.Init starts it.
 /// </summary>
-public partial class GlobalEventHandler
+public class SupplicationManager
 {
-    void InitSupplication()
+    private static SupplicationManager m_instance;
+
+    public static SupplicationManager Instance()
+    {
+        if (m_instance == null)
+        {
+            m_instance = new SupplicationManager();
+        }
+        return m_instance;
+    }
+
+    SupplicationManager()
     {
         GlobalEvent.Instance().OnOpenSupplicationUI += HandleOnOpenSupplicationUI;
         GlobalEvent.Instance().OnMobileGetSupplication += HandleOnMobileGetSupplication;
@@ -14,16 +25,6 @@ public partial class GlobalEventHandler
         GUIGlobalEventHandler.Instance().OnRequestReopenSupplication += HandleOnRequestReopenSupplication;
     }
 
-    void ShutdownSupplication()
-    {
-        GlobalEvent.Instance().OnOpenSupplicationUI -= HandleOnOpenSupplicationUI;
-        GlobalEvent.Instance().OnMobileGetSupplication -= HandleOnMobileGetSupplication;
-        GlobalEvent.Instance().OnMobileSupplicateResult -= HandleOnMobileSupplicateResult;
-        GUIGlobalEventHandler.Instance().OnRequestSupplication -= HandleOnRequestSupplication;
-        GUIGlobalEventHandler.Instance().OnRequestReopenSupplication -= HandleOnRequestReopenSupplication;
-    }
-
-    // The screen opens and asks for the role's supplication info.
     void HandleOnOpenSupplicationUI(bool open)
     {
         if (open)
