@@ -47,6 +47,7 @@ public class GlobalEventHandler
         GlobalEvent.Instance().OnCopyTeamRst += GlobalEventHandler_OnCopyTeamRst;
         GlobalEvent.Instance().OnGetGoldenBoxTimeRst += GlobalEventHandler_OnGetGoldenBoxTimeRst;
         GlobalEvent.Instance().OnBindPlatformAccountNtf += HandleOnBindPlatformAccountNtf;
+        SupplicationManager.Instance();
     }
 
     void HandleOnBindPlatformAccountNtf(int rst)

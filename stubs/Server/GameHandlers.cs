@@ -14,6 +14,8 @@ public class GameRole
     public int Job;
     public int Level = 1;
     public long Gold = 1000;
+    /// <summary>Crystals (the client's blue crystals).</summary>
+    public uint Crystal;
     /// <summary>Unlocked cells of the normal bag.</summary>
     public uint UnlockedGrids = 40;
     /// <summary>Bag type (BagType) -> its grid; a null cell is empty.</summary>
@@ -163,6 +165,9 @@ public static class GameHandlers
         MayaHandlers.Register(s);
         EquipHandlers.Register(s);
         BattleHandlers.Register(s);
+        SaleHandlers.Register(s);
+        ShopHandlers.Register(s);
+        LuckyDrawHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
@@ -270,6 +275,7 @@ public static class GameHandlers
         d.basicInfo.roleClass = role.Job;
         d.basicInfo.roleLevel = role.Level;
         d.curMoney = role.Gold;
+        d.blueCrystal = role.Crystal;
         d.curHp = d.maxHp = 100;
         d.curMp = d.maxMp = 100;
         d.bagNum = 92; // BagManager.BAG_NUM
