@@ -531,16 +531,6 @@ public class GameDirector : MonoBehaviour
         m_bInRestart = false;
     }
 
-    // The director goes away (the engine tears the scene down, as a test starting the game afresh
-    // does): the state it is in is left, so its handlers stop answering the next game's events.
-    void OnDestroy()
-    {
-        if (m_CurrGameState != null)
-        {
-            m_CurrGameState.OnExit();
-        }
-    }
-
     void OnApplicationQuit()
     {
         Logger.ForceLog("Application Quit");
