@@ -14,6 +14,64 @@ public class GamePolicyPVP : GamePolicyBase
     {
     }
 
+    public override void OnEnter()
+    {
+        base.OnEnter();
+        GamePlayEvent.Instance().OnActorDead += HandleOnPlayerDead;
+        GUIGlobalEvent.Instance().OnSetLocalPvpFightEnd += HandleOnFightEnd;
+        GlobalEvent.Instance().OnSwitchLevel += HandleOnSwitchLevel;
+    }
+
+    public override void OnExit()
+    {
+        GamePlayEvent.Instance().OnActorDead -= HandleOnPlayerDead;
+        GUIGlobalEvent.Instance().OnSetLocalPvpFightEnd -= HandleOnFightEnd;
+        GlobalEvent.Instance().OnSwitchLevel -= HandleOnSwitchLevel;
+        base.OnExit();
+    }
+
+    // The first player to fall after the fight began decides the duel: the client, which runs the
+    // duel's damage, reports whether the local player won.
+    void HandleOnPlayerDead(Actor actor)
+    {
+        if (!FightBegin || actor == null || actor.ActorType != EActorType.Player)
+        {
+            return;
+        }
+        FightBegin = false;
+        CGPvpSoloFightRst msg = new CGPvpSoloFightRst();
+        msg.isWin = actor.PlayerType != EPlayerType.Local;
+        NetworkProxy.SendMsg(msg);
+    }
+
+    // The server's verdict: a local PvP win counts toward the win-count chests; after the end
+    // animation the player leaves the duel, and the server sends him back to the city.
+    void HandleOnFightEnd(UIItem[] items, bool win)
+    {
+        FightBegin = false;
+        if (win && GameInfo.Instance().LevelType == ELevelType.LocalPvp)
+        {
+            GameInfo.Instance().localPvpInfo.ingroupPvpWinTimes++;
+        }
+        if (_Level.Instance() != null)
+        {
+            _Level.Instance().IsPVPWin = win;
+        }
+        foreach (Actor actor in ActorManager.Instance().Actors)
+        {
+            if (actor != null)
+            {
+                actor.SetInputPaused(true, true);
+            }
+        }
+        BattleHelper.ShowFightEndAnim(win, true, NetworkProxy.SendLeaveCopyRequest);
+    }
+
+    void HandleOnSwitchLevel(int iLevelID)
+    {
+        GameDirector.Instance().ChangeGameState(EGameState.Loading, iLevelID);
+    }
+
     // team 1 stands on the second entry point
     int EntryOf(int teamID)
     {

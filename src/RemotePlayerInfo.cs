@@ -11,7 +11,8 @@ public class RemotePlayerInfo
     public uint playerCurHp;
     public uint playerCurMp;
     public ItemInMsg_CSharp[] playerEquip = new ItemInMsg_CSharp[10];
-    public uint[] playerEquipSkill = new uint[10];
+    // RemotePlayer puts skill i in slot i + 1 of the actor's ActorData.SKILL_SLOT_NUM (8).
+    public uint[] playerEquipSkill = new uint[ActorData.SKILL_SLOT_NUM - 1];
     public uint playerFightNum;
     public uint playerID;
     public uint playerMaxHp;

@@ -1,18 +1,221 @@
 // Stands in for the game server's arena and ranking logic (job 32): the in-group PvP leaders and
 // the power, level and union boards are built from the roles the world keeps; each request is
-// answered with the game's own reply message.
+// answered with the game's own reply message. Local PvP: each role's challenges left, wins and
+// claimed win-count chests are kept in memory; a challenge is matched at once against the
+// highest-ranked other role (who stays offline: the client runs the duel and reports its end),
+// and the server's clock (sent on entering the world) sets the arena's opening hours.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
 
 public static class ArenaHandlers
 {
+    /// <summary>A role's local PvP: challenges left, wins, the chest threshold claimed, the duel it is in.</summary>
+    private class LocalPvp
+    {
+        public int Left = ChallengesADay;
+        public int Wins;
+        public int Prize;
+        public bool InDuel;
+    }
+
+    private const int ChallengesADay = 10;
+    // The copy the local PvP screen asks for (GameStateCity.StartLocalPvpMatchHandler).
+    private const uint LocalPvpLevel = 6016;
+    // Win counts of the three chests (LocalPvpUI.m_awardNeedCount).
+    private static readonly int[] s_chestWins = { 3, 7, 10 };
+    private static readonly ConditionalWeakTable<GameRole, LocalPvp> s_pvp = new ConditionalWeakTable<GameRole, LocalPvp>();
+
+    /// <summary>How far the stand-in server's clock runs ahead of this machine's.</summary>
+    public static TimeSpan ClockOffset = TimeSpan.Zero;
+
     public static void Register(GameServerStub s)
     {
+        Chain(s, CGSelectRole.wCmd, (c, m) =>
+        {
+            if (c.Role == null)
+            {
+                return false;
+            }
+            // Entering the world: the server's clock, then the role's local PvP challenges left.
+            uint tick = (uint)Environment.TickCount;
+            c.Send(new GCTimeAdjust { srvTick = tick });
+            c.Send(new GCTimeBiasInfo { srvTime = (uint)(DateTimeOffset.UtcNow + ClockOffset).ToUnixTimeSeconds(), srvTick = tick });
+            c.Send(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GROUPPVPTIMES, originVal = (uint)Pvp(c.Role).Left });
+            return false;
+        }, true);
+        Chain(s, CGMobileCopyTeamReq.wCmd, OnCopyTeam, false);
+        Chain(s, CGMobileCopyLoadingComplete.wCmd, (c, m) =>
+        {
+            if (c.Role == null || !Pvp(c.Role).InDuel)
+            {
+                return false;
+            }
+            c.Send(new GCPlayerSceneLoadedAck());
+            return true;
+        }, false);
+        Chain(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
+        {
+            if (c.Role == null || !Pvp(c.Role).InDuel)
+            {
+                return false;
+            }
+            Pvp(c.Role).InDuel = false;
+            c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = c.World.CityMapID });
+            return true;
+        }, false);
+        s.Handlers[CGPvpSoloFightRst.wCmd] = (c, m) =>
+        {
+            CGPvpSoloFightRst req = Read(new CGPvpSoloFightRst(), m);
+            if (c.Role == null || !Pvp(c.Role).InDuel)
+            {
+                return;
+            }
+            lock (c.World.Lock)
+            {
+                Pvp(c.Role).Wins += req.isWin ? 1 : 0;
+            }
+            c.Send(new GCMobilePvpFightEnd { winOrLost = req.isWin });
+        };
+        s.Handlers[CGMobilePvpGetPrizeReq.wCmd] = (c, m) => Answer(c, w => OnGetChest(c.Role, Read(new CGMobilePvpGetPrizeReq(), m)));
         s.Handlers[CGIngroupPvpCurStatusReq.wCmd] = (c, m) => Answer(c, OnIngroupPvpStatus);
         s.Handlers[CGMobileFightingRankListReq.wCmd] = (c, m) => Answer(c, w => OnFightingRankList(w));
         s.Handlers[CGMobileFightingSelfRankReq.wCmd] = (c, m) => Answer(c, w => new GCMobileFightingSelfRankRst { selfRank = Ranked(w).IndexOf(c.Role) + 1 });
         s.Handlers[CGMobileLevelRankListReq.wCmd] = (c, m) => Answer(c, w => OnLevelRankList(w));
         s.Handlers[CGMobileUnionRankListReq.wCmd] = (c, m) => Answer(c, w => new GCMobileUnionRankListRst { isEnd = true });
+    }
+
+    private static T Read<T>(T msg, byte[] m) where T : MsgBase
+    {
+        msg.FromByteArray(m, 0, m.Length);
+        return msg;
+    }
+
+    private static LocalPvp Pvp(GameRole r)
+    {
+        return s_pvp.GetValue(r, x => new LocalPvp());
+    }
+
+    /// <summary>Puts handle in front of (or, after: behind) the request's handler so far; handle
+    /// returns true when it answered the request itself.</summary>
+    private static void Chain(GameServerStub s, ushort cmd, Func<GameConnection, byte[], bool> handle, bool after)
+    {
+        Action<GameConnection, byte[]> prev;
+        s.Handlers.TryGetValue(cmd, out prev);
+        s.Handlers[cmd] = (c, m) =>
+        {
+            if (after && prev != null)
+            {
+                prev(c, m);
+            }
+            if (!handle(c, m) && !after && prev != null)
+            {
+                prev(c, m);
+            }
+        };
+    }
+
+    /// <summary>A local PvP challenge: the opponent is found at once; he appears, joins the team,
+    /// a challenge is used and the player is sent to the duel's map.</summary>
+    private static bool OnCopyTeam(GameConnection c, byte[] m)
+    {
+        CGMobileCopyTeamReq req = Read(new CGMobileCopyTeamReq(), m);
+        if (c.Role == null || req.copyTypeID != LocalPvpLevel)
+        {
+            return false;
+        }
+        GCMobileCopyTeamRst rst = new GCMobileCopyTeamRst { copyTypeID = req.copyTypeID, copyTeamID = c.Account.PlayerID };
+        if (req.reqType != NetworkProxy.COPY_TEAM_REQ_ENTER)
+        {
+            rst.rstType = (int)ECopyTeamRstType.ECopyTeamTeamQuitSuc;
+            c.Send(rst);
+            return true;
+        }
+        GCPlayerAppear appear = null;
+        GCMobileCopyTeamInfoChg join = null;
+        GCObjEventMobile used = null;
+        lock (c.World.Lock)
+        {
+            LocalPvp me = Pvp(c.Role);
+            GameRole rival = Ranked(c.World).Find(r => r != c.Role);
+            GameAccount owner = null;
+            foreach (GameAccount a in c.World.Accounts.Values)
+            {
+                owner = a.Roles.Contains(rival) ? a : owner;
+            }
+            if (me.Left > 0 && rival != null)
+            {
+                appear = new GCPlayerAppear();
+                RemotePlayerInfo p = appear.playerInfo;
+                p.playerID = owner.PlayerID;
+                p.roleUID = rival.ID;
+                p.playerRoleName = rival.Name;
+                p.playerRoleJob = (uint)rival.Job;
+                p.playerRoleLevel = rival.Level;
+                p.playerTeamNum = 1;
+                p.playerCurHp = p.playerMaxHp = 100;
+                p.playerCurMp = p.playerMaxMp = 100;
+                join = new GCMobileCopyTeamInfoChg { copyTypeID = req.copyTypeID, copyTeamID = c.Account.PlayerID };
+                CopyTeamInfoChg info = join.copyTeamInfoChg;
+                info.infoType = (byte)CopyTeamInfoType.COPYTEAM_INFO_TYPE_ENTER_TEAM;
+                info.roleUID = rival.ID;
+                info.roleName = rival.Name;
+                info.roleLevel = (ushort)rival.Level;
+                info.roleJob = (uint)rival.Job;
+                info.scoreMatchInfoOfRole.winNum = (ushort)Pvp(rival).Wins;
+                used = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GROUPPVPTIMES, originVal = (uint)me.Left, chgVal = -1 };
+                me.Left--;
+                me.InDuel = true;
+            }
+        }
+        // Queuing: with no one to fight (or no challenge left) the client gives up after its wait.
+        rst.rstType = (int)ECopyTeamRstType.ECopyTeamTeamQueuing;
+        c.Send(rst);
+        if (appear != null)
+        {
+            c.Send(appear);
+            c.Send(join);
+            c.Send(used);
+            c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = req.copyTypeID });
+        }
+        return true;
+    }
+
+    /// <summary>The lowest chest reached and not yet claimed: its items (LocalPvpAward_mobile, by
+    /// the role's level and job) and the claimed threshold moves up to it.</summary>
+    private static MsgBase OnGetChest(GameRole role, CGMobilePvpGetPrizeReq req)
+    {
+        GCMobilePvpGetPrizeRst rst = new GCMobilePvpGetPrizeRst { rankSection = req.rankSection };
+        LocalPvp me = Pvp(role);
+        int chest = Array.FindIndex(s_chestWins, n => n > me.Prize);
+        if (req.crossGroupOrInGroup != 1 || chest < 0 || s_chestWins[chest] > me.Wins)
+        {
+            return rst;
+        }
+        me.Prize = s_chestWins[chest];
+        rst.isSucceed = true;
+        rst.prizeType = chest + 1;
+        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "LocalPvpAward_mobile.csv"));
+        foreach (string line in lines)
+        {
+            // AwardType,LevelMin,LevelMax,Job,Items,Nums
+            string[] cells = line.Split(',');
+            int type, min, max, job;
+            if (cells.Length < 6 || !int.TryParse(cells[0], out type) || type != chest + 1 || !int.TryParse(cells[1], out min) || !int.TryParse(cells[2], out max)
+                || !int.TryParse(cells[3], out job) || role.Level < min || role.Level > max || (job >= 0 && job != role.Job))
+            {
+                continue;
+            }
+            string[] items = cells[4].Split(';'), nums = cells[5].Split(';');
+            for (int i = 0; i < items.Length && i < rst.prizeItems.Length; i++)
+            {
+                rst.prizeItems[i].itemType = ushort.Parse(items[i]);
+                rst.prizeItems[i].itemDurableOrNum = i < nums.Length ? uint.Parse(nums[i]) : 1;
+            }
+            break;
+        }
+        return rst;
     }
 
     private static void Answer(GameConnection c, Func<GameWorld, MsgBase> reply)
@@ -53,6 +256,7 @@ public static class ArenaHandlers
                 p.roleUID = r.ID;
                 p.playerRoleName = r.Name;
                 p.playerRoleJob = (uint)r.Job;
+                rst.firstPlayers[r.Job].winTimes = Pvp(r).Wins;
             }
         }
         return rst;
