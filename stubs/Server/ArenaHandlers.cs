@@ -45,6 +45,8 @@ public static class ArenaHandlers
             c.Send(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GROUPPVPTIMES, originVal = (uint)Pvp(c.Role).Left });
             return false;
         }, true);
+        // The copy requests of the local PvP duel go in front of the level handlers registered
+        // before this (other copies pass on to them), so Register runs after those.
         Chain(s, CGMobileCopyTeamReq.wCmd, OnCopyTeam, false);
         Chain(s, CGMobileCopyLoadingComplete.wCmd, (c, m) =>
         {
