@@ -157,7 +157,6 @@ public static class GameHandlers
         GuardianHandlers.Register(s);
         TitleHandlers.Register(s);
         CarnivalHandlers.Register(s);
-        ArenaHandlers.Register(s);
         TowerHandlers.Register(s);
         PetHandlers.Register(s);
         WingHandlers.Register(s);
@@ -165,6 +164,7 @@ public static class GameHandlers
         MayaHandlers.Register(s);
         EquipHandlers.Register(s);
         BattleHandlers.Register(s);
+        ArenaHandlers.Register(s); // wraps the level entry BattleHandlers answers
         SaleHandlers.Register(s);
         ShopHandlers.Register(s);
         LuckyDrawHandlers.Register(s);
