@@ -71,13 +71,11 @@ public class TaskTests
             FramesUntil(() => InState(EGameState.City));
             Frames(60);
 
-            // The city's local player sends its init-complete once it stands in the world (the
-            // city's player is not made on this path yet, so the test sends what it would); the
+            // The city's local player sends its init-complete once it stands in the world; the
             // server answers with the current main task, which the main screen's task HUD shows
             // and whose button (a monster to kill) opens the world map.
             GUIHelper.OpenAndRefreshMainUI(false);
             MainUI main = ComponentSingleton<MainUI>.Ins;
-            NetworkProxy.SendMsg(new CGClientPlayerInitComplete());
             FramesUntil(() => TaskInfo.Instance().CurrentTask == 1);
             Assert.True(main.m_accessor.m_missionNPCRoot.gameObject.activeSelf);
             Assert.Equal("0", main.m_accessor.m_npcLabel.text);
