@@ -81,6 +81,8 @@ public partial class GameStateCity
         GUIGlobalEventHandler.Instance().OnEndDiceEndCallBack += HandleOnEndDiceEndCallBack;
         GUIGlobalEventHandler.Instance().OnGetBoxAwardDailyTask += RequestGetChest;
         GUIGlobalEventHandler.Instance().OnUseAddDiceItem += HandleOnUseAddDiceItem;
+        // The board's walk ends with the player's arrival event (DAILYTASKS_EVENTID).
+        GamePlayEvent.Instance().OnCustomEvent += HandleOnCustomEvent;
         RegistDailyTasks_ServerEvent();
 
         // The board's counts are fetched for the main screen's tip.
@@ -102,6 +104,7 @@ public partial class GameStateCity
         GUIGlobalEventHandler.Instance().OnEndDiceEndCallBack -= HandleOnEndDiceEndCallBack;
         GUIGlobalEventHandler.Instance().OnGetBoxAwardDailyTask -= RequestGetChest;
         GUIGlobalEventHandler.Instance().OnUseAddDiceItem -= HandleOnUseAddDiceItem;
+        GamePlayEvent.Instance().OnCustomEvent -= HandleOnCustomEvent;
     }
 
     void RegistDailyTasks_ServerEvent()
@@ -174,6 +177,10 @@ public partial class GameStateCity
         MyDailyTaskData.alreadyUseCount = list.alreadyUseCount;
         MyDailyTaskData.changeUseCountByAward = list.changeUseCountByAward;
         MyDailyTaskData.alreadyAcceptTask = list.alreadyAcceptTask;
+        MyDailyTaskData.taskList = list.taskList;
+        MyDailyTaskData.curGirdID = (int)list.curGridID;
+        MyDailyTaskData.round = list.round;
+        MyDailyTaskData.levelYesterday = list.levelYesterday;
 
         // A box that could be opened before and no longer can has been opened.
         int[] oldStates = MyDailyTaskData.roundValuableBoxStates;

@@ -32,6 +32,44 @@ public class LocalPlayerUI : Actor
         }
     }
 
+    /// <summary>
+    /// The model starts standing (its move state, as the city's players walk: the daily task board
+    /// walks it from square to square).
+    /// </summary>
+    void Start()
+    {
+        m_bIsLocalControl = false;
+        _Init();
+        ChangeState(EActorState.Move);
+    }
+
+    protected override void _Init()
+    {
+        base._Init();
+        m_eActorType = EActorType.Player;
+        m_ePlayerType = EPlayerType.LocalUI;
+    }
+
+    protected override void _InitStates()
+    {
+        PlayerStateMove move = new PlayerStateMove(this);
+        move.IsInCity = true;
+        AddState(EActorState.Move, move);
+    }
+
+    void Update()
+    {
+        _Update();
+    }
+
+    void LateUpdate()
+    {
+        if (m_CurrState != null)
+        {
+            m_CurrState.LateUpdate();
+        }
+    }
+
     private IEnumerator NotifyInitEnd()
     {
         yield return null;

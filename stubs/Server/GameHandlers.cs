@@ -147,6 +147,7 @@ public static class GameHandlers
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
         TaskHandlers.Register(s);
+        DailyBoardHandlers.Register(s);
         MineEscortHandlers.Register(s);
         GuildHandlers.Register(s);
         ChatHandlers.Register(s);

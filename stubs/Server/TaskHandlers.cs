@@ -1,6 +1,6 @@
 // Stands in for the game server's task logic (job 31): the main task it hands the player once the
-// player stands in the world, the routine (branch) tasks with their activeness and its boxes, and
-// the dice count of the daily task board. Each role's state is kept in memory; each request is
+// player stands in the world, the routine (branch) tasks with their activeness and its boxes (the
+// daily task board is DailyBoardHandlers). Each role's state is kept in memory; each request is
 // answered with the game's own reply message, built from the request and that state.
 using System;
 using System.Collections.Generic;
@@ -19,8 +19,6 @@ public static class TaskHandlers
         public uint Activeness;
         // Activeness boxes taken, by box id.
         public HashSet<int> BoxesTaken = new HashSet<int>();
-        // Dice thrown today on the daily task board.
-        public int DiceUsed;
     }
 
     // A refused request (EBranchTaskRst / box reward codes other than 0).
@@ -53,12 +51,6 @@ public static class TaskHandlers
             req.FromByteArray(m, 0, m.Length);
             OnBox(c, req.boxID);
         };
-        s.Handlers[CGGetDailyTaskListReq.wCmd] = (c, m) => Answer(c, st =>
-        {
-            GCGetDailyTaskListRes rst = new GCGetDailyTaskListRes();
-            rst.dailyTaskList.alreadyUseCount = st.DiceUsed;
-            return rst;
-        });
     }
 
     private static void Answer(GameConnection c, Func<TaskState, MsgBase> reply)

@@ -1,0 +1,113 @@
+// Stands in for the game server's daily task board (job 31): each role's board (a task on each
+// square of the grid table, the square and round it stands on, the dice thrown today, the task of
+// its square), kept in memory. The dice are thrown here; each request is answered with the game's
+// own reply message, built from the request and that state.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+public static class DailyBoardHandlers
+{
+    /// <summary>What the server keeps per role for its board.</summary>
+    private class BoardState
+    {
+        public DailyTaskList Board = new DailyTaskList { curGridID = 1 };
+    }
+
+    // Squares of one round; a failed request's result (E_DailyTasks_ReqRstType has only 0 and 1).
+    private const int Grids = 24, Refused = 1;
+
+    private static readonly Random s_dice = new Random();
+    private static readonly ConditionalWeakTable<GameRole, BoardState> s_states = new ConditionalWeakTable<GameRole, BoardState>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGGetDailyTaskListReq.wCmd] = (c, m) => Answer(c, (role, b) =>
+        {
+            b.levelYesterday = role.Level;
+            return new GCGetDailyTaskListRes { dailyTaskList = b };
+        });
+        s.Handlers[CGDiceReq.wCmd] = (c, m) => Answer(c, (role, b) => OnDice(b));
+        s.Handlers[CGAbandonTaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
+            new GCAbandonTaskRes { result = SetStatus(b, TaskStatusForDailyTask.Abandon_DailyTask, TaskStatusForDailyTask.No_Status_DailyTask) });
+        s.Handlers[CGGetTaskGiftForDailytaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
+            new GCGetTaskGiftForDailytaskRes { result = SetStatus(b, TaskStatusForDailyTask.AlreadyRevAward_DailyTask, TaskStatusForDailyTask.CompleteTask_DailyTask) });
+
+        // The board copies the player with its wing, which the server sends as the role enters the
+        // world (the wing stand-in of job 14); until that stand-in is here, asking for it (as the
+        // bag's wing button does) answers a role without a wing.
+        if (!s.Handlers.ContainsKey(CGGetWingInfoReq.wCmd))
+        {
+            s.Handlers[CGGetWingInfoReq.wCmd] = (c, m) => c.Send(new GCMobileWingInfo());
+        }
+    }
+
+    private static void Answer(GameConnection c, Func<GameRole, DailyTaskList, MsgBase> reply)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        MsgBase msg;
+        lock (c.World.Lock)
+        {
+            msg = reply(c.Role, s_states.GetValue(c.Role, NewBoard).Board);
+        }
+        c.Send(msg);
+    }
+
+    /// <summary>A new board: the daily task table's tasks in turn on the squares that hold one
+    /// (neither the start nor a random square).</summary>
+    private static BoardState NewBoard(GameRole role)
+    {
+        BoardState st = new BoardState();
+        string res = Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources");
+        string[] grids = File.ReadAllLines(Path.Combine(res, "DailyTaskGrid_mobile.csv"));
+        string[] tasks = File.ReadAllLines(Path.Combine(res, "DailyTaskTask_mobile.csv"));
+        int next = 0;
+        for (int i = 1; i < grids.Length; i++)
+        {
+            string[] cells = grids[i].Split(',');
+            if (cells.Length > 2 && cells[1] == "0" && cells[2] != "0")
+            {
+                st.Board.taskList[int.Parse(cells[0])] = uint.Parse(tasks[1 + next++ % (tasks.Length - 1)].Split(',')[0]);
+            }
+        }
+        return st;
+    }
+
+    /// <summary>A die of 1 to 6 while a throw is left: the player goes that many squares on (a
+    /// new round past the last) and takes the task of the square it stops on.</summary>
+    private static GCDiceRes OnDice(DailyTaskList b)
+    {
+        GCDiceRes rst = new GCDiceRes { result = (int)E_DailyTasks_ReqRstType.error_no_dice_count_left };
+        if (DailyTaskInfo.CalculateCanUseCount(DailyTaskInfo.CalucateMaxUseCount(b.addUseCountByVIP), b.changeUseCountByAward, b.alreadyUseCount) > 0)
+        {
+            int grid = (int)b.curGridID + s_dice.Next(1, 7);
+            if (grid > Grids)
+            {
+                grid -= Grids;
+                b.round++;
+            }
+            b.alreadyUseCount++;
+            b.curGridID = (uint)grid;
+            b.alreadyAcceptTask = new DailyTaskStruct { taskID = b.taskList[grid] };
+            rst.curGridID = b.curGridID;
+            rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
+        }
+        return rst;
+    }
+
+    /// <summary>The task of the player's square goes to status when it has one and stands at from.</summary>
+    private static int SetStatus(DailyTaskList b, TaskStatusForDailyTask status, TaskStatusForDailyTask from)
+    {
+        DailyTaskStruct task = b.alreadyAcceptTask;
+        if (task.taskID == 0 || task.curTaskStatus != (int)from)
+        {
+            return Refused;
+        }
+        task.curTaskStatus = (int)status;
+        return (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
+    }
+}
