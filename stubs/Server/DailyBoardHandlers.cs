@@ -1,7 +1,7 @@
 // Stands in for the game server's daily task board (job 31): each role's board (a task on each
 // square of the grid table, the square and round it stands on, the dice thrown today, the task of
-// its square), kept in memory. The dice are thrown here; each request is answered with the game's
-// own reply message, built from the request and that state.
+// its square), kept in memory. The dice and the random squares' awards are drawn here; each
+// request is answered with the game's own reply message, built from the request and that state.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +13,8 @@ public static class DailyBoardHandlers
     private class BoardState
     {
         public DailyTaskList Board = new DailyTaskList { curGridID = 1 };
+        // The grid table's random squares.
+        public HashSet<int> RandomGrids = new HashSet<int>();
     }
 
     // Squares of one round; a failed request's result (E_DailyTasks_ReqRstType has only 0 and 1).
@@ -29,6 +31,19 @@ public static class DailyBoardHandlers
             return new GCGetDailyTaskListRes { dailyTaskList = b };
         });
         s.Handlers[CGDiceReq.wCmd] = (c, m) => Answer(c, (role, b) => OnDice(b));
+        s.Handlers[CGGetRandGridAwardReq.wCmd] = (c, m) =>
+        {
+            if (c.Role == null)
+            {
+                return;
+            }
+            GCGetRandGridAwardRes rst;
+            lock (c.World.Lock)
+            {
+                rst = OnRandomGrid(c.Role, s_states.GetValue(c.Role, NewBoard));
+            }
+            c.Send(rst);
+        };
         s.Handlers[CGAbandonTaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
             new GCAbandonTaskRes { result = SetStatus(b, TaskStatusForDailyTask.Abandon_DailyTask, TaskStatusForDailyTask.No_Status_DailyTask) });
         s.Handlers[CGGetTaskGiftForDailytaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
@@ -69,7 +84,11 @@ public static class DailyBoardHandlers
         for (int i = 1; i < grids.Length; i++)
         {
             string[] cells = grids[i].Split(',');
-            if (cells.Length > 2 && cells[1] == "0" && cells[2] != "0")
+            if (cells.Length > 2 && cells[1] == "1")
+            {
+                st.RandomGrids.Add(int.Parse(cells[0]));
+            }
+            else if (cells.Length > 2 && cells[2] != "0")
             {
                 st.Board.taskList[int.Parse(cells[0])] = uint.Parse(tasks[1 + next++ % (tasks.Length - 1)].Split(',')[0]);
             }
@@ -96,6 +115,43 @@ public static class DailyBoardHandlers
             rst.curGridID = b.curGridID;
             rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
         }
+        return rst;
+    }
+
+    /// <summary>A random square gives once one of the random award table's rows, drawn here: more
+    /// dice, squares further on, or gold.</summary>
+    private static GCGetRandGridAwardRes OnRandomGrid(GameRole role, BoardState st)
+    {
+        DailyTaskList b = st.Board;
+        GCGetRandGridAwardRes rst = new GCGetRandGridAwardRes { curGridID = b.curGridID, result = Refused };
+        if (!st.RandomGrids.Contains((int)b.curGridID) || b.alreadyAcceptTask.curTaskStatus == (int)TaskStatusForDailyTask.CompleteTask_DailyTask)
+        {
+            return rst;
+        }
+        string[] rows = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "DailyTaskRandGrid_mobile.csv"));
+        string[] row = rows[s_dice.Next(1, rows.Length)].Split(',');
+        float value = float.Parse(row[3], System.Globalization.CultureInfo.InvariantCulture);
+        switch ((E_DailyTasks_ResultType)int.Parse(row[2]))
+        {
+            case E_DailyTasks_ResultType.UseDice:
+                b.changeUseCountByAward += (int)value;
+                break;
+            case E_DailyTasks_ResultType.Move:
+                int grid = (int)b.curGridID + (int)value;
+                b.round += grid > Grids ? 1 : 0;
+                b.curGridID = (uint)(grid > Grids ? grid - Grids : grid);
+                break;
+            case E_DailyTasks_ResultType.Coin:
+                role.Gold += (long)value;
+                break;
+        }
+        // The square is done; moved on, the player takes the task of the square it stops on.
+        b.alreadyAcceptTask = rst.curGridID == b.curGridID
+            ? new DailyTaskStruct { curTaskStatus = (int)TaskStatusForDailyTask.CompleteTask_DailyTask }
+            : new DailyTaskStruct { taskID = b.taskList[b.curGridID] };
+        rst.rewardConfigID = uint.Parse(row[0]);
+        rst.curGridID = b.curGridID;
+        rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
         return rst;
     }
 
