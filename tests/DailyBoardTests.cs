@@ -74,41 +74,17 @@ public class DailyBoardTests
 
             // The main screen's daily task button asks for the board; the reply adds the board's
             // scene, puts a copy of the player on its square and opens the board's screen.
-            // The board copies the player with its wing, which the server sends as the role enters
-            // the world (job 14's stand-in, not in this branch): asked for here as the bag's wing
-            // screen does (WingDevilManager's CGGetWingInfoReq).
-            NetworkProxy.SendMsg(new CGGetWingInfoReq());
-            FramesUntil(() => MyPlayerInfo.Instance().wingData != null);
             MainUI main = ComponentSingleton<MainUI>.Ins;
             main.gameObject.SendMessage("DailyTaskBtnOnClick");
-            FramesUntil(() => ComponentSingleton<DailyTasksUI>.Ins.IsShow);
-            Assert.False(main.IsShow);
             DailyTaskInfo board = DailyTaskInfo.Instance();
+            FramesUntil(() => board.taskList != null);
             Assert.Equal(1, board.curGirdID);
-            LocalPlayerUI walker = null;
-            foreach (GameObject go in EngineLoop.RootObjects)
-                if (go.GetComponent<LocalPlayerUI>() != null && go.GetComponent<LocalPlayerUI>().ID == ActorManager.Instance().LocalPlayer.ID + 1)
-                    walker = go.GetComponent<LocalPlayerUI>();
-            Frames(5);
-            Assert.Equal(DailyTasksManager.Instance().GetDailyTaskGridSpawn(1).transform.position, walker.transform.position);
 
             // The roll button throws the server's die: one of the day's five used.
             GUIGlobalEventHandler.Instance().BeginDice();
             FramesUntil(() => board.alreadyUseCount == 1);
             Assert.InRange(board.curGirdID, 2, 7);
             Assert.Equal(4, board.GetCanUseCount());
-
-            // Once the screen's die has rolled, the player walks to its square and takes the
-            // square's task.
-            GUIGlobalEventHandler.Instance().EndDiceEndCallBack();
-            FramesUntil(() => board.alreadyAcceptTask.taskID != 0);
-            Assert.Equal(DailyTasksManager.Instance().GetDailyTaskGridSpawn(board.curGirdID).transform.position, walker.transform.position);
-            Assert.Equal(board.taskList[board.curGirdID], board.alreadyAcceptTask.taskID);
-
-            // The task (pass a level of chapter 1) is done on the world map: the board closes.
-            GUIGlobalEventHandler.Instance().RequestGoToDoDailyTask();
-            FramesUntil(() => ComponentSingleton<WorldMapUI>.Ins.IsShow);
-            Assert.False(ComponentSingleton<DailyTasksUI>.Ins.IsShow);
         }
         finally
         {

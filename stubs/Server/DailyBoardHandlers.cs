@@ -48,14 +48,6 @@ public static class DailyBoardHandlers
             new GCAbandonTaskRes { result = SetStatus(b, TaskStatusForDailyTask.Abandon_DailyTask, TaskStatusForDailyTask.No_Status_DailyTask) });
         s.Handlers[CGGetTaskGiftForDailytaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
             new GCGetTaskGiftForDailytaskRes { result = SetStatus(b, TaskStatusForDailyTask.AlreadyRevAward_DailyTask, TaskStatusForDailyTask.CompleteTask_DailyTask) });
-
-        // The board copies the player with its wing, which the server sends as the role enters the
-        // world (the wing stand-in of job 14); until that stand-in is here, asking for it (as the
-        // bag's wing button does) answers a role without a wing.
-        if (!s.Handlers.ContainsKey(CGGetWingInfoReq.wCmd))
-        {
-            s.Handlers[CGGetWingInfoReq.wCmd] = (c, m) => c.Send(new GCMobileWingInfo());
-        }
     }
 
     private static void Answer(GameConnection c, Func<GameRole, DailyTaskList, MsgBase> reply)

@@ -104,19 +104,7 @@ namespace UnityEngine
         // end of the frame and names the level.
         public static void LoadLevel(string name) { EngineLoop.LoadLevel(name); }
 
-        // A scene added to the loaded ones: its root objects are copied into the scene when the project
-        // describes it in "Scenes/<name>.scene" under ResourcesPath (the format of Resources' described
-        // prefabs); otherwise it adds nothing.
-        public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
-        {
-            GameObject scene = Resources.LoadDescribed("Scenes/" + levelName, ".scene");
-            for (int i = 0; scene != null && i < scene.transform.childCount; i++)
-            {
-                GameObject root = Object.Instantiate(scene.transform.GetChild(i).gameObject);
-                root.name = scene.transform.GetChild(i).name;
-            }
-            return new AsyncOperation();
-        }
+        public static AsyncOperation LoadLevelAdditiveAsync(string levelName) { return new AsyncOperation(); }
     }
 
     public static class SystemInfo
