@@ -1,14 +1,13 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The other players walking in the main city, as the city's player list hands them. They are
-/// client-side actors only, so each gets a local actor id.
+/// The other players walking in the main city, as the city's player list hands them. Each actor
+/// goes by the player's id, the one the server's moves for it carry (GCMobileMoveInfo.playerID).
 /// </summary>
 public class CityRemotePlayerInfoManager
 {
     // Shown at most, friends first, then the rich.
     private const int MAX_SHOWN = 10;
-    private const uint FIRST_ACTOR_ID = 100;
 
     private static CityRemotePlayerInfoManager m_instance;
 
@@ -23,7 +22,6 @@ public class CityRemotePlayerInfoManager
 
     // actor id -> player
     private Dictionary<uint, CityRemotePlayerInfo> m_dict = new Dictionary<uint, CityRemotePlayerInfo>();
-    private uint m_nextActorID = FIRST_ACTOR_ID;
 
     public Dictionary<uint, CityRemotePlayerInfo> Dict
     {
@@ -47,7 +45,7 @@ public class CityRemotePlayerInfoManager
             }
         }
         CityRemotePlayerInfo info = new CityRemotePlayerInfo();
-        info.SetID(m_nextActorID++);
+        info.SetID(player.playerID);
         info.RoleID = player.playerID;
         info.Name = player.playerRoleName;
         info.Level = player.playerRoleLevel;

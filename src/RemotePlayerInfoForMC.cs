@@ -1,7 +1,7 @@
 /// <summary>
 /// Another player shown walking in the main city (the city's player list): role, name, level,
-/// job, union, equipment and skills, power, title and VIP level; the in-group PvP leaders shown
-/// in the city also carry their role id, guardian and wing.
+/// job, union, the eight equipment slots the city's avatar draws, the four skill slots, power,
+/// title and VIP level. Four of them fit the client's 512-byte GCGetOtherPlayerInfoInMC.
 /// </summary>
 public class RemotePlayerInfoForMC
 {
@@ -11,8 +11,8 @@ public class RemotePlayerInfoForMC
     public int playerRoleLevel;
     public uint playerRoleJob;
     public uint unionID;
-    public RemotePlayerEquipInfoForMC[] playerEquip = new RemotePlayerEquipInfoForMC[10];
-    public uint[] playerEquipSkill = new uint[10];
+    public RemotePlayerEquipInfoForMC[] playerEquip = new RemotePlayerEquipInfoForMC[8];
+    public uint[] playerEquipSkill = new uint[4];
     public uint playerMaxHp;
     public uint playerMaxMp;
     public uint playerFightNum;
@@ -20,9 +20,6 @@ public class RemotePlayerInfoForMC
     public uint wingDressID;
     public byte vipLevel;
     public bool isRich;
-    public ulong roleUID;
-    public ushort guardianType;
-    public ushort wingType;
 
     public RemotePlayerInfoForMC()
     {

@@ -18,6 +18,8 @@ public class GameRole
     public uint UnlockedGrids = 40;
     /// <summary>Bag type (BagType) -> its grid; a null cell is empty.</summary>
     public Dictionary<int, List<ItemInMsg_CSharp>> Bags = new Dictionary<int, List<ItemInMsg_CSharp>>();
+    /// <summary>The map the role is in; 0 for none (CityHandlers).</summary>
+    public uint MapID;
 }
 
 public class GameAccount
@@ -157,6 +159,7 @@ public static class GameHandlers
         CarnivalHandlers.Register(s);
         ArenaHandlers.Register(s);
         TowerHandlers.Register(s);
+        CityHandlers.Register(s);
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

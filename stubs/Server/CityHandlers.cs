@@ -1,0 +1,81 @@
+// Stands in for the game server's city (job 6): who is in which map (GameRole.MapID); a client whose
+// local player is set up in the city (CGClientPlayerInitComplete) is put in the city's map and told
+// of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
+// GCGetOtherPlayerInfoInMCEnd); a role's move (Move) goes to the clients of the other roles in its
+// map (GCMobileMoveInfo).
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+
+public static class CityHandlers
+{
+    private static readonly ConditionalWeakTable<GameWorld, List<GameConnection>> ms_inMaps = new ConditionalWeakTable<GameWorld, List<GameConnection>>();
+
+    public static void Register(GameServerStub s)
+    {
+        Action<GameConnection, byte[]> init;
+        s.Handlers.TryGetValue(CGClientPlayerInitComplete.wCmd, out init);
+        s.Handlers[CGClientPlayerInitComplete.wCmd] = (c, m) =>
+        {
+            init?.Invoke(c, m);
+            OnPlayerInitComplete(c, m);
+        };
+    }
+
+    private static List<GameConnection> InMaps(GameWorld w)
+    {
+        return ms_inMaps.GetValue(w, x => new List<GameConnection>());
+    }
+
+    private static void OnPlayerInitComplete(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<GameRole> others = new List<GameRole>();
+        lock (c.World.Lock)
+        {
+            c.Role.MapID = c.World.CityMapID;
+            if (!InMaps(c.World).Contains(c))
+            {
+                InMaps(c.World).Add(c);
+            }
+            foreach (GameAccount a in c.World.Accounts.Values)
+            {
+                others.AddRange(a.Roles.FindAll(r => r != c.Role && r.MapID == c.Role.MapID));
+            }
+        }
+        for (int i = 0; i < others.Count; i += 4)
+        {
+            GCGetOtherPlayerInfoInMC page = new GCGetOtherPlayerInfoInMC();
+            for (int k = 0; k < 4 && i + k < others.Count; k++)
+            {
+                GameRole r = others[i + k];
+                RemotePlayerInfoForMC p = page.remotePlayerInfoList[k];
+                p.playerID = (uint)r.ID;
+                p.playerRoleName = r.Name;
+                p.playerRoleLevel = r.Level;
+                p.playerRoleJob = (uint)r.Job;
+                p.playerMaxHp = p.playerMaxMp = 100;
+            }
+            c.Send(page);
+        }
+        c.Send(new GCGetOtherPlayerInfoInMCEnd { end = true });
+    }
+
+    /// <summary>Role r moves towards pos (hundredths of a unit) at speed (0 stops it, facing yaw):
+    /// the clients of the other roles in its map are told.</summary>
+    public static void Move(GameWorld w, GameRole r, PosInMsg_CSharp pos, float yaw, float speed)
+    {
+        List<GameConnection> to;
+        lock (w.Lock)
+        {
+            to = InMaps(w).FindAll(x => x.Role != null && x.Role != r && r.MapID != 0 && x.Role.MapID == r.MapID);
+        }
+        foreach (GameConnection x in to)
+        {
+            x.Send(new GCMobileMoveInfo { playerID = (uint)r.ID, pos = pos, yaw = yaw, speed = speed });
+        }
+    }
+}
