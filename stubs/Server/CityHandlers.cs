@@ -1,6 +1,6 @@
 // Stands in for the game server's city (job 6): who is in which map (GameRole.MapID); a client whose
-// local player is set up in the city (CGClientPlayerInitComplete) is put in the city's map and told
-// of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
+// local player is set up in the city (CGClientPlayerInitComplete) is put in the city's map and told,
+// once a stay, of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
 // GCGetOtherPlayerInfoInMCEnd); a role's move (Move) goes to the clients of the other roles in its
 // map (GCMobileMoveInfo).
 using System;
@@ -13,13 +13,33 @@ public static class CityHandlers
 
     public static void Register(GameServerStub s)
     {
-        Action<GameConnection, byte[]> init;
-        s.Handlers.TryGetValue(CGClientPlayerInitComplete.wCmd, out init);
-        s.Handlers[CGClientPlayerInitComplete.wCmd] = (c, m) =>
+        After(s, CGClientPlayerInitComplete.wCmd, OnPlayerInitComplete);
+        // Selected (the city's map follows) or in a level: out of the city until its player is
+        // set up there again.
+        After(s, CGSelectRole.wCmd, LeaveMap);
+        After(s, CGMobileCopyLoadingComplete.wCmd, LeaveMap);
+    }
+
+    private static void After(GameServerStub s, ushort cmd, Action<GameConnection, byte[]> then)
+    {
+        Action<GameConnection, byte[]> first;
+        s.Handlers.TryGetValue(cmd, out first);
+        s.Handlers[cmd] = (c, m) =>
         {
-            init?.Invoke(c, m);
-            OnPlayerInitComplete(c, m);
+            first?.Invoke(c, m);
+            then(c, m);
         };
+    }
+
+    private static void LeaveMap(GameConnection c, byte[] m)
+    {
+        lock (c.World.Lock)
+        {
+            if (c.Role != null)
+            {
+                c.Role.MapID = 0;
+            }
+        }
     }
 
     private static List<GameConnection> InMaps(GameWorld w)
@@ -36,6 +56,11 @@ public static class CityHandlers
         List<GameRole> others = new List<GameRole>();
         lock (c.World.Lock)
         {
+            // Told once a stay: the local player is made again (new equipment) in the same city.
+            if (c.Role.MapID == c.World.CityMapID)
+            {
+                return;
+            }
             c.Role.MapID = c.World.CityMapID;
             if (!InMaps(c.World).Contains(c))
             {
