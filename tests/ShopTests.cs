@@ -136,8 +136,8 @@ public class ShopTests
             ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("ExchangeBtnOnClick");
             ExchangeInMainUI exchange = ComponentSingleton<ExchangeInMainUI>.Ins;
             ExchangeInMainUIAccessor eacc = exchange.GetWinObj().GetComponentInChildren<ExchangeInMainUIAccessor>();
-            FramesUntil(() => eacc.ConvertTemplateParent.transform.Find("1") != null);
-            OpenActivityConvertItem ears = eacc.ConvertTemplateParent.transform.Find("1").GetComponent<OpenActivityConvertItem>();
+            FramesUntil(() => eacc.ConvertTemplateParent.GetComponentsInChildren<OpenActivityConvertItem>().Any(i => i.name == "1"));
+            OpenActivityConvertItem ears = eacc.ConvertTemplateParent.GetComponentsInChildren<OpenActivityConvertItem>().First(i => i.name == "1");
             Assert.True(ears.ConvertButton.isEnabled);
             ears.GetReard();
             FramesUntil(() => !ears.ConvertButton.isEnabled);
