@@ -91,9 +91,9 @@ public class MineEscortTests
             Assert.Contains("100 every ten minutes", Rows(acc));
             Assert.Contains("50 every ten minutes", Rows(acc));
 
-            // Its start button starts mining (the stand-in counts it an hour old): the screen
+            // Its start button starts mining (the stand-in counts it an hour and half a minute old): the screen
             // shows the time mined and the basket's six periods of coins, experience and finds.
-            MineEscortHandlers.HeadStart = 3600;
+            MineEscortHandlers.HeadStart = 3630;
             UICamera.SimulateClick(acc.m_StartMineBtn);
             FramesUntil(() => Rows(acc).Contains("More waits past the basket."));
             Assert.Contains("3", Rows(acc));
