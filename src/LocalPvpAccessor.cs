@@ -13,7 +13,7 @@ public class LocalPvpAccessor : UIAccessorBase
     public UILabel m_lblMyName;
     public UILabel m_lblMyForce;
     public UILabel m_lblMyWinCnt;
-    public UIButton[] m_btnAwardBoxs = new UIButton[3];
+    public UIButton[] m_btnAwardBoxs;
     public UnityEngine.Transform m_mainUI;
     public MatchUI m_matchUI;
     public UILabel m_lblDesc;
