@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Loads the equipment side tables once: attached attribute sets, strengthening, suits, holes,
-/// decomposition, stone composition and casting.
+/// decomposition, stone composition, casting and rerolling (baptize).
 /// </summary>
 public class EquipConfigManager
 {
@@ -14,6 +14,7 @@ public class EquipConfigManager
     private const string DECOMPOSE_PATH = "EquipDecompose_mobile";
     private const string STONE_COMPOSITE_PATH = "StoneComposite_mobile";
     private const string CAST_PATH = "EquipCast_mobile";
+    private const string BAPTIZE_PATH = "EquipBaptize_mobile";
 
     private static EquipConfigManager ms_Instance;
 
@@ -34,6 +35,7 @@ public class EquipConfigManager
     private List<EquipDecomposeConfig> m_DecomposeConfigs = new List<EquipDecomposeConfig>();
     private Dictionary<uint, StoneCompositeConfig> m_StoneCompositeConfigs = new Dictionary<uint, StoneCompositeConfig>();
     private List<EquipCastConfig> m_CastConfigs = new List<EquipCastConfig>();
+    private List<EquipBaptizeConfig> m_BaptizeConfigs = new List<EquipBaptizeConfig>();
 
     private void InitCSVConfig()
     {
@@ -67,6 +69,10 @@ public class EquipConfigManager
         foreach (SingleContent sc in CSVHelper.ReadConfigFromCSV(CAST_PATH, true))
         {
             m_CastConfigs.Add(AnalyzeEquipCastConfig(sc));
+        }
+        foreach (SingleContent sc in CSVHelper.ReadConfigFromCSV(BAPTIZE_PATH, true))
+        {
+            m_BaptizeConfigs.Add(AnalyzeEquipBaptizeConfig(sc));
         }
     }
 
@@ -174,6 +180,30 @@ public class EquipConfigManager
         if (!string.IsNullOrEmpty(sc["goldnum"])) cfg.goldnum = uint.Parse(sc["goldnum"]);
         if (!string.IsNullOrEmpty(sc["newID"])) cfg.newID = uint.Parse(sc["newID"]);
         return cfg;
+    }
+
+    private static EquipBaptizeConfig AnalyzeEquipBaptizeConfig(SingleContent sc)
+    {
+        EquipBaptizeConfig cfg = new EquipBaptizeConfig();
+        if (!string.IsNullOrEmpty(sc["quality"])) cfg.quality = uint.Parse(sc["quality"]);
+        if (!string.IsNullOrEmpty(sc["level"])) cfg.level = uint.Parse(sc["level"]);
+        if (!string.IsNullOrEmpty(sc["cost_stive"])) cfg.cost_stive = uint.Parse(sc["cost_stive"]);
+        if (!string.IsNullOrEmpty(sc["cost_crystal"])) cfg.cost_crystal = uint.Parse(sc["cost_crystal"]);
+        if (!string.IsNullOrEmpty(sc["cost_gold"])) cfg.cost_gold = uint.Parse(sc["cost_gold"]);
+        if (!string.IsNullOrEmpty(sc["cost_crystal_lock_1"])) cfg.cost_crystal_lock_1 = uint.Parse(sc["cost_crystal_lock_1"]);
+        if (!string.IsNullOrEmpty(sc["cost_crystal_lock_2"])) cfg.cost_crystal_lock_2 = uint.Parse(sc["cost_crystal_lock_2"]);
+        if (!string.IsNullOrEmpty(sc["cost_crystal_lock_3"])) cfg.cost_crystal_lock_3 = uint.Parse(sc["cost_crystal_lock_3"]);
+        if (!string.IsNullOrEmpty(sc["cost_crystal_lock_4"])) cfg.cost_crystal_lock_4 = uint.Parse(sc["cost_crystal_lock_4"]);
+        if (!string.IsNullOrEmpty(sc["lock2_viplevel_require"])) cfg.lock2_viplevel_require = uint.Parse(sc["lock2_viplevel_require"]);
+        return cfg;
+    }
+
+    /// <summary>
+    /// The reroll (baptize) costs of an equipment of that quality and equipment level, or null.
+    /// </summary>
+    public EquipBaptizeConfig GetEquipBaptizeConfigFromCSV(uint uiQuality, uint uiLevel)
+    {
+        return m_BaptizeConfigs.Find(c => c.quality == uiQuality && c.level == uiLevel);
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 /// <summary>
-/// The strengthen screen's data events, raised by StrengthenManager.
+/// The strengthen screen's data events (strengthen, inlay and reforge pages), raised by StrengthenManager.
 /// </summary>
 public partial class GUIGlobalEvent
 {
@@ -18,6 +18,46 @@ public partial class GUIGlobalEvent
         if (OnSetNullStrengthenMenu != null)
         {
             OnSetNullStrengthenMenu();
+            return true;
+        }
+        return false;
+    }
+
+    public bool RefreshReforgDatas(int curMaterialCount, int materialCost, int crystalCost, int[] reforgLockCost, int goldCost)
+    {
+        if (OnRefreshReforgDatas != null)
+        {
+            OnRefreshReforgDatas(curMaterialCount, materialCost, crystalCost, reforgLockCost, goldCost);
+            return true;
+        }
+        return false;
+    }
+
+    public bool RefreshInlayPurcherCount(int count)
+    {
+        if (OnRefreshInlayPurcherCount != null)
+        {
+            OnRefreshInlayPurcherCount(count);
+            return true;
+        }
+        return false;
+    }
+
+    public bool RefreshInalyGemslotsViewInfo()
+    {
+        if (OnRefreshInalyGemslotsViewInfo != null)
+        {
+            OnRefreshInalyGemslotsViewInfo();
+            return true;
+        }
+        return false;
+    }
+
+    public bool RefreshAndOpenInlayGemBag(UIItem[] gems)
+    {
+        if (OnRefreshAndOpenInlayGemBag != null)
+        {
+            OnRefreshAndOpenInlayGemBag(gems);
             return true;
         }
         return false;

@@ -2,7 +2,10 @@
 /// Equipment strengthening: gives the strengthen screen the chosen item's next level and costs
 /// (the EquipLevelup table against the essence in the bag), sends the upgrade the screen asks for
 /// and holds the screen (IsStrengthen) until the server's result; unlocking a gem slot that needs
-/// a puncher the bag lacks waits until the bought one arrives.
+/// a puncher the bag lacks waits until the bought one arrives. The inlay page gets the puncher
+/// count and the gem bag, and its inlays and removals go to the server; the item record carries no
+/// stones, so the hole takes the gem sent once the server accepts it. The reforge page gets the
+/// EquipBaptize row's costs and its reroll goes to the server.
 /// </summary>
 public class StrengthenManager
 {
@@ -26,6 +29,9 @@ public class StrengthenManager
     public bool m_isWaitingGoods;
     private UIItem m_unlockItem;
     private int m_unlockSlot;
+    // The inlay (gem) or removal (null) sent last, into that hole.
+    private int m_stoneHole;
+    private ItemConfig m_stoneGem;
 
     StrengthenManager()
     {
@@ -33,6 +39,14 @@ public class StrengthenManager
         GUIGlobalEventHandler.Instance().OnRequestEquipmentStrengthenInfo += HandleRequestStrengthenInfo;
         GUIGlobalEventHandler.Instance().OnInlayUnlockGemslot += HandleInlayUnlockGemslot;
         GlobalEvent.Instance().OnItemUpRst += HandleItemUpRst;
+        GUIGlobalEventHandler.Instance().OnRequestInlayPurcherCount += HandleRequestInlayPurcherCount;
+        GUIGlobalEventHandler.Instance().OnRequestInlayGemBagInfo += HandleRequestInlayGemBagInfo;
+        GUIGlobalEventHandler.Instance().OnInlayReplaceGem += HandleInlayReplaceGem;
+        GUIGlobalEventHandler.Instance().OnInlayRemoveGem += HandleInlayRemoveGem;
+        GlobalEvent.Instance().OnItemStoneOperateRst += HandleItemStoneOperateRst;
+        GUIGlobalEventHandler.Instance().OnRequestReforgDatas += HandleRequestReforgDatas;
+        GUIGlobalEventHandler.Instance().OnReforgEquipment += HandleReforgEquipment;
+        GlobalEvent.Instance().OnItemBaptizeRst += HandleItemBaptizeRst;
     }
 
     public bool IsStrengthen
@@ -146,6 +160,144 @@ public class StrengthenManager
             UIItem item = m_unlockItem;
             m_unlockItem = null;
             GUIGlobalEventHandler.Instance().InlayUnlockGemslot(item, m_unlockSlot, false);
+        }
+    }
+
+    // The item in the bag or worn cell the server's reply names, or null.
+    static UIItem CellOf(int region, byte slot)
+    {
+        UIItem[] cells = region == (int)E_ITEMOP_REGION_CSharp.EQUIP ? BagManager.Instance().equipCells : BagManager.Instance().bagCells;
+        return cells != null && slot < cells.Length ? cells[slot] : null;
+    }
+
+    // The inlay page: the punchers owned, and the gem bag's size (its cells are made once, then
+    // it asks for the gems).
+    void HandleRequestInlayPurcherCount()
+    {
+        GUIGlobalEvent.Instance().RefreshInlayPurcherCount(BagManager.Instance().getItemTotalNum(PUNCHER_ID));
+        GUIGlobalEvent.Instance().SetBagSize(BagUI.E_Tag.Gem, 4, BagManager.GEM_NUM);
+    }
+
+    void HandleRequestInlayGemBagInfo()
+    {
+        GUIGlobalEvent.Instance().RefreshAndOpenInlayGemBag(BagManager.Instance().gemCells);
+    }
+
+    // stoneId is the gem's cell in the gem bag.
+    void HandleInlayReplaceGem(UIItem item, int gemSlotIndex, UIItem gem)
+    {
+        SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_INLAY, (byte)gem.gridPos, gem.Cfg);
+    }
+
+    void HandleInlayRemoveGem(UIItem item, int gemSlotIndex)
+    {
+        SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH, 0, null);
+    }
+
+    void SendStoneOperate(UIItem item, int hole, ItemStoneOperateType type, byte stone, ItemConfig gem)
+    {
+        if (item == null)
+        {
+            return;
+        }
+        CGItemStoneOperateReq req = new CGItemStoneOperateReq();
+        req.region = (int)item.itemRegion;
+        req.slot = (byte)item.gridPos;
+        req.opreateType = (int)type;
+        req.holeIdx = (byte)hole;
+        req.stoneId = stone;
+        m_stoneHole = hole;
+        m_stoneGem = gem;
+        NetworkProxy.SendMsg(req, true, false);
+    }
+
+    // An accepted inlay or removal sets the hole of the item in its cell; a worn one's
+    // properties follow. The inlay page shows the holes again.
+    void HandleItemStoneOperateRst(ItemInMsg_CSharp item, int rst, int region, byte slot)
+    {
+        if (rst != (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED)
+        {
+            Helper.ShowOpFeedback(rst);
+            return;
+        }
+        UIItem cell = CellOf(region, slot);
+        if (cell == null || cell.GemSlots == null || m_stoneHole >= cell.GemSlots.Length)
+        {
+            return;
+        }
+        bool worn = region == (int)E_ITEMOP_REGION_CSharp.EQUIP;
+        if (worn)
+        {
+            BagManager.Instance().addToProperty(cell, MyPlayerInfo.Instance().Property, false);
+        }
+        cell.itemMsgRef = item;
+        cell.GemSlots[m_stoneHole].GemID = m_stoneGem == null ? 0 : m_stoneGem.id;
+        cell.GemSlots[m_stoneHole].cfg = m_stoneGem;
+        if (worn)
+        {
+            BagManager.Instance().addToProperty(cell, MyPlayerInfo.Instance().Property, true);
+        }
+        GUIGlobalEvent.Instance().RefreshInalyGemslotsViewInfo();
+    }
+
+    // The reforge page: the EquipBaptize row of the item's quality and equipment level, against
+    // the essence owned; the lock costs are those of 1 to 4 locked lines.
+    void HandleRequestReforgDatas(UIItem item)
+    {
+        EquipBaptizeConfig cfg = item == null ? null : EquipConfigManager.Instance().GetEquipBaptizeConfigFromCSV(item.Cfg.quality, item.Cfg.level_limit);
+        int ownStive = BagManager.Instance().getItemTotalNum(STIVE_ID);
+        if (cfg == null)
+        {
+            GUIGlobalEvent.Instance().RefreshReforgDatas(ownStive, 0, 0, new int[4], 0);
+            return;
+        }
+        int[] lockCost = new int[] { (int)cfg.cost_crystal_lock_1, (int)cfg.cost_crystal_lock_2, (int)cfg.cost_crystal_lock_3, (int)cfg.cost_crystal_lock_4 };
+        GUIGlobalEvent.Instance().RefreshReforgDatas(ownStive, (int)cfg.cost_stive, (int)cfg.cost_crystal, lockCost, (int)cfg.cost_gold);
+    }
+
+    void HandleReforgEquipment(UIItem item, int[] lockIndex, int lockCost)
+    {
+        if (item == null)
+        {
+            return;
+        }
+        EquipBaptizeConfig cfg = EquipConfigManager.Instance().GetEquipBaptizeConfigFromCSV(item.Cfg.quality, item.Cfg.level_limit);
+        CGItemBaptizeReq req = new CGItemBaptizeReq();
+        req.region = (int)item.itemRegion;
+        req.slot = (byte)item.gridPos;
+        req.stiveCost = cfg == null ? 0 : cfg.cost_stive;
+        req.crystalCost = (uint)lockCost;
+        if (lockIndex != null)
+        {
+            foreach (int i in lockIndex)
+            {
+                if (i < req.lockInfo.Length)
+                {
+                    req.lockInfo[i] = true;
+                }
+            }
+        }
+        NetworkProxy.SendMsg(req, true, false);
+    }
+
+    // The rerolled item goes into its cell and the reforge page shows its costs again.
+    void HandleItemBaptizeRst(ItemInMsg_CSharp item, int rst, int region, byte slot)
+    {
+        if (rst != (int)ItemBaptizeRst.ITEM_BAPTIZE_SUCCEED)
+        {
+            Helper.ShowOpFeedback(rst);
+            return;
+        }
+        UIItem cell = CellOf(region, slot);
+        if (cell == null)
+        {
+            return;
+        }
+        cell.itemMsgRef = item;
+        cell.refreshAttaches();
+        if (ComponentSingleton<StrengthenUI>.Ins.IsShow)
+        {
+            GUIGlobalEventHandler.Instance().RequestReforgDatas(cell);
         }
     }
 }

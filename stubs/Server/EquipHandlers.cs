@@ -1,6 +1,7 @@
 // Stands in for the game server's equipment logic (jobs 9-11): another role's details and worn
 // equipment for the look-up screen, strengthening (the EquipLevelup table), casting (the EquipCast
-// table), decomposing into essence (the EquipDecompose table), the equipment temple's sets,
+// table), decomposing into essence (the EquipDecompose table), setting gems into the holes of the
+// EquipHole table and taking them out, rerolling (the EquipBaptize table), the equipment temple's sets,
 // each answered with the game's own reply message built from the request and the roles GameWorld
 // keeps. Wearing and taking off, also into and out of the temple, go through BagHandlers' move.
 using System;
@@ -22,6 +23,120 @@ public static class EquipHandlers
         s.Handlers[CGItemDecomposeReq.wCmd] = OnDecompose;
         s.Handlers[CGItemUpReq.wCmd] = OnStrengthen;
         s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = OnTempleInfo;
+        s.Handlers[CGItemStoneOperateReq.wCmd] = OnStoneOperate;
+        s.Handlers[CGItemBaptizeReq.wCmd] = OnBaptize;
+    }
+
+    /// <summary>The gems set in each item's holes (gem item type, 0 empty), by item unique id;
+    /// the item record carries none.</summary>
+    static readonly Dictionary<ulong, ushort[]> s_stones = new Dictionary<ulong, ushort[]>();
+
+    /// <summary>Sets the gem of the gem bag's cell stoneId into an open, empty hole of the item
+    /// (its EquipHole row: the first default_hole holes are open, the hole's stone type is the
+    /// gem's sub type), taking the gem; or takes the hole's gem out into the first free gem cell
+    /// (sent as a pick-up). The gem cell's new count goes before the result.</summary>
+    private static void OnStoneOperate(GameConnection c, byte[] m)
+    {
+        CGItemStoneOperateReq req = Read(new CGItemStoneOperateReq(), m);
+        GCItemStoneOperateRst rst = new GCItemStoneOperateRst { region = req.region, slot = req.slot, itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_CANNOT };
+        MsgBase moved = null;
+        List<Dictionary<string, string>> holes = Table("EquipHole_mobile");
+        List<Dictionary<string, string>> items = Table("item_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> cells = Bag(c.Role, req.region == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : (int)BagType.Bag_Normal);
+            ItemInMsg_CSharp item = req.slot < cells.Count ? cells[req.slot] : null;
+            Dictionary<string, string> row = item == null ? null : holes.Find(r => r["id"] == item.itemType.ToString());
+            List<ItemInMsg_CSharp> gems = Bag(c.Role, (int)BagType.Bag_Ruby);
+            if (row == null || req.holeIdx >= int.Parse(row["default_hole"]))
+            {
+                rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_NO_HOLE;
+            }
+            else
+            {
+                ushort[] stones;
+                if (!s_stones.TryGetValue(item.itemUID, out stones))
+                {
+                    s_stones[item.itemUID] = stones = new ushort[int.Parse(row["maxHole"])];
+                }
+                ItemInMsg_CSharp gem = req.stoneId < gems.Count ? gems[req.stoneId] : null;
+                Dictionary<string, string> gemRow = gem == null ? null : items.Find(r => r["ID"] == gem.itemType.ToString());
+                string holeType = row["holeStoneTypeList"].Split(';')[req.holeIdx];
+                if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_INLAY && gemRow == null)
+                {
+                    rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_NO_ENOUGH_STONE;
+                }
+                else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_INLAY && stones[req.holeIdx] == 0 && gemRow["sub_type"] == holeType)
+                {
+                    stones[req.holeIdx] = gem.itemType;
+                    moved = BagHandlers.Take(c, (int)BagType.Bag_Ruby, req.stoneId, 1);
+                    rst.item = item;
+                    rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
+                }
+                else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH && stones[req.holeIdx] != 0)
+                {
+                    int free = gems.IndexOf(null);
+                    if (free < 0)
+                    {
+                        free = gems.Count;
+                        gems.Add(null);
+                    }
+                    gems[free] = new ItemInMsg_CSharp { itemUID = (ulong)System.Threading.Interlocked.Increment(ref s_nextItemUID), itemType = stones[req.holeIdx], itemDurableOrNum = 1 };
+                    stones[req.holeIdx] = 0;
+                    moved = new GCMoveItemResponse { response = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, bagType = (int)BagType.Bag_Ruby, rgnSrc = (int)E_ITEMOP_REGION_CSharp.OUTER, rgnTgt = (int)E_ITEMOP_REGION_CSharp.BAG, slotTgt = (byte)free, itemSrc = gems[free], itemTgt = gems[free] };
+                    rst.item = item;
+                    rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
+                }
+            }
+        }
+        if (moved != null)
+        {
+            c.Send(moved);
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>Rerolls the item for its EquipBaptize row (quality and equipment level), taking
+    /// the row's essence (the cells it came from go first); the item record carries no attached
+    /// attributes, so the item comes back as it was.</summary>
+    private static void OnBaptize(GameConnection c, byte[] m)
+    {
+        const uint Essence = 130; // BagManager.ID_STIVE
+        CGItemBaptizeReq req = Read(new CGItemBaptizeReq(), m);
+        GCItemBaptizeRst rst = new GCItemBaptizeRst { region = req.region, slot = req.slot, itemRst = (int)ItemBaptizeRst.ITEM_BAPTIZE_ITEM_NOT_EXIST };
+        List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+        List<Dictionary<string, string>> rows = Table("EquipBaptize_mobile");
+        List<Dictionary<string, string>> equips = Table("equip_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> cells = Bag(c.Role, req.region == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : (int)BagType.Bag_Normal);
+            ItemInMsg_CSharp item = req.slot < cells.Count ? cells[req.slot] : null;
+            Dictionary<string, string> equip = item == null ? null : equips.Find(r => r["ID"] == item.itemType.ToString());
+            Dictionary<string, string> row = equip == null ? null : rows.Find(r => r["quality"] == equip["quality"] && r["level"] == equip["level_limit"]);
+            if (item != null && row == null)
+            {
+                rst.itemRst = (int)ItemBaptizeRst.ITEM_BAPTIZE_CAN_NOT;
+            }
+            else if (row != null && Count(Bag(c.Role, (int)BagType.Bag_Normal), Essence) < uint.Parse(row["cost_stive"]))
+            {
+                rst.itemRst = (int)ItemBaptizeRst.ITEM_BAPTIZE_NO_ENOUGH_STIVE;
+            }
+            else if (row != null && c.Role.Gold < long.Parse(row["cost_gold"]))
+            {
+                rst.itemRst = (int)ItemBaptizeRst.ITEM_BAPTIZE_NO_ENOUGH_GOLD;
+            }
+            else if (row != null)
+            {
+                TakeItems(c, Essence, uint.Parse(row["cost_stive"]), taken);
+                rst.item = item;
+                rst.itemRst = (int)ItemBaptizeRst.ITEM_BAPTIZE_SUCCEED;
+            }
+        }
+        foreach (GCBagRemoveItemRes t in taken)
+        {
+            c.Send(t);
+        }
+        c.Send(rst);
     }
 
     /// <summary>Strengthens the item in the cell by the EquipLevelup row of its quality, equipment
