@@ -16,6 +16,8 @@ public static class BattleHandlers
     {
         public uint LevelID;
         public DateTime EnteredAt;
+        /// <summary>Ends the fight when the copy's time is up.</summary>
+        public System.Threading.Timer Clock;
         /// <summary>Monster instance -> config ID and place, as the client reported their spawns.</summary>
         public Dictionary<uint, uint> Monsters = new Dictionary<uint, uint>();
         public Dictionary<uint, PosInMsg_CSharp> Places = new Dictionary<uint, PosInMsg_CSharp>();
@@ -25,6 +27,8 @@ public static class BattleHandlers
         public Dictionary<ulong, ItemInMsg_CSharp> Drops = new Dictionary<ulong, ItemInMsg_CSharp>();
     }
 
+    /// <summary>A copy's fight time in seconds (the real server's own setting; a test may shorten it).</summary>
+    public static uint CopyTimeLimit = 600;
     private const int MoveSucceed = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS;
     private static ulong s_nextItemUID = 900000;
     private static Dictionary<string, string[]> s_levels, s_monsters, s_worldMap, s_bosses;
@@ -118,11 +122,13 @@ public static class BattleHandlers
             return;
         }
         uint level;
+        CopyState st;
+        DateTime entered = DateTime.UtcNow;
         lock (c.World.Lock)
         {
-            CopyState st = State(c);
+            st = State(c);
             level = st.LevelID;
-            st.EnteredAt = DateTime.UtcNow;
+            st.EnteredAt = entered;
         }
         if (level == 0)
         {
@@ -130,6 +136,23 @@ public static class BattleHandlers
         }
         c.Send(new GCMobileAICtrler { copyTypeID = level, copyTeamID = c.Account.PlayerID, ctrlerPlayerID = c.Account.PlayerID });
         c.Send(new GCPlayerSceneLoadedAck());
+        // The copy's clock: its time, and the time-out if the player is still in it when it runs out.
+        uint limit = CopyTimeLimit;
+        c.Send(new GCMobileCopyCopyFightTimeLimit { timeLimit = limit, copyLeftTime = limit });
+        lock (c.World.Lock)
+        {
+            st.Clock = new System.Threading.Timer(o =>
+            {
+                lock (c.World.Lock)
+                {
+                    if (st.LevelID != level || st.EnteredAt != entered)
+                    {
+                        return;
+                    }
+                }
+                c.Send(new GCMobileCopyCopyFightTimeOut { timeLimit = limit });
+            }, null, limit * 1000L, System.Threading.Timeout.Infinite);
+        }
         string[] boss = DungeonBoss(level);
         if (boss != null)
         {
