@@ -172,6 +172,7 @@ public static class GameHandlers
         ShopHandlers.Register(s);
         LuckyDrawHandlers.Register(s);
         CityHandlers.Register(s);
+        TimedHandlers.Register(s); // wraps the level entry BattleHandlers and ArenaHandlers answer
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

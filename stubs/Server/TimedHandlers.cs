@@ -1,0 +1,115 @@
+// Stands in for the game server's timed modes (job 34) beyond the dungeon boss: the golden castle
+// (golden hall) war. The hall is held by a union of the stand-in's own; its war is on, and lasts
+// WarSeconds from the first look at the hall. Entering the war is the copy entry BattleHandlers
+// answers (copy 2, the war's level); once the war's level has loaded, the war ends when its time
+// is up: nobody broke the hall, so its guard union holds it.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+
+public static class TimedHandlers
+{
+    /// <summary>The golden castle war's copy (its level's ID), as the client enters it.</summary>
+    private const uint GoldenCastleCopy = 2;
+    /// <summary>A war's length in seconds (the real server's schedule; a test may shorten it).</summary>
+    public static uint WarSeconds = 1800;
+
+    private static readonly object s_lock = new object();
+    private static GoldenHallInfo s_hall;
+    private static DateTime s_warEnd;
+    /// <summary>Roles in the war's copy, and the timer that ends the war for them.</summary>
+    private static readonly Dictionary<GameConnection, Timer> s_inWar = new Dictionary<GameConnection, Timer>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGGoldenHallInfoReq.wCmd] = (c, m) =>
+        {
+            if (c.Role != null)
+            {
+                c.Send(new GCGoldenHallInfoRst { goldenHallInfo = Hall() });
+            }
+        };
+        After(s, CGMobileCopyTeamReq.wCmd, (c, m) =>
+        {
+            CGMobileCopyTeamReq req = new CGMobileCopyTeamReq();
+            req.FromByteArray(m, 0, m.Length);
+            lock (s_lock)
+            {
+                Timer t;
+                if (s_inWar.TryGetValue(c, out t))
+                {
+                    t.Dispose();
+                    s_inWar.Remove(c);
+                }
+                if (req.reqType == NetworkProxy.COPY_TEAM_REQ_ENTER && req.copyTypeID == GoldenCastleCopy)
+                {
+                    s_inWar[c] = null;
+                }
+            }
+        });
+        After(s, CGMobileCopyLoadingComplete.wCmd, OnWarLoaded);
+        After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
+        {
+            lock (s_lock)
+            {
+                Timer t;
+                if (s_inWar.TryGetValue(c, out t) && t != null)
+                {
+                    t.Dispose();
+                }
+                s_inWar.Remove(c);
+            }
+        });
+    }
+
+    private static void After(GameServerStub s, ushort cmd, Action<GameConnection, byte[]> then)
+    {
+        Action<GameConnection, byte[]> first;
+        s.Handlers.TryGetValue(cmd, out first);
+        s.Handlers[cmd] = (c, m) =>
+        {
+            first?.Invoke(c, m);
+            then(c, m);
+        };
+    }
+
+    /// <summary>The hall: held by the stand-in's union, its war on (state 1) until the war's end.</summary>
+    private static GoldenHallInfo Hall()
+    {
+        lock (s_lock)
+        {
+            if (s_hall == null || DateTime.UtcNow >= s_warEnd)
+            {
+                s_warEnd = DateTime.UtcNow.AddSeconds(WarSeconds);
+                s_hall = new GoldenHallInfo { guardUnionID = 7, guardUnionName = "Iron Wolves", curState = 1, crystalHP = 10000, crystalHPMax = 10000 };
+                s_hall.stateEndTime = (uint)new DateTimeOffset(s_warEnd).ToUnixTimeSeconds();
+            }
+            return s_hall;
+        }
+    }
+
+    /// <summary>The war's level has loaded: when the war's time is up the hall's guard union has held it.</summary>
+    private static void OnWarLoaded(GameConnection c, byte[] m)
+    {
+        GoldenHallInfo hall = Hall();
+        lock (s_lock)
+        {
+            if (!s_inWar.ContainsKey(c) || s_inWar[c] != null)
+            {
+                return;
+            }
+            TimeSpan left = s_warEnd - DateTime.UtcNow;
+            s_inWar[c] = new Timer(o =>
+            {
+                lock (s_lock)
+                {
+                    if (!s_inWar.ContainsKey(c))
+                    {
+                        return;
+                    }
+                }
+                c.Send(new GCGoldenHallFightEnd { isGuardSucceed = true, guardUnionID = hall.guardUnionID, guardUnionName = hall.guardUnionName });
+            }, null, left < TimeSpan.Zero ? TimeSpan.Zero : left, Timeout.InfiniteTimeSpan);
+        }
+    }
+}
