@@ -61,10 +61,10 @@ public class ClearingDrawData
 
     void CreateDrawLib()
     {
+        drawLib = new List<int>();
         if (drawItems == null)
             return;
         
-        drawLib = new List<int>();
 
         for (int i = 0; i < drawItems.Length; i++)
         {
@@ -125,7 +125,7 @@ public class ClearingDrawData
     }
 
     /// <summary>
-    /// drawLib is only built when drawItems is set; with drawItems null this call hits a null list.
+    /// With drawItems null (no drops) no draw is left.
     /// </summary>
     public int GetLeftDrawCount()
     {

@@ -157,6 +157,15 @@ public partial class GameStateCity
         GlobalEvent.Instance().OnLocalTowerInfoRes += HandleOnLocalTowerInfoRes;
         GlobalEvent.Instance().OnTowerInfoRes += HandleOnTowerInfoRes;
         GUIGlobalEventHandler.Instance().OnExitTowerMenu += HandleOnExitTowerMenu;
+        GUIGlobalEventHandler.Instance().OnTowerStart += HandleOnTowerStart;
+        GUIGlobalEventHandler.Instance().OnGetTowerPVEReward += HandleOnGetTowerPVEReward;
+        GlobalEvent.Instance().OnChallengeTowerRes += HandleOnChallengeTowerRes;
+
+        // Back from a floor's fight: the tower opens again.
+        if (GameInfo.Instance().BeforeBattlePage == GUIMenuConfig.E_UINameType.MenuTower)
+        {
+            HandleOnOpenTowerMenu();
+        }
     }
 
     void OnExit_Tower()
@@ -165,6 +174,9 @@ public partial class GameStateCity
         GlobalEvent.Instance().OnLocalTowerInfoRes -= HandleOnLocalTowerInfoRes;
         GlobalEvent.Instance().OnTowerInfoRes -= HandleOnTowerInfoRes;
         GUIGlobalEventHandler.Instance().OnExitTowerMenu -= HandleOnExitTowerMenu;
+        GUIGlobalEventHandler.Instance().OnTowerStart -= HandleOnTowerStart;
+        GUIGlobalEventHandler.Instance().OnGetTowerPVEReward -= HandleOnGetTowerPVEReward;
+        GlobalEvent.Instance().OnChallengeTowerRes -= HandleOnChallengeTowerRes;
     }
     #endregion
 

@@ -13,9 +13,11 @@ public partial class GameStateCity
             return;
         }
         GUIGlobalEvent.Instance().InitTowerLayers();
-        // The day's coin is the last floor climbed's base reward.
+        // The day's coin is the last floor climbed's base reward; once taken, none until the
+        // reward's update time (as the main screen's tower tip reads it).
         TowerFloorConfig last = TowerConfig.Instance().GetFloorConfig((int)info.uiLastPVEFloor);
-        GUIGlobalEvent.Instance().RefreshTowerOwnPVEData((int)info.uiPVEFloor, (int)info.uiLastPVEFloor, last != null ? (int)last.DailyRewardCoinBase : 0, 0);
+        bool taken = Helper.EndTimeToTimeSpanSeconds(info.uiPVERewardUpdateTime) > 0;
+        GUIGlobalEvent.Instance().RefreshTowerOwnPVEData((int)info.uiPVEFloor, (int)info.uiLastPVEFloor, last != null && !taken ? (int)last.DailyRewardCoinBase : 0, 0);
         GUIGlobalEvent.Instance().RefreshTowerOvenPVPData((int)info.uiPVPOccupyFloor, info.uiPVPOccupantRemainTime, (uint)info.iAvaiableChallengeTimes, (uint)info.uiPVPProtectedTime, 0, 0);
     }
 
@@ -63,5 +65,37 @@ public partial class GameStateCity
         {
             ComponentSingleton<TowerUI>.Ins.Hide(true);
         });
+    }
+    // The start button: the next floor's monsters are loaded, then the server is asked for the
+    // climb's next floor (the request carries the floors climbed so far, as the cheat's does).
+    void HandleOnTowerStart(int layer)
+    {
+        GamePlayLoadingManager.Instance().OnEnter(GAME_PLAY_LOADING_TYPE.OnlyTower, delegate
+        {
+            NetworkProxy.SendReqTowerBattlePVE(TowerInfo.Instance().LocalTowerInfo.uiPVEFloor);
+        });
+    }
+
+    // The server's floor to fight: its level is entered as an abyss floor's is, and the tower
+    // opens again on the way back.
+    void HandleOnChallengeTowerRes(int iResult, uint uiFloor, RemotePlayerInfo opponent, float fOpponentEnergy, ulong ulWinnerID)
+    {
+        TowerFloorConfig cfg = TowerConfig.Instance().GetFloorConfig((int)uiFloor);
+        if (iResult != 0 || cfg == null || TowerInfo.Instance().LocalTowerInfo == null)
+        {
+            return;
+        }
+        TowerInfo.Instance().LocalTowerInfo.uiPVEBattleFloor = uiFloor;
+        GameInfo.Instance().BeforeBattlePage = GUIMenuConfig.E_UINameType.MenuTower;
+        NetworkProxy.SendEnterCopyRequest((uint)cfg.LevelID);
+    }
+
+    // The reward button: the day's reward of the last floor climbed, times the multiple chosen
+    // (the screen marks it taken itself).
+    void HandleOnGetTowerPVEReward(int times)
+    {
+        CGOneButtonGetTowerReward req = new CGOneButtonGetTowerReward();
+        req.Multiple = (uint)times;
+        NetworkProxy.SendMsg(req);
     }
 }

@@ -160,7 +160,6 @@ public static class GameHandlers
         GuardianHandlers.Register(s);
         TitleHandlers.Register(s);
         CarnivalHandlers.Register(s);
-        TowerHandlers.Register(s);
         PetHandlers.Register(s);
         WingHandlers.Register(s);
         AstrologyHandlers.Register(s);
@@ -168,6 +167,7 @@ public static class GameHandlers
         EquipHandlers.Register(s);
         BattleHandlers.Register(s);
         ArenaHandlers.Register(s); // wraps the level entry BattleHandlers answers
+        TowerHandlers.Register(s); // wraps the level clearing BattleHandlers answers
         SaleHandlers.Register(s);
         ShopHandlers.Register(s);
         LuckyDrawHandlers.Register(s);
