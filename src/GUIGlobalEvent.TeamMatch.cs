@@ -1,6 +1,7 @@
 /// <summary>
 /// Raisers of the team match screen's events (TeamMatchUI listens): a teammate filling or leaving
-/// a slot, the cancel button going off once the team is full, the match panel closing.
+/// a slot, the cancel button going off once the team is full, the match panel closing, the chosen
+/// level's fights left and stars.
 /// </summary>
 public partial class GUIGlobalEvent
 {
@@ -25,6 +26,14 @@ public partial class GUIGlobalEvent
         if (OnHideMatchMenu != null)
         {
             OnHideMatchMenu();
+        }
+    }
+
+    public void RefreshCopyLevelChallengeCount(uint challengeCount, int starCount)
+    {
+        if (OnRefreshCopyLevelChallengeCount != null)
+        {
+            OnRefreshCopyLevelChallengeCount(challengeCount, starCount);
         }
     }
 }

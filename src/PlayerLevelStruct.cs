@@ -7,10 +7,12 @@ public class PlayerLevelStruct
 {
     public uint levelID;
     public sbyte levelGetStarNumOrComTowerNum;
-    public uint todayFightedCount;
-    public uint addFightCount;
-    public uint sweepNumToday;
-    public uint sweepResetNum;
+    // The day's counts are bytes: the copy states' 20 (GCCopyLevelStatusRes) and the level states'
+    // 50 (GCGetPlayerLevelState) must fit a 512-byte message.
+    public byte todayFightedCount;
+    public byte addFightCount;
+    public byte sweepNumToday;
+    public byte sweepResetNum;
 
     public PlayerLevelStruct()
     {

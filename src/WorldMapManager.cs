@@ -78,6 +78,7 @@ public class WorldMapManager
         ih.OnWipeOutLevel += HandleWipeOutLevel;
         ih.OnCloseWorldMapUI += HandleCloseWorldMapUI;
         ih.OnGetWorldMapAward += HandleRequestWorldMapAward;
+        ih.OnRequestRefreshCopyFightCount += HandleRequestRefreshCopyFightCount;
         ih.OnSetLastBigWorldMapId += HandleSetLastBigWorldMapID;
         ih.OnRequestOpenLevelDialog += HandleRequestOpenLevelDialog;
         ih.OnRequestWorldMapUnderData += HandleRequestWorldMapUnderData;
@@ -513,6 +514,18 @@ public class WorldMapManager
         MyPlayerInfo me = MyPlayerInfo.Instance();
         GUIGlobalEvent.Instance().RefreshMatchInfos(levels.ToArray(), open.ToArray(), me.Name, me.Level,
             waitCfg != null ? (int)waitCfg.parValue : 20, cur != null ? cur.ID : 0, cur != null ? cur.wmc.Name : string.Empty);
+    }
+
+    // The match screen's level (a world map entry): its fights left today and stars, from the
+    // states the server last sent (opening the screen asks for them).
+    void HandleRequestRefreshCopyFightCount(int copyLevelID)
+    {
+        WorldMapConfig wmc = WorldMapConfigManager.Instance().GetWorldMapConfig(copyLevelID);
+        if (wmc != null)
+        {
+            LevelMap map = BuildLevelMap(wmc);
+            GUIGlobalEvent.Instance().RefreshCopyLevelChallengeCount(map.GetRemainFightCount(), map.StarCount);
+        }
     }
 
     public void CloseBossTeamMatchMenu()

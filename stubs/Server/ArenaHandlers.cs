@@ -3,7 +3,8 @@
 // answered with the game's own reply message. Local PvP: each role's challenges left, wins and
 // claimed win-count chests are kept in memory; a challenge is matched at once against the
 // highest-ranked other role (who stays offline: the client runs the duel and reports its end),
-// and the server's clock (sent on entering the world) sets the arena's opening hours.
+// and the server's clock (sent on entering the world) sets the arena's opening hours. Team
+// match: each role's team copy fights of the day are counted and sent with the copies' states.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +19,8 @@ public static class ArenaHandlers
         public int Wins;
         public int Prize;
         public bool InDuel;
+        /// <summary>Team copy fights today, by world map entry.</summary>
+        public Dictionary<uint, int> TeamFights = new Dictionary<uint, int>();
     }
 
     private const int ChallengesADay = 10;
@@ -48,6 +51,43 @@ public static class ArenaHandlers
         // The copy requests of the local PvP duel go in front of the level handlers registered
         // before this (other copies pass on to them), so Register runs after those.
         Chain(s, CGMobileCopyTeamReq.wCmd, OnCopyTeam, false);
+        // A team copy entered with others (the match screen's, not the world map's solo entry)
+        // uses one of the day's fights of its world map entry.
+        Chain(s, CGMobileCopyTeamReq.wCmd, (c, m) =>
+        {
+            CGMobileCopyTeamReq req = Read(new CGMobileCopyTeamReq(), m);
+            uint entry;
+            if (c.Role != null && req.reqType == NetworkProxy.COPY_TEAM_REQ_ENTER && !req.isSolo && TeamCopies().TryGetValue(req.copyTypeID, out entry))
+            {
+                lock (c.World.Lock)
+                {
+                    Dictionary<uint, int> fights = Pvp(c.Role).TeamFights;
+                    int n;
+                    fights.TryGetValue(entry, out n);
+                    fights[entry] = n + 1;
+                }
+            }
+            return false;
+        }, false);
+        // The team copies' states: each world map entry with team fights and the role's fights today.
+        s.Handlers[CGCopyLevelStatusReq.wCmd] = (c, m) => Answer(c, w =>
+        {
+            GCCopyLevelStatusRes rst = new GCCopyLevelStatusRes();
+            int i = 0;
+            foreach (uint entry in TeamCopies().Values)
+            {
+                int n;
+                Pvp(c.Role).TeamFights.TryGetValue(entry, out n);
+                if (i < rst.playerCopyLevelID.Length)
+                {
+                    rst.playerCopyLevelID[i] = entry;
+                    rst.playerLevelState[i].levelID = entry;
+                    rst.playerLevelState[i].todayFightedCount = (byte)n;
+                    i++;
+                }
+            }
+            return rst;
+        });
         Chain(s, CGMobileCopyLoadingComplete.wCmd, (c, m) =>
         {
             if (c.Role == null || !Pvp(c.Role).InDuel)
@@ -86,6 +126,26 @@ public static class ArenaHandlers
         s.Handlers[CGMobileFightingSelfRankReq.wCmd] = (c, m) => Answer(c, w => new GCMobileFightingSelfRankRst { selfRank = Ranked(w).IndexOf(c.Role) + 1 });
         s.Handlers[CGMobileLevelRankListReq.wCmd] = (c, m) => Answer(c, w => OnLevelRankList(w));
         s.Handlers[CGMobileUnionRankListReq.wCmd] = (c, m) => Answer(c, w => new GCMobileUnionRankListRst { isEnd = true });
+    }
+
+    /// <summary>The team copies: level -> world map entry of each worldMap_mobile row with team fights.</summary>
+    private static Dictionary<uint, uint> TeamCopies()
+    {
+        Dictionary<uint, uint> copies = new Dictionary<uint, uint>();
+        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "worldMap_mobile.csv"));
+        List<string> head = new List<string>(lines[0].Split(','));
+        foreach (string line in lines)
+        {
+            string[] cells = line.Split(',');
+            uint entry, level;
+            int fights;
+            if (uint.TryParse(cells[0], out entry) && uint.TryParse(cells[head.IndexOf("LevelID")], out level)
+                && int.TryParse(cells[head.IndexOf("ChallengeNumForMulCopy")], out fights) && fights > 0)
+            {
+                copies[level] = entry;
+            }
+        }
+        return copies;
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
