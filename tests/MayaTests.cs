@@ -29,12 +29,26 @@ public class MayaTests
 
     // Job 16: in the city the frame's Maya page asks the server for the six limb groups; the
     // screen builds the body parts with their energy holes (the head's open at level 1, the
-    // chest's at 30); a tap on the head's first hole shows the knowledge its first stone costs.
+    // chest's at 30); a tap on the head's first hole and its break button break the stone with the
+    // role's knowledge and a Maya stone: the hole gets a quality (its roll cost shows) and 5 of 100 knowledge go.
     [Fact]
     public void MayaShowsTheBodyPartsAndAHole()
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
+        // The role's knowledge and Maya stones, kept by the server and sent with its details.
+        GameRole role = null;
+        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
+        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
+        {
+            create(c, m);
+            lock (c.World.Lock)
+            {
+                role = c.Account.Roles[c.Account.Roles.Count - 1];
+                role.Knowledge = 100;
+                role.Bags[(int)BagType.Bag_Normal] = new System.Collections.Generic.List<ItemInMsg_CSharp> { new ItemInMsg_CSharp { itemUID = 701, itemType = 12009, itemDurableOrNum = 5 } };
+            }
+        };
         string data = Path.Combine(Path.GetTempPath(), "maya-test-" + Guid.NewGuid().ToString("N"));
         string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
         foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
@@ -82,7 +96,11 @@ public class MayaTests
             Assert.EndsWith("Lv30", chest.labels[1].text);
 
             UICamera.SimulateClick(holes[0].gameObject);
-            Assert.Equal("0/5", ui.m_accessor.m_quality_lblSeeingNum.text);
+            ui.gameObject.SendMessage("BtnMayaBrokenOnClick");
+            FramesUntil(() => MayaManager.Instance().AlreayUseUpateQualityNum == 1);
+            Assert.Equal("95/5", ui.m_accessor.m_quality_lblSeeingNum.text);
+            Assert.Contains(ui.m_accessor.m_right_property_explbl.text, new[] { "10", "20", "30", "40" });
+            Assert.Equal(4, BagManager.Instance().getItemTotalNum(12009));
 
             CommonUIManager.Instance().ClearCurManager();
             Assert.False(ui.IsShow);

@@ -16,6 +16,8 @@ public class GameRole
     public long Gold = 1000;
     /// <summary>Crystals (the client's blue crystals).</summary>
     public uint Crystal;
+    /// <summary>Knowledge (Maya training's currency; MayaHandlers).</summary>
+    public uint Knowledge;
     /// <summary>Unlocked cells of the normal bag.</summary>
     public uint UnlockedGrids = 40;
     /// <summary>Bag type (BagType) -> its grid; a null cell is empty.</summary>
@@ -280,6 +282,7 @@ public static class GameHandlers
         d.basicInfo.roleLevel = role.Level;
         d.curMoney = role.Gold;
         d.blueCrystal = role.Crystal;
+        d.knowledgeVal = role.Knowledge;
         d.curHp = d.maxHp = 100;
         d.curMp = d.maxMp = 100;
         d.bagNum = 92; // BagManager.BAG_NUM

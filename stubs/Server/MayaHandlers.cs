@@ -1,27 +1,34 @@
 // Stands in for the game server's Maya training (job 16): each role's six limb groups of six energy
 // holes (quality and attributes, a rolled attribute set awaiting its save) and its knowledge are
 // kept in memory. A hole opens at the Maya table's level; breaking its stone costs knowledge
-// (FirstNeedSeeing, then NeedSeeing) and rolls a quality by the table's odds; rolling attributes
+// (FirstNeedSeeing, then NeedSeeing) and NeedMayaStone stones from the bag, and rolls a quality by the table's odds; rolling attributes
 // costs the quality's knowledge and gives three values in the asked area's range, kept once saved.
-// Nothing in the stand-in grants knowledge yet, so a role has none. Every reply is the game's own
-// message, built from the request.
+// The knowledge is the role's (GameRole.Knowledge, sent in the role's details at login); nothing in
+// the stand-in grants it, so a role has what a test gives it. Knowledge spent goes out as the
+// role's data event. Every reply is the game's own message, built from the request.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 public static class MayaHandlers
 {
     private const int OK = (int)MayaReturnCode.Maya_TYPE_SUCCESS;
     private const int PartNum = 6, HoleNum = 6;
+    // The Maya stone (MayaUI.m_mayaID) a stone break takes NeedMayaStone of.
+    private const ushort MayaStone = 12009;
     // The attributes a roll gives (PlayerAttributeType).
     private static readonly byte[] RollTypes = { (byte)PlayerAttributeType.HIT, (byte)PlayerAttributeType.DODGE, (byte)PlayerAttributeType.HP, (byte)PlayerAttributeType.CRI };
 
     private class Maya
     {
-        public uint Knowledge;
         public HoleInMayaSys[,] Holes = new HoleInMayaSys[PartNum, HoleNum];
         public HoleAttInMayaSys[,][] Rolled = new HoleAttInMayaSys[PartNum, HoleNum][];
+        /// <summary>The data event of the knowledge the last request spent, sent before its reply.</summary>
+        public GCObjEventMobile Spent;
+        /// <summary>The bag cells the last stone break took its stones from, sent before its reply.</summary>
+        public List<MsgBase> Stones;
     }
 
     // Maya table rows by (limb, hole): the named columns below.
@@ -58,7 +65,7 @@ public static class MayaHandlers
         {
             CGUpdateMayaAttReq req = new CGUpdateMayaAttReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, st => OnRoll(st, req));
+            Answer(c, st => OnRoll(c.Role, st, req));
         };
         s.Handlers[CGSaveMayaAddAttReq.wCmd] = (c, m) =>
         {
@@ -85,11 +92,24 @@ public static class MayaHandlers
             return;
         }
         MsgBase msg;
+        List<MsgBase> sent = new List<MsgBase>();
         lock (c.World.Lock)
         {
-            msg = reply(s_roles.GetValue(c.Role, r => NewMaya()));
+            Maya st = s_roles.GetValue(c.Role, r => NewMaya());
+            msg = reply(st);
+            if (st.Spent != null)
+            {
+                sent.Add(st.Spent);
+            }
+            sent.AddRange(st.Stones ?? new List<MsgBase>());
+            st.Spent = null;
+            st.Stones = null;
         }
-        c.Send(msg);
+        sent.Add(msg);
+        foreach (MsgBase one in sent)
+        {
+            c.Send(one);
+        }
     }
 
     private static Maya NewMaya()
@@ -110,6 +130,47 @@ public static class MayaHandlers
         return limb >= 1 && limb <= PartNum && hole < HoleNum;
     }
 
+    /// <summary>Takes cost knowledge from the role; the data event that tells the client.</summary>
+    private static GCObjEventMobile Spend(GameRole role, uint cost)
+    {
+        GCObjEventMobile spent = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_SKILLPOINT, chgVal = -(int)cost, originVal = role.Knowledge };
+        role.Knowledge -= cost;
+        return spent;
+    }
+
+    private static List<ItemInMsg_CSharp> Bag(GameRole role)
+    {
+        List<ItemInMsg_CSharp> bag;
+        return role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag : new List<ItemInMsg_CSharp>();
+    }
+
+    private static long Stones(GameRole role)
+    {
+        return Bag(role).FindAll(it => it != null && it.itemType == MayaStone).Sum(it => (long)it.itemDurableOrNum);
+    }
+
+    /// <summary>Takes num Maya stones out of the bag; the removals that tell the client.</summary>
+    private static List<MsgBase> Take(GameRole role, uint num)
+    {
+        List<MsgBase> sent = new List<MsgBase>();
+        List<ItemInMsg_CSharp> bag = Bag(role);
+        for (int i = 0; i < bag.Count && num > 0; i++)
+        {
+            if (bag[i] != null && bag[i].itemType == MayaStone)
+            {
+                uint take = Math.Min(num, bag[i].itemDurableOrNum);
+                num -= take;
+                bag[i].itemDurableOrNum -= take;
+                sent.Add(new GCBagRemoveItemRes { bagType = (int)BagType.Bag_Normal, gridNum = (uint)i, nErrorCode = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, equipItem = new ItemInMsg_CSharp { itemUID = bag[i].itemUID, itemType = MayaStone, itemDurableOrNum = bag[i].itemDurableOrNum } });
+                if (bag[i].itemDurableOrNum == 0)
+                {
+                    bag[i] = null;
+                }
+            }
+        }
+        return sent;
+    }
+
     /// <summary>Breaking the hole's stone: a quality by GetGreen/Blue/Purple/OrgProba; a better one is kept.</summary>
     private static MsgBase OnBreak(GameRole role, Maya st, CGUpdateQualityReq req)
     {
@@ -125,13 +186,18 @@ public static class MayaHandlers
         {
             rst.result = (int)MayaReturnCode.Maya_TYPE_PLAYERLEVEL_NOTENOUGH;
         }
-        else if (st.Knowledge < cost)
+        else if (role.Knowledge < cost)
         {
             rst.result = (int)MayaReturnCode.Maya_TYPE_SEEING_NOTENOUGH;
         }
+        else if (Stones(role) < row["NeedMayaStone"])
+        {
+            rst.result = (int)MayaReturnCode.Maya_TYPE_MAYASTONE_NOTENOUGH;
+        }
         else
         {
-            st.Knowledge -= cost;
+            st.Spent = Spend(role, cost);
+            st.Stones = Take(role, row["NeedMayaStone"]);
             int roll = s_random.Next(100), quality = (int)MayaQuality.Maya_Quality_Green;
             foreach (string odds in new[] { "GetGreenProba", "GetBlueProba", "GetPurpleProba" })
             {
@@ -150,7 +216,7 @@ public static class MayaHandlers
     }
 
     /// <summary>Rolling a quality hole's attributes in the asked area (1-4): kept aside until saved.</summary>
-    private static MsgBase OnRoll(Maya st, CGUpdateMayaAttReq req)
+    private static MsgBase OnRoll(GameRole role, Maya st, CGUpdateMayaAttReq req)
     {
         GCUpdateMayaAttRes rst = new GCUpdateMayaAttRes { result = (int)MayaReturnCode.Maya_TYPE_SYSTEM_ERROR };
         string[] areas = { "One", "Two", "Three", "Four" };
@@ -161,12 +227,12 @@ public static class MayaHandlers
         Dictionary<string, uint> row = Row(req.limbGroup, (int)req.holeIdx);
         string[] exp = { "NeedSeeingGreen", "NeedSeeingBlue", "NeedSeeingPurple", "NeedSeeingOrange" };
         uint cost = row[exp[st.Holes[req.limbGroup - 1, req.holeIdx].quality - 1]];
-        if (st.Knowledge < cost)
+        if (role.Knowledge < cost)
         {
             rst.result = (int)MayaReturnCode.Maya_TYPE_SEEING_NOTENOUGH;
             return rst;
         }
-        st.Knowledge -= cost;
+        st.Spent = Spend(role, cost);
         string area = areas[req.area - 1];
         HoleAttInMayaSys[] rolled = new HoleAttInMayaSys[3];
         for (int i = 0; i < rolled.Length; i++)
