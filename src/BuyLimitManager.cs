@@ -83,8 +83,12 @@ public class BuyLimitManager
         {
             return;
         }
+        // The pack holds its extra: getExtCrystal of the item extCrystalType.
+        UIItem extra = new UIItem();
+        extra.Cfg = ItemConfigManager.Instance().GetItemConfigFromCSV(pack.extCrystalType);
+        extra.Count = pack.getExtCrystal;
         ComponentSingleton<BuyLimitUI>.Ins.Show();
-        GUIGlobalEvent.Instance().RefreshBuyLimitData(new UIItem[0], 100, pack.needMoney, string.Empty, pack.getCrystal);
+        GUIGlobalEvent.Instance().RefreshBuyLimitData(extra.Cfg != null && extra.Count > 0 ? new UIItem[] { extra } : new UIItem[0], 100, pack.needMoney, string.Empty, pack.getCrystal);
     }
 
     void HandleUseRMBReq()

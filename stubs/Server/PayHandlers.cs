@@ -8,11 +8,12 @@ using System.Runtime.CompilerServices;
 
 public static class PayHandlers
 {
-    // cardID, cardType (0 crystals, 1 month card), crystals, price, extra bound crystals
+    // cardID, cardType (0 crystals, 1 month card, 2 the day's gift pack: BuyLimitManager), crystals, price, extra bound crystals
+    // (the gift pack's price in hundredths: the buy-limit screen reads it so)
     private static readonly int[,] Packs =
     {
         { 1, 0, 60, 6, 6 }, { 2, 0, 300, 30, 30 }, { 3, 0, 980, 98, 98 }, { 4, 0, 1980, 198, 198 },
-        { 5, 0, 3280, 328, 328 }, { 6, 0, 6480, 648, 648 }, { 7, 1, 300, 30, 0 },
+        { 5, 0, 3280, 328, 328 }, { 6, 0, 6480, 648, 648 }, { 7, 1, 300, 30, 0 }, { 8, 2, 60, 600, 60 },
     };
 
     /// <summary>The item the extra crystals come as: bound crystals.</summary>
