@@ -815,9 +815,12 @@ public class OpenActivityManager : ICommonManager
             task.rewardEndTime = Helper.StandardTimeToDateTime(baseInfo.rewardEndTime);
             task.cfg = cfgs[0];
             task.alreadyRcvDays = inPlayer != null && (E_RED_ENVELOPE_TYPE)inPlayer.redEnvelopeStatusType == type ? inPlayer.alreadyRcvDays : 0;
+            // A saved envelope whose reward can be taken is finished: the screen's button takes it.
             task.status = now > task.rewardEndTime
                 ? OperateActionTaskStatusType.OperateActionTaskStatus_AlreadyInvalid
-                : OperateActionTaskStatusType.OperateActionTaskStatus_Executing;
+                : inPlayer != null && (E_RED_ENVELOPE_TYPE)inPlayer.redEnvelopeStatusType == type && GetRedEnvelopeStatusValue(tagID) == E_RED_ENVELOPE_STATUS.CAN_AWARD
+                    ? OperateActionTaskStatusType.OperateActionTaskStatus_Finish
+                    : OperateActionTaskStatusType.OperateActionTaskStatus_Executing;
             tasks.Add(task);
         }
         tag.isOutOfDate = now > Helper.StandardTimeToDateTime(baseInfo.endTime);

@@ -9,6 +9,10 @@
 // set's tasks and then the role's state of each; a level goal is done once the role's level reaches
 // it, a ranking's holder is the world's role of that place; a done task's reward is taken once
 // (the reward's items are not put in the bag here).
+// Red envelopes: a lucky-money activity (tag 2) runs a week from today with its envelopes (the red
+// envelope table's rows, by envelope type); the base info and the role's state go out before the
+// activities. Saving an envelope takes its Condition_Num crystals and keeps its type; a saved
+// envelope's reward (gold, 65535, or an item) can be taken once a day, GetTheTime days at most.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,6 +39,18 @@ public static class CarnivalHandlers
 
     private static readonly ConditionalWeakTable<GameRole, HashSet<int>> s_rewarded = new ConditionalWeakTable<GameRole, HashSet<int>>();
 
+    /// <summary>The red envelopes' activity tag (the red envelope table's activityTagID).</summary>
+    public const ushort EnvelopeTag = 2;
+    private const int EnvelopeRefused = 1;
+
+    private class Envelope
+    {
+        public RedEnvelopeStructInPlayerInfo Info = new RedEnvelopeStructInPlayerInfo { tagID = EnvelopeTag, redEnvelopeStatusType = (int)E_RED_ENVELOPE_TYPE.NONE };
+        public DateTime LastTaken;
+    }
+
+    private static readonly ConditionalWeakTable<GameRole, Envelope> s_envelopes = new ConditionalWeakTable<GameRole, Envelope>();
+
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGCarnivalGetTaskListReq.wCmd] = OnTaskList;
@@ -42,6 +58,8 @@ public static class CarnivalHandlers
         s.Handlers[CGCarnivalRewardReq.wCmd] = OnReward;
         s.Handlers[CGGetOperationActionTaskInfoReq.wCmd] = OnActivities;
         s.Handlers[CGGetOperationActionTaskAwardReq.wCmd] = OnActivityAward;
+        s.Handlers[CGSaveMobileRedEnvelopeReq.wCmd] = OnSaveEnvelope;
+        s.Handlers[CGGetMobileRedEnvelopeRewardReq.wCmd] = OnEnvelopeReward;
     }
 
     private static List<OperateActionTaskStruct> DefaultActivities()
@@ -67,7 +85,93 @@ public static class CarnivalHandlers
             t.rewardItemIDs[i] = uint.Parse(ids[i]);
             t.rewardItemNums[i] = int.Parse(nums[i]);
         }
-        return new List<OperateActionTaskStruct> { t };
+        OperateActionTaskStruct envelopes = new OperateActionTaskStruct
+        {
+            activityID = 2,
+            activityTagID = EnvelopeTag,
+            activityType = (int)OperateActionTaskType.OperateActionTask_Lucky_Money,
+            startTime = start,
+            endTime = start + 7 * 86400 - 1,
+            tagName = "Red envelope",
+            priority = 2,
+        };
+        return new List<OperateActionTaskStruct> { t, envelopes };
+    }
+
+    /// <summary>The red envelope table's row of an envelope type, or null.</summary>
+    private static Dictionary<string, string> EnvelopeRow(int type)
+    {
+        return ShopHandlers.Table("aactivity_RedEnvelope_mobile").Find(r => r["RedEnvelope_ID"] == type.ToString());
+    }
+
+    private static void OnSaveEnvelope(GameConnection c, byte[] m)
+    {
+        CGSaveMobileRedEnvelopeReq req = new CGSaveMobileRedEnvelopeReq();
+        req.FromByteArray(m, 0, m.Length);
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCSaveMobileRedEnvelopeRes rst = new GCSaveMobileRedEnvelopeRes { tagID = req.tagID, redEnvelopeStatusType = req.redEnvelopeStatusType, result = EnvelopeRefused };
+        Dictionary<string, string> row = EnvelopeRow(req.redEnvelopeStatusType);
+        GCObjEventMobile paid = null;
+        lock (c.World.Lock)
+        {
+            Envelope e = s_envelopes.GetOrCreateValue(c.Role);
+            if (req.tagID == EnvelopeTag && row != null && e.Info.redEnvelopeStatusType == (int)E_RED_ENVELOPE_TYPE.NONE
+                && (paid = ShopHandlers.Pay(c.Role, false, uint.Parse(row["Condition_Num"]))) != null)
+            {
+                e.Info.redEnvelopeStatusType = req.redEnvelopeStatusType;
+                rst.result = 0;
+            }
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
+        }
+        c.Send(rst);
+    }
+
+    private static void OnEnvelopeReward(GameConnection c, byte[] m)
+    {
+        CGGetMobileRedEnvelopeRewardReq req = new CGGetMobileRedEnvelopeRewardReq();
+        req.FromByteArray(m, 0, m.Length);
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCGetMobileRedEnvelopeRewardRes rst = new GCGetMobileRedEnvelopeRewardRes { tagID = req.tagID, redEnvelopeStatusType = req.redEnvelopeStatusType, result = EnvelopeRefused };
+        Dictionary<string, string> row = EnvelopeRow(req.redEnvelopeStatusType);
+        MsgBase given = null;
+        lock (c.World.Lock)
+        {
+            Envelope e = s_envelopes.GetOrCreateValue(c.Role);
+            if (req.tagID == EnvelopeTag && row != null && e.Info.redEnvelopeStatusType == req.redEnvelopeStatusType
+                && e.LastTaken != DateTime.UtcNow.Date && e.Info.alreadyRcvDays < int.Parse(row["GetTheTime"]))
+            {
+                uint id = uint.Parse(row["Rewards_ID"]), num = uint.Parse(row["Rewards_Num"]);
+                if (id == 65535)
+                {
+                    given = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)num, originVal = (uint)c.Role.Gold };
+                    c.Role.Gold += num;
+                }
+                else
+                {
+                    given = ShopHandlers.Give(c.Role, (ushort)id, num);
+                }
+                if (given != null)
+                {
+                    e.Info.alreadyRcvDays++;
+                    e.LastTaken = DateTime.UtcNow.Date;
+                    rst.result = 0;
+                }
+            }
+        }
+        if (given != null)
+        {
+            c.Send(given);
+        }
+        c.Send(rst);
     }
 
     /// <summary>The tasks three a message, the role's progress, then the end (nothing bought in the fund).</summary>
@@ -80,6 +184,16 @@ public static class CarnivalHandlers
         List<MsgBase> msgs = new List<MsgBase>();
         lock (c.World.Lock)
         {
+            OperateActionTaskStruct lucky = Activities.Find(a => a.activityTagID == EnvelopeTag);
+            if (lucky != null)
+            {
+                GCMobileNormalRedEnvelopeRes envelopes = new GCMobileNormalRedEnvelopeRes();
+                envelopes.baseInfo[0] = new RedEnvelopeConfigBaseInfo { tagID = EnvelopeTag, startTime = lucky.startTime, endTime = lucky.endTime, rewardEndTime = lucky.endTime };
+                GCMobileRedEnvelopeInfoInPlayerRes mine = new GCMobileRedEnvelopeInfoInPlayerRes();
+                mine.redEnvelopeInfo[0] = s_envelopes.GetOrCreateValue(c.Role).Info;
+                msgs.Add(envelopes);
+                msgs.Add(mine);
+            }
             GCGetOperationActionTaskInfoInThePlayerRes progress = new GCGetOperationActionTaskInfoInThePlayerRes();
             for (int i = 0; i < Activities.Count; i += 3)
             {
