@@ -188,14 +188,67 @@ public partial class GameStateCity
         }
     }
 
+    // The union screen's boss page: it asks for the union's boss state; summoning a boss pays
+    // its cost from the union's money, joining enters the fight running. The server's answer names
+    // the boss whose level is then loaded, which the union boss policy reads.
+    int m_iUnionFightingBossIndex;
+
+    void HandleOnRequestUnionBossMenu()
+    {
+        NetworkProxy.SendUnionBossInfoReq(UnionManager.Instance().GetUnionID());
+    }
+
+    void HandleOnUnionBossInfoRst(MobileUnionMemberBossFightInfo memberBossFightInfo, MobileUnionBossInfo unionBossInfo)
+    {
+        m_iUnionFightingBossIndex = unionBossInfo.currentFightingBossIndex;
+    }
+
+    void HandleOnOpenUnionBoss(int id)
+    {
+        UnionBossConfig cfg = UnionBossConfigManager.Instance().GetUnionBossCfg(id);
+        if (cfg != null)
+        {
+            NetworkProxy.SendUnionBossFightingReq((uint)id, (uint)cfg.Cost);
+        }
+    }
+
+    void HandleOnApplyJoinUnionBossFight()
+    {
+        if (m_iUnionFightingBossIndex != 0)
+        {
+            NetworkProxy.SendUnionBossFightingReq((uint)m_iUnionFightingBossIndex, 0);
+        }
+    }
+
+    void HandleOnUnionBossFightingRst(int iRst, uint uiBossTypeID)
+    {
+        if (iRst == 0)
+        {
+            GameInfo.Instance().UnionBossID = (int)uiBossTypeID;
+            // The union screen is left now, while the city still runs (its manager brings the main
+            // screen back, which needs the city); the boss's level follows.
+            CommonUIManager.Instance().ClearCurManager();
+        }
+    }
+
     void OnEnter_UnionBoss()
     {
         GUIGlobalEventHandler.Instance().OnQuickEnterUnionBoss += HandleOnQuickEnterUnionBoss;
+        GUIGlobalEventHandler.Instance().OnRequestUnionBossMenu += HandleOnRequestUnionBossMenu;
+        GUIGlobalEventHandler.Instance().OnOpenUnionBoss += HandleOnOpenUnionBoss;
+        GUIGlobalEventHandler.Instance().OnApplyJoinUnionBossFight += HandleOnApplyJoinUnionBossFight;
+        GlobalEvent.Instance().OnUnionBossInfoRst += HandleOnUnionBossInfoRst;
+        GlobalEvent.Instance().OnUnionBossFightingRst += HandleOnUnionBossFightingRst;
     }
 
     void OnExit_UnionBoss()
     {
         GUIGlobalEventHandler.Instance().OnQuickEnterUnionBoss -= HandleOnQuickEnterUnionBoss;
+        GUIGlobalEventHandler.Instance().OnRequestUnionBossMenu -= HandleOnRequestUnionBossMenu;
+        GUIGlobalEventHandler.Instance().OnOpenUnionBoss -= HandleOnOpenUnionBoss;
+        GUIGlobalEventHandler.Instance().OnApplyJoinUnionBossFight -= HandleOnApplyJoinUnionBossFight;
+        GlobalEvent.Instance().OnUnionBossInfoRst -= HandleOnUnionBossInfoRst;
+        GlobalEvent.Instance().OnUnionBossFightingRst -= HandleOnUnionBossFightingRst;
     }
 
     void HandleOnOpenWorldBossMenu()

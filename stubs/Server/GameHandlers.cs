@@ -172,6 +172,7 @@ public static class GameHandlers
         ShopHandlers.Register(s);
         LuckyDrawHandlers.Register(s);
         CityHandlers.Register(s);
+        GuildBossHandlers.Register(s); // wraps the boss fight entry BattleHandlers answers
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

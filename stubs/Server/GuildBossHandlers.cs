@@ -1,0 +1,193 @@
+// Stands in for the game server's union boss service (job 20): a union's boss fight, kept in
+// memory by union. The union's boss state tells which boss is being fought and for how long yet;
+// a member summons a union boss (a row of the boss table marked as a union's) for its cost in the
+// union's money, or joins the fight running; either goes on into the boss's level through the
+// level entry BattleHandlers answers (wrapped here: the union pays, not the role). The boss's
+// fall (a test's call: the client reports no damage to it) ends the fight: its members earn the
+// boss's contribution and are told the fight is won.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+
+public static class GuildBossHandlers
+{
+    public class Fight
+    {
+        public uint BossIndex;
+        public DateTime EndsAt;
+        public List<GameConnection> Fighters = new List<GameConnection>();
+    }
+
+    // No code names a refusal of the boss fight request; any value but 0 is one for the client.
+    private const int Refused = -1;
+    private static readonly TimeSpan FightTime = TimeSpan.FromMinutes(30);
+    private static readonly ConditionalWeakTable<GuildHandlers.Guild, Fight> ms_fights = new ConditionalWeakTable<GuildHandlers.Guild, Fight>();
+    private static readonly Dictionary<string, Dictionary<string, string[]>> ms_tables = new Dictionary<string, Dictionary<string, string[]>>();
+    private static readonly Dictionary<string, List<string>> ms_heads = new Dictionary<string, List<string>>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGMobileUnionBossInfoReq.wCmd] = OnInfo;
+        Action<GameConnection, byte[]> enter = s.Handlers[CGMobileUnionBossFightingReq.wCmd];
+        s.Handlers[CGMobileUnionBossFightingReq.wCmd] = (c, m) => OnFighting(c, m, enter);
+    }
+
+    private static T Read<T>(T msg, byte[] m) where T : MsgBase
+    {
+        msg.FromByteArray(m, 0, m.Length);
+        return msg;
+    }
+
+    private static GuildHandlers.Guild GuildOf(GameConnection c)
+    {
+        return c.Role == null ? null : GuildHandlers.Guilds(c.World).Find(g => g.Members.ContainsKey(c.Role));
+    }
+
+    /// <summary>The union's fight, while it runs (the caller holds the world's lock).</summary>
+    private static Fight Running(GuildHandlers.Guild g)
+    {
+        Fight f;
+        if (g == null || !ms_fights.TryGetValue(g, out f))
+        {
+            return null;
+        }
+        if (DateTime.UtcNow >= f.EndsAt)
+        {
+            ms_fights.Remove(g);
+            return null;
+        }
+        return f;
+    }
+
+    private static string Cell(string[] row, string column)
+    {
+        return row[ms_heads[row[row.Length - 1]].IndexOf(column)];
+    }
+
+    /// <summary>A table of src/Resources by its first column (ID), rows split on commas; a row
+    /// ends with its table's name, for Cell.</summary>
+    private static Dictionary<string, string[]> Table(string name)
+    {
+        lock (ms_tables)
+        {
+            Dictionary<string, string[]> rows;
+            if (!ms_tables.TryGetValue(name, out rows))
+            {
+                string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", name + ".csv"));
+                ms_heads[name] = new List<string>(lines[0].Split(','));
+                rows = ms_tables[name] = new Dictionary<string, string[]>();
+                foreach (string line in lines)
+                {
+                    string[] cells = (line + "," + name).Split(',');
+                    rows[cells[0]] = cells;
+                }
+            }
+            return rows;
+        }
+    }
+
+    /// <summary>A union boss row of the boss table by its ID, or null.</summary>
+    private static string[] UnionBoss(uint index)
+    {
+        string[] row;
+        return Table("UnionBoss_mobile").TryGetValue(index.ToString(), out row) && Cell(row, "IsUnionBoss") == "1" ? row : null;
+    }
+
+    private static void OnInfo(GameConnection c, byte[] m)
+    {
+        GCMobileUnionBossInfoRst rst = new GCMobileUnionBossInfoRst();
+        lock (c.World.Lock)
+        {
+            Fight f = Running(GuildOf(c));
+            if (f != null)
+            {
+                rst.unionBossInfo.currentFightingBossIndex = (int)f.BossIndex;
+                rst.unionBossInfo.currentBossFightingLeftTime = (uint)(f.EndsAt - DateTime.UtcNow).TotalMilliseconds;
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>Summoning (with the union's money) or joining a union boss; other bosses are the
+    /// level entry's own.</summary>
+    private static void OnFighting(GameConnection c, byte[] m, Action<GameConnection, byte[]> enter)
+    {
+        CGMobileUnionBossFightingReq req = Read(new CGMobileUnionBossFightingReq(), m);
+        string[] boss = UnionBoss(req.bossIndex);
+        if (boss == null)
+        {
+            enter(c, m);
+            return;
+        }
+        bool ok;
+        lock (c.World.Lock)
+        {
+            GuildHandlers.Guild g = GuildOf(c);
+            Fight f = Running(g);
+            if (req.useUnionMoney > 0)
+            {
+                ok = g != null && f == null && req.useUnionMoney == uint.Parse(Cell(boss, "Cost")) && g.Info.unionMoney >= req.useUnionMoney;
+                if (ok)
+                {
+                    g.Info.unionMoney -= req.useUnionMoney;
+                    ms_fights.AddOrUpdate(g, new Fight { BossIndex = req.bossIndex, EndsAt = DateTime.UtcNow + FightTime });
+                }
+            }
+            else
+            {
+                ok = f != null && f.BossIndex == req.bossIndex;
+            }
+            if (ok && !Running(g).Fighters.Contains(c))
+            {
+                Running(g).Fighters.Add(c);
+            }
+        }
+        if (!ok)
+        {
+            c.Send(new GCMobileUnionBossFightingRst { bossFightingRst = Refused, bossIndex = req.bossIndex });
+            return;
+        }
+        enter(c, new CGMobileUnionBossFightingReq { bossIndex = req.bossIndex }.GetBytes());
+    }
+
+    /// <summary>The union's boss falls. The boss's life is the server's and the client reports no
+    /// damage to it, so the stand-in fights nothing itself: a test's call ends the fight. Each
+    /// member who entered it earns the boss's contribution and is sent the ranking and the win.</summary>
+    public static void Defeat(GameWorld w, GuildHandlers.Guild g)
+    {
+        List<GameConnection> fighters;
+        uint hp;
+        lock (w.Lock)
+        {
+            Fight f = Running(g);
+            if (f == null)
+            {
+                return;
+            }
+            ms_fights.Remove(g);
+            string[] boss = UnionBoss(f.BossIndex);
+            uint contribution = uint.Parse(Cell(boss, "ContributionPrizeBase"));
+            hp = uint.Parse(Cell(Table("Monster_mobile")[Cell(boss, "BossID")], "HP"));
+            fighters = f.Fighters.FindAll(c => c.Role != null && g.Members.ContainsKey(c.Role));
+            foreach (GameConnection c in fighters)
+            {
+                g.Members[c.Role].roleContribution += contribution;
+            }
+        }
+        // The final ranking (the stand-in counts no damage), then the fight's end.
+        for (int i = 0; i < fighters.Count; i++)
+        {
+            GCMobileUnionBossFightingNewRank rank = new GCMobileUnionBossFightingNewRank { bossType = (int)EBossFightType.E_BFT_UNIONBOSS, bossHpMax = hp, curPlayerNum = (uint)fighters.Count };
+            for (int j = 0; j < fighters.Count && j < rank.rankInfoArr.Length; j++)
+            {
+                rank.rankInfoArr[j].roleName = fighters[j].Role.Name;
+                rank.rankInfoArr[j].roleUID = (uint)fighters[j].Role.ID;
+                rank.rankInfoArr[j].playerRank = (uint)j;
+            }
+            rank.selfRankInfo = new MobileFightingRankInfo { roleName = fighters[i].Role.Name, roleUID = (uint)fighters[i].Role.ID, playerRank = (uint)i };
+            fighters[i].Send(rank);
+            fighters[i].Send(new GCMobileUnionBossFightingEnd { isSucceed = true });
+        }
+    }
+}
