@@ -175,6 +175,7 @@ public static class GameHandlers
         LuckyDrawHandlers.Register(s);
         CityHandlers.Register(s);
         TimedHandlers.Register(s); // wraps the level entry BattleHandlers and ArenaHandlers answer
+        GuildBossHandlers.Register(s); // wraps the boss fight entry BattleHandlers answers
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
