@@ -289,14 +289,33 @@ public partial class GameStateCity
         GUIGlobalEventHandler.Instance().RefreshUnionManor();
     }
 
+    // The manor page's fight entry asks to join the fight; once the server lets the union in,
+    // the union screen is left while the city still runs, and the fight's level follows.
+    void HandleOnRequestEnterManorFight(int fightID)
+    {
+        NetworkProxy.SendMsg(new CGMobileUnionFightReq { fightId = (byte)fightID });
+    }
+
+    void HandleOnUnionJoinFightRst(GCMobileUnionFightRst msg)
+    {
+        if (msg.rst == 0)
+        {
+            CommonUIManager.Instance().ClearCurManager();
+        }
+    }
+
     void OnEnter_UnionFight()
     {
         GUIGlobalEventHandler.Instance().OnQuickEnterUnionFight += HandleOnUnionBossFight;
+        GUIGlobalEventHandler.Instance().OnRequestEnterManorFight += HandleOnRequestEnterManorFight;
+        GlobalEvent.Instance().OnUnionJoinFightRst += HandleOnUnionJoinFightRst;
     }
 
     void OnExit_UnionFight()
     {
         GUIGlobalEventHandler.Instance().OnQuickEnterUnionFight -= HandleOnUnionBossFight;
+        GUIGlobalEventHandler.Instance().OnRequestEnterManorFight -= HandleOnRequestEnterManorFight;
+        GlobalEvent.Instance().OnUnionJoinFightRst -= HandleOnUnionJoinFightRst;
         ms_UnionFightEndNtfBackup = null;
     }
 
