@@ -2,4 +2,5 @@ public enum E_WorldBossBattle
 {
     Fighting = 0,
     Preparing,
+    Closed,
 }

@@ -273,11 +273,17 @@ public partial class GameStateCity
     void OnEnter_WorldBoss()
     {
         GUIGlobalEventHandler.Instance().OnOpenWorldBossMenu += HandleOnOpenWorldBossMenu;
+        GlobalEvent.Instance().OnWorldBossListRst += HandleOnWorldBossListRst;
+        GUIGlobalEventHandler.Instance().OnEnterWorldBossLevelReq += HandleOnEnterWorldBossLevelReq;
+        GlobalEvent.Instance().OnJoinWorldBossFightRst += HandleOnJoinWorldBossFightRst;
     }
 
     void OnExit_WorldBoss()
     {
         GUIGlobalEventHandler.Instance().OnOpenWorldBossMenu -= HandleOnOpenWorldBossMenu;
+        GlobalEvent.Instance().OnWorldBossListRst -= HandleOnWorldBossListRst;
+        GUIGlobalEventHandler.Instance().OnEnterWorldBossLevelReq -= HandleOnEnterWorldBossLevelReq;
+        GlobalEvent.Instance().OnJoinWorldBossFightRst -= HandleOnJoinWorldBossFightRst;
     }
     #endregion
 

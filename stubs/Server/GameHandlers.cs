@@ -176,6 +176,7 @@ public static class GameHandlers
         CityHandlers.Register(s);
         TimedHandlers.Register(s); // wraps the level entry BattleHandlers and ArenaHandlers answer
         GuildBossHandlers.Register(s); // wraps the boss fight entry BattleHandlers answers
+        WorldBossHandlers.Register(s); // wraps the copy loading and leave BattleHandlers answer
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase

@@ -1,0 +1,113 @@
+// Stands in for the game server's world boss service (job 34): every world boss of the table is
+// listed, the first one's fight is on; joining it sends the role to the boss's level, where the
+// role runs the level (and so spawns the boss) once it has loaded; leaving goes back to the city
+// through the copy leave BattleHandlers answers.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+public static class WorldBossHandlers
+{
+    // No code names a refusal of the join; any value but 0 (E_JWBFRC_SUCCESS) is one for the client.
+    private const int Refused = -1;
+    /// <summary>Roles in a world boss fight, and the level they fight in.</summary>
+    private static readonly Dictionary<GameConnection, uint> s_inFight = new Dictionary<GameConnection, uint>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CG_Mobile_GetWorldBossListReq.wCmd] = OnList;
+        s.Handlers[CG_Mobile_JoinWorldBossFightReq.wCmd] = OnJoin;
+        Action<GameConnection, byte[]> loaded = s.Handlers[CGMobileCopyLoadingComplete.wCmd];
+        s.Handlers[CGMobileCopyLoadingComplete.wCmd] = (c, m) =>
+        {
+            uint level;
+            lock (s_inFight)
+            {
+                if (!s_inFight.TryGetValue(c, out level))
+                {
+                    level = 0;
+                }
+            }
+            if (level == 0)
+            {
+                loaded(c, m);
+                return;
+            }
+            c.Send(new GCMobileAICtrler { copyTypeID = level, copyTeamID = c.Account.PlayerID, ctrlerPlayerID = c.Account.PlayerID });
+            c.Send(new GCPlayerSceneLoadedAck());
+        };
+        Action<GameConnection, byte[]> leave = s.Handlers[CGMobileLeaveCopyReq.wCmd];
+        s.Handlers[CGMobileLeaveCopyReq.wCmd] = (c, m) =>
+        {
+            lock (s_inFight)
+            {
+                s_inFight.Remove(c);
+            }
+            leave(c, m);
+        };
+    }
+
+    /// <summary>The world boss table's rows (ID, then its columns by name).</summary>
+    private static List<Dictionary<string, string>> Bosses()
+    {
+        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "WorldBoss_mobile.csv"));
+        string[] head = lines[0].Split(',');
+        List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
+        for (int i = 1; i < lines.Length; i++)
+        {
+            string[] cells = lines[i].Split(',');
+            Dictionary<string, string> row = new Dictionary<string, string>();
+            for (int j = 0; j < head.Length && j < cells.Length; j++)
+            {
+                row[head[j]] = cells[j];
+            }
+            rows.Add(row);
+        }
+        return rows;
+    }
+
+    /// <summary>The bosses of the table; the first one's fight is on.</summary>
+    private static void OnList(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GC_Mobile_GetWorldBossListRst rst = new GC_Mobile_GetWorldBossListRst();
+        List<Dictionary<string, string>> bosses = Bosses();
+        for (int i = 0; i < bosses.Count && i < rst.arrayWorldBoss.Length; i++)
+        {
+            rst.arrayWorldBoss[i] = uint.Parse(bosses[i]["ID"]);
+        }
+        if (bosses.Count > 0)
+        {
+            rst.curOpenWorldBossId = rst.arrayWorldBoss[0];
+            rst.curOpenWorldBossState = (int)EWorldBossActiveState.E_WBAT_Fighting;
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>Joining the boss whose fight is on: the role goes to the boss's level.</summary>
+    private static void OnJoin(GameConnection c, byte[] m)
+    {
+        CG_Mobile_JoinWorldBossFightReq req = new CG_Mobile_JoinWorldBossFightReq();
+        req.FromByteArray(m, 0, m.Length);
+        if (c.Role == null)
+        {
+            return;
+        }
+        Dictionary<string, string> boss = Bosses().Find(r => r["ID"] == req.worldBossId.ToString());
+        if (boss == null)
+        {
+            c.Send(new GC_Mobile_JoinWorldBossFightRst { worldBossId = req.worldBossId, responseCode = Refused });
+            return;
+        }
+        uint level = uint.Parse(boss["LevelID"]);
+        lock (s_inFight)
+        {
+            s_inFight[c] = level;
+        }
+        c.Send(new GC_Mobile_JoinWorldBossFightRst { worldBossId = req.worldBossId, responseCode = (int)EJoinWorldBossFightResponseCode.E_JWBFRC_SUCCESS });
+        c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = level });
+    }
+}
