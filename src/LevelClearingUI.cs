@@ -33,12 +33,14 @@ public class LevelClearingUI : UILogicBase<LevelClearingUI>
             m_accessor = uiCtrlObj.GetComponent<LevelClearingAccessor>();
         }
         GUIGlobalEvent.Instance().OnSetLevelClearingDatas += SetLevelClearingDatas;
+        GUIGlobalEvent.Instance().OnSetDevilSquareWinAward += SetDevilSquareWinAward;
         GUIHelper.RegistButtonEvent(m_accessor.m_GetRewardBtn, GetRewardOnClick);
     }
 
     protected override void DestroyMenuProc()
     {
         GUIGlobalEvent.Instance().OnSetLevelClearingDatas -= SetLevelClearingDatas;
+        GUIGlobalEvent.Instance().OnSetDevilSquareWinAward -= SetDevilSquareWinAward;
         base.DestroyMenuProc();
     }
 
@@ -64,6 +66,23 @@ public class LevelClearingUI : UILogicBase<LevelClearingUI>
             {
                 GUIHelper.FormatEquipView(cell.sprites[0], data.dropItems[i].Cfg, cell.sprites[1], true);
                 cell.labels[0].text = data.dropItems[i].Count.ToString();
+            }
+        }
+    }
+
+    /// <summary>The devil square's end: the waves beaten, and its prizes as the drops.</summary>
+    private void SetDevilSquareWinAward(int WN, LevelClearingAward[] awards)
+    {
+        m_accessor.m_Kills.text = WN.ToString();
+        for (int i = 0; i < m_accessor.m_DropItems.Length; i++)
+        {
+            UIVisitor cell = m_accessor.m_DropItems[i];
+            ItemConfig cfg = i < awards.Length ? ItemConfigManager.Instance().GetItemConfigFromCSV((uint)awards[i].itemID) : null;
+            GUIHelper.ShowActive(cell.transform, cfg != null);
+            if (cfg != null)
+            {
+                GUIHelper.FormatEquipView(cell.sprites[0], cfg, cell.sprites[1], true);
+                cell.labels[0].text = awards[i].reward.ToString();
             }
         }
     }

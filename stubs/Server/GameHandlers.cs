@@ -176,6 +176,7 @@ public static class GameHandlers
         CityHandlers.Register(s);
         TimedHandlers.Register(s); // wraps the level entry BattleHandlers and ArenaHandlers answer
         GuildBossHandlers.Register(s); // wraps the boss fight entry BattleHandlers answers
+        DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
