@@ -178,6 +178,7 @@ public static class GameHandlers
         GuildBossHandlers.Register(s); // wraps the boss fight entry BattleHandlers answers
         ManorHandlers.Register(s); // wraps the scene-loaded handshake BattleHandlers answers
         WorldBossHandlers.Register(s); // wraps the copy loading and leave BattleHandlers answer
+        DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
     }
 
     private static T Read<T>(T msg, byte[] m) where T : MsgBase
