@@ -3,30 +3,10 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static CityGame;
 
 public class ArenaTests
 {
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
-    }
-
-    static void FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 3000 && !done(); i++)
-            Frames(1);
-        Assert.True(done());
-    }
-
-    static bool InState(EGameState state)
-    {
-        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
-    }
-
     // Job 32: in the city, the local PvP screen opens with the player's own line; its rank
     // button asks the server for the in-group leaders and the rank screen shows one card a job,
     // the player's and another role's among them. The main screen's rank button opens the power
@@ -36,29 +16,11 @@ public class ArenaTests
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
-        string data = Path.Combine(Path.GetTempPath(), "arena-test-" + Guid.NewGuid().ToString("N"));
-        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
-        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(res, Path.GetRelativePath(src, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
-        }
         try
         {
             int rst;
             server.Game.World.CreateRole(server.Game.World.Login("rival"), "Rival", (int)E_JOB_TYPE.MAGICIAN, out rst);
-            EngineLoop.Reset();
-            EngineLoop.ResourcesPath = res;
-            Application.dataPath = Path.Combine(data, "Data");
-            Application.persistentDataPath = Path.Combine(data, "Persistent");
-            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
-            Application.temporaryCachePath = Path.Combine(data, "Cache");
-            Directory.CreateDirectory(Application.persistentDataPath);
-            Directory.CreateDirectory(Application.temporaryCachePath);
-            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
-            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
-            new GameObject("GameDirector").AddComponent<GameDirector>();
+            Boot(server, "arena-test-");
             FramesUntil(() => InState(EGameState.Login));
             GUIGlobalEventHandler.Instance().StartBtnOnClick("arena" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
             FramesUntil(() => InState(EGameState.SelectRole));

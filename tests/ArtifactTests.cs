@@ -4,30 +4,10 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static CityGame;
 
 public class ArtifactTests
 {
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
-    }
-
-    static void FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 3000 && !done(); i++)
-            Frames(1);
-        Assert.True(done());
-    }
-
-    static bool InState(EGameState state)
-    {
-        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
-    }
-
     // Job 17: the bag's artifact button opens the artifact screen with the server's state (none
     // yet: the list, the first artifact to unlock); its unlock button pays the bag's items and the
     // artifact's page shows its rank and first signet; the rank-up page's button ranks it up; closing
@@ -49,27 +29,9 @@ public class ArtifactTests
                 c.Account.Roles[c.Account.Roles.Count - 1].Bags[(int)BagType.Bag_Normal] = bag;
             }
         };
-        string data = Path.Combine(Path.GetTempPath(), "artifact-test-" + Guid.NewGuid().ToString("N"));
-        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
-        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(res, Path.GetRelativePath(src, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
-        }
         try
         {
-            EngineLoop.Reset();
-            EngineLoop.ResourcesPath = res;
-            Application.dataPath = Path.Combine(data, "Data");
-            Application.persistentDataPath = Path.Combine(data, "Persistent");
-            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
-            Application.temporaryCachePath = Path.Combine(data, "Cache");
-            Directory.CreateDirectory(Application.persistentDataPath);
-            Directory.CreateDirectory(Application.temporaryCachePath);
-            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
-            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
-            new GameObject("GameDirector").AddComponent<GameDirector>();
+            Boot(server, "artifact-test-");
             FramesUntil(() => InState(EGameState.Login));
             GUIGlobalEventHandler.Instance().StartBtnOnClick("arti" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
             FramesUntil(() => InState(EGameState.SelectRole));

@@ -6,30 +6,10 @@ using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static CityGame;
 
 public class ChatTests
 {
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
-    }
-
-    static void FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 3000 && !done(); i++)
-            Frames(1);
-        Assert.True(done());
-    }
-
-    static bool InState(EGameState state)
-    {
-        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
-    }
-
     // Job 21: in the city the chat screen opens with the main screen; its chat button opens the
     // big panel. Its equipment button lists the role's equipment, and a row sent on the
     // all-server channel comes back from the server as a link named after the item into the world
@@ -51,31 +31,13 @@ public class ChatTests
                 c.Account.Roles[c.Account.Roles.Count - 1].Bags[(int)BagType.Bag_Normal] = bag;
             }
         };
-        string data = Path.Combine(Path.GetTempPath(), "chat-test-" + Guid.NewGuid().ToString("N"));
-        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
-        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(res, Path.GetRelativePath(src, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
-        }
         // Chat screens of earlier tests' games (in the same process) stay on these events; this
         // game's chat screen is to be their only listener.
         foreach (string e in new[] { "OnShowChatData", "OnInitEquipDisplay" })
             typeof(GUIGlobalEvent).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GUIGlobalEvent.Instance(), null);
         try
         {
-            EngineLoop.Reset();
-            EngineLoop.ResourcesPath = res;
-            Application.dataPath = Path.Combine(data, "Data");
-            Application.persistentDataPath = Path.Combine(data, "Persistent");
-            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
-            Application.temporaryCachePath = Path.Combine(data, "Cache");
-            Directory.CreateDirectory(Application.persistentDataPath);
-            Directory.CreateDirectory(Application.temporaryCachePath);
-            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
-            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
-            new GameObject("GameDirector").AddComponent<GameDirector>();
+            Boot(server, "chat-test-");
             FramesUntil(() => InState(EGameState.Login));
             GUIGlobalEventHandler.Instance().StartBtnOnClick("chat" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
             FramesUntil(() => InState(EGameState.SelectRole));

@@ -3,30 +3,10 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static CityGame;
 
 public class CityPlayersTests
 {
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
-    }
-
-    static void FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 3000 && !done(); i++)
-            Frames(1);
-        Assert.True(done());
-    }
-
-    static bool InState(EGameState state)
-    {
-        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
-    }
-
     // Job 6, first half (other players, moving): another role is in the city when this client's role enters
     // it; the server's player list spawns it as a city player with its name over its head, and its
     // move from the server moves it on the client.
@@ -35,14 +15,6 @@ public class CityPlayersTests
     {
         ServerStub server = new ServerStub();
         server.Start(0, 0);
-        string data = Path.Combine(Path.GetTempPath(), "city-players-test-" + Guid.NewGuid().ToString("N"));
-        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
-        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(res, Path.GetRelativePath(src, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
-        }
         try
         {
             // Another account's role, already in the city.
@@ -51,17 +23,7 @@ public class CityPlayersTests
             GameRole walker = world.CreateRole(world.Login("walker"), "Walker", (int)E_JOB_TYPE.ARCHER, out rst);
             walker.MapID = world.CityMapID;
 
-            EngineLoop.Reset();
-            EngineLoop.ResourcesPath = res;
-            Application.dataPath = Path.Combine(data, "Data");
-            Application.persistentDataPath = Path.Combine(data, "Persistent");
-            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
-            Application.temporaryCachePath = Path.Combine(data, "Cache");
-            Directory.CreateDirectory(Application.persistentDataPath);
-            Directory.CreateDirectory(Application.temporaryCachePath);
-            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
-            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
-            new GameObject("GameDirector").AddComponent<GameDirector>();
+            Boot(server, "city-players-test-");
             FramesUntil(() => InState(EGameState.Login));
             GUIGlobalEventHandler.Instance().StartBtnOnClick("city" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
             FramesUntil(() => InState(EGameState.SelectRole));

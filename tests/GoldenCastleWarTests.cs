@@ -4,30 +4,10 @@ using System.IO;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static CityGame;
 
 public class GoldenCastleWarTests
 {
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
-    }
-
-    static void FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 3000 && !done(); i++)
-            Frames(1);
-        Assert.True(done());
-    }
-
-    static bool InState(EGameState state)
-    {
-        return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == state;
-    }
-
     // Job 34, the golden castle war: the main screen's golden castle button opens the castle
     // screen with the server's hall (held by a union, its war on); the castle page shows the
     // holder, and the start button enters the war's level under the golden castle policy. When
@@ -39,27 +19,9 @@ public class GoldenCastleWarTests
         TimedHandlers.WarSeconds = 8;
         ServerStub server = new ServerStub();
         server.Start(0, 0);
-        string data = Path.Combine(Path.GetTempPath(), "castle-test-" + Guid.NewGuid().ToString("N"));
-        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
-        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(res, Path.GetRelativePath(src, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
-        }
         try
         {
-            EngineLoop.Reset();
-            EngineLoop.ResourcesPath = res;
-            Application.dataPath = Path.Combine(data, "Data");
-            Application.persistentDataPath = Path.Combine(data, "Persistent");
-            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
-            Application.temporaryCachePath = Path.Combine(data, "Cache");
-            Directory.CreateDirectory(Application.persistentDataPath);
-            Directory.CreateDirectory(Application.temporaryCachePath);
-            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
-            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
-            new GameObject("GameDirector").AddComponent<GameDirector>();
+            Boot(server, "castle-test-");
             FramesUntil(() => InState(EGameState.Login));
             GUIGlobalEventHandler.Instance().StartBtnOnClick("war" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
             FramesUntil(() => InState(EGameState.SelectRole));
