@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class ArenaHandlers
 {
@@ -146,12 +147,6 @@ public static class ArenaHandlers
             }
         }
         return copies;
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     private static LocalPvp Pvp(GameRole r)

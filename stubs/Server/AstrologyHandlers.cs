@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class AstrologyHandlers
 {
@@ -71,12 +72,6 @@ public static class AstrologyHandlers
         s.Handlers[CGEquipMyAstrology.wCmd] = (c, m) => Answer(c, st => OnEquip(st, Read(new CGEquipMyAstrology(), m)));
         s.Handlers[CGDecMyAstrology.wCmd] = (c, m) => Answer(c, st => OnDecompose(st, Read(new CGDecMyAstrology(), m)));
         s.Handlers[CGUpgradeMyAstrology.wCmd] = (c, m) => Answer(c, st => OnUpgrade(st, Read(new CGUpgradeMyAstrology(), m)));
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     private static void Answer(GameConnection c, Func<Stars, MsgBase> reply)

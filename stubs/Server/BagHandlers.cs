@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using static GameHandlers;
 
 public static class BagHandlers
 {
@@ -31,12 +32,6 @@ public static class BagHandlers
                 c.Send(GuardianHandlers.Info(c));
             }
         };
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     /// <summary>The grid of a bag, grown to hold the slot; null without a role.</summary>

@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class BattleHandlers
 {
@@ -69,12 +70,6 @@ public static class BattleHandlers
                 move(c, m);
             }
         };
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     private static CopyState State(GameConnection c)

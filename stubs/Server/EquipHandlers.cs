@@ -7,6 +7,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using static GameHandlers;
 
 public static class EquipHandlers
 {
@@ -372,12 +373,6 @@ public static class EquipHandlers
             c.Send(t);
         }
         c.Send(rst);
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     private static GameRole FindRole(GameWorld world, ulong id)

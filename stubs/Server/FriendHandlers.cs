@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class FriendHandlers
 {
@@ -87,12 +88,6 @@ public static class FriendHandlers
     public static FriendState State(GameRole r)
     {
         return ms_states.GetValue(r, x => new FriendState());
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     private static GameRole Role(GameWorld w, ulong id)

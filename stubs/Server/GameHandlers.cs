@@ -181,7 +181,8 @@ public static class GameHandlers
         DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
     }
 
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
+    /// <summary>The request m read into msg (every handler file reads its requests so).</summary>
+    internal static T Read<T>(T msg, byte[] m) where T : MsgBase
     {
         msg.FromByteArray(m, 0, m.Length);
         return msg;

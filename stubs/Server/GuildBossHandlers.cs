@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class GuildBossHandlers
 {
@@ -31,12 +32,6 @@ public static class GuildBossHandlers
         s.Handlers[CGMobileUnionBossInfoReq.wCmd] = OnInfo;
         Action<GameConnection, byte[]> enter = s.Handlers[CGMobileUnionBossFightingReq.wCmd];
         s.Handlers[CGMobileUnionBossFightingReq.wCmd] = (c, m) => OnFighting(c, m, enter);
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     private static GuildHandlers.Guild GuildOf(GameConnection c)

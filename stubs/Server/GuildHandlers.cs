@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class GuildHandlers
 {
@@ -73,12 +74,6 @@ public static class GuildHandlers
     private static Guild GuildOf(GameConnection c)
     {
         return c.Role == null ? null : Guilds(c.World).Find(g => g.Members.ContainsKey(c.Role));
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     /// <summary>A member as the lists show it: flag bit 0 online.</summary>

@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class LuckyDrawHandlers
 {
@@ -44,12 +45,6 @@ public static class LuckyDrawHandlers
         s.Handlers[CGMobileGetSupplicationReq.wCmd] = OnGetSupplication;
         s.Handlers[CGMobileSupplicateReq.wCmd] = OnSupplicate;
         s.Handlers[CGMobileReopenSupplicationReq.wCmd] = OnReopenSupplication;
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     /// <summary>The tree, open from a day ago to a day ahead, with its last 6 winners.</summary>

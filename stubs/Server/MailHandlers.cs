@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class MailHandlers
 {
@@ -32,12 +33,6 @@ public static class MailHandlers
         s.Handlers[CGMobileReadMailReq.wCmd] = OnRead;
         s.Handlers[CGMobilePickMailAttachmentReq.wCmd] = OnPick;
         s.Handlers[CGMobileDeleteMailReq.wCmd] = OnDelete;
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     private static void Welcome(GameConnection c)

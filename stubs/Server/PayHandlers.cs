@@ -5,6 +5,7 @@
 // Each role keeps its VIP state (level 0, nothing recharged) and the VIP gifts it has taken.
 using System;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class PayHandlers
 {
@@ -128,11 +129,5 @@ public static class PayHandlers
         }
         c.Send(rst);
         SendVipInfo(c);
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 }

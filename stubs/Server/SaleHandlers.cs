@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class SaleHandlers
 {
@@ -39,12 +40,6 @@ public static class SaleHandlers
         s.Handlers[CGMobileShopItemOnOffReq.wCmd] = (c, m) => OnOnOff(s, c, m);
         s.Handlers[CGMobileShopItemRestartReq.wCmd] = OnRestart;
         s.Handlers[CGMobileShopBuyItemReq.wCmd] = (c, m) => OnBuy(s, c, m);
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     private static Shop Own(GameConnection c)

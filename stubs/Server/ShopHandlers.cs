@@ -9,6 +9,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using static GameHandlers;
 
 public static class ShopHandlers
 {
@@ -28,12 +29,6 @@ public static class ShopHandlers
         s.Handlers[CGMobileDrawGoldenHallBoxReq.wCmd] = OnDrawBox;
         s.Handlers[CGMobileExchangeItemReq.wCmd] = (c, m) => SendExchanges(c);
         s.Handlers[CGExeMobileExchangeItemReq.wCmd] = OnExchange;
-    }
-
-    private static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     /// <summary>A table of src/Resources: its header's column -> cell, a row each.</summary>

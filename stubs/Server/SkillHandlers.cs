@@ -4,6 +4,7 @@
 // message classes; what later replies need stays in memory per role.
 using System;
 using System.Collections.Generic;
+using static GameHandlers;
 
 public static class SkillHandlers
 {
@@ -50,12 +51,6 @@ public static class SkillHandlers
         s.Handlers[CGActiveSkillPageReq.wCmd] = OnActivePage;
         // Unlocking with crystals: the role has none.
         s.Handlers[CGUnlockSkill.wCmd] = (c, m) => c.Send(new GCUnlockSkill { result = (int)PlayerSkillControlResult.PLAYER_CRYSTAL_NOTENOUGH });
-    }
-
-    static T Read<T>(T msg, byte[] m) where T : MsgBase
-    {
-        msg.FromByteArray(m, 0, m.Length);
-        return msg;
     }
 
     static Skills Of(GameConnection c)
