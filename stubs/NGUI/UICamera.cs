@@ -127,6 +127,41 @@ public class UICamera : MonoBehaviour
         return true;
     }
 
+    /// <summary>
+    /// A drag from one object dropped on another: OnPress(true), OnDragStart and OnDrag (by the
+    /// distance between the two) on from; OnHover(true) and OnDragOver on to; then the release,
+    /// OnPress(false) and OnDragEnd on from and OnDrop(from) on to. Returns whether the touch began.
+    /// </summary>
+    public static bool SimulateDragDrop(GameObject from, GameObject to)
+    {
+        if (to == null || !to.activeInHierarchy) return false;
+        MouseOrTouch touch = BeginTouch(from);
+        if (touch == null) return false;
+        Notify(from, "OnPress", true);
+        Vector3 distance = to.transform.position - from.transform.position;
+        touch.delta = touch.totalDelta = new Vector2(distance.x, distance.y);
+        touch.dragged = from;
+        touch.dragStarted = true;
+        currentTouch = touch;
+        Notify(from, "OnDragStart", null);
+        currentTouch = touch;
+        Notify(from, "OnDrag", touch.delta);
+        touch.current = to;
+        hoveredObject = to;
+        currentTouch = touch;
+        Notify(to, "OnHover", true);
+        currentTouch = touch;
+        Notify(to, "OnDragOver", from);
+        currentTouch = touch;
+        Notify(from, "OnPress", false);
+        currentTouch = touch;
+        Notify(from, "OnDragEnd", null);
+        currentTouch = touch;
+        Notify(to, "OnDrop", from);
+        EndTouch(touch);
+        return true;
+    }
+
     static MouseOrTouch BeginTouch(GameObject go)
     {
         if (go == null || !go.activeInHierarchy) return null;

@@ -1,7 +1,9 @@
 // Stand-in for the Unity player: it does the engine's part that a scene and the player would do.
 // It sets the paths and the screen size, creates the boot scene's objects, runs frames about 30 a
-// second and carries out the commands click, type, gm, wait, show and quit. A click on a button
-// that only the screen's (unshipped) prefab holds reaches the screen's "NameOnClick" handler.
+// second and carries out the commands click, drag, type, gm, wait, show and quit. A click on a
+// button that only the screen's (unshipped) prefab holds, or that a blank placeholder made without
+// the prefab's listener, reaches the screen's "NameOnClick" handler; a click on a screen's window
+// is a tap on its background.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,6 +17,8 @@ public class PlayerHost
     const float FrameSeconds = 1f / 30f;
 
     public TextWriter Output = Console.Out;
+    /// <summary>Whether a frame waits for the rest of its 1/30 second (a test's run needs not).</summary>
+    public bool Paced = true;
 
     /// <summary>Sets the paths and the screen, then creates the objects of the boot scene.</summary>
     public void Boot(string resourcesPath, string dataPath)
@@ -41,7 +45,7 @@ public class PlayerHost
     {
         DateTime start = DateTime.UtcNow;
         EngineLoop.RunFrame(FrameSeconds);
-        TimeSpan left = TimeSpan.FromSeconds(FrameSeconds) - (DateTime.UtcNow - start);
+        TimeSpan left = Paced ? TimeSpan.FromSeconds(FrameSeconds) - (DateTime.UtcNow - start) : TimeSpan.FromMilliseconds(2);
         if (left > TimeSpan.Zero)
             Thread.Sleep(left);
     }
@@ -57,8 +61,16 @@ public class PlayerHost
         {
             case "click":
                 GameObject target = Find(arg);
-                if (target != null ? !UICamera.SimulateClick(target) : !ClickPrefabButton(arg))
+                if (target != null ? !Click(target) : !ClickPrefabButton(arg))
                     Output.WriteLine("no active object " + arg);
+                break;
+            case "drag":
+                // Both paths hold spaces: FROM is the first part before " UI Root" or another root's name that names an object.
+                int split = arg.IndexOf(' ');
+                while (split > 0 && (Find(arg.Substring(0, split)) == null || Find(arg.Substring(split + 1)) == null))
+                    split = arg.IndexOf(' ', split + 1);
+                if (split < 0 || !UICamera.SimulateDragDrop(Find(arg.Substring(0, split)), Find(arg.Substring(split + 1))))
+                    Output.WriteLine("no drag " + arg);
                 break;
             case "type":
                 // Paths hold spaces ("UI Root/..."): the path is the first part before a space that names an object.
@@ -90,19 +102,74 @@ public class PlayerHost
         return !EngineLoop.QuitRequested;
     }
 
-    /// <summary>The GameObject at PATH: names from a root object, joined by '/'.</summary>
+    /// <summary>
+    /// The active GameObject at PATH: names from a root object, joined by '/'; "name[N]" is the Nth
+    /// active child of that name (from 0), as show prints it, and a plain name the first active one.
+    /// </summary>
     public static GameObject Find(string path)
     {
-        string[] names = path.Split(new[] { '/' }, 2);
+        string[] names = path.Split('/');
         foreach (GameObject root in EngineLoop.RootObjects)
         {
-            if (root.name != names[0])
+            if (root.name != names[0] || !root.activeInHierarchy)
                 continue;
-            Transform found = names.Length > 1 ? root.transform.Find(names[1]) : root.transform;
-            if (found != null && found.gameObject.activeInHierarchy)
-                return found.gameObject;
+            Transform t = root.transform;
+            for (int i = 1; i < names.Length && t != null; i++)
+                t = ActiveChild(t, names[i]);
+            if (t != null)
+                return t.gameObject;
         }
         return null;
+    }
+
+    static Transform ActiveChild(Transform parent, string name)
+    {
+        int n = 0, open = name.EndsWith("]") ? name.LastIndexOf('[') : -1;
+        if (open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out n))
+            name = name.Substring(0, open);
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            Transform c = parent.GetChild(i);
+            if (c.name == name && c.gameObject.activeSelf && n-- == 0)
+                return c;
+        }
+        // A placeholder's container makes a child of the prefab's that is asked for by name.
+        Transform made = n == 0 ? parent.Find(name) : null;
+        return made != null && made.gameObject.activeSelf ? made : null;
+    }
+
+    /// <summary>
+    /// A tap on target. On a screen's window it is a tap on the screen's background (its modal
+    /// collider tells the screen OnModalClick). A button that a blank placeholder made lacks the
+    /// listener that the prefab's button holds and that UILogicBase.InitMenuProc wires to the
+    /// screen's "NameOnClick": it gets it as GUIHelper.RegistUIEvents wires it.
+    /// </summary>
+    static bool Click(GameObject target)
+    {
+        foreach (IMenuEntry menu in MenuPlatform.Ins.OpenMenus)
+        {
+            Component screen = menu as Component;
+            if (screen == null || menu.GetWinObj() == null)
+                continue;
+            if (menu.GetWinObj() == target)
+            {
+                screen.gameObject.SendMessage("OnModalClick", SendMessageOptions.DontRequireReceiver);
+                return true;
+            }
+            UIEventListener listener = NGUITools.Peek<UIEventListener>(target);
+            Transform t = target.transform;
+            while (t != null && t != menu.GetWinObj().transform)
+                t = t.parent;
+            if ((listener == null || listener.onClick == null) && t != null
+                && screen.GetType().GetMethod(target.name + "OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+            {
+                if (listener == null)
+                    target.AddComponent<UIEventListener>();
+                GUIHelper.RegistUIEvents(screen.gameObject, target);
+                break;
+            }
+        }
+        return UICamera.SimulateClick(target);
     }
 
     /// <summary>
@@ -158,9 +225,27 @@ public class PlayerHost
 
     static string PathOf(Transform t, Transform root)
     {
-        StringBuilder path = new StringBuilder(t.name);
+        StringBuilder path = new StringBuilder(NameOf(t));
         for (Transform p = t.parent; p != null && p != root; p = p.parent)
-            path.Insert(0, p.name + "/");
+            path.Insert(0, NameOf(p) + "/");
         return root.name + "/" + path;
+    }
+
+    /// <summary>The name, with "[N]" where N active siblings before it share it or one after it does.</summary>
+    static string NameOf(Transform t)
+    {
+        if (t.parent == null)
+            return t.name;
+        int index = -1, count = 0;
+        for (int i = 0; i < t.parent.childCount; i++)
+        {
+            Transform c = t.parent.GetChild(i);
+            if (c.name != t.name || !c.gameObject.activeSelf)
+                continue;
+            if (c == t)
+                index = count;
+            count++;
+        }
+        return count > 1 && index >= 0 ? t.name + "[" + index + "]" : t.name;
     }
 }
