@@ -74,6 +74,10 @@ public class DragonData
                 item = new PetEquipItem();
                 s_PetEquipItems[uiIndex] = item;
             }
+            // The item carries the pet as it is now, for a drag from its card.
+            item.cfg = cfg;
+            item.uiIndex = uiIndex;
+            item.evolutionLevel = EvolutionLevel;
             return item;
         }
     }

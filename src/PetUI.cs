@@ -2,7 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The pet screen: its pages (main, training, soul, plunder, revenge) switch on the pet buttons'
-/// event. Soul fragments are named by tier and letter: ids 0-2 are the low tier, 3-6 the middle,
+/// event, which the page buttons raise. A card's tap opens its pet's training, where a soul button
+/// trains it; a card's battle button or a pet dropped on a battle slot puts it into battle.
+/// Soul fragments are named by tier and letter: ids 0-2 are the low tier, 3-6 the middle,
 /// 7 and up the high tier.
 /// </summary>
 public class PetUI : UILogicBase<PetUI>
@@ -23,7 +25,9 @@ public class PetUI : UILogicBase<PetUI>
     // The main page's pet cards, one a pet (by uiIndex), and the revenge page's rows.
     private PetInfoElement[] m_petElements;
     private UIVisitor[] m_revengeRows;
-    private readonly PetEquipSlotHandler m_slotHandler = new PetEquipSlotHandler();
+    private PetEquipSlotHandler m_slotHandler;
+    // The pet the training page trains.
+    private DragonData m_trainPet;
 
     protected override GUIMenuConfig.E_UINameType MyMenuType
     {
@@ -77,17 +81,25 @@ public class PetUI : UILogicBase<PetUI>
         {
             m_petElements[i].evolutionBtnOnClick = OnPetCardButton;
             m_petElements[i].activeBattleOnClick = OnPetCardBattle;
+            m_petElements[i].onClickEvent = OnPetCardClick;
             GUIHelper.ShowActive(m_petElements[i].transform, false);
         }
         m_revengeRows = m_accessor.m_root_pet_revenge.GetComponentsInChildren<UIVisitor>(true);
+        // The battle slots, and the hidden slot that a pet dragged from its card comes from.
+        m_slotHandler = new PetEquipSlotHandler();
         for (int i = 0; i < m_accessor.m_petEquipSlots.Length; i++)
         {
             m_slotHandler.AddEquipSlot((E_PetEquipSlotType)(i + 1), m_accessor.m_petEquipSlots[i]);
         }
+        m_slotHandler.AddEquipSlot(E_PetEquipSlotType.Virtual, PetInfoElement.SVirtualPetSlot);
+        m_slotHandler.OnChangeAction = OnBattleSlotChange;
+        m_slotHandler.OnTakeDownPetEvent = OnTakeDownPet;
         GUIGlobalEvent ge = GUIGlobalEvent.Instance();
         ge.OnClickPetUIBtn += ShowPage;
         ge.OnRefreshDragonMainInfo += ShowPet;
         ge.OnPetLevelUpRst += ShowPet;
+        ge.OnRefreshDragonTrain += ShowTrain;
+        ge.OnRefreshDragonSoul += ShowSouls;
         ge.OnRefreshPetBattleSlot += ShowBattleSlots;
         ge.OnInitPetRevengeList += ShowRevengeList;
         ShowPage(EButtonType.Main);
@@ -99,8 +111,11 @@ public class PetUI : UILogicBase<PetUI>
         ge.OnClickPetUIBtn -= ShowPage;
         ge.OnRefreshDragonMainInfo -= ShowPet;
         ge.OnPetLevelUpRst -= ShowPet;
+        ge.OnRefreshDragonTrain -= ShowTrain;
+        ge.OnRefreshDragonSoul -= ShowSouls;
         ge.OnRefreshPetBattleSlot -= ShowBattleSlots;
         ge.OnInitPetRevengeList -= ShowRevengeList;
+        PetInfoElement.DestroyVirtualPetSlot();
         base.DestroyMenuProc();
     }
 
@@ -115,6 +130,44 @@ public class PetUI : UILogicBase<PetUI>
         }
         GUIHelper.ShowActive(m_petElements[data.uiIndex].transform, true);
         m_petElements[data.uiIndex].SetInfo(data);
+        if (m_trainPet != null && m_trainPet.uiIndex == data.uiIndex)
+        {
+            ShowTrain(data, null);
+        }
+    }
+
+    /// <summary>
+    /// The training page: the pet's name and level.
+    /// </summary>
+    private void ShowTrain(DragonData data, DragonData next)
+    {
+        m_trainPet = data;
+        m_accessor.m_mypetVisitor.labels[0].text = data.GetPetName();
+        m_accessor.m_mypetVisitor.labels[1].text = data.GetLevelStr();
+    }
+
+    /// <summary>
+    /// The souls of each tier that training spends.
+    /// </summary>
+    private void ShowSouls(int[] counts)
+    {
+        for (int i = 0; i < counts.Length && i < m_accessor.m_dragonSoulLabels.Length; i++)
+        {
+            m_accessor.m_dragonSoulLabels[i].text = soulNames[i] + " x" + counts[i];
+        }
+    }
+
+    /// <summary>
+    /// A tap on a card opens its pet's training.
+    /// </summary>
+    private void OnPetCardClick(PetInfoElement card)
+    {
+        if (card.PetData == null)
+        {
+            return;
+        }
+        ShowTrain(card.PetData, null);
+        GUIGlobalEvent.Instance().ClickPetUIBtn(EButtonType.Train);
     }
 
     /// <summary>
@@ -135,6 +188,84 @@ public class PetUI : UILogicBase<PetUI>
     private void OnPetCardBattle(PetInfoElement card)
     {
         GUIGlobalEventHandler.Instance().RequestActiveBattle(card.PetData);
+    }
+
+    /// <summary>
+    /// A card's battle button: the card puts its pet into battle.
+    /// </summary>
+    private void BattleBtnOnClick(GameObject go)
+    {
+        PetInfoElement card = go.GetComponentInParent<PetInfoElement>();
+        if (card != null)
+        {
+            card.SendMessage("ClickActiveBattle");
+        }
+    }
+
+    /// <summary>
+    /// A pet dropped on a battle slot: the slots as they now stand go to the manager.
+    /// </summary>
+    private void OnBattleSlotChange(PetEquipSlot dropped, PetEquipSlot from)
+    {
+        GUIGlobalEventHandler.Instance().RefreshLastPetEquipDatas(m_slotHandler.GetBattleList());
+    }
+
+    /// <summary>
+    /// A pet taken down from its slot leaves the battle.
+    /// </summary>
+    private void OnTakeDownPet(E_PetEquipSlotType slot)
+    {
+        m_slotHandler.GetSlot(slot).m_item = null;
+        GUIGlobalEventHandler.Instance().RefreshLastPetEquipDatas(m_slotHandler.GetBattleList());
+    }
+
+    /// <summary>
+    /// The training page's soul buttons, one a tier: a soul trains the pet.
+    /// </summary>
+    private void LowSoulBtnOnClick(GameObject go)
+    {
+        TrainWithSoul(E_DragonSoulType.Unkown);
+    }
+
+    private void MiddleSoulBtnOnClick(GameObject go)
+    {
+        TrainWithSoul(E_DragonSoulType.Middle);
+    }
+
+    private void HighSoulBtnOnClick(GameObject go)
+    {
+        TrainWithSoul(E_DragonSoulType.High);
+    }
+
+    private void TrainWithSoul(E_DragonSoulType type)
+    {
+        if (m_trainPet != null)
+        {
+            GUIGlobalEventHandler.Instance().PetLevelUpRequest(m_trainPet, type);
+        }
+    }
+
+    /// <summary>
+    /// The page buttons.
+    /// </summary>
+    private void MainBtnOnClick(GameObject go)
+    {
+        GUIGlobalEvent.Instance().ClickPetUIBtn(EButtonType.Main);
+    }
+
+    private void TrainBtnOnClick(GameObject go)
+    {
+        GUIGlobalEvent.Instance().ClickPetUIBtn(EButtonType.Train);
+    }
+
+    private void SoulBtnOnClick(GameObject go)
+    {
+        GUIGlobalEvent.Instance().ClickPetUIBtn(EButtonType.Soul);
+    }
+
+    private void RevengeBtnOnClick(GameObject go)
+    {
+        GUIGlobalEvent.Instance().ClickPetUIBtn(EButtonType.Revenge);
     }
 
     /// <summary>

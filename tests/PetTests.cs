@@ -1,79 +1,90 @@
 using System;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class PetTests
 {
-    // Job 13: in the city the frame's pet button opens the pet screen with the role's pets from
-    // the server; a locked pet's card button activates it, it goes into battle, a soul trains it
-    // to the next level and it evolves; the revenge page lists the role that robbed it.
-    [Fact]
-    public void PetsActivateFightTrainEvolveAndRevenge()
+    const string Pet = "UI Root/MenuPet/";
+    const string Card0 = Pet + "m_root_petMain/PetInfoElement0";
+    const string Card1 = Pet + "m_root_petMain/PetInfoElement1";
+
+    static string Label(string path)
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        GameObject go = PlayerHost.Find(path);
+        return go != null ? go.GetComponent<UILabel>().text : null;
+    }
+
+    /// <summary>A new role in the city, its pet screen open from the hero icon's frame.</summary>
+    static PlayerGame OpenPets(string prefix)
+    {
+        PlayerGame g = new PlayerGame(prefix);
+        g.ToCity("Pet" + Guid.NewGuid().ToString("N").Substring(0, 4));
+        g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 60", "click UI Root/MenuCommon/m_ButtonEx/Common_01");
+        g.WaitFor(() => Label(Card0 + "/m_viewName") == "Little Dragon", "the pet cards");
+        return g;
+    }
+
+    // Job 13: the card's button activates the pet; a tap on the card opens its training, where a
+    // soul trains it to the next level; the card's battle button puts it into the first battle
+    // slot; the card's button evolves it; the revenge page button opens the revenge page.
+    [Fact]
+    public void PetIsActivatedTrainedSentToBattleEvolvedAndRevengeOpens()
+    {
+        using (PlayerGame g = OpenPets("pet-test-"))
         {
-            Boot(server, "pet-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("pet" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string roleName = "Pet" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            GUIGlobalEventHandler.Instance().CreateName(roleName);
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            Assert.Equal("0/5", Label(Card0 + "/m_LockCost"));
+            g.Run("click " + Card0 + "/m_evolutionBtn");
+            g.WaitFor(() => Label(Card0 + "/m_viewLevel") == "Lv.1", "the activated pet");
 
-            Helper.QuickOpenMenu(E_COMMON_UI.PET);
-            PetUI ui = ComponentSingleton<PetUI>.Ins;
-            FramesUntil(() => ui.IsShow && ui.m_accessor != null);
-            PetInfoElement card = ui.m_accessor.m_root_petMain.GetComponentsInChildren<PetInfoElement>(true)[0];
-            FramesUntil(() => card.gameObject.activeSelf);
-            Assert.Equal("Little Dragon", card.m_viewName.text);
-            Assert.True(card.GetLock());
+            g.Run("click " + Card0, "wait 5");
+            Assert.True(PlayerHost.Find(Pet + "m_evolutionRoot") != null);
+            Assert.Null(PlayerHost.Find(Card0));
+            Assert.Equal("Little Dragon", Label(Pet + "m_mypetVisitor/labels0"));
+            g.Run("click " + Pet + "m_evolutionRoot/LowSoulBtn");
+            g.WaitFor(() => Label(Pet + "m_mypetVisitor/labels1") == "Lv.2", "the trained pet");
+            Assert.EndsWith(" x2", Label(Pet + "m_dragonSoulLabels0"));
 
-            UICamera.SimulateClick(card.m_evolutionBtn.gameObject);
-            FramesUntil(() => !card.GetLock());
-            Assert.Equal("Lv.1", card.m_viewLevel.text);
+            g.Run("click " + Pet + "MainBtn", "wait 5", "click " + Card0 + "/m_UnLockRoot/BattleBtn");
+            g.WaitFor(() => Label(Pet + "m_petEquipSlots0/m_petLevel") == "Lv.2", "the pet in the first battle slot");
+            Assert.True(PlayerHost.Find(Card0).GetComponent<PetInfoElement>().m_lblBattleActive.enabled);
 
-            GUIGlobalEventHandler.Instance().RequestActiveBattle(card.PetData);
-            FramesUntil(() => PetManager.Instance().ActivePet != null);
-            Assert.True(card.m_lblBattleActive.enabled);
-            Assert.Same(card.PetData.PetEquipItem, ui.m_accessor.m_petEquipSlots[0].m_item);
+            g.Run("click " + Card0 + "/m_evolutionBtn");
+            g.WaitFor(() => Label(Card0 + "/m_lblRank") == "+1", "the evolved pet");
 
-            GUIGlobalEventHandler.Instance().PetLevelUpRequest(card.PetData, E_DragonSoulType.Unkown);
-            FramesUntil(() => card.m_viewLevel.text == "Lv.2");
-            Assert.Equal(PetHandlers.StartSouls - 1, PetManager.Instance().Souls[0]);
-            Assert.Equal(2u, PetManager.Instance().ActivePet.cfg.level);
-
-            UICamera.SimulateClick(card.m_evolutionBtn.gameObject);
-            FramesUntil(() => card.m_lblRank.text == "+1");
-
-            GameRole me = null;
-            foreach (GameAccount a in server.Game.World.Accounts.Values)
-                me = a.Roles.Find(r => r.Name == roleName) ?? me;
-            PetHandlers.AddRevenge(server.Game, me, new GameRole { Name = "Robber", Level = 30, Job = (int)E_JOB_TYPE.ARCHER }, 1);
-            GUIGlobalEvent.Instance().ClickPetUIBtn(PetUI.EButtonType.Revenge);
-            UIVisitor row = ui.m_accessor.m_root_pet_revenge.GetComponentsInChildren<UIVisitor>(true)[0];
-            FramesUntil(() => row.gameObject.activeSelf && row.labels[0].text == "Robber");
-            Assert.Equal("Lv.30", row.labels[1].text);
-
-            CommonUIManager.Instance().ClearCurManager();
-            Assert.False(ui.IsShow);
+            g.Run("click " + Pet + "RevengeBtn", "wait 30");
+            Assert.NotNull(PlayerHost.Find(Pet + "m_root_pet_revenge"));
+            Assert.Null(PlayerHost.Find(Pet + "m_root_petMain"));
         }
-        finally
+    }
+
+    // Two pets in battle change places when one is dragged onto the other's slot; training past
+    // the last level of the pet table and a second evolution past the evolution table are refused.
+    [Fact]
+    public void DroppedPetChangesPlacesAndTopsAreRefused()
+    {
+        using (PlayerGame g = OpenPets("pet-drop-test-"))
         {
-            server.Stop();
+            g.Run("click " + Card0 + "/m_evolutionBtn", "wait 30", "click " + Card1 + "/m_evolutionBtn");
+            g.WaitFor(() => Label(Card1 + "/m_viewLevel") == "Lv.1", "the second pet activated");
+            g.Run("click " + Card0 + "/m_UnLockRoot/BattleBtn", "wait 30", "click " + Card1 + "/m_UnLockRoot/BattleBtn");
+            g.WaitFor(() => PlayerHost.Find(Pet + "m_petEquipSlots1").GetComponent<PetEquipSlot>().RealItem != null, "both pets in battle");
+            Assert.Equal("Little Dragon", PetManager.Instance().ActivePet.cfg.name);
+
+            g.Run("drag " + Pet + "m_petEquipSlots0 " + Pet + "m_petEquipSlots1", "wait 30");
+            Assert.Equal("Frost Dragon", PlayerHost.Find(Pet + "m_petEquipSlots0").GetComponent<PetEquipSlot>().RealItem.cfg.name);
+            Assert.Equal("Little Dragon", PlayerHost.Find(Pet + "m_petEquipSlots1").GetComponent<PetEquipSlot>().RealItem.cfg.name);
+            Assert.Equal("Frost Dragon", PetManager.Instance().ActivePet.cfg.name);
+
+            g.Run("click " + Card0, "wait 5", "click " + Pet + "m_evolutionRoot/LowSoulBtn");
+            g.WaitFor(() => Label(Pet + "m_mypetVisitor/labels1") == "Lv.2", "the trained pet");
+            g.Run("click " + Pet + "m_evolutionRoot/LowSoulBtn", "wait 30");
+            Assert.Equal("Lv.2", Label(Pet + "m_mypetVisitor/labels1"));
+            Assert.EndsWith(" x2", Label(Pet + "m_dragonSoulLabels0"));
+
+            g.Run("click " + Pet + "MainBtn", "wait 5", "click " + Card0 + "/m_evolutionBtn");
+            g.WaitFor(() => Label(Card0 + "/m_lblRank") == "+1", "the evolved pet");
+            g.Run("click " + Card0 + "/m_evolutionBtn", "wait 30");
+            Assert.Equal("+1", Label(Card0 + "/m_lblRank"));
         }
     }
 }

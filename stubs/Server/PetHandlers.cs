@@ -112,19 +112,31 @@ public static class PetHandlers
                         slots[cur] = NoSlot;
                     }
                 }
-                else
+                else if (cur >= 0)
                 {
-                    // Into the asked slot when it is free, else the first free one.
-                    int to = req.fightingIndex < slots.Length && slots[req.fightingIndex] == NoSlot ? req.fightingIndex : Array.IndexOf(slots, NoSlot);
-                    if (cur < 0 && to < 0)
+                    // A fighting pet dropped on another slot changes places with the pet there.
+                    if (req.fightingIndex >= slots.Length)
                     {
                         break;
                     }
-                    if (cur < 0)
+                    slots[cur] = slots[req.fightingIndex];
+                    slots[req.fightingIndex] = req.petIndex;
+                }
+                else
+                {
+                    // Into the asked slot when it is free, else the first free one, else in place
+                    // of the asked slot's pet.
+                    int to = req.fightingIndex < slots.Length && slots[req.fightingIndex] == NoSlot ? req.fightingIndex : Array.IndexOf(slots, NoSlot);
+                    if (to < 0)
                     {
-                        slots[to] = req.petIndex;
-                        rst.fightingIndex = (byte)to;
+                        to = req.fightingIndex < slots.Length ? req.fightingIndex : -1;
                     }
+                    if (to < 0)
+                    {
+                        break;
+                    }
+                    slots[to] = req.petIndex;
+                    rst.fightingIndex = (byte)to;
                 }
                 rst.rst = 0;
                 break;
