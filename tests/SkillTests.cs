@@ -1,83 +1,62 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class SkillTests
 {
-    static void Frames(int n)
+    const string Skill = "UI Root/MenuSkill/";
+
+    static string Label(string path)
     {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
+        GameObject go = PlayerHost.Find(path);
+        return go != null ? go.GetComponent<UILabel>().text : null;
     }
 
-    static void FramesUntil(EGameState state)
+    static string SlotBackground(int slot)
     {
-        for (int i = 0; i < 3000 && (GameDirector.Instance() == null || GameDirector.Instance().CurGameState == null || GameDirector.Instance().CurGameState.GetGameState() != state); i++)
-            Frames(1);
-        Assert.Equal(state, GameDirector.Instance().CurGameState.GetGameState());
+        return ComponentSingleton<SkillUI>.Ins.m_accessor.m_equipSkillBg[slot].spriteName;
     }
 
-    // Job 12: in the city the skill button opens the skill page; SkillManager asks the server for
-    // both pages and the screen shows the job's skills and points; the upgrade button spends a
-    // point on Whirlwind and an equip puts it in a slot, as the server's replies say.
+    // Job 12: the skill page lists the warrior's skills and the point the server gives; a click
+    // chooses Whirlwind, the upgrade button spends the point on it (after its confirmation), and a
+    // drag puts it into the first skill slot, as the server's replies say. Then, with no point
+    // left, the upgrade sends nothing; the skill dragged from its slot to another changes slots,
+    // and dragged back onto the skill list comes off.
     [Fact]
-    public void SkillPageLearnsAndEquips()
+    public void SkillIsUpgradedAndPutIntoASlot()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("skill-test-"))
         {
-            Boot(server, "skill-test-");
-            FramesUntil(EGameState.Login);
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("newbie" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(EGameState.SelectRole);
+            g.ToCity("Skill" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_02");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "1", "the skill page");
+            g.Run("click " + Skill + "ActiveGroupTransform/Skill1", "wait 10");
+            Assert.Equal("Whirlwind", Label(Skill + "m_lblAsiName"));
+            g.Run("click " + Skill + "ActiveSkillUpdateBtn", "wait 10", "click UI Root/MenuMSGBox/Ok");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "0", "the upgrade");
+            Assert.Equal(1, SkillManager.Instance().skillList[1].skillPoint);
 
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(EGameState.Play);
-            Frames(60);
+            g.Run("drag " + Skill + "ActiveGroupTransform/Skill1 " + Skill + "UseSkillTransform/Slot0");
+            g.WaitFor(() => SkillManager.Instance().EquipedSkills[0] == 40002u, "Whirlwind in slot 0");
+            g.Wait(30);
+            Assert.Equal("jinenengdi2", SlotBackground(0));
+            Assert.Same(SkillManager.Instance().skillList[1], ComponentSingleton<SkillUI>.Ins.m_SkillEquipHandler.GetSkillInfo(0));
 
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
+            g.Run("click " + Skill + "ActiveSkillUpdateBtn", "wait 30");
+            Assert.Equal("0", Label(Skill + "PlayerSkillPoint"));
+            Assert.Equal(1, SkillManager.Instance().skillList[1].skillPoint);
 
-            GUIGlobalEventHandler.Instance().CreateName("Hero" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(EGameState.City);
-            Frames(30);
-            Helper.QuickOpenMenu(E_COMMON_UI.SKILL);
-            Frames(60);
-            SkillUI ui = ComponentSingleton<SkillUI>.Ins;
-            SkillManager sm = SkillManager.Instance();
-            Assert.True(ui.IsShow);
-            Assert.Equal("Whirlwind", sm.skillList[1].cfg.Name);
-            Assert.Equal(1, sm.RemainPoint);
-            Assert.Equal("1", ui.m_accessor.PlayerSkillPoint.text);
+            g.Run("drag " + Skill + "UseSkillTransform/Slot0 " + Skill + "UseSkillTransform/Slot2");
+            g.WaitFor(() => SkillManager.Instance().EquipedSkills[2] == 40002u, "Whirlwind in slot 2");
+            Assert.Equal(0u, SkillManager.Instance().EquipedSkills[0]);
+            g.Wait(30);
+            Assert.Equal("jinengdi", SlotBackground(0));
+            Assert.Equal("jinenengdi2", SlotBackground(2));
 
-            GUIGlobalEventHandler.Instance().RequestSkillUpgrade(1);
-            Frames(30);
-            Assert.Equal(1, sm.skillList[1].skillPoint);
-            Assert.Equal("0", ui.m_accessor.PlayerSkillPoint.text);
-
-            GUIGlobalEventHandler.Instance().RequestEquipSkill(1, 0);
-            Frames(30);
-            Assert.Equal(40002u, sm.EquipedSkills[0]);
-            Assert.Same(sm.skillList[1], ui.m_SkillEquipHandler.GetSkillInfo(0));
-
-            // The page closes again, as the frame's close does, leaving no page open for later tests.
-            CommonUIManager.Instance().ClearCurManager();
-            Assert.False(ui.IsShow);
-        }
-        finally
-        {
-            server.Stop();
+            g.Run("drag " + Skill + "UseSkillTransform/Slot2 " + Skill + "ActiveGroupTransform/Skill0");
+            g.WaitFor(() => SkillManager.Instance().EquipedSkills[2] == 0u, "Whirlwind off");
+            Assert.Equal("jinengdi", SlotBackground(2));
+            Assert.Null(ComponentSingleton<SkillUI>.Ins.m_SkillEquipHandler.GetSkillInfo(2));
         }
     }
 }
