@@ -525,6 +525,7 @@ public class GameStateSelectRole : GameStateBase
 			CarnivalManager.Instance();
 			OpenActivityManager.Instance();
 			SuperWingManager.Instance();
+			WingPreviewManager.Instance();
 			RoleTitleManager.Instance();
 			VariantManager.Instance();
 			this.m_requestMark = true;

@@ -193,7 +193,7 @@ public class SuperWingManager : ICommonManager
     void WaitCreateDisplay()
     {
         WingConfig config = MyPlayerInfo.Instance().wingData.cfg;
-        wingName = config.model;
+        wingName = config != null ? config.model : null;
         ActorHelper.CreateLocalPlayerUI(1234322, 1234322, new Vector3(0f, -10f, 0f), Quaternion.AngleAxis(180, Vector3.up));
     }
     void OnPlayerInited(Actor actor, bool bLocal)
@@ -203,7 +203,7 @@ public class SuperWingManager : ICommonManager
         // CreateLocalPlayerUI in WaitCreateDisplay, or the preview is never set up.
         if (actor.ID != 1234322) return;
         WingConfig config = MyPlayerInfo.Instance().wingData.cfg;
-        wingName = config.model;
+        wingName = config != null ? config.model : null;
         GameObject temp = actor.gameObject;
         if (temp != null)
         {

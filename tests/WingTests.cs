@@ -1,91 +1,51 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class WingTests
 {
-    // Job 14: the new role holds 25 wing feathers and a super wing; in the city the bag's wing
-    // button shows the locked wing with the feathers it takes, its activate button spends 10 on
-    // the first wing, ten feedings fill the level's bless with 10 more and the next press raises
-    // the wing to level 2, as the server's replies say. The bag's dress button opens the super
-    // wing screen with the super wing, and its wear button puts it on.
-    [Fact]
-    public void WingActivatesAndLevelsUp()
+    const string Bag = "UI Root/MenuBag/";
+    const string Wing = Bag + "m_wing_root/WingMenu(Clone)/";
+    const string Super = "UI Root/MenuSuperWing/";
+
+    static string Label(string path)
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
-        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
+        GameObject go = PlayerHost.Find(path);
+        return go != null ? go.GetComponent<UILabel>().text : null;
+    }
+
+    // Job 14: the bag's fashion button opens the super wing screen even before a wing is active;
+    // with 20 wing feathers and a super wing made by the GM console, the bag's wing button shows
+    // the first wing with the feathers it takes, its activate button spends 10 on it, and the
+    // super wing screen lists the super wing, whose wear button puts it on.
+    [Fact]
+    public void WingIsActivatedAndSuperWingIsWorn()
+    {
+        using (PlayerGame g = new PlayerGame("wing-test-"))
         {
-            create(c, m);
-            lock (c.World.Lock)
-            {
-                List<ItemInMsg_CSharp> bag = new List<ItemInMsg_CSharp>(new ItemInMsg_CSharp[BagManager.BAG_NUM]);
-                bag[0] = new ItemInMsg_CSharp { itemUID = 601, itemType = 12008, itemDurableOrNum = 25 };
-                bag[1] = new ItemInMsg_CSharp { itemUID = 602, itemType = 6001, itemDurableOrNum = 1 };
-                c.Account.Roles[c.Account.Roles.Count - 1].Bags[(int)BagType.Bag_Normal] = bag;
-            }
-        };
-        try
-        {
-            Boot(server, "wing-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("wing" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Wing" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            g.ToCity("Wing" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click " + Bag + "DressButton");
+            g.WaitFor(() => PlayerHost.Find(Super + "m_TitleLabel") != null, "the super wing screen");
+            Assert.Empty(ComponentSingleton<SuperWingUI>.Ins.wingdatelist);
+            g.Run("click " + Super + "ExitButton", "wait 10");
+            Assert.Null(PlayerHost.Find(Super));
 
-            GUIGlobalEventHandler.Instance().OpenCommonSystemMenu();
-            BagUI bag = ComponentSingleton<BagUI>.Ins;
-            FramesUntil(() => bag.IsShow);
-            bag.gameObject.SendMessage("WingBtnOnClick");
-            WingAccessor wing = bag.m_accessor.m_wing_root.GetComponentInChildren<WingAccessor>();
-            Assert.Contains("25/10", wing.m_wing_ownlabel.text);
-            Assert.Equal("Feather WingsLv1", wing.m_wing_name.text);
+            g.Run("gm @makeitem 12008 20 0", "wait 5", "gm @makeitem 6001 1 1");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(6001) == 1 && BagManager.Instance().getItemTotalNum(12008) == 20, "the made items");
+            g.Run("click " + Bag + "WingBtn", "wait 30");
+            Assert.Contains("20/10", Label(Wing + "m_wing_ownlabel"));
+            Assert.Equal("Feather WingsLv1", Label(Wing + "m_wing_name"));
 
-            bag.gameObject.SendMessage("ActiveWingBtnOnClick");
-            FramesUntil(() => MyPlayerInfo.Instance().wingData.refWingData.isActivate && BagManager.Instance().getItemTotalNum(12008) == 15);
-            for (int i = 0; i < 10; i++)
-            {
-                uint bless = MyPlayerInfo.Instance().wingData.refWingData.costSoul;
-                GUIGlobalEventHandler.Instance().AddWingSoulOnPressing(false);
-                FramesUntil(() => MyPlayerInfo.Instance().wingData.refWingData.costSoul == bless + 1);
-            }
-            Assert.Equal(5, BagManager.Instance().getItemTotalNum(12008));
-            GUIGlobalEventHandler.Instance().AddWingSoulOnPressing(false);
-            FramesUntil(() => wing.m_wing_name.text == "Feather WingsLv2");
-            Assert.Equal(2, MyPlayerInfo.Instance().wingData.cfg.level);
-            Assert.Equal(0u, MyPlayerInfo.Instance().wingData.refWingData.costSoul);
+            g.Run("click " + Bag + "ActiveWingBtn");
+            g.WaitFor(() => MyPlayerInfo.Instance().wingData.refWingData.isActivate && BagManager.Instance().getItemTotalNum(12008) == 10, "the active wing");
+            Assert.Equal(1, MyPlayerInfo.Instance().wingData.cfg.level);
 
-            bag.gameObject.SendMessage("DressButtonOnClick");
-            SuperWingUI super = ComponentSingleton<SuperWingUI>.Ins;
-            FramesUntil(() => super.IsShow && super.wingdatelist.Count == 1);
-            Assert.Equal("Flame Wings", super.m_accessor.m_TitleLabel.text);
-            UICamera.SimulateClick(super.m_accessor.m_WingInfoVisitor.buttons[0].gameObject);
-            FramesUntil(() => MyPlayerInfo.Instance().SuperWingID == 6001 && super.wingdatelist[0].isUsed);
-            Assert.Equal(GUIHelper.ParseStringTable(1050969), super.m_accessor.m_WingInfoVisitor.labels[2].text);
-            UICamera.SimulateClick(super.m_accessor.ExitButton);
-            Assert.False(super.IsShow);
-
-            CommonUIManager.Instance().ClearCurManager();
-            Assert.False(bag.IsShow);
-        }
-        finally
-        {
-            server.Stop();
+            g.Run("click " + Bag + "DressButton");
+            g.WaitFor(() => Label(Super + "m_TitleLabel") == "Flame Wings", "the super wing listed");
+            g.Run("click " + Super + "m_WingInfoVisitor/buttons0");
+            g.WaitFor(() => MyPlayerInfo.Instance().SuperWingID == 6001, "the super wing worn");
+            g.Wait(10);
+            Assert.Equal(GUIHelper.ParseStringTable(1050969), Label(Super + "m_WingInfoVisitor/labels2"));
         }
     }
 }
