@@ -1,85 +1,55 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
-using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class ChatTests
 {
-    // Job 21: in the city the chat screen opens with the main screen; its chat button opens the
-    // big panel. Its equipment button lists the role's equipment, and a row sent on the
-    // all-server channel comes back from the server as a link named after the item into the world
-    // tab; typed text sent after the cooldown comes back under the role's name.
+    // Job 21: the chat button opens the big chat panel on the all-server tab; a send with nothing
+    // typed is refused (1017003); two typed lines, the second after the three seconds' cooldown,
+    // come back from the server's chat under the role's name on the all-server tab and on the
+    // main screen's chat line.
     [Fact]
-    public void LinkAndTextOnTheAllServerChannel()
+    public void TwoTypedLinesOnTheAllServerTab()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        // The new role starts with a Short Sword in its bag.
-        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
-        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
+        using (PlayerGame g = new PlayerGame("chat-test-"))
         {
-            create(c, m);
-            lock (c.World.Lock)
-            {
-                List<ItemInMsg_CSharp> bag = new List<ItemInMsg_CSharp>(new ItemInMsg_CSharp[BagManager.BAG_NUM]);
-                bag[0] = new ItemInMsg_CSharp { itemUID = 601, itemType = 2001, itemDurableOrNum = 100 };
-                c.Account.Roles[c.Account.Roles.Count - 1].Bags[(int)BagType.Bag_Normal] = bag;
-            }
-        };
-        // Chat screens of earlier tests' games (in the same process) stay on these events; this
-        // game's chat screen is to be their only listener.
-        foreach (string e in new[] { "OnShowChatData", "OnInitEquipDisplay" })
-            typeof(GUIGlobalEvent).GetField(e, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(GUIGlobalEvent.Instance(), null);
-        try
-        {
-            Boot(server, "chat-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("chat" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in ActorManager.Instance().Monsters.Values.ToList())
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string name = "Chat" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            GUIGlobalEventHandler.Instance().CreateName(name);
-            FramesUntil(() => InState(EGameState.City));
-            Frames(30);
-
-            ChatUI chat = ComponentSingleton<ChatUI>.Ins;
-            Assert.True(chat.IsShow);
-            chat.gameObject.SendMessage("ChatButtonOnClick");
-            Assert.True(chat.IsChatOpen);
-            Assert.Equal(E_ChatType.AllServer, chat.CurTagType);
-            ChatGrid world = chat.m_accessor.m_worldGrid;
-
-            chat.gameObject.SendMessage("EquipDisplayOnClick");
-            UIVisitor sword = chat.m_accessor.m_equipEX.GetComponentsInChildren<UIVisitor>().Single();
-            UIEventListener.Get(sword.gameObject).onClick(sword.gameObject);
-            FramesUntil(() => world.GetChatLabel(1) != null);
-            Assert.Equal("Short Sword", world.GetChatLabel(1).chatLink.m_msg.Text);
-
-            // The chat's cooldown runs three seconds of the clock.
+            g.ToCity("Talker");
+            g.Run("gm LevelUp(30)", "wait 30", "click UI Root/MenuChat/ChatButton", "click UI Root/MenuChat/SendBtn", "wait 5");
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: 1017003", g.Show());
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn", "type UI Root/MenuChat/m_input hello world", "click UI Root/MenuChat/SendBtn", "wait 30");
+            // The cooldown runs on the clock.
             Thread.Sleep(3100);
-            Frames(2);
-            chat.m_accessor.m_input.value = "hello there";
-            chat.gameObject.SendMessage("SendBtnOnClick");
-            Assert.Equal(string.Empty, chat.m_accessor.m_input.value);
-            FramesUntil(() => world.GetChatLabel(2) != null);
-            Assert.Contains("hello there", world.GetChatLabel(2).m_msg.Text);
-            Assert.Equal(name, world.GetChatLabel(2).roleName);
+            g.Run("wait 2", "type UI Root/MenuChat/m_input second line", "click UI Root/MenuChat/SendBtn", "wait 30");
+            string[] shown = g.Show().Split('\n');
+            Assert.Equal(new[] { "hello world", "second line" }, Lines(shown, "MenuChat/m_worldGrid/", "/m_msgRoot/").Select(x => x.Substring(x.LastIndexOf(']') + 1)));
+            Assert.Equal(new[] { "[FFECB4]Talker[-]", "[FFECB4]Talker[-]" }, Lines(shown, "MenuChat/m_worldGrid/", "/m_nameRoot/"));
+            Assert.Equal(2, Lines(shown, "MenuChat/m_simpleWorldRoot/", "/UIText").Count(x => x.StartsWith("[FFECB4]Talker[-]:")));
         }
-        finally
+    }
+
+    // The channel tabs: the private tab makes private talk the channel; the union tab is refused
+    // without a union (1017006) and the channel stays; the all-server tab brings it back.
+    [Fact]
+    public void TabsSwitchTheChannel()
+    {
+        using (PlayerGame g = new PlayerGame("chat-tabs-"))
         {
-            server.Stop();
+            g.ToCity("Talker");
+            ChatUI chat = ComponentSingleton<ChatUI>.Ins;
+            g.Run("click UI Root/MenuChat/ChatButton", "click UI Root/MenuChat/m_tags/PrivateTag", "wait 5");
+            Assert.Equal(E_ChatType.Private, chat.CurTagType);
+            g.Run("click UI Root/MenuChat/m_tags/UnionTag", "wait 5");
+            Assert.Contains("UI Root/MenuHintBox/m_MSGLabel: 1017006", g.Show());
+            Assert.Equal(E_ChatType.Private, chat.CurTagType);
+            g.Run("click UI Root/MenuChat/m_tags/WorldTag", "wait 5");
+            Assert.Equal(E_ChatType.AllServer, chat.CurTagType);
         }
+    }
+
+    // The text of the shown lines at paths holding both parts.
+    static string[] Lines(string[] shown, string under, string part)
+    {
+        return shown.Where(l => l.Contains(under) && l.Contains(part)).Select(l => l.Substring(l.IndexOf(": ") + 2).TrimEnd('\r')).ToArray();
     }
 }

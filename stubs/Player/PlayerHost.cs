@@ -203,7 +203,7 @@ public class PlayerHost
         return false;
     }
 
-    /// <summary>Prints each open screen under a UI root and the text of its active labels.</summary>
+    /// <summary>Prints each open screen under a UI root and the text of its active labels and text meshes.</summary>
     public void Show()
     {
         foreach (GameObject root in EngineLoop.RootObjects)
@@ -219,6 +219,10 @@ public class PlayerHost
                 foreach (UILabel label in screen.GetComponentsInChildren<UILabel>())
                     if (!string.IsNullOrEmpty(label.text))
                         Output.WriteLine("  " + PathOf(label.transform, root.transform) + ": " + label.text);
+                // The game's own text meshes (the chat's lines) are labels too.
+                foreach (CustomFontMesh mesh in screen.GetComponentsInChildren<CustomFontMesh>())
+                    if (!string.IsNullOrEmpty(mesh.Text))
+                        Output.WriteLine("  " + PathOf(mesh.transform, root.transform) + ": " + mesh.Text);
             }
         }
     }
