@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Generic row or button view: the widgets of one prefab element in inspector order, plus the
 /// entry it shows. With a name prefix (indexStr) set, the element is renamed prefix + two-digit
-/// index, e.g. "Common_03", so click handlers can read the index back from the name.
+/// index, e.g. "Common_03", so click handlers can read the index back from the name; a prefab's
+/// empty prefix names it by its index alone ("03").
 /// </summary>
 public class UIVisitor : MonoBehaviour
 {
@@ -18,6 +19,7 @@ public class UIVisitor : MonoBehaviour
     public uint roleId;
 
     private int m_index;
+    [SerializeField]
     private string m_indexStr;
 
     public int Index
@@ -47,7 +49,7 @@ public class UIVisitor : MonoBehaviour
 
     private void Rename()
     {
-        if (!string.IsNullOrEmpty(m_indexStr))
+        if (m_indexStr != null)
         {
             transform.name = string.Format(m_indexStr + "{0:D2}", m_index);
         }

@@ -1,89 +1,50 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Threading;
-using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class MailTests
 {
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
-    }
-
-    static void FramesUntil(EGameState state)
-    {
-        for (int i = 0; i < 3000 && (GameDirector.Instance() == null || GameDirector.Instance().CurGameState == null || GameDirector.Instance().CurGameState.GetGameState() != state); i++)
-            Frames(1);
-        Assert.Equal(state, GameDirector.Instance().CurGameState.GetGameState());
-    }
-
-    // Job 22: a new role reaches the city with two system mails (announced by GCMobileNewMailNtf);
-    // the main screen's mail button opens MailUI over the list the server pages in; reading the
-    // reward mail shows the reason's text and its attachments; picking them makes the server pay
-    // the gold, and the picked mail is deleted on the server and from the screen.
+    // Job 22: a new role reaches the city with two system mails; the main screen's mail button
+    // opens the list (senders and titles from the mail reason table); the take button before any
+    // mail is read takes nothing; a tap on the reward mail's row reads it: the reason's text and
+    // its attachments; its take button makes the server pay the gold and put the potions in the
+    // bag, and the taken mail is deleted from the list; the bag shows the potions.
     [Fact]
-    public void MailListReadPickDelete()
+    public void ReadTakeDelete()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("mail-test-"))
         {
-            Boot(server, "mail-test-");
-            FramesUntil(EGameState.Login);
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("mail" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(EGameState.SelectRole);
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(EGameState.Play);
-            Frames(60);
-            foreach (Monster m in ActorManager.Instance().Monsters.Values.ToList())
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string name = "Mailer" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            GUIGlobalEventHandler.Instance().CreateName(name);
-            FramesUntil(EGameState.City);
-            Frames(30);
-            Assert.True(MailManager.Instance().HasNew);
+            g.ToCity("Mailer");
+            g.Run("click UI Root/MenuMainUI/MailBtn", "wait 30");
+            string list = g.Show();
+            Assert.Contains("UI Root/MenuMail/m_mailFilesEX/00/labels1: Welcome", list);
+            Assert.Contains("UI Root/MenuMail/m_mailFilesEX/01/labels0: System", list);
+            Assert.Contains("UI Root/MenuMail/m_mailFilesEX/01/labels1: Reward", list);
+            Assert.Contains("UI Root/MenuMail/m_mailSpaceValue: 2/100", list);
 
-            GUIGlobalEventHandler.Instance().OpenMailMenu();
-            Frames(30);
-            MailAccessor ui = ComponentSingleton<MailUI>.Ins.m_accessor;
-            Assert.Equal("2/100", ui.m_mailSpaceValue.text);
-            UIVisitor[] rows = ui.m_mailFilesEX.GetComponentsInChildren<UIVisitor>();
-            Assert.Equal(new[] { "Reward", "Welcome" }, rows.Select(r => r.labels[1].text).OrderBy(t => t));
-            UIVisitor reward = rows.Single(r => r.labels[1].text == "Reward");
-            Assert.Equal("System", reward.labels[0].text);
+            // Take before any mail is read: nothing to take.
+            long gold = g.Role("Mailer").Gold;
+            g.Run("click UI Root/MenuMail/m_btnRecvMail/BtnRecvMail", "wait 30");
+            Assert.Contains("UI Root/MenuMail/m_mailSpaceValue: 2/100", g.Show());
+            Assert.Equal(gold, g.Role("Mailer").Gold);
 
-            GUIGlobalEventHandler.Instance().RequestOpenMail(reward.Index);
-            Frames(30);
-            Assert.Contains("Your reward: 500.", ui.m_mailC_data.text);
-            Assert.Contains("Healing Potion", ui.m_mailC_data.text);
-            Assert.True(ui.m_btnRecvMail.gameObject.activeSelf);
+            g.Run("click UI Root/MenuMail/m_mailFilesEX/01", "wait 30");
+            string read = g.Show();
+            Assert.Contains("UI Root/MenuMail/m_mailC_data: Your reward: 500.", read);
+            Assert.Contains("Healing Potion[-]5", read);
 
-            GameRole role = server.Game.World.Accounts.Values.SelectMany(a => a.Roles).Single(r => r.Name == name);
-            long gold = role.Gold;
-            // What a click on the receive button sends the screen (GUIHelper.RegistUIEvents).
-            ComponentSingleton<MailUI>.Ins.gameObject.SendMessage("BtnRecvMailOnClick", ui.m_btnRecvMail.gameObject);
-            Frames(30);
-            Assert.Equal(gold + 500, role.Gold);
-            Assert.Equal("1/100", ui.m_mailSpaceValue.text);
-            Assert.Equal("Welcome", ui.m_mailFilesEX.GetComponentsInChildren<UIVisitor>().Single().labels[1].text);
+            g.Run("click UI Root/MenuMail/m_btnRecvMail/BtnRecvMail", "wait 30");
+            string taken = g.Show();
+            Assert.Equal(gold + 500, g.Role("Mailer").Gold);
+            Assert.Contains("UI Root/MenuMail/m_mailSpaceValue: 1/100", taken);
+            Assert.DoesNotContain("m_mailFilesEX/01/", taken);
+            Assert.Contains("UI Root/MenuMail/m_mailFilesEX/00/labels1: Welcome", taken);
 
-            // The exit button's call.
-            GUIGlobalEventHandler.Instance().CloseMailMenu();
-            Assert.False(ComponentSingleton<MailUI>.Ins.IsShow);
-        }
-        finally
-        {
-            server.Stop();
+            Assert.Equal(5u, g.Role("Mailer").Bags[(int)BagType.Bag_Normal].Single(x => x != null && x.itemType == 1001).itemDurableOrNum);
+
+            // The bag shows the new potions.
+            g.Run("click UI Root/MenuMail/ExitBtn", "wait 10", "click UI Root/MenuMainUI/HeroIconBtn", "wait 30");
+            Assert.Contains("UI Root/MenuBag/m_itemInfoRoot/ItemInfoPrab(Clone)/m_accessor/m_props_name: [00FF00]Healing Potion[-]", g.Show());
         }
     }
 

@@ -1,8 +1,9 @@
 // Stands in for the game server's mail service (job 22): each role's mailbox, kept in memory. A
 // role that enters the world for the first time gets two system mails (reasons 1 and 2 of the mail
 // reason table), each announced by GCMobileNewMailNtf; the list goes out in pages of
-// MsgType.MAIL_COUNT_PER_PAGE; reading marks a mail read; picking hands the gold to the role and
-// marks the attachments picked; deleting removes the mail.
+// MsgType.MAIL_COUNT_PER_PAGE; reading marks a mail read; picking hands the gold and the items
+// (into the bag) to the role, tells the client of both, and marks the attachments picked;
+// deleting removes the mail.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -127,6 +128,7 @@ public static class MailHandlers
     {
         CGMobilePickMailAttachmentReq req = Read(new CGMobilePickMailAttachmentReq(), m);
         GCMobilePickMailAttachmentRst rst = new GCMobilePickMailAttachmentRst { mailId = req.mailId, rst = (int)MobileMailAttachmentPickRst.MAIL_ATTACHMENT_PICK_SUCCEED };
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             Mail mail = Box(c).Find(x => x.Brief.mailId == req.mailId);
@@ -148,11 +150,24 @@ public static class MailHandlers
                 {
                     if (a.itemID == GoldItemID)
                     {
+                        given.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)a.itemValue, originVal = (uint)c.Role.Gold });
                         c.Role.Gold += a.itemValue;
+                    }
+                }
+                foreach (MailData_Attachment a in mail.Body.itemAttach)
+                {
+                    GCMoveItemResponse item = a.itemID != 0 ? ShopHandlers.Give(c.Role, (ushort)a.itemID, a.itemValue) : null;
+                    if (item != null)
+                    {
+                        given.Add(item);
                     }
                 }
                 mail.Brief.isPick = true;
             }
+        }
+        foreach (MsgBase x in given)
+        {
+            c.Send(x);
         }
         c.Send(rst);
     }
