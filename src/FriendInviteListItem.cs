@@ -5,6 +5,8 @@ using System;
 /// </summary>
 public class FriendInviteListItem
 {
+    [MsgStr(26)]
+    public string roleName = string.Empty;
     public uint targetId;
 
     public FriendInviteListItem()

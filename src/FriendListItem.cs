@@ -6,6 +6,8 @@ using System;
 public class FriendListItem
 {
     public bool isCanRecvAP;
+    [MsgStr(26)]
+    public string roleName = string.Empty;
     public ulong targetId;
 
     public FriendListItem()

@@ -1,93 +1,84 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class FriendTests
 {
-    // Job 23: the main screen's friend button opens the friend screen, which gets the friend list,
-    // the invitations (another role asked to befriend this one) and the day's gift counts from the
-    // server; agreeing makes the two friends; the friend's action point gift is taken and counted;
-    // a gift goes back to the friend; a request goes to a third role; the close call brings the
-    // main screen back.
+    // Job 23, with two accounts on one server (the Player started afresh on it for each): Birch
+    // asks Alder to be friends from the power board; Alder's friend screen lists the invitation,
+    // and agreeing lists Birch as a friend, whom Alder sends an action point gift; Birch's friend
+    // screen lists Alder with the gift, and taking it counts one of the day's ten.
     [Fact]
-    public void InvitationGiftsAndRequest()
+    public void InviteAgreeSendTake()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
+        string account = TwSdkActivity.Account;
         try
         {
-            Boot(server, "friend-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("friend" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in ActorManager.Instance().Monsters.Values.ToList())
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string name = "Friend" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            GUIGlobalEventHandler.Instance().CreateName(name);
-            FramesUntil(() => InState(EGameState.City));
-            Frames(30);
-
-            GameWorld world = server.Game.World;
-            GameRole me = world.Accounts.Values.SelectMany(a => a.Roles).Single(r => r.Name == name);
-            int rst;
-            GameRole elder = world.CreateRole(world.Login("elder-" + name), "Elder" + name, 0, out rst);
-            GameRole stranger = world.CreateRole(world.Login("stranger-" + name), "Stranger" + name, 0, out rst);
-            lock (world.Lock)
+            using (PlayerGame g = new PlayerGame("friend-test-"))
             {
-                FriendHandlers.Invite(world, elder, me.ID);
+                TwSdkActivity.Account = "friend-a";
+                g.ToCity("Alder");
+                OtherDevice(g, "friend-b");
+                g.ToCity("Birch");
+                g.Run("click UI Root/MenuMainUI/ForceRankBtn", "wait 60", "click UI Root/MenuForceRank/ForceWrapContent/1", "wait 10");
+                Assert.Contains("UI Root/MenuForceRank/TargetNameLabel: Alder", g.Show());
+                g.Run("click UI Root/MenuForceRank/Addfriend", "wait 10", "click UI Root/MenuForceRank/Close");
+
+                OtherDevice(g, "friend-a");
+                Enter(g);
+                g.Run("click UI Root/MenuMainUI/TencentFriendsBt", "wait 30");
+                string screen = g.Show();
+                Assert.Contains("UI Root/MenuFriendRank/m_inviteEX/m_itemPrototype/labels0: Birch", screen);
+                Assert.DoesNotContain("m_friendEX/m_itemPrototype/", screen);
+                Assert.Contains("UI Root/MenuFriendRank/m_recvTimesLabel: 0/10", screen);
+                g.Run("click UI Root/MenuFriendRank/m_inviteEX/m_itemPrototype/buttons0", "wait 30");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/labels0: Birch", screen);
+                Assert.DoesNotContain("m_inviteEX/m_itemPrototype/", screen);
+                g.Run("click UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons0", "wait 30");
+                // Taking a gift Birch never sent: the button isn't there.
+                Assert.Equal("no active object UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1\n", g.Do("click UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1").Replace("\r", ""));
+                g.Run("click UI Root/MenuFriendRank/CloseBtn");
+
+                OtherDevice(g, "friend-b");
+                Enter(g);
+                g.Run("click UI Root/MenuMainUI/TencentFriendsBt", "wait 30");
+                Assert.Contains("UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/labels0: Alder", g.Show());
+                g.Run("click UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1", "wait 30");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuFriendRank/m_recvTimesLabel: 1/10", screen);
+                Assert.Contains("UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/labels0: Alder", screen);
+                Assert.Equal("no active object UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1\n", g.Do("click UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1").Replace("\r", ""));
+                g.Run("click UI Root/MenuFriendRank/CloseBtn", "wait 5");
+                Assert.DoesNotContain("screen UI Root/MenuFriendRank", g.Show());
             }
-            // What the friend screen's pages would show, as the manager hands it to them.
-            List<FriendListItem> friends = null;
-            List<FriendInviteListItem> invites = null;
-            FriendRecvAPInfo gifts = null;
-            GUIGlobalEvent.Instance().OnGameFriendsInfoDelegate += x => friends = x;
-            GUIGlobalEvent.Instance().OnGameInviteReqDelegate += x => invites = x;
-            GUIGlobalEvent.Instance().OnGameFriendRcvInfoDelegate += x => gifts = x;
-
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("TencentFriendsBtOnClick");
-            Assert.True(ComponentSingleton<FriendRankUI>.Ins.IsShow);
-            FramesUntil(() => friends != null && invites != null && gifts != null);
-            Assert.Empty(friends);
-            Assert.Equal(elder.ID, invites.Single().targetId);
-            Assert.Equal(0u, gifts.curRecvTimes);
-
-            GUIGlobalEventHandler.Instance().SetCGAgreeFriendReq(elder.ID, true);
-            FramesUntil(() => friends.Count == 1);
-            Assert.Equal(elder.ID, friends[0].targetId);
-            Assert.Empty(invites);
-
-            lock (world.Lock)
-            {
-                FriendHandlers.SendAP(world, elder, me.ID);
-            }
-            GUIGlobalEventHandler.Instance().SetGameFriednRcvAp(elder.ID);
-            FramesUntil(() => gifts.curRecvTimes == 1);
-            Assert.False(friends.Single().isCanRecvAP);
-
-            GUIGlobalEventHandler.Instance().SetGameFriednSendAp(elder.ID);
-            FramesUntil(() => { lock (world.Lock) { return FriendHandlers.State(elder).APFrom.Contains(me.ID); } });
-
-            GUIGlobalEventHandler.Instance().SetCGAddFriendReq(stranger.ID);
-            FramesUntil(() => { lock (world.Lock) { return FriendHandlers.State(stranger).Invites.Contains(me.ID); } });
-
-            GUIGlobalEventHandler.Instance().SetTencentFriendsUIClose();
-            Assert.False(ComponentSingleton<FriendRankUI>.Ins.IsShow);
-            Assert.True(ComponentSingleton<MainUI>.Ins.IsShow);
         }
         finally
         {
-            server.Stop();
+            TwSdkActivity.Account = account;
         }
+    }
+
+    /// <summary>The Player starts afresh on the same server, signed in to the SDK with another
+    /// account (the game's event hubs outlive a start: close a screen before).</summary>
+    internal static void OtherDevice(PlayerGame g, string account)
+    {
+        string res = EngineLoop.ResourcesPath, data = Path.GetDirectoryName(Application.persistentDataPath);
+        EngineLoop.Reset();
+        TwSdkActivity.Account = account;
+        g.Player.Boot(res, data);
+    }
+
+    /// <summary>The login and the account's role into the city.</summary>
+    internal static void Enter(PlayerGame g)
+    {
+        g.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
+        g.Run("click UI Root/MenuLogin/EnterGame");
+        g.WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole") != null, "the role screen");
+        g.Wait(30);
+        g.Run("click UI Root/MenuRole/GameStartButton");
+        g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city");
+        g.Wait(30);
     }
 }

@@ -1,7 +1,8 @@
 // Stands in for the game server's friend service (job 23), kept in memory per role: its friends,
 // the roles asking to befriend it, the action point gifts friends sent it and not yet taken, and
-// how many it took today. The friend list goes out with the invitations and the gift counts (the
-// client asks for the list alone, on entering the city and opening the friend screen). A friend
+// how many it took today. The friend list goes out with the invitations (both with the roles'
+// names) and the gift counts (the client asks for the list alone, on entering the city and
+// opening the friend screen). A friend
 // request waits among the target's invitations until the target agrees or refuses; agreeing
 // makes both friends. A friend may be sent one gift a day; taking one is counted against the day's
 // limit.
@@ -135,9 +136,9 @@ public static class FriendHandlers
         return n;
     }
 
-    private static FriendListItem Item(FriendState st, ulong id)
+    private static FriendListItem Item(GameWorld w, FriendState st, ulong id)
     {
-        return new FriendListItem { targetId = id, isCanRecvAP = st.APFrom.Contains(id) };
+        return new FriendListItem { targetId = id, roleName = Role(w, id).Name, isCanRecvAP = st.APFrom.Contains(id) };
     }
 
     /// <summary>The friend list in pages of eight, the invitations in pages of ten, the gift counts.</summary>
@@ -156,7 +157,7 @@ public static class FriendHandlers
                 GCGetFriendListRst page = new GCGetFriendListRst { isListStart = at == 0, isListEnd = at + 8 >= st.Friends.Count };
                 for (int i = 0; i < page.friendList.Length && at + i < st.Friends.Count; i++, page.validEleNum++)
                 {
-                    page.friendList[i] = Item(st, st.Friends[at + i]);
+                    page.friendList[i] = Item(c.World, st, st.Friends[at + i]);
                 }
                 replies.Add(page);
             }
@@ -165,7 +166,7 @@ public static class FriendHandlers
                 GCGetFriendInviteListRst page = new GCGetFriendInviteListRst { isListStart = at == 0, isListEnd = at + 10 >= st.Invites.Count };
                 for (int i = 0; i < page.inviteList.Length && at + i < st.Invites.Count; i++, page.validEleNum++)
                 {
-                    page.inviteList[i] = new FriendInviteListItem { targetId = (uint)st.Invites[at + i] };
+                    page.inviteList[i] = new FriendInviteListItem { targetId = (uint)st.Invites[at + i], roleName = Role(c.World, st.Invites[at + i]).Name };
                 }
                 replies.Add(page);
             }
@@ -204,7 +205,7 @@ public static class FriendHandlers
                     st.Friends.Add(other.ID);
                     State(other).Friends.Add(c.Role.ID);
                     State(other).Invites.Remove(c.Role.ID);
-                    rst.newFriend = Item(st, other.ID);
+                    rst.newFriend = Item(c.World, st, other.ID);
                 }
                 rst.rstCode = Ok;
             }
