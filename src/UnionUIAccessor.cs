@@ -1,10 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Widgets of the union screen: its main page and the second-level page opened from it.
+/// Widgets of the union screen: its main page (founding or joining a union, or the union's own
+/// details) and the second-level page opened from it (donating, the shop, the boss, the manors).
 /// </summary>
 public class UnionUIAccessor : UIAccessorBase
 {
-    public Transform m_MainPage;
-    public Transform m_SecondPage;
+    public UnionMainPage m_MainPage;
+    public UnionSecondPage m_SecondPage;
 }

@@ -1,125 +1,82 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Threading;
-using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class GuildTests
 {
-    // Job 20: the main screen's union button opens the union screen, which learns from the server
-    // that the role has no union; the union list shows the union another role founded; joining it
-    // brings the member list (its founder first, as owner); a gold donation raises the union's
-    // money and the role's contribution, which buys an item in the union's shop; quitting (with
-    // the box's OK) leaves it; creating a union makes the role its owner and only member; the
-    // close button brings the main screen back.
+    // Job 20, with two accounts on one server (the Player started afresh on it for each): the
+    // main screen's union button opens the union screen on founding or joining; founding with no
+    // name is refused (1002016); Founder founds "Elders" and owns it, donates gold (the union's
+    // money and Founder's contribution rise) and buys a potion from the union's shop with the
+    // contribution; Joiner finds Elders in the union list and joins it (its members: Founder, the
+    // owner, and Joiner), then quits it (with the box's OK) and is back on the list.
     [Fact]
-    public void JoinDonateShopQuitCreate()
+    public void FoundDonateBuyJoinQuit()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
+        string account = TwSdkActivity.Account;
         try
         {
-            Boot(server, "guild-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("guild" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in ActorManager.Instance().Monsters.Values.ToList())
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string name = "Guild" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            GUIGlobalEventHandler.Instance().CreateName(name);
-            FramesUntil(() => InState(EGameState.City));
-            Frames(30);
-
-            GameWorld world = server.Game.World;
-            GameRole role = world.Accounts.Values.SelectMany(a => a.Roles).Single(r => r.Name == name);
-            lock (world.Lock)
+            using (PlayerGame g = new PlayerGame("guild-test-"))
             {
-                GuildHandlers.Found(world, new GameRole { ID = 7, Name = "Elder" }, "Elders");
-                role.Gold = 10000;
+                TwSdkActivity.Account = "guild-a";
+                g.ToCity("Founder");
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 5");
+                string screen = g.Show();
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_JoinPage/m_needLevelLabel: 0", screen);
+                Assert.Contains("1002016", screen);
+                Assert.DoesNotContain("m_unionEX/m_itemPrototype/", screen);
+
+                g.Run("type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Elders", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_nameLabel: Elders", screen);
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_memberEX/m_itemPrototype/labels0: Founder", screen);
+
+                g.Run("click UI Root/MenuUnion/m_MainPage/m_InfoPage/DonateBtn", "wait 30",
+                    "click UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_donateEX/m_itemPrototype[0]/buttons0", "wait 30");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_moneyLabel: 100", screen);
+                Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_donateTimesLabel: 1", screen);
+                Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_contributionLabel: 10", screen);
+                Assert.Equal(500, g.Role("Founder").Gold);
+
+                g.Run("click UI Root/MenuUnion/m_SecondPage/SecondBackBtn", "click UI Root/MenuUnion/m_MainPage/m_InfoPage/ShopBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_shopEX/m_itemPrototype[0]/labels0: [00FF00]Healing Potion[-]", screen);
+                Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_shopEX/m_itemPrototype[0]/labels1: 20", screen);
+                g.Run("click UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_shopEX/m_itemPrototype[0]/buttons0", "wait 10");
+                Assert.Contains("UI Root/MenuUnionBuyItem/m_ItemName: [00FF00]Healing Potion[-]", g.Show());
+                g.Run("click UI Root/MenuUnionBuyItem/m_OkBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_shopEX/m_itemPrototype[0]/labels1: 19", screen);
+                Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_contributionLabel: 5", screen);
+                Assert.Equal(1u, g.Role("Founder").Bags[(int)BagType.Bag_Normal].Single(x => x != null && x.itemType == 1001).itemDurableOrNum);
+                Assert.Equal(1, (int)BagManager.Instance().getItemNum(1001));
+                g.Run("click UI Root/MenuUnion/m_SecondPage/SecondBackBtn", "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+                Assert.DoesNotContain("screen UI Root/MenuUnion", g.Show());
+
+                FriendTests.OtherDevice(g, "guild-b");
+                g.ToCity("Joiner");
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/labels0: Elders", screen);
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/labels1: 1/50", screen);
+                g.Run("click UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/buttons0", "wait 30");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_nameLabel: Elders", screen);
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_memberCountLabel: 2/50", screen);
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_memberEX/m_itemPrototype[0]/labels0: Founder", screen);
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_memberEX/m_itemPrototype[0]/labels2: " + UnionMemberData.ConvertUnionJobStr(UnionMemberData.Union_Job.CDR), screen);
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_memberEX/m_itemPrototype[1]/labels0: Joiner", screen);
+
+                g.Run("click UI Root/MenuUnion/m_MainPage/m_InfoPage/QuitUnionBtn", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn", "wait 30");
+                screen = g.Show();
+                Assert.DoesNotContain("m_InfoPage/m_nameLabel", screen);
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/labels1: 1/50", screen);
             }
-            // What the union pages would show, as the manager hands it to them.
-            bool? hasUnion = null;
-            UnionInfoData[] unions = null;
-            UnionMemberData[] members = null;
-            int donatedTimes = -1;
-            GUIGlobalEvent.Instance().OnSetUnionType += x => hasUnion = x;
-            GUIGlobalEvent.Instance().OnRefreshUnionJoinDatas += (page, list) => unions = list;
-            GUIGlobalEvent.Instance().OnAddMyUnionMember += (list, job, count, limit) => members = list;
-            GUIGlobalEvent.Instance().OnRefreshUnionDonateResInfo += (money, times, step, contribution) => donatedTimes = times;
-            UnionManager union = UnionManager.Instance();
-
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("UnionBtnOnClick");
-            FramesUntil(() => hasUnion == false);
-            Assert.True(ComponentSingleton<UnionUI>.Ins.IsShow);
-
-            GUIGlobalEventHandler.Instance().RequestUnionJoinDatas(0);
-            FramesUntil(() => unions != null);
-            Assert.Equal("Elders", unions.Single().name);
-
-            GUIGlobalEventHandler.Instance().RequestJoinUnion(unions[0].unionID);
-            FramesUntil(() => members != null);
-            Assert.True(hasUnion);
-            Assert.Equal("Elders", union.GetUnionName());
-            Assert.Equal(new[] { "Elder", name }, members.Select(x => x.name));
-            Assert.Equal(UnionMemberData.Union_Job.CDR, members[0].unionJob);
-            Assert.Equal(UnionMemberData.Union_Job.NORMAL, union.UnionJobType);
-
-            GUIGlobalEventHandler.Instance().UnionDonate(1);
-            FramesUntil(() => donatedTimes == 1);
-            Assert.Equal(100u, union.GetUnionMoney());
-            Assert.Equal(10u, union.GetUnionDonation());
-            Assert.Equal(0, role.Gold);
-
-            // The union's shop shows its goods; one is bought with the contribution.
-            System.Collections.Generic.Dictionary<int, UnionItem> goods = new System.Collections.Generic.Dictionary<int, UnionItem>();
-            int contribution = -1;
-            GUIGlobalEvent.Instance().OnRefreshUnionShopItem += item => goods[item.uiIndex] = item;
-            GUIGlobalEvent.Instance().OnRefreshUnionShopInfo += (points, refresh) => contribution = points;
-            GUIGlobalEventHandler.Instance().RequestRefreshUnionShop();
-            FramesUntil(() => contribution == 10);
-            Assert.Equal("Healing Potion", goods[0].cfg.name);
-            Assert.Equal(20, goods[0].count);
-            Assert.Equal(5, goods[0].cost);
-            GUIGlobalEventHandler.Instance().BuyUnionItem(0);
-            UnionBuyItemUI buy = ComponentSingleton<UnionBuyItemUI>.Ins;
-            Assert.True(buy.IsShow);
-            Assert.Contains("Healing Potion", buy.m_accessor.m_ItemName.text);
-            UIEventListener.Get(buy.m_accessor.m_OkBtn).onClick(buy.m_accessor.m_OkBtn);
-            FramesUntil(() => contribution == 5);
-            Assert.Equal(19, goods[0].count);
-            Assert.Equal(5u, union.GetUnionDonation());
-            lock (world.Lock)
-            {
-                Assert.Equal(1u, role.Bags[(int)BagType.Bag_Normal].Single(x => x != null && x.itemType == 1001).itemDurableOrNum);
-            }
-
-            GUIGlobalEventHandler.Instance().RequestExitUnion();
-            UIEventListener.Get(ComponentSingleton<MSGBoxUI>.Ins.m_accessor.m_OkBtn).onClick(ComponentSingleton<MSGBoxUI>.Ins.m_accessor.m_OkBtn);
-            FramesUntil(() => hasUnion == false);
-            Assert.Null(union.GetUnionName());
-
-            members = null;
-            GUIGlobalEventHandler.Instance().RequestCreateUnion("Mine");
-            FramesUntil(() => members != null);
-            Assert.Equal("Mine", union.GetUnionName());
-            Assert.Equal(name, members.Single().name);
-            Assert.Equal(UnionMemberData.Union_Job.CDR, union.UnionJobType);
-
-            ComponentSingleton<UnionUI>.Ins.gameObject.SendMessage("CloseBtnOnClick");
-            Assert.False(ComponentSingleton<UnionUI>.Ins.IsShow);
-            Assert.True(ComponentSingleton<MainUI>.Ins.IsShow);
         }
         finally
         {
-            server.Stop();
+            TwSdkActivity.Account = account;
         }
     }
 

@@ -3,7 +3,7 @@
 // newcomers at once); its own union's details go out with the member list in pages of ten; a
 // donation of gold (the donation table's row) raises the union's money and the member's
 // contribution once a day; the union's shop sells its stock for contribution, into the buyer's bag
-// (the client sees it when its bag is listed again); quitting leaves the union, and the last
+// (the client is told of the gold paid and the item got); quitting leaves the union, and the last
 // member's leaving ends it.
 using System;
 using System.Collections.Generic;
@@ -27,7 +27,6 @@ public static class GuildHandlers
     private static readonly ConditionalWeakTable<GameWorld, List<Guild>> ms_guilds = new ConditionalWeakTable<GameWorld, List<Guild>>();
     private static uint ms_nextUnionID = 1;
     private static Dictionary<string, string[]> ms_donations;
-    private static ulong ms_nextItemUID = 900001;
     // A new union's shop: item type, stock, contribution each.
     private static readonly uint[,] ShopStock = { { 1001, 20, 5 }, { 1002, 20, 5 }, { 3001, 5, 10 } };
 
@@ -209,6 +208,7 @@ public static class GuildHandlers
     {
         CGMobileUnionDonateReq req = Read(new CGMobileUnionDonateReq(), m);
         GCMobileUnionDonateRst rst = new GCMobileUnionDonateRst { unionID = req.unionID, unionOpRst = Refused };
+        GCObjEventMobile paid = null;
         lock (c.World.Lock)
         {
             Guild g = GuildOf(c);
@@ -219,7 +219,7 @@ public static class GuildHandlers
                 long gold = long.Parse(row[2]);
                 if (row[1] == "1" && me.donateTimeOfToday < 1 && c.Role.Gold >= gold)
                 {
-                    c.Role.Gold -= gold;
+                    paid = ShopHandlers.Pay(c.Role, true, (uint)gold);
                     g.Info.unionMoney += uint.Parse(row[3]);
                     me.roleContribution += uint.Parse(row[4]);
                     me.donateTimeOfToday++;
@@ -228,6 +228,10 @@ public static class GuildHandlers
                 }
                 rst.selfMemberInfo = me;
             }
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
         }
         c.Send(rst);
     }
@@ -291,48 +295,27 @@ public static class GuildHandlers
     {
         CGMobileUnionShopBuyReq req = Read(new CGMobileUnionShopBuyReq(), m);
         GCMobileUnionShopBuyRst rst = new GCMobileUnionShopBuyRst { unionBuyRst = Refused, unionBuyItemInfo = req.unionBuyItemInfo };
+        GCMoveItemResponse given = null;
         lock (c.World.Lock)
         {
             Guild g = GuildOf(c);
             uint num = req.unionBuyItemInfo.itemNum;
             MobileUnionShopItemInfo item = g == null || g.Info.simpleInfo.unionID != req.unionID ? null
                 : Array.Find(g.Shop.unionShopItems, x => x.itemTypeID != 0 && x.itemTypeID == req.unionBuyItemInfo.itemTypeID);
-            if (item != null && num > 0 && num <= item.itemNum && g.Members[c.Role].roleContribution >= item.needContribution * num)
+            if (item != null && num > 0 && num <= item.itemNum && g.Members[c.Role].roleContribution >= item.needContribution * num
+                && (given = ShopHandlers.Give(c.Role, (ushort)item.itemTypeID, num)) != null)
             {
                 item.itemNum -= num;
                 g.Members[c.Role].roleContribution -= item.needContribution * num;
-                Give(c.Role, item.itemTypeID, num);
                 rst.unionBuyItemInfo = new MobileUnionShopItemInfo { itemTypeID = item.itemTypeID, itemNum = num, needContribution = item.needContribution };
                 rst.unionBuyRst = (int)EMobileUnionRst.EMobileUnionShopBuySucceed;
             }
         }
+        if (given != null)
+        {
+            c.Send(given);
+        }
         c.Send(rst);
-    }
-
-    /// <summary>Onto a stack of the same item in the normal bag, or into its first empty cell.</summary>
-    private static void Give(GameRole r, uint type, uint num)
-    {
-        List<ItemInMsg_CSharp> bag;
-        if (!r.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
-        {
-            r.Bags[(int)BagType.Bag_Normal] = bag = new List<ItemInMsg_CSharp>();
-        }
-        ItemInMsg_CSharp same = bag.Find(x => x != null && x.itemType == type);
-        if (same != null)
-        {
-            same.itemDurableOrNum += num;
-            return;
-        }
-        ItemInMsg_CSharp item = new ItemInMsg_CSharp { itemUID = ms_nextItemUID++, itemType = (ushort)type, itemDurableOrNum = num };
-        int free = bag.IndexOf(null);
-        if (free >= 0)
-        {
-            bag[free] = item;
-        }
-        else
-        {
-            bag.Add(item);
-        }
     }
 
     /// <summary>The donation table of src/Resources by donate_id, rows split on commas.</summary>

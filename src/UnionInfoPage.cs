@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// The role's union: its name, number, members, declaration and money, the role's contribution,
+/// and the member rows.
+/// </summary>
+public class UnionInfoPage : MonoBehaviour
+{
+    public UILabel m_nameLabel;
+    public UILabel m_idLabel;
+    public UILabel m_memberCountLabel;
+    public UILabel m_declarationLabel;
+    public UILabel m_moneyLabel;
+    public UILabel m_contributionLabel;
+    public UITableEX m_memberEX;
+}
