@@ -239,7 +239,7 @@ public partial class GameStateCity
             GameInfo.Instance().UnionBossID = (int)uiBossTypeID;
             // The union screen is left now, while the city still runs (its manager brings the main
             // screen back, which needs the city); the boss's level follows.
-            CommonUIManager.Instance().ClearCurManager();
+            LeaveUnionScreen();
         }
     }
 
@@ -306,7 +306,18 @@ public partial class GameStateCity
     {
         if (msg.rst == 0)
         {
-            CommonUIManager.Instance().ClearCurManager();
+            LeaveUnionScreen();
+        }
+    }
+
+    // The union screen is a page of the frame, or (from the main screen's union button) the
+    // union system's own.
+    void LeaveUnionScreen()
+    {
+        CommonUIManager.Instance().ClearCurManager();
+        if (UnionManager.Instance().InUnionMark)
+        {
+            UnionManager.Instance().OnExit();
         }
     }
 

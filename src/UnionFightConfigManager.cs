@@ -215,6 +215,11 @@ public class UnionFightConfigManager : TSingleton<UnionFightConfigManager>
         return cfg;
     }
 
+    public ICollection<UnionFightConfig> UnionFights
+    {
+        get { return m_dictUnionFight.Values; }
+    }
+
     public UnionFightConfig GetUnionFightConfig(int iID)
     {
         UnionFightConfig cfg = null;

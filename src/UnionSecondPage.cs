@@ -9,5 +9,5 @@ public class UnionSecondPage : MonoBehaviour
     public UnionDonatePage m_DonatePage;
     public UnionShopPage m_ShopPage;
     public UnionBossPage m_BossPage;
-    public Transform m_ManorPage;
+    public UnionManorPage m_ManorPage;
 }

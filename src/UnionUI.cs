@@ -5,7 +5,7 @@ using UnityEngine;
 /// The union screen: a main page and a second-level page over it; going back closes the second
 /// page. Without a union the main page founds one or joins one from the union list; in a union it
 /// shows the union and its members, and opens the second page's donating, shop, boss and manor
-/// pages. The pages show what UnionManager hands them and raise its requests from their buttons.
+/// fight pages. The pages show what UnionManager hands them and raise its requests from their buttons.
 /// </summary>
 public class UnionUI : UILogicBase<UnionUI>
 {
@@ -16,6 +16,7 @@ public class UnionUI : UILogicBase<UnionUI>
     private Dictionary<int, UIVisitor> m_donateRows = new Dictionary<int, UIVisitor>();
     private Dictionary<int, UIVisitor> m_shopRows = new Dictionary<int, UIVisitor>();
     private List<Transform> m_bossRows = new List<Transform>();
+    private List<Transform> m_fightRows = new List<Transform>();
 
     protected override GUIMenuConfig.E_UINameType MyMenuType
     {
@@ -68,6 +69,7 @@ public class UnionUI : UILogicBase<UnionUI>
         m_donateRows.Clear();
         m_shopRows.Clear();
         m_bossRows.Clear();
+        m_fightRows.Clear();
         base.DestroyMenuProc();
     }
 
@@ -188,7 +190,7 @@ public class UnionUI : UILogicBase<UnionUI>
         GUIHelper.ShowActive(second.m_DonatePage.transform, page == second.m_DonatePage.transform);
         GUIHelper.ShowActive(second.m_ShopPage.transform, page == second.m_ShopPage.transform);
         GUIHelper.ShowActive(second.m_BossPage.transform, page == second.m_BossPage.transform);
-        GUIHelper.ShowActive(second.m_ManorPage, page == second.m_ManorPage);
+        GUIHelper.ShowActive(second.m_ManorPage.transform, page == second.m_ManorPage.transform);
     }
 
     // The quick entry of the union's boss fight opens the screen on its boss page (2).
@@ -284,6 +286,21 @@ public class UnionUI : UILogicBase<UnionUI>
     private void JoinBossBtnOnClick()
     {
         GUIGlobalEventHandler.Instance().ApplyJoinUnionBossFight();
+    }
+
+    // The manor page: a fight's row enters the fight.
+    private void ManorBtnOnClick()
+    {
+        OpenSecondPage(m_accessor.m_SecondPage.m_ManorPage.transform);
+        UITableEX table = m_accessor.m_SecondPage.m_ManorPage.m_fightEX;
+        ClearRows(table, m_fightRows);
+        foreach (UnionFightConfig cfg in UnionFightConfigManager.Instance().UnionFights)
+        {
+            UIVisitor row = AddRow(table, m_fightRows);
+            int id = cfg.ID;
+            row.labels[0].text = cfg.Explain;
+            UIEventListener.Get(row.buttons[0].gameObject).onClick = go => GUIGlobalEventHandler.Instance().RequestEnterManorFight(id);
+        }
     }
 
     private static void ClearRows(UITableEX table, List<Transform> rows)

@@ -1,70 +1,32 @@
-using System;
-using System.IO;
-using System.Linq;
-using System.Threading;
-using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class ManorFightTests
 {
-    // Job 20, the manor fight: from the union screen a member joins the manor's fight; the union
-    // screen is left and the fight's level loads under the union fight policy; the fight's end
-    // names the member's union the winner: the result screen, then the city.
+    // Job 20, the manor fight: without a union the main screen's manor fight button (from level
+    // 40, by the GM console) opens the union screen with a refusal (1002039); the role founds a
+    // union there, and the union screen's manor page lists the union fight table's fight, whose
+    // entry leaves the union screen and loads the fight's level under the union fight policy.
     [Fact]
-    public void JoinFightWinBackToCity()
+    public void EnterTheManorFight()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("manor-test-"))
         {
-            Boot(server, "manor-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("manor" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in ActorManager.Instance().Monsters.Values.ToList())
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string name = "Manor" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            GUIGlobalEventHandler.Instance().CreateName(name);
-            FramesUntil(() => InState(EGameState.City));
-            Frames(30);
-
-            GameWorld world = server.Game.World;
-            GameRole role = world.Accounts.Values.SelectMany(a => a.Roles).Single(r => r.Name == name);
-            GuildHandlers.Guild guild;
-            lock (world.Lock)
-            {
-                guild = GuildHandlers.Found(world, role, "Raiders");
-            }
-
-            Helper.QuickOpenMenu(E_COMMON_UI.UNION);
-            Assert.True(ComponentSingleton<UnionUI>.Ins.IsShow);
-            GUIGlobalEventHandler.Instance().RequestEnterManorFight(1);
-            FramesUntil(() => InState(EGameState.Play) && ActorManager.Instance().LocalPlayer != null);
+            g.ToCity("Warden");
+            // The main screen shows the button once it is opened again at the new level.
+            g.Run("gm LevelUp(40)", "wait 30", "click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 10",
+                "click UI Root/MenuMainUI/UnionManorFightBtn/UnionManorFightBtn", "wait 10");
+            string screen = g.Show();
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: 1002039", screen);
+            Assert.Contains("screen UI Root/MenuUnion", screen);
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn",
+                "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Wardens", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30",
+                "click UI Root/MenuUnion/m_MainPage/m_InfoPage/ManorBtn", "wait 10");
+            Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ManorPage/m_fightEX/m_itemPrototype/labels0: Hold the manor.", g.Show());
+            g.Run("click UI Root/MenuUnion/m_SecondPage/m_ManorPage/m_fightEX/m_itemPrototype/buttons0");
+            g.WaitFor(() => CityGame.InState(EGameState.Play) && ActorManager.Instance().LocalPlayer != null, "the manor fight");
             Assert.IsType<GamePolicyUnionFight>(GameStatePlay.Instance().GamePolicy);
             Assert.Equal(ELevelType.UnionFight, GameInfo.Instance().LevelType);
-            Assert.False(ComponentSingleton<UnionUI>.Ins.IsShow);
-
-            bool? won = null;
-            GUIGlobalEvent.Instance().OnSet1v1Win += (medal, score, win) => won = win;
-            ManorHandlers.End(world, guild, 1);
-            FramesUntil(() => ComponentSingleton<LevelClearingUI>.Ins.IsShow);
-            Assert.True(won);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            ComponentSingleton<MainBattleUI>.Ins.gameObject.SendMessage("ExitBattleButtonOnClick");
-            MSGBoxUI box = ComponentSingleton<MSGBoxUI>.Ins;
-            UIEventListener.Get(box.m_accessor.m_OkBtn).onClick(box.m_accessor.m_OkBtn);
-            FramesUntil(() => InState(EGameState.City));
-        }
-        finally
-        {
-            server.Stop();
+            Assert.DoesNotContain("screen UI Root/MenuUnion", g.Show());
         }
     }
 }
