@@ -3,8 +3,9 @@
 // a member summons a union boss (a row of the boss table marked as a union's) for its cost in the
 // union's money, or joins the fight running; either goes on into the boss's level through the
 // level entry BattleHandlers answers (wrapped here: the union pays, not the role). The boss's
-// fall (a test's call: the client reports no damage to it) ends the fight: its members earn the
-// boss's contribution and are told the fight is won.
+// fall ends the fight: its members earn the boss's contribution and are told the fight is won.
+// Nothing brings the fall yet: the boss's life is the server's, and the client has no message
+// that reports its damage to it (GamePolicyGlobalBoss sums it, CMD's hurt info has no class).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -146,9 +147,8 @@ public static class GuildBossHandlers
         enter(c, new CGMobileUnionBossFightingReq { bossIndex = req.bossIndex }.GetBytes());
     }
 
-    /// <summary>The union's boss falls. The boss's life is the server's and the client reports no
-    /// damage to it, so the stand-in fights nothing itself: a test's call ends the fight. Each
-    /// member who entered it earns the boss's contribution and is sent the ranking and the win.</summary>
+    /// <summary>The union's boss falls: each member who entered the fight earns the boss's
+    /// contribution and is sent the ranking and the win.</summary>
     public static void Defeat(GameWorld w, GuildHandlers.Guild g)
     {
         List<GameConnection> fighters;

@@ -1,18 +1,22 @@
 // Stands in for the game server's manor (union fight) service (job 20), its smallest part: a
 // union member joins a manor fight (a row of the union fight table) and is sent to the fight's
-// level (the scene-loaded handshake answered for it); the fight's end (a test's call: the stand-in runs no fight and counts no kills) names
-// the winning union to everyone who joined it. Fighters are kept in memory by union and fight.
+// level (the scene-loaded handshake answered for it); the fight ends when its time (the row's
+// FightDuration, in seconds from the first member's joining) is up, and names the union (the
+// stand-in pairs no unions and counts no kills: the union holds the manor) the winner to everyone
+// who joined it. Fighters are kept in memory by union and fight.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading;
 
 public static class ManorHandlers
 {
     // No code names a refusal of the fight request; any value but 0 is one for the client.
     private const int Refused = -1;
     private static readonly ConditionalWeakTable<GuildHandlers.Guild, Dictionary<byte, List<GameConnection>>> ms_fights = new ConditionalWeakTable<GuildHandlers.Guild, Dictionary<byte, List<GameConnection>>>();
+    private static readonly List<Timer> ms_timers = new List<Timer>();
 
     public static void Register(GameServerStub s)
     {
@@ -42,17 +46,17 @@ public static class ManorHandlers
         }
     }
 
-    /// <summary>The level of the union fight table's row fightId, or 0.</summary>
-    private static uint FightLevel(byte fightId)
+    /// <summary>The column of the union fight table's row fightId, or 0.</summary>
+    private static uint FightCell(byte fightId, string column)
     {
         string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "UnionFight_mobile.csv"));
-        int column = Array.IndexOf(lines[0].Split(','), "LevelID");
+        int at = Array.IndexOf(lines[0].Split(','), column);
         foreach (string line in lines)
         {
             string[] cells = line.Split(',');
             if (cells[0] == fightId.ToString())
             {
-                return uint.Parse(cells[column]);
+                return uint.Parse(cells[at]);
             }
         }
         return 0;
@@ -62,7 +66,7 @@ public static class ManorHandlers
     {
         CGMobileUnionFightReq req = new CGMobileUnionFightReq();
         req.FromByteArray(m, 0, m.Length);
-        uint level = FightLevel(req.fightId);
+        uint level = FightCell(req.fightId, "LevelID");
         GuildHandlers.Guild g = null;
         lock (c.World.Lock)
         {
@@ -77,6 +81,13 @@ public static class ManorHandlers
                 if (!fights.TryGetValue(req.fightId, out fighters))
                 {
                     fighters = fights[req.fightId] = new List<GameConnection>();
+                    GameWorld w = c.World;
+                    GuildHandlers.Guild union = g;
+                    byte fightId = req.fightId;
+                    lock (ms_timers)
+                    {
+                        ms_timers.Add(new Timer(x => End(w, union, fightId), null, FightCell(fightId, "FightDuration") * 1000L, Timeout.Infinite));
+                    }
                 }
                 if (!fighters.Contains(c))
                 {
@@ -93,9 +104,9 @@ public static class ManorHandlers
         c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = level });
     }
 
-    /// <summary>The fight ends with the union as its winner (a test's call): each of its members
-    /// who joined the fight is told so.</summary>
-    public static void End(GameWorld w, GuildHandlers.Guild g, byte fightId)
+    /// <summary>The fight's time is up: the union is its winner, and each of its members who
+    /// joined the fight is told so.</summary>
+    private static void End(GameWorld w, GuildHandlers.Guild g, byte fightId)
     {
         List<GameConnection> fighters;
         GCMobileUnionFightEndNtf ntf = new GCMobileUnionFightEndNtf { fightId = fightId };
