@@ -36,6 +36,7 @@ public class MailTests
             g.Run("click UI Root/MenuMail/m_btnRecvMail/BtnRecvMail", "wait 30");
             string taken = g.Show();
             Assert.Equal(gold + 500, g.Role("Mailer").Gold);
+            Assert.Equal(gold + 500, (long)MyPlayerInfo.Instance().MyAssetProperty.gold);
             Assert.Contains("UI Root/MenuMail/m_mailSpaceValue: 1/100", taken);
             Assert.DoesNotContain("m_mailFilesEX/01/", taken);
             Assert.Contains("UI Root/MenuMail/m_mailFilesEX/00/labels1: Welcome", taken);
