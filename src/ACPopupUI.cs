@@ -3,8 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// The achievement popup: each achievement reached shows its icon and name for a moment, one
-/// after another. Widgets: the window's visitor, sprite 0 the icon, label 0 the name.
+/// The achievement popup: each achievement reached (GUIGlobalEvent.NoticeACPopup) shows its icon
+/// and name for a moment, one after another. Widgets: the window's visitor, sprite 0 the icon,
+/// label 0 the name.
 /// </summary>
 public class ACPopupUI : UILogicBase<ACPopupUI>
 {
@@ -28,13 +29,20 @@ public class ACPopupUI : UILogicBase<ACPopupUI>
     {
         base.InitMenuProc();
         m_visitor = uiCtrlObj.GetComponent<UIVisitor>();
+        GUIGlobalEvent.Instance().OnNoticeACPopup += HandleNoticeACPopup;
     }
 
     protected override void DestroyMenuProc()
     {
+        GUIGlobalEvent.Instance().OnNoticeACPopup -= HandleNoticeACPopup;
         StopAllCoroutines();
         m_playing = false;
         base.DestroyMenuProc();
+    }
+
+    private void HandleNoticeACPopup(AchievementItem item)
+    {
+        NoticeACPopup(AchievementConfigManager.Instance().getConfig((int)item.id));
     }
 
     public void NoticeACPopup(AchievementConfig config)

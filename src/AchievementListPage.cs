@@ -3,7 +3,7 @@
 /// </summary>
 public class AchievementListPage
 {
-    public const int PAGE_SIZE = 50;
+    public const int PAGE_SIZE = MsgType.SRV_ACHIEVEMENT_PAGE_ARRAY_SIZE;
 
     public ushort count;
     public AchievementItem[] items = new AchievementItem[PAGE_SIZE];

@@ -3,7 +3,10 @@ using System.Collections.Generic;
 /// <summary>
 /// The player's achievements: which are reached and rewarded, and the progress values of their
 /// conditions, as the server's pages and change notices hand them. In a battle the reward tip
-/// waits until the battle ends.
+/// waits until the battle ends. Opening the achievement menu shows its screen and asks the server
+/// for the values and the list; the screen gets the list, each changed achievement (at its group's
+/// index in the grouped table) and a popup for each one newly reached; its reward button asks for
+/// the reward.
 /// </summary>
 public class AchievementManager
 {
@@ -30,12 +33,14 @@ public class AchievementManager
         GlobalEvent ge = GlobalEvent.Instance();
         ge.OnAchievementListPageBeginRst += HandleListBegin;
         ge.OnAchievementListPageDataRst += HandleListData;
-        ge.OnAchievementListPageEndRst += NotifyReward;
+        ge.OnAchievementListPageEndRst += HandleListEnd;
         ge.OnAchievementChangeRst += HandleChange;
         ge.OnAchievementGetRewardRst += HandleGetReward;
         ge.OnAchievementParamListPageBeginRst += HandleParamBegin;
         ge.OnAchievementParamListPageDataRst += HandleParamData;
         ge.OnAchievementParamChangeRst += HandleParamChange;
+        GUIGlobalEventHandler.Instance().OnOpenAchievementMenu += HandleOpenMenu;
+        GUIGlobalEventHandler.Instance().OnAchievementPrizes += RequestReward;
     }
 
     public bool hasReward
@@ -58,6 +63,13 @@ public class AchievementManager
     {
         bool reached;
         return m_established.TryGetValue(id, out reached) && reached;
+    }
+
+    public int GetParam(int condition)
+    {
+        int value;
+        m_params.TryGetValue(condition, out value);
+        return value;
     }
 
     public void OnEnter()
@@ -84,6 +96,46 @@ public class AchievementManager
         m_inBattle = false;
     }
 
+    void HandleOpenMenu()
+    {
+        ComponentSingleton<AChievementUI>.Ins.Show();
+        NetworkProxy.SendMsg(new CGMobileAchievementParamListReq());
+        NetworkProxy.SendMsg(new CGMobileAchievementListReq());
+    }
+
+    void RequestReward(int id)
+    {
+        NetworkProxy.SendMsg(new CGMobileAchievementGetRewardReq { id = id });
+    }
+
+    AchievementItem GetItem(int id)
+    {
+        bool rewarded;
+        m_rewarded.TryGetValue(id, out rewarded);
+        return new AchievementItem { id = (uint)id, isEstablished = checkAchievementIsAchieved(id) ? 1 : 0, isRewarded = rewarded ? 1 : 0 };
+    }
+
+    // The screen shows the achievement's group (the grouped table's row of its head).
+    void RefreshItem(int id)
+    {
+        AchievementConfig config = AchievementConfigManager.Instance().getConfig(id);
+        if (config != null)
+        {
+            GUIGlobalEvent.Instance().RefreshAchievementitem(GetItem(id), AchievementConfigManager.Instance().getHeadIdIndex(config.headId));
+        }
+    }
+
+    void HandleListEnd()
+    {
+        List<AchievementItem> items = new List<AchievementItem>();
+        foreach (int id in m_established.Keys)
+        {
+            items.Add(GetItem(id));
+        }
+        GUIGlobalEvent.Instance().RefreshAchievementList(items.ToArray());
+        NotifyReward();
+    }
+
     void HandleListBegin()
     {
         m_established.Clear();
@@ -102,20 +154,30 @@ public class AchievementManager
 
     void HandleChange(int id, int isEstablished, int isRewarded)
     {
+        bool reached = !checkAchievementIsAchieved(id) && isEstablished != 0;
         m_established[id] = isEstablished != 0;
         m_rewarded[id] = isRewarded != 0;
+        RefreshItem(id);
+        if (reached)
+        {
+            if (!ComponentSingleton<ACPopupUI>.Ins.IsShow)
+            {
+                ComponentSingleton<ACPopupUI>.Ins.Show();
+            }
+            GUIGlobalEvent.Instance().NoticeACPopup(GetItem(id));
+        }
         NotifyReward();
     }
 
-    // result 0: the reward is taken.
+    // result 1: the reward is taken.
     void HandleGetReward(int reward, int rewardNum, int id, int result)
     {
-        if (result != 0)
+        if (result != 1)
         {
-            Helper.ShowOpFeedback(result);
             return;
         }
         m_rewarded[id] = true;
+        RefreshItem(id);
         NotifyReward();
     }
 

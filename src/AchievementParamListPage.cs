@@ -4,7 +4,7 @@
 /// </summary>
 public class AchievementParamListPage
 {
-    public const int PAGE_SIZE = 50;
+    public const int PAGE_SIZE = MsgType.SRV_ACHIEVEMENT_PAGE_ARRAY_SIZE;
 
     public ushort count;
     public int[] conditions = new int[PAGE_SIZE];

@@ -153,6 +153,7 @@ public static class GameHandlers
         PayHandlers.Register(s);
         SettingsHandlers.Register(s);
         TaskHandlers.Register(s);
+        AchievementHandlers.Register(s);
         DailyBoardHandlers.Register(s);
         MineEscortHandlers.Register(s);
         GuildHandlers.Register(s);

@@ -1,0 +1,29 @@
+using System;
+using Xunit;
+
+public class AchievementTests
+{
+    // Job 31: the main screen's achievement button opens the list from the server's pages, a row
+    // a group of the achievement table; a reached one's reward comes into the bag and its row goes
+    // on to the next of its group; one not reached takes no tap.
+    [Fact]
+    public void ListAndReward()
+    {
+        using (PlayerGame g = new PlayerGame("achievement-"))
+        {
+            g.ToCity("Ach" + Guid.NewGuid().ToString("N").Substring(0, 6));
+            g.Run("click UI Root/MenuMainUI/AchievementBtn", "wait 30");
+            string s = g.Show();
+            Assert.Contains("UI Root/MenuAchievement/m_grid/Achievement00/labels0: First Steps", s);
+            Assert.Contains("UI Root/MenuAchievement/m_grid/Achievement00/labels1: 1/1", s);
+            Assert.Contains("UI Root/MenuAchievement/m_grid/Achievement01/labels1: 1000/5000", s);
+            Assert.StartsWith("no active object", g.Do("click UI Root/MenuAchievement/m_grid/Achievement01/buttons0"));
+
+            g.Run("click UI Root/MenuAchievement/m_grid/Achievement00/buttons0", "wait 30");
+            s = g.Show();
+            Assert.Contains("UI Root/MenuAchievement/m_grid/Achievement00/labels0: Seasoned", s);
+            Assert.Contains("UI Root/MenuAchievement/m_grid/Achievement00/labels1: 1/10", s);
+            Assert.Contains("UI Root/MenuGetItem/m_element/labels1: x5", s);
+        }
+    }
+}
