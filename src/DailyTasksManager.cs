@@ -81,6 +81,9 @@ public class DailyTasksManager
     private Vector3 flyOffset;
 
     private bool isInitGriding;
+    // The board's scene held no board (the scene is not shipped): its screen opens without it and
+    // a roll arrives at once.
+    private bool m_noBoard;
 
     private System.Action OnInitGridEnd;
 
@@ -197,7 +200,7 @@ public class DailyTasksManager
         if(isInitGriding)
             return false;
 
-        if(m_GridSpawns == null){
+        if(m_GridSpawns == null && !m_noBoard){
             GameObject oldWorks = GameObject.Find(DAILYTASKWORKSNAME);
             if(oldWorks == null){
                 isInitGriding = true;
@@ -577,6 +580,9 @@ public class DailyTasksManager
 
                     SetRenderSettings(m_rcrwRSP);
                 }
+                else if(m_noBoard){
+                    GameStateCity.Instance().OpenDailyTaskUI();
+                }
             }
 
             m_bInDailyTaskUI = true;
@@ -697,6 +703,7 @@ public class DailyTasksManager
         // The board prefab is reloaded in place of the scene's own board, keeping the same
         // transform. The spawn list is cleared first so that only the new tiles register.
         ChangeDailyWorks();
+        m_noBoard = m_GridSpawns == null;
 
         var rwGO = GameObject.Find("rcrw");
         if(rwGO != null)
@@ -876,6 +883,8 @@ public class DailyTasksManager
 
         if(player != null && m_GridSpawns != null)
             HandleMove();
+        else if(m_noBoard)
+            GameStateCity.Instance().HandleOnCustomEvent(null, iEventID);
     }
 
     private void MarkTargetGrid()

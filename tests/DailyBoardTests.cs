@@ -1,56 +1,32 @@
 using System;
-using System.IO;
-using System.Threading;
-using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class DailyBoardTests
 {
-    // Job 31: the daily task board. In the city, the main screen's daily task button opens the
-    // board with the player's copy on its start square; the roll takes one of the day's dice and
-    // the server's die moves the player; the screen's end of roll walks the copy there, where it
-    // takes the square's task; the task's button goes to the world map to do it, closing the board.
+    // Job 31: the daily task board. The main screen's daily task button opens the board's screen
+    // (its scene is not shipped) with the day's dice; the roll takes one and the server's die moves
+    // the player to a square, whose task the screen then shows; its button goes to the world map
+    // to do it, closing the board.
     [Fact]
-    public void BoardFromTheCity()
+    public void RollAndGoToTask()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("board-"))
         {
-            Boot(server, "board-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("board" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Board" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            g.ToCity("Board" + Guid.NewGuid().ToString("N").Substring(0, 5));
+            g.Run("click UI Root/MenuMainUI/DailyTaskBtn");
+            g.WaitFor(() => PlayerHost.Find("UI Root/MenuDailyTasks") != null, "the board");
+            Assert.Contains("UI Root/MenuDailyTasks/m_diceCountLabel: 5/5", g.Show());
 
-            // The main screen's daily task button asks for the board; the reply adds the board's
-            // scene, puts a copy of the player on its square and opens the board's screen.
-            MainUI main = ComponentSingleton<MainUI>.Ins;
-            main.gameObject.SendMessage("DailyTaskBtnOnClick");
-            DailyTaskInfo board = DailyTaskInfo.Instance();
-            FramesUntil(() => board.taskList != null);
-            Assert.Equal(1, board.curGirdID);
+            g.Run("click UI Root/MenuDailyTasks/m_diceBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuDailyTasks/m_taskLabel: "), "the square's task");
+            string s = g.Show();
+            Assert.Contains("UI Root/MenuDailyTasks/m_diceCountLabel: 4/5", s);
+            Assert.Contains("UI Root/MenuDailyTasks/m_taskLabel: Defeat 5 goblins.", s);
 
-            // The roll button throws the server's die: one of the day's five used.
-            GUIGlobalEventHandler.Instance().BeginDice();
-            FramesUntil(() => board.alreadyUseCount == 1);
-            Assert.InRange(board.curGirdID, 2, 7);
-            Assert.Equal(4, board.GetCanUseCount());
-        }
-        finally
-        {
-            server.Stop();
+            g.Run("click UI Root/MenuDailyTasks/m_goBtn", "wait 60");
+            s = g.Show();
+            Assert.DoesNotContain("screen UI Root/MenuDailyTasks", s);
+            Assert.Contains("screen UI Root/MenuBigWorld", s);
         }
     }
 }
