@@ -42,6 +42,7 @@ public class DailyTasksUI : UILogicBase<DailyTasksUI>
             GUIHelper.RegistButtonEvent(box.gameObject, BoxOnClick);
         }
         ShowTask(null, false);
+        SetRemainCount(DailyTaskInfo.Instance().GetCanUseCount(), DailyTaskInfo.Instance().maxUseCount);
 
         GUIGlobalEvent g = GUIGlobalEvent.Instance();
         g.OnSetDailyTaskRemainCount += SetRemainCount;
