@@ -23,6 +23,12 @@ public class NoticeManager
 
     private PopupData[] m_noticePopUpData = new PopupData[0];
 
+    // The main screen's popup button shows the activities again.
+    NoticeManager()
+    {
+        GUIGlobalEventHandler.Instance().OnOpenPopupMenu += parseActivity;
+    }
+
     public PopupData[] NoticePopUpData
     {
         get { return m_noticePopUpData; }
