@@ -4,9 +4,10 @@ using Xunit;
 public class DailyBoardTests
 {
     // Job 31: the daily task board. The main screen's daily task button opens the board's screen
-    // (its scene is not shipped) with the day's dice; the roll takes one and the server's die moves
-    // the player to a square, whose task the screen then shows; its button goes to the world map
-    // to do it, closing the board.
+    // (its scene is not shipped) with the day's five dice; a roll takes one and the server's die
+    // moves the player to a square, whose task the screen then shows; its button goes to the world
+    // map to do it, closing the board, and the world map's back button comes back to the board.
+    // Past the fifth roll the roll button asks nothing more and tells the player; the count stays 0.
     [Fact]
     public void RollAndGoToTask()
     {
@@ -27,6 +28,21 @@ public class DailyBoardTests
             s = g.Show();
             Assert.DoesNotContain("screen UI Root/MenuDailyTasks", s);
             Assert.Contains("screen UI Root/MenuBigWorld", s);
+            g.Run("click UI Root/MenuBigWorld/BackButton");
+            g.WaitFor(() => PlayerHost.Find("UI Root/MenuDailyTasks") != null, "the board again");
+
+            UIButton roll = ComponentSingleton<DailyTasksUI>.Ins.m_accessor.m_diceBtn;
+            for (int i = 3; i >= 0; i--)
+            {
+                g.WaitFor(() => roll.isEnabled, "the roll button");
+                g.Run("click UI Root/MenuDailyTasks/m_diceBtn");
+                g.WaitFor(() => g.Show().Contains("UI Root/MenuDailyTasks/m_diceCountLabel: " + i + "/5"), "the roll");
+            }
+            g.WaitFor(() => roll.isEnabled, "the roll button");
+            g.Run("click UI Root/MenuDailyTasks/m_diceBtn", "wait 30");
+            s = g.Show();
+            Assert.Contains("screen UI Root/MenuMSGBox", s);
+            Assert.Contains("UI Root/MenuDailyTasks/m_diceCountLabel: 0/5", s);
         }
     }
 }
