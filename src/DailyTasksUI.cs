@@ -41,7 +41,6 @@ public class DailyTasksUI : UILogicBase<DailyTasksUI>
             box.isEnabled = false;
             GUIHelper.RegistButtonEvent(box.gameObject, BoxOnClick);
         }
-        ShowTask(null, false);
         SetRemainCount(DailyTaskInfo.Instance().GetCanUseCount(), DailyTaskInfo.Instance().maxUseCount);
 
         GUIGlobalEvent g = GUIGlobalEvent.Instance();
@@ -93,9 +92,18 @@ public class DailyTasksUI : UILogicBase<DailyTasksUI>
         GUIGlobalEventHandler.Instance().CloseDailyTasksMenu();
     }
 
+    // Also raised once the server has taken a task's abandon, completion or gift: out of a roll,
+    // the task shown follows the board's (an abandoned or rewarded one goes).
     private void SetRemainCount(int canUseCount, int maxUseCount)
     {
         m_accessor.m_diceCountLabel.text = canUseCount + "/" + maxUseCount;
+        if (m_accessor.m_diceBtn.isEnabled)
+        {
+            DailyTaskStruct task = DailyTaskInfo.Instance().GetCurTask_ServerRef();
+            bool done = task.curTaskStatus == (int)TaskStatusForDailyTask.CompleteTask_DailyTask;
+            bool open = done || task.curTaskStatus == (int)TaskStatusForDailyTask.None_DailyTask || task.curTaskStatus == (int)TaskStatusForDailyTask.BeingTask_DailyTask;
+            ShowTask(open ? DailyTasksConfigManager.Instance().GetTaskConfigForDailyTaskConfig((int)task.taskID) : null, done);
+        }
     }
 
     private void ActiveBeginBtn(bool active)

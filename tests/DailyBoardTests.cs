@@ -6,8 +6,9 @@ public class DailyBoardTests
     // Job 31: the daily task board. The main screen's daily task button opens the board's screen
     // (its scene is not shipped) with the day's five dice; a roll takes one and the server's die
     // moves the player to a square, whose task the screen then shows; its button goes to the world
-    // map to do it, closing the board, and the world map's back button comes back to the board.
-    // Past the fifth roll the roll button asks nothing more and tells the player; the count stays 0.
+    // map to do it, closing the board, and the world map's back button comes back to the board;
+    // abandoned (once the player confirms), the task goes from the screen. Past the fifth roll the
+    // roll button asks nothing more and tells the player; the count stays 0.
     [Fact]
     public void RollAndGoToTask()
     {
@@ -29,7 +30,9 @@ public class DailyBoardTests
             Assert.DoesNotContain("screen UI Root/MenuDailyTasks", s);
             Assert.Contains("screen UI Root/MenuBigWorld", s);
             g.Run("click UI Root/MenuBigWorld/BackButton");
-            g.WaitFor(() => PlayerHost.Find("UI Root/MenuDailyTasks") != null, "the board again");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuDailyTasks/m_taskLabel: Defeat 5 goblins."), "the board again");
+            g.Run("click UI Root/MenuDailyTasks/m_abandonBtn", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn");
+            g.WaitFor(() => !g.Show().Contains("UI Root/MenuDailyTasks/m_taskLabel: "), "the task abandoned");
 
             UIButton roll = ComponentSingleton<DailyTasksUI>.Ins.m_accessor.m_diceBtn;
             for (int i = 3; i >= 0; i--)
