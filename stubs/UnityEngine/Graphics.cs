@@ -9,16 +9,24 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        // The first enabled camera tagged "MainCamera". Every scene has one, and scenes are not
-        // shipped: when there is none, a "Main Camera" object is made, as a scene would hold it.
+        // The first enabled camera tagged "MainCamera", null while the ones there are are off. Every
+        // scene has one, and scenes are not shipped: when there is none, a "Main Camera" object is
+        // made, as a scene would hold it.
         public static Camera main
         {
             get
             {
-                foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
+                bool any = false;
+                foreach (GameObject go in EngineLoop.AllObjects())
                     foreach (Component c in go.m_components)
-                        if (c is Camera cam && cam.enabled)
-                            return cam;
+                        if (c is Camera cam && go.tag == "MainCamera" && !c.m_destroyed)
+                        {
+                            if (cam.enabled && go.activeInHierarchy)
+                                return cam;
+                            any = true;
+                        }
+                if (any)
+                    return null;
                 var made = new GameObject("Main Camera");
                 made.tag = "MainCamera";
                 return made.AddComponent<Camera>();
