@@ -1,5 +1,7 @@
-// Stand-in for NGUI: EventDelegate (a callback, or a target MonoBehaviour plus a method name,
-// kept in List<EventDelegate> fields such as UIButton.onClick and UITweener.onFinished).
+// Stand-in for NGUI: EventDelegate, written from the game's calls: a callback, or a target
+// MonoBehaviour and the name of its parameterless method, kept in lists such as UIButton.onClick,
+// UIToggle.onChange and UITweener.onFinished. A callback is in a list at most once; a one-shot
+// entry leaves its list when it runs.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -8,180 +10,109 @@ public class EventDelegate
 {
     public delegate void Callback();
 
-    MonoBehaviour mTarget;
-    string mMethodName;
-    Callback mCachedCallback;
+    public MonoBehaviour target;
+    public string methodName;
     public bool oneShot = false;
 
-    public EventDelegate() { }
-    public EventDelegate(Callback call) { mCachedCallback = call; }
-    public EventDelegate(MonoBehaviour target, string methodName) { mTarget = target; mMethodName = methodName; }
+    readonly Callback m_Callback;
 
-    public MonoBehaviour target
+    public EventDelegate()
     {
-        get { return mTarget; }
-        set { mTarget = value; mCachedCallback = null; }
     }
 
-    public string methodName
+    public EventDelegate(Callback call)
     {
-        get { return mMethodName; }
-        set { mMethodName = value; mCachedCallback = null; }
+        m_Callback = call;
     }
 
-    public bool isValid
+    public EventDelegate(MonoBehaviour target, string methodName)
     {
-        get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
+        this.target = target;
+        this.methodName = methodName;
     }
 
-    /// <summary>Runs the callback, or the target's parameterless method of that name.</summary>
-    public bool Execute()
+    bool Calls(Callback call)
     {
-        if (mCachedCallback != null)
+        return m_Callback != null && m_Callback.Equals(call);
+    }
+
+    void Run()
+    {
+        if (m_Callback != null)
         {
-            mCachedCallback();
-            return true;
+            m_Callback();
+            return;
         }
-        if (mTarget == null || string.IsNullOrEmpty(mMethodName))
+        if (target == null || string.IsNullOrEmpty(methodName))
+            return;
+        const BindingFlags any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        for (System.Type type = target.GetType(); type != null; type = type.BaseType)
         {
-            return false;
-        }
-        for (System.Type t = mTarget.GetType(); t != null; t = t.BaseType)
-        {
-            MethodInfo mi = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public |
-                BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
-            if (mi != null)
+            MethodInfo method = type.GetMethod(methodName, any, null, System.Type.EmptyTypes, null);
+            if (method != null)
             {
-                mi.Invoke(mi.IsStatic ? null : mTarget, null);
-                return true;
+                method.Invoke(method.IsStatic ? null : target, null);
+                return;
             }
         }
-        Debug.LogError("EventDelegate: " + mTarget.GetType() + " has no method " + mMethodName);
-        return false;
+        Debug.LogError("EventDelegate: no method " + methodName + " on " + target.GetType());
     }
 
-    public override bool Equals(object obj)
-    {
-        if (obj == null) return !isValid;
-        if (obj is Callback)
-        {
-            return mCachedCallback != null && mCachedCallback.Equals(obj);
-        }
-        EventDelegate del = obj as EventDelegate;
-        if (del == null) return false;
-        if (mCachedCallback != null || del.mCachedCallback != null)
-        {
-            return mCachedCallback != null && mCachedCallback.Equals(del.mCachedCallback);
-        }
-        return mTarget == del.mTarget && mMethodName == del.mMethodName;
-    }
-
-    public override int GetHashCode() { return 0; }
-
-    /// <summary>Runs every delegate of the list; one-shot ones are removed first.</summary>
+    /// <summary>Runs the entries of the list in order; an entry that an earlier one took out of the list does not run.</summary>
     public static void Execute(List<EventDelegate> list)
     {
-        if (list == null) return;
-        for (int i = 0; i < list.Count; )
+        if (list == null)
+            return;
+        foreach (EventDelegate entry in list.ToArray())
         {
-            EventDelegate del = list[i];
-            if (del == null)
-            {
-                list.RemoveAt(i);
+            if (entry == null || !list.Contains(entry))
                 continue;
-            }
-            if (del.oneShot)
-            {
-                list.RemoveAt(i);
-                del.Execute();
-                continue;
-            }
-            del.Execute();
-            // A handler may have removed itself or others.
-            if (i < list.Count && list[i] == del) ++i;
+            if (entry.oneShot)
+                list.Remove(entry);
+            entry.Run();
         }
     }
 
-    public static bool IsValid(List<EventDelegate> list)
+    /// <summary>The list then holds only the callback.</summary>
+    public static void Set(List<EventDelegate> list, Callback callback)
     {
-        if (list == null) return false;
-        foreach (EventDelegate del in list)
-        {
-            if (del != null && del.isValid) return true;
-        }
-        return false;
-    }
-
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        EventDelegate del = new EventDelegate(callback);
+        if (list == null)
+            return;
         list.Clear();
-        list.Add(del);
-        return del;
+        list.Add(new EventDelegate(callback));
     }
 
-    public static void Set(List<EventDelegate> list, EventDelegate del)
+    public static EventDelegate Add(List<EventDelegate> list, Callback callback)
     {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
+        return Add(list, callback, false);
     }
 
-    public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
+    /// <summary>Adds the callback unless the list already holds it; returns its entry.</summary>
     public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
     {
-        if (list == null) return null;
-        foreach (EventDelegate d in list)
+        if (list == null)
+            return null;
+        EventDelegate entry = list.Find(e => e != null && e.Calls(callback));
+        if (entry == null)
         {
-            if (d != null && d.Equals(callback)) return d;
+            entry = new EventDelegate(callback);
+            entry.oneShot = oneShot;
+            list.Add(entry);
         }
-        EventDelegate del = new EventDelegate(callback);
-        del.oneShot = oneShot;
-        list.Add(del);
-        return del;
+        return entry;
     }
 
-    public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev.oneShot); }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
+    public static void Add(List<EventDelegate> list, EventDelegate entry)
     {
-        if (list == null || ev == null) return;
-        foreach (EventDelegate d in list)
-        {
-            if (d != null && d.Equals(ev)) return;
-        }
-        EventDelegate copy = ev.mCachedCallback != null ? new EventDelegate(ev.mCachedCallback) : new EventDelegate(ev.mTarget, ev.mMethodName);
-        copy.oneShot = oneShot;
-        list.Add(copy);
+        if (list != null && entry != null && !list.Contains(entry))
+            list.Add(entry);
     }
 
+    /// <summary>Takes the callback's entry out of the list; false when it held none.</summary>
     public static bool Remove(List<EventDelegate> list, Callback callback)
     {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            if (list[i] != null && list[i].Equals(callback))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            if (list[i] != null && list[i].Equals(ev))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
+        if (list == null)
+            return false;
+        return list.RemoveAll(e => e != null && e.Calls(callback)) > 0;
     }
 }

@@ -1,17 +1,20 @@
-// Stand-in for NGUI: NGUITools, NGUIMath, NGUIText (the parts the game calls) and RealTime.
-using System.Collections.Generic;
+// Stand-in for NGUI: NGUITools, NGUIMath, NGUIText and RealTime, written from the game's calls
+// (children and widgets added under an object, layers, pivots, widget bounds, hex colours).
+using System.Globalization;
 using UnityEngine;
 
 public static class NGUITools
 {
-    /// <summary>The first T on go without adding one (stand-in helper; GetComponents never adds).</summary>
+    /// <summary>The first T on go, never adding one (GetComponent adds missing game components on placeholders).</summary>
     public static T Peek<T>(GameObject go) where T : Component
     {
-        if (go == null) return null;
-        T[] comps = go.GetComponents<T>();
-        return comps != null && comps.Length > 0 ? comps[0] : null;
+        if (go == null)
+            return null;
+        T[] found = go.GetComponents<T>();
+        return found.Length > 0 ? found[0] : null;
     }
 
+    /// <summary>Whether the behaviour is enabled on an object active in the hierarchy.</summary>
     public static bool GetActive(Behaviour mb)
     {
         return mb != null && mb.enabled && mb.gameObject.activeInHierarchy;
@@ -19,185 +22,166 @@ public static class NGUITools
 
     public static void SetActive(GameObject go, bool state)
     {
-        if (go != null) go.SetActive(state);
+        if (go != null)
+            go.SetActive(state);
     }
 
+    /// <summary>Puts go and everything below it on the layer.</summary>
     public static void SetLayer(GameObject go, int layer)
     {
-        if (go == null) return;
-        go.layer = layer;
-        Transform t = go.transform;
-        for (int i = 0, imax = t.childCount; i < imax; ++i)
-        {
-            SetLayer(t.GetChild(i).gameObject, layer);
-        }
+        if (go == null)
+            return;
+        foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+            t.gameObject.layer = layer;
     }
 
-    /// <summary>Detaches (so grids and tables no longer count it) and destroys; a Transform means its GameObject.</summary>
+    /// <summary>Takes the object (a Transform stands for its GameObject) out of its parent at once, so
+    /// lists of children no longer hold it, and destroys it.</summary>
     public static void Destroy(Object obj)
     {
-        if (obj == null) return;
-        if (obj is Transform) obj = (obj as Transform).gameObject;
-        GameObject go = obj as GameObject;
-        if (go != null) go.transform.parent = null;
+        if (obj == null)
+            return;
+        Transform t = obj as Transform;
+        GameObject go = t != null ? t.gameObject : obj as GameObject;
+        if (go != null)
+        {
+            go.transform.parent = null;
+            obj = go;
+        }
         Object.Destroy(obj);
     }
 
     public static GameObject AddChild(GameObject parent)
     {
-        GameObject go = new GameObject();
-        Attach(go, parent);
-        return go;
+        return PutUnder(new GameObject(), parent);
     }
 
+    /// <summary>A copy of prefab under parent.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = Object.Instantiate(prefab) as GameObject;
-        Attach(go, parent);
-        return go;
+        return PutUnder(Object.Instantiate(prefab) as GameObject, parent);
     }
 
     public static T AddChild<T>(GameObject parent) where T : Component
     {
         GameObject go = AddChild(parent);
-        string name = typeof(T).Name;
-        go.name = name.StartsWith("UI") ? name.Substring(2) : name;
+        go.name = typeof(T).Name;
         return go.AddComponent<T>();
     }
 
+    /// <summary>A new child holding a T drawn above every widget already under go.</summary>
     public static T AddWidget<T>(GameObject go) where T : UIWidget
     {
-        int depth = CalculateNextDepth(go);
+        int top = -1;
+        foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true))
+            top = Mathf.Max(top, w.depth);
         T widget = AddChild<T>(go);
-        widget.width = 100;
-        widget.height = 100;
-        widget.depth = depth;
+        widget.depth = top + 1;
         return widget;
     }
 
     public static UISprite AddSprite(GameObject go, UIAtlas atlas, string spriteName)
     {
-        UISpriteData sp = atlas != null ? atlas.GetSprite(spriteName) : null;
         UISprite sprite = AddWidget<UISprite>(go);
-        sprite.type = (sp == null || !sp.hasBorder) ? UIBasicSprite.Type.Simple : UIBasicSprite.Type.Sliced;
         sprite.atlas = atlas;
         sprite.spriteName = spriteName;
         return sprite;
     }
 
-    public static int CalculateNextDepth(GameObject go)
-    {
-        int depth = -1;
-        foreach (UIWidget w in go.GetComponentsInChildren<UIWidget>(true))
-        {
-            depth = Mathf.Max(depth, w.depth);
-        }
-        return depth + 1;
-    }
-
+    /// <summary>The first T on go or on one of its parents.</summary>
     public static T FindInParents<T>(GameObject go) where T : Component
     {
-        for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
+        Transform t = go != null ? go.transform : null;
+        while (t != null)
         {
-            T comp = Peek<T>(t.gameObject);
-            if (comp != null) return comp;
+            T found = Peek<T>(t.gameObject);
+            if (found != null)
+                return found;
+            t = t.parent;
         }
         return null;
     }
 
-    static void Attach(GameObject go, GameObject parent)
+    // The child sits at its parent's origin, unturned, unscaled, on the parent's layer.
+    static GameObject PutUnder(GameObject go, GameObject parent)
     {
-        if (go == null || parent == null) return;
-        Transform t = go.transform;
-        t.parent = parent.transform;
-        t.localPosition = Vector3.zero;
-        t.localRotation = Quaternion.identity;
-        t.localScale = Vector3.one;
-        go.layer = parent.layer;
+        if (go != null && parent != null)
+        {
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localRotation = Quaternion.identity;
+            go.transform.localScale = Vector3.one;
+            go.layer = parent.layer;
+        }
+        return go;
     }
 }
 
 public static class NGUIMath
 {
+    /// <summary>Where the pivot lies in the widget: x 0 left .. 1 right, y 0 bottom .. 1 top.</summary>
     public static Vector2 GetPivotOffset(UIWidget.Pivot pv)
     {
-        Vector2 v = Vector2.zero;
-        if (pv == UIWidget.Pivot.Top || pv == UIWidget.Pivot.Center || pv == UIWidget.Pivot.Bottom) v.x = 0.5f;
-        else if (pv == UIWidget.Pivot.TopRight || pv == UIWidget.Pivot.Right || pv == UIWidget.Pivot.BottomRight) v.x = 1f;
-        if (pv == UIWidget.Pivot.Left || pv == UIWidget.Pivot.Center || pv == UIWidget.Pivot.Right) v.y = 0.5f;
-        else if (pv == UIWidget.Pivot.TopLeft || pv == UIWidget.Pivot.Top || pv == UIWidget.Pivot.TopRight) v.y = 1f;
-        return v;
+        string name = pv.ToString();
+        float x = name.EndsWith("Left") ? 0f : name.EndsWith("Right") ? 1f : 0.5f;
+        float y = name.StartsWith("Top") ? 1f : name.StartsWith("Bottom") ? 0f : 0.5f;
+        return new Vector2(x, y);
     }
 
+    /// <summary>A rectangle in pixels of a texture, as texture coordinates (0..1, y counted from the bottom).</summary>
     public static Rect ConvertToTexCoords(Rect rect, int width, int height)
     {
-        Rect final = rect;
-        if (width != 0f && height != 0f)
-        {
-            final.xMin = rect.xMin / width;
-            final.xMax = rect.xMax / width;
-            final.yMin = 1f - rect.yMax / height;
-            final.yMax = 1f - rect.yMin / height;
-        }
-        return final;
+        if (width == 0 || height == 0)
+            return rect;
+        return new Rect(rect.x / width, 1f - (rect.y + rect.height) / height, rect.width / width, rect.height / height);
     }
 
-    /// <summary>The bounds of the active widgets under trans, in trans's local space.</summary>
+    /// <summary>The box around the corners of the enabled widgets under trans, in trans's own space.</summary>
     public static Bounds CalculateRelativeWidgetBounds(Transform trans)
     {
-        bool any = false;
-        Vector3 min = Vector3.zero, max = Vector3.zero;
+        Bounds box = new Bounds(trans.InverseTransformPoint(trans.position), Vector3.zero);
+        bool first = true;
         foreach (UIWidget w in trans.GetComponentsInChildren<UIWidget>())
         {
-            if (!w.enabled) continue;
-            foreach (Vector3 c in w.localCorners)
+            if (!w.enabled)
+                continue;
+            foreach (Vector3 corner in w.localCorners)
             {
-                Vector3 p = trans.InverseTransformPoint(w.transform.TransformPoint(c));
-                if (!any) { min = max = p; any = true; }
+                Vector3 p = trans.InverseTransformPoint(w.transform.TransformPoint(corner));
+                if (first)
+                    box = new Bounds(p, Vector3.zero);
                 else
-                {
-                    min = new Vector3(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y), Mathf.Min(min.z, p.z));
-                    max = new Vector3(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y), Mathf.Max(max.z, p.z));
-                }
+                    box.Encapsulate(p);
+                first = false;
             }
         }
-        return any ? new Bounds((min + max) * 0.5f, max - min) : new Bounds(trans.InverseTransformPoint(trans.position), Vector3.zero);
+        return box;
     }
 }
 
 public static class NGUIText
 {
-    /// <summary>The font size of the last text layout (no layout here: labels keep their fontSize).</summary>
+    /// <summary>The font size of the last text laid out; no text is laid out here, so it stays.</summary>
     public static int finalSize = 16;
 
-    /// <summary>The colour of the six hex digits at offset ("RRGGBB").</summary>
+    /// <summary>The colour written as six hex digits "RRGGBB" at offset (black when they are not hex).</summary>
     public static Color ParseColor(string text, int offset)
     {
-        int r = (Hex(text[offset]) << 4) | Hex(text[offset + 1]);
-        int g = (Hex(text[offset + 2]) << 4) | Hex(text[offset + 3]);
-        int b = (Hex(text[offset + 4]) << 4) | Hex(text[offset + 5]);
-        const float f = 1f / 255f;
-        return new Color(f * r, f * g, f * b);
+        int rgb;
+        if (!int.TryParse(text.Substring(offset, 6), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out rgb))
+            return Color.black;
+        return new Color((rgb >> 16 & 255) / 255f, (rgb >> 8 & 255) / 255f, (rgb & 255) / 255f);
     }
 
+    /// <summary>The colour as six upper-case hex digits "RRGGBB".</summary>
     public static string EncodeColor(Color c)
     {
-        int r = Mathf.RoundToInt(Mathf.Clamp01(c.r) * 255f);
-        int g = Mathf.RoundToInt(Mathf.Clamp01(c.g) * 255f);
-        int b = Mathf.RoundToInt(Mathf.Clamp01(c.b) * 255f);
-        return ((r << 16) | (g << 8) | b).ToString("X6");
-    }
-
-    static int Hex(char ch)
-    {
-        if (ch >= '0' && ch <= '9') return ch - '0';
-        if (ch >= 'a' && ch <= 'f') return ch - 'a' + 10;
-        if (ch >= 'A' && ch <= 'F') return ch - 'A' + 10;
-        return 0xF;
+        Color32 b = c;
+        return b.r.ToString("X2") + b.g.ToString("X2") + b.b.ToString("X2");
     }
 }
 
-/// <summary>Time that ignores Time.timeScale.</summary>
+/// <summary>Time that Time.timeScale does not slow.</summary>
 public class RealTime : MonoBehaviour
 {
     public static float time { get { return Time.unscaledTime; } }

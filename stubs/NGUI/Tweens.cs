@@ -1,253 +1,171 @@
 // Stand-in for NGUI: TweenAlpha, TweenPosition, TweenScale, TweenRotation, TweenWidth,
-// TweenHeight, TweenTransform (each drives its property from `from` to `to` through UITweener).
+// TweenHeight, TweenTransform, written from the game's calls: each moves its property from
+// `from` to `to` as its UITweener runs; Begin starts it from the property's present value.
 using UnityEngine;
 
-/// <summary>Tweens the alpha of the UIRect (widget or panel) on the object, else of the first one below it.</summary>
+/// <summary>The alpha of the widget or panel on the object, else of the first one below it.</summary>
 public class TweenAlpha : UITweener
 {
     public float from = 1f;
     public float to = 1f;
 
-    bool mCached;
-    UIRect mRect;
-    float mAlpha = 1f;
-
-    void Cache()
+    UIRect Target()
     {
-        mCached = true;
-        mRect = NGUITools.Peek<UIRect>(gameObject);
-        if (mRect == null) mRect = GetComponentInChildren<UIRect>();
+        UIRect rect = NGUITools.Peek<UIRect>(gameObject);
+        return rect != null ? rect : GetComponentInChildren<UIRect>();
     }
 
-    public float value
+    protected override void OnUpdate(float factor, bool isFinished)
     {
-        get
-        {
-            if (!mCached) Cache();
-            return mRect != null ? mRect.alpha : mAlpha;
-        }
-        set
-        {
-            if (!mCached) Cache();
-            mAlpha = value;
-            if (mRect != null) mRect.alpha = value;
-        }
+        UIRect rect = Target();
+        if (rect != null)
+            rect.alpha = from + (to - from) * factor;
     }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.Lerp(from, to, factor); }
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)
     {
-        TweenAlpha comp = UITweener.Begin<TweenAlpha>(go, duration);
-        comp.from = comp.value;
-        comp.to = alpha;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        TweenAlpha tween = UITweener.Begin<TweenAlpha>(go, duration);
+        UIRect rect = tween.Target();
+        tween.from = rect != null ? rect.alpha : 1f;
+        tween.to = alpha;
+        tween.EndAtOnceIfInstant();
+        return tween;
     }
 }
 
+/// <summary>The local position.</summary>
 public class TweenPosition : UITweener
 {
     public Vector3 from;
     public Vector3 to;
-    public bool worldSpace = false;
 
-    public Vector3 value
+    protected override void OnUpdate(float factor, bool isFinished)
     {
-        get { return worldSpace ? transform.position : transform.localPosition; }
-        set
-        {
-            if (worldSpace) transform.position = value;
-            else transform.localPosition = value;
-        }
+        transform.localPosition = Vector3.Lerp(from, to, factor);
     }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
-        TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
-        comp.worldSpace = false;
-        comp.from = comp.value;
-        comp.to = pos;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        TweenPosition tween = UITweener.Begin<TweenPosition>(go, duration);
+        tween.from = go.transform.localPosition;
+        tween.to = pos;
+        tween.EndAtOnceIfInstant();
+        return tween;
     }
 }
 
+/// <summary>The local scale.</summary>
 public class TweenScale : UITweener
 {
     public Vector3 from = Vector3.one;
     public Vector3 to = Vector3.one;
 
-    public Vector3 value
+    protected override void OnUpdate(float factor, bool isFinished)
     {
-        get { return transform.localScale; }
-        set { transform.localScale = value; }
+        transform.localScale = Vector3.Lerp(from, to, factor);
     }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
 
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
-        TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
-        comp.from = comp.value;
-        comp.to = scale;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        TweenScale tween = UITweener.Begin<TweenScale>(go, duration);
+        tween.from = go.transform.localScale;
+        tween.to = scale;
+        tween.EndAtOnceIfInstant();
+        return tween;
     }
 }
 
-/// <summary>Tweens localRotation between two sets of Euler angles.</summary>
+/// <summary>The local rotation, between two sets of Euler angles.</summary>
 public class TweenRotation : UITweener
 {
     public Vector3 from;
     public Vector3 to;
 
-    public Quaternion value
-    {
-        get { return transform.localRotation; }
-        set { transform.localRotation = value; }
-    }
-
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        value = Quaternion.Euler(new Vector3(
-            Mathf.Lerp(from.x, to.x, factor),
-            Mathf.Lerp(from.y, to.y, factor),
-            Mathf.Lerp(from.z, to.z, factor)));
+        transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, factor));
     }
 
     public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
     {
-        TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
-        comp.from = comp.value.eulerAngles;
-        comp.to = rot.eulerAngles;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        TweenRotation tween = UITweener.Begin<TweenRotation>(go, duration);
+        tween.from = go.transform.localRotation.eulerAngles;
+        tween.to = rot.eulerAngles;
+        tween.EndAtOnceIfInstant();
+        return tween;
     }
 }
 
-/// <summary>Tweens the width of the UIWidget on the object.</summary>
+/// <summary>The width of the widget on the object.</summary>
 public class TweenWidth : UITweener
 {
-    public int from = 100;
-    public int to = 100;
+    int m_From;
+    int m_To;
 
-    UIWidget mWidget;
-
-    public UIWidget cachedWidget
+    protected override void OnUpdate(float factor, bool isFinished)
     {
-        get
-        {
-            if (mWidget == null) mWidget = NGUITools.Peek<UIWidget>(gameObject);
-            return mWidget;
-        }
+        UIWidget widget = NGUITools.Peek<UIWidget>(gameObject);
+        if (widget != null)
+            widget.width = Mathf.RoundToInt(m_From + (m_To - m_From) * factor);
     }
-
-    public int value
-    {
-        get { return cachedWidget != null ? cachedWidget.width : from; }
-        set { if (cachedWidget != null) cachedWidget.width = value; }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.RoundToInt(from * (1f - factor) + to * factor); }
 
     public static TweenWidth Begin(UIWidget widget, float duration, int width)
     {
-        TweenWidth comp = UITweener.Begin<TweenWidth>(widget.gameObject, duration);
-        comp.from = widget.width;
-        comp.to = width;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        TweenWidth tween = UITweener.Begin<TweenWidth>(widget.gameObject, duration);
+        tween.m_From = widget.width;
+        tween.m_To = width;
+        tween.EndAtOnceIfInstant();
+        return tween;
     }
 }
 
-/// <summary>Tweens the height of the UIWidget on the object.</summary>
+/// <summary>The height of the widget on the object.</summary>
 public class TweenHeight : UITweener
 {
-    public int from = 100;
-    public int to = 100;
+    int m_From;
+    int m_To;
 
-    UIWidget mWidget;
-
-    public UIWidget cachedWidget
+    protected override void OnUpdate(float factor, bool isFinished)
     {
-        get
-        {
-            if (mWidget == null) mWidget = NGUITools.Peek<UIWidget>(gameObject);
-            return mWidget;
-        }
+        UIWidget widget = NGUITools.Peek<UIWidget>(gameObject);
+        if (widget != null)
+            widget.height = Mathf.RoundToInt(m_From + (m_To - m_From) * factor);
     }
-
-    public int value
-    {
-        get { return cachedWidget != null ? cachedWidget.height : from; }
-        set { if (cachedWidget != null) cachedWidget.height = value; }
-    }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = Mathf.RoundToInt(from * (1f - factor) + to * factor); }
 
     public static TweenHeight Begin(UIWidget widget, float duration, int height)
     {
-        TweenHeight comp = UITweener.Begin<TweenHeight>(widget.gameObject, duration);
-        comp.from = widget.height;
-        comp.to = height;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        TweenHeight tween = UITweener.Begin<TweenHeight>(widget.gameObject, duration);
+        tween.m_From = widget.height;
+        tween.m_To = height;
+        tween.EndAtOnceIfInstant();
+        return tween;
     }
 }
 
-/// <summary>Moves, turns and scales the object from one Transform's pose to another's.</summary>
+/// <summary>Position, rotation and scale, from one Transform's (or the object's own at the start) to another's.</summary>
 public class TweenTransform : UITweener
 {
     public Transform from;
     public Transform to;
 
-    Vector3 mPos;
-    Quaternion mRot;
-    Vector3 mScale;
-    bool mCached;
+    bool m_bHaveStart;
+    Vector3 m_StartPos;
+    Quaternion m_StartRot;
+    Vector3 m_StartScale;
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        if (to == null) return;
-        if (!mCached)
+        if (to == null)
+            return;
+        if (!m_bHaveStart)
         {
-            mCached = true;
-            mPos = transform.position;
-            mRot = transform.rotation;
-            mScale = transform.localScale;
+            m_bHaveStart = true;
+            m_StartPos = transform.position;
+            m_StartRot = transform.rotation;
+            m_StartScale = transform.localScale;
         }
-        Vector3 p0 = from != null ? from.position : mPos;
-        Quaternion r0 = from != null ? from.rotation : mRot;
-        Vector3 s0 = from != null ? from.localScale : mScale;
-        transform.position = p0 * (1f - factor) + to.position * factor;
-        transform.localScale = s0 * (1f - factor) + to.localScale * factor;
-        transform.rotation = Quaternion.Slerp(r0, to.rotation, factor);
+        transform.position = Vector3.Lerp(from != null ? from.position : m_StartPos, to.position, factor);
+        transform.rotation = Quaternion.Slerp(from != null ? from.rotation : m_StartRot, to.rotation, factor);
+        transform.localScale = Vector3.Lerp(from != null ? from.localScale : m_StartScale, to.localScale, factor);
     }
 }

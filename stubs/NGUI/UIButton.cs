@@ -1,10 +1,12 @@
-// Stand-in for NGUI: UIButtonColor, UIButton (state, colours and the onClick delegates that a
-// click runs while the button is enabled).
+// Stand-in for NGUI: UIButtonColor and UIButton, written from the game's calls. A button's widget
+// shows defaultColor while it is enabled and grey while it is not; a disabled UIButton takes no
+// touch (its collider goes off); a click on an enabled UIButton runs onClick with UIButton.current set.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIButtonColor : UIWidgetContainer
 {
+    /// <summary>The looks of a button; the game indexes its own arrays with them.</summary>
     public enum State
     {
         Normal,
@@ -13,40 +15,25 @@ public class UIButtonColor : UIWidgetContainer
         Disabled,
     }
 
-    public Color hover = new Color(225f / 255f, 200f / 255f, 150f / 255f, 1f);
-    public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
-    public Color disabledColor = Color.grey;
+    /// <summary>False while a UIButton is set disabled: no touch reaches it.</summary>
+    protected bool m_bTouchable = true;
+    bool m_bShownDisabled;
+    bool m_bHaveColor;
+    Color m_DefaultColor = Color.white;
 
-    protected State mState = State.Normal;
-    protected bool mColorSet;
-    protected Color mDefaultColor = Color.white;
-    /// <summary>Stands in for the collider NGUI turns off on a disabled button.</summary>
-    protected bool mTouchable = true;
-
-    public State state
-    {
-        get { return mState; }
-        set { SetState(value, false); }
-    }
-
-    /// <summary>The colour of the button's widget in the Normal state.</summary>
+    /// <summary>The widget's colour while the button is enabled (at first the colour the widget has).</summary>
     public Color defaultColor
     {
         get
         {
-            if (!mColorSet)
-            {
-                UIWidget w = TargetWidget();
-                if (w != null) mDefaultColor = w.color;
-                mColorSet = true;
-            }
-            return mDefaultColor;
+            TakeWidgetColor();
+            return m_DefaultColor;
         }
         set
         {
-            mDefaultColor = value;
-            mColorSet = true;
-            ApplyColor();
+            m_DefaultColor = value;
+            m_bHaveColor = true;
+            ShowColor();
         }
     }
 
@@ -56,43 +43,30 @@ public class UIButtonColor : UIWidgetContainer
         set { enabled = value; }
     }
 
-    /// <summary>Whether a touch reaches this object at all.</summary>
-    public bool touchable { get { return mTouchable; } }
+    public bool touchable { get { return m_bTouchable; } }
 
-    public virtual void SetState(State state, bool instant)
+    void TakeWidgetColor()
     {
-        if (!mColorSet) { Color c = defaultColor; }
-        mState = state;
-        ApplyColor();
+        if (m_bHaveColor)
+            return;
+        UIWidget widget = NGUITools.Peek<UIWidget>(gameObject);
+        if (widget != null)
+            m_DefaultColor = widget.color;
+        m_bHaveColor = true;
     }
 
-    protected void ApplyColor()
+    protected void ShowDisabled(bool disabled)
     {
-        UIWidget w = TargetWidget();
-        if (w == null) return;
-        switch (mState)
-        {
-            case State.Hover: w.color = hover; break;
-            case State.Pressed: w.color = pressed; break;
-            case State.Disabled: w.color = disabledColor; break;
-            default: w.color = mDefaultColor; break;
-        }
+        TakeWidgetColor();
+        m_bShownDisabled = disabled;
+        ShowColor();
     }
 
-    UIWidget TargetWidget()
+    void ShowColor()
     {
-        return NGUITools.Peek<UIWidget>(gameObject);
-    }
-
-    // Hover and press change the state only: the widget keeps the colour the game gave it.
-    protected virtual void OnHover(bool isOver)
-    {
-        if (isEnabled) mState = isOver ? State.Hover : State.Normal;
-    }
-
-    protected virtual void OnPress(bool isPressed)
-    {
-        if (isEnabled) mState = isPressed ? State.Pressed : State.Normal;
+        UIWidget widget = NGUITools.Peek<UIWidget>(gameObject);
+        if (widget != null)
+            widget.color = m_bShownDisabled ? Color.grey : m_DefaultColor;
     }
 }
 
@@ -101,37 +75,36 @@ public class UIButton : UIButtonColor
     public static UIButton current;
 
     public List<EventDelegate> onClick = new List<EventDelegate>();
-    /// <summary>This project's addition: several objects that follow the button's state.</summary>
+    /// <summary>This project's addition: objects that follow the button's looks.</summary>
     public GameObject[] tweenTargets = new GameObject[0];
     /// <summary>This project's addition: the scales of the press effect.</summary>
     public Vector3 beginScale = Vector3.one;
     public Vector3 endScale = Vector3.one;
 
-    /// <summary>False turns the button's collider off (no touch reaches the object) and shows it disabled.</summary>
+    /// <summary>Enabled: the component on, touchable and its collider (when it has one) on.</summary>
     public override bool isEnabled
     {
         get
         {
-            if (!enabled || !mTouchable) return false;
             Collider col = NGUITools.Peek<Collider>(gameObject);
-            return col == null || col.enabled;
+            return enabled && m_bTouchable && (col == null || col.enabled);
         }
         set
         {
-            mTouchable = value;
+            m_bTouchable = value;
             Collider col = NGUITools.Peek<Collider>(gameObject);
-            if (col != null) col.enabled = value;
-            SetState(value ? State.Normal : State.Disabled, false);
+            if (col != null)
+                col.enabled = value;
+            ShowDisabled(!value);
         }
     }
 
     public void OnClick()
     {
-        if (current == null && isEnabled)
-        {
-            current = this;
-            EventDelegate.Execute(onClick);
-            current = null;
-        }
+        if (current != null || !isEnabled)
+            return;
+        current = this;
+        EventDelegate.Execute(onClick);
+        current = null;
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for NGUI: UIGrid, UITable (Reposition places the active children in order, by name
-// when sorted; repositionNow does it on the next Update).
+// Stand-in for NGUI: UIGrid and UITable, written from the game's calls. Reposition lays the
+// children out (the inactive ones left out unless hideInactive is off; by name when sorted) and
+// then calls onReposition; at its start, and after repositionNow, a grid or table does it on its
+// next Update.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,14 +18,13 @@ public class UIGrid : UIWidgetContainer
     /// <summary>This project's addition: the player's setting for list animations.</summary>
     public static bool globalEnableUIAnim = true;
 
+    /// <summary>Horizontal: cells fill a row (maxPerLine of them) and rows go down; Vertical: columns.</summary>
     public Arrangement arrangement = Arrangement.Horizontal;
-    /// <summary>Items per line; 0 puts them all on one line.</summary>
+    /// <summary>Cells per row (or column); 0 puts them all in one.</summary>
     public int maxPerLine = 0;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    /// <summary>Children in name order.</summary>
     public bool sorted = false;
-    /// <summary>Inactive children take no cell.</summary>
     public bool hideInactive = true;
     public OnReposition onReposition;
     /// <summary>This project's addition: whether this grid animates new rows in.</summary>
@@ -31,16 +32,13 @@ public class UIGrid : UIWidgetContainer
 
     public bool enablePlayAnimation { get { return playAnimation && globalEnableUIAnim; } }
 
-    /// <summary>Setting true repositions on the next Update.</summary>
     public bool repositionNow
     {
-        set { if (value) enabled = true; }
-    }
-
-    protected virtual void Start()
-    {
-        Reposition();
-        enabled = false;
+        set
+        {
+            if (value)
+                enabled = true;
+        }
     }
 
     protected virtual void Update()
@@ -49,119 +47,111 @@ public class UIGrid : UIWidgetContainer
         enabled = false;
     }
 
-    /// <summary>This project's addition: repositions with the rows sliding in (they arrive at once here).</summary>
+    /// <summary>This project's addition: a reposition with the rows sliding in (here they are placed at once).</summary>
     public void RepositionAnim(Transform newChild)
     {
         Reposition();
     }
 
+    /// <summary>The children that take a cell, in cell order.</summary>
     public List<Transform> GetChildList()
     {
-        Transform myTrans = transform;
-        List<Transform> list = new List<Transform>();
-        for (int i = 0; i < myTrans.childCount; ++i)
-        {
-            Transform t = myTrans.GetChild(i);
-            if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-        }
-        if (sorted) SortByName(list);
-        return list;
+        return LaidOutChildren(transform, hideInactive, sorted);
     }
 
     public virtual void Reposition()
     {
-        int x = 0;
-        int y = 0;
-        foreach (Transform t in GetChildList())
+        List<Transform> cells = GetChildList();
+        for (int i = 0; i < cells.Count; ++i)
         {
-            float depth = t.localPosition.z;
-            t.localPosition = (arrangement == Arrangement.Horizontal) ?
-                new Vector3(cellWidth * x, -cellHeight * y, depth) :
-                new Vector3(cellWidth * y, -cellHeight * x, depth);
-            if (++x >= maxPerLine && maxPerLine > 0)
-            {
-                x = 0;
-                ++y;
-            }
+            int along = maxPerLine > 0 ? i % maxPerLine : i;
+            int across = maxPerLine > 0 ? i / maxPerLine : 0;
+            Vector3 pos = cells[i].localPosition;
+            if (arrangement == Arrangement.Horizontal)
+                cells[i].localPosition = new Vector3(along * cellWidth, -across * cellHeight, pos.z);
+            else
+                cells[i].localPosition = new Vector3(across * cellWidth, -along * cellHeight, pos.z);
         }
-        if (onReposition != null) onReposition();
+        if (onReposition != null)
+            onReposition();
     }
 
-    /// <summary>Stable sort by GameObject name (ordinal), as NGUI's SortByName.</summary>
-    public static void SortByName(List<Transform> list)
+    internal static List<Transform> LaidOutChildren(Transform parent, bool skipInactive, bool byName)
     {
-        List<Transform> copy = new List<Transform>(list);
-        list.Sort((a, b) =>
+        List<Transform> list = new List<Transform>();
+        for (int i = 0; i < parent.childCount; ++i)
         {
-            int c = string.CompareOrdinal(a.name, b.name);
-            return c != 0 ? c : copy.IndexOf(a).CompareTo(copy.IndexOf(b));
-        });
+            Transform child = parent.GetChild(i);
+            if (!skipInactive || child.gameObject.activeSelf)
+                list.Add(child);
+        }
+        if (byName)
+        {
+            // Stable: children of one name keep their order.
+            Transform[] byOrder = list.ToArray();
+            list.Sort((a, b) =>
+            {
+                int c = string.CompareOrdinal(a.name, b.name);
+                return c != 0 ? c : System.Array.IndexOf(byOrder, a) - System.Array.IndexOf(byOrder, b);
+            });
+        }
+        return list;
     }
 }
 
+/// <summary>Rows of `columns` children, each column as wide and each row as high as its largest child's widgets (plus padding on both sides).</summary>
 public class UITable : UIWidgetContainer
 {
     public delegate void OnReposition();
 
-    /// <summary>Children per row; 0 puts them all on one row.</summary>
     public int columns = 0;
     public Vector2 padding = Vector2.zero;
     public bool sorted = false;
     public bool hideInactive = true;
     public OnReposition onReposition;
 
-    /// <summary>Setting true repositions on the next Update.</summary>
     public bool repositionNow
     {
-        set { if (value) enabled = true; }
+        set
+        {
+            if (value)
+                enabled = true;
+        }
     }
 
-    protected virtual void Start()
+    void Update()
     {
         Reposition();
         enabled = false;
     }
 
-    protected virtual void Update()
+    public void Reposition()
     {
-        Reposition();
-        enabled = false;
-    }
-
-    /// <summary>Lays the children out in rows and columns sized by their widgets' bounds.</summary>
-    public virtual void Reposition()
-    {
-        List<Transform> list = new List<Transform>();
-        for (int i = 0; i < transform.childCount; ++i)
+        List<Transform> cells = UIGrid.LaidOutChildren(transform, hideInactive, sorted);
+        int cols = columns > 0 ? columns : Mathf.Max(cells.Count, 1);
+        Bounds[] boxes = new Bounds[cells.Count];
+        float[] colWidth = new float[cols];
+        float[] rowHeight = new float[(cells.Count + cols - 1) / cols];
+        for (int i = 0; i < cells.Count; ++i)
         {
-            Transform t = transform.GetChild(i);
-            if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
+            boxes[i] = NGUIMath.CalculateRelativeWidgetBounds(cells[i]);
+            colWidth[i % cols] = Mathf.Max(colWidth[i % cols], boxes[i].size.x + 2f * padding.x);
+            rowHeight[i / cols] = Mathf.Max(rowHeight[i / cols], boxes[i].size.y + 2f * padding.y);
         }
-        if (sorted) UIGrid.SortByName(list);
-        if (list.Count > 0)
+        float top = 0f;
+        for (int row = 0; row < rowHeight.Length; ++row)
         {
-            int cols = columns > 0 ? Mathf.Min(columns, list.Count) : list.Count;
-            int rows = (list.Count + cols - 1) / cols;
-            Bounds[] bounds = new Bounds[list.Count];
-            float[] colX = new float[cols + 1];
-            float[] rowY = new float[rows + 1];
-            for (int i = 0; i < list.Count; ++i)
+            float left = 0f;
+            for (int col = 0; col < cols && row * cols + col < cells.Count; ++col)
             {
-                bounds[i] = NGUIMath.CalculateRelativeWidgetBounds(list[i]);
-                colX[i % cols + 1] = Mathf.Max(colX[i % cols + 1], bounds[i].size.x + padding.x * 2f);
-                rowY[i / cols + 1] = Mathf.Max(rowY[i / cols + 1], bounds[i].size.y + padding.y * 2f);
+                int i = row * cols + col;
+                Vector3 pos = cells[i].localPosition;
+                cells[i].localPosition = new Vector3(left + padding.x - boxes[i].min.x, top - padding.y - boxes[i].max.y, pos.z);
+                left += colWidth[col];
             }
-            for (int c = 1; c <= cols; ++c) colX[c] += colX[c - 1];
-            for (int r = 1; r <= rows; ++r) rowY[r] += rowY[r - 1];
-            for (int i = 0; i < list.Count; ++i)
-            {
-                Bounds b = bounds[i];
-                Vector3 pos = list[i].localPosition;
-                pos.x = colX[i % cols] + padding.x - b.min.x;
-                pos.y = -rowY[i / cols] - padding.y - b.max.y;
-                list[i].localPosition = pos;
-            }
+            top -= rowHeight[row];
         }
-        if (onReposition != null) onReposition();
+        if (onReposition != null)
+            onReposition();
     }
 }

@@ -1,94 +1,92 @@
-// Stand-in for NGUI: UIInput (value shown in its label, onChange/onSubmit with UIInput.current,
-// selection) with SimulateType, which types a text into it and submits it.
+// Stand-in for NGUI: UIInput, written from the game's calls: a text value (cut to characterLimit)
+// shown in its label; a change runs onChange and Enter runs onSubmit, with UIInput.current set;
+// selection goes through UICamera.selectedObject. SimulateType types a text into it and submits it.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
     public static UIInput current;
-    public static UIInput selection;
+
+    static UIInput s_Selected;
 
     public UILabel label;
     public int characterLimit = 0;
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    /// <summary>This project's addition: run when the input loses the selection.</summary>
+    /// <summary>This project's addition: runs when the input loses the selection.</summary>
     public System.Action onDeselect;
+    /// <summary>This project's addition: whether the input takes typing.</summary>
+    public bool IsEnabled = true;
 
-    protected string mValue = "";
-    bool mEnabled = true;
+    string m_Value = "";
 
     public string value
     {
-        get { return mValue; }
+        get { return m_Value; }
         set
         {
-            if (value == null) value = "";
-            if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
-            if (mValue == value) return;
-            mValue = value;
-            if (label != null) label.text = mValue;
-            if (current == null)
-            {
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = null;
-            }
+            string v = value ?? "";
+            if (characterLimit > 0 && v.Length > characterLimit)
+                v = v.Substring(0, characterLimit);
+            if (v == m_Value)
+                return;
+            m_Value = v;
+            if (label != null)
+                label.text = v;
+            Run(onChange);
         }
-    }
-
-    /// <summary>This project's addition: whether the input takes typing and touches.</summary>
-    public bool IsEnabled
-    {
-        get { return mEnabled; }
-        set { mEnabled = value; }
     }
 
     public bool isSelected
     {
-        get { return selection == this; }
+        get { return s_Selected == this; }
         set
         {
-            if (value) UICamera.selectedObject = gameObject;
-            else if (isSelected) UICamera.selectedObject = null;
+            if (value)
+                UICamera.selectedObject = gameObject;
+            else if (s_Selected == this)
+                UICamera.selectedObject = null;
         }
     }
 
-    /// <summary>Runs onSubmit with UIInput.current set.</summary>
-    public void Submit()
+    /// <summary>UICamera's message when the selection comes to this object or leaves it.</summary>
+    public void OnSelect(bool selected)
     {
-        if (current == null && NGUITools.GetActive(this))
+        if (selected)
         {
-            current = this;
-            EventDelegate.Execute(onSubmit);
-            current = null;
+            s_Selected = this;
+            return;
         }
+        if (s_Selected != this)
+            return;
+        s_Selected = null;
+        if (onDeselect != null)
+            onDeselect();
     }
 
-    public void OnSelect(bool isSelected)
+    void Run(List<EventDelegate> handlers)
     {
-        if (isSelected)
-        {
-            selection = this;
-        }
-        else if (selection == this)
-        {
-            selection = null;
-            if (onDeselect != null) onDeselect();
-        }
+        if (current != null)
+            return;
+        current = this;
+        EventDelegate.Execute(handlers);
+        current = null;
     }
 
     /// <summary>
-    /// Typing text into the input on go as a player does: selects it, sets the value (onChange),
-    /// presses Enter (onSubmit). Returns false when go has no enabled, active UIInput.
+    /// A player typing text into the input on go: selects it, sets the value (onChange), presses
+    /// Enter (onSubmit, when the input is active). False when go has no enabled, active UIInput.
     /// </summary>
     public static bool SimulateType(GameObject go, string text)
     {
         UIInput input = NGUITools.Peek<UIInput>(go);
-        if (input == null || !input.IsEnabled || !NGUITools.GetActive(input)) return false;
+        if (input == null || !input.IsEnabled || !NGUITools.GetActive(input))
+            return false;
         input.isSelected = true;
         input.value = text;
-        input.Submit();
+        if (NGUITools.GetActive(input))
+            input.Run(input.onSubmit);
         return true;
     }
 }

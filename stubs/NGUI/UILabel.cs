@@ -1,7 +1,6 @@
-// Stand-in for NGUI: UILabel, UIFont, UITextList (text and its style kept as state; no font
-// layout or drawing).
+// Stand-in for NGUI: UILabel, UIFont, UITextList, written from the game's calls: the text and its
+// style kept as state; no font is laid out or drawn.
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 public class UILabel : UIWidget
@@ -9,127 +8,73 @@ public class UILabel : UIWidget
     public enum Effect
     {
         None,
-        Shadow,
         Outline,
-        Outline8,
     }
 
     public enum Overflow
     {
         ShrinkContent,
-        ClampContent,
         ResizeFreely,
-        ResizeHeight,
     }
 
-    string mText = "";
-    Font mTrueTypeFont;
-    UIFont mFont;
-    int mFontSize = 16;
-    Effect mEffectStyle = Effect.None;
-    Color mEffectColor = Color.black;
-    Vector2 mEffectDistance = Vector2.one;
-    Overflow mOverflow = Overflow.ShrinkContent;
-    int mSpacingX = 0;
-    int mSpacingY = 0;
+    public Font trueTypeFont;
+    public int fontSize = 16;
+    public Effect effectStyle = Effect.None;
+    public Color effectColor = Color.black;
+    public Vector2 effectDistance = Vector2.one;
+    public Overflow overflowMethod = Overflow.ShrinkContent;
+    public int spacingX;
+    public int spacingY;
 
+    string m_Text = "";
+    UIFont m_Font;
+
+    /// <summary>Never null: null sets the empty text.</summary>
     public string text
     {
-        get { return mText; }
-        set { mText = value ?? ""; }
+        get { return m_Text; }
+        set { m_Text = value ?? ""; }
     }
 
-    public Font trueTypeFont
-    {
-        get { return mTrueTypeFont; }
-        set { mTrueTypeFont = value; }
-    }
-
+    // A property: a public field of a component type would get a child of its own on a blank placeholder.
     public UIFont bitmapFont
     {
-        get { return mFont; }
-        set { mFont = value; }
-    }
-
-    public int fontSize
-    {
-        get { return mFontSize; }
-        set { mFontSize = Mathf.Clamp(value, 0, 256); }
-    }
-
-    public Effect effectStyle
-    {
-        get { return mEffectStyle; }
-        set { mEffectStyle = value; }
-    }
-
-    public Color effectColor
-    {
-        get { return mEffectColor; }
-        set { mEffectColor = value; }
-    }
-
-    public Vector2 effectDistance
-    {
-        get { return mEffectDistance; }
-        set { mEffectDistance = value; }
-    }
-
-    public Overflow overflowMethod
-    {
-        get { return mOverflow; }
-        set { mOverflow = value; }
-    }
-
-    public int spacingX
-    {
-        get { return mSpacingX; }
-        set { mSpacingX = value; }
-    }
-
-    public int spacingY
-    {
-        get { return mSpacingY; }
-        set { mSpacingY = value; }
+        get { return m_Font; }
+        set { m_Font = value; }
     }
 }
 
-/// <summary>A bitmap font (only referenced; nothing is laid out).</summary>
+/// <summary>A bitmap font, only handed around.</summary>
 public class UIFont : MonoBehaviour
 {
 }
 
-/// <summary>A scrolling list of paragraphs shown in textLabel.</summary>
+/// <summary>Shows its last paragraphHistory paragraphs, one a line, in textLabel (else the label on its object).</summary>
 public class UITextList : MonoBehaviour
 {
     public UILabel textLabel;
     public int paragraphHistory = 100;
 
-    List<string> mParagraphs = new List<string>();
+    readonly List<string> m_Paragraphs = new List<string>();
 
     public void Add(string text)
     {
-        mParagraphs.Add(text);
-        if (mParagraphs.Count > paragraphHistory) mParagraphs.RemoveAt(0);
-        UpdateLabel();
+        m_Paragraphs.Add(text);
+        while (m_Paragraphs.Count > paragraphHistory)
+            m_Paragraphs.RemoveAt(0);
+        Show();
     }
 
     public void Clear()
     {
-        mParagraphs.Clear();
-        UpdateLabel();
+        m_Paragraphs.Clear();
+        Show();
     }
 
-    void UpdateLabel()
+    void Show()
     {
-        if (textLabel == null) textLabel = NGUITools.Peek<UILabel>(gameObject);
-        if (textLabel == null) return;
-        StringBuilder sb = new StringBuilder();
-        for (int i = 0; i < mParagraphs.Count; ++i)
-        {
-            if (i > 0) sb.Append('\n');
-            sb.Append(mParagraphs[i]);
-        }
-        textLabel.text = sb.ToString();
+        UILabel label = textLabel != null ? textLabel : NGUITools.Peek<UILabel>(gameObject);
+        if (label != null)
+            label.text = string.Join("\n", m_Paragraphs);
     }
 }

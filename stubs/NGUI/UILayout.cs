@@ -1,13 +1,11 @@
-// Stand-in for NGUI: UIRoot, UIAnchor, UIStretch (layout settings kept as state; nothing is
-// moved or resized).
+// Stand-in for NGUI: UIRoot, UIAnchor, UIStretch, written from the game's calls: layout settings
+// kept as state; nothing is moved or resized.
 using UnityEngine;
 
 public class UIRoot : MonoBehaviour
 {
-    public int manualHeight = 720;
-
-    /// <summary>The virtual screen height that UI units are measured in.</summary>
-    public int activeHeight { get { return manualHeight; } }
+    /// <summary>The height of the screen in UI units: nothing is scaled here, so the screen's own.</summary>
+    public int activeHeight { get { return Screen.height; } }
 }
 
 public class UIAnchor : MonoBehaviour
@@ -15,17 +13,10 @@ public class UIAnchor : MonoBehaviour
     public enum Side
     {
         BottomLeft,
-        Left,
-        TopLeft,
-        Top,
-        TopRight,
-        Right,
         BottomRight,
-        Bottom,
-        Center,
     }
 
-    public Side side = Side.Center;
+    public Side side = Side.BottomLeft;
 }
 
 public class UIStretch : MonoBehaviour
@@ -33,12 +24,7 @@ public class UIStretch : MonoBehaviour
     public enum Style
     {
         None,
-        Horizontal,
-        Vertical,
         Both,
-        BasedOnHeight,
-        FillKeepingRatio,
-        FitInternalKeepingRatio,
     }
 
     public Camera uiCamera;

@@ -1,5 +1,6 @@
-// Stand-in for NGUI: UIPanel, UIDrawCall (panel alpha, depth, render queue and clip region kept
-// as state; nothing is drawn).
+// Stand-in for NGUI: UIPanel and UIDrawCall's clipping modes, written from the game's calls. A
+// panel keeps its alpha, depth, render queue and clip region as state (nothing is drawn); moving its
+// clip offset (a scroll view scrolling) calls onClipMove.
 using UnityEngine;
 
 public class UIPanel : UIRect
@@ -8,113 +9,83 @@ public class UIPanel : UIRect
     {
         Automatic,
         StartAt,
-        Explicit,
     }
 
     public delegate void OnClippingMoved(UIPanel panel);
 
-    /// <summary>Called when the clip offset moves (a scroll view scrolling).</summary>
     public OnClippingMoved onClipMove;
     public RenderQueue renderQueue = RenderQueue.Automatic;
-    public int startingRenderQueue = 3000;
+    public int startingRenderQueue;
+    public int depth;
+    public UIDrawCall.Clipping clipping = UIDrawCall.Clipping.None;
+    /// <summary>The clip rectangle: centre x, centre y, width, height.</summary>
+    public Vector4 baseClipRegion;
+    public Vector2 clipSoftness;
 
-    float mAlpha = 1f;
-    int mDepth = 0;
-    UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
-    Vector4 mClipRange = new Vector4(0f, 0f, 300f, 200f);
-    Vector2 mClipSoftness = new Vector2(4f, 4f);
-    Vector2 mClipOffset = Vector2.zero;
+    float m_fAlpha = 1f;
+    Vector2 m_ClipOffset;
 
     public override float alpha
     {
-        get { return mAlpha; }
-        set { mAlpha = Mathf.Clamp01(value); }
-    }
-
-    public int depth
-    {
-        get { return mDepth; }
-        set { mDepth = value; }
-    }
-
-    public UIDrawCall.Clipping clipping
-    {
-        get { return mClipping; }
-        set { mClipping = value; }
-    }
-
-    /// <summary>The clip rectangle: centre x, centre y, width, height.</summary>
-    public Vector4 baseClipRegion
-    {
-        get { return mClipRange; }
-        set { mClipRange = value; }
-    }
-
-    public Vector2 clipSoftness
-    {
-        get { return mClipSoftness; }
-        set { mClipSoftness = value; }
+        get { return m_fAlpha; }
+        set { m_fAlpha = Mathf.Clamp01(value); }
     }
 
     public Vector2 clipOffset
     {
-        get { return mClipOffset; }
+        get { return m_ClipOffset; }
         set
         {
-            if (mClipOffset == value) return;
-            mClipOffset = value;
-            if (onClipMove != null) onClipMove(this);
+            if (m_ClipOffset == value)
+                return;
+            m_ClipOffset = value;
+            if (onClipMove != null)
+                onClipMove(this);
         }
     }
 
-    /// <summary>The corners of the visible area in world space (the clip region, or the screen).</summary>
+    /// <summary>The visible area's corners in world space, bottom-left, top-left, top-right, bottom-right:
+    /// the clip rectangle moved by the clip offset, or the screen's size around the offset when the panel does not clip.</summary>
     public Vector3[] worldCorners
     {
         get
         {
-            float w, h, cx, cy;
-            if (mClipping != UIDrawCall.Clipping.None)
+            Vector2 centre = m_ClipOffset;
+            Vector2 size = new Vector2(Screen.width, Screen.height);
+            if (clipping != UIDrawCall.Clipping.None)
             {
-                cx = mClipOffset.x + mClipRange.x;
-                cy = mClipOffset.y + mClipRange.y;
-                w = mClipRange.z;
-                h = mClipRange.w;
+                centre += new Vector2(baseClipRegion.x, baseClipRegion.y);
+                size = new Vector2(baseClipRegion.z, baseClipRegion.w);
             }
-            else
-            {
-                cx = mClipOffset.x;
-                cy = mClipOffset.y;
-                h = Screen.height;
-                w = Screen.width;
-            }
-            float x0 = cx - 0.5f * w, y0 = cy - 0.5f * h, x1 = x0 + w, y1 = y0 + h;
-            Transform t = transform;
+            Vector2 half = size * 0.5f;
             return new Vector3[]
             {
-                t.TransformPoint(new Vector3(x0, y0)), t.TransformPoint(new Vector3(x0, y1)),
-                t.TransformPoint(new Vector3(x1, y1)), t.TransformPoint(new Vector3(x1, y0)),
+                transform.TransformPoint(new Vector3(centre.x - half.x, centre.y - half.y)),
+                transform.TransformPoint(new Vector3(centre.x - half.x, centre.y + half.y)),
+                transform.TransformPoint(new Vector3(centre.x + half.x, centre.y + half.y)),
+                transform.TransformPoint(new Vector3(centre.x + half.x, centre.y - half.y)),
             };
         }
     }
 
-    /// <summary>Rebuilds the draw calls (nothing is drawn here).</summary>
-    public void Refresh() { }
+    /// <summary>Redraws the panel: nothing to do here.</summary>
+    public void Refresh()
+    {
+    }
 
-    /// <summary>The panel on trans or its nearest parent, or null.</summary>
+    /// <summary>The panel on trans or on the nearest of its parents.</summary>
     public static UIPanel Find(Transform trans)
     {
         return trans != null ? NGUITools.FindInParents<UIPanel>(trans.gameObject) : null;
     }
 }
 
-/// <summary>Holds the clipping modes; no draw calls are made.</summary>
+/// <summary>Only its clipping modes: nothing is drawn.</summary>
 public class UIDrawCall : MonoBehaviour
 {
     public enum Clipping
     {
-        None = 0,
-        TextureMask = 1,
-        SoftClip = 3,
-        ConstrainButDontClip = 4,
+        None,
+        SoftClip,
     }
 }

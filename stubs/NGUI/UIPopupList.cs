@@ -1,7 +1,6 @@
-// Stand-in for NGUI: UIPopupList (items and the chosen value; choosing runs onChange with
-// UIPopupList.current; no list is drawn).
+// Stand-in for NGUI: UIPopupList, written from the game's calls: its items and the chosen one;
+// choosing another runs onChange with UIPopupList.current set. No list is drawn.
 using System.Collections.Generic;
-using UnityEngine;
 
 public class UIPopupList : UIWidgetContainer
 {
@@ -10,21 +9,21 @@ public class UIPopupList : UIWidgetContainer
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    string mSelectedItem;
+    string m_Chosen;
 
     public string value
     {
-        get { return mSelectedItem; }
+        get { return m_Chosen; }
         set
         {
-            if (mSelectedItem == value) return;
-            mSelectedItem = value;
-            if (mSelectedItem != null && current == null)
-            {
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = null;
-            }
+            if (value == m_Chosen)
+                return;
+            m_Chosen = value;
+            if (value == null || current != null)
+                return;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = null;
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for NGUI: UIProgressBar, UISlider, UIScrollBar (value clamped to 0..1, onChange with
-// UIProgressBar.current; nothing is drawn).
+// Stand-in for NGUI: UIProgressBar, UISlider, UIScrollBar, written from the game's calls: a value
+// kept within 0..1; a change on an active bar runs onChange with UIProgressBar.current set. Nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,30 +8,24 @@ public class UIProgressBar : UIWidgetContainer
     public static UIProgressBar current;
 
     public Transform thumb;
-    public int numberOfSteps = 0;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    protected float mValue = 1f;
+    float m_fValue = 1f;
 
     public float value
     {
-        get
-        {
-            if (numberOfSteps > 1) return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
-            return mValue;
-        }
+        get { return m_fValue; }
         set
         {
-            float val = Mathf.Clamp01(value);
-            if (mValue == val) return;
-            float before = this.value;
-            mValue = val;
-            if (before != this.value && current == null && NGUITools.GetActive(this))
-            {
-                current = this;
-                EventDelegate.Execute(onChange);
-                current = null;
-            }
+            float v = Mathf.Clamp01(value);
+            if (v == m_fValue)
+                return;
+            m_fValue = v;
+            if (current != null || !NGUITools.GetActive(this))
+                return;
+            current = this;
+            EventDelegate.Execute(onChange);
+            current = null;
         }
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for NGUI: UIScrollView, UIWrapContent, UICenterOnChild, UICenterOnClick (content moves
-// by its transform and its panel's clip offset, at once: no dragging, momentum or springs).
+// Stand-in for NGUI: UIScrollView, UIWrapContent, UICenterOnChild, UICenterOnClick, written from
+// the game's calls. Scrolling moves the view's object and shifts its panel's clip offset back by the
+// same amount, so the visible window stays put over moving content; it happens at once (no
+// dragging, momentum or springs).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -17,61 +19,61 @@ public class UIScrollView : MonoBehaviour
     public bool restrictWithinPanel = true;
     public UIProgressBar verticalScrollBar;
 
-    UIPanel mPanel;
-    bool mStartSet;
-    Vector3 mStartPos;
+    bool m_bHaveHome;
+    Vector3 m_Home;
 
+    /// <summary>The panel on the view's object (one is added when it has none).</summary>
     public UIPanel panel
     {
         get
         {
-            if (mPanel == null)
-            {
-                mPanel = NGUITools.Peek<UIPanel>(gameObject);
-                if (mPanel == null) mPanel = gameObject.AddComponent<UIPanel>();
-            }
-            return mPanel;
+            UIPanel p = NGUITools.Peek<UIPanel>(gameObject);
+            return p != null ? p : gameObject.AddComponent<UIPanel>();
         }
     }
 
-    public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; } }
-    public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted; } }
-
-    void Awake() { SetStart(); }
-
-    void SetStart()
+    void Awake()
     {
-        if (mStartSet) return;
-        mStartSet = true;
-        mStartPos = transform.localPosition;
+        RememberHome();
     }
 
-    /// <summary>Moves the content by relative, keeping the panel's view where it is.</summary>
+    void RememberHome()
+    {
+        if (m_bHaveHome)
+            return;
+        m_bHaveHome = true;
+        m_Home = transform.localPosition;
+    }
+
     public void MoveRelative(Vector3 relative)
     {
-        SetStart();
+        RememberHome();
         transform.localPosition += relative;
-        Vector2 co = panel.clipOffset;
-        co.x -= relative.x;
-        co.y -= relative.y;
-        panel.clipOffset = co;
+        UIPanel p = panel;
+        p.clipOffset = p.clipOffset - new Vector2(relative.x, relative.y);
     }
 
-    /// <summary>Back to the start of the content (where it was when the view woke).</summary>
+    /// <summary>Scrolls back to where the content was when the view woke, the scroll bar at its top.</summary>
     public void ResetPosition()
     {
-        SetStart();
-        MoveRelative(mStartPos - transform.localPosition);
-        if (verticalScrollBar != null) verticalScrollBar.value = 0f;
+        RememberHome();
+        MoveRelative(m_Home - transform.localPosition);
+        if (verticalScrollBar != null)
+            verticalScrollBar.value = 0f;
     }
 
-    /// <summary>Mouse-wheel scrolling: no momentum runs here, so it moves nothing.</summary>
-    public void Scroll(float delta) { }
+    /// <summary>Mouse-wheel scrolling works through momentum, which does not run here: nothing moves.</summary>
+    public void Scroll(float delta)
+    {
+    }
 
     /// <summary>This project's addition: pulls the content back inside the panel vertically (no bounds are measured here).</summary>
-    public void KengDieRestrictVertical() { }
+    public void KengDieRestrictVertical()
+    {
+    }
 }
 
+/// <summary>Lines its children up itemSize apart along its scroll view's direction, in the order of their positions.</summary>
 public class UIWrapContent : MonoBehaviour
 {
     public delegate void OnInitializeItem(GameObject go, int wrapIndex, int realIndex);
@@ -79,83 +81,87 @@ public class UIWrapContent : MonoBehaviour
     public int itemSize = 100;
     public OnInitializeItem onInitializeItem;
 
-    bool mReposition;
+    bool m_bSortAgain = true;
 
-    /// <summary>This project's addition: setting true re-sorts the items on the next Update.</summary>
+    /// <summary>This project's addition: true sorts the items again on the next Update.</summary>
     public bool repositionNow
     {
-        set { if (value) mReposition = true; }
+        set
+        {
+            if (value)
+                m_bSortAgain = true;
+        }
     }
-
-    void Start() { SortBasedOnScrollMovement(); }
 
     void Update()
     {
-        if (!mReposition) return;
-        mReposition = false;
+        if (!m_bSortAgain)
+            return;
+        m_bSortAgain = false;
         SortBasedOnScrollMovement();
     }
 
-    /// <summary>Orders the children by position along the scroll view's axis and lines them up itemSize apart.</summary>
+    /// <summary>Each child in turn gets the next slot, then onInitializeItem with its slot and the item
+    /// index that its position stands for.</summary>
     public void SortBasedOnScrollMovement()
     {
-        UIScrollView sv = NGUITools.FindInParents<UIScrollView>(gameObject);
-        bool horizontal = sv == null || sv.movement == UIScrollView.Movement.Horizontal;
-        List<Transform> children = new List<Transform>();
-        for (int i = 0; i < transform.childCount; ++i) children.Add(transform.GetChild(i));
-        if (horizontal) children.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-        else children.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-        for (int i = 0; i < children.Count; ++i)
+        UIScrollView view = NGUITools.FindInParents<UIScrollView>(gameObject);
+        bool across = view == null || view.movement == UIScrollView.Movement.Horizontal;
+        List<Transform> items = new List<Transform>();
+        foreach (Transform child in transform)
+            items.Add(child);
+        // Across: left to right; down: top to bottom.
+        items.Sort((a, b) => across ? a.localPosition.x.CompareTo(b.localPosition.x) : b.localPosition.y.CompareTo(a.localPosition.y));
+        for (int slot = 0; slot < items.Count; ++slot)
         {
-            Transform t = children[i];
-            t.localPosition = horizontal ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+            float along = slot * itemSize;
+            items[slot].localPosition = across ? new Vector3(along, 0f, 0f) : new Vector3(0f, -along, 0f);
             if (onInitializeItem != null)
-            {
-                int realIndex = horizontal ? Mathf.RoundToInt(t.localPosition.x / itemSize) : Mathf.RoundToInt(t.localPosition.y / itemSize);
-                onInitializeItem(t.gameObject, i, realIndex);
-            }
+                onInitializeItem(items[slot].gameObject, slot, across ? slot : -slot);
         }
     }
 }
 
+/// <summary>Scrolls its scroll view so that a chosen child sits in the middle of the view's panel.</summary>
 public class UICenterOnChild : MonoBehaviour
 {
-    /// <summary>Called once the centring has finished (at once here; never without a scroll view to move).</summary>
+    /// <summary>Runs once the view has moved (at once here).</summary>
     public System.Action onFinished;
 
-    GameObject mCenteredObject;
-
-    public GameObject centeredObject { get { return mCenteredObject; } }
-
-    /// <summary>Moves the scroll view so target sits at its panel's centre, then runs onFinished; with no scroll view above it, nothing moves (as in NGUI).</summary>
+    /// <summary>Without a scroll view above, nothing moves and onFinished does not run.</summary>
     public void CenterOn(Transform target)
     {
-        if (target == null) return;
-        mCenteredObject = target.gameObject;
-        UIScrollView sv = NGUITools.FindInParents<UIScrollView>(gameObject);
-        if (sv != null)
-        {
-            Vector3[] corners = sv.panel.worldCorners;
-            Vector3 panelCenter = (corners[2] + corners[0]) * 0.5f;
-            Transform panelTrans = sv.panel.transform;
-            Vector3 offset = panelTrans.InverseTransformPoint(target.position) - panelTrans.InverseTransformPoint(panelCenter);
-            if (!sv.canMoveHorizontally) offset.x = 0f;
-            if (!sv.canMoveVertically) offset.y = 0f;
-            offset.z = 0f;
-            sv.MoveRelative(-offset);
-            if (onFinished != null) onFinished();
-        }
+        UIScrollView view = NGUITools.FindInParents<UIScrollView>(gameObject);
+        if (target == null || view == null)
+            return;
+        UIPanel p = view.panel;
+        // In the panel's own space the visible middle is the clip region's centre moved by the clip
+        // offset (the panel's origin when it does not clip).
+        Vector2 middle = p.clipOffset;
+        if (p.clipping != UIDrawCall.Clipping.None)
+            middle += new Vector2(p.baseClipRegion.x, p.baseClipRegion.y);
+        Vector3 there = p.transform.InverseTransformPoint(target.position);
+        bool sideways = view.movement == UIScrollView.Movement.Horizontal || view.movement == UIScrollView.Movement.Unrestricted;
+        bool upDown = view.movement == UIScrollView.Movement.Vertical || view.movement == UIScrollView.Movement.Unrestricted;
+        view.MoveRelative(new Vector3(sideways ? middle.x - there.x : 0f, upDown ? middle.y - there.y : 0f, 0f));
+        if (onFinished != null)
+            onFinished();
     }
 }
 
+/// <summary>A click on the item centres it in its scroll view.</summary>
 public class UICenterOnClick : MonoBehaviour
 {
-    public void OnClick() { OnClickExternal(); }
+    public void OnClick()
+    {
+        OnClickExternal();
+    }
 
-    /// <summary>This project's addition: centres this item as a click on it does.</summary>
+    /// <summary>This project's addition: centres the item as a click on it does.</summary>
     public void OnClickExternal()
     {
         UICenterOnChild center = NGUITools.FindInParents<UICenterOnChild>(gameObject);
-        if (center != null && center.enabled) center.CenterOn(transform);
+        if (center != null && center.enabled)
+            center.CenterOn(transform);
     }
 }

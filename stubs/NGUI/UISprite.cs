@@ -1,5 +1,5 @@
-// Stand-in for NGUI: UIBasicSprite, UISprite, UITexture, UIAtlas, UISpriteData, UISpriteAnimation
-// (sprite name, atlas, texture, fill and type kept as state; nothing is drawn).
+// Stand-in for NGUI: UIBasicSprite, UISprite, UITexture, UIAtlas, UISpriteData, UISpriteAnimation,
+// written from the game's calls: sprite name, atlas, texture, type and fill kept as state; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,7 +9,6 @@ public abstract class UIBasicSprite : UIWidget
     {
         Simple,
         Sliced,
-        Tiled,
         Filled,
         Advanced,
     }
@@ -18,159 +17,99 @@ public abstract class UIBasicSprite : UIWidget
     {
         Horizontal,
         Vertical,
-        Radial90,
-        Radial180,
-        Radial360,
     }
 
-    protected Type mType = Type.Simple;
-    protected FillDirection mFillDirection = FillDirection.Radial360;
-    protected float mFillAmount = 1f;
-    protected bool mInvert = false;
+    public Type type = Type.Simple;
+    public FillDirection fillDirection = FillDirection.Horizontal;
+    public bool invert;
 
-    public virtual Type type
-    {
-        get { return mType; }
-        set { mType = value; }
-    }
+    float m_fFill = 1f;
 
-    public FillDirection fillDirection
-    {
-        get { return mFillDirection; }
-        set { mFillDirection = value; }
-    }
-
+    /// <summary>How much of the sprite a Filled one shows, 0..1.</summary>
     public float fillAmount
     {
-        get { return mFillAmount; }
-        set { mFillAmount = Mathf.Clamp01(value); }
-    }
-
-    public bool invert
-    {
-        get { return mInvert; }
-        set { mInvert = value; }
+        get { return m_fFill; }
+        set { m_fFill = Mathf.Clamp01(value); }
     }
 }
 
 public class UISprite : UIBasicSprite
 {
-    UIAtlas mAtlas;
-    string mSpriteName;
+    UIAtlas m_Atlas;
 
+    public string spriteName;
+
+    // A property: a public field of a component type would get a child of its own on a blank placeholder.
     public UIAtlas atlas
     {
-        get { return mAtlas; }
-        set { mAtlas = value; }
+        get { return m_Atlas; }
+        set { m_Atlas = value; }
     }
 
-    public string spriteName
-    {
-        get { return mSpriteName; }
-        set { mSpriteName = value; }
-    }
-
-    /// <summary>Takes the size of the sprite's atlas entry, when the atlas has one.</summary>
+    /// <summary>A whole (simple or filled) sprite takes the size of its atlas entry with its padding;
+    /// a sprite whose atlas lacks the entry keeps its size.</summary>
     public override void MakePixelPerfect()
     {
-        UISpriteData sp = mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
-        if (sp == null || (type != Type.Simple && type != Type.Filled)) return;
-        width = sp.width + sp.paddingLeft + sp.paddingRight;
-        height = sp.height + sp.paddingTop + sp.paddingBottom;
+        UISpriteData entry = atlas != null ? atlas.GetSprite(spriteName) : null;
+        if (entry == null || (type != Type.Simple && type != Type.Filled))
+            return;
+        width = entry.paddingLeft + entry.width + entry.paddingRight;
+        height = entry.paddingBottom + entry.height + entry.paddingTop;
     }
 }
 
 public class UITexture : UIBasicSprite
 {
-    Texture mTexture;
+    public Texture mainTexture;
 
-    public Texture mainTexture
-    {
-        get { return mTexture; }
-        set { mTexture = value; }
-    }
-
+    /// <summary>Takes the texture's size.</summary>
     public override void MakePixelPerfect()
     {
-        if (mTexture == null) return;
-        width = mTexture.width;
-        height = mTexture.height;
+        if (mainTexture == null)
+            return;
+        width = mainTexture.width;
+        height = mainTexture.height;
     }
 }
 
+/// <summary>An atlas entry: where the sprite lies in the atlas, its borders and its padding, in pixels.</summary>
 [System.Serializable]
 public class UISpriteData
 {
-    public string name = "Sprite";
-    public int x = 0;
-    public int y = 0;
-    public int width = 0;
-    public int height = 0;
-
-    public int borderLeft = 0;
-    public int borderRight = 0;
-    public int borderTop = 0;
-    public int borderBottom = 0;
-
-    public int paddingLeft = 0;
-    public int paddingRight = 0;
-    public int paddingTop = 0;
-    public int paddingBottom = 0;
-
-    public bool hasBorder { get { return (borderLeft | borderRight | borderTop | borderBottom) != 0; } }
+    public string name;
+    public int x;
+    public int y;
+    public int width;
+    public int height;
+    public int borderLeft;
+    public int borderRight;
+    public int borderTop;
+    public int borderBottom;
+    public int paddingLeft;
+    public int paddingRight;
+    public int paddingTop;
+    public int paddingBottom;
 }
 
+/// <summary>A list of sprite entries (an atlas the project doesn't ship has none).</summary>
 public class UIAtlas : MonoBehaviour
 {
-    Material material;
-    List<UISpriteData> mSprites = new List<UISpriteData>();
-    float mPixelSize = 1f;
+    public Material spriteMaterial;
+    public List<UISpriteData> spriteList = new List<UISpriteData>();
+    public float pixelSize = 1f;
 
-    public Material spriteMaterial
-    {
-        get { return material; }
-        set { material = value; }
-    }
-
-    public List<UISpriteData> spriteList
-    {
-        get { return mSprites; }
-        set { mSprites = value; }
-    }
-
-    public float pixelSize
-    {
-        get { return mPixelSize; }
-        set { mPixelSize = Mathf.Clamp(value, 0.25f, 4f); }
-    }
-
-    /// <summary>The entry of that name, or null (an atlas that the project doesn't ship has none).</summary>
+    /// <summary>The entry of that name, or null.</summary>
     public UISpriteData GetSprite(string name)
     {
-        if (string.IsNullOrEmpty(name)) return null;
-        foreach (UISpriteData sp in mSprites)
-        {
-            if (sp != null && sp.name == name) return sp;
-        }
-        return null;
+        if (string.IsNullOrEmpty(name))
+            return null;
+        return spriteList.Find(entry => entry != null && entry.name == name);
     }
 }
 
-/// <summary>Plays the atlas sprites whose names start with namePrefix on this object's UISprite.</summary>
+/// <summary>Would show the atlas sprites whose names start with namePrefix in turn, framesPerSecond of them a second.</summary>
 public class UISpriteAnimation : MonoBehaviour
 {
-    protected int mFPS = 30;
-    protected string mPrefix = "";
-
-    public int framesPerSecond
-    {
-        get { return mFPS; }
-        set { mFPS = value; }
-    }
-
-    public string namePrefix
-    {
-        get { return mPrefix; }
-        set { mPrefix = value; }
-    }
+    public int framesPerSecond = 30;
+    public string namePrefix = "";
 }

@@ -1,78 +1,82 @@
-// Stand-in for NGUI: UIToggle (value, radio groups, onChange with UIToggle.current, and a click
-// that flips it).
+// Stand-in for NGUI: UIToggle, written from the game's calls: a value that a click flips; a change
+// runs onChange with UIToggle.current set (a value given before the toggle starts is announced when
+// it starts); toggles of one non-zero group are radio buttons, and the one that is on stays on when clicked.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIToggle : UIWidgetContainer
 {
-    public static List<UIToggle> list = new List<UIToggle>();
+    static readonly List<UIToggle> s_Enabled = new List<UIToggle>();
+
     public static UIToggle current;
 
-    /// <summary>Toggles of the same non-zero group are radio buttons: turning one on turns the others off.</summary>
     public int group = 0;
-    public bool startsActive = false;
-    /// <summary>In a group, whether the active toggle may be clicked off.</summary>
-    public bool optionCanBeNone = false;
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    /// <summary>This project's addition: run after a click changed the value.</summary>
+    /// <summary>This project's addition: runs after a click on the toggle.</summary>
     public System.Action OnClickDelegate;
 
-    bool mIsActive = true;
-    bool mStarted = false;
+    bool m_bValue;
+    bool m_bStarted;
 
     public bool value
     {
-        get { return mStarted ? mIsActive : startsActive; }
+        get { return m_bValue; }
         set
         {
-            if (!mStarted) startsActive = value;
-            else if (group == 0 || value || optionCanBeNone) Set(value);
+            if (m_bValue == value)
+                return;
+            if (m_bStarted && group != 0 && !value)
+                return;
+            Change(value);
         }
     }
 
-    void OnEnable() { if (!list.Contains(this)) list.Add(this); }
-    void OnDisable() { list.Remove(this); }
+    void OnEnable()
+    {
+        s_Enabled.Add(this);
+    }
+
+    void OnDisable()
+    {
+        s_Enabled.Remove(this);
+    }
 
     void Start()
     {
-        if (mStarted) return;
-        mIsActive = !startsActive;
-        mStarted = true;
-        Set(startsActive);
+        m_bStarted = true;
+        Announce();
     }
 
     public void OnClick()
     {
-        if (enabled)
-        {
-            value = !value;
-            if (OnClickDelegate != null) OnClickDelegate();
-        }
+        if (!enabled)
+            return;
+        value = !value;
+        if (OnClickDelegate != null)
+            OnClickDelegate();
     }
 
-    void Set(bool state)
+    void Change(bool on)
     {
-        if (!mStarted)
+        if (on && group != 0)
         {
-            mIsActive = state;
-            startsActive = state;
-            return;
-        }
-        if (mIsActive == state) return;
-        if (group != 0 && state)
-        {
-            foreach (UIToggle tog in list.ToArray())
+            foreach (UIToggle other in s_Enabled.ToArray())
             {
-                if (tog != this && tog.group == group) tog.Set(false);
+                if (other != this && other.group == group && other.m_bValue)
+                    other.Change(false);
             }
         }
-        mIsActive = state;
-        if (current == null)
-        {
-            UIToggle before = current;
-            current = this;
-            EventDelegate.Execute(onChange);
-            current = before;
-        }
+        m_bValue = on;
+        if (m_bStarted)
+            Announce();
+    }
+
+    void Announce()
+    {
+        if (current != null)
+            return;
+        current = this;
+        EventDelegate.Execute(onChange);
+        current = null;
     }
 }

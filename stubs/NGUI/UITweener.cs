@@ -1,22 +1,13 @@
-// Stand-in for NGUI: UITweener, the base of the tweens: moves a factor from 0 to 1 over
-// `duration` seconds of frames (after `delay`), samples it through `method` and `animationCurve`,
-// and at the end of a Once tween disables itself and runs onFinished (UITweener.current set).
+// Stand-in for NGUI: UITweener, the base of the tweens, written from the game's calls. After its
+// delay a tween moves its progress from 0 to 1 over `duration` seconds of unscaled time (or back,
+// played in reverse), samples it through `animationCurve` (straight when none) and hands the value
+// to OnUpdate. Loop starts over, PingPong turns round; a Once tween at its end disables itself and
+// runs onFinished with UITweener.current set.
 using System.Collections.Generic;
-using AnimationOrTween;
 using UnityEngine;
 
 public class UITweener : MonoBehaviour
 {
-    public enum Method
-    {
-        Linear,
-        EaseIn,
-        EaseOut,
-        EaseInOut,
-        BounceIn,
-        BounceOut,
-    }
-
     public enum Style
     {
         Once,
@@ -24,194 +15,129 @@ public class UITweener : MonoBehaviour
         PingPong,
     }
 
+    /// <summary>The tween whose onFinished delegates are running.</summary>
     public static UITweener current;
 
-    public Method method = Method.Linear;
     public Style style = Style.Once;
-    public AnimationCurve animationCurve = DefaultCurve();
-    public bool ignoreTimeScale = true;
+    public AnimationCurve animationCurve;
     public float delay = 0f;
     public float duration = 1f;
-    public int tweenGroup = 0;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-    bool mStarted = false;
-    float mStartTime = 0f;
-    float mDuration = 0f;
-    float mAmountPerDelta = 1000f;
-    float mFactor = 0f;
+    // Progress in durations: 0..1 for a Once tween; Loop and PingPong keep counting.
+    float m_fProgress = 0f;
+    bool m_bBackwards = false;
+    // Time at which the progress starts moving; below 0 until the tween first runs.
+    float m_fMoveFrom = -1f;
 
-    static AnimationCurve DefaultCurve()
+    void Update()
     {
-        return new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
+        if (m_fMoveFrom < 0f)
+            m_fMoveFrom = RealTime.time + delay;
+        if (RealTime.time < m_fMoveFrom)
+            return;
+
+        float step = duration > 0f ? RealTime.deltaTime / duration : 1f;
+        m_fProgress += m_bBackwards ? -step : step;
+
+        if (style != Style.Once || (m_fProgress > 0f && m_fProgress < 1f))
+        {
+            Sample(CurrentFactor(), false);
+            return;
+        }
+
+        m_fProgress = Mathf.Clamp01(m_fProgress);
+        Sample(m_fProgress, true);
+        enabled = false;
+        UITweener outer = current;
+        current = this;
+        EventDelegate.Execute(onFinished);
+        current = outer;
     }
 
-    public float amountPerDelta
+    void OnDisable()
     {
-        get
-        {
-            if (mDuration != duration)
-            {
-                mDuration = duration;
-                mAmountPerDelta = Mathf.Abs(duration > 0f ? 1f / duration : 1000f) * Mathf.Sign(mAmountPerDelta);
-            }
-            return mAmountPerDelta;
-        }
+        m_fMoveFrom = -1f;
     }
 
-    public float tweenFactor
+    public void SetOnFinished(EventDelegate.Callback del)
     {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp01(value); }
+        EventDelegate.Set(onFinished, del);
     }
 
-    public Direction direction { get { return amountPerDelta < 0f ? Direction.Reverse : Direction.Forward; } }
-
-    protected virtual void Start() { Update(); }
-
-    protected void Update()
-    {
-        float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
-        float time = ignoreTimeScale ? RealTime.time : Time.time;
-
-        if (!mStarted)
-        {
-            mStarted = true;
-            mStartTime = time + delay;
-        }
-        if (time < mStartTime) return;
-
-        mFactor += amountPerDelta * delta;
-
-        if (style == Style.Loop)
-        {
-            if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-        }
-        else if (style == Style.PingPong)
-        {
-            if (mFactor > 1f)
-            {
-                mFactor = 1f - (mFactor - Mathf.Floor(mFactor));
-                mAmountPerDelta = -mAmountPerDelta;
-            }
-            else if (mFactor < 0f)
-            {
-                mFactor = -mFactor;
-                mFactor -= Mathf.Floor(mFactor);
-                mAmountPerDelta = -mAmountPerDelta;
-            }
-        }
-
-        if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
-        {
-            mFactor = Mathf.Clamp01(mFactor);
-            Sample(mFactor, true);
-            enabled = false;
-            if (current != this)
-            {
-                UITweener before = current;
-                current = this;
-                // Handlers may add new delegates; the old list runs once, then keeps its
-                // non-one-shot entries.
-                List<EventDelegate> ran = onFinished;
-                onFinished = new List<EventDelegate>();
-                EventDelegate.Execute(ran);
-                foreach (EventDelegate ed in ran)
-                {
-                    if (ed != null && !ed.oneShot) EventDelegate.Add(onFinished, ed, false);
-                }
-                current = before;
-            }
-        }
-        else
-        {
-            Sample(mFactor, false);
-        }
-    }
-
-    void OnDisable() { mStarted = false; }
-
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-
-    /// <summary>Applies the tween at factor (0..1) through the easing method and curve.</summary>
+    /// <summary>Hands OnUpdate the value of the curve at factor (0..1).</summary>
     public void Sample(float factor, bool isFinished)
     {
-        float val = Mathf.Clamp01(factor);
-        const float pi2 = Mathf.PI * 2f;
-        switch (method)
-        {
-            case Method.EaseIn:
-                val = 1f - Mathf.Sin(0.5f * Mathf.PI * (1f - val));
-                break;
-            case Method.EaseOut:
-                val = Mathf.Sin(0.5f * Mathf.PI * val);
-                break;
-            case Method.EaseInOut:
-                val = val - Mathf.Sin(val * pi2) / pi2;
-                break;
-            case Method.BounceIn:
-                val = Bounce(val);
-                break;
-            case Method.BounceOut:
-                val = 1f - Bounce(1f - val);
-                break;
-        }
-        OnUpdate(animationCurve != null ? animationCurve.Evaluate(val) : val, isFinished);
+        float t = Mathf.Clamp01(factor);
+        OnUpdate(animationCurve != null ? animationCurve.Evaluate(t) : t, isFinished);
     }
 
-    static float Bounce(float val)
-    {
-        if (val < 0.363636f) return 7.5685f * val * val;
-        if (val < 0.727272f) { val -= 0.545454f; return 7.5625f * val * val + 0.75f; }
-        if (val < 0.90909f) { val -= 0.818181f; return 7.5625f * val * val + 0.9375f; }
-        val -= 0.9545454f;
-        return 7.5625f * val * val + 0.984375f;
-    }
-
-    /// <summary>Plays forward (true) or in reverse (false) from the current factor.</summary>
+    /// <summary>Runs forward (to 1) or backwards (to 0) from where the tween stands.</summary>
     public void Play(bool forward)
     {
-        mAmountPerDelta = Mathf.Abs(amountPerDelta);
-        if (!forward) mAmountPerDelta = -mAmountPerDelta;
+        m_fProgress = CurrentFactor();
+        m_bBackwards = !forward;
         enabled = true;
-        Update();
     }
 
-    public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
+    public void PlayForward()
+    {
+        Play(true);
+    }
 
-    /// <summary>Back to the start of the current direction, applied at once; the delay counts again.</summary>
+    public void PlayReverse()
+    {
+        Play(false);
+    }
+
+    /// <summary>Back to the start of its direction, shown at once; the delay is waited again.</summary>
     public void ResetToBeginning()
     {
-        mStarted = false;
-        mFactor = amountPerDelta < 0f ? 1f : 0f;
-        Sample(mFactor, false);
+        m_fProgress = m_bBackwards ? 1f : 0f;
+        m_fMoveFrom = -1f;
+        Sample(m_fProgress, false);
     }
 
-    /// <summary>Applies the tween value for factor; each tween sets its property here.</summary>
-    protected virtual void OnUpdate(float factor, bool isFinished) { }
+    /// <summary>Each tween sets its property from the sampled value here.</summary>
+    protected virtual void OnUpdate(float factor, bool isFinished)
+    {
+    }
 
-    /// <summary>The tween T on go (added when missing), restarted as a Once tween over duration.</summary>
+    // Loop: the fraction of the progress; PingPong: up in even durations, down in odd ones.
+    float CurrentFactor()
+    {
+        if (style == Style.Loop)
+            return m_fProgress - Mathf.Floor(m_fProgress);
+        if (style == Style.PingPong)
+        {
+            float twoWays = m_fProgress - 2f * Mathf.Floor(m_fProgress / 2f);
+            return twoWays <= 1f ? twoWays : 2f - twoWays;
+        }
+        return Mathf.Clamp01(m_fProgress);
+    }
+
+    /// <summary>The T on go (added when it has none) set to run once from the start over duration.</summary>
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
-        T comp = NGUITools.Peek<T>(go);
-        if (comp != null && comp.tweenGroup != 0)
-        {
-            comp = null;
-            foreach (T c in go.GetComponents<T>())
-            {
-                if (c != null && c.tweenGroup == 0) { comp = c; break; }
-            }
-        }
-        if (comp == null) comp = go.AddComponent<T>();
-        comp.mStarted = false;
-        comp.duration = duration;
-        comp.mFactor = 0f;
-        comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
-        comp.style = Style.Once;
-        comp.animationCurve = DefaultCurve();
-        comp.enabled = true;
-        return comp;
+        T tween = NGUITools.Peek<T>(go);
+        if (tween == null)
+            tween = go.AddComponent<T>();
+        tween.style = Style.Once;
+        tween.duration = duration;
+        tween.animationCurve = null;
+        tween.m_fProgress = 0f;
+        tween.m_bBackwards = false;
+        tween.m_fMoveFrom = -1f;
+        tween.enabled = true;
+        return tween;
+    }
+
+    /// <summary>For the tweens' Begin: a tween of no duration takes its end value at once and stops.</summary>
+    protected void EndAtOnceIfInstant()
+    {
+        if (duration > 0f)
+            return;
+        Sample(1f, true);
+        enabled = false;
     }
 }

@@ -1,35 +1,44 @@
-// Stand-in for NGUI: UIRect, UIWidget, UIWidgetContainer (widgets keep colour, alpha, depth,
-// size and pivot; nothing is drawn).
+// Stand-in for NGUI: UIRect, UIWidget, UIWidgetContainer, written from the game's calls. A widget
+// keeps its colour, alpha, depth, size and pivot as state (nothing is drawn); its rectangle lies
+// around its transform's origin as the pivot says.
 using UnityEngine;
 
 public abstract class UIRect : MonoBehaviour
 {
     public Transform cachedTransform { get { return transform; } }
-    public GameObject cachedGameObject { get { return gameObject; } }
 
     public abstract float alpha { get; set; }
 
-    /// <summary>The nearest UIRect above this one, or null. A window drawn through NGUI has a panel on
-    /// its top object under the UI root; a blank placeholder window gets it when first asked.</summary>
+    /// <summary>The nearest UIRect above this one. A window drawn through NGUI has a panel on its top
+    /// object (the child of the UI root); a blank placeholder window is given one when asked.</summary>
     public UIRect parent
     {
         get
         {
-            Transform t = transform.parent;
-            UIRect found = t != null ? NGUITools.FindInParents<UIRect>(t.gameObject) : null;
-            for (Transform top = t; found == null && top != null; top = top.parent)
-                if (top.parent != null && top.parent.GetComponents<UIRoot>().Length > 0)
-                    found = top.GetComponent<UIPanel>();
-            return found;
+            for (Transform t = transform.parent; t != null; t = t.parent)
+            {
+                UIRect rect = NGUITools.Peek<UIRect>(t.gameObject);
+                if (rect != null)
+                    return rect;
+            }
+            for (Transform t = transform.parent; t != null && t.parent != null; t = t.parent)
+            {
+                if (NGUITools.Peek<UIRoot>(t.parent.gameObject) != null)
+                    return t.GetComponent<UIPanel>();
+            }
+            return null;
         }
     }
 
-    /// <summary>Marks the cached values as changed (nothing is cached here).</summary>
-    public virtual void Invalidate(bool includeChildren) { }
+    /// <summary>Forgets what the rect worked out before: it keeps nothing of the kind here.</summary>
+    public void Invalidate(bool includeChildren)
+    {
+    }
 }
 
 public class UIWidget : UIRect
 {
+    /// <summary>The point of the rectangle that sits at the transform's origin.</summary>
     public enum Pivot
     {
         TopLeft,
@@ -43,112 +52,95 @@ public class UIWidget : UIRect
         BottomRight,
     }
 
-    protected Color mColor = Color.white;
-    protected Pivot mPivot = Pivot.Center;
-    protected int mWidth = 100;
-    protected int mHeight = 100;
-    protected int mDepth = 0;
+    public Color color = Color.white;
+    public int depth;
 
-    public Color color
-    {
-        get { return mColor; }
-        set { mColor = value; }
-    }
+    int m_nWidth = 100;
+    int m_nHeight = 100;
+    Pivot m_Pivot = Pivot.Center;
 
     public override float alpha
     {
-        get { return mColor.a; }
-        set { mColor.a = value; }
+        get { return color.a; }
+        set { color.a = value; }
     }
 
-    public int depth
+    public int width
     {
-        get { return mDepth; }
-        set { mDepth = value; }
+        get { return m_nWidth; }
+        set { m_nWidth = Mathf.Max(value, 0); }
     }
 
-    public virtual int width
+    public int height
     {
-        get { return mWidth; }
-        set { mWidth = Mathf.Max(value, 2); }
+        get { return m_nHeight; }
+        set { m_nHeight = Mathf.Max(value, 0); }
     }
 
-    public virtual int height
-    {
-        get { return mHeight; }
-        set { mHeight = Mathf.Max(value, 2); }
-    }
-
-    /// <summary>The pivot; NGUI keeps the widget in place by moving its transform.</summary>
+    /// <summary>Changing the pivot moves the transform so that the rectangle stays where it is.</summary>
     public Pivot pivot
     {
-        get { return mPivot; }
+        get { return m_Pivot; }
         set
         {
-            if (mPivot == value) return;
-            Vector2 before = pivotOffset;
-            mPivot = value;
-            Vector2 after = pivotOffset;
-            Transform t = transform;
-            Vector3 pos = t.localPosition;
-            Vector3 scale = t.localScale;
-            pos.x += (after.x - before.x) * mWidth * scale.x;
-            pos.y += (after.y - before.y) * mHeight * scale.y;
-            t.localPosition = pos;
+            Vector2 was = pivotOffset;
+            m_Pivot = value;
+            Vector2 now = pivotOffset;
+            Vector3 scale = transform.localScale;
+            transform.localPosition += new Vector3((now.x - was.x) * m_nWidth * scale.x, (now.y - was.y) * m_nHeight * scale.y, 0f);
         }
     }
 
-    /// <summary>The pivot, changed without moving the widget's transform.</summary>
+    /// <summary>The pivot, changed without moving the transform.</summary>
     public Pivot rawPivot
     {
-        get { return mPivot; }
-        set { mPivot = value; }
+        get { return m_Pivot; }
+        set { m_Pivot = value; }
     }
 
-    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
+    public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(m_Pivot); } }
 
-    /// <summary>The widget's rectangle in its own space: (left, bottom, right, top).</summary>
-    public virtual Vector4 drawingDimensions
+    /// <summary>The rectangle in the widget's own space: (left, bottom, right, top).</summary>
+    public Vector4 drawingDimensions
     {
         get
         {
-            Vector2 offset = pivotOffset;
-            float x0 = -offset.x * mWidth;
-            float y0 = -offset.y * mHeight;
-            return new Vector4(x0, y0, x0 + mWidth, y0 + mHeight);
+            Vector2 p = pivotOffset;
+            float left = -p.x * m_nWidth;
+            float bottom = -p.y * m_nHeight;
+            return new Vector4(left, bottom, left + m_nWidth, bottom + m_nHeight);
         }
     }
 
-    /// <summary>Bottom-left, top-left, top-right, bottom-right, in local space.</summary>
+    /// <summary>Bottom-left, top-left, top-right, bottom-right, in the widget's own space.</summary>
     public Vector3[] localCorners
     {
         get
         {
-            Vector2 offset = pivotOffset;
-            float x0 = -offset.x * mWidth;
-            float y0 = -offset.y * mHeight;
-            float x1 = x0 + mWidth;
-            float y1 = y0 + mHeight;
-            return new Vector3[] { new Vector3(x0, y0), new Vector3(x0, y1), new Vector3(x1, y1), new Vector3(x1, y0) };
+            Vector4 r = drawingDimensions;
+            return new Vector3[] { new Vector3(r.x, r.y), new Vector3(r.x, r.w), new Vector3(r.z, r.w), new Vector3(r.z, r.y) };
         }
     }
 
+    /// <summary>Enabled, active and not fully transparent.</summary>
     public bool isVisible
     {
-        get { return enabled && gameObject.activeInHierarchy && mColor.a > 0.001f; }
+        get { return enabled && gameObject.activeInHierarchy && color.a > 0f; }
     }
 
     public Bounds CalculateBounds()
     {
-        Vector3[] c = localCorners;
-        return new Bounds((c[0] + c[2]) * 0.5f, c[2] - c[0]);
+        Vector4 r = drawingDimensions;
+        return new Bounds(new Vector3((r.x + r.z) * 0.5f, (r.y + r.w) * 0.5f), new Vector3(r.z - r.x, r.w - r.y));
     }
 
-    /// <summary>Sizes the widget to its content (nothing to measure for a plain widget).</summary>
-    public virtual void MakePixelPerfect() { }
+    /// <summary>Takes the size of what the widget shows; a plain widget shows nothing to measure.</summary>
+    public virtual void MakePixelPerfect()
+    {
+    }
 }
 
-/// <summary>Base of the NGUI components that hold widgets (buttons, toggles, bars, grids).</summary>
+/// <summary>The base of the components that hold widgets (buttons, toggles, bars, grids).</summary>
 public abstract class UIWidgetContainer : MonoBehaviour
 {
 }

@@ -1,4 +1,0 @@
-public enum E_CommonUIType
-{
-    Bag = 0,
-}
