@@ -9,10 +9,19 @@ public class TweenAlpha : UITweener
     public float from = 1f;
     public float to = 1f;
 
+    UIRect m_Target;
+    bool m_bLookedForTarget;
+
     UIRect Target()
     {
-        UIRect rect = NGUITools.Peek<UIRect>(gameObject);
-        return rect != null ? rect : GetComponentInChildren<UIRect>();
+        if (!m_bLookedForTarget)
+        {
+            m_bLookedForTarget = true;
+            m_Target = NGUITools.Peek<UIRect>(gameObject);
+            if (m_Target == null)
+                m_Target = GetComponentInChildren<UIRect>();
+        }
+        return m_Target;
     }
 
     protected override void OnUpdate(float factor, bool isFinished)

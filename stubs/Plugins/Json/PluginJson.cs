@@ -1,4 +1,4 @@
-// Shared by the JSON stand-ins (React.JsonSerializer, MiniJSON.Json, LitJson.Kro.JsonMapper): not a
+// Shared by the JSON stand-ins React.JsonSerializer and MiniJSON.Json: not a
 // plug-in itself. Reading and writing are handed on to System.Text.Json; this only maps its tree to
 // and from the containers each library hands out.
 using System;

@@ -1,4 +1,4 @@
-// Stands in for MiniJSON (MiniJSON.Json): JSON text to and from Dictionary<string, object> (objects),
+// Stands in for MiniJSON (MiniJSON.Json): JSON text to Dictionary<string, object> (objects),
 // ArrayList (arrays, as MiniJsonData reads them), numbers, strings, bools and null. The work is done
 // by System.Text.Json through PluginJson.
 using System.Collections;
@@ -12,11 +12,6 @@ namespace MiniJSON
         public static object Deserialize(string json)
         {
             return PluginJson.Parse(json, () => new Dictionary<string, object>(), () => new ArrayList());
-        }
-
-        public static string Serialize(object obj)
-        {
-            return PluginJson.Write(obj);
         }
     }
 }
