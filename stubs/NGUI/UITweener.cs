@@ -40,7 +40,8 @@ public class UITweener : MonoBehaviour
         float step = duration > 0f ? RealTime.deltaTime / duration : 1f;
         m_fProgress += m_bBackwards ? -step : step;
 
-        if (style != Style.Once || (m_fProgress > 0f && m_fProgress < 1f))
+        bool atEnd = m_bBackwards ? m_fProgress <= 0f : m_fProgress >= 1f;
+        if (style != Style.Once || !atEnd)
         {
             Sample(CurrentFactor(), false);
             return;
