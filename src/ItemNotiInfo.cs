@@ -1,12 +1,13 @@
 using System;
 
 /// <summary>
-/// Message struct carried inside messages.
+/// Message struct carried inside messages: an item got and how many. The item id is a ushort as
+/// in ItemInMsg_CSharp, so the 80 of a got-item notice fit the client's 512-byte message buffer.
 /// </summary>
 public class ItemNotiInfo
 {
     public uint itemNum;
-    public uint itemType;
+    public ushort itemType;
 
     public ItemNotiInfo()
     {

@@ -46,12 +46,31 @@ public static class BattleHandlers
             CGMobilePlayerRebirth req = Read(new CGMobilePlayerRebirth(), m);
             if (c.Role != null)
             {
-                c.Send(new GCMobileCopyRebirthRst { rst = true, playerID = c.Account.PlayerID, rebirthType = req.rebirthType });
+                List<MsgBase> paid = Use(c, RebornCoin);
+                paid.ForEach(c.Send);
+                c.Send(new GCMobileCopyRebirthRst { rst = paid.Count > 0, playerID = c.Account.PlayerID, rebirthType = req.rebirthType });
             }
         };
-        // The potion button: the bottle is free in the stand-in, and always drunk.
-        s.Handlers[CGUseBloodConditionReq.wCmd] = (c, m) => c.Send(new GCUseBloodConditionRes { price = 0 });
-        s.Handlers[CGUseBloodBottleReq.wCmd] = (c, m) => c.Send(new GCUseBloodBottleRes { oriHp = Read(new CGUseBloodBottleReq(), m).oriHp, isSuccess = true });
+        // The potion button: a healing potion from the bag, else its mall price.
+        s.Handlers[CGUseBloodConditionReq.wCmd] = (c, m) =>
+        {
+            if (c.Role != null)
+            {
+                lock (c.World.Lock)
+                {
+                    c.Send(new GCUseBloodConditionRes { price = Cell(c.Role, Potion) >= 0 ? 0 : MallPrice(Potion) });
+                }
+            }
+        };
+        s.Handlers[CGUseBloodBottleReq.wCmd] = (c, m) =>
+        {
+            if (c.Role != null)
+            {
+                List<MsgBase> paid = Use(c, Potion);
+                paid.ForEach(c.Send);
+                c.Send(new GCUseBloodBottleRes { oriHp = Read(new CGUseBloodBottleReq(), m).oriHp, isSuccess = paid.Count > 0 });
+            }
+        };
         s.Handlers[CGSoloCopyFightReport.wCmd] = OnFightReport;
         s.Handlers[CGMobileLeaveCopyReq.wCmd] = OnLeaveCopy;
         s.Handlers[CGMobileCopySweepReq.wCmd] = OnSweep;
@@ -72,12 +91,48 @@ public static class BattleHandlers
         };
     }
 
+    /// <summary>The items the client spends in a fight: a revive's reborn coin (GamePolicyBase.RefreshReboinUIInfo)
+    /// and the potion button's healing potion.</summary>
+    private const ushort RebornCoin = 134, Potion = 1001;
+
+    /// <summary>The normal bag's cell holding the item, or -1.</summary>
+    private static int Cell(GameRole role, ushort item)
+    {
+        List<ItemInMsg_CSharp> bag;
+        return role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == item) : -1;
+    }
+
+    /// <summary>The mall row's price of one of the item (in crystals).</summary>
+    private static uint MallPrice(ushort item)
+    {
+        Dictionary<string, string> row = ShopHandlers.Table("itemMall_mobile").Find(r => r["ItemId"] == item.ToString());
+        return row == null ? uint.MaxValue : uint.Parse(row["UnitPrice"]);
+    }
+
+    /// <summary>Uses one of the item: from the bag, else bought at its mall price in crystals. What
+    /// tells the client (the cell or the crystals); empty when the role has neither.</summary>
+    private static List<MsgBase> Use(GameConnection c, ushort item)
+    {
+        List<MsgBase> sent = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            int cell = Cell(c.Role, item);
+            MsgBase paid = cell >= 0 ? BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)cell, 1) : ShopHandlers.Pay(c.Role, false, MallPrice(item));
+            if (paid != null)
+            {
+                sent.Add(paid);
+            }
+        }
+        return sent;
+    }
+
     private static CopyState State(GameConnection c)
     {
         return s_states.GetValue(c.Role, r => new CopyState());
     }
 
-    /// <summary>Entering a level alone: the team is made at once and the player is sent to its map.</summary>
+    /// <summary>Entering a level alone: the team is made at once and the player is sent to its map,
+    /// a world map level for its action points (refused without them).</summary>
     private static void OnCopyTeam(GameConnection c, byte[] m)
     {
         CGMobileCopyTeamReq req = Read(new CGMobileCopyTeamReq(), m);
@@ -86,6 +141,16 @@ public static class BattleHandlers
             return;
         }
         bool known = Table("Level_mobile", ref s_levels).ContainsKey(req.copyTypeID.ToString());
+        GCObjEventMobile spent = null;
+        lock (c.World.Lock)
+        {
+            uint cost = known ? ActionPointCost(req.copyTypeID, req.copyDiffcult) : 0;
+            if (cost > 0)
+            {
+                spent = RewardHandlers.SpendActionPoints(c.Role, cost);
+                known = spent != null;
+            }
+        }
         c.Send(new GCMobileCopyTeamRst
         {
             rstType = (int)(known ? ECopyTeamRstType.ECopyTeamSuc : ECopyTeamRstType.ECopyTeamTeamInterrupted),
@@ -98,6 +163,10 @@ public static class BattleHandlers
         {
             return;
         }
+        if (spent != null)
+        {
+            c.Send(spent);
+        }
         lock (c.World.Lock)
         {
             CopyState st = State(c);
@@ -107,6 +176,20 @@ public static class BattleHandlers
             st.Drops.Clear();
         }
         c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = req.copyTypeID });
+    }
+
+    /// <summary>The action points a world map level costs: its row's, on the harder and hardest
+    /// difficulties the WorldPar's (224, 232) where the table has them; 0 for other levels.</summary>
+    private static uint ActionPointCost(uint level, int difficulty)
+    {
+        string[] map;
+        if (!Table("worldMap_mobile", ref s_worldMap).TryGetValue(level.ToString(), out map))
+        {
+            return 0;
+        }
+        uint par = difficulty == (int)EMobileCopyDiffcult.ECopyDiffcultHarder ? ShopHandlers.WorldPar((E_WORLD_PAR)224)
+            : difficulty == (int)EMobileCopyDiffcult.ECopyDiffcultHardest ? ShopHandlers.WorldPar((E_WORLD_PAR)232) : 0;
+        return par > 0 ? par : uint.Parse(map[Column("worldMap_mobile", "ActionPointCost")]);
     }
 
     /// <summary>The level has loaded: its only player runs the monsters, and the fight starts.</summary>
@@ -334,11 +417,12 @@ public static class BattleHandlers
     }
 
     /// <summary>A sweep of a cleared level: its money and experience and one of each of the world
-    /// map's drops (into the bag), within the map's sweeps a day.</summary>
+    /// map's drops (into the bag), within the map's sweeps a day, for the level's action points.</summary>
     private static void OnSweep(GameConnection c, byte[] m)
     {
         CGMobileCopySweepReq req = Read(new CGMobileCopySweepReq(), m);
         GCMobileCopySweepRst rst = new GCMobileCopySweepRst { levelTypeID = req.levelTypeID };
+        List<MsgBase> sent = new List<MsgBase>();
         lock (c.World.Lock)
         {
             string[] level, map;
@@ -350,8 +434,10 @@ public static class BattleHandlers
             CopyState st = State(c);
             uint done, limit = uint.Parse(map[Column("worldMap_mobile", "SweepLimitToday")]);
             st.Sweeps.TryGetValue(req.levelTypeID, out done);
-            if (done < limit)
+            GCObjEventMobile spent = done < limit ? RewardHandlers.SpendActionPoints(c.Role, ActionPointCost(req.levelTypeID, req.copyDiffcult)) : null;
+            if (spent != null)
             {
+                sent.Add(spent);
                 st.Sweeps[req.levelTypeID] = ++done;
                 rst.sweepExpVal = uint.Parse(level[Column("Level_mobile", "SweepExp")]);
                 rst.sweepMoneyNum = uint.Parse(level[Column("Level_mobile", "SweepMoney")]);
@@ -365,6 +451,7 @@ public static class BattleHandlers
                     item.itemDurableOrNum = 1;
                     IntoBag(c.Role, item);
                 }
+                RewardHandlers.AddExp(c, rst.sweepExpVal, sent);
             }
             else
             {
@@ -373,15 +460,18 @@ public static class BattleHandlers
             rst.leftSweepTimes = limit - done;
         }
         c.Send(rst);
+        sent.ForEach(c.Send);
     }
 
-    /// <summary>The level is cleared: the score gives the level's money and experience, and stars
+    /// <summary>The level is cleared: the score gives the level's money and experience (the role's
+    /// experience events and level-ups follow it), and stars
     /// by the time taken against the level's Star03 (three) and Star02 (two) seconds.</summary>
     private static void OnFightReport(GameConnection c, byte[] m)
     {
         CGSoloCopyFightReport req = Read(new CGSoloCopyFightReport(), m);
         string[] level;
         GCMobileCopyScore score = new GCMobileCopyScore { maxHitVal = req.maxDmgVal, maxDmgVal = req.beDmgedAmount, monsterKilled = req.monsterKilled };
+        List<MsgBase> sent = new List<MsgBase>();
         lock (c.World.Lock)
         {
             CopyState st = c.Role == null ? null : State(c);
@@ -394,8 +484,10 @@ public static class BattleHandlers
             score.moneyNum = uint.Parse(level[Column("Level_mobile", "SweepMoney")]);
             score.expNum = uint.Parse(level[Column("Level_mobile", "SweepExp")]);
             c.Role.Gold += score.moneyNum;
+            RewardHandlers.AddExp(c, score.expNum, sent);
         }
         c.Send(score);
+        sent.ForEach(c.Send);
     }
 
     /// <summary>Leaving the copy (cleared, dead or by the exit button) goes back to the city.</summary>

@@ -2,13 +2,13 @@
 // Opening events: the operating activities (as the admin tool sets them) are Activities below, by
 // default one level gift running from today with the rewards of the activity table's row 1; asked
 // for them, the server sends the tasks three a message, the role's progress and the end; a task
-// whose goal the role has reached can be taken once (its items are not put in the bag here).
+// whose goal the role has reached can be taken once, its reward items granted.
 // Carnival: the carnival's tasks (as the admin tool adds
 // them, WA_AddCarnivalTaskReq) are Tasks below, by default one set-1 day running from today: a
 // level goal and the level ranking's first place. Asked for the task list, the server sends each
 // set's tasks and then the role's state of each; a level goal is done once the role's level reaches
 // it, a ranking's holder is the world's role of that place; a done task's reward is taken once
-// (the reward's items are not put in the bag here).
+// (its reward items granted).
 // Red envelopes: a lucky-money activity (tag 2) runs a week from today with its envelopes (the red
 // envelope table's rows, by envelope type); the base info and the role's state go out before the
 // activities. Saving an envelope takes its Condition_Num crystals and keeps its type; a saved
@@ -16,6 +16,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 public static class CarnivalHandlers
@@ -142,35 +143,20 @@ public static class CarnivalHandlers
         }
         GCGetMobileRedEnvelopeRewardRes rst = new GCGetMobileRedEnvelopeRewardRes { tagID = req.tagID, redEnvelopeStatusType = req.redEnvelopeStatusType, result = EnvelopeRefused };
         Dictionary<string, string> row = EnvelopeRow(req.redEnvelopeStatusType);
-        MsgBase given = null;
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             Envelope e = s_envelopes.GetOrCreateValue(c.Role);
             if (req.tagID == EnvelopeTag && row != null && e.Info.redEnvelopeStatusType == req.redEnvelopeStatusType
                 && e.LastTaken != DateTime.UtcNow.Date && e.Info.alreadyRcvDays < int.Parse(row["GetTheTime"]))
             {
-                uint id = uint.Parse(row["Rewards_ID"]), num = uint.Parse(row["Rewards_Num"]);
-                if (id == 65535)
-                {
-                    given = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)num, originVal = (uint)c.Role.Gold };
-                    c.Role.Gold += num;
-                }
-                else
-                {
-                    given = ShopHandlers.Give(c.Role, (ushort)id, num);
-                }
-                if (given != null)
-                {
-                    e.Info.alreadyRcvDays++;
-                    e.LastTaken = DateTime.UtcNow.Date;
-                    rst.result = 0;
-                }
+                given = RewardHandlers.Grant(c, uint.Parse(row["Rewards_ID"]), uint.Parse(row["Rewards_Num"]));
+                e.Info.alreadyRcvDays++;
+                e.LastTaken = DateTime.UtcNow.Date;
+                rst.result = 0;
             }
         }
-        if (given != null)
-        {
-            c.Send(given);
-        }
+        given.ForEach(c.Send);
         c.Send(rst);
     }
 
@@ -223,6 +209,7 @@ public static class CarnivalHandlers
             return;
         }
         GCGetOperationActionTaskAwardRes rst = new GCGetOperationActionTaskAwardRes { resCode = (int)OperationActionTaskResCode.OperationActionTask_No_FINISH };
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             OperateActionTaskStruct t = Activities.Find(a => a.activityID == req.activityID);
@@ -230,8 +217,15 @@ public static class CarnivalHandlers
             {
                 s_activityTaken.GetOrCreateValue(c.Role).Add(t.activityID);
                 rst.resCode = (int)OperationActionTaskResCode.OperationActionTask_FINISH;
+                List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
+                for (int i = 0; i < t.rewardItemIDs.Length; i++)
+                {
+                    items.Add(new KeyValuePair<uint, uint>(t.rewardItemIDs[i], (uint)t.rewardItemNums[i]));
+                }
+                given = RewardHandlers.Grant(c, items);
             }
         }
+        given.ForEach(c.Send);
         c.Send(rst);
     }
 
@@ -330,6 +324,7 @@ public static class CarnivalHandlers
             return;
         }
         GCCarnivalRewardRst rst = new GCCarnivalRewardRst { errorCode = RewardRefused, carnivalID = req.carnivalID };
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             Task task = Tasks.Find(t => t.Def.carnivalID == req.carnivalID);
@@ -340,10 +335,12 @@ public static class CarnivalHandlers
                 {
                     s_rewarded.GetOrCreateValue(c.Role).Add(task.Def.carnivalID);
                     rst.errorCode = RewardOk;
+                    given = RewardHandlers.Grant(c, task.Def.carnivalReward.rewardItems.Where(x => x != null).Select(x => new KeyValuePair<uint, uint>(x.itemID, x.itemNum)));
                 }
                 rst.taskInfo = State(c, task.Def);
             }
         }
+        given.ForEach(c.Send);
         c.Send(rst);
     }
 

@@ -3,7 +3,10 @@
 // reaches: everyone for the world and all-server channels, the sender's union for union chat, the
 // target and the sender for private talk. A private message to a role that isn't online, or union
 // chat without a union, comes back to the sender refused. (No teams are kept: team chat reaches
-// the sender alone.)
+// the sender alone.) The GM commands that the client's console builds (Cheat.OneKeyUpdateIE), sent
+// as world chat, are carried out instead: "@makeitem ID COUNT SLOT" makes COUNT of the item into
+// the bag (cell SLOT when it is free; gold, crystals, knowledge and experience go to the role) with
+// the got-item notice; "@setequiplevel SLOT LEVEL" sets the level of the equipment in that cell.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -46,6 +49,10 @@ public static class ChatHandlers
         }
         CGChat req = new CGChat();
         req.FromByteArray(m, 0, m.Length);
+        if (req.chatType == (int)EChatTypeMobile.E_WORLD_CHAT && OnCommand(c, req.chatCont.Split(' ')))
+        {
+            return;
+        }
         GCChat chat = new GCChat
         {
             chatType = req.chatType,
@@ -100,5 +107,39 @@ public static class ChatHandlers
             chat.sendTime = req.sendTime;
         }
         c.Send(chat);
+    }
+
+    private static bool OnCommand(GameConnection c, string[] args)
+    {
+        uint a, b, slot = 0;
+        if (args.Length != (args[0] == "@makeitem" ? 4 : args[0] == "@setequiplevel" ? 3 : -1)
+            || !uint.TryParse(args[1], out a) || !uint.TryParse(args[2], out b) || (args.Length == 4 && !uint.TryParse(args[3], out slot)))
+        {
+            return false;
+        }
+        List<MsgBase> sent = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            if (args[0] == "@makeitem")
+            {
+                sent = RewardHandlers.Grant(c, new[] { new KeyValuePair<uint, uint>(a, b) }, (int)slot);
+            }
+            else
+            {
+                List<ItemInMsg_CSharp> bag;
+                ItemInMsg_CSharp item = c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) && a < bag.Count ? bag[(int)a] : null;
+                if (item != null && RewardHandlers.IsEquipment(item.itemType))
+                {
+                    item.itemLev = (ushort)b;
+                    sent.Add(new GCMoveItemResponse
+                    {
+                        response = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, bagType = (int)BagType.Bag_Normal,
+                        rgnSrc = (int)E_ITEMOP_REGION_CSharp.OUTER, itemSrc = item, rgnTgt = (int)E_ITEMOP_REGION_CSharp.BAG, slotTgt = (byte)a, itemTgt = item,
+                    });
+                }
+            }
+        }
+        sent.ForEach(c.Send);
+        return true;
     }
 }

@@ -13,6 +13,11 @@ public class GameRole
     public string Name;
     public int Job;
     public int Level = 1;
+    /// <summary>Experience toward the next level (RewardHandlers).</summary>
+    public uint Exp;
+    /// <summary>Action points when ApSince was last counted (RewardHandlers.ActionPoints).</summary>
+    public uint ActionPoints;
+    public DateTime ApSince = DateTime.UtcNow;
     public long Gold = 1000;
     /// <summary>Crystals (the client's blue crystals).</summary>
     public uint Crystal;
@@ -84,7 +89,7 @@ public class GameWorld
             {
                 return null;
             }
-            GameRole role = new GameRole { ID = m_nextRoleID++, Name = name, Job = job };
+            GameRole role = new GameRole { ID = m_nextRoleID++, Name = name, Job = job, ActionPoints = RewardHandlers.MaxActionPoints() };
             a.Roles.Add(role);
             return role;
         }
@@ -137,8 +142,6 @@ public static class GameHandlers
         s.Handlers[CGReturnToRoleSelect.wCmd] = (c, m) => SendRoleList(c);
         s.Handlers[CGReceiveBagMark.wCmd] = OnBagMark;
         s.Handlers[CGReceiveBagItemList.wCmd] = OnBagItemList;
-        // Entering the world: the equipment-set info the client blocks its screens for (nothing gathered yet).
-        s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = (c, m) => c.Send(new GCMobileEquipGatherBaseInfoRst());
         // Payment (PayHandlers): a payment order or receipt (CGPIPGoogle*) is never confirmed.
         // Reports that want no answer.
         s.Handlers[CGPIPGoogleOrderInfo.wCmd] = s.Handlers[CGPIPGoogleSignature.wCmd] = (c, m) => { };
@@ -289,6 +292,12 @@ public static class GameHandlers
         d.curMoney = role.Gold;
         d.blueCrystal = role.Crystal;
         d.knowledgeVal = role.Knowledge;
+        d.curExp = role.Exp;
+        lock (c.World.Lock)
+        {
+            d.actionPoint.curActionPoint = RewardHandlers.ActionPoints(role);
+            d.actionPoint.nextAddOnePointTime = (uint)(DateTime.UtcNow - role.ApSince).TotalSeconds;
+        }
         d.curHp = d.maxHp = 100;
         d.curMp = d.maxMp = 100;
         d.bagNum = 92; // BagManager.BAG_NUM

@@ -1,10 +1,12 @@
 // Stands in for the game server's mail service (job 22): each role's mailbox, kept in memory. A
-// role that enters the world for the first time gets two system mails (reasons 1 and 2 of the mail
-// reason table), each announced by GCMobileNewMailNtf; the list goes out in pages of
-// MsgType.MAIL_COUNT_PER_PAGE; reading marks a mail read; picking hands the gold to the role and
-// marks the attachments picked; deleting removes the mail.
+// role that enters the world for the first time gets the welcome mail (reason 1 of the mail reason
+// table); a reward that finds no room in the bag comes as a reward mail (reason 2) with the items as
+// attachments (RewardHandlers); each new mail is announced by GCMobileNewMailNtf. The list goes out
+// in pages of MsgType.MAIL_COUNT_PER_PAGE; reading marks a mail read; picking grants the
+// attachments to the role and marks them picked; deleting removes the mail.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using static GameHandlers;
 
@@ -16,7 +18,6 @@ public static class MailHandlers
         public MuxMail_CSharp Body = new MuxMail_CSharp();
     }
 
-    private const uint GoldItemID = 65535;
     private static readonly ConditionalWeakTable<GameRole, List<Mail>> ms_boxes = new ConditionalWeakTable<GameRole, List<Mail>>();
     private static uint ms_nextMailID = 1;
 
@@ -51,15 +52,7 @@ public static class MailHandlers
             }
             box = new List<Mail>();
             ms_boxes.Add(c.Role, box);
-            Mail welcome = NewMail(1, c.Role.Name);
-            Mail reward = NewMail(2, "500");
-            reward.Brief.hasAttach = true;
-            reward.Body.resAttach[0].itemID = GoldItemID;
-            reward.Body.resAttach[0].itemValue = 500;
-            reward.Body.itemAttach[0].itemID = 1001;
-            reward.Body.itemAttach[0].itemValue = 5;
-            box.Add(welcome);
-            box.Add(reward);
+            box.Add(NewMail(1, c.Role.Name));
             news.AddRange(box);
         }
         foreach (Mail mail in news)
@@ -76,6 +69,33 @@ public static class MailHandlers
         mail.Brief.expireTime = (uint)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 7 * 86400);
         mail.Body.args = args;
         return mail;
+    }
+
+    /// <summary>A reward mail (reason 2) with the items as attachments, five a mail, into the role's
+    /// box (under World.Lock): the notices of the new mails.</summary>
+    internal static List<MsgBase> Post(GameRole role, List<KeyValuePair<uint, uint>> items)
+    {
+        List<MsgBase> news = new List<MsgBase>();
+        List<Mail> box = ms_boxes.GetValue(role, r => new List<Mail>());
+        for (int at = 0; at < items.Count; at += 5)
+        {
+            Mail mail = NewMail(2, string.Join(", ", items.Skip(at).Take(5).Select(it => it.Value + " x " + ItemName(it.Key))));
+            mail.Brief.hasAttach = true;
+            for (int i = 0; i < 5 && at + i < items.Count; i++)
+            {
+                mail.Body.itemAttach[i].itemID = items[at + i].Key;
+                mail.Body.itemAttach[i].itemValue = items[at + i].Value;
+            }
+            box.Add(mail);
+            news.Add(new GCMobileNewMailNtf { newMail = mail.Brief });
+        }
+        return news;
+    }
+
+    private static string ItemName(uint id)
+    {
+        Dictionary<string, string> row = ShopHandlers.Table("item_mobile").Concat(ShopHandlers.Table("equip_mobile")).FirstOrDefault(r => r["ID"] == id.ToString());
+        return row == null ? id.ToString() : row["name"];
     }
 
     private static List<Mail> Box(GameConnection c)
@@ -127,6 +147,8 @@ public static class MailHandlers
     {
         CGMobilePickMailAttachmentReq req = Read(new CGMobilePickMailAttachmentReq(), m);
         GCMobilePickMailAttachmentRst rst = new GCMobilePickMailAttachmentRst { mailId = req.mailId, rst = (int)MobileMailAttachmentPickRst.MAIL_ATTACHMENT_PICK_SUCCEED };
+        List<KeyValuePair<uint, uint>> got = new List<KeyValuePair<uint, uint>>();
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             Mail mail = Box(c).Find(x => x.Brief.mailId == req.mailId);
@@ -144,16 +166,15 @@ public static class MailHandlers
             }
             else
             {
-                foreach (MailData_Attachment a in mail.Body.resAttach)
+                foreach (MailData_Attachment a in mail.Body.resAttach.Concat(mail.Body.itemAttach))
                 {
-                    if (a.itemID == GoldItemID)
-                    {
-                        c.Role.Gold += a.itemValue;
-                    }
+                    got.Add(new KeyValuePair<uint, uint>(a.itemID, a.itemValue));
                 }
+                given = RewardHandlers.Grant(c, got);
                 mail.Brief.isPick = true;
             }
         }
+        given.ForEach(c.Send);
         c.Send(rst);
     }
 

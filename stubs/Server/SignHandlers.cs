@@ -1,6 +1,8 @@
 // Stands in for the game server's sign-in, total-login, online and reach-level reward logic (job
 // 28): each role's state is kept in memory, and each request is answered with the game's own reply
-// message, built from the request and that state.
+// message, built from the request and that state. A reward taken grants what its table row names
+// (signsysconf: the day's row; TotalLogin_mobile; onlinerewards: the stage's row) before the reply;
+// a level gift is the reach-level table's row of the role's job, at its level.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,44 +25,63 @@ public static class SignHandlers
     // Non-zero answers a refused claim (a gift already taken, a reward not ready yet).
     private const int Refused = 1;
 
-    private static Dictionary<string, string[]> s_totalLogin, s_online;
+    private static Dictionary<string, string[]> s_totalLogin, s_online, s_sign, s_reachLevel;
 
     private static readonly ConditionalWeakTable<GameRole, SignState> s_states = new ConditionalWeakTable<GameRole, SignState>();
 
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGGetSignDailySysInfoReq.wCmd] = (c, m) => Answer(c, st => new GCGetSignDailySysInfoRes { signDailySys = st.Sign });
-        s.Handlers[CGGetSignGiftReq.wCmd] = (c, m) => Answer(c, OnSignGift);
+        s.Handlers[CGGetSignGiftReq.wCmd] = (c, m) => Answer(c, (st, given) => OnSignGift(c, st, given));
         s.Handlers[CGGetLoginSevenGiftStatusReq.wCmd] = (c, m) => Answer(c, st => new GCGetLoginSevenGiftStatusRes { result = st.TotalLogin });
         s.Handlers[CGGetLoginSevenGiftReq.wCmd] = (c, m) =>
         {
             CGGetLoginSevenGiftReq req = new CGGetLoginSevenGiftReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, st => OnTotalLoginGift(st, req.ID_Config));
+            Answer(c, (st, given) => OnTotalLoginGift(c, st, req.ID_Config, given));
         };
         s.Handlers[CGMobileQueryOnlineRewardStateReq.wCmd] = (c, m) => Answer(c, st => new GCMobileQueryOnlineRewardStateRst { step = st.OnlineStep, leftTime = LeftSeconds(st) });
-        s.Handlers[CGMobileGetOnlineRewardReq.wCmd] = (c, m) => Answer(c, OnOnlineReward);
+        s.Handlers[CGMobileGetOnlineRewardReq.wCmd] = (c, m) => Answer(c, (st, given) => OnOnlineReward(c, st, given));
         s.Handlers[CGGetRewardToReachLevelInfo.wCmd] = (c, m) => Answer(c, st => new GCGetRewardToReachLevelInfo { info = st.ReachLevel });
         s.Handlers[CGReceiveReachLevelGiftReq.wCmd] = (c, m) =>
         {
             CGReceiveReachLevelGiftReq req = new CGReceiveReachLevelGiftReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, st => OnReachLevelGift(st, (int)req.giftID));
+            Answer(c, st => OnReachLevelGift(c.Role, st, (int)req.giftID));
         };
     }
 
     private static void Answer(GameConnection c, Func<SignState, MsgBase> reply)
+    {
+        Answer(c, (st, given) => reply(st));
+    }
+
+    /// <summary>reply may grant rewards (the messages go out before the reply).</summary>
+    private static void Answer(GameConnection c, Func<SignState, List<MsgBase>, MsgBase> reply)
     {
         if (c.Role == null)
         {
             return;
         }
         MsgBase msg;
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
-            msg = reply(s_states.GetValue(c.Role, NewState));
+            msg = reply(s_states.GetValue(c.Role, NewState), given);
         }
+        given.ForEach(c.Send);
         c.Send(msg);
+    }
+
+    /// <summary>Grants a row's items: the ids and counts in the columns named.</summary>
+    private static void Grant(GameConnection c, string[] row, int[] ids, int[] nums, List<MsgBase> given)
+    {
+        List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
+        for (int i = 0; i < ids.Length; i++)
+        {
+            items.Add(new KeyValuePair<uint, uint>(uint.Parse(row[ids[i]]), uint.Parse(row[nums[i]])));
+        }
+        given.AddRange(RewardHandlers.Grant(c, items));
     }
 
     /// <summary>A new role has logged in on its first day: day 1 of the total login can be taken,
@@ -78,12 +99,15 @@ public static class SignHandlers
         return st;
     }
 
-    /// <summary>Today's base gift once; the VIP gift needs a VIP level, which nobody has (unpaid).</summary>
-    private static MsgBase OnSignGift(SignState st)
+    /// <summary>Today's base gift once (the row of the day signed: the days signed before, plus
+    /// one); the VIP gift needs a VIP level, which nobody has (unpaid).</summary>
+    private static MsgBase OnSignGift(GameConnection c, SignState st, List<MsgBase> given)
     {
         GCGetSignGiftRes rst = new GCGetSignGiftRes { result = Refused };
-        if (!st.Sign.alreadyReceiveBaseGift)
+        string[] row;
+        if (!st.Sign.alreadyReceiveBaseGift && Table("signsysconf", ref s_sign).TryGetValue((st.Sign.alreadyReceiveNum + 1).ToString(), out row))
         {
+            Grant(c, row, new[] { 1 }, new[] { 2 }, given);
             st.Sign.alreadyReceiveBaseGift = true;
             st.Sign.alreadyReceiveNum++;
             rst.result = 0;
@@ -93,18 +117,20 @@ public static class SignHandlers
         return rst;
     }
 
-    /// <summary>The table row's TotalDay is its day; a day that can be taken becomes taken.</summary>
-    private static MsgBase OnTotalLoginGift(SignState st, uint configID)
+    /// <summary>The table row (of the role's job) has its TotalDay; a day that can be taken becomes
+    /// taken and its items are granted.</summary>
+    private static MsgBase OnTotalLoginGift(GameConnection c, SignState st, uint configID, List<MsgBase> given)
     {
         string[] row;
         int day;
         uint[] status = st.TotalLogin.revStatus;
-        if (!Table("TotalLogin_mobile", ref s_totalLogin).TryGetValue(configID.ToString(), out row) || !int.TryParse(row[2], out day)
-            || day >= status.Length || status[day] != (uint)CurSevenDaysGiftStatus.Can_Rev_SevenDaysGift)
+        if (!Table("TotalLogin_mobile", ref s_totalLogin).TryGetValue(configID.ToString(), out row) || row[1] != ((E_JOB_TYPE)c.Role.Job).ToString()
+            || !int.TryParse(row[2], out day) || day >= status.Length || status[day] != (uint)CurSevenDaysGiftStatus.Can_Rev_SevenDaysGift)
         {
             return new GCGetLoginSevenGiftRes { result = Refused };
         }
         status[day] = (uint)CurSevenDaysGiftStatus.Already_Rev_SevenDaysGift;
+        Grant(c, row, new[] { 3, 5, 7, 9, 11 }, new[] { 4, 6, 8, 10, 12 }, given);
         return new GCGetLoginSevenGiftRes { result = (int)ELoginSevenDaysRst.E_LoginSevenDays_OK };
     }
 
@@ -113,12 +139,15 @@ public static class SignHandlers
         return (uint)Math.Max(0, Math.Ceiling((st.OnlineReadyAt - DateTime.UtcNow).TotalSeconds));
     }
 
-    /// <summary>A ready stage is taken and the next one starts counting; early claims are refused.</summary>
-    private static MsgBase OnOnlineReward(SignState st)
+    /// <summary>A ready stage is taken (its row's rewards granted) and the next one starts counting;
+    /// early claims are refused.</summary>
+    private static MsgBase OnOnlineReward(GameConnection c, SignState st, List<MsgBase> given)
     {
         GCMobileGetOnlineRewardRst rst = new GCMobileGetOnlineRewardRst { errCode = Refused };
-        if (st.OnlineStep > 0 && LeftSeconds(st) == 0)
+        string[] row;
+        if (st.OnlineStep > 0 && LeftSeconds(st) == 0 && Table("onlinerewards", ref s_online).TryGetValue(st.OnlineStep.ToString(), out row))
         {
+            Grant(c, row, new[] { 2, 3, 4 }, new[] { 5, 6, 7 }, given);
             st.OnlineStep = Table("onlinerewards", ref s_online).ContainsKey((st.OnlineStep + 1).ToString()) ? st.OnlineStep + 1 : 0;
             st.OnlineReadyAt = DateTime.UtcNow.AddSeconds(OnlineSeconds);
             rst.errCode = 0;
@@ -128,11 +157,14 @@ public static class SignHandlers
         return rst;
     }
 
-    private static MsgBase OnReachLevelGift(SignState st, int giftID)
+    /// <summary>A gift of the reach-level table once: the row of the role's job, at its level.</summary>
+    private static MsgBase OnReachLevelGift(GameRole role, SignState st, int giftID)
     {
         int[] got = st.ReachLevel.hasReceiveGift;
         int free = Array.IndexOf(got, 0);
-        if (giftID == 0 || free < 0 || Array.IndexOf(got, giftID) >= 0)
+        string[] row;
+        if (!Table("ReachLevel_mobile", ref s_reachLevel).TryGetValue(giftID.ToString(), out row) || row[1] != ((E_JOB_TYPE)role.Job).ToString()
+            || role.Level < int.Parse(row[2]) || free < 0 || Array.IndexOf(got, giftID) >= 0)
         {
             return new GCReceiveReachLevelGiftRes { result = Refused };
         }

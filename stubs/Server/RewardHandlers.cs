@@ -1,0 +1,213 @@
+// Stands in for what the game server gives a role and keeps of its growth: its experience, and
+// the levels it reaches by the experience table (Exp_mobile: a level's experience to the next);
+// its action points (WorldPar MAX_AP, one back every AssetProperty.ADDONE_AP_SPAN seconds up to
+// it, spent by the levels that cost them); and the grants of a reward (a table's row, a made
+// item): gold (65535), crystals (65534), knowledge (65533) and experience (65530) as the role's
+// data events, items into their bag (gems into the gem bag) and one got-item notice for them;
+// what the bag has no room for comes by mail. The handler files call these under World.Lock and
+// send what they return.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+
+public static class RewardHandlers
+{
+    public const uint GoldItem = 65535, CrystalItem = 65534, KnowledgeItem = 65533, ExpItem = 65530;
+
+    private static long s_nextItemUID = 5000000;
+    private static List<Dictionary<string, string>> s_exp, s_items, s_equips;
+
+    internal static uint MaxActionPoints()
+    {
+        return ShopHandlers.WorldPar(E_WORLD_PAR.MAX_AP);
+    }
+
+    /// <summary>The role's action points now, the points come back since ApSince counted in.</summary>
+    internal static uint ActionPoints(GameRole role)
+    {
+        uint max = MaxActionPoints();
+        long back = (long)(DateTime.UtcNow - role.ApSince).TotalSeconds / AssetProperty.ADDONE_AP_SPAN;
+        if (role.ActionPoints >= max)
+        {
+            role.ApSince = DateTime.UtcNow;
+        }
+        else if (back > 0)
+        {
+            role.ActionPoints = (uint)Math.Min(max, role.ActionPoints + back);
+            role.ApSince = role.ActionPoints >= max ? DateTime.UtcNow : role.ApSince.AddSeconds(back * AssetProperty.ADDONE_AP_SPAN);
+        }
+        return role.ActionPoints;
+    }
+
+    /// <summary>Takes cost action points: the data event that tells the client, or null when the
+    /// role hasn't them.</summary>
+    internal static GCObjEventMobile SpendActionPoints(GameRole role, uint cost)
+    {
+        uint have = ActionPoints(role);
+        if (have < cost)
+        {
+            return null;
+        }
+        role.ActionPoints -= cost;
+        return new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_ACTIVEHOOD, chgVal = -(int)cost, originVal = have };
+    }
+
+    /// <summary>num experience: a data event for each part of it, and the level-up of each level it
+    /// completes (the table's last level takes no more).</summary>
+    internal static void AddExp(GameConnection c, uint num, List<MsgBase> sent)
+    {
+        s_exp = s_exp ?? ShopHandlers.Table("Exp_mobile");
+        GameRole role = c.Role;
+        while (num > 0)
+        {
+            Dictionary<string, string> row = s_exp.Find(r => r["Level"] == role.Level.ToString());
+            uint need = row == null ? 0 : uint.Parse(row["Exp"]);
+            if (need == 0 || s_exp.Find(r => r["Level"] == (role.Level + 1).ToString()) == null)
+            {
+                return;
+            }
+            uint part = Math.Min(num, need - Math.Min(need, role.Exp));
+            sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_EXP, chgVal = (int)part, originVal = role.Exp });
+            role.Exp += part;
+            num -= part;
+            if (role.Exp >= need)
+            {
+                role.Exp = 0;
+                role.Level++;
+                sent.Add(new GCPlayerLevelUp { playerID = c.Account.PlayerID, curLevel = (byte)role.Level });
+            }
+        }
+    }
+
+    /// <summary>Grants the (item, number) pairs to the connection's role, items into cell slot of
+    /// their bag where it is free (-1: the first free cell): what to send, in order.</summary>
+    internal static List<MsgBase> Grant(GameConnection c, IEnumerable<KeyValuePair<uint, uint>> items, int slot = -1)
+    {
+        List<MsgBase> sent = new List<MsgBase>();
+        List<KeyValuePair<uint, uint>> bagged = new List<KeyValuePair<uint, uint>>(), left = new List<KeyValuePair<uint, uint>>();
+        GameRole role = c.Role;
+        foreach (KeyValuePair<uint, uint> it in items)
+        {
+            if (it.Key == 0 || it.Value == 0)
+            {
+                continue;
+            }
+            if (it.Key == GoldItem)
+            {
+                sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)it.Value, originVal = (uint)role.Gold });
+                role.Gold += it.Value;
+            }
+            else if (it.Key == CrystalItem)
+            {
+                sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_BLUECRYSTAL, chgVal = (int)it.Value, originVal = role.Crystal });
+                role.Crystal += it.Value;
+            }
+            else if (it.Key == KnowledgeItem)
+            {
+                sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_SKILLPOINT, chgVal = (int)it.Value, originVal = role.Knowledge });
+                role.Knowledge += it.Value;
+            }
+            else if (it.Key == ExpItem)
+            {
+                AddExp(c, it.Value, sent);
+            }
+            else
+            {
+                MsgBase given = Make(role, (ushort)it.Key, it.Value, slot);
+                if (given == null)
+                {
+                    left.Add(it);
+                    continue;
+                }
+                sent.Add(given);
+                bagged.Add(it);
+            }
+        }
+        if (bagged.Count > 0)
+        {
+            GCGainItemDispNotiInBag noti = new GCGainItemDispNotiInBag();
+            for (int i = 0; i < bagged.Count && i < noti.gainedItems.Length; i++)
+            {
+                noti.gainedItems[i].itemType = (ushort)bagged[i].Key;
+                noti.gainedItems[i].itemNum = bagged[i].Value;
+            }
+            sent.Add(noti);
+        }
+        if (left.Count > 0)
+        {
+            sent.AddRange(MailHandlers.Post(role, left));
+        }
+        return sent;
+    }
+
+    internal static List<MsgBase> Grant(GameConnection c, uint item, uint num)
+    {
+        return Grant(c, new[] { new KeyValuePair<uint, uint>(item, num) });
+    }
+
+    internal static bool IsEquipment(ushort itemType)
+    {
+        s_equips = s_equips ?? ShopHandlers.Table("equip_mobile");
+        return s_equips.Exists(r => r["ID"] == itemType.ToString());
+    }
+
+    /// <summary>The bag an item goes to: gems to the gem bag, the rest to the normal bag.</summary>
+    internal static int BagOf(ushort itemType)
+    {
+        s_items = s_items ?? ShopHandlers.Table("item_mobile");
+        Dictionary<string, string> row = s_items.Find(r => r["ID"] == itemType.ToString());
+        return row != null && row["type"] == ((int)E_ITEM_TYPE.GEM).ToString() ? (int)BagType.Bag_Ruby : (int)BagType.Bag_Normal;
+    }
+
+    /// <summary>Puts num of the item into its bag: onto a stack of it, else into cell slot when it is
+    /// free (-1: the first free cell); a piece of equipment is a new item with its table's
+    /// durability. The message that brings it to the client (an item come into the bag from outside),
+    /// or null when the bag has no room or there is no such item.</summary>
+    internal static GCMoveItemResponse Make(GameRole role, ushort itemType, uint num, int slot)
+    {
+        s_items = s_items ?? ShopHandlers.Table("item_mobile");
+        Dictionary<string, string> equip = IsEquipment(itemType) ? s_equips.Find(r => r["ID"] == itemType.ToString()) : null;
+        if (equip == null && s_items.Find(r => r["ID"] == itemType.ToString()) == null)
+        {
+            return null;
+        }
+        int bagType = BagOf(itemType);
+        int size = bagType == (int)BagType.Bag_Normal ? (int)role.UnlockedGrids : BagManager.GEM_NUM;
+        List<ItemInMsg_CSharp> bag;
+        if (!role.Bags.TryGetValue(bagType, out bag))
+        {
+            role.Bags[bagType] = bag = new List<ItemInMsg_CSharp>();
+        }
+        int at = equip == null ? bag.FindIndex(x => x != null && x.itemType == itemType) : -1;
+        if (at < 0)
+        {
+            int free = bag.IndexOf(null);
+            at = slot >= 0 && slot < size && (slot >= bag.Count || bag[slot] == null) ? slot : free >= 0 ? free : bag.Count;
+        }
+        if (at >= size)
+        {
+            return null;
+        }
+        while (bag.Count <= at)
+        {
+            bag.Add(null);
+        }
+        ItemInMsg_CSharp item = bag[at];
+        if (item == null)
+        {
+            bag[at] = item = new ItemInMsg_CSharp { itemUID = (ulong)Interlocked.Increment(ref s_nextItemUID), itemType = itemType };
+            item.itemDurableOrNum = equip == null ? 0 : uint.Parse(equip["durability"]);
+        }
+        if (equip == null)
+        {
+            item.itemDurableOrNum += num;
+        }
+        return new GCMoveItemResponse
+        {
+            response = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, bagType = bagType,
+            rgnSrc = (int)E_ITEMOP_REGION_CSharp.OUTER, itemSrc = new ItemInMsg_CSharp { itemUID = item.itemUID, itemType = itemType, itemDurableOrNum = num },
+            rgnTgt = (int)E_ITEMOP_REGION_CSharp.BAG, slotTgt = (byte)at, itemTgt = item,
+        };
+    }
+}
