@@ -13,6 +13,10 @@
 // envelope table's rows, by envelope type); the base info and the role's state go out before the
 // activities. Saving an envelope takes its Condition_Num crystals and keeps its type; a saved
 // envelope's reward (gold, 65535, or an item) can be taken once a day, GetTheTime days at most.
+// Other operation activities: the reach-tower gifts (the reach-tower table's rows of the role's job
+// whose floors it has climbed). The recharge-point exchange: no such activity runs (its end time 0),
+// and the role's points are its recharges (PayHandlers). The carnival ranking asks for roles' VIP
+// levels (PayHandlers).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -61,6 +65,62 @@ public static class CarnivalHandlers
         s.Handlers[CGGetOperationActionTaskAwardReq.wCmd] = OnActivityAward;
         s.Handlers[CGSaveMobileRedEnvelopeReq.wCmd] = OnSaveEnvelope;
         s.Handlers[CGGetMobileRedEnvelopeRewardReq.wCmd] = OnEnvelopeReward;
+        s.Handlers[CGOperateOtherActionReq.wCmd] = OnOtherActivities;
+        s.Handlers[CGGetRechargePointExchangeInfoReq.wCmd] = (c, m) =>
+        {
+            if (c.Role != null)
+            {
+                GCGetRechargePointExchangeInfoRst rst = new GCGetRechargePointExchangeInfoRst();
+                lock (c.World.Lock)
+                {
+                    rst.playerInfo.myPoint = (int)PayHandlers.Vip(c.Role).totalRecharge;
+                }
+                c.Send(rst);
+            }
+        };
+        s.Handlers[CGQueryRoleVipLvReq.wCmd] = OnVipLevels;
+    }
+
+    private static void OnOtherActivities(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCOperateOtherActionRes rst = new GCOperateOtherActionRes();
+        lock (c.World.Lock)
+        {
+            int n = 0;
+            foreach (Dictionary<string, string> row in ShopHandlers.Table("ReachTower_mobile"))
+            {
+                if (n < rst.operateOtherActionList.Action_ReachTowerNum_ID.Length && row["Job"] == ((E_JOB_TYPE)c.Role.Job).ToString() && TowerHandlers.Floors(c.Role) >= uint.Parse(row["TowerNum"]))
+                {
+                    rst.operateOtherActionList.Action_ReachTowerNum_ID[n++] = uint.Parse(row["ID"]);
+                }
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>The VIP levels of the roles asked for (the world's roles; 0 for none).</summary>
+    private static void OnVipLevels(GameConnection c, byte[] m)
+    {
+        CGQueryRoleVipLvReq req = GameHandlers.Read(new CGQueryRoleVipLvReq(), m);
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCQueryRoleVipLvRst rst = new GCQueryRoleVipLvRst();
+        lock (c.World.Lock)
+        {
+            for (int i = 0; i < req.roleUIDs.Length && i < rst.datas.Length; i++)
+            {
+                GameRole role = c.World.Accounts.Values.SelectMany(a => a.Roles).FirstOrDefault(r => r.ID == req.roleUIDs[i] && r.ID != 0);
+                rst.datas[i].roleUID = req.roleUIDs[i];
+                rst.datas[i].vipLv = role == null ? (byte)0 : (byte)PayHandlers.Vip(role).vipLevel;
+            }
+        }
+        c.Send(rst);
     }
 
     private static List<OperateActionTaskStruct> DefaultActivities()

@@ -149,6 +149,7 @@ public static class GameHandlers
         {
             s.Handlers[cmd] = (c, m) => { };
         }
+        RewardHandlers.Register(s);
         SkillHandlers.Register(s);
         MailHandlers.Register(s);
         BagHandlers.Register(s);
@@ -159,6 +160,7 @@ public static class GameHandlers
         DailyBoardHandlers.Register(s);
         MineEscortHandlers.Register(s);
         GuildHandlers.Register(s);
+        UnionTerritoryHandlers.Register(s);
         ChatHandlers.Register(s);
         FriendHandlers.Register(s);
         ArtifactHandlers.Register(s);

@@ -97,7 +97,7 @@ public static class LuckyDrawHandlers
         c.Send(rst);
     }
 
-    /// <summary>init: the uses left. Otherwise useNum uses (free ones cost nothing), each at the
+    /// <summary>init: the uses left. Otherwise useNum uses, each at the
     /// GoldenHand row of its number of the day (the last row past the table): Cost crystals for
     /// BaseGold + LevelGold x level gold.</summary>
     private static void OnGoldenHand(GameConnection c, byte[] m)
@@ -121,7 +121,7 @@ public static class LuckyDrawHandlers
             {
                 Dictionary<string, string> row = rows.Find(r => r["Times"] == (used[0] + i).ToString()) ?? rows[rows.Count - 1];
                 GoldenHandResStruct one = rst.resultList[i];
-                one.costCrystal = req.isFree ? 0 : uint.Parse(row["Cost"]);
+                one.costCrystal = uint.Parse(row["Cost"]);
                 one.getCoinNum = uint.Parse(row["BaseGold"]) + uint.Parse(row["LevelGold"]) * (uint)c.Role.Level;
                 one.critRate = 1;
                 cost += one.costCrystal;

@@ -80,6 +80,12 @@ public static class PayHandlers
         return s_vip.GetValue(c.Role, r => new VipData { startVipLevelOfDailyRewards = DailyRewardsFromVip });
     }
 
+    /// <summary>A role's VIP data (CarnivalHandlers reads other roles' VIP levels and the role's recharge).</summary>
+    internal static VipData Vip(GameRole role)
+    {
+        return s_vip.GetValue(role, r => new VipData { startVipLevelOfDailyRewards = DailyRewardsFromVip });
+    }
+
     private static void SendVipInfo(GameConnection c)
     {
         if (c.Role != null)

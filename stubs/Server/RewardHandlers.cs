@@ -5,10 +5,13 @@
 // item): gold (65535), crystals (65534), knowledge (65533) and experience (65530) as the role's
 // data events, items into their bag (gems into the gem bag) and one got-item notice for them;
 // what the bag has no room for comes by mail. The handler files call these under World.Lock and
-// send what they return.
+// send what they return. Requests: the action points bought today and a buy (the AddAP table's row
+// of the day's next buy, within the VIP table's buys a day), when the points are next full; the
+// global events running (none: the stand-in runs none).
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Threading;
 
 public static class RewardHandlers
@@ -17,6 +20,69 @@ public static class RewardHandlers
 
     private static long s_nextItemUID = 5000000;
     private static List<Dictionary<string, string>> s_exp, s_items, s_equips;
+    /// <summary>Action point buys today, by role (the stand-in's day never ends).</summary>
+    private static readonly ConditionalWeakTable<GameRole, int[]> s_apBuys = new ConditionalWeakTable<GameRole, int[]>();
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGGetAddActionPointStatusReq.wCmd] = (c, m) =>
+        {
+            if (c.Role != null)
+            {
+                lock (c.World.Lock)
+                {
+                    c.Send(new GCGetAddActionPointStatusRes { alreadyUseNum = (uint)Bought(c.Role)[0] });
+                }
+            }
+        };
+        s.Handlers[CGAddActionPointByCrystal.wCmd] = OnBuyActionPoints;
+        s.Handlers[CGGetAddSixtyActionPointTime.wCmd] = (c, m) =>
+        {
+            if (c.Role != null)
+            {
+                lock (c.World.Lock)
+                {
+                    long full = Math.Max(0, (long)MaxActionPoints() - ActionPoints(c.Role)) * AssetProperty.ADDONE_AP_SPAN - (long)(DateTime.UtcNow - c.Role.ApSince).TotalSeconds;
+                    c.Send(new GCGetAddSixtyActionPointTime { nextAddSixtyPointTime = (ulong)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Math.Max(0, full)) });
+                }
+            }
+        };
+        s.Handlers[CGMobileQueryGlobalEventReq.wCmd] = (c, m) => { };
+    }
+
+    private static int[] Bought(GameRole role)
+    {
+        return s_apBuys.GetValue(role, r => new int[1]);
+    }
+
+    /// <summary>The next buy of the day: its AddAP row's crystals for its points.</summary>
+    private static void OnBuyActionPoints(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<MsgBase> sent = new List<MsgBase>();
+        GCAddActionPointByCrystal rst = new GCAddActionPointByCrystal { result = 1 };
+        lock (c.World.Lock)
+        {
+            int[] buys = Bought(c.Role);
+            Dictionary<string, string> row = ShopHandlers.Table("AddAP_mobile").Find(r => r["times"] == (buys[0] + 1).ToString());
+            Dictionary<string, string> vip = ShopHandlers.Table("vip_mobile").Find(r => r["id"] == ((int)VipPlusConfig.Type.ActionPointTimes).ToString());
+            GCObjEventMobile paid;
+            if (row != null && vip != null && buys[0] < int.Parse(vip["vip0"]) && (paid = ShopHandlers.Pay(c.Role, false, uint.Parse(row["cost_crystal"]))) != null)
+            {
+                sent.Add(paid);
+                uint have = ActionPoints(c.Role), add = uint.Parse(row["add_ap"]);
+                c.Role.ActionPoints += add;
+                sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_ACTIVEHOOD, chgVal = (int)add, originVal = have });
+                buys[0]++;
+                rst.result = 0;
+            }
+        }
+        sent.ForEach(c.Send);
+        c.Send(rst);
+    }
 
     internal static uint MaxActionPoints()
     {

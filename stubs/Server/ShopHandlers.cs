@@ -173,7 +173,8 @@ public static class ShopHandlers
     }
 
     /// <summary>requestNum draws of a box (1 wood for gold, 2 silver, 3 gold, 4 mix for crystals)
-    /// at its WorldPar price each; a draw gives boxType healing potions.</summary>
+    /// at its WorldPar price each; a draw gives one item of the item table (no currency) of the
+    /// box's quality (wood 1, silver 2, gold 3; mix any), at random.</summary>
     private static void OnDrawBox(GameConnection c, byte[] m)
     {
         CGMobileDrawGoldenHallBoxReq req = Read(new CGMobileDrawGoldenHallBoxReq(), m);
@@ -191,14 +192,16 @@ public static class ShopHandlers
                 {
                     left[req.boxType - 1] -= req.requestNum;
                     sent.Add(paid);
-                    for (int i = 0; i < req.requestNum; i++)
+                    List<Dictionary<string, string>> items = Table("item_mobile").FindAll(r => r["type"] != "0" && (req.boxType == 4 || r["quality"] == req.boxType.ToString()));
+                    for (int i = 0; i < req.requestNum && items.Count > 0; i++)
                     {
-                        GCMoveItemResponse given = Give(c.Role, 1001, (uint)req.boxType);
+                        ushort drawn = ushort.Parse(items[Random.Shared.Next(items.Count)]["ID"]);
+                        GCMoveItemResponse given = Give(c.Role, drawn, 1);
                         if (given != null)
                         {
                             sent.Add(given);
-                            rst.drawedItemType[i] = 1001;
-                            rst.drawedItemNum[i] = (uint)req.boxType;
+                            rst.drawedItemType[i] = drawn;
+                            rst.drawedItemNum[i] = 1;
                         }
                     }
                     rst.rst = BoxSuccess;

@@ -49,8 +49,36 @@ public static class SkillHandlers
         s.Handlers[CGClearSkillPoint.wCmd] = OnClear;
         s.Handlers[CGSwitchSkillPageReq.wCmd] = OnSwitch;
         s.Handlers[CGActiveSkillPageReq.wCmd] = OnActivePage;
-        // Unlocking with crystals: the role has none.
-        s.Handlers[CGUnlockSkill.wCmd] = (c, m) => c.Send(new GCUnlockSkill { result = (int)PlayerSkillControlResult.PLAYER_CRYSTAL_NOTENOUGH });
+        s.Handlers[CGUnlockSkill.wCmd] = OnUnlock;
+    }
+
+    /// <summary>Unlocking a skill before its learning level, for crystals as the skill screen
+    /// prices it: the levels missing (the skill table's Learn) times WorldPar
+    /// UNLOCK_SKILL_NEED_CRYSTAL; the crystals paid before the result.</summary>
+    static void OnUnlock(GameConnection c, byte[] m)
+    {
+        CGUnlockSkill req = Read(new CGUnlockSkill(), m);
+        if (c.Role == null)
+        {
+            return;
+        }
+        Dictionary<string, string> row = ShopHandlers.Table("Skill_mobile").Find(r => r["ID"] == req.skillID.ToString());
+        string learn;
+        int missing = row != null && row.TryGetValue("Learn", out learn) && learn != string.Empty ? int.Parse(learn) - c.Role.Level : 0;
+        GCObjEventMobile paid = null;
+        int result = row == null ? FAIL : OK;
+        lock (c.World.Lock)
+        {
+            if (row != null && missing > 0 && (paid = ShopHandlers.Pay(c.Role, false, (uint)missing * ShopHandlers.WorldPar(E_WORLD_PAR.UNLOCK_SKILL_NEED_CRYSTAL))) == null)
+            {
+                result = (int)PlayerSkillControlResult.PLAYER_CRYSTAL_NOTENOUGH;
+            }
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
+        }
+        c.Send(new GCUnlockSkill { result = result });
     }
 
     static Skills Of(GameConnection c)

@@ -1,10 +1,11 @@
 // Stands in for the game server's timed modes (job 34) beyond the dungeon boss: the golden castle
-// (golden hall) war. The hall is held by a union of the stand-in's own; its war is on, and lasts
-// WarSeconds from the first look at the hall. Entering the war is the copy entry BattleHandlers
+// (golden hall) war. The hall is held by the world's oldest union (none while there is none); its
+// war is on, and lasts WarSeconds from the first look at the hall. Entering the war is the copy entry BattleHandlers
 // answers (copy 2, the war's level); once the war's level has loaded, the war ends when its time
 // is up: nobody broke the hall, so its guard union holds it.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 
 public static class TimedHandlers
@@ -26,7 +27,7 @@ public static class TimedHandlers
         {
             if (c.Role != null)
             {
-                c.Send(new GCGoldenHallInfoRst { goldenHallInfo = Hall() });
+                c.Send(new GCGoldenHallInfoRst { goldenHallInfo = Hall(c.World) });
             }
         };
         After(s, CGMobileCopyTeamReq.wCmd, (c, m) =>
@@ -73,17 +74,24 @@ public static class TimedHandlers
         };
     }
 
-    /// <summary>The hall: held by the stand-in's union, its war on (state 1) until the war's end.</summary>
-    private static GoldenHallInfo Hall()
+    /// <summary>The hall: held by the world's oldest union, its war on (state 1) until the war's end.</summary>
+    private static GoldenHallInfo Hall(GameWorld w)
     {
+        GuildHandlers.Guild holder;
+        lock (w.Lock)
+        {
+            holder = GuildHandlers.Guilds(w).FirstOrDefault();
+        }
         lock (s_lock)
         {
             if (s_hall == null || DateTime.UtcNow >= s_warEnd)
             {
                 s_warEnd = DateTime.UtcNow.AddSeconds(WarSeconds);
-                s_hall = new GoldenHallInfo { guardUnionID = 7, guardUnionName = "Iron Wolves", curState = 1, crystalHP = 10000, crystalHPMax = 10000 };
+                s_hall = new GoldenHallInfo { curState = 1, crystalHP = 10000, crystalHPMax = 10000 };
                 s_hall.stateEndTime = (uint)new DateTimeOffset(s_warEnd).ToUnixTimeSeconds();
             }
+            s_hall.guardUnionID = holder == null ? 0 : holder.Info.simpleInfo.unionID;
+            s_hall.guardUnionName = holder == null ? string.Empty : holder.Info.simpleInfo.unionName;
             return s_hall;
         }
     }
@@ -91,7 +99,7 @@ public static class TimedHandlers
     /// <summary>The war's level has loaded: when the war's time is up the hall's guard union has held it.</summary>
     private static void OnWarLoaded(GameConnection c, byte[] m)
     {
-        GoldenHallInfo hall = Hall();
+        GoldenHallInfo hall = Hall(c.World);
         lock (s_lock)
         {
             if (!s_inWar.ContainsKey(c) || s_inWar[c] != null)

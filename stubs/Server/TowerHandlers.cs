@@ -156,6 +156,12 @@ public static class TowerHandlers
         return s_climbs.GetValue(r, x => new Climb());
     }
 
+    /// <summary>The tower floors the role has climbed (under the world's lock).</summary>
+    internal static uint Floors(GameRole r)
+    {
+        return Of(r).Floors;
+    }
+
     /// <summary>Runs update (under the world's lock) after the request's handler so far.</summary>
     private static void After(GameServerStub s, ushort cmd, Action<GameConnection> update)
     {
