@@ -38,10 +38,12 @@ public static class DailyBoardHandlers
                 return;
             }
             GCGetRandGridAwardRes rst;
+            List<MsgBase> given = new List<MsgBase>();
             lock (c.World.Lock)
             {
-                rst = OnRandomGrid(c.Role, s_states.GetValue(c.Role, NewBoard));
+                rst = OnRandomGrid(c, s_states.GetValue(c.Role, NewBoard), given);
             }
+            given.ForEach(c.Send);
             c.Send(rst);
         };
         s.Handlers[CGAbandonTaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
@@ -111,8 +113,9 @@ public static class DailyBoardHandlers
     }
 
     /// <summary>A random square gives once one of the random award table's rows, drawn here: more
-    /// dice, squares further on, or gold.</summary>
-    private static GCGetRandGridAwardRes OnRandomGrid(GameRole role, BoardState st)
+    /// dice, squares further on, or gold, experience (its part of the experience table's need of
+    /// yesterday's level) or knowledge, granted to the role.</summary>
+    private static GCGetRandGridAwardRes OnRandomGrid(GameConnection c, BoardState st, List<MsgBase> given)
     {
         DailyTaskList b = st.Board;
         GCGetRandGridAwardRes rst = new GCGetRandGridAwardRes { curGridID = b.curGridID, result = Refused };
@@ -134,7 +137,13 @@ public static class DailyBoardHandlers
                 b.curGridID = (uint)(grid > Grids ? grid - Grids : grid);
                 break;
             case E_DailyTasks_ResultType.Coin:
-                role.Gold += (long)value;
+                given.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, (uint)value));
+                break;
+            case E_DailyTasks_ResultType.EXP:
+                given.AddRange(RewardHandlers.Grant(c, RewardHandlers.ExpItem, (uint)(RewardHandlers.LevelExp(b.levelYesterday) * value)));
+                break;
+            case E_DailyTasks_ResultType.Seeing:
+                given.AddRange(RewardHandlers.Grant(c, RewardHandlers.KnowledgeItem, (uint)value));
                 break;
         }
         // The square is done; moved on, the player takes the task of the square it stops on.

@@ -3,9 +3,9 @@
 // kept in memory. A hole opens at the Maya table's level; breaking its stone costs knowledge
 // (FirstNeedSeeing, then NeedSeeing) and NeedMayaStone stones from the bag, and rolls a quality by the table's odds; rolling attributes
 // costs the quality's knowledge and gives three values in the asked area's range, kept once saved.
-// The knowledge is the role's (GameRole.Knowledge, sent in the role's details at login); nothing in
-// the stand-in grants it, so a role has what a test gives it. Knowledge spent goes out as the
-// role's data event. Every reply is the game's own message, built from the request.
+// The knowledge is the role's (GameRole.Knowledge, sent in the role's details at login), granted as
+// the item 65533 of a reward (RewardHandlers: the daily board's knowledge squares, a made item).
+// Knowledge spent goes out as the role's data event. Every reply is the game's own message, built from the request.
 using System;
 using System.Collections.Generic;
 using System.IO;

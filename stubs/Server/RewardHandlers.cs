@@ -119,17 +119,23 @@ public static class RewardHandlers
         return new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_ACTIVEHOOD, chgVal = -(int)cost, originVal = have };
     }
 
+    /// <summary>The experience a level takes to the next (the experience table's row; 0 past it).</summary>
+    internal static uint LevelExp(int level)
+    {
+        s_exp = s_exp ?? ShopHandlers.Table("Exp_mobile");
+        Dictionary<string, string> row = s_exp.Find(r => r["Level"] == level.ToString());
+        return row == null ? 0 : uint.Parse(row["Exp"]);
+    }
+
     /// <summary>num experience: a data event for each part of it, and the level-up of each level it
     /// completes (the table's last level takes no more).</summary>
     internal static void AddExp(GameConnection c, uint num, List<MsgBase> sent)
     {
-        s_exp = s_exp ?? ShopHandlers.Table("Exp_mobile");
         GameRole role = c.Role;
         while (num > 0)
         {
-            Dictionary<string, string> row = s_exp.Find(r => r["Level"] == role.Level.ToString());
-            uint need = row == null ? 0 : uint.Parse(row["Exp"]);
-            if (need == 0 || s_exp.Find(r => r["Level"] == (role.Level + 1).ToString()) == null)
+            uint need = LevelExp(role.Level);
+            if (need == 0 || LevelExp(role.Level + 1) == 0)
             {
                 return;
             }
