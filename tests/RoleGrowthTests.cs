@@ -1,0 +1,73 @@
+using System;
+using System.Linq;
+using Xunit;
+
+public class RoleGrowthTests
+{
+    // A new role, from the login in the Player: the world map shows its action points; level
+    // 1101 is entered for its 5 points and cleared, and the level's experience raises the role to
+    // level 2. The GM console's @makeitem puts a sword into the bag, and the quick-equip panel's
+    // button wears it. The day's sign-in puts its 5 healing potions into the bag.
+    [Fact]
+    public void ANewRolePlaysLevelsMakesItemsAndSignsIn()
+    {
+        using (PlayerGame game = new PlayerGame("growth-test-"))
+        {
+            game.ToCity("Grower");
+            GameRole role = game.Role("Grower");
+            game.Run("click UI Root/MenuMainUI/MapButton", "wait 60");
+            Assert.Contains("UI Root/MenuBigWorld/m_actionPointLabel: 100/100", game.Show());
+            game.Run("click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
+            game.WaitFor(() => CityGame.InState(EGameState.Play) && ActorManager.Instance().Monsters.Count > 0, "level 1101");
+            for (int i = 0; i < 10 && !ComponentSingleton<ClearingDrawUI>.Ins.IsShow; i++)
+                game.Run("wait 60", "gm KillAll", "wait 60");
+            game.WaitFor(() => ComponentSingleton<ClearingDrawUI>.Ins.IsShow && ComponentSingleton<ClearingDrawUI>.Ins.m_accessor.m_rewards_exp_label.text == "100", "the clearing");
+            game.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw/m_drawCards1", "click UI Root/MenuClearingDraw/m_drawCards2", "click UI Root/MenuClearingDraw/m_drawCards3", "wait 60", "click UI Root/MenuClearingDraw");
+            game.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null, "the city");
+            game.Wait(30);
+            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 2", game.Show());
+            Assert.Contains("m_ExpLabel: EXP 0[FFFF00]/400[-]", game.Show());
+            Assert.Equal(2, role.Level);
+            Assert.Equal(95u, role.ActionPoints);
+
+            game.Run("gm @makeitem 2001 1 0");
+            game.WaitFor(() => BagManager.Instance().bagCells[0] != null, "the sword");
+            Assert.Equal(2001u, BagManager.Instance().bagCells[0].Cfg.id);
+            Assert.Contains("MenuRapidEquip/m_lblName: [00FF00]Short Sword[-]", game.Show());
+            game.Run("click UI Root/MenuMainUI/m_rapidEquipRoot/MenuRapidEquip/BtnEquip", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn");
+            game.WaitFor(() => BagManager.Instance().equipCells[0] != null, "the sword worn");
+            Assert.Equal(2001u, BagManager.Instance().equipCells[0].Cfg.id);
+            Assert.Null(BagManager.Instance().bagCells[0]);
+            Assert.Equal(2001, role.Bags[(int)BagType.EquipBlob][0].itemType);
+
+            game.Run("click UI Root/MenuMainUI/SignSysBtn", "wait 30", "click UI Root/MenuSignSys/Sign");
+            game.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 5 && game.Show().Contains("UI Root/MenuSignSys/titile: Days signed in this month: 1"), "the sign-in's potions");
+        }
+    }
+
+    // Experience past several levels raises the role level by level, keeping what is left over
+    // (1450: 100 to level 2, 400 to 3, 900 to 4, 50 left); the experience table's last level (20)
+    // takes no more.
+    [Fact]
+    public void ExperienceRaisesLevelByLevelUpToTheTablesLast()
+    {
+        using (PlayerGame game = new PlayerGame("growth-test-"))
+        {
+            game.ToCity("Climber");
+            GameRole role = game.Role("Climber");
+            game.Run("gm @makeitem 65530 1450 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Level == 4 && MyPlayerInfo.Instance().Exp == 50, "level 4");
+            string shown = game.Show();
+            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 4", shown);
+            Assert.Contains("m_ExpLabel: EXP 50[FFFF00]/1600[-]", shown);
+            Assert.Equal(4, role.Level);
+
+            game.Run("gm @makeitem 65530 1000000 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Level == 20, "level 20");
+            game.Wait(10);
+            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 20", game.Show());
+            Assert.Equal(20, role.Level);
+            Assert.Equal(0u, role.Exp);
+        }
+    }
+}
