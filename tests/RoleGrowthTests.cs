@@ -71,3 +71,33 @@ public class RoleGrowthTests
         }
     }
 }
+
+/// <summary>The Player's path of an object on screen (names from its root, "name[N]" where
+/// active siblings share a name), for the tests' clicks on what a screen lists.</summary>
+public static class PlayerPath
+{
+    public static string Of(UnityEngine.GameObject go)
+    {
+        string path = null;
+        for (UnityEngine.Transform t = go.transform; t != null; t = t.parent)
+        {
+            string name = t.name;
+            if (t.parent != null)
+            {
+                int same = 0, index = 0;
+                for (int i = 0; i < t.parent.childCount; i++)
+                {
+                    UnityEngine.Transform c = t.parent.GetChild(i);
+                    if (c.name == t.name && c.gameObject.activeSelf)
+                    {
+                        index = c == t ? same : index;
+                        same++;
+                    }
+                }
+                name += same > 1 ? "[" + index + "]" : string.Empty;
+            }
+            path = path == null ? name : name + "/" + path;
+        }
+        return path;
+    }
+}
