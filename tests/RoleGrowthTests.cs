@@ -17,14 +17,7 @@ public class RoleGrowthTests
             GameRole role = game.Role("Grower");
             game.Run("click UI Root/MenuMainUI/MapButton", "wait 60");
             Assert.Contains("UI Root/MenuBigWorld/m_actionPointLabel: 100/100", game.Show());
-            game.Run("click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
-            game.WaitFor(() => CityGame.InState(EGameState.Play) && ActorManager.Instance().Monsters.Count > 0, "level 1101");
-            for (int i = 0; i < 10 && !ComponentSingleton<ClearingDrawUI>.Ins.IsShow; i++)
-                game.Run("wait 60", "gm KillAll", "wait 60");
-            game.WaitFor(() => ComponentSingleton<ClearingDrawUI>.Ins.IsShow && ComponentSingleton<ClearingDrawUI>.Ins.m_accessor.m_rewards_exp_label.text == "100", "the clearing");
-            game.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw/m_drawCards1", "click UI Root/MenuClearingDraw/m_drawCards2", "click UI Root/MenuClearingDraw/m_drawCards3", "wait 60", "click UI Root/MenuClearingDraw");
-            game.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null, "the city");
-            game.Wait(30);
+            ClearLevel1101(game, true);
             Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 2", game.Show());
             Assert.Contains("m_ExpLabel: EXP 0[FFFF00]/400[-]", game.Show());
             Assert.Equal(2, role.Level);
@@ -43,6 +36,22 @@ public class RoleGrowthTests
             game.Run("click UI Root/MenuMainUI/SignSysBtn", "wait 30", "click UI Root/MenuSignSys/Sign");
             game.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 5 && game.Show().Contains("UI Root/MenuSignSys/titile: Days signed in this month: 1"), "the sign-in's potions");
         }
+    }
+
+    /// <summary>From the city: the world map's level 1101 is entered, its monsters killed by the GM
+    /// console, two cards drawn on the clearing screen and its background tapped, back to the city.</summary>
+    public static void ClearLevel1101(PlayerGame game, bool mapOpen = false)
+    {
+        if (!mapOpen)
+            game.Run("click UI Root/MenuMainUI/MapButton", "wait 30");
+        game.Run("click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
+        game.WaitFor(() => CityGame.InState(EGameState.Play) && ActorManager.Instance().Monsters.Count > 0, "level 1101");
+        for (int i = 0; i < 10 && !ComponentSingleton<ClearingDrawUI>.Ins.IsShow; i++)
+            game.Run("wait 60", "gm KillAll", "wait 60");
+        game.WaitFor(() => ComponentSingleton<ClearingDrawUI>.Ins.IsShow && ComponentSingleton<ClearingDrawUI>.Ins.m_accessor.m_rewards_exp_label.text == "100", "the clearing");
+        game.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw/m_drawCards1", "click UI Root/MenuClearingDraw/m_drawCards2", "click UI Root/MenuClearingDraw/m_drawCards3", "wait 60", "click UI Root/MenuClearingDraw");
+        game.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null, "the city");
+        game.Wait(30);
     }
 
     // Experience past several levels raises the role level by level, keeping what is left over

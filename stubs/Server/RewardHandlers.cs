@@ -128,7 +128,7 @@ public static class RewardHandlers
     }
 
     /// <summary>num experience: a data event for each part of it, and the level-up of each level it
-    /// completes (the table's last level takes no more).</summary>
+    /// completes (the table's last level takes no more) with the titles it earns.</summary>
     internal static void AddExp(GameConnection c, uint num, List<MsgBase> sent)
     {
         GameRole role = c.Role;
@@ -148,6 +148,7 @@ public static class RewardHandlers
                 role.Exp = 0;
                 role.Level++;
                 sent.Add(new GCPlayerLevelUp { playerID = c.Account.PlayerID, curLevel = (byte)role.Level });
+                sent.AddRange(TitleHandlers.Earned(role));
             }
         }
     }

@@ -1,6 +1,6 @@
 // Stands in for the game server's role titles (job 19): each role's earned titles and worn title
-// are kept in memory. When the list is asked for, a title whose condition the role now meets
-// (Activation_type 1: the role's level reaches param1) is earned and announced first; the list goes
+// are kept in memory. When the role levels up or the list is asked for, a title whose condition the
+// role now meets (Activation_type 1: the role's level reaches param1) is earned and announced; the list goes
 // out as begin, pages of the title table's rows (owned or not) and end with the worn title. A title
 // can be worn when owned, and taken off.
 using System;
@@ -38,14 +38,7 @@ public static class TitleHandlers
         lock (c.World.Lock)
         {
             TitleState st = s_states.GetOrCreateValue(c.Role);
-            foreach (string[] row in Titles())
-            {
-                int id = int.Parse(row[0]);
-                if (row[6] == "1" && c.Role.Level >= int.Parse(row[7]) && st.Owned.Add(id))
-                {
-                    msgs.Add(new GCMobileRoleNewTitleNoti { titleID = (byte)id });
-                }
-            }
+            msgs.AddRange(Earned(c.Role));
             msgs.Add(new GCMobileRoleTitleListRstBegin());
             GCMobileRoleTitleListRst page = null;
             foreach (string[] row in Titles())
@@ -61,6 +54,23 @@ public static class TitleHandlers
             msgs.Add(new GCMobileRoleTitleListRstEnd { curTitleID = (byte)st.Worn });
         }
         msgs.ForEach(c.Send);
+    }
+
+    /// <summary>The titles whose condition the role now meets, earned (under the world's lock): their
+    /// announcements. The list and each level-up (RewardHandlers) ask.</summary>
+    internal static List<MsgBase> Earned(GameRole role)
+    {
+        List<MsgBase> msgs = new List<MsgBase>();
+        TitleState st = s_states.GetOrCreateValue(role);
+        foreach (string[] row in Titles())
+        {
+            int id = int.Parse(row[0]);
+            if (row[6] == "1" && role.Level >= int.Parse(row[7]) && st.Owned.Add(id))
+            {
+                msgs.Add(new GCMobileRoleNewTitleNoti { titleID = (byte)id });
+            }
+        }
+        return msgs;
     }
 
     private static void OnActive(GameConnection c, byte[] m)
