@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class SaleTests
 {
@@ -14,61 +10,35 @@ public class SaleTests
         return table.GetComponentsInChildren<T>().Where(v => v.transform.parent == table).ToArray();
     }
 
-    // Job 24: the role starts with 100 crystals and 5 healing potions; another role's shop offers 3
-    // rubies at 20. The main screen's sale button opens the sale screen with the role's own shop and
-    // the other shop's offers; buying 2 rubies costs 40 crystals and leaves 1 on offer; 2 potions go
-    // on the role's shelf at 15 each from the bag, and come off it back to the bag.
+    // Job 24: a new role gets 100 crystals and 5 healing potions from the GM console; another
+    // role's shop offers 3 rubies at 20. The main screen's sale button opens the sale screen with
+    // the role's own shop and the other shop's offers; buying 2 rubies costs 40 crystals and leaves
+    // 1 on offer; 2 potions go on the role's shelf at 15 each from the bag, and come off it back to
+    // the bag.
     [Fact]
     public void SaleListsBuysSellsAndWithdraws()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        lock (server.Game.World.Lock)
+        using (PlayerGame game = new PlayerGame("sale-test-"))
         {
-            SaleHandlers.Shop trader = new SaleHandlers.Shop { Id = 100, Owner = 1, Name = "Trader" };
-            trader.Shelves.items[0] = new ItemInMsg_CSharp { itemUID = 900, itemType = 3001, itemDurableOrNum = 3 };
-            trader.Shelves.prices[0] = 20;
-            trader.Shelves.leftTimes[0] = 3600;
-            SaleHandlers.Shops(server.Game.World).Add(trader);
-        }
-        // The role the server keeps: its crystals and gold are checked there (a process that ran
-        // earlier games applies the client's money events once a game).
-        GameRole role = null;
-        Action<GameConnection, byte[]> create = server.Game.Handlers[CGCreateRole.wCmd];
-        server.Game.Handlers[CGCreateRole.wCmd] = (c, m) =>
-        {
-            create(c, m);
-            lock (c.World.Lock)
+            lock (game.Server.Game.World.Lock)
             {
-                role = c.Account.Roles[c.Account.Roles.Count - 1];
-                role.Crystal = 100;
-                role.Bags[(int)BagType.Bag_Normal] = new List<ItemInMsg_CSharp> { new ItemInMsg_CSharp { itemUID = 501, itemType = 1001, itemDurableOrNum = 5 } };
+                SaleHandlers.Shop trader = new SaleHandlers.Shop { Id = 100, Owner = 1, Name = "Trader" };
+                trader.Shelves.items[0] = new ItemInMsg_CSharp { itemUID = 900, itemType = 3001, itemDurableOrNum = 3 };
+                trader.Shelves.prices[0] = 20;
+                trader.Shelves.leftTimes[0] = 3600;
+                SaleHandlers.Shops(game.Server.Game.World).Add(trader);
             }
-        };
-        try
-        {
-            Boot(server, "sale-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("sale" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string name = "Sale" + Guid.NewGuid().ToString("N").Substring(0, 3);
-            GUIGlobalEventHandler.Instance().CreateName(name);
-            FramesUntil(() => InState(EGameState.City));
-            Frames(30);
+            string name = "Seller";
+            game.ToCity(name);
+            GameRole role = game.Role(name);
+            game.Run("gm @makeitem 65534 100 0", "wait 2", "gm @makeitem 1001 5 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.blue_crystal == 100 && BagManager.Instance().getItemTotalNum(1001) == 5, "the crystals and potions");
 
             // Open: the own shop's name, the other shop and its offer.
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("SaleBtnOnClick", ComponentSingleton<MainUI>.Ins.gameObject);
+            game.Run("click " + PlayerPath.Of(ComponentSingleton<MainUI>.Ins.m_accessor.SaleBtn.gameObject));
             SaleUI ui = ComponentSingleton<SaleUI>.Ins;
-            FramesUntil(() => ui.IsShow && ui.m_accessor.m_lblSellShopName.text == name);
-            Frames(5);
+            game.WaitFor(() => ui.IsShow && ui.m_accessor.m_lblSellShopName.text == name, "the sale screen");
+            game.Wait(5);
             Assert.Single(Rows<SaleUIVisitor>(ui.m_accessor.m_shopItemsTrans));
             Assert.Equal("Trader", Rows<UIVisitor>(ui.m_accessor.m_shopGropTrans)[0].labels[0].text);
             SaleUIVisitor offer = Rows<SaleUIVisitor>(ui.m_accessor.m_shopItemsTrans)[0];
@@ -76,43 +46,37 @@ public class SaleTests
             Assert.Equal("20", offer.labels[1].text);
 
             // Buy 2: the offer keeps 1, the crystals drop by 40, the rubies are in the bag.
-            UIEventListener.Get(offer.gameObject).onClick(offer.gameObject);
+            game.Run("click " + PlayerPath.Of(offer.gameObject));
             UnionBuyItemUI buy = ComponentSingleton<UnionBuyItemUI>.Ins;
             Assert.True(buy.IsShow);
-            UICamera.SimulateClick(buy.m_accessor.m_AddBtn);
+            game.Run("click " + PlayerPath.Of(buy.m_accessor.m_AddBtn));
             Assert.Equal("40", buy.m_accessor.m_PriceLabel.text);
-            UICamera.SimulateClick(buy.m_accessor.m_OkBtn);
-            FramesUntil(() => offer.labels[0].text == "1");
+            game.Run("click " + PlayerPath.Of(buy.m_accessor.m_OkBtn));
+            game.WaitFor(() => offer.labels[0].text == "1", "the purchase");
             Assert.Equal(60u, role.Crystal);
             Assert.Contains(BagManager.Instance().bagCells, c => c != null && c.Cfg.id == 3001 && c.Count == 2);
 
             // Put 2 potions on the shelf at 15: the shelf shows them, the bag keeps 3.
-            ui.gameObject.SendMessage("SellTagOnClick", ui.m_accessor.m_sellTagTrans.gameObject);
+            game.Run("click " + PlayerPath.Of(ui.m_accessor.m_sellTagTrans.gameObject));
             SaleUIVisitor potions = Rows<SaleUIVisitor>(ui.m_accessor.m_BagCellEx).First(v => v.Index == 0);
-            UIEventListener.Get(potions.gameObject).onClick(potions.gameObject);
+            game.Run("click " + PlayerPath.Of(potions.gameObject));
             ui.HandlerItemInfoUI(SaleItemData.e_SaleRegion.Mybag);
             DialogSaleUI dialog = ComponentSingleton<DialogSaleUI>.Ins;
             Assert.True(dialog.IsShow);
-            dialog.gameObject.SendMessage("AddBtnOnClick");
-            dialog.m_accessor.m_input.value = "15";
-            dialog.gameObject.SendMessage("BuyButtonOnClick");
+            game.Run("click " + PlayerPath.Of(dialog.GetWinObj()) + "/AddBtn", "type " + PlayerPath.Of(dialog.m_accessor.m_input.gameObject) + " 15", "click " + PlayerPath.Of(dialog.GetWinObj()) + "/BuyButton");
             SaleUIVisitor shelf = Rows<SaleUIVisitor>(ui.m_accessor.m_shopSellItemTrans)[0];
-            FramesUntil(() => shelf.labels[2].text == "15");
+            game.WaitFor(() => shelf.labels[2].text == "15", "the shelf");
             Assert.Equal("2", shelf.labels[1].text);
             Assert.Equal(3, BagManager.Instance().bagCells[0].Count);
 
             // Take them off: the shelf empties and the bag has all 5 again.
-            UIEventListener.Get(shelf.gameObject).onClick(shelf.gameObject);
+            game.Run("click " + PlayerPath.Of(shelf.gameObject));
             ui.HandlerItemInfoUI(SaleItemData.e_SaleRegion.Shelve);
-            FramesUntil(() => !shelf.sprites[0].gameObject.activeSelf);
+            game.WaitFor(() => !shelf.sprites[0].gameObject.activeSelf, "the shelf emptied");
             Assert.Equal(5, BagManager.Instance().bagCells[0].Count);
 
-            ui.gameObject.SendMessage("CloseUIBtnOnClick", ui.gameObject);
+            game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/CloseUIBtn");
             Assert.False(ui.IsShow);
-        }
-        finally
-        {
-            server.Stop();
         }
     }
 }
