@@ -239,7 +239,7 @@ public partial class GameStateCity
             GameInfo.Instance().UnionBossID = (int)uiBossTypeID;
             // The union screen is left now, while the city still runs (its manager brings the main
             // screen back, which needs the city); the boss's level follows.
-            CommonUIManager.Instance().ClearCurManager();
+            LeaveUnionScreen();
         }
     }
 
@@ -306,7 +306,18 @@ public partial class GameStateCity
     {
         if (msg.rst == 0)
         {
-            CommonUIManager.Instance().ClearCurManager();
+            LeaveUnionScreen();
+        }
+    }
+
+    // The union screen is a page of the frame, or (from the main screen's union button) the
+    // union system's own.
+    void LeaveUnionScreen()
+    {
+        CommonUIManager.Instance().ClearCurManager();
+        if (UnionManager.Instance().InUnionMark)
+        {
+            UnionManager.Instance().OnExit();
         }
     }
 
@@ -429,6 +440,7 @@ public partial class GameStateCity
         g.OnCancelSelectEscortRst += HandleOnCancelSelectEscortRst;
         g.OnGetCanBePlunderListRst += HandleOnGetCanBePlunderListRst;
         g.OnGetPlunderEscortInfoRst += GUIGlobalEvent.Instance().GetPlunderEscortInfoRst;
+        g.OnEscortResultNtf += HandleOnEscortResultNtf;
     }
 
     void OnExit_Escort()
@@ -446,6 +458,14 @@ public partial class GameStateCity
         g.OnCancelSelectEscortRst -= HandleOnCancelSelectEscortRst;
         g.OnGetCanBePlunderListRst -= HandleOnGetCanBePlunderListRst;
         g.OnGetPlunderEscortInfoRst -= GUIGlobalEvent.Instance().GetPlunderEscortInfoRst;
+        g.OnEscortResultNtf -= HandleOnEscortResultNtf;
+    }
+
+    // The escort's end: its result screen shows what it brought.
+    void HandleOnEscortResultNtf(int result, uint exp, uint gold)
+    {
+        ComponentSingleton<EscortResultUI>.Ins.Show();
+        GUIGlobalEvent.Instance().EscortResultNtf(result, exp, gold);
     }
 
     // The escort screen's requests go to the server; its replies go back to the screen.
