@@ -2,20 +2,25 @@
 // Opening events: the operating activities (as the admin tool sets them) are Activities below, by
 // default one level gift running from today with the rewards of the activity table's row 1; asked
 // for them, the server sends the tasks three a message, the role's progress and the end; a task
-// whose goal the role has reached can be taken once (its items are not put in the bag here).
+// whose goal the role has reached can be taken once, its reward items granted.
 // Carnival: the carnival's tasks (as the admin tool adds
 // them, WA_AddCarnivalTaskReq) are Tasks below, by default one set-1 day running from today: a
 // level goal and the level ranking's first place. Asked for the task list, the server sends each
 // set's tasks and then the role's state of each; a level goal is done once the role's level reaches
 // it, a ranking's holder is the world's role of that place; a done task's reward is taken once
-// (the reward's items are not put in the bag here).
+// (its reward items granted).
 // Red envelopes: a lucky-money activity (tag 2) runs a week from today with its envelopes (the red
 // envelope table's rows, by envelope type); the base info and the role's state go out before the
 // activities. Saving an envelope takes its Condition_Num crystals and keeps its type; a saved
 // envelope's reward (gold, 65535, or an item) can be taken once a day, GetTheTime days at most.
+// Other operation activities: the reach-tower gifts (the reach-tower table's rows of the role's job
+// whose floors it has climbed). The recharge-point exchange: no such activity runs (its end time 0),
+// and the role's points are its recharges (PayHandlers). The carnival ranking asks for roles' VIP
+// levels (PayHandlers).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 public static class CarnivalHandlers
@@ -60,6 +65,62 @@ public static class CarnivalHandlers
         s.Handlers[CGGetOperationActionTaskAwardReq.wCmd] = OnActivityAward;
         s.Handlers[CGSaveMobileRedEnvelopeReq.wCmd] = OnSaveEnvelope;
         s.Handlers[CGGetMobileRedEnvelopeRewardReq.wCmd] = OnEnvelopeReward;
+        s.Handlers[CGOperateOtherActionReq.wCmd] = OnOtherActivities;
+        s.Handlers[CGGetRechargePointExchangeInfoReq.wCmd] = (c, m) =>
+        {
+            if (c.Role != null)
+            {
+                GCGetRechargePointExchangeInfoRst rst = new GCGetRechargePointExchangeInfoRst();
+                lock (c.World.Lock)
+                {
+                    rst.playerInfo.myPoint = (int)PayHandlers.Vip(c.Role).totalRecharge;
+                }
+                c.Send(rst);
+            }
+        };
+        s.Handlers[CGQueryRoleVipLvReq.wCmd] = OnVipLevels;
+    }
+
+    private static void OnOtherActivities(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCOperateOtherActionRes rst = new GCOperateOtherActionRes();
+        lock (c.World.Lock)
+        {
+            int n = 0;
+            foreach (Dictionary<string, string> row in ShopHandlers.Table("ReachTower_mobile"))
+            {
+                if (n < rst.operateOtherActionList.Action_ReachTowerNum_ID.Length && row["Job"] == ((E_JOB_TYPE)c.Role.Job).ToString() && TowerHandlers.Floors(c.Role) >= uint.Parse(row["TowerNum"]))
+                {
+                    rst.operateOtherActionList.Action_ReachTowerNum_ID[n++] = uint.Parse(row["ID"]);
+                }
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>The VIP levels of the roles asked for (the world's roles; 0 for none).</summary>
+    private static void OnVipLevels(GameConnection c, byte[] m)
+    {
+        CGQueryRoleVipLvReq req = GameHandlers.Read(new CGQueryRoleVipLvReq(), m);
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCQueryRoleVipLvRst rst = new GCQueryRoleVipLvRst();
+        lock (c.World.Lock)
+        {
+            for (int i = 0; i < req.roleUIDs.Length && i < rst.datas.Length; i++)
+            {
+                GameRole role = c.World.Accounts.Values.SelectMany(a => a.Roles).FirstOrDefault(r => r.ID == req.roleUIDs[i] && r.ID != 0);
+                rst.datas[i].roleUID = req.roleUIDs[i];
+                rst.datas[i].vipLv = role == null ? (byte)0 : (byte)PayHandlers.Vip(role).vipLevel;
+            }
+        }
+        c.Send(rst);
     }
 
     private static List<OperateActionTaskStruct> DefaultActivities()
@@ -142,35 +203,20 @@ public static class CarnivalHandlers
         }
         GCGetMobileRedEnvelopeRewardRes rst = new GCGetMobileRedEnvelopeRewardRes { tagID = req.tagID, redEnvelopeStatusType = req.redEnvelopeStatusType, result = EnvelopeRefused };
         Dictionary<string, string> row = EnvelopeRow(req.redEnvelopeStatusType);
-        MsgBase given = null;
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             Envelope e = s_envelopes.GetOrCreateValue(c.Role);
             if (req.tagID == EnvelopeTag && row != null && e.Info.redEnvelopeStatusType == req.redEnvelopeStatusType
                 && e.LastTaken != DateTime.UtcNow.Date && e.Info.alreadyRcvDays < int.Parse(row["GetTheTime"]))
             {
-                uint id = uint.Parse(row["Rewards_ID"]), num = uint.Parse(row["Rewards_Num"]);
-                if (id == 65535)
-                {
-                    given = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)num, originVal = (uint)c.Role.Gold };
-                    c.Role.Gold += num;
-                }
-                else
-                {
-                    given = ShopHandlers.Give(c.Role, (ushort)id, num);
-                }
-                if (given != null)
-                {
-                    e.Info.alreadyRcvDays++;
-                    e.LastTaken = DateTime.UtcNow.Date;
-                    rst.result = 0;
-                }
+                given = RewardHandlers.Grant(c, uint.Parse(row["Rewards_ID"]), uint.Parse(row["Rewards_Num"]));
+                e.Info.alreadyRcvDays++;
+                e.LastTaken = DateTime.UtcNow.Date;
+                rst.result = 0;
             }
         }
-        if (given != null)
-        {
-            c.Send(given);
-        }
+        given.ForEach(c.Send);
         c.Send(rst);
     }
 
@@ -223,6 +269,7 @@ public static class CarnivalHandlers
             return;
         }
         GCGetOperationActionTaskAwardRes rst = new GCGetOperationActionTaskAwardRes { resCode = (int)OperationActionTaskResCode.OperationActionTask_No_FINISH };
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             OperateActionTaskStruct t = Activities.Find(a => a.activityID == req.activityID);
@@ -230,8 +277,15 @@ public static class CarnivalHandlers
             {
                 s_activityTaken.GetOrCreateValue(c.Role).Add(t.activityID);
                 rst.resCode = (int)OperationActionTaskResCode.OperationActionTask_FINISH;
+                List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
+                for (int i = 0; i < t.rewardItemIDs.Length; i++)
+                {
+                    items.Add(new KeyValuePair<uint, uint>(t.rewardItemIDs[i], (uint)t.rewardItemNums[i]));
+                }
+                given = RewardHandlers.Grant(c, items);
             }
         }
+        given.ForEach(c.Send);
         c.Send(rst);
     }
 
@@ -330,6 +384,7 @@ public static class CarnivalHandlers
             return;
         }
         GCCarnivalRewardRst rst = new GCCarnivalRewardRst { errorCode = RewardRefused, carnivalID = req.carnivalID };
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             Task task = Tasks.Find(t => t.Def.carnivalID == req.carnivalID);
@@ -340,10 +395,12 @@ public static class CarnivalHandlers
                 {
                     s_rewarded.GetOrCreateValue(c.Role).Add(task.Def.carnivalID);
                     rst.errorCode = RewardOk;
+                    given = RewardHandlers.Grant(c, task.Def.carnivalReward.rewardItems.Where(x => x != null).Select(x => new KeyValuePair<uint, uint>(x.itemID, x.itemNum)));
                 }
                 rst.taskInfo = State(c, task.Def);
             }
         }
+        given.ForEach(c.Send);
         c.Send(rst);
     }
 

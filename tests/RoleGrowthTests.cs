@@ -1,0 +1,137 @@
+using System;
+using System.Linq;
+using Xunit;
+
+public class RoleGrowthTests
+{
+    // A new role, from the login in the Player: the world map shows its action points; level
+    // 1101 is entered for its 5 points and cleared, and the level's experience raises the role to
+    // level 2. The GM console's @makeitem puts a sword into the bag, and the quick-equip panel's
+    // button wears it. The day's sign-in puts its 5 healing potions into the bag.
+    [Fact]
+    public void ANewRolePlaysLevelsMakesItemsAndSignsIn()
+    {
+        using (PlayerGame game = new PlayerGame("growth-test-"))
+        {
+            game.ToCity("Grower");
+            GameRole role = game.Role("Grower");
+            game.Run("click UI Root/MenuMainUI/MapButton", "wait 60");
+            Assert.Contains("UI Root/MenuBigWorld/m_actionPointLabel: 100/100", game.Show());
+            ClearLevel1101(game, true);
+            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 2", game.Show());
+            Assert.Contains("m_ExpLabel: EXP 0[FFFF00]/400[-]", game.Show());
+            Assert.Equal(2, role.Level);
+            Assert.Equal(95u, role.ActionPoints);
+
+            game.Run("gm @makeitem 2001 1 0");
+            game.WaitFor(() => BagManager.Instance().bagCells[0] != null, "the sword");
+            Assert.Equal(2001u, BagManager.Instance().bagCells[0].Cfg.id);
+            Assert.Contains("MenuRapidEquip/m_lblName: [00FF00]Short Sword[-]", game.Show());
+            game.Run("click UI Root/MenuMainUI/m_rapidEquipRoot/MenuRapidEquip/BtnEquip", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn");
+            game.WaitFor(() => BagManager.Instance().equipCells[0] != null, "the sword worn");
+            Assert.Equal(2001u, BagManager.Instance().equipCells[0].Cfg.id);
+            Assert.Null(BagManager.Instance().bagCells[0]);
+            Assert.Equal(2001, role.Bags[(int)BagType.EquipBlob][0].itemType);
+
+            game.Run("click UI Root/MenuMainUI/SignSysBtn", "wait 30", "click UI Root/MenuSignSys/Sign");
+            game.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 5 && game.Show().Contains("UI Root/MenuSignSys/titile: Days signed in this month: 1"), "the sign-in's potions");
+        }
+    }
+
+    // A reward that finds no room in the bag (40 cells, each holding a made sword) comes as a
+    // reward mail with its items, announced to the role; the mail screen lists it beside the
+    // welcome mail.
+    [Fact]
+    public void ARewardForAFullBagComesByMail()
+    {
+        using (PlayerGame game = new PlayerGame("growth-test-"))
+        {
+            game.ToCity("Hoarder");
+            GameRole role = game.Role("Hoarder");
+            for (int i = 0; i < 40; i++)
+                game.Run("gm @makeitem 2001 1 " + i, "wait 2");
+            game.WaitFor(() => BagManager.Instance().bagCells.Count(c => c != null) == 40, "a full bag");
+            game.Run("click UI Root/MenuMainUI/SignSysBtn", "wait 30", "click UI Root/MenuSignSys/Sign");
+            game.WaitFor(() => MailManager.Instance().HasNew && ComponentSingleton<SignSysUI>.Ins._accessor.titile.text == "Days signed in this month: 1", "the reward mail");
+            Assert.Equal(0, BagManager.Instance().getItemTotalNum(1001));
+            lock (game.Server.Game.World.Lock)
+                Assert.Equal(40, role.Bags[(int)BagType.Bag_Normal].Count(c => c != null && c.itemType == 2001));
+            game.Run("click UI Root/MenuSignSys/Close", "click UI Root/MenuMainUI/MailBtn", "wait 30");
+            MailAccessor mails = ComponentSingleton<MailUI>.Ins.m_accessor;
+            UIVisitor[] rows = mails.m_mailFilesEX.GetComponentsInChildren<UIVisitor>();
+            Assert.Equal(new[] { "Reward", "Welcome" }, rows.Select(r => r.labels[1].text).OrderBy(t => t));
+        }
+    }
+
+    /// <summary>From the city: the world map's level 1101 is entered, its monsters killed by the GM
+    /// console, two cards drawn on the clearing screen and its background tapped, back to the city.</summary>
+    public static void ClearLevel1101(PlayerGame game, bool mapOpen = false)
+    {
+        if (!mapOpen)
+            game.Run("click UI Root/MenuMainUI/MapButton", "wait 30");
+        game.Run("click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
+        game.WaitFor(() => CityGame.InState(EGameState.Play) && ActorManager.Instance().Monsters.Count > 0, "level 1101");
+        for (int i = 0; i < 10 && !ComponentSingleton<ClearingDrawUI>.Ins.IsShow; i++)
+            game.Run("wait 60", "gm KillAll", "wait 60");
+        game.WaitFor(() => ComponentSingleton<ClearingDrawUI>.Ins.IsShow && ComponentSingleton<ClearingDrawUI>.Ins.m_accessor.m_rewards_exp_label.text == "100", "the clearing");
+        game.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw/m_drawCards1", "click UI Root/MenuClearingDraw/m_drawCards2", "click UI Root/MenuClearingDraw/m_drawCards3", "wait 60", "click UI Root/MenuClearingDraw");
+        game.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null, "the city");
+        game.Wait(30);
+    }
+
+    // Experience past several levels raises the role level by level, keeping what is left over
+    // (1450: 100 to level 2, 400 to 3, 900 to 4, 50 left); the experience table's last level (20)
+    // takes no more.
+    [Fact]
+    public void ExperienceRaisesLevelByLevelUpToTheTablesLast()
+    {
+        using (PlayerGame game = new PlayerGame("growth-test-"))
+        {
+            game.ToCity("Climber");
+            GameRole role = game.Role("Climber");
+            game.Run("gm @makeitem 65530 1450 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Level == 4 && MyPlayerInfo.Instance().Exp == 50, "level 4");
+            string shown = game.Show();
+            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 4", shown);
+            Assert.Contains("m_ExpLabel: EXP 50[FFFF00]/1600[-]", shown);
+            Assert.Equal(4, role.Level);
+
+            game.Run("gm @makeitem 65530 1000000 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Level == 20, "level 20");
+            game.Wait(10);
+            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 20", game.Show());
+            Assert.Equal(20, role.Level);
+            Assert.Equal(0u, role.Exp);
+        }
+    }
+}
+
+/// <summary>The Player's path of an object on screen (names from its root, "name[N]" where
+/// active siblings share a name), for the tests' clicks on what a screen lists.</summary>
+public static class PlayerPath
+{
+    public static string Of(UnityEngine.GameObject go)
+    {
+        string path = null;
+        for (UnityEngine.Transform t = go.transform; t != null; t = t.parent)
+        {
+            string name = t.name;
+            if (t.parent != null)
+            {
+                int same = 0, index = 0;
+                for (int i = 0; i < t.parent.childCount; i++)
+                {
+                    UnityEngine.Transform c = t.parent.GetChild(i);
+                    if (c.name == t.name && c.gameObject.activeSelf)
+                    {
+                        index = c == t ? same : index;
+                        same++;
+                    }
+                }
+                name += same > 1 ? "[" + index + "]" : string.Empty;
+            }
+            path = path == null ? name : name + "/" + path;
+        }
+        return path;
+    }
+}
