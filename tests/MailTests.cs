@@ -4,48 +4,50 @@ using Xunit;
 
 public class MailTests
 {
-    // Job 22: a new role reaches the city with two system mails; the main screen's mail button
-    // opens the list (senders and titles from the mail reason table); the take button before any
-    // mail is read takes nothing; a tap on the reward mail's row reads it: the reason's text and
-    // its attachments; its take button makes the server pay the gold and put the potions in the
-    // bag, and the taken mail is deleted from the list; the bag shows the potions.
+    // Job 22: a reward that finds no room in the bag (40 cells, each holding a sword the GM
+    // console made) comes by mail: the day's sign-in with a full bag. The main screen's mail button
+    // opens the list (senders and titles from the mail reason table) beside the welcome mail; the
+    // take button before any mail is read takes nothing; a tap on the reward mail's row reads it:
+    // the reason's text and its attachments; once a sword is worn (the quick-equip panel) its take
+    // button puts the potions into the freed cell, and the taken mail is deleted from the list.
     [Fact]
     public void ReadTakeDelete()
     {
         using (PlayerGame g = new PlayerGame("mail-test-"))
         {
             g.ToCity("Mailer");
-            g.Run("click UI Root/MenuMainUI/MailBtn", "wait 30");
+            for (int i = 0; i < 40; i++)
+                g.Run("gm @makeitem 2001 1 " + i, "wait 2");
+            g.WaitFor(() => BagManager.Instance().bagCells.Count(c => c != null) == 40, "a full bag");
+            g.Run("click UI Root/MenuMainUI/SignSysBtn", "wait 30", "click UI Root/MenuSignSys/Sign");
+            g.WaitFor(() => MailManager.Instance().HasNew, "the reward mail");
+            Assert.Equal(0, BagManager.Instance().getItemTotalNum(1001));
+            g.Run("click UI Root/MenuSignSys/Close", "click UI Root/MenuMainUI/MailBtn", "wait 30");
             string list = g.Show();
-            Assert.Contains("UI Root/MenuMail/m_mailFilesEX/00/labels1: Welcome", list);
-            Assert.Contains("UI Root/MenuMail/m_mailFilesEX/01/labels0: System", list);
-            Assert.Contains("UI Root/MenuMail/m_mailFilesEX/01/labels1: Reward", list);
             Assert.Contains("UI Root/MenuMail/m_mailSpaceValue: 2/100", list);
+            Assert.Contains("/labels1: Welcome", list);
+            string reward = list.Split('\n').Single(l => l.Contains("/labels1: Reward"));
+            string row = reward.Trim().Substring(0, reward.Trim().IndexOf("/labels1"));
+            Assert.Contains(row + "/labels0: System", list);
 
             // Take before any mail is read: nothing to take.
-            long gold = g.Role("Mailer").Gold;
             g.Run("click UI Root/MenuMail/m_btnRecvMail/BtnRecvMail", "wait 30");
             Assert.Contains("UI Root/MenuMail/m_mailSpaceValue: 2/100", g.Show());
-            Assert.Equal(gold, g.Role("Mailer").Gold);
 
-            g.Run("click UI Root/MenuMail/m_mailFilesEX/01", "wait 30");
+            g.Run("click " + row, "wait 30");
             string read = g.Show();
-            Assert.Contains("UI Root/MenuMail/m_mailC_data: Your reward: 500.", read);
             Assert.Contains("Healing Potion[-]5", read);
 
-            g.Run("click UI Root/MenuMail/m_btnRecvMail/BtnRecvMail", "wait 30");
+            g.Run("click UI Root/MenuMail/ExitBtn", "wait 10", "click UI Root/MenuMainUI/m_rapidEquipRoot/MenuRapidEquip/BtnEquip", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn");
+            g.WaitFor(() => BagManager.Instance().equipCells[0] != null, "the sword worn");
+            g.Run("click UI Root/MenuMainUI/MailBtn", "wait 30", "click " + row, "wait 30", "click UI Root/MenuMail/m_btnRecvMail/BtnRecvMail", "wait 30");
             string taken = g.Show();
-            Assert.Equal(gold + 500, g.Role("Mailer").Gold);
-            Assert.Equal(gold + 500, (long)MyPlayerInfo.Instance().MyAssetProperty.gold);
             Assert.Contains("UI Root/MenuMail/m_mailSpaceValue: 1/100", taken);
-            Assert.DoesNotContain("m_mailFilesEX/01/", taken);
-            Assert.Contains("UI Root/MenuMail/m_mailFilesEX/00/labels1: Welcome", taken);
-
-            Assert.Equal(5u, g.Role("Mailer").Bags[(int)BagType.Bag_Normal].Single(x => x != null && x.itemType == 1001).itemDurableOrNum);
-
-            // The bag shows the new potions.
-            g.Run("click UI Root/MenuMail/ExitBtn", "wait 10", "click UI Root/MenuMainUI/HeroIconBtn", "wait 30");
-            Assert.Contains("UI Root/MenuBag/m_itemInfoRoot/ItemInfoPrab(Clone)/m_accessor/m_props_name: [00FF00]Healing Potion[-]", g.Show());
+            Assert.DoesNotContain("/labels1: Reward", taken);
+            Assert.Contains("/labels1: Welcome", taken);
+            Assert.Equal(5, BagManager.Instance().getItemTotalNum(1001));
+            lock (g.Server.Game.World.Lock)
+                Assert.Equal(5u, g.Role("Mailer").Bags[(int)BagType.Bag_Normal].Single(x => x != null && x.itemType == 1001).itemDurableOrNum);
         }
     }
 

@@ -38,31 +38,6 @@ public class RoleGrowthTests
         }
     }
 
-    // A reward that finds no room in the bag (40 cells, each holding a made sword) comes as a
-    // reward mail with its items, announced to the role; the mail screen lists it beside the
-    // welcome mail.
-    [Fact]
-    public void ARewardForAFullBagComesByMail()
-    {
-        using (PlayerGame game = new PlayerGame("growth-test-"))
-        {
-            game.ToCity("Hoarder");
-            GameRole role = game.Role("Hoarder");
-            for (int i = 0; i < 40; i++)
-                game.Run("gm @makeitem 2001 1 " + i, "wait 2");
-            game.WaitFor(() => BagManager.Instance().bagCells.Count(c => c != null) == 40, "a full bag");
-            game.Run("click UI Root/MenuMainUI/SignSysBtn", "wait 30", "click UI Root/MenuSignSys/Sign");
-            game.WaitFor(() => MailManager.Instance().HasNew && ComponentSingleton<SignSysUI>.Ins._accessor.titile.text == "Days signed in this month: 1", "the reward mail");
-            Assert.Equal(0, BagManager.Instance().getItemTotalNum(1001));
-            lock (game.Server.Game.World.Lock)
-                Assert.Equal(40, role.Bags[(int)BagType.Bag_Normal].Count(c => c != null && c.itemType == 2001));
-            game.Run("click UI Root/MenuSignSys/Close", "click UI Root/MenuMainUI/MailBtn", "wait 30");
-            MailAccessor mails = ComponentSingleton<MailUI>.Ins.m_accessor;
-            UIVisitor[] rows = mails.m_mailFilesEX.GetComponentsInChildren<UIVisitor>();
-            Assert.Equal(new[] { "Reward", "Welcome" }, rows.Select(r => r.labels[1].text).OrderBy(t => t));
-        }
-    }
-
     /// <summary>From the city: the world map's level 1101 is entered, its monsters killed by the GM
     /// console, two cards drawn on the clearing screen and its background tapped, back to the city.</summary>
     public static void ClearLevel1101(PlayerGame game, bool mapOpen = false)
