@@ -56,9 +56,10 @@ public partial class GameStateCity
         ComponentSingleton<MailUI>.Ins.Hide();
     }
 
+    // The mall opens over the main screen (the routine and daily task links open it the same way),
+    // so closing it leaves the main screen there.
     void HandleOnOpenStoreMenu()
     {
-        ComponentSingleton<MainUI>.Ins.Hide();
         ItemMallManager.Instance().SetStoreType(E_ItemMallType.RedCrystal, E_StoreSubType.All, 0);
     }
 

@@ -1036,9 +1036,16 @@ public class MComm
             }
             catch (Exception e)
             {
-                // The socket was closed (ResetCommStat) while this receive was pending.
+                // A receive failing on the socket in use is a lost link (reset under it), as a
+                // closed one is; one pending on a socket that ResetCommStat has closed and replaced
+                // ends quietly.
                 if (Logger.ms_bEnabled)
                     Logger.Log("ReceivedDataCallback, " + e.Message);
+                if (_iar.AsyncState == m_testSocket)
+                {
+                    TmpSetGuiText("srv link lost");
+                    m_connStatus = EConnStatus.DisConnected;
+                }
                 return;
             }
             if (chkLen == 0)

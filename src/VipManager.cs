@@ -8,6 +8,10 @@ using UnityEngine;
 public class VipManager
 {
     private const int QUERY_SLOTS = 10;
+    // GCMobileVipPickRewardRst's rst: 1 taken, 2 no such gift, 3 VIP level too low, 4 not due; the
+    // message each shows (string ids).
+    private const int PICK_TAKEN = 1;
+    private static readonly int[] PICK_MESSAGES = { 0, 1082001, 1082002, 1082003, 1082004 };
 
     private static VipManager m_instance;
 
@@ -28,6 +32,7 @@ public class VipManager
     VipManager()
     {
         GlobalEvent.Instance().OnMobileVipInfoDelegate += OnMobileVipInfo;
+        GlobalEvent.Instance().OnMobileVipPickRewardRstDelegate += OnPickRewardRst;
         GUIGlobalEventHandler.Instance().OnNextVipShowDelegate += () => ShowLevel(m_showLevel + 1);
         GUIGlobalEventHandler.Instance().OnPreviousVipShowDelegate += () => ShowLevel(m_showLevel - 1);
         GUIGlobalEventHandler.Instance().OnCloseVipUIDelegate += OnExit;
@@ -126,6 +131,31 @@ public class VipManager
         req.vipLevel = (byte)m_showLevel;
         req.isDailyReward = m_showDaily;
         NetworkProxy.SendMsg(req, true, false);
+    }
+
+    // A gift taken is marked taken at once (the VIP info that follows says the same); taken or
+    // refused, the answer is shown.
+    void OnPickRewardRst(byte vipLevel, int rst, bool isDaily)
+    {
+        if (rst == PICK_TAKEN && m_vipData != null && vipLevel < 32)
+        {
+            if (isDaily)
+            {
+                m_vipData.getDailyRewards |= 1u << vipLevel;
+            }
+            else
+            {
+                m_vipData.getRewards |= 1u << vipLevel;
+            }
+            if (ComponentSingleton<VipUI>.Ins.IsShow)
+            {
+                RefreshVipUI();
+            }
+        }
+        if (rst > 0 && rst < PICK_MESSAGES.Length)
+        {
+            Helper.showOpMsg(PICK_MESSAGES[rst]);
+        }
     }
 
     public void OnExit()

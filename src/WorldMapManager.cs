@@ -63,6 +63,8 @@ public class WorldMapManager
     private int m_sweepTimes;
     private LevelMap m_sweepLevel;
     private List<GCMobileCopySweepRst> m_sweepResults = new List<GCMobileCopySweepRst>();
+    // the level the match screen opens on when the world map's team-up button opened it
+    private int m_matchLevelID;
 
     WorldMapManager()
     {
@@ -82,6 +84,7 @@ public class WorldMapManager
         ih.OnSetLastBigWorldMapId += HandleSetLastBigWorldMapID;
         ih.OnRequestOpenLevelDialog += HandleRequestOpenLevelDialog;
         ih.OnRequestWorldMapUnderData += HandleRequestWorldMapUnderData;
+        ih.OnEnterTeamMatchMenu += HandleEnterTeamMatchMenu;
     }
 
     void Unsubscribe()
@@ -100,6 +103,7 @@ public class WorldMapManager
         ih.OnSetLastBigWorldMapId -= HandleSetLastBigWorldMapID;
         ih.OnRequestOpenLevelDialog -= HandleRequestOpenLevelDialog;
         ih.OnRequestWorldMapUnderData -= HandleRequestWorldMapUnderData;
+        ih.OnEnterTeamMatchMenu -= HandleEnterTeamMatchMenu;
     }
 
     // The chapter the map opens on.
@@ -497,6 +501,13 @@ public class WorldMapManager
         }
     }
 
+    // The level dialog's team-up button: the match screen opens on that level.
+    void HandleEnterTeamMatchMenu(int levelID)
+    {
+        m_matchLevelID = levelID;
+        OpenCopyTeamMatchMenu(true);
+    }
+
     void RefreshMatchInfos()
     {
         List<WorldMapConfig> levels = new List<WorldMapConfig>();
@@ -509,7 +520,12 @@ public class WorldMapManager
                 open.Add(map.wmc);
             }
         }
-        LevelMap cur = GetCurCopyLevel();
+        LevelMap cur = m_matchLevelID != 0 ? CopyLevels().Find(x => x.ID == m_matchLevelID && !x.Lock) : null;
+        m_matchLevelID = 0;
+        if (cur == null)
+        {
+            cur = GetCurCopyLevel();
+        }
         WorldParConfig waitCfg = WorldParConfigManager.Instance().getParConfig(E_WORLD_PAR.TEAM_MATCH_TIME);
         MyPlayerInfo me = MyPlayerInfo.Instance();
         GUIGlobalEvent.Instance().RefreshMatchInfos(levels.ToArray(), open.ToArray(), me.Name, me.Level,

@@ -2,19 +2,21 @@
 // server's own pack offer; an order for a listed pack gets an order number, but no payment is ever
 // confirmed: a balance refresh answers that the server does not allow it, a store receipt is not
 // taken, and no recharge success notice is ever sent, so nothing grants crystals or VIP levels.
-// Each role keeps its VIP state (level 0, nothing recharged) and the VIP gifts it has taken.
+// Each role keeps its VIP state (level 0, nothing recharged) and the VIP gifts it has taken; a gift
+// taken brings the role what its VipGift row names (the job's award and the row's items).
 using System;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using static GameHandlers;
 
 public static class PayHandlers
 {
     // cardID, cardType (0 crystals, 1 month card, 2 the day's gift pack: BuyLimitManager), crystals, price, extra bound crystals
-    // (the gift pack's price in hundredths: the buy-limit screen reads it so)
+    // (prices in hundredths: the recharge list and the buy-limit screen read them so)
     private static readonly int[,] Packs =
     {
-        { 1, 0, 60, 6, 6 }, { 2, 0, 300, 30, 30 }, { 3, 0, 980, 98, 98 }, { 4, 0, 1980, 198, 198 },
-        { 5, 0, 3280, 328, 328 }, { 6, 0, 6480, 648, 648 }, { 7, 1, 300, 30, 0 }, { 8, 2, 60, 600, 60 },
+        { 1, 0, 60, 600, 6 }, { 2, 0, 300, 3000, 30 }, { 3, 0, 980, 9800, 98 }, { 4, 0, 1980, 19800, 198 },
+        { 5, 0, 3280, 32800, 328 }, { 6, 0, 6480, 64800, 648 }, { 7, 1, 300, 3000, 0 }, { 8, 2, 60, 600, 60 },
     };
 
     /// <summary>The item the extra crystals come as: bound crystals.</summary>
@@ -97,6 +99,7 @@ public static class PayHandlers
             return;
         }
         GCMobileVipPickRewardRst rst = new GCMobileVipPickRewardRst { vipLevel = req.vipLevel, isDailyReward = req.isDailyReward };
+        List<MsgBase> given = new List<MsgBase>();
         lock (c.World.Lock)
         {
             VipData vip = Vip(c);
@@ -117,6 +120,7 @@ public static class PayHandlers
             else
             {
                 rst.rst = 1;
+                Give(c.Role, req.vipLevel, req.isDailyReward, given);
                 if (req.isDailyReward)
                 {
                     vip.getDailyRewards |= bit;
@@ -127,7 +131,59 @@ public static class PayHandlers
                 }
             }
         }
+        foreach (MsgBase msg in given)
+        {
+            c.Send(msg);
+        }
         c.Send(rst);
         SendVipInfo(c);
+    }
+
+    /// <summary>The gift of a VIP level (vip_mobile's row 2 one-time, 3 daily, names its VipGift
+    /// row): the award of the role's job and the row's items, gold as gold; the messages that
+    /// bring them to the client.</summary>
+    private static void Give(GameRole role, int vipLevel, bool daily, List<MsgBase> given)
+    {
+        Dictionary<string, string> level = ShopHandlers.Table("vip_mobile").Find(r => r["id"] == (daily ? "3" : "2"));
+        string giftId;
+        if (level == null || !level.TryGetValue("vip" + vipLevel, out giftId))
+        {
+            return;
+        }
+        Dictionary<string, string> gift = ShopHandlers.Table("VipGift_mobile").Find(r => r["giftId"] == giftId);
+        if (gift == null)
+        {
+            return;
+        }
+        string[] jobAward = { "worrior_award", "mage_award", "archer_award", "rogue_award" };
+        List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
+        if (role.Job < jobAward.Length)
+        {
+            items.Add(new KeyValuePair<uint, uint>(uint.Parse(gift[jobAward[role.Job]]), 1));
+        }
+        for (int i = 1; i <= 5; i++)
+        {
+            items.Add(new KeyValuePair<uint, uint>(uint.Parse(gift["item_" + i + "_id"]), uint.Parse(gift["item_" + i + "_num"])));
+        }
+        foreach (KeyValuePair<uint, uint> item in items)
+        {
+            if (item.Key == 0 || item.Value == 0)
+            {
+                continue;
+            }
+            if (item.Key == 65535)
+            {
+                given.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)item.Value, originVal = (uint)role.Gold });
+                role.Gold += item.Value;
+            }
+            else
+            {
+                MsgBase msg = ShopHandlers.Give(role, (ushort)item.Key, item.Value);
+                if (msg != null)
+                {
+                    given.Add(msg);
+                }
+            }
+        }
     }
 }
