@@ -424,7 +424,10 @@ public partial class GameStateCity
         h.OnRequestCancelSelectEscort += RequestCancelSelectEscort;
         h.OnRequestsetCanBePlunderList += NetworkProxy.SendGetCanBePlunderListReq;
         h.OnRequestsetPlunderEscortInfo += RequestPlunderEscortInfo;
+        h.OnRequestStartEscortOrPlunder += RequestStartEscortOrPlunder;
         GlobalEvent g = GlobalEvent.Instance();
+        g.OnStartEscortOrPlunderRst += HandleOnStartEscortOrPlunderRst;
+        g.OnEscortResultNtf += HandleOnEscortResultNtf;
         g.OnGetSelfEscortInfoRst += HandleOnGetSelfEscortInfoRst;
         g.OnSelectEscortRst += HandleOnSelectEscortRst;
         g.OnCancelSelectEscortRst += HandleOnCancelSelectEscortRst;
@@ -441,7 +444,10 @@ public partial class GameStateCity
         h.OnRequestCancelSelectEscort -= RequestCancelSelectEscort;
         h.OnRequestsetCanBePlunderList -= NetworkProxy.SendGetCanBePlunderListReq;
         h.OnRequestsetPlunderEscortInfo -= RequestPlunderEscortInfo;
+        h.OnRequestStartEscortOrPlunder -= RequestStartEscortOrPlunder;
         GlobalEvent g = GlobalEvent.Instance();
+        g.OnStartEscortOrPlunderRst -= HandleOnStartEscortOrPlunderRst;
+        g.OnEscortResultNtf -= HandleOnEscortResultNtf;
         g.OnGetSelfEscortInfoRst -= HandleOnGetSelfEscortInfoRst;
         g.OnSelectEscortRst -= HandleOnSelectEscortRst;
         g.OnCancelSelectEscortRst -= HandleOnCancelSelectEscortRst;
@@ -468,6 +474,26 @@ public partial class GameStateCity
     void RequestPlunderEscortInfo(ulong escortOwnerId, string escortOwnerName)
     {
         NetworkProxy.SendMsg(new CGGetPlunderEscortInfoReq { escortOwnerId = escortOwnerId, escortOwnerName = escortOwnerName });
+    }
+
+    // The escort screen's start (own cart) and plunder (another role's cart) buttons.
+    void RequestStartEscortOrPlunder(bool isEscort, ulong escortOwnerId, uint escortId, bool crystalEscort)
+    {
+        NetworkProxy.SendMsg(new CGStartEscortOrPlunderReq { isEscort = isEscort, escortOwnerId = escortOwnerId, crystalEscort = crystalEscort });
+    }
+
+    // The cart is on the road (or the plunder is made): which side the role is on, for the screens.
+    void HandleOnStartEscortOrPlunderRst(bool isEscort)
+    {
+        GameInfo.Instance().m_isEscortOrPlunder = isEscort;
+        GUIGlobalEvent.Instance().StartEscortOrPlunderRst(isEscort);
+    }
+
+    // An escort (or plunder) has ended: its result screen with what it brought.
+    void HandleOnEscortResultNtf(int result, uint exp, uint gold)
+    {
+        ComponentSingleton<EscortResultUI>.Ins.Show();
+        GUIGlobalEvent.Instance().EscortResultNtf(result, exp, gold);
     }
 
     void HandleOnGetSelfEscortInfoRst(EscortData d)

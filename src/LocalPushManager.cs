@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Notifications the device shows while the game is in the background: when the stamina will
 /// be full. The boot scene carries this component where the platform has device notifications;
-/// scheduled ones are kept by type until cancelled.
+/// each is handed to the device's local notifications and kept by type until cancelled.
 /// </summary>
 public class LocalPushManager : MonoBehaviour
 {
@@ -16,8 +16,11 @@ public class LocalPushManager : MonoBehaviour
 
     public static LocalPushManager instance;
 
-    // type -> when it fires
-    private Dictionary<OnceType, DateTime> m_scheduled = new Dictionary<OnceType, DateTime>();
+    // The stamina notification's text (string id).
+    private const int AP_FULL_TEXT = 1082005;
+
+    // type -> the device notification scheduled for it
+    private Dictionary<OnceType, UnityEngine.iOS.LocalNotification> m_scheduled = new Dictionary<OnceType, UnityEngine.iOS.LocalNotification>();
 
     void Awake()
     {
@@ -36,19 +39,22 @@ public class LocalPushManager : MonoBehaviour
     // The stamina notification fires when the stamina will be full.
     public void checkApFullNoti()
     {
+        CancelEvent(OnceType.ActionPoint);
         AssetProperty asset = MyPlayerInfo.Instance().MyAssetProperty;
         if (asset == null || asset.ap >= AssetProperty.MAX_AP)
         {
-            CancelEvent(OnceType.ActionPoint);
             return;
         }
-        int seconds = asset.nextAddFullApTime - GameInfo.GetNowTimeSpan();
+        int seconds = asset.getAPFullTime();
         if (seconds <= 0)
         {
-            CancelEvent(OnceType.ActionPoint);
             return;
         }
-        m_scheduled[OnceType.ActionPoint] = DateTime.Now.AddSeconds(seconds);
+        UnityEngine.iOS.LocalNotification notification = new UnityEngine.iOS.LocalNotification();
+        notification.fireDate = DateTime.Now.AddSeconds(seconds);
+        notification.alertBody = GUIHelper.ParseStringTable(AP_FULL_TEXT);
+        UnityEngine.iOS.NotificationServices.ScheduleLocalNotification(notification);
+        m_scheduled[OnceType.ActionPoint] = notification;
         if (Logger.ms_bEnabled)
         {
             Logger.Log("Local push " + OnceType.ActionPoint + " in " + seconds + " s");
@@ -57,6 +63,11 @@ public class LocalPushManager : MonoBehaviour
 
     public void CancelEvent(OnceType type)
     {
-        m_scheduled.Remove(type);
+        UnityEngine.iOS.LocalNotification notification;
+        if (m_scheduled.TryGetValue(type, out notification))
+        {
+            UnityEngine.iOS.NotificationServices.CancelLocalNotification(notification);
+            m_scheduled.Remove(type);
+        }
     }
 }

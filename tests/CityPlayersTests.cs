@@ -1,51 +1,100 @@
 using System;
+using System.Diagnostics;
 using System.IO;
-using System.Threading;
+using System.Text;
 using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class CityPlayersTests
 {
-    // Job 6, first half (other players, moving): another role is in the city when this client's role enters
-    // it; the server's player list spawns it as a city player with its name over its head, and its
-    // move from the server moves it on the client.
+    // Job 6 (other players): two Players on one server, each a device of its own (its own platform
+    // account). The one entering the city second is shown the one already there, with its name over
+    // its head; the first sees the second once it enters the city again (logs out and back in).
     [Fact]
-    public void OtherPlayersInTheCityAreShownAndMoved()
+    public void TwoPlayersSeeEachOtherInTheCity()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
+        using (PlayerGame g = new PlayerGame("city-players-test-"))
+        {
+            g.ToCity("Stroller");
+            using (OtherPlayer other = new OtherPlayer("city-players-other-"))
+            {
+                other.ToCity(g, "Walker");
+                other.Send("wait 60", "show");
+                other.WaitFor(g, () => other.Output.Contains("UI Root/MenuNPCBillboard/") && other.Output.Contains(": Stroller"), "Stroller over Walker's city");
+
+                g.Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
+                g.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
+                g.Run("click UI Root/MenuLogin/EnterGame");
+                g.WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/RoleSelectItemParent/0/roleNamelLabel") != null, "the role screen");
+                g.Run("click UI Root/MenuRole/GameStartButton");
+                g.WaitFor(() => g.Show().Contains(": Walker"), "Walker in Stroller's city");
+                Assert.Contains("UI Root/MenuMainUI/m_heroNameLabel: Stroller", g.Show());
+            }
+        }
+    }
+}
+
+/// <summary>
+/// A second Player on a PlayerGame's server: the Player program in a process of its own (another
+/// device: its own data folder, so its own platform account), over the game's resources, fed
+/// commands on its standard input; what it prints is kept.
+/// </summary>
+public sealed class OtherPlayer : IDisposable
+{
+    readonly Process m_process;
+    readonly StringBuilder m_output = new StringBuilder();
+    readonly string m_data;
+
+    public OtherPlayer(string prefix)
+    {
+        m_data = Path.Combine(Path.GetTempPath(), prefix + Guid.NewGuid().ToString("N"));
+        ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
+        start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+        start.ArgumentList.Add(EngineLoop.ResourcesPath);
+        start.ArgumentList.Add(m_data);
+        m_process = Process.Start(start);
+        m_process.OutputDataReceived += (s, e) => { lock (m_output) m_output.AppendLine(e.Data); };
+        m_process.ErrorDataReceived += (s, e) => { };
+        m_process.BeginOutputReadLine();
+        m_process.BeginErrorReadLine();
+    }
+
+    public string Output { get { lock (m_output) return m_output.ToString(); } }
+
+    public void Send(params string[] commands)
+    {
+        foreach (string c in commands)
+            m_process.StandardInput.WriteLine(c);
+        m_process.StandardInput.Flush();
+    }
+
+    /// <summary>Logs in, makes a role named name and enters the city; g's frames run meanwhile.</summary>
+    public void ToCity(PlayerGame g, string name)
+    {
+        Send("wait 280", "click UI Root/MenuLogin/EnterGame", "wait 150", "type UI Root/MenuRole/m_NameInput " + name,
+            "click UI Root/MenuRole/CreateRoleButton", "wait 60", "click UI Root/MenuRole/GameStartButton", "wait 300", "show");
+        WaitFor(g, () => Output.Contains("UI Root/MenuMainUI/m_heroNameLabel: " + name), name + " in the city");
+    }
+
+    /// <summary>Runs g's frames until cond holds, a minute at most (this Player runs in real time).</summary>
+    public void WaitFor(PlayerGame g, Func<bool> cond, string what)
+    {
+        Stopwatch watch = Stopwatch.StartNew();
+        while (!cond() && watch.Elapsed < TimeSpan.FromSeconds(60))
+            g.Player.Frame();
+        Assert.True(cond(), "timed out waiting for " + what + "\n" + Output);
+    }
+
+    public void Dispose()
+    {
         try
         {
-            // Another account's role, already in the city.
-            GameWorld world = server.Game.World;
-            int rst;
-            GameRole walker = world.CreateRole(world.Login("walker"), "Walker", (int)E_JOB_TYPE.ARCHER, out rst);
-            walker.MapID = world.CityMapID;
-
-            Boot(server, "city-players-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("city" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().CreateRole("Stroller", (int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => MyPlayerInfo.Instance().BasicRoleList.Count == 1);
-            GUIGlobalEventHandler.Instance().EnterGame(MyPlayerInfo.Instance().BasicRoleList[0].roleID);
-            FramesUntil(() => InState(EGameState.City));
-
-            CityRemotePlayer remote = null;
-            FramesUntil(() => CityRemoteActorManager.Instance().RemotePlayers.TryGetValue((uint)walker.ID, out remote) && remote.IsInitialized);
-            Assert.Equal("Walker", CityRemotePlayerInfoManager.Instance().GetPlayerInfo(remote.ID).Name);
-            Assert.Contains(GameObject.Find("UI Root/MenuNPCBillboard").GetComponentsInChildren<UILabel>(), l => l.text == "Walker");
-
-            // The server moves Walker across the square: the client's Walker follows.
-            float x = remote.Position.x < 0 ? 15f : -15f;
-            CityHandlers.Move(world, walker, new PosInMsg_CSharp { intX = (int)(x * 100), intY = 0, intZ = 500 }, 0f, 0f);
-            FramesUntil(() => Math.Abs(remote.Position.x - x) < 0.01f && Math.Abs(remote.Position.z - 5f) < 0.01f);
+            m_process.Kill(true);
+            m_process.WaitForExit(5000);
         }
-        finally
+        catch (Exception)
         {
-            server.Stop();
-            CityRemotePlayerInfoManager.Instance().Dict.Clear();
         }
+        try { Directory.Delete(m_data, true); } catch (Exception) { }
     }
 }

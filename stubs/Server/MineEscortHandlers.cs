@@ -2,11 +2,15 @@
 // in memory (idle, or mining since a start time), and its escort (the cart it holds, the day's
 // escorts, crystal escorts and plunders left); the requests are answered with the game's own reply
 // messages, the yield worked out from the mine table and the time mined, the carts from the
-// escort table.
+// escort table. A started escort takes what its cart needs and is on the road for EscortSeconds,
+// open to one plunder by another role (which takes half its reward at once); at its end the role
+// gets the cart's reward for its level (what a plunder left of it) and the result notice.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Threading;
 
 public static class MineEscortHandlers
 {
@@ -20,12 +24,26 @@ public static class MineEscortHandlers
             escortCount = Escorts, maxEscortCount = Escorts, crystalEscortCount = CrystalEscorts,
             maxCrystalEscortCount = CrystalEscorts, plunderCount = Plunders, maxPlunderCount = Plunders,
         };
+        // The held cart's start on the road (null while held or none), its end and the connection
+        // its result goes to.
+        public DateTime? OnRoadSince;
+        public Timer EscortEnd;
+        public GameConnection Owner;
     }
 
     // The day's escorts, crystal escorts and plunders.
     private const int Escorts = 3, CrystalEscorts = 1, Plunders = 3;
     // GCSelectEscortRst's success code.
     private const int EscortSelected = 82000;
+    // A cart on the road: open to a plunder, or plundered already (DartCarInfo's states).
+    private const uint CartOpen = 0, CartPlundered = 3;
+    // Refusals of a start or plunder (string ids the client shows): no cart held, the cart on the
+    // road already, none of the day's escorts or plunders left, the cart's need unmet, a cart not
+    // to be plundered.
+    private const int NoCart = 1082006, OnRoad = 1082007, NoEscorts = 1082008, NoPlunders = 1082009, NeedUnmet = 1050422, NotPlunderable = 1050421;
+
+    // Seconds a started escort is on the road (the escort screen's EscortDurtime).
+    public static int EscortSeconds = 180;
 
     // Seconds a started mining counts as already mined (a test sets it; 0 in play).
     public static int HeadStart = 0;
@@ -57,7 +75,7 @@ public static class MineEscortHandlers
             req.FromByteArray(m, 0, m.Length);
             Answer(c, (role, st) => OnClaim(role, st, req.consumeCrystal));
         };
-        s.Handlers[CGGetSelfEscortInfoReq.wCmd] = (c, m) => Answer(c, (role, st) => new GCGetSelfEscortInfoRst { selfEscortData = st.Escort });
+        s.Handlers[CGGetSelfEscortInfoReq.wCmd] = (c, m) => Answer(c, (role, st) => SelfInfo(st));
         s.Handlers[CGSelectEscortReq.wCmd] = (c, m) =>
         {
             CGSelectEscortReq req = new CGSelectEscortReq();
@@ -66,12 +84,247 @@ public static class MineEscortHandlers
         };
         s.Handlers[CGCancelSelectEscortReq.wCmd] = (c, m) => Answer(c, (role, st) =>
         {
-            GCCancelSelectEscortRst rst = new GCCancelSelectEscortRst { escortId = st.Escort.escortId, rst = st.Escort.escortId != 0 ? 0 : Refused };
-            st.Escort.escortId = 0;
+            // A cart on the road is not given back.
+            bool held = st.Escort.escortId != 0 && st.OnRoadSince == null;
+            GCCancelSelectEscortRst rst = new GCCancelSelectEscortRst { escortId = st.Escort.escortId, rst = held ? 0 : Refused };
+            if (held)
+            {
+                st.Escort.escortId = 0;
+            }
             return rst;
         });
-        // No other role escorts a cart in the stand-in: nothing to plunder.
-        s.Handlers[CGGetCanBePlunderListReq.wCmd] = (c, m) => c.Send(new GCGetCanBePlunderListRst());
+        s.Handlers[CGGetCanBePlunderListReq.wCmd] = (c, m) => Answer(c, (role, st) => PlunderList(c.World, role));
+        s.Handlers[CGGetPlunderEscortInfoReq.wCmd] = (c, m) =>
+        {
+            CGGetPlunderEscortInfoReq req = new CGGetPlunderEscortInfoReq();
+            req.FromByteArray(m, 0, m.Length);
+            Answer(c, (role, st) => PlunderInfo(c.World, req.escortOwnerId));
+        };
+        s.Handlers[CGStartEscortOrPlunderReq.wCmd] = (c, m) =>
+        {
+            CGStartEscortOrPlunderReq req = new CGStartEscortOrPlunderReq();
+            req.FromByteArray(m, 0, m.Length);
+            if (req.isEscort)
+            {
+                OnStartEscort(c, req);
+            }
+            else
+            {
+                OnPlunder(c, req);
+            }
+        };
+    }
+
+    /// <summary>The held cart goes on the road: what it needs is taken, one of the day's escorts
+    /// used; its end comes EscortSeconds later.</summary>
+    private static void OnStartEscort(GameConnection c, CGStartEscortOrPlunderReq req)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCStartEscortOrPlunderRst rst = new GCStartEscortOrPlunderRst { isEscort = true, crystalEscort = req.crystalEscort };
+        List<MsgBase> paid = new List<MsgBase>();
+        GCGetSelfEscortInfoRst info;
+        lock (c.World.Lock)
+        {
+            MineState st = s_states.GetValue(c.Role, r => new MineState());
+            string[] cart;
+            Table("Escort_mobile", ref s_escorts).TryGetValue(st.Escort.escortId.ToString(), out cart);
+            rst.rst = cart == null ? NoCart : st.OnRoadSince != null ? OnRoad : st.Escort.escortCount <= 0 ? NoEscorts
+                : !TakeNeed(c, uint.Parse(cart[3]), uint.Parse(cart[4]), paid) ? NeedUnmet : 0;
+            if (rst.rst == 0)
+            {
+                st.Escort.escortCount--;
+                st.Escort.escortState = CartOpen;
+                st.OnRoadSince = DateTime.UtcNow;
+                st.Owner = c;
+                GameRole role = c.Role;
+                st.EscortEnd = new Timer(o => EndEscort(role, st), null, EscortSeconds * 1000, Timeout.Infinite);
+            }
+            info = SelfInfo(st);
+        }
+        foreach (MsgBase msg in paid)
+        {
+            c.Send(msg);
+        }
+        c.Send(rst);
+        c.Send(info);
+    }
+
+    /// <summary>What a cart needs: gold, or items from the normal bag; taken when the role has it.</summary>
+    private static bool TakeNeed(GameConnection c, uint item, uint num, List<MsgBase> paid)
+    {
+        if (item == 0 || num == 0)
+        {
+            return true;
+        }
+        if (item == 65535)
+        {
+            if (c.Role.Gold < num)
+            {
+                return false;
+            }
+            paid.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = -(int)num, originVal = (uint)c.Role.Gold });
+            c.Role.Gold -= num;
+            return true;
+        }
+        List<ItemInMsg_CSharp> bag;
+        if (!c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) || bag.Where(x => x != null && x.itemType == item).Sum(x => (long)x.itemDurableOrNum) < num)
+        {
+            return false;
+        }
+        for (int slot = 0; slot < bag.Count && num > 0; slot++)
+        {
+            if (bag[slot] != null && bag[slot].itemType == item)
+            {
+                uint n = Math.Min(num, bag[slot].itemDurableOrNum);
+                paid.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)slot, n));
+                num -= n;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>The escort's end: the cart's reward for the role's level (half of it when the cart
+    /// was plundered) goes to the role, the cart is done and the result goes to the role's client.</summary>
+    private static void EndEscort(GameRole role, MineState st)
+    {
+        List<MsgBase> msgs = new List<MsgBase>();
+        GameConnection c = st.Owner;
+        lock (c.World.Lock)
+        {
+            string[] cart;
+            if (st.OnRoadSince == null || !Table("Escort_mobile", ref s_escorts).TryGetValue(st.Escort.escortId.ToString(), out cart))
+            {
+                return;
+            }
+            uint share = st.Escort.escortState == CartPlundered ? 2u : 1u;
+            uint exp, gold;
+            Reward(role, cart, role.Level, share, msgs, out exp, out gold);
+            msgs.Add(new GCEscortResultNtf { result = (int)EscortResultType.Success, exp = exp, gold = gold });
+            st.Escort.escortId = 0;
+            st.Escort.escortState = CartOpen;
+            st.Escort.progress++;
+            st.OnRoadSince = null;
+            st.EscortEnd.Dispose();
+            msgs.Add(SelfInfo(st));
+        }
+        foreach (MsgBase msg in msgs)
+        {
+            c.Send(msg);
+        }
+    }
+
+    /// <summary>A cart's reward for a level (Escort_mobile: coins and experience growing by level
+    /// above its minimum, its items), a share of it (1 whole, 2 half) given to role.</summary>
+    private static void Reward(GameRole role, string[] cart, int level, uint share, List<MsgBase> msgs, out uint exp, out uint gold)
+    {
+        uint above = (uint)Math.Max(0, level - int.Parse(cart[2]));
+        gold = (uint.Parse(cart[5]) + above * uint.Parse(cart[6])) / share;
+        exp = share == 1 ? uint.Parse(cart[7]) + above * uint.Parse(cart[8]) : 0;
+        msgs.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)gold, originVal = (uint)role.Gold });
+        role.Gold += gold;
+        for (int i = 9; i <= 11; i += 2)
+        {
+            uint item = uint.Parse(cart[i]), num = uint.Parse(cart[i + 1]) / share;
+            MsgBase given = item != 0 && num != 0 ? ShopHandlers.Give(role, (ushort)item, num) : null;
+            if (given != null)
+            {
+                msgs.Add(given);
+            }
+        }
+    }
+
+    /// <summary>Another role's open cart on the road is plundered: one of the day's plunders is
+    /// used, the plunderer takes half the cart's reward (for its owner's level) at once.</summary>
+    private static void OnPlunder(GameConnection c, CGStartEscortOrPlunderReq req)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCStartEscortOrPlunderRst rst = new GCStartEscortOrPlunderRst { isEscort = false };
+        List<MsgBase> msgs = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            MineState st = s_states.GetValue(c.Role, r => new MineState());
+            GameRole owner = c.World.Accounts.Values.SelectMany(a => a.Roles).FirstOrDefault(r => r.ID == req.escortOwnerId && r != c.Role);
+            MineState target;
+            string[] cart = null;
+            if (owner == null || !s_states.TryGetValue(owner, out target) || target.OnRoadSince == null || target.Escort.escortState != CartOpen
+                || !Table("Escort_mobile", ref s_escorts).TryGetValue(target.Escort.escortId.ToString(), out cart))
+            {
+                rst.rst = NotPlunderable;
+            }
+            else if (st.Escort.plunderCount <= 0)
+            {
+                rst.rst = NoPlunders;
+            }
+            else
+            {
+                st.Escort.plunderCount--;
+                target.Escort.escortState = CartPlundered;
+                uint exp, gold;
+                Reward(c.Role, cart, owner.Level, 2, msgs, out exp, out gold);
+                msgs.Add(new GCEscortResultNtf { result = (int)EscortResultType.Success, exp = exp, gold = gold });
+            }
+            msgs.Insert(0, rst);
+            msgs.Add(SelfInfo(st));
+        }
+        foreach (MsgBase msg in msgs)
+        {
+            c.Send(msg);
+        }
+    }
+
+    private static GCGetSelfEscortInfoRst SelfInfo(MineState st)
+    {
+        st.Escort.escortDurationTime = Left(st);
+        return new GCGetSelfEscortInfoRst { selfEscortData = st.Escort };
+    }
+
+    /// <summary>Seconds the cart has left on the road (0 while none is).</summary>
+    private static uint Left(MineState st)
+    {
+        return st.OnRoadSince == null ? 0 : (uint)Math.Max(0, EscortSeconds - (DateTime.UtcNow - st.OnRoadSince.Value).TotalSeconds);
+    }
+
+    /// <summary>The carts of other roles on the road, as many as the list holds.</summary>
+    private static GCGetCanBePlunderListRst PlunderList(GameWorld w, GameRole me)
+    {
+        GCGetCanBePlunderListRst rst = new GCGetCanBePlunderListRst();
+        int i = 0;
+        foreach (GameRole r in w.Accounts.Values.SelectMany(a => a.Roles))
+        {
+            MineState st;
+            if (r == me || i >= rst.canBePlunderList.Length || !s_states.TryGetValue(r, out st) || st.OnRoadSince == null)
+            {
+                continue;
+            }
+            rst.canBePlunderList[i++] = new CanBePlunderEscort
+            {
+                roleId = r.ID, roleName = r.Name, roleUnionName = string.Empty, roleLevel = (uint)r.Level, roleEscortId = st.Escort.escortId,
+                roleEscortState = st.Escort.escortState, roleEscortDurationTime = Left(st),
+            };
+        }
+        return rst;
+    }
+
+    /// <summary>A role's cart on the road, as the plunder panel shows it (no cart: escort id 0).</summary>
+    private static GCGetPlunderEscortInfoRst PlunderInfo(GameWorld w, ulong ownerId)
+    {
+        GCGetPlunderEscortInfoRst rst = new GCGetPlunderEscortInfoRst { rst = NotPlunderable };
+        GameRole owner = w.Accounts.Values.SelectMany(a => a.Roles).FirstOrDefault(r => r.ID == ownerId);
+        MineState st;
+        if (owner != null && s_states.TryGetValue(owner, out st) && st.OnRoadSince != null)
+        {
+            rst.rst = 0;
+            rst.escortId = st.Escort.escortId;
+            rst.escortState = (int)st.Escort.escortState;
+            rst.escortDurationTime = Left(st);
+        }
+        return rst;
     }
 
     /// <summary>A role without a cart is given one for its level: the lowest tier, or with a
@@ -79,7 +332,7 @@ public static class MineEscortHandlers
     private static GCSelectEscortRst OnSelectEscort(GameRole role, MineState st, bool crystal)
     {
         GCSelectEscortRst rst = new GCSelectEscortRst { isCrystalEscort = crystal, rst = Refused };
-        if (st.Escort.escortId != 0 || (crystal && st.Escort.crystalEscortCount <= 0))
+        if (st.Escort.escortId != 0 || st.OnRoadSince != null || (crystal && st.Escort.crystalEscortCount <= 0))
         {
             return rst;
         }
