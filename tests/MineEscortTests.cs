@@ -1,98 +1,95 @@
 using System;
-using System.IO;
-using System.Threading;
-using UnityEngine;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
-using static CityGame;
 
 public class MineEscortTests
 {
-    static System.Collections.Generic.List<string> Rows(MineAccessor acc)
+    /// <summary>The path of the routine task row named name, as the open screen shows it.</summary>
+    static string RoutineRow(PlayerGame g, string name)
     {
-        System.Collections.Generic.List<string> rows = new System.Collections.Generic.List<string>();
-        foreach (UIVisitor v in acc.m_infoTablego.GetComponentsInChildren<UIVisitor>())
-            rows.Add(v.labels[0].text);
-        return rows;
+        Match m = Regex.Match(g.Show(), @"(UI Root/MenuRoutineTasks/m_ItemListGrid/ItemPrefab\(Clone\)(\[\d+\])?)/labels0: " + Regex.Escape(name) + @"\[");
+        Assert.True(m.Success, "no routine task row " + name);
+        return m.Groups[1].Value;
     }
 
-    // Job 30: from the city, the treasure hunt screen shows the server's mining state, starts
-    // mining and takes what the basket holds; the escort screen shows the day's escorts and
-    // takes and gives back a cart.
+    // Job 30: the treasure hunt screen shows the server's mining state and starts mining; the
+    // routine tasks' escort link opens the escort screen with the day's counts; its escort button
+    // gets the lowest-tier cart, whose start takes the gold it needs and puts it on the road; the
+    // server ends the escort, the result screen opens and the cart's reward is the role's.
     [Fact]
-    public void MineAndEscortFromTheCity()
+    public void MineAndAnEscortFromStartToReward()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
+        MineEscortHandlers.EscortSeconds = 3;
+        using (PlayerGame g = new PlayerGame("mine-test-"))
         try
         {
-            Boot(server, "mine-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("mine" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Mine" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            g.ToCity("Miner");
+            g.Run("click UI Root/MenuMainUI/ScoopMineBtn");
+            g.WaitFor(() => g.Show().Contains("100 every ten minutes"), "the mine screen");
+            Assert.Contains("m_ExplainLabel: Treasure map 1", g.Show());
+            g.Run("click UI Root/MenuScoopMine/m_StartMineBtn");
+            g.WaitFor(() => g.Show().Contains("m_workTimeLabel: Mined for"), "the mining");
+            g.Run("click UI Root/MenuScoopMine/quitMine", "wait 30");
 
-            // The main screen's treasure hunt button opens the mine screen with the server's
-            // state: idle, its map's yield every ten minutes and what it may find.
-            GUIHelper.OpenAndRefreshMainUI(false);
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("ScoopMineBtnOnClick");
-            ScoopMineUI mine = ComponentSingleton<ScoopMineUI>.Ins;
-            FramesUntil(() => mine.IsShow);
-            MineAccessor acc = (MineAccessor)typeof(ScoopMineUI).GetField("m_accessor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mine);
-            FramesUntil(() => Rows(acc).Contains("May find"));
-            Assert.Equal("Treasure map 1", acc.m_ExplainLabel.text);
-            Assert.Contains("100 every ten minutes", Rows(acc));
-            Assert.Contains("50 every ten minutes", Rows(acc));
+            g.Run("click UI Root/MenuMainUI/NewDailyTaskBtn", "wait 30");
+            g.Run("click " + RoutineRow(g, "Escort") + "/buttons0");
+            g.WaitFor(() => g.Show().Contains("m_EscorTimesLabel: 3/3"), "the escort screen");
+            Assert.Contains("m_plundercountLabel: 3/3", g.Show());
 
-            // Its start button starts mining (the stand-in counts it an hour and half a minute old): the screen
-            // shows the time mined and the basket's six periods of coins, experience and finds.
-            MineEscortHandlers.HeadStart = 3630;
-            UICamera.SimulateClick(acc.m_StartMineBtn);
-            FramesUntil(() => Rows(acc).Contains("More waits past the basket."));
-            Assert.Contains("3", Rows(acc));
-            Assert.StartsWith("Mined for 1h", acc.m_workTimeLabel.text);
-            Assert.Contains("600", Rows(acc));
-            Assert.Contains("300", Rows(acc));
+            g.Run("click UI Root/MenuEscortUI/m_Escortbtn");
+            g.WaitFor(() => g.Show().Contains("m_NeedItemIconinfo/labels1: [43c93d]100"), "the cart and what it needs");
+            Assert.Contains("Experience[ffecb4]*500", g.Show());
 
-            // Its stop button takes the basket: the role has the coins and the mine is idle again.
-            UICamera.SimulateClick(acc.m_StopMineBtn);
-            FramesUntil(() => Rows(acc).Contains("May find"));
-            GameRole role = null;
-            foreach (GameAccount a in server.Game.World.Accounts.Values)
-                role = a.Roles[0];
-            Assert.Equal(1600, role.Gold);
-            mine.gameObject.SendMessage("quitMineOnClick");
+            g.Run("click UI Root/MenuEscortUI/m_startEscortUIbtn");
+            g.WaitFor(() => g.Show().Contains("m_EscorTimesLabel: 2/3"), "the cart on the road");
+            Assert.Equal(900, g.Role("Miner").Gold);
+            // The cart on the road is not given back.
+            g.Run("click UI Root/MenuEscortUI/m_Cancelbtn", "wait 30");
+            Assert.Contains("m_EscorTimesLabel: 2/3", g.Show());
 
-            // The routine tasks' escort link opens the escort screen with the day's escorts,
-            // plunders and crystal escorts left, as the server keeps them.
-            GUIGlobalEventHandler.Instance().QuickLinksTask(28);
-            EscortDartCarUI escort = ComponentSingleton<EscortDartCarUI>.Ins;
-            EscortAccessor e = escort.m_accessor;
-            FramesUntil(() => escort.IsShow && e.m_EscorTimesLabel.text == "3/3");
-            Assert.Equal("3/3", e.m_plundercountLabel.text);
-            Assert.Equal("Crystal escorts: 1/1", e.m_crystalescortTimesLabel.text);
-
-            // Its escort button asks the server for a cart: the lowest tier's, whose reward the
-            // selection panel shows; the panel's cancel button gives it back and closes the panel.
-            UICamera.SimulateClick(e.m_Escortbtn);
-            FramesUntil(() => e.m_escortitem1label.text.Contains("Experience[ffecb4]*500"));
-            Assert.True(e.m_HaveEscortRoot.activeSelf);
-            UICamera.SimulateClick(e.m_Cancelbtn);
-            FramesUntil(() => e.m_SelectPanel.transform.localPosition.x == 2000);
+            g.WaitFor(() => g.Show().Contains("screen UI Root/MenuEscortResultUI"), "the escort's end", 3000);
+            Assert.Equal(1900, g.Role("Miner").Gold);
         }
         finally
         {
-            server.Stop();
-            MineEscortHandlers.HeadStart = 0;
+            MineEscortHandlers.EscortSeconds = 180;
+        }
+    }
+
+    // A cart on the road shows in another role's plunder list; plundering it takes half its coins
+    // at once (the result screen opens) and one of the day's plunders; the same cart can't be
+    // plundered again.
+    [Fact]
+    public void AnotherPlayersCartIsPlunderedOnce()
+    {
+        using (PlayerGame g = new PlayerGame("plunder-test-"))
+        {
+            g.ToCity("Raider");
+            using (OtherPlayer other = new OtherPlayer("plunder-other-"))
+            {
+                other.ToCity(g, "Carter");
+                other.Send("click UI Root/MenuMainUI/NewDailyTaskBtn", "wait 60", "click UI Root/MenuRoutineTasks/m_ItemListGrid/ItemPrefab(Clone)[6]/buttons0",
+                    "wait 60", "click UI Root/MenuEscortUI/m_Escortbtn", "wait 60", "click UI Root/MenuEscortUI/m_startEscortUIbtn", "wait 60", "show");
+                other.WaitFor(g, () => other.Output.Contains("m_EscorTimesLabel: 2/3"), "Carter's cart on the road");
+
+                g.Run("gm EscortTest");
+                g.WaitFor(() => g.Show().Contains("m_plundercountLabel: 3/3"), "the escort screen");
+                g.Run("click UI Root/MenuEscortUI/m_ChangeListbtn");
+                // The list's rows show no text of their own: the row's cart info tells the owner.
+                g.WaitFor(() => PlayerHost.Find("UI Root/MenuEscortUI/m_carsNode").GetComponentsInChildren<DartCarInfo>().Any(d => d.m_GuardianName == "Carter"), "Carter's cart in the list");
+                g.Run("click UI Root/MenuEscortUI/m_carsNode/m_DartCargo(Clone)/Clickable/m_eventclickGo");
+                g.WaitFor(() => g.Show().Contains("m_LootInfo/labels0: Carter"), "the plunder panel");
+                long gold = g.Role("Raider").Gold;
+                g.Run("click UI Root/MenuEscortUI/m_StartLootBtn");
+                g.WaitFor(() => g.Show().Contains("screen UI Root/MenuEscortResultUI"), "the plunder's result");
+                Assert.Equal(gold + 500, g.Role("Raider").Gold);
+                Assert.Contains("m_plundercountLabel: 2/3", g.Show());
+
+                g.Run("click UI Root/MenuEscortUI/m_StartLootBtn", "wait 30");
+                Assert.Contains("This cart cannot be plundered", g.Show());
+                Assert.Equal(gold + 500, g.Role("Raider").Gold);
+            }
         }
     }
 }
