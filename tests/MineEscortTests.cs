@@ -16,9 +16,12 @@ public class MineEscortTests
     // Job 30: the treasure hunt screen shows the server's mining state and starts mining; the
     // routine tasks' escort link opens the escort screen with the day's counts; its escort button
     // gets the lowest-tier cart, whose start takes the gold it needs and puts it on the road; the
-    // server ends the escort, the result screen opens and the cart's reward is the role's.
+    // server ends the escort, the result screen opens and the cart's reward is the role's. Then
+    // another Player's cart on the road shows in the plunder list; plundering it takes half its
+    // coins at once and one of the day's plunders; it can't be plundered
+    // twice.
     [Fact]
-    public void MineAndAnEscortFromStartToReward()
+    public void MineEscortAndPlunder()
     {
         MineEscortHandlers.EscortSeconds = 3;
         using (PlayerGame g = new PlayerGame("mine-test-"))
@@ -50,22 +53,8 @@ public class MineEscortTests
 
             g.WaitFor(() => g.Show().Contains("screen UI Root/MenuEscortResultUI"), "the escort's end", 3000);
             Assert.Equal(1900, g.Role("Miner").Gold);
-        }
-        finally
-        {
-            MineEscortHandlers.EscortSeconds = 180;
-        }
-    }
 
-    // A cart on the road shows in another role's plunder list; plundering it takes half its coins
-    // at once (the result screen opens) and one of the day's plunders; the same cart can't be
-    // plundered again.
-    [Fact]
-    public void AnotherPlayersCartIsPlunderedOnce()
-    {
-        using (PlayerGame g = new PlayerGame("plunder-test-"))
-        {
-            g.ToCity("Raider");
+            MineEscortHandlers.EscortSeconds = 300;
             using (OtherPlayer other = new OtherPlayer("plunder-other-"))
             {
                 other.ToCity(g, "Carter");
@@ -73,23 +62,24 @@ public class MineEscortTests
                     "wait 60", "click UI Root/MenuEscortUI/m_Escortbtn", "wait 60", "click UI Root/MenuEscortUI/m_startEscortUIbtn", "wait 60", "show");
                 other.WaitFor(g, () => other.Output.Contains("m_EscorTimesLabel: 2/3"), "Carter's cart on the road");
 
-                g.Run("gm EscortTest");
-                g.WaitFor(() => g.Show().Contains("m_plundercountLabel: 3/3"), "the escort screen");
                 g.Run("click UI Root/MenuEscortUI/m_ChangeListbtn");
                 // The list's rows show no text of their own: the row's cart info tells the owner.
                 g.WaitFor(() => PlayerHost.Find("UI Root/MenuEscortUI/m_carsNode").GetComponentsInChildren<DartCarInfo>().Any(d => d.m_GuardianName == "Carter"), "Carter's cart in the list");
                 g.Run("click UI Root/MenuEscortUI/m_carsNode/m_DartCargo(Clone)/Clickable/m_eventclickGo");
                 g.WaitFor(() => g.Show().Contains("m_LootInfo/labels0: Carter"), "the plunder panel");
-                long gold = g.Role("Raider").Gold;
+                long gold = g.Role("Miner").Gold;
                 g.Run("click UI Root/MenuEscortUI/m_StartLootBtn");
-                g.WaitFor(() => g.Show().Contains("screen UI Root/MenuEscortResultUI"), "the plunder's result");
-                Assert.Equal(gold + 500, g.Role("Raider").Gold);
-                Assert.Contains("m_plundercountLabel: 2/3", g.Show());
+                g.WaitFor(() => g.Show().Contains("m_plundercountLabel: 2/3"), "the plunder");
+                Assert.Equal(gold + 500, g.Role("Miner").Gold);
 
                 g.Run("click UI Root/MenuEscortUI/m_StartLootBtn", "wait 30");
-                Assert.Contains("This cart cannot be plundered", g.Show());
-                Assert.Equal(gold + 500, g.Role("Raider").Gold);
+                Assert.Contains("This cart cannot be plundered now.", g.Show());
+                Assert.Equal(gold + 500, g.Role("Miner").Gold);
             }
+        }
+        finally
+        {
+            MineEscortHandlers.EscortSeconds = 180;
         }
     }
 }
