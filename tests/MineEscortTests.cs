@@ -1,18 +1,9 @@
 using System;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Xunit;
 
 public class MineEscortTests
 {
-    /// <summary>The path of the routine task row named name, as the open screen shows it.</summary>
-    static string RoutineRow(PlayerGame g, string name)
-    {
-        Match m = Regex.Match(g.Show(), @"(UI Root/MenuRoutineTasks/m_ItemListGrid/ItemPrefab\(Clone\)(\[\d+\])?)/labels0: " + Regex.Escape(name) + @"\[");
-        Assert.True(m.Success, "no routine task row " + name);
-        return m.Groups[1].Value;
-    }
-
     // Job 30: the treasure hunt screen shows the server's mining state and starts mining; the
     // routine tasks' escort link opens the escort screen with the day's counts; its escort button
     // gets the lowest-tier cart, whose start takes the gold it needs and puts it on the road; the
@@ -35,8 +26,8 @@ public class MineEscortTests
             g.WaitFor(() => g.Show().Contains("m_workTimeLabel: Mined for"), "the mining");
             g.Run("click UI Root/MenuScoopMine/quitMine", "wait 30");
 
-            g.Run("click UI Root/MenuMainUI/NewDailyTaskBtn", "wait 30");
-            g.Run("click " + RoutineRow(g, "Escort") + "/buttons0");
+            TaskTests.OpenRoutineTasks(g);
+            g.Run("click " + TaskTests.RoutineRow(g, "Escort") + "/buttons0");
             g.WaitFor(() => g.Show().Contains("m_EscorTimesLabel: 3/3"), "the escort screen");
             Assert.Contains("m_plundercountLabel: 3/3", g.Show());
 

@@ -1,93 +1,110 @@
 using System;
-using System.IO;
-using System.Threading;
-using UnityEngine;
+using System.Text.RegularExpressions;
 using Xunit;
-using static CityGame;
 
 public class TaskTests
 {
-    // Job 31: in the city, the main task the server hands the player shows on the main screen's
-    // task HUD; the daily task board's dice count shows; the routine task screen lists the
-    // server's progress and its claim button takes a done task's activeness.
-    [Fact]
-    public void TasksFromTheCity()
+    /// <summary>The path of the routine task row named name, as the open screen shows it.</summary>
+    internal static string RoutineRow(PlayerGame g, string name)
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        string data = Path.Combine(Path.GetTempPath(), "task-test-" + Guid.NewGuid().ToString("N"));
-        string res = Path.Combine(data, "Resources"), src = TablesTests.ResourcesDir();
-        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
-        {
-            string to = Path.Combine(res, Path.GetRelativePath(src, f));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.WriteAllText(to, File.ReadAllText(f).Replace(":" + ServerStub.DefaultHttpPort + "/", ":" + server.HttpPort + "/"));
-        }
-        try
-        {
-            EngineLoop.Reset();
-            EngineLoop.ResourcesPath = res;
-            Application.dataPath = Path.Combine(data, "Data");
-            Application.persistentDataPath = Path.Combine(data, "Persistent");
-            Application.streamingAssetsPath = Path.Combine(data, "StreamingAssets");
-            Application.temporaryCachePath = Path.Combine(data, "Cache");
-            Directory.CreateDirectory(Application.persistentDataPath);
-            Directory.CreateDirectory(Application.temporaryCachePath);
-            new GameObject("AssetBundleDownloader").AddComponent<AssetBundleDownloader>();
-            new GameObject("BackgroundLoadManager").AddComponent<BackgroundLoadManager>();
-            new GameObject("GameDirector").AddComponent<GameDirector>();
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("task" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Task" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+        Match m = Regex.Match(g.Show(), @"(UI Root/MenuRoutineTasks/m_ItemListGrid/ItemPrefab\(Clone\)(\[\d+\])?)/labels0: " + Regex.Escape(name) + @"\[");
+        Assert.True(m.Success, "no routine task row " + name + "\n" + g.Show());
+        return m.Groups[1].Value;
+    }
 
-            // The city's local player sends its init-complete once it stands in the world; the
-            // server answers with the current main task, which the main screen's task HUD shows
-            // and whose button (a monster to kill) opens the world map.
-            GUIHelper.OpenAndRefreshMainUI(false);
-            MainUI main = ComponentSingleton<MainUI>.Ins;
-            FramesUntil(() => TaskInfo.Instance().CurrentTask == 1);
-            Assert.True(main.m_accessor.m_missionNPCRoot.gameObject.activeSelf);
-            Assert.Equal("0", main.m_accessor.m_npcLabel.text);
-            main.ActiveMissionOnClick();
-            Assert.True(ComponentSingleton<WorldMapUI>.Ins.IsShow);
+    /// <summary>The main screen's routine task button, and the list it opens (unless it is open).</summary>
+    internal static void OpenRoutineTasks(PlayerGame g)
+    {
+        if (!g.Show().Contains("UI Root/MenuRoutineTasks/ProgressLabel"))
+            g.Run("click UI Root/MenuMainUI/NewDailyTaskBtn");
+        g.WaitFor(() => g.Show().Contains("UI Root/MenuRoutineTasks/ProgressLabel"), "the routine tasks");
+    }
 
-            // The daily task board's dice left, from the board's data the city asked for.
-            Assert.Equal("5/5", main.m_accessor.m_dailytaskDiceCount.text);
-
-            // The routine task button opens the list for the role's level: the done task first
-            // with its claim button, the one above the role's level locked. Claiming it adds its
-            // activeness and takes its row away.
-            GUIHelper.OpenAndRefreshMainUI(false);
-            main.gameObject.SendMessage("NewDailyTaskBtnOnClick");
-            RoutineTasksUI ui = ComponentSingleton<RoutineTasksUI>.Ins;
-            Assert.True(ui.IsShow);
-            TaskInfoTemplate[] rows = ui.m_accessor.m_ItemListGrid.GetComponentsInChildren<TaskInfoTemplate>();
-            Assert.Equal(2, rows.Length);
-            Assert.Equal("Goblin Hunt[00FF00](3/3)[-]", rows[0].labels[0].text);
-            Assert.Equal("Claim", rows[0].m_buttonLabel.text);
-            Assert.Equal("Opens at level 10", rows[1].m_buttonLabel.text);
-            Assert.False(rows[1].buttons[0].isEnabled);
-            Assert.Equal("0/30", ui.m_accessor.ProgressLabel.text);
-            UICamera.SimulateClick(rows[0].buttons[0].gameObject);
-            FramesUntil(() => ui.m_accessor.ProgressLabel.text == "10/30");
-            rows = ui.m_accessor.m_ItemListGrid.GetComponentsInChildren<TaskInfoTemplate>();
-            Assert.Single(rows);
-            Assert.Equal(2, rows[0].TaskType);
-        }
-        finally
+    // Job 31: the main screen shows the daily board's dice and the main task, whose button opens
+    // the world map. The routine task button lists the server's progress for the role's level: the
+    // done task's claim adds its activeness and takes the row away; a task above the role's level
+    // is locked. Each task's link (its "Go") closes the list and opens its mode; the mode's own
+    // way back returns to the main screen (or to the list the link came from).
+    [Fact]
+    public void RoutineTasksClaimAndTheirLinksOpenTheModes()
+    {
+        using (PlayerGame g = new PlayerGame("task-test-"))
         {
-            server.Stop();
+            g.ToCity("Tasker");
+            Assert.Contains("m_dailytaskDiceCount: 5/5", g.Show());
+            g.Run("click UI Root/MenuMainUI/ActiveMission");
+            g.WaitFor(() => g.Show().Contains("screen UI Root/MenuBigWorld"), "the world map");
+            g.Run("click UI Root/MenuBigWorld/BackButton");
+            g.WaitFor(() => g.Show().Contains("screen UI Root/MenuMainUI"), "the main screen");
+
+            OpenRoutineTasks(g);
+            Assert.Contains("ProgressLabel: 0/110", g.Show());
+            string abyss = RoutineRow(g, "Abyss Trial");
+            Assert.Contains(abyss + "/m_buttonLabel: Opens at level 18", g.Show());
+            g.Run("click " + RoutineRow(g, "Goblin Hunt") + "/buttons0");
+            g.WaitFor(() => g.Show().Contains("ProgressLabel: 10/110"), "the claimed activeness");
+            Assert.DoesNotContain("Goblin Hunt[", g.Show());
+            // The locked row's button is off: it takes no tap.
+            Assert.StartsWith("no active object", g.Do("click " + RoutineRow(g, "Abyss Trial") + "/buttons0"));
+            g.Run("click UI Root/MenuRoutineTasks/exitRoutineTasksUI", "gm LevelUp(30)", "wait 30");
+
+            string[][] links =
+            {
+                new[] { "Tower Climb", "MenuTower", "BackBtn" },
+                new[] { "Abyss Trial", "MenuAbyss", "BackButton" },
+                new[] { "World Boss", "MenuWorldBoss", "CloseBtn" },
+                new[] { "Team Copy", "MenuTeamMatch", "BackButton" },
+                new[] { "Escort", "MenuEscortUI", "m_exitEscortUIbtn" },
+                new[] { "Plunder", "MenuEscortUI", "m_exitEscortUIbtn" },
+                // Its exit (ExitBloodMatchUI) is heard by nothing yet: last.
+                new[] { "Blood Castle", "MenuBloodCastle", null },
+            };
+            foreach (string[] link in links)
+            {
+                OpenRoutineTasks(g);
+                g.Run("click " + RoutineRow(g, link[0]) + "/buttons0");
+                g.WaitFor(() => g.Show().Contains("screen UI Root/" + link[1]) && !g.Show().Contains("screen UI Root/MenuRoutineTasks"), link[0] + "'s mode");
+                if (link[2] != null)
+                {
+                    g.Run("wait 30", "click UI Root/" + link[1] + "/" + link[2]);
+                    // Back from a link, the main screen or the list it came from (which reopens by design).
+                    g.WaitFor(() => !g.Show().Contains("screen UI Root/" + link[1]) && (g.Show().Contains("screen UI Root/MenuMainUI") || g.Show().Contains("screen UI Root/MenuRoutineTasks")), "the way back from " + link[0]);
+                }
+            }
         }
     }
+
+    /// <summary>A routine task's link opens its mode (a new role, at level 30).</summary>
+    internal static void LinkOpensItsMode(string task, string menu)
+    {
+        using (PlayerGame g = new PlayerGame("task-link-test-"))
+        {
+            g.ToCity("Linker");
+            g.Run("gm LevelUp(30)", "wait 30");
+            OpenRoutineTasks(g);
+            g.Run("click " + RoutineRow(g, task) + "/buttons0");
+            g.WaitFor(() => g.Show().Contains("screen UI Root/" + menu) && !g.Show().Contains("screen UI Root/MenuRoutineTasks"), task + "'s mode");
+        }
+    }
+}
+
+// The routine task links whose modes have no way back to the city yet (the ranking and arena
+// screens are stand-ins, the devil square's entrance is one): each opens its mode, in a game (and
+// a process) of its own.
+public class TaskLinkRankingTests
+{
+    [Fact]
+    public void RankedChallengeOpensTheRanking() { TaskTests.LinkOpensItsMode("Ranked Challenge", "MenuQualifying"); }
+}
+
+public class TaskLinkArenaTests
+{
+    [Fact]
+    public void ArenaDuelOpensTheArena() { TaskTests.LinkOpensItsMode("Arena Duel", "MenuArenaPVP"); }
+}
+
+public class TaskLinkDevilSquareTests
+{
+    [Fact]
+    public void DevilSquareOpensItsEntrance() { TaskTests.LinkOpensItsMode("Devil Square", "MenuDevilSquareEntrance"); }
 }
