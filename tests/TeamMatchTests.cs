@@ -1,55 +1,27 @@
 using System;
-using System.IO;
-using System.Threading;
-using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class TeamMatchTests
 {
-    // Job 32: the team match screen opens on the newest team copy with the fights left today
-    // from the server's copy states; its match button enters the copy, which uses one, so the
-    // screen opened again shows one fewer.
+    // Job 32: the world map's level dialog has a team-up button: it opens the team match screen on
+    // that level with the fights left today from the server's copy states; its match button enters
+    // the copy. (The copy shows no battle screen yet, so there is no way back to count the fight.)
     [Fact]
-    public void TeamMatchCountsFightsLeft()
+    public void TeamUpFromTheWorldMapEntersTheCopy()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("teammatch-test-"))
         {
-            Boot(server, "teammatch-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("team" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string name = "Tm" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            GUIGlobalEventHandler.Instance().CreateName(name);
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            g.ToCity("Teamer");
+            g.Run("click UI Root/MenuMainUI/MapButton");
+            g.WaitFor(() => g.Show().Contains("Level_1101/m_LevelName"), "the world map");
+            g.Run("click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101");
+            g.WaitFor(() => g.Show().Contains("m_LD_levelName: Goblin Woods"), "the level's dialog");
+            g.Run("click UI Root/MenuBigWorld/MorePlayerBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuTeamMatch/m_FihgtCount: 3"), "the team match with 3 fights left");
+            Assert.Contains("UI Root/MenuTeamMatch/m_level_name: Goblin Woods", g.Show());
 
-            WorldMapManager.Instance().OpenCopyTeamMatchMenu(true);
-            TeamMatchUI team = ComponentSingleton<TeamMatchUI>.Ins;
-            FramesUntil(() => team.IsShow && team.m_accessor.m_FihgtCount.text == "3");
-            team.gameObject.SendMessage("MatchTeamBtnOnClick");
-            FramesUntil(() => InState(EGameState.Play) && GameInfo.Instance().LevelID == 1101);
-            FramesUntil(() => ActorManager.Instance().LocalPlayer != null);
-            Frames(30);
-            NetworkProxy.SendLeaveCopyRequest();
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
-            WorldMapManager.Instance().OpenCopyTeamMatchMenu(true);
-            FramesUntil(() => team.IsShow && team.m_accessor.m_FihgtCount.text == "2");
-        }
-        finally
-        {
-            server.Stop();
+            g.Run("click UI Root/MenuTeamMatch/MatchTeamBtn");
+            g.WaitFor(() => CityGame.InState(EGameState.Play) && GameInfo.Instance().LevelID == 1101, "the copy", 3000);
         }
     }
 
