@@ -1,74 +1,44 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class SdkTests
 {
-    static void Boot()
-    {
-        EngineLoop.Reset();
-        string dir = AppContext.BaseDirectory;
-        while (!Directory.Exists(Path.Combine(dir, "src", "Resources")))
-            dir = Path.GetDirectoryName(dir.TrimEnd(Path.DirectorySeparatorChar));
-        EngineLoop.ResourcesPath = Path.Combine(dir, "src", "Resources");
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "sdk-tests");
-        Directory.CreateDirectory(Application.persistentDataPath);
-        // The boot scene's director (its Start, which boots the whole game, is not run here).
-        GameObject director = new GameObject("GameDirector");
-        director.SetActive(false);
-        typeof(GameDirector).GetField("ms_Instance", BindingFlags.NonPublic | BindingFlags.Static)
-            .SetValue(null, director.AddComponent<GameDirector>());
-        // A city left by an earlier test keeps its tick time in the NotificationManager; start a fresh one.
-        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-    }
-
-    // Job 39: the login screen's enter button asks SDKManager_Tw to sign in (GameStateLogin.OnSDKEnterGame);
-    // the SDK's answer reaches SDKManager_Tw.LoginSuccess, which keeps the account the login then sends.
+    // Job 39: the login screen's enter button signs in with the Taiwan SDK (SDKManager_Tw); the SDK
+    // signs the device in with its own account, made on its first sign-in and kept in its
+    // persistent data, which the game logs in with: logged out and in again, it is the same account
+    // with the same role. Job 40: leaving the game from the city hands the stamina notice (when the
+    // stamina will be full) to the device's local notifications.
     [Fact]
-    public void TwSignInReachesTheGameWithTheSdkAccount()
+    public void TheDevicesAccountAndTheStaminaNotice()
     {
-        Boot();
-        SDKManager_Tw tw = new GameObject("SDKManager_Tw").AddComponent<SDKManager_Tw>();
-        bool signedIn = false;
-        tw.LoginSuccessCallback = () => signedIn = true;
-        TwSdkActivity.Account = "acc42";
-
-        tw.Login();
-
-        Assert.True(signedIn);
-        Assert.Equal("acc42", SDKManager_Tw.instance.userId);
-        Assert.Equal("token:acc42", SDKManager_Tw.instance.accessToken);
-    }
-
-    // Job 40: the city calls NotificationManager.Update every frame; every 10 s it works out the
-    // day's action-point times from the world table and hands them to the daily-mission screen.
-    [Fact]
-    public void CityTickComputesTheActionPointTimesFromTheTable()
-    {
-        Boot();
-        // A fresh manager, as on a new start: an earlier city test's manager keeps its last tick time.
-        typeof(NotificationManager).GetField("m_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        List<DailyMissionActionPoint> times = null;
-        Action<List<DailyMissionActionPoint>> onTimes = list => times = list;
-        GUIGlobalEventHandler.Instance().OnGetActionPointDelegate += onTimes;
-        try
+        using (PlayerGame g = new PlayerGame("sdk-test-"))
         {
-            NotificationManager.Instance().Update();
-            Assert.Null(times);
+            g.ToCity("Signer");
+            string account = File.ReadAllText(Path.Combine(Application.persistentDataPath, "twsdk_account.txt")).Trim();
+            GameAccount signedIn;
+            lock (g.Server.Game.World.Lock)
+                signedIn = g.Server.Game.World.Accounts.Values.Single();
+            Assert.Contains(account, signedIn.Name);
+            Assert.Equal("Signer", signedIn.Roles.Single().Name);
 
-            EngineLoop.RunFrame(11f);
-            NotificationManager.Instance().Update();
+            g.Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
+            g.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
+            g.Run("click UI Root/MenuLogin/EnterGame");
+            g.WaitFor(() => g.Show().Contains("RoleSelectItemParent/0/roleNamelLabel: Signer"), "the same account's role");
+            g.Run("click UI Root/MenuRole/GameStartButton");
+            g.WaitFor(() => CityGame.InState(EGameState.City) && g.Show().Contains("m_heroNameLabel: Signer"), "the city");
+            Assert.Single(g.Server.Game.World.Accounts);
+            Assert.Empty(UnityEngine.iOS.NotificationServices.scheduledLocalNotifications);
 
-            Assert.Equal(new uint[] { 12, 18, 21, 23 }, times.Select(t => t.ap));
-            Assert.Equal(new[] { 10000, 10001, 10002, 10003 }, times.Select(t => t.index));
-        }
-        finally
-        {
-            GUIGlobalEventHandler.Instance().OnGetActionPointDelegate -= onTimes;
+            // The device closes the game (the Player's quit only ends its loop): OnApplicationQuit.
+            Application.Quit();
+            g.Player.Frame();
+            UnityEngine.iOS.LocalNotification notice = UnityEngine.iOS.NotificationServices.scheduledLocalNotifications.Single();
+            Assert.Equal("Your stamina is full. Come back and fight!", notice.alertBody);
+            Assert.True(notice.fireDate > DateTime.Now.AddMinutes(5));
         }
     }
 }
