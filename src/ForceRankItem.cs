@@ -40,11 +40,13 @@ public class ForceRankItem : MonoBehaviour
         m_onLook = onLook;
     }
 
+    // The row shows its place on the board (index + 1), as the target panel does; rank is the
+    // server's (the player's own row carries ForceRankManager._specilRank), kept for the look-ups.
     public void SetIndexAndRank(int index, uint rank)
     {
         m_rank = rank;
         if (null != RankLabel)
-            RankLabel.text = rank.ToString();
+            RankLabel.text = (index + 1).ToString();
     }
 
     /// <summary>

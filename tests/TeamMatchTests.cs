@@ -12,6 +12,12 @@ public class TeamMatchTests
         using (PlayerGame g = new PlayerGame("teammatch-test-"))
         {
             g.ToCity("Teamer");
+            // The power board: the role's own row shows its place, as the others' rows do.
+            g.Run("click UI Root/MenuMainUI/ForceRankBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuForceRank/ForceWrapContent/0/NameLabel: Teamer"), "the power board");
+            Assert.Contains("UI Root/MenuForceRank/ForceWrapContent/0/RankLabel: 1", g.Show());
+            g.Run("click UI Root/MenuForceRank/Close", "wait 30");
+
             g.Run("click UI Root/MenuMainUI/MapButton");
             g.WaitFor(() => g.Show().Contains("Level_1101/m_LevelName"), "the world map");
             g.Run("click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101");
