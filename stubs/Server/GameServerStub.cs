@@ -52,20 +52,6 @@ public class GameServerStub
         }
     }
 
-    /// <summary>Drops every client's connection (as a lost network would); the server keeps
-    /// listening and what it keeps stays.</summary>
-    public void DropConnections()
-    {
-        lock (m_connections)
-        {
-            foreach (GameConnection c in m_connections)
-            {
-                c.Close();
-            }
-            m_connections.Clear();
-        }
-    }
-
     private void Accept()
     {
         while (true)
