@@ -444,7 +444,6 @@ public partial class GameStateCity
         g.OnCancelSelectEscortRst += HandleOnCancelSelectEscortRst;
         g.OnGetCanBePlunderListRst += HandleOnGetCanBePlunderListRst;
         g.OnGetPlunderEscortInfoRst += GUIGlobalEvent.Instance().GetPlunderEscortInfoRst;
-        g.OnEscortResultNtf += HandleOnEscortResultNtf;
     }
 
     void OnExit_Escort()
@@ -465,15 +464,8 @@ public partial class GameStateCity
         g.OnCancelSelectEscortRst -= HandleOnCancelSelectEscortRst;
         g.OnGetCanBePlunderListRst -= HandleOnGetCanBePlunderListRst;
         g.OnGetPlunderEscortInfoRst -= GUIGlobalEvent.Instance().GetPlunderEscortInfoRst;
-        g.OnEscortResultNtf -= HandleOnEscortResultNtf;
     }
 
-    // The escort's end: its result screen shows what it brought.
-    void HandleOnEscortResultNtf(int result, uint exp, uint gold)
-    {
-        ComponentSingleton<EscortResultUI>.Ins.Show();
-        GUIGlobalEvent.Instance().EscortResultNtf(result, exp, gold);
-    }
 
     // The escort screen's requests go to the server; its replies go back to the screen.
     void RequestSelfEscortInfo()
