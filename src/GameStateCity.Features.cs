@@ -445,7 +445,6 @@ public partial class GameStateCity
         g.OnGetCanBePlunderListRst += HandleOnGetCanBePlunderListRst;
         g.OnGetPlunderEscortInfoRst += GUIGlobalEvent.Instance().GetPlunderEscortInfoRst;
     }
-
     void OnExit_Escort()
     {
         GlobalEvent.Instance().OnOpenEscortDartCarUI -= HandleOnOpenEscortDartCarUI;
@@ -465,7 +464,6 @@ public partial class GameStateCity
         g.OnGetCanBePlunderListRst -= HandleOnGetCanBePlunderListRst;
         g.OnGetPlunderEscortInfoRst -= GUIGlobalEvent.Instance().GetPlunderEscortInfoRst;
     }
-
 
     // The escort screen's requests go to the server; its replies go back to the screen.
     void RequestSelfEscortInfo()

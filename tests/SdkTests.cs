@@ -9,8 +9,8 @@ public class SdkTests
     // Job 39: the login screen's enter button signs in with the Taiwan SDK (SDKManager_Tw); the SDK
     // signs the device in with its own account, made on its first sign-in and kept in its
     // persistent data, which the game logs in with: logged out and in again, it is the same account
-    // with the same role. Job 40: leaving the game from the city hands the stamina notice (when the
-    // stamina will be full) to the device's local notifications.
+    // with the same role. Job 40: leaving the game from the city with stamina spent hands the
+    // stamina notice (when the stamina will be full) to the device's local notifications.
     [Fact]
     public void TheDevicesAccountAndTheStaminaNotice()
     {
@@ -33,7 +33,9 @@ public class SdkTests
             Assert.Single(g.Server.Game.World.Accounts);
             Assert.Empty(UnityEngine.iOS.NotificationServices.scheduledLocalNotifications);
 
-            // The device closes the game (the Player's quit only ends its loop): OnApplicationQuit.
+            // Level 1101 spends 5 of the full 100 points; the device closes the game (the Player's
+            // quit only ends its loop): OnApplicationQuit.
+            RoleGrowthTests.ClearLevel1101(g);
             Application.Quit();
             g.Player.Frame();
             UnityEngine.iOS.LocalNotification notice = UnityEngine.iOS.NotificationServices.scheduledLocalNotifications.Single();
