@@ -33,6 +33,14 @@ public class LocalPlayerUI : Actor
     }
 
     /// <summary>
+    /// A menu's model from the moment it is made (who shows it claims it when it is created).
+    /// </summary>
+    void Awake()
+    {
+        m_ePlayerType = EPlayerType.LocalUI;
+    }
+
+    /// <summary>
     /// The model starts standing (its move state, as the city's players walk: the daily task board
     /// walks it from square to square).
     /// </summary>
