@@ -160,8 +160,7 @@ public class PlayerHost
             Transform t = target.transform;
             while (t != null && t != menu.GetWinObj().transform)
                 t = t.parent;
-            if ((listener == null || listener.onClick == null) && t != null
-                && screen.GetType().GetMethod(target.name + "OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+            if ((listener == null || listener.onClick == null) && t != null && Handles(screen.gameObject, target.name + "OnClick"))
             {
                 if (listener == null)
                     target.AddComponent<UIEventListener>();
@@ -169,7 +168,22 @@ public class PlayerHost
                 break;
             }
         }
+        // A button that is a prefab of its own (e.g. GUIPrefabs/HelpButton, named "HelpButton(Clone)")
+        // calls its own component's "NameOnClick", which the prefab's button is wired to.
+        string own = target.name.Replace("(Clone)", string.Empty) + "OnClick";
+        UIEventListener mine = NGUITools.Peek<UIEventListener>(target);
+        if ((mine == null || mine.onClick == null) && Handles(target, own))
+            UIEventListener.Get(target).onClick += go => go.SendMessage(own, SendMessageOptions.DontRequireReceiver);
         return UICamera.SimulateClick(target);
+    }
+
+    /// <summary>Whether a component of receiver (which SendMessage reaches) has the method.</summary>
+    static bool Handles(GameObject receiver, string method)
+    {
+        foreach (MonoBehaviour c in receiver.GetComponents<MonoBehaviour>())
+            if (c.GetType().GetMember(method, MemberTypes.Method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Length > 0)
+                return true;
+        return false;
     }
 
     /// <summary>
@@ -191,8 +205,7 @@ public class PlayerHost
             Transform t = parent.transform;
             while (t != null && window != null && t != window.transform)
                 t = t.parent;
-            if (t == null || window == null || screen == null
-                || screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+            if (t == null || window == null || screen == null || !Handles(screen.gameObject, handler))
                 continue;
             GameObject button = new GameObject(path.Substring(slash + 1));
             button.transform.SetParent(parent.transform, false);
