@@ -18,6 +18,7 @@ public class UIVisitor : MonoBehaviour
     public uint roleId;
 
     private int m_index;
+    [SerializeField]
     private string m_indexStr;
 
     public int Index
