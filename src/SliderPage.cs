@@ -52,6 +52,38 @@ public class SliderPage : MonoBehaviour
         m_barRoot = barRoot;
         curIndex = 0;
         Refresh();
+        ListenToMembers();
+    }
+
+    // Pages a prefab sets turn by a drag too.
+    void Start()
+    {
+        ListenToMembers();
+    }
+
+    // A drag on a page turns it; a press begins a new drag.
+    void ListenToMembers()
+    {
+        if (m_members == null)
+        {
+            return;
+        }
+        foreach (Transform member in m_members)
+        {
+            if (member != null)
+            {
+                UIEventListener listener = UIEventListener.Get(member.gameObject);
+                listener.onDrag -= OnSliderPageDragEvent;
+                listener.onDrag += OnSliderPageDragEvent;
+                listener.onPress -= OnMemberPress;
+                listener.onPress += OnMemberPress;
+            }
+        }
+    }
+
+    void OnMemberPress(GameObject go, bool pressed)
+    {
+        m_dragTurned = false;
     }
 
     public void Clear()

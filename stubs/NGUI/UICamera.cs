@@ -129,7 +129,7 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// A drag from one object dropped on another: OnPress(true), OnDragStart and OnDrag (by the
-    /// distance between the two) on from; OnHover(true) and OnDragOver on to; then the release,
+    /// distance between the two, in the UI root's pixels) on from; OnHover(true) and OnDragOver on to; then the release,
     /// OnPress(false) and OnDragEnd on from and OnDrop(from) on to. Returns whether the touch began.
     /// </summary>
     public static bool SimulateDragDrop(GameObject from, GameObject to)
@@ -138,7 +138,8 @@ public class UICamera : MonoBehaviour
         MouseOrTouch touch = BeginTouch(from);
         if (touch == null) return false;
         Notify(from, "OnPress", true);
-        Vector3 distance = to.transform.position - from.transform.position;
+        Transform root = from.transform.root;
+        Vector3 distance = root.InverseTransformPoint(to.transform.position) - root.InverseTransformPoint(from.transform.position);
         touch.delta = touch.totalDelta = new Vector2(distance.x, distance.y);
         touch.dragged = from;
         touch.dragStarted = true;
