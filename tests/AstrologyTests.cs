@@ -1,71 +1,41 @@
-using System;
-using System.IO;
-using System.Threading;
-using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class AstrologyTests
 {
-    // Job 15: in the city the frame's astrology page shows the star tower's first floor from the
-    // server; its draw button draws a star on the tower (paid with the role's 1000 gold), its
-    // pick button puts the star into the cache, a tap on the cached star moves it into the star
-    // bag, and dragging it onto the first sign wears it, adding its attack to the role.
+    const string Star = "UI Root/MenuAstrology";
+
+    // Job 15: in the city, the hero icon's frame and its astrology button show the star tower's
+    // first floor from the server; its draw button draws a star on the tower (paid with the role's
+    // 1000 gold), its pick button puts the star into the cache, a tap on the cached star moves it
+    // into the star bag, dragging it onto the first sign wears it, adding its attack to the role,
+    // and dragging it back takes it off.
     [Fact]
-    public void StarTowerDrawPickAndWear()
+    public void StarTowerDrawPickWearAndTakeOff()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("astrology-test-"))
         {
-            Boot(server, "astrology-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("star" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Star" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            g.ToCity("Star");
+            g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_03");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_towerCostLabel: 1000"), "the star tower");
 
-            Helper.QuickOpenMenu(E_COMMON_UI.ASTROLOGY);
-            AstrologyUI ui = ComponentSingleton<AstrologyUI>.Ins;
-            FramesUntil(() => ui.IsShow && ui.m_accessor.m_towerCostLabel.text == "1000");
+            g.Run("click " + Star + "/AstrologyBtn", "wait 30", "click " + Star + "/GetChipBtn");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_towerStarEX/CacheStar_00/labels0: [00FF00]Aries[-]"), "the cached star");
+            string cached = g.Show();
+            Assert.Contains(Star + "/m_towerStarEX/CacheStar_00/labels1: Lv1", cached);
+            Assert.Contains("UI Root/MenuCommon/m_coinLabel: 0", cached);
 
-            ui.gameObject.SendMessage("AstrologyBtnOnClick");
-            ui.gameObject.SendMessage("GetChipBtnOnClick");
-            UIVisitor cached = null;
-            FramesUntil(() => (cached = Array.Find(ui.m_accessor.m_towerStarEX.GetComponentsInChildren<UIVisitor>(true), v => v.indexStr == "CacheStar_")) != null);
-            Assert.Contains("Aries", cached.labels[0].text);
-            Assert.Equal("Lv1", cached.labels[1].text);
-            Assert.Equal(0, MyPlayerInfo.Instance().MyAssetProperty.gold);
-
-            FramesUntil(() => cached.gameObject.activeInHierarchy);
-            UICamera.SimulateClick(cached.gameObject);
-            AstrologyBagSlot first = null;
-            FramesUntil(() => (first = Array.Find(ui.m_accessor.m_chirtBagEX.GetComponentsInChildren<AstrologyBagSlot>(), s => s.name == "BagStar_00")).RealItem != null);
-            Assert.Equal("Aries", first.RealItem.name);
-            Assert.Null(Array.Find(ui.m_accessor.m_towerStarEX.GetComponentsInChildren<UIVisitor>(), v => v.indexStr == "CacheStar_"));
+            g.Run("click " + Star + "/m_towerStarEX/CacheStar_00", "wait 30", "click " + Star + "/MyAstrologyBtn");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: [00FF00]Aries[-]"), "the star in the bag");
+            Assert.DoesNotContain("CacheStar_00", g.Show());
 
             float attack = MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK);
-            GUIGlobalEventHandler.Instance().AstrologyPositionChange(AstrologyData.Region.Bag, 0, AstrologyData.Region.Equip, 0, 0);
-            AstrologyEquipSlot sign = ui.m_accessor.m_chirt.GetComponentsInChildren<AstrologyEquipSlot>()[0];
-            FramesUntil(() => sign.RealItem != null && first.RealItem == null);
-            Assert.Equal("Aries", sign.RealItem.name);
-            Assert.True(MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) > attack);
+            g.Run("drag " + Star + "/m_chirtBagEX/BagStar_00 " + Star + "/m_chirt/Chirt0");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_chirt/Chirt0/m_name: [00FF00]Aries[-]") && !g.Show().Contains("BagStar_00/m_name"), "the worn star");
+            g.WaitFor(() => MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) > attack, "the star's attack");
 
-            CommonUIManager.Instance().ClearCurManager();
-            Assert.False(ui.IsShow);
-        }
-        finally
-        {
-            server.Stop();
+            g.Run("drag " + Star + "/m_chirt/Chirt0 " + Star + "/m_chirtBagEX/BagStar_00");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: [00FF00]Aries[-]") && !g.Show().Contains("Chirt0/m_name"), "the star back in the bag");
+            g.WaitFor(() => MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) == attack, "the attack without the star");
         }
     }
 }

@@ -1,95 +1,61 @@
-using System;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class CityMapTests
 {
-    // Job 6: in the city, the npc table's elder stands in the city and talking to him plays his
-    // dialog; the main screen's map button opens the world map with the tables' chapter and
-    // levels, a level's dialog, and its back button brings the main screen back. (Entering a
-    // level from the map and coming back is job 7's BattleTests.)
+    // Job 6: in the city, the npc table's elder stands in the city and going to him (the GM
+    // console's PathFinding, what a tap on him asks) plays his dialog; taps on the screen go on and
+    // its skip button ends it; the main screen's map button opens the world map with the tables'
+    // chapter and levels, a level's dialog, and its back button brings the main screen back.
+    // (Entering a level from the map and coming back is job 7's BattleTests.)
     [Fact]
     public void NpcDialogAndWorldMapFromTheCity()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("citymap-test-"))
         {
-            Boot(server, "citymap-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("map" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Map" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
-
-            // The city's npc stands where the table puts it; going to it (what a tap on it asks)
-            // walks the player there and its dialog opens with the table's lines, a tap on the
-            // screen shows the next and after the last the main screen is back.
-            FramesUntil(() => ActorManager.Instance().GetNpcByNpcCfgID(1) != null);
-            GlobalEvent.Instance().PathFindingToNpc(1);
-            DialogUI dialog = ComponentSingleton<DialogUI>.Ins;
-            FramesUntil(() => dialog.IsShow);
+            g.ToCity("Mapper");
+            g.WaitFor(() => ActorManager.Instance().GetNpcByNpcCfgID(1) != null, "the elder");
+            g.Run("gm PathFinding(1)");
+            g.WaitFor(() => g.Show().Contains("screen UI Root/MenuDialog"), "the elder's dialog");
             Vector3 apart = ActorManager.Instance().GetNpcByNpcCfgID(1).Position - ActorManager.Instance().LocalPlayer.Position;
             Assert.InRange(new Vector3(apart.x, 0, apart.z).magnitude, 0f, 2f);
-            Assert.False(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
-            Assert.Equal("【Village Elder】[-]", dialog.m_accessor.m_npcNameLabel.text);
-            Assert.Equal("Welcome to Riverton, young hero.", dialog.m_accessor.m_dialogLabel.text);
-            Assert.Equal("Tap the screen to go on", dialog.m_accessor.m_top_label.text);
-            Frames(30);
-            dialog.gameObject.SendMessage("OnModalClick");
-            FramesUntil(() => dialog.m_accessor.m_dialogLabel.text == "Goblins roam the woods to the east.");
-            Frames(30);
-            dialog.gameObject.SendMessage("OnModalClick");
-            FramesUntil(() => !dialog.IsShow);
-            Assert.True(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
+            string first = g.Show();
+            Assert.DoesNotContain("screen UI Root/MenuMainUI", first);
+            Assert.Contains("UI Root/MenuDialog/m_npcNameLabel: 【Village Elder】[-]", first);
+            Assert.Contains("UI Root/MenuDialog/m_dialogLabel: Welcome to Riverton, young hero.", first);
+            Assert.Contains("UI Root/MenuDialog/m_top_label: Tap the screen to go on", first);
+            g.Run("wait 30", "click UI Root/MenuDialog");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuDialog/m_dialogLabel: Goblins roam the woods to the east."), "the second line");
+            g.Run("wait 30", "click UI Root/MenuDialog");
+            g.WaitFor(() => !g.Show().Contains("screen UI Root/MenuDialog"), "the dialog's end");
+            Assert.Contains("screen UI Root/MenuMainUI", g.Show());
+
             // Talked to again, the dialog's skip button ends it at its first line.
-            GlobalEvent.Instance().PathFindingToNpc(1);
-            FramesUntil(() => dialog.IsShow);
-            Assert.Equal("Welcome to Riverton, young hero.", dialog.m_accessor.m_dialogLabel.text);
-            dialog.gameObject.SendMessage("SkipBtnOnClick");
-            Assert.False(dialog.IsShow);
-            Assert.True(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
+            g.Run("gm PathFinding(1)");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuDialog/m_dialogLabel: Welcome to Riverton, young hero."), "the dialog again");
+            g.Run("click UI Root/MenuDialog/SkipBtn");
+            g.WaitFor(() => !g.Show().Contains("screen UI Root/MenuDialog"), "the skipped dialog's end", 30);
+            Assert.Contains("screen UI Root/MenuMainUI", g.Show());
 
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
-            WorldMapUI map = ComponentSingleton<WorldMapUI>.Ins;
-            Assert.True(map.IsShow);
-            Assert.False(ComponentSingleton<MainUI>.Ins.IsShow);
-            WorldMapAccessor acc = map.m_accessor;
-            FramesUntil(() => acc.m_mapName.text == "Chapter 1: Goblin Woods");
-
-            Frames(30);
-            LevelElement[] levels = acc.m_MapTableEx.GetComponentsInChildren<LevelElement>();
-            Assert.Equal(new[] { "Goblin Woods", "Goblin Camp\n[C2B9AD]Opens at level 3" }, Array.ConvertAll(levels, l => l.m_LevelName.text));
+            g.Run("wait 30", "click UI Root/MenuMainUI/MapButton");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuBigWorld/m_mapName: Chapter 1: Goblin Woods"), "the world map");
+            g.Wait(30);
+            string map = g.Show();
+            Assert.DoesNotContain("screen UI Root/MenuMainUI", map);
+            Assert.Contains("/Level_1101/m_LevelName: Goblin Woods\n", map);
+            Assert.Contains("/Level_1102/m_LevelName: Goblin Camp\n[C2B9AD]Opens at level 3\n", map);
 
             // A level opens its dialog with the table's name and cost; back closes the dialog,
             // back again the map.
-            UICamera.SimulateClick(levels[0].gameObject);
-            Assert.Equal("Goblin Woods", acc.m_LD_levelName.text);
-            Assert.Equal("5", acc.m_LD_Ap.text);
-            Frames(30);
-            map.gameObject.SendMessage("BackButtonOnClick");
-            Assert.True(map.IsShow);
-            Frames(30);
-            map.gameObject.SendMessage("BackButtonOnClick");
-            Assert.False(map.IsShow);
-            Frames(30);
-            Assert.True(ComponentSingleton<MainUI>.Ins.IsShowAndActive());
-        }
-        finally
-        {
-            server.Stop();
+            g.Run("click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101");
+            string level = g.Show();
+            Assert.Contains("UI Root/MenuBigWorld/m_LD_levelName: Goblin Woods", level);
+            Assert.Contains("UI Root/MenuBigWorld/m_LD_Ap: 5", level);
+            g.Run("wait 30", "click UI Root/MenuBigWorld/BackButton", "wait 30");
+            Assert.Contains("screen UI Root/MenuBigWorld", g.Show());
+            g.Run("click UI Root/MenuBigWorld/BackButton", "wait 30");
+            Assert.DoesNotContain("screen UI Root/MenuBigWorld", g.Show());
+            Assert.Contains("screen UI Root/MenuMainUI", g.Show());
         }
     }
 }

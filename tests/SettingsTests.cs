@@ -1,110 +1,71 @@
 using System;
-using System.IO;
-using System.Threading;
 using UnityEngine;
 using Xunit;
-using static CityGame;
 
 public class SettingsTests
 {
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
-    }
-
-    static void FramesUntil(EGameState state)
-    {
-        for (int i = 0; i < 3000 && (GameDirector.Instance() == null || GameDirector.Instance().CurGameState == null || GameDirector.Instance().CurGameState.GetGameState() != state); i++)
-            Frames(1);
-        Assert.Equal(state, GameDirector.Instance().CurGameState.GetGameState());
-    }
+    const string Setting = "UI Root/MenuSetting";
 
     // Job 35: in the city, the main screen's settings button opens the settings screen with the
     // switches kept on the device; a switch click stores its new state, a suggestion reaches the
-    // game server, which answers it, and log-out restarts at the login screen. The rating, help
-    // and probability screens open from their callers and show what the tables hold.
+    // game server, which answers it, and log-out restarts at the login screen. The rating button
+    // opens the share screen in rating mode, the world map's help button the help screen with the
+    // tables' topics, the lottery box's help button the probability screen with the pet paper's rows.
     [Fact]
     public void SettingsHelpProbabilityAndShareOpenFromTheCity()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("settings-test-"))
         {
-            Boot(server, "settings-test-");
-            FramesUntil(EGameState.Login);
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("set" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(EGameState.SelectRole);
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(EGameState.Play);
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Set" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(EGameState.City);
-            Frames(30);
-
-            // Settings: the main screen's button.
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("SettingBtOnClick");
-            Frames(5);
-            SettingUI setting = ComponentSingleton<SettingUI>.Ins;
-            Assert.True(setting.IsShow);
-            SettingUIAccessor acc = setting.GetWinObj().GetComponentInChildren<SettingUIAccessor>();
-            Assert.Equal(1f, acc.soundSlider.value);
-            UICamera.SimulateClick(acc.soundEvent.gameObject);
-            Assert.Equal(0f, acc.soundSlider.value);
+            g.ToCity("Setter");
+            g.Run("click UI Root/MenuMainUI/SettingBt", "wait 5");
+            UISlider sound = PlayerHost.Find(Setting + "/soundSlider").GetComponent<UISlider>();
+            Assert.Equal(1f, sound.value);
+            g.Run("click " + Setting + "/soundEvent");
+            Assert.Equal(0f, sound.value);
             Assert.Equal(0, PlayerPrefs.GetInt("SettingSound", 1));
 
+            // An empty suggestion sends nothing; a typed one reaches the server and the input empties.
+            int sent;
+            lock (SettingsHandlers.Feedback)
+                sent = SettingsHandlers.Feedback.Count;
+            g.Run("click " + Setting + "/Submit", "wait 30");
+            lock (SettingsHandlers.Feedback)
+                Assert.Equal(sent, SettingsHandlers.Feedback.Count);
             string idea = "More maps " + Guid.NewGuid().ToString("N");
-            acc.Input.value = idea;
-            setting.SubmitOnClick();
-            Frames(30);
-            Assert.Equal(string.Empty, acc.Input.value);
+            g.Run("type " + Setting + "/Input " + idea, "click " + Setting + "/Submit", "wait 30");
+            Assert.Equal(string.Empty, PlayerHost.Find(Setting + "/Input").GetComponent<UIInput>().value);
             lock (SettingsHandlers.Feedback)
                 Assert.Contains(SettingsHandlers.Feedback, f => f.EndsWith(": " + idea));
+            g.Run("click " + Setting + "/Close", "wait 10");
 
-            // Rating: the main screen's button opens the share screen in rating mode with the
-            // share table's text; rating sends the five-star report and closes it.
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("EvaluationOnClick");
-            ShareInfoUI share = ComponentSingleton<ShareInfoUI>.Ins;
-            Assert.True(share.IsShow);
-            Assert.Equal("Enjoying the adventure? Give us five stars!", share.m_UIAccessor.m_EvaluationInfo.text);
-            share.gameObject.SendMessage("EvaluationOnClick");
+            // Rating: the share screen in rating mode with the share table's text; rating sends the
+            // five-star report and closes it.
+            g.Run("click UI Root/MenuMainUI/Evaluation", "wait 5");
+            Assert.Contains("UI Root/MenuShareInfo/m_EvaluationInfo: Enjoying the adventure? Give us five stars!", g.Show());
+            g.Run("click UI Root/MenuShareInfo/Evaluation", "wait 5");
             Assert.True(MyPlayerInfo.Instance().IsEvaluation);
-            Assert.False(share.IsShow);
+            Assert.DoesNotContain("screen UI Root/MenuShareInfo", g.Show());
 
-            // Help: a help button opens the help screen at its topic, with the topic's text.
-            HelpButton help = GUIHelper.RegisterHelpButton(ComponentSingleton<MainUI>.Ins.transform, HelpUI.HelpMenuType.Pet);
-            help.HelpButtonOnClick();
-            Frames(5);
-            HelpUIAccessor hacc = ComponentSingleton<HelpUI>.Ins.GetWinObj().GetComponentInChildren<HelpUIAccessor>();
-            Assert.Contains("Pets fight at your side.", hacc.m_lblContent.text);
+            // Help: the world map's help button opens the help screen with the help table's
+            // topics; a topic shows its text.
+            g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_helpButtonRoot/HelpButton(Clone)", "wait 5");
+            Assert.Contains("UI Root/MenuHelp/m_menuTableEx/m_itemPrototype[1]/labels0: Pets", g.Show());
+            g.Run("click UI Root/MenuHelp/m_menuTableEx/m_itemPrototype[1]", "wait 5");
+            Assert.Contains("Pets fight at your side.", PlayerHost.Find("UI Root/MenuHelp/m_lblContent").GetComponent<UILabel>().text);
+            g.Run("click UI Root/MenuHelp/BtnClose", "click UI Root/MenuBigWorld/BackButton", "wait 30");
 
             // Probability: the lottery box's help button lists the pet paper's items and chances.
-            ComponentSingleton<LotteryBoxUI>.Ins.gameObject.SendMessage("HelpButtonOnClick");
-            Frames(5);
-            ProbabilityShowUI prob = ComponentSingleton<ProbabilityShowUI>.Ins;
-            Assert.True(prob.IsShow);
-            Transform rows = prob.GetWinObj().GetComponentInChildren<ProbabilityShowUIAccessor>().m_itemWrapAssist.transform;
-            UIVisitor first = rows.Find("0").GetComponent<UIVisitor>();
-            Assert.Equal("Healing Potion", first.labels[0].text);
-            Assert.Equal("5", first.labels[1].text);
-            Assert.Equal("50‰", first.labels[2].text);
-            Assert.NotNull(rows.Find("1"));
+            g.Run("click UI Root/MenuMainUI/ValueableBoxBtn", "wait 30", "click UI Root/MenuLotteryBoxUI/HelpButton", "wait 5");
+            string rows = g.Show();
+            Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/0/labels0: Healing Potion\n", rows);
+            Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/0/labels1: 5\n", rows);
+            Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/0/labels2: 50‰\n", rows);
+            Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/1/", rows);
+            g.Run("click UI Root/MenuShowProbability/BtnClose", "click UI Root/MenuLotteryBoxUI/exitLotteryUI", "wait 10");
 
             // The settings screen's log-out button restarts the game at the login screen.
-            setting.gameObject.SendMessage("btn_logoutOnClick");
-            FramesUntil(EGameState.Login);
-        }
-        finally
-        {
-            server.Stop();
+            g.Run("click UI Root/MenuMainUI/SettingBt", "wait 5", "click " + Setting + "/btn_logout");
+            g.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
         }
     }
 }

@@ -1,9 +1,8 @@
-// Jobs 1-4 of JOBS.md from the program's start: the Player's frame loop (PlayerHost) with the
+// Jobs 1-4 of JOBS.md from the program's start: a user's run of the Player (PlayerGame) with the
 // server stand-ins in this process. The engine and the game keep static state (singletons), so
 // the four jobs are stages of one shared run (StartAndLoginRun): each test brings the run to its
 // stage and checks what the stage left behind.
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -13,9 +12,7 @@ public sealed class StartAndLoginRun : IDisposable
     const string Login = "UI Root/MenuLogin";
     const string Role = "UI Root/MenuRole";
 
-    public readonly ServerStub Server = new ServerStub();
-    public readonly PlayerHost Player = new PlayerHost();
-    readonly string m_data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    readonly PlayerGame m_game = new PlayerGame("game-tests-");
     int m_stage;
 
     // What each stage saw.
@@ -30,47 +27,16 @@ public sealed class StartAndLoginRun : IDisposable
     public int LevelAfterSelect;
     public string CityScreen;
 
-    public StartAndLoginRun()
-    {
-        EngineLoop.Reset();
-        Server.Start(0, ServerStub.DefaultHttpPort);
-        Player.Output = new StringWriter();
-        Player.Boot(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources"), m_data);
-    }
+    public ServerStub Server { get { return m_game.Server; } }
 
-    public void Dispose()
-    {
-        EngineLoop.Reset();
-        Server.Stop();
-        try { Directory.Delete(m_data, true); } catch (Exception) { }
-    }
+    public void Dispose() { m_game.Dispose(); }
 
     /// <summary>The open screens and their labels, as the Player's show prints them.</summary>
-    public string Show()
-    {
-        StringWriter w = new StringWriter();
-        Player.Output = w;
-        Player.Execute("show");
-        return w.ToString();
-    }
+    public string Show() { return m_game.Show(); }
 
-    public void Do(string command)
-    {
-        StringWriter w = new StringWriter();
-        Player.Output = w;
-        Player.Execute(command);
-        Assert.Equal(string.Empty, w.ToString());
-    }
+    public void Do(string command) { m_game.Run(command); }
 
-    /// <summary>Runs frames until cond holds; fails after max frames.</summary>
-    void WaitFor(Func<bool> cond, int max, string what)
-    {
-        for (int i = 0; i < max && !cond(); i++)
-            Player.Frame();
-        Assert.True(cond(), "timed out waiting for " + what + "\n" + Show());
-    }
-
-    static bool IsIn(EGameState s) { return GameDirector.Instance() != null && GameDirector.Instance().CurGameState != null && GameDirector.Instance().CurGameState.GetGameState() == s; }
+    void WaitFor(Func<bool> cond, int max, string what) { m_game.WaitFor(cond, what, max); }
 
     public void Reach(int stage)
     {
@@ -84,9 +50,9 @@ public sealed class StartAndLoginRun : IDisposable
                         GameObject bar = PlayerHost.Find("UI Root/MenuLoading/m_londingSlider");
                         if (bar != null)
                             LoadingBarMax = Math.Max(LoadingBarMax, bar.GetComponent<UISlider>().value);
-                        return IsIn(EGameState.Login) && PlayerHost.Find(Login + "/inputUI_currServer") != null;
+                        return CityGame.InState(EGameState.Login) && PlayerHost.Find(Login + "/inputUI_currServer") != null;
                     }, 900, "the login screen");
-                    Player.Frame();
+                    m_game.Wait(1);
                     LoginScreen = Show();
                     ServerList = AssetBundleDownloader.Instance().serverConfigList;
                     TablesVersion = PlayerPrefs.GetInt(E_LOCAL_DATA.ver.ToString());
@@ -95,8 +61,8 @@ public sealed class StartAndLoginRun : IDisposable
                     break;
                 case 2: // log in: the TW sign-in, connect, handshake, account, role list
                     Do("click " + Login + "/EnterGame");
-                    WaitFor(() => IsIn(EGameState.SelectRole) && PlayerHost.Find(Role + "/m_NameInput") != null, 900, "the role screen");
-                    Player.Frame();
+                    WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find(Role + "/m_NameInput") != null, 900, "the role screen");
+                    m_game.Wait(5);
                     RoleScreen = Show();
                     lock (Server.Game.World.Lock)
                         Account = Server.Game.World.Accounts.Values.Single();
@@ -120,12 +86,12 @@ public sealed class StartAndLoginRun : IDisposable
                     // Back to the login, which signs in again by itself (the SDK holds its token):
                     // the role list now holds the one left.
                     Do("click " + Role + "/BackLoginButton");
-                    WaitFor(() => IsIn(EGameState.Login), 300, "the login screen again");
-                    WaitFor(() => IsIn(EGameState.SelectRole) && PlayerHost.Find(Role + "/m_NameInput") != null, 900, "the role list");
+                    WaitFor(() => CityGame.InState(EGameState.Login), 300, "the login screen again");
+                    WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find(Role + "/m_NameInput") != null, 900, "the role list");
                     Wait(5);
                     RoleList = Show();
                     Do("click " + Role + "/GameStartButton");
-                    WaitFor(() => IsIn(EGameState.City), 900, "the city");
+                    WaitFor(() => CityGame.InState(EGameState.City), 900, "the city");
                     SelectedRole = MyPlayerInfo.Instance().RoleID;
                     StateAfterSelect = GameDirector.Instance().CurGameState.GetGameState();
                     LevelAfterSelect = GameInfo.Instance().LevelID;
@@ -136,7 +102,7 @@ public sealed class StartAndLoginRun : IDisposable
         }
     }
 
-    void Wait(int frames) { Do("wait " + frames); }
+    void Wait(int frames) { m_game.Wait(frames); }
 
     void CreateRole(string name)
     {
@@ -189,6 +155,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
         Assert.NotNull(m_run.Account);
         Assert.Contains("screen UI Root/MenuRole", m_run.RoleScreen);
         Assert.DoesNotContain("screen UI Root/MenuLogin", m_run.RoleScreen);
+        Assert.DoesNotContain("screen UI Root/MenuLoading", m_run.RoleScreen);
     }
 
     [Fact]
@@ -200,6 +167,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
         string left = Assert.Single(m_run.RolesAfterDelete);
         Assert.Contains(left, m_run.RolesAfterCreate);
         Assert.Contains("roleNamelLabel: " + left, m_run.RoleList);
+        Assert.DoesNotContain("screen UI Root/MenuLoading", m_run.RoleList);
         Assert.Equal(m_run.Account.Roles.Single().ID, m_run.SelectedRole);
         Assert.Equal(EGameState.City, m_run.StateAfterSelect);
         Assert.Equal(1000, m_run.LevelAfterSelect);
