@@ -636,19 +636,20 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
         for (int i = 0; i < equipHoleVisitor.Length; i++)
         {
             equipHoleVisitor[i].Index = i;
-            EquipTempleProperty equipProp = equipData.arrEquipProp[i];
+            int slot = (int)m_eEquipSlot[i];
+            EquipTempleProperty equipProp = equipData.arrEquipProp[slot];
             #region EquipHolVisitor label
-            if (equipProp != null && equipProp.eProperty != E_PROPERTY.NONE && equipData.arrEquipProp[i].value > 0)
+            if (equipProp != null && equipProp.eProperty != E_PROPERTY.NONE && equipData.arrEquipProp[slot].value > 0)
             {
                 GUIHelper.ShowActive(equipHoleVisitor[i].trans[1], true);
                 GUIHelper.ShowActive(equipHoleVisitor[i].labels[2].transform, false);
                 uint quality = 0;
-                if (equipData.arrEquip[i] != null && equipData.arrEquip[i].Cfg != null)
+                if (equipData.arrEquip[slot] != null && equipData.arrEquip[slot].Cfg != null)
                 {
-                    quality = equipData.arrEquip[i].Cfg.quality;
+                    quality = equipData.arrEquip[slot].Cfg.quality;
                 }
-                equipHoleVisitor[i].labels[1].text = GUIHelper.ConvertProperty(equipData.arrEquipProp[i].eProperty,false) +
-                    " +" + (int)PropertyForShow.scaleProperty(equipData.arrEquipProp[i].value, E_PropertyScaleType.HUMAN2, (uint)equipData.arrEquipProp[i].eProperty, quality);
+                equipHoleVisitor[i].labels[1].text = GUIHelper.ConvertProperty(equipData.arrEquipProp[slot].eProperty,false) +
+                    " +" + (int)PropertyForShow.scaleProperty(equipData.arrEquipProp[slot].value, E_PropertyScaleType.HUMAN2, (uint)equipData.arrEquipProp[slot].eProperty, quality);
             }
             else
             {
@@ -683,7 +684,7 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
             #region EquipHoleVistor Sprite
             if (equipData.arrEquip != null)
             {
-                UIItem tempEquip = equipData.arrEquip[i];
+                UIItem tempEquip = equipData.arrEquip[slot];
                 if (tempEquip != null)
                 {
                     equipHoleVisitor[i].sprites[2].enabled = true;
@@ -2121,10 +2122,10 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
         {
             // Index 0 means unequip. A request goes out only if the hole holds an item, but the
             // off-equip result is raised locally either way, which resets the lock toggles.
-            UIItem bagItem = m_arrEquipData[m_lastSetIndex].arrEquip[m_lastEquipHole];
+            UIItem bagItem = m_arrEquipData[m_lastSetIndex].arrEquip[(int)m_eEquipSlot[m_lastEquipHole]];
             if (bagItem != null)
             {
-                GUIGlobalEventHandler.Instance().EquipGatherUnEquipReq(m_arrEquipData[m_lastSetIndex].arrEquip[m_lastEquipHole]);
+                GUIGlobalEventHandler.Instance().EquipGatherUnEquipReq(bagItem);
                 m_bEquipEnd = false;
             }
             GUIGlobalEvent.Instance().EquipGatherOffEquipRst(true);
@@ -2137,7 +2138,7 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
         // With no equip array the old piece is sent as null, meaning there is nothing to replace.
         if (m_arrEquipData[m_lastSetIndex].arrEquip != null)
         {
-            GUIGlobalEventHandler.Instance().EquipGatherEquipReq(item, m_arrEquipData[m_lastSetIndex].arrEquip[m_lastEquipHole]);
+            GUIGlobalEventHandler.Instance().EquipGatherEquipReq(item, m_arrEquipData[m_lastSetIndex].arrEquip[(int)m_eEquipSlot[m_lastEquipHole]]);
         }
         else
         {
