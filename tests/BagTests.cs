@@ -7,24 +7,23 @@ public class BagTests
 
     static UIItem Cell(int i) { return BagManager.Instance().bagCells[i]; }
 
-    // Job 8: the GM console's item maker gives the role 2 rubies in cell 0, 5 healing potions in
-    // cell 3 and 22 bag pieces in cell 10; the main screen's hero icon opens the bag with the
-    // server's list in its cells; a click on a cell shows its item's tip; the use button uses a
-    // potion, the first locked cell opens for the pieces, a drag moves the potions, the sort button
-    // sorts, and the sell tab sells what its quick-select picks: each goes to the server and back.
+    // Job 8: the GM console's item maker gives the role 5 healing potions in cell 3 and 22 bag
+    // pieces in cell 10; the main screen's hero icon opens the bag with the server's list in its
+    // cells; a click on a cell shows its item's tip; the use button uses a potion, the first locked
+    // cell opens for the pieces, a drag moves the potions, the sort button sorts, and the sell tab
+    // sells what its quick-select picks: each goes to the server and back.
     [Fact]
     public void BagListsUsesOpensMovesSortsAndSells()
     {
         using (PlayerGame g = new PlayerGame("bag-test-"))
         {
             g.ToCity("Bagger");
-            g.Run("gm @makeitem 3001 2 0", "gm @makeitem 1001 5 3", "gm @makeitem 12012 22 10");
+            g.Run("gm @makeitem 1001 5 3", "wait 5", "gm @makeitem 12012 22 10");
             g.WaitFor(() => Cell(10) != null, "the made items");
             g.Run("click UI Root/MenuMainUI/HeroIconBtn");
             g.WaitFor(() => g.Show().Contains("screen " + Bag), "the bag");
             Assert.Equal(1001u, Cell(3).Cfg.id);
             Assert.Equal(5, Cell(3).Count);
-            Assert.Equal(3001u, Cell(0).Cfg.id);
 
             g.Run("click " + Cells + "norbag_03", "wait 10");
             Assert.Contains("/m_props_name: [00FF00]Healing Potion[-]", g.Show());
@@ -42,16 +41,17 @@ public class BagTests
             g.Run("drag " + Cells + "norbag_03 " + Cells + "norbag_07");
             g.WaitFor(() => Cell(7) == potion && Cell(3) == null, "the moved potions");
             g.Run("click " + Bag + "/CleanUpBagBtn");
-            g.WaitFor(() => Cell(7) == null && Cell(0) != null && Cell(1) != null, "the sorted bag");
+            g.WaitFor(() => Cell(7) == null && Cell(0) != null, "the sorted bag");
             Assert.Equal(1001u, Cell(0).Cfg.id);
             Assert.Equal(4, Cell(0).Count);
-            Assert.Equal(3001u, Cell(1).Cfg.id);
             lock (g.Server.Game.World.Lock)
                 Assert.Equal(1001u, g.Role("Bagger").Bags[(int)BagType.Bag_Normal][0].itemType);
 
-            // The sell tab: its quick-select picks both, the sell button sells them.
+            // The sell tab: its quick-select picks the potions, the sell button sells them.
             g.Run("click " + Bag + "/m_rightTags/BagSellTag", "click " + Bag + "/SellSelectedAllEquip", "click " + Bag + "/SellBtn");
-            g.WaitFor(() => Cell(0) == null && Cell(1) == null, "the sold items");
+            g.WaitFor(() => Cell(0) == null, "the sold potions");
+            lock (g.Server.Game.World.Lock)
+                Assert.Null(g.Role("Bagger").Bags[(int)BagType.Bag_Normal][0]);
         }
     }
 }

@@ -7,15 +7,15 @@ public class EquipTempleTests
     // Job 11: a level 5 warrior (the GM console's LevelUp and item maker) carries a +5 knight
     // sword; the hero icon's frame and its temple button open the temple with the server's five
     // sets, each named after its level; the first room opens its set, the weapon hole offers the
-    // removal and the sword, and picking the sword puts it in the set, on the server too; the
-    // removal takes it back into the bag.
+    // removal and the sword, and picking the sword puts it in the set's weapon hole, on the server
+    // too; the hole's removal entry takes it back into the bag.
     [Fact]
     public void TempleSetTakesAndGivesBackTheSword()
     {
         using (PlayerGame g = new PlayerGame("temple-test-"))
         {
             g.ToCity("Templar");
-            g.Run("gm LevelUp(5)", "gm @makeitem 2006 1 0");
+            g.Run("gm LevelUp(5)", "wait 5", "gm @makeitem 2006 1 0");
             g.WaitFor(() => BagManager.Instance().bagCells[0] != null, "the sword");
             g.Run("gm @setequiplevel 0 5", "wait 10");
             g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_06");
@@ -30,12 +30,14 @@ public class EquipTempleTests
             Assert.Contains(Gather + "/m_selectEx/m_itemPrototype[1]/labels0: +5\n", picks);
             Assert.DoesNotContain("m_selectEx/m_itemPrototype[2]", picks);
 
-            // Picking the sword moves it into the set's weapon cell.
+            // Picking the (unbound) sword asks first, then moves it into the set's weapon hole.
             g.Run("click " + Gather + "/m_selectEx/m_itemPrototype[1]", "wait 2");
-            if (g.Show().Contains("screen UI Root/MenuMSGBox"))
-                g.Run("click UI Root/MenuMSGBox/m_OkBtn");
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: 1004018", g.Show());
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn");
             EquipTempleData set = EquipTempleManager.Instance().TemplateDataList[0];
             g.WaitFor(() => set.arrEquip[(int)E_UI_ITEMS_EQUIP.Weapon] != null, "the sword in the set");
+            g.Wait(5);
+            Assert.Contains(Gather + "/m_equipHoleEx/EquipTempleVisitor2/labels0: +5\n", g.Show());
             Assert.Equal(2006u, set.arrEquip[(int)E_UI_ITEMS_EQUIP.Weapon].Cfg.id);
             Assert.Null(BagManager.Instance().bagCells[0]);
             lock (g.Server.Game.World.Lock)

@@ -4,7 +4,7 @@ using Xunit;
 public class EquipTests
 {
     const string Bag = "UI Root/MenuBag";
-    const string Rapid = "UI Root/MenuRapidEquip";
+    const string Rapid = "UI Root/MenuMainUI/m_rapidEquipRoot/MenuRapidEquip";
 
     static UIItem Worn(E_UI_ITEMS_EQUIP slot) { return BagManager.Instance().equipCells[(int)slot]; }
 
@@ -20,7 +20,8 @@ public class EquipTests
         using (PlayerGame g = new PlayerGame("equip-test-"))
         {
             g.ToCity("Wearer");
-            g.Run("gm @makeitem 2001 1 0", "gm @makeitem 2101 1 1");
+            g.Run("gm @makeitem 2001 1 0", "wait 5", "gm @makeitem 2101 1 1");
+            g.WaitFor(() => BagManager.Instance().bagCells[1] != null, "the made items");
             g.WaitFor(() => g.Show().Contains(Rapid + "/m_lblName: ") && g.Show().Contains("Short Sword"), "the quick-equip panel");
             Assert.Contains(Rapid + "/m_lblPowerSpan: 20\n", g.Show());
             g.Run("click " + Rapid + "/BtnEquip", "wait 2", "click UI Root/MenuMSGBox/m_OkBtn");
@@ -60,9 +61,10 @@ public class EquipTests
                 Assert.Null(g.Role("Wearer").Bags[(int)BagType.EquipBlob][0]);
             g.Run("click " + Bag + "/AttributeBtn", "wait 5");
             Assert.True(Attack() < attackWorn);
+            // The server gives the sword back unbound, so wearing it asks again.
             g.Run("click UI Root/MenuRoleAttributes/CloseBtn", "drag " + Bag + "/m_bagTableEx/norbag_05 " + Bag + "/m_Equip/Weapon", "wait 2");
-            if (g.Show().Contains("screen UI Root/MenuMSGBox"))
-                g.Run("click UI Root/MenuMSGBox/m_OkBtn");
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: 1004018", g.Show());
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn");
             g.WaitFor(() => Worn(E_UI_ITEMS_EQUIP.Weapon) != null, "the sword worn again");
             Assert.Null(BagManager.Instance().bagCells[5]);
         }
