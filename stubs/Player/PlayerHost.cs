@@ -62,7 +62,7 @@ public class PlayerHost
             case "click":
                 GameObject target = Find(arg);
                 if (target != null ? !Click(target) : !ClickPrefabButton(arg))
-                    Output.WriteLine("no active object " + arg);
+                    Output.WriteLine((target != null ? "disabled object " : "no active object ") + arg);
                 break;
             case "drag":
                 // Both paths hold spaces: FROM is the first part before " UI Root" or another root's name that names an object.
