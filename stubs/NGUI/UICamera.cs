@@ -129,8 +129,9 @@ public class UICamera : MonoBehaviour
 
     /// <summary>
     /// A drag from one object dropped on another: OnPress(true), OnDragStart and OnDrag (by the
-    /// distance between the two, in the UI root's pixels) on from; OnHover(true) and OnDragOver on to; then the release,
-    /// OnPress(false) and OnDragEnd on from and OnDrop(from) on to. Returns whether the touch began.
+    /// distance between the two, in the UI root's pixels) on from; OnHover(true) and OnDragOver on
+    /// to; then the release, OnPress(false) and OnDragEnd on from and OnDrop(from) on to. Returns
+    /// whether the touch began.
     /// </summary>
     public static bool SimulateDragDrop(GameObject from, GameObject to)
     {

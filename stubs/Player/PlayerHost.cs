@@ -2,8 +2,9 @@
 // It sets the paths and the screen size, creates the boot scene's objects, runs frames about 30 a
 // second and carries out the commands click, drag, type, gm, wait, show and quit. A click on a
 // button that only the screen's (unshipped) prefab holds, or that a blank placeholder made without
-// the prefab's listener, reaches the screen's "NameOnClick" handler; a click on a screen's window
-// is a tap on its background.
+// the prefab's listener, reaches the screen's "NameOnClick" handler (on any component of the
+// screen's object), a button that is a prefab of its own its own component's; a click on a
+// screen's window is a tap on its background.
 using System;
 using System.Collections.Generic;
 using System.IO;
