@@ -2,8 +2,9 @@
 // It sets the paths and the screen size, creates the boot scene's objects, runs frames about 30 a
 // second and carries out the commands click, drag, type, gm, wait, show and quit. A click on a
 // button that only the screen's (unshipped) prefab holds, or that a blank placeholder made without
-// the prefab's listener, reaches the screen's "NameOnClick" handler; a click on a screen's window
-// is a tap on its background.
+// the prefab's listener, reaches the screen's "NameOnClick" handler (on any component of the
+// screen's object), a button that is a prefab of its own its own component's; a click on a
+// screen's window is a tap on its background.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,7 +63,7 @@ public class PlayerHost
             case "click":
                 GameObject target = Find(arg);
                 if (target != null ? !Click(target) : !ClickPrefabButton(arg))
-                    Output.WriteLine("no active object " + arg);
+                    Output.WriteLine((target != null ? "disabled object " : "no active object ") + arg);
                 break;
             case "drag":
                 // Both paths hold spaces: FROM is the first part before " UI Root" or another root's name that names an object.
@@ -160,8 +161,7 @@ public class PlayerHost
             Transform t = target.transform;
             while (t != null && t != menu.GetWinObj().transform)
                 t = t.parent;
-            if ((listener == null || listener.onClick == null) && t != null
-                && screen.GetType().GetMethod(target.name + "OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null)
+            if ((listener == null || listener.onClick == null) && t != null && Handles(screen.gameObject, target.name + "OnClick"))
             {
                 if (listener == null)
                     target.AddComponent<UIEventListener>();
@@ -169,7 +169,22 @@ public class PlayerHost
                 break;
             }
         }
+        // A button that is a prefab of its own (e.g. GUIPrefabs/HelpButton, named "HelpButton(Clone)")
+        // calls its own component's "NameOnClick", which the prefab's button is wired to.
+        string own = target.name.Replace("(Clone)", string.Empty) + "OnClick";
+        UIEventListener mine = NGUITools.Peek<UIEventListener>(target);
+        if ((mine == null || mine.onClick == null) && Handles(target, own))
+            UIEventListener.Get(target).onClick += go => go.SendMessage(own, SendMessageOptions.DontRequireReceiver);
         return UICamera.SimulateClick(target);
+    }
+
+    /// <summary>Whether a component of receiver (which SendMessage reaches) has the method.</summary>
+    static bool Handles(GameObject receiver, string method)
+    {
+        foreach (MonoBehaviour c in receiver.GetComponents<MonoBehaviour>())
+            if (c.GetType().GetMember(method, MemberTypes.Method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Length > 0)
+                return true;
+        return false;
     }
 
     /// <summary>
@@ -191,8 +206,7 @@ public class PlayerHost
             Transform t = parent.transform;
             while (t != null && window != null && t != window.transform)
                 t = t.parent;
-            if (t == null || window == null || screen == null
-                || screen.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+            if (t == null || window == null || screen == null || !Handles(screen.gameObject, handler))
                 continue;
             GameObject button = new GameObject(path.Substring(slash + 1));
             button.transform.SetParent(parent.transform, false);
