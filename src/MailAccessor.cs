@@ -18,10 +18,4 @@ public class MailAccessor : UIAccessorBase
     public Transform m_btnRecvMail;
     public UILabel m_mailC_sender;
     public UILabel m_mailC_Sebject;
-
-    // The prefab's mail row is named by its index (an empty prefix): MailUI.OpenMail reads it back.
-    void Awake()
-    {
-        m_mailFilesEX.itemPrototype.GetComponent<UIVisitor>().indexStr = string.Empty;
-    }
 }
