@@ -17,7 +17,7 @@ public class AchievementTests
             Assert.Contains("UI Root/MenuAchievement/m_grid/Achievement00/labels0: First Steps", s);
             Assert.Contains("UI Root/MenuAchievement/m_grid/Achievement00/labels1: 1/1", s);
             Assert.Contains("UI Root/MenuAchievement/m_grid/Achievement01/labels1: 1000/5000", s);
-            Assert.StartsWith("no active object", g.Do("click UI Root/MenuAchievement/m_grid/Achievement01/buttons0"));
+            Assert.StartsWith("disabled object", g.Do("click UI Root/MenuAchievement/m_grid/Achievement01/buttons0"));
 
             g.Run("click UI Root/MenuAchievement/m_grid/Achievement00/buttons0", "wait 30");
             s = g.Show();

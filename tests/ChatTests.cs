@@ -16,7 +16,7 @@ public class ChatTests
         {
             g.ToCity("Talker");
             g.Run("gm LevelUp(30)", "wait 30", "click UI Root/MenuChat/ChatButton", "click UI Root/MenuChat/SendBtn", "wait 5");
-            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: 1017003", g.Show());
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: Type a message first.", g.Show());
             g.Run("click UI Root/MenuMSGBox/m_OkBtn", "type UI Root/MenuChat/m_input hello world", "click UI Root/MenuChat/SendBtn", "wait 30");
             // The cooldown runs on the clock.
             Thread.Sleep(3100);
@@ -40,7 +40,7 @@ public class ChatTests
             g.Run("click UI Root/MenuChat/ChatButton", "click UI Root/MenuChat/m_tags/PrivateTag", "wait 5");
             Assert.Equal(E_ChatType.Private, chat.CurTagType);
             g.Run("click UI Root/MenuChat/m_tags/UnionTag", "wait 5");
-            Assert.Contains("UI Root/MenuHintBox/m_MSGLabel: 1017006", g.Show());
+            Assert.Contains("UI Root/MenuHintBox/m_MSGLabel: You are not in a guild.", g.Show());
             Assert.Equal(E_ChatType.Private, chat.CurTagType);
             g.Run("click UI Root/MenuChat/m_tags/WorldTag", "wait 5");
             Assert.Equal(E_ChatType.AllServer, chat.CurTagType);

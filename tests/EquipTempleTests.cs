@@ -32,7 +32,7 @@ public class EquipTempleTests
 
             // Picking the (unbound) sword asks first, then moves it into the set's weapon hole.
             g.Run("click " + Gather + "/m_selectEx/m_itemPrototype[1]", "wait 2");
-            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: 1004018", g.Show());
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: The equipment will become bound. Go on?", g.Show());
             g.Run("click UI Root/MenuMSGBox/m_OkBtn");
             EquipTempleData set = EquipTempleManager.Instance().TemplateDataList[0];
             g.WaitFor(() => set.arrEquip[(int)E_UI_ITEMS_EQUIP.Weapon] != null, "the sword in the set");

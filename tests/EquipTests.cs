@@ -63,7 +63,7 @@ public class EquipTests
             Assert.True(Attack() < attackWorn);
             // The server gives the sword back unbound, so wearing it asks again.
             g.Run("click UI Root/MenuRoleAttributes/CloseBtn", "drag " + Bag + "/m_bagTableEx/norbag_05 " + Bag + "/m_Equip/Weapon", "wait 2");
-            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: 1004018", g.Show());
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: The equipment will become bound. Go on?", g.Show());
             g.Run("click UI Root/MenuMSGBox/m_OkBtn");
             g.WaitFor(() => Worn(E_UI_ITEMS_EQUIP.Weapon) != null, "the sword worn again");
             Assert.Null(BagManager.Instance().bagCells[5]);

@@ -23,7 +23,7 @@ public class GuildTests
                 g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 5");
                 string screen = g.Show();
                 Assert.Contains("UI Root/MenuUnion/m_MainPage/m_JoinPage/m_needLevelLabel: 0", screen);
-                Assert.Contains("1002016", screen);
+                Assert.Contains("Enter a guild name.", screen);
                 Assert.DoesNotContain("m_unionEX/m_itemPrototype/", screen);
 
                 g.Run("type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Elders", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30");

@@ -16,7 +16,7 @@ public class ManorFightTests
             g.Run("gm LevelUp(40)", "wait 30", "click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 10",
                 "click UI Root/MenuMainUI/UnionManorFightBtn/UnionManorFightBtn", "wait 10");
             string screen = g.Show();
-            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: 1002039", screen);
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: Join a guild first.", screen);
             Assert.Contains("screen UI Root/MenuUnion", screen);
             g.Run("click UI Root/MenuMSGBox/m_OkBtn",
                 "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Wardens", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30",

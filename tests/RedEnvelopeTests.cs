@@ -34,6 +34,7 @@ public class RedEnvelopeTests
             long gold = MyPlayerInfo.Instance().MyAssetProperty.gold;
             game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/btnPutIn");
             game.WaitFor(() => ui.m_accessor.m_S8_lblBtn.text == GUIHelper.ParseStringTable(1050619), "the envelope taken");
+            game.Wait(10);
             Assert.Equal(gold + 1000, (long)MyPlayerInfo.Instance().MyAssetProperty.gold);
         }
     }

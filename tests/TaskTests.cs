@@ -45,7 +45,7 @@ public class TaskTests
             g.WaitFor(() => g.Show().Contains("ProgressLabel: 10/110"), "the claimed activeness");
             Assert.DoesNotContain("Goblin Hunt[", g.Show());
             // The locked row's button is off: it takes no tap.
-            Assert.StartsWith("no active object", g.Do("click " + RoutineRow(g, "Abyss Trial") + "/buttons0"));
+            Assert.StartsWith("disabled object", g.Do("click " + RoutineRow(g, "Abyss Trial") + "/buttons0"));
             g.Run("click UI Root/MenuRoutineTasks/exitRoutineTasksUI", "gm LevelUp(30)", "wait 30");
 
             string[][] links =
