@@ -1,204 +1,109 @@
-// Stand-in for NGUI: UICamera (the event source: current touch, camera, hovered and selected
-// objects) with SimulateClick/SimulatePress/SimulateDrag, which deliver input the way NGUI's
-// UICamera does, by messages sent to the touched GameObject.
-using System.Collections.Generic;
+// Stand-in for NGUI: UICamera, where touches come from. There is no screen to touch: the Player
+// taps and drags objects by name (SimulateClick, SimulateDragDrop), and the touched objects get the
+// messages the game's widgets take (OnPress, OnClick, OnDragStart, OnDrag, OnDragEnd, OnDrop, and
+// OnSelect on a change of the selected object), with currentTouch describing the touch meanwhile.
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
+    /// <summary>Whether a release still counts as a click (a drag slot asks for "unless it moved").</summary>
     public enum ClickNotification
     {
-        None,
         Always,
         BasedOnDelta,
     }
 
+    /// <summary>The touch being delivered: how far it moved and whether its release clicks.</summary>
     public class MouseOrTouch
     {
-        public Vector2 pos;
-        public Vector2 lastPos;
-        public Vector2 delta;
         public Vector2 totalDelta;
-        public GameObject last;
-        public GameObject current;
-        public GameObject pressed;
-        public GameObject dragged;
-        public float pressTime;
-        public float clickTime;
         public ClickNotification clickNotification = ClickNotification.Always;
-        public bool touchBegan = true;
-        public bool pressStarted;
-        public bool dragStarted;
     }
 
-    static List<UICamera> mList = new List<UICamera>();
-    static GameObject mSelected;
+    static GameObject s_selected;
 
-    public static UICamera current;
+    /// <summary>The camera of the UI root (the last UICamera enabled).</summary>
     public static Camera currentCamera;
+    /// <summary>The touch whose messages are being sent; null between touches.</summary>
     public static MouseOrTouch currentTouch;
-    public static int currentTouchID = -100;
-    public static GameObject hoveredObject;
-    public static Vector2 lastTouchPosition = Vector2.zero;
     /// <summary>This project's addition: input comes from a gamepad.</summary>
-    public static bool useGamepad = false;
-
-    public Camera cachedCamera { get { return GetComponent<Camera>(); } }
+    public static bool useGamepad;
 
     void OnEnable()
     {
-        if (!mList.Contains(this)) mList.Add(this);
-        if (currentCamera == null) currentCamera = cachedCamera;
+        currentCamera = GetComponent<Camera>();
     }
-    void OnDisable() { mList.Remove(this); }
 
-    /// <summary>The selected object; changing it sends OnSelect(false) to the old one and OnSelect(true) to the new.</summary>
+    /// <summary>The object that takes typed text; the old one hears OnSelect(false), the new one OnSelect(true).</summary>
     public static GameObject selectedObject
     {
-        get { return mSelected; }
+        get { return s_selected; }
         set
         {
-            if (mSelected == value) return;
-            GameObject old = mSelected;
-            mSelected = value;
-            if (old != null) Notify(old, "OnSelect", false);
-            if (value != null) Notify(value, "OnSelect", true);
-        }
-    }
-
-    public static void Notify(GameObject go, string funcName, object obj)
-    {
-        if (go != null && go.activeInHierarchy)
-        {
-            go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+            if (s_selected == value)
+                return;
+            GameObject before = s_selected;
+            s_selected = value;
+            Send(before, "OnSelect", false);
+            Send(value, "OnSelect", true);
         }
     }
 
     /// <summary>
-    /// A tap on go as UICamera delivers it: OnHover(true), OnPress(true), selection, OnPress(false),
-    /// then OnClick (unless the press handlers turned click notification off). Nothing happens to an
-    /// inactive object, one whose collider is off, or a button set disabled (NGUI turns its collider off).
-    /// Returns whether the click was delivered.
+    /// A tap on go: pressed, selected, released, clicked. An inactive object, one whose collider
+    /// is off or a button turned off (NGUI takes its collider away) takes no touch: false.
     /// </summary>
     public static bool SimulateClick(GameObject go)
     {
-        MouseOrTouch touch = BeginTouch(go);
-        if (touch == null) return false;
-        Notify(go, "OnPress", true);
+        if (!Touchable(go))
+            return false;
+        currentTouch = new MouseOrTouch();
+        Send(go, "OnPress", true);
         selectedObject = go;
-        currentTouch = touch;
-        Notify(go, "OnPress", false);
-        currentTouch = touch;
-        bool clicked = touch.clickNotification != ClickNotification.None && go.activeInHierarchy;
-        if (clicked)
-        {
-            touch.clickTime = RealTime.time;
-            Notify(go, "OnClick", null);
-        }
-        EndTouch(touch);
-        return clicked;
-    }
-
-    /// <summary>A press (true) or release (false) on go, without a click.</summary>
-    public static bool SimulatePress(GameObject go, bool pressed)
-    {
-        MouseOrTouch touch = BeginTouch(go);
-        if (touch == null) return false;
-        Notify(go, "OnPress", pressed);
-        EndTouch(touch);
-        return true;
-    }
-
-    /// <summary>A drag over go by delta (screen pixels) between a press and a release.</summary>
-    public static bool SimulateDrag(GameObject go, Vector2 delta)
-    {
-        MouseOrTouch touch = BeginTouch(go);
-        if (touch == null) return false;
-        Notify(go, "OnPress", true);
-        touch.dragged = go;
-        touch.dragStarted = true;
-        touch.delta = delta;
-        touch.totalDelta = delta;
-        currentTouch = touch;
-        Notify(go, "OnDrag", delta);
-        currentTouch = touch;
-        Notify(go, "OnPress", false);
-        EndTouch(touch);
+        Send(go, "OnPress", false);
+        Send(go, "OnClick", null);
+        currentTouch = null;
         return true;
     }
 
     /// <summary>
-    /// A drag from one object dropped on another: OnPress(true), OnDragStart and OnDrag (by the
-    /// distance between the two, in the UI root's pixels) on from; OnHover(true) and OnDragOver on
-    /// to; then the release, OnPress(false) and OnDragEnd on from and OnDrop(from) on to. Returns
-    /// whether the touch began.
+    /// A drag from one object dropped on another: from is pressed, starts a drag and is dragged by
+    /// the distance between the two (in the UI root's pixels); then released, its drag ends, and to
+    /// gets OnDrop(from). A drag slot's item goes back to its slot on the release, so the drop
+    /// finds it there. False where from takes no touch or to is not active.
     /// </summary>
     public static bool SimulateDragDrop(GameObject from, GameObject to)
     {
-        if (to == null || !to.activeInHierarchy) return false;
-        MouseOrTouch touch = BeginTouch(from);
-        if (touch == null) return false;
-        Notify(from, "OnPress", true);
+        if (!Touchable(from) || to == null || !to.activeInHierarchy)
+            return false;
         Transform root = from.transform.root;
-        Vector3 distance = root.InverseTransformPoint(to.transform.position) - root.InverseTransformPoint(from.transform.position);
-        touch.delta = touch.totalDelta = new Vector2(distance.x, distance.y);
-        touch.dragged = from;
-        touch.dragStarted = true;
-        currentTouch = touch;
-        Notify(from, "OnDragStart", null);
-        currentTouch = touch;
-        Notify(from, "OnDrag", touch.delta);
-        touch.current = to;
-        hoveredObject = to;
-        currentTouch = touch;
-        Notify(to, "OnHover", true);
-        currentTouch = touch;
-        Notify(to, "OnDragOver", from);
-        currentTouch = touch;
-        Notify(from, "OnPress", false);
-        currentTouch = touch;
-        Notify(from, "OnDragEnd", null);
-        currentTouch = touch;
-        Notify(to, "OnDrop", from);
-        EndTouch(touch);
+        Vector3 moved = root.InverseTransformPoint(to.transform.position) - root.InverseTransformPoint(from.transform.position);
+        currentTouch = new MouseOrTouch { totalDelta = new Vector2(moved.x, moved.y) };
+        Send(from, "OnPress", true);
+        Send(from, "OnDragStart", null);
+        Send(from, "OnDrag", currentTouch.totalDelta);
+        Send(from, "OnPress", false);
+        Send(from, "OnDragEnd", null);
+        Send(to, "OnDrop", from);
+        currentTouch = null;
         return true;
     }
 
-    static MouseOrTouch BeginTouch(GameObject go)
+    static bool Touchable(GameObject go)
     {
-        if (go == null || !go.activeInHierarchy) return null;
-        // A disabled collider, or a button set disabled (NGUI turns its collider off), takes no touch.
-        Collider col = NGUITools.Peek<Collider>(go);
-        if (col != null && !col.enabled) return null;
+        if (go == null || !go.activeInHierarchy)
+            return false;
+        Collider collider = NGUITools.Peek<Collider>(go);
         UIButton button = NGUITools.Peek<UIButton>(go);
-        if (button != null && !button.touchable) return null;
-        current = mList.Count > 0 ? mList[0] : null;
-        if (current != null) currentCamera = current.cachedCamera;
-        MouseOrTouch touch = new MouseOrTouch();
-        touch.current = go;
-        touch.pressed = go;
-        touch.pressStarted = true;
-        touch.pressTime = RealTime.time;
-        currentTouch = touch;
-        currentTouchID = -1;
-        if (hoveredObject != go)
-        {
-            GameObject old = hoveredObject;
-            hoveredObject = go;
-            if (old != null) Notify(old, "OnHover", false);
-            currentTouch = touch;
-            Notify(go, "OnHover", true);
-            currentTouch = touch;
-        }
-        return touch;
+        return (collider == null || collider.enabled) && (button == null || button.touchable);
     }
 
-    static void EndTouch(MouseOrTouch touch)
+    static void Send(GameObject go, string message, object arg)
     {
-        touch.last = touch.current;
-        touch.pressed = null;
-        touch.dragged = null;
-        currentTouch = null;
-        currentTouchID = -100;
+        // A handler may have turned the object off or cleared the touch meanwhile.
+        MouseOrTouch touch = currentTouch;
+        if (go != null && go.activeInHierarchy)
+            go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
+        currentTouch = touch;
     }
 }
