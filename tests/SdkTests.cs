@@ -33,11 +33,10 @@ public class SdkTests
             Assert.Single(g.Server.Game.World.Accounts);
             Assert.Empty(UnityEngine.iOS.NotificationServices.scheduledLocalNotifications);
 
-            // Level 1101 spends 5 of the full 100 points; the device closes the game (the Player's
-            // quit only ends its loop): OnApplicationQuit.
+            // Level 1101 spends 5 of the full 100 points; the user closes the game (the Player's
+            // quit): OnApplicationQuit.
             RoleGrowthTests.ClearLevel1101(g);
-            Application.Quit();
-            g.Player.Frame();
+            g.Run("quit");
             UnityEngine.iOS.LocalNotification notice = UnityEngine.iOS.NotificationServices.scheduledLocalNotifications.Single();
             Assert.Equal("Your stamina is full. Come back and fight!", notice.alertBody);
             Assert.True(notice.fireDate > DateTime.Now.AddMinutes(5));

@@ -95,6 +95,9 @@ public class PlayerHost
                 Show();
                 break;
             case "quit":
+                // The user closes the game: the frame after it tells the game OnApplicationQuit.
+                Application.Quit();
+                Frame();
                 return false;
             default:
                 Output.WriteLine("unknown command " + parts[0]);
