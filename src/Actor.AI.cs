@@ -94,6 +94,19 @@ public partial class Actor
         yield return NodeResult.Success;
     }
 
+    /// <summary>Walks toward the current enemy.</summary>
+    public IEnumerator<NodeResult> AI_MoveToEnemy()
+    {
+        Actor enemy = m_ActorData.Enemy;
+        if (enemy == null || !enemy.IsAlive)
+        {
+            yield return NodeResult.Failure;
+            yield break;
+        }
+        ActorEvent.RequestMoveToTarget(enemy.Position, m_ActorData.Speed, -1);
+        yield return NodeResult.Success;
+    }
+
     /// <summary>Moves the weak point (where hits count) to another bone, with a new radius.</summary>
     public IEnumerator<NodeResult> AI_ChangeWeakPoint(string strBone, float fRadius)
     {

@@ -45,7 +45,8 @@ public class ActorStateBorn : ActorStateBase
                 vfx.Transform.parent = m_OwnerActor.Transform;
             }
         }
-        m_OwnerActor.Unbeatable = true;
+        // A spawn with no clip has no unbeatable time (the elapsed time only counts down from above 0).
+        m_OwnerActor.Unbeatable = m_fLength > 0f;
         m_OwnerActor.UnbeatableElapsed = m_fLength;
     }
 
