@@ -1,72 +1,42 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Threading;
-using UnityEngine;
 using Xunit;
 using static CityGame;
 
 public class NewbieTests
 {
-    static void Frames(int n)
-    {
-        for (int i = 0; i < n; i++)
-        {
-            EngineLoop.RunFrame(1f / 30f);
-            Thread.Sleep(2);
-        }
-    }
-
-    static void FramesUntil(EGameState state)
-    {
-        for (int i = 0; i < 3000 && (GameDirector.Instance() == null || GameDirector.Instance().CurGameState == null || GameDirector.Instance().CurGameState.GetGameState() != state); i++)
-            Frames(1);
-        Assert.Equal(state, GameDirector.Instance().CurGameState.GetGameState());
-    }
-
-    // Job 5: a new account logs in, and the role screen's newbie button (EnterNewBieGuide) loads
-    // level 2100 on the simulated server; its script summons the monsters, the simulated server
-    // answers the level's requests, and clearing it asks for a name, creates the role on the game
-    // server and enters the city. The servers are the stand-ins, on ports of their own.
+    // Job 5: from the role screen a user takes the newbie level (the simulated server runs it),
+    // beats its goblins with the battle screen's attack button, takes the clearing's reward, names
+    // the role on the naming screen (a name the account's other role holds is refused there) and
+    // reaches the city as the new role.
     [Fact]
-    public void NewbieLevelRunsOnTheSimulatedServer()
+    public void NewbieLevelIsWonByAttacksNamedAndLeftForTheCity()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("newbie-test-"))
         {
-            Boot(server, "newbie-test-");
-            FramesUntil(EGameState.Login);
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("newbie" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(EGameState.SelectRole);
-
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(EGameState.Play);
-            for (int i = 0; i < 300 && ActorManager.Instance().Monsters.Count < 2; i++)
-                Frames(1);
-            Frames(30);
-            Assert.IsType<GamePolicyNewbie>(GameStatePlay.Instance().GamePolicy);
+            g.WaitFor(() => InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
+            g.Run("click UI Root/MenuLogin/EnterGame");
+            g.WaitFor(() => InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/m_NameInput") != null, "the role screen");
+            g.Run("type UI Root/MenuRole/m_NameInput Taken", "click UI Root/MenuRole/CreateRoleButton");
+            g.WaitFor(() => MyPlayerInfo.Instance().BasicRoleList.Count > 0, "the first role");
+            g.Wait(10);
+            g.Run("click UI Root/MenuRole/CreateRoleUIButton", "click UI Root/MenuRole/Archer", "click UI Root/MenuRole/NewPlayereButton");
+            g.WaitFor(() => ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "the newbie level's goblins");
             Assert.True(MComm.CommIns.UseSimServer);
-            Assert.Equal(2, ActorManager.Instance().Monsters.Count);
-            // The simulated server answered the bag request, which took the waiting spinner down.
-            Assert.False(ComponentSingleton<UILoadingUI>.Ins.IsShowAndActive());
 
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            Assert.True(ComponentSingleton<LevelClearingUI>.Ins.IsShow);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            Assert.True(ComponentSingleton<CreateNameUI>.Ins.IsShow);
-            Assert.False(MComm.CommIns.UseSimServer);
+            for (int i = 0; i < 60 && PlayerHost.Find("UI Root/MenuLevelClearing") == null; i++)
+                g.Run("click UI Root/MenuMainBattle/AttackButton", "wait 15");
+            Assert.Contains("MenuLevelClearing/m_Kills: 2", g.Show());
 
-            GUIGlobalEventHandler.Instance().CreateName("Hero" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            FramesUntil(EGameState.City);
-            Assert.NotEqual(0ul, MyPlayerInfo.Instance().RoleID);
-        }
-        finally
-        {
-            server.Stop();
+            g.Run("click UI Root/MenuLevelClearing/m_GetRewardBtn");
+            g.WaitFor(() => PlayerHost.Find("UI Root/MenuCreateName/m_NameInput") != null, "the naming screen");
+            g.Run("type UI Root/MenuCreateName/m_NameInput Taken", "click UI Root/MenuCreateName/m_CreateBtn", "wait 30");
+            Assert.Contains("MenuCreateName/m_FeedbackLabel: This name is already taken.", g.Show());
+
+            g.Run("type UI Root/MenuCreateName/m_NameInput Newbie1", "click UI Root/MenuCreateName/m_CreateBtn");
+            g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city");
+            g.Wait(30);
+            Assert.Contains("MenuMainUI/m_heroNameLabel: Newbie1", g.Show());
+            Assert.Null(PlayerHost.Find("UI Root/MenuCreateName"));
         }
     }
 }
