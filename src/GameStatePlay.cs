@@ -132,6 +132,9 @@ public class GameStatePlay : GameStateBase
             m_GamePolicy.OnExit();
             m_GamePolicy = null;
         }
+        // The battle screens the policy showed go with the level.
+        ComponentSingleton<MainBattleUI>.Ins.Hide(true);
+        ComponentSingleton<BattleHUDUI>.Ins.Hide(true);
         m_LevelConfig = null;
     }
 
