@@ -17,22 +17,20 @@ public class GamePolicyPVP : GamePolicyBase
     public override void OnEnter()
     {
         base.OnEnter();
-        GamePlayEvent.Instance().OnActorDead += HandleOnPlayerDead;
         GUIGlobalEvent.Instance().OnSetLocalPvpFightEnd += HandleOnFightEnd;
         GlobalEvent.Instance().OnSwitchLevel += HandleOnSwitchLevel;
     }
 
     public override void OnExit()
     {
-        GamePlayEvent.Instance().OnActorDead -= HandleOnPlayerDead;
         GUIGlobalEvent.Instance().OnSetLocalPvpFightEnd -= HandleOnFightEnd;
         GlobalEvent.Instance().OnSwitchLevel -= HandleOnSwitchLevel;
         base.OnExit();
     }
 
-    // The first player to fall after the fight began decides the duel: the client, which runs the
-    // duel's damage, reports whether the local player won.
-    void HandleOnPlayerDead(Actor actor)
+    // The first player to fall after the fight began decides the duel (there is no reviving in
+    // it): the client, which runs the duel's damage, reports whether the local player won.
+    public override void OnActorDead(Actor actor)
     {
         if (!FightBegin || actor == null || actor.ActorType != EActorType.Player)
         {
@@ -105,6 +103,13 @@ public class GamePolicyPVP : GamePolicyBase
             theirs = 1 - theirs;
         }
         ActorHelper.CreateRemotePlayer(opponent, m_LevelConfig.Entry[theirs], Facing(theirs, 1 - theirs), "RemotePlayer", spawnAnim);
+    }
+
+    // The opponent fights on the team the server gave him (the local player is on team 1).
+    public override void OnRemotePlayerCreated(Actor actor, int iTeamID = -1)
+    {
+        PlayerInfo info = PlayerInfoManager.Instance().GetPlayerInfo(actor.ID);
+        base.OnRemotePlayerCreated(actor, info != null ? info.TeamID : iTeamID);
     }
 
     public override void OnPlayerInited(Actor actor)

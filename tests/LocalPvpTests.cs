@@ -1,74 +1,70 @@
 using System;
-using System.IO;
-using System.Threading;
-using UnityEngine;
+using System.Text.RegularExpressions;
 using Xunit;
 using static CityGame;
 
 public class LocalPvpTests
 {
-    // Job 32: in the arena's opening hours (the server's clock says 15:00), the local PvP screen
-    // shows the server's ten challenges; its match button finds the rival, the duel level loads,
-    // the rival falls, the server's verdict counts the win and the player is back in the city on
-    // the PvP screen. After three wins the first chest is claimed from the server.
+    /// <summary>The login with the GM console opened, two roles made on the role screen (the first, Rival, a
+    /// magician; the second, played, an archer) and the city.</summary>
+    internal static void TwoRolesToCity(PlayerGame g, string name)
+    {
+        g.WaitFor(() => InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
+        for (int i = 0; i < 10; i++)
+            g.Run("click UI Root/MenuLogin/opengm");
+        g.Run("click UI Root/MenuLogin/EnterGame");
+        g.WaitFor(() => InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/m_NameInput") != null, "the role screen");
+        g.Run("click UI Root/MenuRole/Magician", "type UI Root/MenuRole/m_NameInput Rival", "click UI Root/MenuRole/CreateRoleButton");
+        g.WaitFor(() => MyPlayerInfo.Instance().BasicRoleList.Count == 1, "the rival");
+        g.Run("wait 10", "click UI Root/MenuRole/CreateRoleUIButton", "click UI Root/MenuRole/Archer", "type UI Root/MenuRole/m_NameInput " + name, "click UI Root/MenuRole/CreateRoleButton");
+        g.WaitFor(() => MyPlayerInfo.Instance().BasicRoleList.Count == 2, "the played role");
+        g.Run("wait 10", "click UI Root/MenuRole/GameStartButton");
+        g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city");
+        g.Wait(30);
+    }
+
+    /// <summary>The main screen's quick-enter tip that names the arena, and the local PvP screen it opens.</summary>
+    internal static void OpenLocalPvp(PlayerGame g)
+    {
+        Match tip = Regex.Match(g.Show(), @"(UI Root/MenuMainUI/ManorQuickEnterTip\(Clone\)(\[\d+\])?)/labels0: Arena");
+        Assert.True(tip.Success, g.Show());
+        g.Run("click " + tip.Groups[1].Value + "/buttons0");
+        g.WaitFor(() => g.Show().Contains("MenuLocalPvp/m_lblChallengeCnt"), "the local PvP screen");
+    }
+
+    // Job 32: in the arena's hours (the server's clock says 15:00) the main screen's arena tip opens
+    // the local PvP screen; its match button finds the rival, the duel loads and the user's attacks
+    // fell him: the server counts the win and the user is back on the PvP screen with a challenge
+    // less. A second duel is lost (the user falls: no reviving in a duel): a challenge less, no win.
     [Fact]
-    public void LocalPvpDuelsAndChest()
+    public void DuelsWonByAttacksAndLost()
     {
         ArenaHandlers.ClockOffset = DateTime.Today.AddHours(15) - DateTime.Now;
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
         try
         {
-            int rst;
-            server.Game.World.CreateRole(server.Game.World.Login("rival"), "Rival", (int)E_JOB_TYPE.MAGICIAN, out rst);
-            Boot(server, "localpvp-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("lpvp" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new System.Collections.Generic.List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            string name = "Ar" + Guid.NewGuid().ToString("N").Substring(0, 4);
-            GUIGlobalEventHandler.Instance().CreateName(name);
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
-
-            GUIGlobalEventHandler.Instance().OpenLocalPvp();
-            LocalPvpUI pvp = ComponentSingleton<LocalPvpUI>.Ins;
-            FramesUntil(() => pvp.IsShow);
-            Assert.Equal("10/10", pvp.m_accessor.m_lblChallengeCnt.text);
-
-            for (int duel = 1; duel <= 3; duel++)
+            using (PlayerGame g = new PlayerGame("localpvp-test-"))
             {
-                pvp.gameObject.SendMessage("BtnMatchOnClick");
-                if (duel == 1)
-                {
-                    FramesUntil(() => pvp.m_accessor.m_matchUI.m_rivalInfo.labels[0].text == "Rival");
-                }
-                FramesUntil(() => InState(EGameState.Play) && ((GamePolicyPVP)GameStatePlay.Instance().GamePolicy).FightBegin
-                    && ActorManager.Instance().GetRemotePlayer(GameInfo.Instance().PVPOpponentID) != null
-                    && ActorManager.Instance().GetRemotePlayer(GameInfo.Instance().PVPOpponentID).IsInitialized);
-                RemotePlayer rival = ActorManager.Instance().GetRemotePlayer(GameInfo.Instance().PVPOpponentID);
-                rival.SubtractHP(ActorManager.Instance().LocalPlayer, rival.ActorData.MaxHP);
-                FramesUntil(() => InState(EGameState.City) && pvp.IsShow);
-                Frames(30);
-                Assert.Equal((10 - duel) + "/10", pvp.m_accessor.m_lblChallengeCnt.text);
-                Assert.StartsWith(duel.ToString(), pvp.m_accessor.m_lblMyWinCnt.text);
-            }
+                TwoRolesToCity(g, "Champ");
+                OpenLocalPvp(g);
+                Assert.Contains("MenuLocalPvp/m_lblChallengeCnt: 10/10", g.Show());
 
-            UICamera.SimulateClick(pvp.m_accessor.m_btnAwardBoxs[0].gameObject);
-            FramesUntil(() => GameInfo.Instance().localPvpInfo.prizeProgess == 3);
-            Assert.Null(UIEventListener.Get(pvp.m_accessor.m_btnAwardBoxs[0].gameObject).onClick);
+                g.Run("click UI Root/MenuLocalPvp/BtnMatch");
+                g.WaitFor(() => InState(EGameState.Play) && ((GamePolicyPVP)GameStatePlay.Instance().GamePolicy).FightBegin && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "the duel (after the match's 4 s countdown)", 4000);
+                TowerClimbTests.AttackUntil(g, () => InState(EGameState.City), "way back");
+                g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuLocalPvp/m_lblChallengeCnt: 9/10"), "the PvP screen after the duel");
+                Assert.Contains("MenuLocalPvp/AwardBox_00/labels0: 1/3", g.Show());
+
+                g.Run("click UI Root/MenuLocalPvp/BtnMatch");
+                g.WaitFor(() => InState(EGameState.Play) && ((GamePolicyPVP)GameStatePlay.Instance().GamePolicy).FightBegin, "the second duel", 4000);
+                g.Run("gm Sucide");
+                g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuLocalPvp/m_lblChallengeCnt: 8/10"), "the PvP screen after the lost duel");
+                Assert.Contains("MenuLocalPvp/AwardBox_00/labels0: 1/3", g.Show());
+                Assert.Null(PlayerHost.Find("UI Root/MenuReborn"));
+            }
         }
         finally
         {
             ArenaHandlers.ClockOffset = TimeSpan.Zero;
-            server.Stop();
         }
     }
 }

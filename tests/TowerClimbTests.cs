@@ -13,16 +13,16 @@ public class TowerClimbTests
         return m.Groups[1].Value;
     }
 
-    /// <summary>The battle screen's attack button, pressed (while it shows) until screen shows.</summary>
-    internal static void AttackUntil(PlayerGame g, string screen, int presses = 80)
+    /// <summary>The battle screen's attack button, pressed (while it shows) until done.</summary>
+    internal static void AttackUntil(PlayerGame g, Func<bool> done, string what, int presses = 80)
     {
-        for (int i = 0; i < presses && PlayerHost.Find("UI Root/" + screen) == null; i++)
+        for (int i = 0; i < presses && !done(); i++)
         {
-            if (PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null)
+            if (InState(EGameState.Play) && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null)
                 g.Run("click UI Root/MenuMainBattle/AttackButton");
             g.Wait(15);
         }
-        Assert.True(PlayerHost.Find("UI Root/" + screen) != null, "no " + screen + "\n" + g.Show());
+        Assert.True(done(), "no " + what + "\n" + g.Show());
     }
 
     // Job 33: the routine task's tower link opens the tower; its start button climbs floor 1: the
@@ -45,7 +45,7 @@ public class TowerClimbTests
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "the floor's first wave");
             Assert.Equal(ELevelType.TowerPVE, GameStatePlay.Instance().GetLevelType());
             g.Run("click UI Root/MenuMainBattle/Skill_1Button");
-            AttackUntil(g, "MenuClearingDraw");
+            AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "clearing");
 
             g.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "wait 10", "click UI Root/MenuClearingDraw/m_drawCards1", "wait 60", "click UI Root/MenuClearingDraw");
             g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuTower/m_DPLabel: 1"), "the tower with floor 1 climbed");

@@ -25,6 +25,9 @@ public static class ArenaHandlers
     }
 
     private const int ChallengesADay = 10;
+    // The rival stays offline: in the duel he is an object of his own, apart from the players'
+    // IDs (a rival of the challenger's own account would otherwise share the challenger's).
+    private const uint RivalObjectBase = 0x10000000;
     // The copy the local PvP screen asks for (GameStateCity.StartLocalPvpMatchHandler).
     private const uint LocalPvpLevel = 6016;
     // Win counts of the three chests (LocalPvpUI.m_awardNeedCount).
@@ -196,21 +199,16 @@ public static class ArenaHandlers
         {
             LocalPvp me = Pvp(c.Role);
             GameRole rival = Ranked(c.World).Find(r => r != c.Role);
-            GameAccount owner = null;
-            foreach (GameAccount a in c.World.Accounts.Values)
-            {
-                owner = a.Roles.Contains(rival) ? a : owner;
-            }
             if (me.Left > 0 && rival != null)
             {
                 appear = new GCPlayerAppear();
                 RemotePlayerInfo p = appear.playerInfo;
-                p.playerID = owner.PlayerID;
+                p.playerID = RivalObjectBase + (uint)rival.ID;
                 p.roleUID = rival.ID;
                 p.playerRoleName = rival.Name;
                 p.playerRoleJob = (uint)rival.Job;
                 p.playerRoleLevel = rival.Level;
-                p.playerTeamNum = 1;
+                p.playerTeamNum = 2;
                 p.playerCurHp = p.playerMaxHp = 100;
                 p.playerCurMp = p.playerMaxMp = 100;
                 join = new GCMobileCopyTeamInfoChg { copyTypeID = req.copyTypeID, copyTeamID = c.Account.PlayerID };
