@@ -2,7 +2,8 @@
 // (golden hall) war. The hall is held by a union of the stand-in's own; its war is on, and lasts
 // WarSeconds from the first look at the hall. Entering the war is the copy entry BattleHandlers
 // answers (copy 2, the war's level); once the war's level has loaded, the war ends when its time
-// is up: nobody broke the hall, so its guard union holds it.
+// is up: nobody broke the hall, so its guard union holds it. An attacker who breaks the hall's
+// crystal (the level's report of its fight, sent when the crystal falls) ends it lost for the guard.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -48,6 +49,14 @@ public static class TimedHandlers
             }
         });
         After(s, CGMobileCopyLoadingComplete.wCmd, OnWarLoaded);
+        Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
+        s.Handlers[CGSoloCopyFightReport.wCmd] = (c, m) =>
+        {
+            if (!OnCrystalBroken(c))
+            {
+                report(c, m);
+            }
+        };
         After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
         {
             lock (s_lock)
@@ -86,6 +95,31 @@ public static class TimedHandlers
             }
             return s_hall;
         }
+    }
+
+    /// <summary>The crystal broken by an attacker in the war: his war ends, the guard union lost the hall
+    /// (the war's next round starts at the next look). False for another copy's report.</summary>
+    private static bool OnCrystalBroken(GameConnection c)
+    {
+        GoldenHallInfo hall;
+        lock (s_lock)
+        {
+            Timer t;
+            if (!s_inWar.TryGetValue(c, out t))
+            {
+                return false;
+            }
+            if (t != null)
+            {
+                t.Dispose();
+            }
+            s_inWar[c] = null;
+            hall = s_hall;
+            hall.crystalHP = 0;
+            s_warEnd = DateTime.UtcNow;
+        }
+        c.Send(new GCGoldenHallFightEnd { isGuardSucceed = false, guardUnionID = hall.guardUnionID, guardUnionName = hall.guardUnionName });
+        return true;
     }
 
     /// <summary>The war's level has loaded: when the war's time is up the hall's guard union has held it.</summary>
