@@ -18,6 +18,9 @@ public class GamePolicyGlobalBoss : GamePolicyBase
 
     protected Monster m_GlobalBoss;
 
+    // The local player's rank in the last ranking the server sent.
+    private int m_iRank = 1;
+
 
     public GamePolicyGlobalBoss(LevelConfig cfg)
         : base(cfg)
@@ -49,6 +52,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
         GamePlayEvent.Instance().OnSyncMonsterHP += HandleOnSyncMonsterHP;
         GamePlayEvent.Instance().OnLocalPlayerMakeDamage += HandleOnLocalPlayerMakeDamage;
         GlobalEvent.Instance().OnUnionBossFightingNewRank += HandleOnUnionBossFightingNewRank;
+        GamePlayEvent.Instance().OnSyncUnionBossFightingEnd += HandleOnBossFightingEnd;
         GUIGlobalEventHandler.Instance().OnShowOrHidePlayersInBossFight += this.GamePolicyGlobalBoss_OnShowOrHidePlayersInBossFight;
         GUIGlobalEvent.Instance().ShowMissionHUD(null, null);
     }
@@ -63,6 +67,40 @@ public class GamePolicyGlobalBoss : GamePolicyBase
         if (MyPlayerInfo.Instance().Level > 5)
         {
             GUIGlobalEvent.Instance().SetAutoBtnState(true, GameInfo.Instance().AutoFightType);
+        }
+    }
+
+    /// <summary>
+    /// The world or dungeon boss fight's end (the union boss's policy shows its own): the boss
+    /// beaten, the clearing screen; the time up, the failure screen; with the rank of the last
+    /// ranking.
+    /// </summary>
+    private void HandleOnBossFightingEnd(bool bPassed)
+    {
+        if (m_LevelConfig.Type == ELevelType.UnionBoss)
+        {
+            return;
+        }
+        ComponentSingleton<RebornUI>.Ins.Hide();
+        MenuPlatform.Ins.CloseAndCacheMenus();
+        if (bPassed)
+        {
+            ComponentSingleton<LevelClearingUI>.Ins.Show();
+            GUIGlobalEvent.Instance().SetBossWinDatas(m_iRank, (int)m_uiLocalDamage, 0, 0, 0, null);
+            BattleHelper.ShowFightEndAnim(true, true);
+        }
+        else
+        {
+            ComponentSingleton<LevelFailureUI>.Ins.Show();
+            GUIGlobalEvent.Instance().SetBossFairlureInfo(m_LevelConfig.Type == ELevelType.DungeonBoss ? LevelFailureUI.EType.DUNGEON : LevelFailureUI.EType.BOSS,
+                new LevelFailureUI.BossFailureData { rank = m_iRank });
+        }
+        foreach (Actor actor in ActorManager.Instance().Actors)
+        {
+            if (actor != null)
+            {
+                actor.SetInputPaused(true);
+            }
         }
     }
 
@@ -252,6 +290,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
         }
         rankData[5] = new UnionBossRankData();
         rankData[5].iRank = (int)selfRankInfo.playerRank + 1;
+        m_iRank = rankData[5].iRank;
         rankData[5].StrName = MyPlayerInfo.Instance().Name;
         rankData[5].fDamage = selfRankInfo.dmgValue;
         rankData[5].uRoldUID = MyPlayerInfo.Instance().RoleID;
@@ -309,6 +348,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
         GamePlayEvent.Instance().OnSyncMonsterHP -= HandleOnSyncMonsterHP;
         GamePlayEvent.Instance().OnLocalPlayerMakeDamage -= HandleOnLocalPlayerMakeDamage;
         GlobalEvent.Instance().OnUnionBossFightingNewRank -= HandleOnUnionBossFightingNewRank;
+        GamePlayEvent.Instance().OnSyncUnionBossFightingEnd -= HandleOnBossFightingEnd;
         GUIGlobalEventHandler.Instance().OnShowOrHidePlayersInBossFight -= this.GamePolicyGlobalBoss_OnShowOrHidePlayersInBossFight;
     }
 }

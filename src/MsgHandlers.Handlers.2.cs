@@ -150,10 +150,7 @@ public partial class MsgHandlers
     {
         GCMobileWorldBossFightingEnd oMsg = new GCMobileWorldBossFightingEnd();
         oMsg.FromByteArray(rcvBuf, bufOffset, msgLen);
-        if (Logger.ms_bEnabled)
-        {
-            Logger.Log("OnWorldBossFightingEnd: received " + oMsg.GetType().Name);
-        }
+        GamePlayEvent.Instance().SyncUnionBossFightingEnd(oMsg.isPassed);
     }
 
     private static void OnBroadcastWorldBossStatus(MComm inMComm, byte[] rcvBuf, int bufOffset, ushort msgLen)
@@ -161,6 +158,7 @@ public partial class MsgHandlers
         GCBroadcastWorldBossStatus oMsg = new GCBroadcastWorldBossStatus();
         oMsg.FromByteArray(rcvBuf, bufOffset, msgLen);
         GlobalEvent.Instance().BroadcastWorldBossStatus(oMsg.worldBossID, oMsg.worldBossStatus, oMsg.time);
+        GUIGlobalEvent.Instance().BroadcastWorldBossStatus(oMsg.worldBossID, oMsg.worldBossStatus, oMsg.time);
     }
 
     #endregion

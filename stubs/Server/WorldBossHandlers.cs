@@ -1,7 +1,9 @@
 // Stands in for the game server's world boss service (job 34): every world boss of the table is
-// listed, the first one's fight is on; joining it sends the role to the boss's level, where the
-// role runs the level (and so spawns the boss) once it has loaded; leaving goes back to the city
-// through the copy leave BattleHandlers answers.
+// listed, the first one's fight is on (its state, asked by the main screen, too); joining it sends
+// the role to the boss's level, where the role runs the level (and so spawns the boss) once it has
+// loaded; the boss beaten (the level's report of its fight) ends the fight passed, its time
+// (FightLastTime) up first ends it failed; leaving goes back to the city through the copy leave
+// BattleHandlers answers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,11 +14,22 @@ public static class WorldBossHandlers
     private const int Refused = -1;
     /// <summary>Roles in a world boss fight, and the level they fight in.</summary>
     private static readonly Dictionary<GameConnection, uint> s_inFight = new Dictionary<GameConnection, uint>();
+    /// <summary>The clock that ends a role's fight when its time is up.</summary>
+    private static readonly Dictionary<GameConnection, System.Threading.Timer> s_clocks = new Dictionary<GameConnection, System.Threading.Timer>();
 
     public static void Register(GameServerStub s)
     {
         s.Handlers[CG_Mobile_GetWorldBossListReq.wCmd] = OnList;
         s.Handlers[CG_Mobile_JoinWorldBossFightReq.wCmd] = OnJoin;
+        s.Handlers[CGBroadcastWorldBossStatus.wCmd] = OnStatus;
+        Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
+        s.Handlers[CGSoloCopyFightReport.wCmd] = (c, m) =>
+        {
+            if (!End(c, true))
+            {
+                report(c, m);
+            }
+        };
         Action<GameConnection, byte[]> loaded = s.Handlers[CGMobileCopyLoadingComplete.wCmd];
         s.Handlers[CGMobileCopyLoadingComplete.wCmd] = (c, m) =>
         {
@@ -35,14 +48,16 @@ public static class WorldBossHandlers
             }
             c.Send(new GCMobileAICtrler { copyTypeID = level, copyTeamID = c.Account.PlayerID, ctrlerPlayerID = c.Account.PlayerID });
             c.Send(new GCPlayerSceneLoadedAck());
+            Dictionary<string, string> boss = Bosses().Find(r => r["LevelID"] == level.ToString());
+            lock (s_inFight)
+            {
+                s_clocks[c] = new System.Threading.Timer(o => End(c, false), null, long.Parse(boss["FightLastTime"]) * 1000L, System.Threading.Timeout.Infinite);
+            }
         };
         Action<GameConnection, byte[]> leave = s.Handlers[CGMobileLeaveCopyReq.wCmd];
         s.Handlers[CGMobileLeaveCopyReq.wCmd] = (c, m) =>
         {
-            lock (s_inFight)
-            {
-                s_inFight.Remove(c);
-            }
+            End(c, null);
             leave(c, m);
         };
     }
@@ -85,6 +100,40 @@ public static class WorldBossHandlers
             rst.curOpenWorldBossState = (int)EWorldBossActiveState.E_WBAT_Fighting;
         }
         c.Send(rst);
+    }
+
+    /// <summary>The main screen's entry: the state of the boss whose fight is on, and its fight's time.</summary>
+    private static void OnStatus(GameConnection c, byte[] m)
+    {
+        List<Dictionary<string, string>> bosses = Bosses();
+        if (c.Role == null || bosses.Count == 0)
+        {
+            return;
+        }
+        c.Send(new GCBroadcastWorldBossStatus { worldBossID = uint.Parse(bosses[0]["ID"]), worldBossStatus = (int)EWorldBossActiveState.E_WBAT_Fighting, time = ulong.Parse(bosses[0]["FightLastTime"]) });
+    }
+
+    /// <summary>A role's fight ends (passed or not; null: he left); false when he is in none.</summary>
+    private static bool End(GameConnection c, bool? passed)
+    {
+        lock (s_inFight)
+        {
+            System.Threading.Timer clock;
+            if (s_clocks.TryGetValue(c, out clock))
+            {
+                clock.Dispose();
+                s_clocks.Remove(c);
+            }
+            if (!s_inFight.Remove(c))
+            {
+                return false;
+            }
+        }
+        if (passed != null)
+        {
+            c.Send(new GCMobileWorldBossFightingEnd { isPassed = passed.Value });
+        }
+        return true;
     }
 
     /// <summary>Joining the boss whose fight is on: the role goes to the boss's level.</summary>
