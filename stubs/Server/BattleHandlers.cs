@@ -186,7 +186,8 @@ public static class BattleHandlers
     }
 
     /// <summary>The kingdom's bosses: the first dungeon boss of the table can be fought, at full life,
-    /// for its coin cost; no union holds the lair.</summary>
+    /// for its coin cost. A union's lair is its own: its owner opens the fight; a role of no union
+    /// has no lair.</summary>
     private static void OnKindomBossInfo(GameConnection c, byte[] m)
     {
         if (c.Role == null)
@@ -207,6 +208,13 @@ public static class BattleHandlers
         lock (c.World.Lock)
         {
             rst.selfUnionMoney = (uint)c.Role.Gold;
+            GuildHandlers.Guild union = GuildHandlers.Guilds(c.World).Find(g => g.Roles.Contains(c.Role));
+            if (union != null)
+            {
+                rst.selfUnionID = rst.kindomBossInfo.ownerUnionID = union.Info.simpleInfo.unionID;
+                rst.kindomBossInfo.ownerUnionName = union.Info.simpleInfo.unionName;
+                rst.isUnionOwner = union.Info.ownerRoleUID == c.Role.ID;
+            }
         }
         c.Send(rst);
     }
@@ -387,6 +395,12 @@ public static class BattleHandlers
             CopyState st = c.Role == null ? null : State(c);
             if (st == null || st.LevelID == 0 || !Table("Level_mobile", ref s_levels).TryGetValue(st.LevelID.ToString(), out level))
             {
+                return;
+            }
+            // A dungeon boss's lair is cleared by its boss's fall: the boss fight ends won.
+            if (DungeonBoss(st.LevelID) != null)
+            {
+                c.Send(new GCMobileUnionBossFightingEnd { isSucceed = true });
                 return;
             }
             score.timeUsed = (uint)(DateTime.UtcNow - st.EnteredAt).TotalSeconds;
