@@ -14,7 +14,7 @@ public class WorldBossTests
         using (PlayerGame g = new PlayerGame("wboss-test-"))
         {
             g.ToCity("Slayer");
-            g.WaitFor(() => g.Show().Contains("MenuMainUI/m_worldBossVisitor/labels0: The world boss fight is on"), "the world boss entry");
+            g.WaitFor(() => g.Show().Contains("MenuMainUI/m_worldBossVisitor/labels1: 29:"), "the world boss entry with its fight's time");
             g.Run("click UI Root/MenuMainUI/BtnEnterWorldBoss");
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 1, "the boss's level");
             Assert.IsType<GamePolicyGlobalBoss>(GameStatePlay.Instance().GamePolicy);
