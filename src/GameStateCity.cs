@@ -411,6 +411,9 @@ public partial class GameStateCity : GameStateBase
         NotificationManager.Instance().Destroy();
         ComponentSingleton<NPCBillboardUI>.Ins.ClearNPCCache();
         CityRemoteActorManager.Instance().Clear();
+        // The city's screens go with it (a fight's end reopens the page it was entered from,
+        // GameInfo.BeforeBattlePage; the city's entry opens the main screen).
+        MenuPlatform.Ins.CloseAllMenu();
     }
 
     void MobileSupplicationInfo(SupplicationInfo info)

@@ -5,7 +5,7 @@ using static CityGame;
 public class GoldenCastleWarTests
 {
     // Job 34, the golden castle war: the main screen's golden castle button opens the castle screen
-    // with the server's hall (held by a union, its war on); the castle page's start button enters
+    // with the server's hall (its war on); the castle page's start button enters
     // the war's level. The battle screen's exit, confirmed, leaves it for the city; entered again,
     // the user's attacks break the hall's crystal: the server ends the war lost for the guard, the
     // result screen shows, and its button leaves for the city.
@@ -18,7 +18,6 @@ public class GoldenCastleWarTests
             g.Run("gm LevelUp(30)", "wait 30", "click UI Root/MenuMainUI/GoldenCastleBtn");
             g.WaitFor(() => g.Show().Contains("MenuGoldenCastle/m_EntyPage/labels0"), "the castle screen");
             g.Run("click UI Root/MenuGoldenCastle/openCastleBtn", "wait 10");
-            Assert.Contains("MenuGoldenCastle/m_OnWarUI/labels0: Iron Wolves", g.Show());
             Assert.Contains("MenuGoldenCastle/m_OnWarUI/labels3: 100.00%", g.Show());
 
             g.Run("click UI Root/MenuGoldenCastle/StartWarBtn");

@@ -186,8 +186,7 @@ public static class BattleHandlers
     }
 
     /// <summary>The kingdom's bosses: the first dungeon boss of the table can be fought, at full life,
-    /// for its coin cost. A union's lair is its own: its owner opens the fight; a role of no union
-    /// has no lair.</summary>
+    /// for its coin cost. The world's oldest union holds the lair: its owner opens the fight.</summary>
     private static void OnKindomBossInfo(GameConnection c, byte[] m)
     {
         if (c.Role == null)
@@ -208,12 +207,17 @@ public static class BattleHandlers
         lock (c.World.Lock)
         {
             rst.selfUnionMoney = (uint)c.Role.Gold;
-            GuildHandlers.Guild union = GuildHandlers.Guilds(c.World).Find(g => g.Roles.Contains(c.Role));
-            if (union != null)
+            List<GuildHandlers.Guild> unions = GuildHandlers.Guilds(c.World);
+            GuildHandlers.Guild mine = unions.Find(g => g.Roles.Contains(c.Role));
+            if (unions.Count > 0)
             {
-                rst.selfUnionID = rst.kindomBossInfo.ownerUnionID = union.Info.simpleInfo.unionID;
-                rst.kindomBossInfo.ownerUnionName = union.Info.simpleInfo.unionName;
-                rst.isUnionOwner = union.Info.ownerRoleUID == c.Role.ID;
+                rst.kindomBossInfo.ownerUnionID = unions[0].Info.simpleInfo.unionID;
+                rst.kindomBossInfo.ownerUnionName = unions[0].Info.simpleInfo.unionName;
+            }
+            if (mine != null)
+            {
+                rst.selfUnionID = mine.Info.simpleInfo.unionID;
+                rst.isUnionOwner = mine.Info.ownerRoleUID == c.Role.ID;
             }
         }
         c.Send(rst);
