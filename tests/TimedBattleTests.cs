@@ -1,73 +1,34 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Threading;
-using UnityEngine;
 using Xunit;
 using static CityGame;
 
 public class TimedModeTests
 {
     // (Not "TimedBattleTests": run.sh's filter for BattleTests would take this class too.)
-    // Job 34, the kingdom (dungeon) boss: the main screen's golden castle button opens the castle
-    // screen; its dungeon tab shows the server's bosses, and the boss's fight button pays the
-    // cost and enters the boss's lair, where the boss fight policy keeps the server's damage
-    // ranking on the battle screen; the exit button, once confirmed, leaves for the city.
+    // Job 34, the kingdom (dungeon) boss: a user founds a union (the world's first, which holds
+    // the lair); the main screen's golden castle button, its dungeon tab with the server's boss
+    // and cost; the boss's fight button enters the lair, the user's attacks beat the boss, the
+    // server ends the fight won and the clearing screen's reward button leaves for the city.
     [Fact]
-    public void DungeonBossFromTheGoldenCastle()
+    public void DungeonBossFoughtFromTheGoldenCastle()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("timed-test-"))
         {
-            Boot(server, "timed-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("timed" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Tim" + Guid.NewGuid().ToString("N").Substring(0, 5));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            g.ToCity("Lord");
+            g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Lords",
+                "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 10");
+            g.Run("click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/dungeonBtn");
+            string row = "UI Root/MenuGoldenCastle/m_jungeonPanel/DungeonPrefab(Clone)/m_bossEx/0/";
+            g.WaitFor(() => g.Show().Contains(row + "m_fighting_name: Goblin Overlord"), "the dungeon tab");
+            Assert.Contains(row + "m_fighting_label_gold: 500", g.Show());
 
-            MainUI main = ComponentSingleton<MainUI>.Ins;
-            UIEventListener.Get(main.m_accessor.GoldenCastleBtn).onClick(main.m_accessor.GoldenCastleBtn);
-            GoldenCastleUI castle = ComponentSingleton<GoldenCastleUI>.Ins;
-            Assert.True(castle.IsShow);
-            GUIGlobalEventHandler.Instance().RequestDungeonBossInfo();
-            // The tab's panel is built under the castle screen when the server's answer comes.
-            FramesUntil(() => castle.m_accessor.m_jungeonPanel.childCount == 1);
-            DungeonUI dungeon = castle.m_accessor.m_jungeonPanel.GetChild(0).GetComponent<DungeonUI>();
-            Assert.Single(dungeon.DungonList);
-            DungeonBossData boss = dungeon.DungonList[0];
-            Assert.Equal("Goblin Overlord", boss.BossName);
-            Assert.Equal(DUNGEON_TYPE.CAN_COMBAT, boss.DungeonType);
-            Assert.Equal(500, boss.GoldCost);
-            Assert.Equal(1f, boss.BloodPercent);
-
-            dungeon.gameObject.SendMessage("EnterFighting", dungeon.gameObject);
-            FramesUntil(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 1 && ActorManager.Instance().LocalPlayer != null);
+            g.Run("click " + row + "m_fighting_btn");
+            g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 1, "the lair");
             Assert.IsType<GamePolicyGlobalBoss>(GameStatePlay.Instance().GamePolicy);
-            Assert.Equal(2, GameInfo.Instance().DungeonBossID);
-            BattleHUIAccessor hud = ComponentSingleton<BattleHUDUI>.Ins.m_accessor;
-            FramesUntil(() => hud.m_lblSelfRank_desc.text == "0[0%]");
-            Assert.Equal(MyPlayerInfo.Instance().Name, hud.m_arrRankInfoVisitor[0].labels[1].text);
-            Assert.Equal("1.", hud.m_arrRankInfoVisitor[0].labels[0].text);
-
-            ComponentSingleton<MainBattleUI>.Ins.gameObject.SendMessage("ExitBattleButtonOnClick");
-            MSGBoxUI box = ComponentSingleton<MSGBoxUI>.Ins;
-            UIEventListener.Get(box.m_accessor.m_OkBtn).onClick(box.m_accessor.m_OkBtn);
-            FramesUntil(() => InState(EGameState.City));
-        }
-        finally
-        {
-            server.Stop();
+            Assert.Equal(500, 1000 - g.Role("Lord").Gold);
+            TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen");
+            g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
+            g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
         }
     }
 }
