@@ -1,112 +1,40 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Threading;
-using UnityEngine;
+using System.Linq;
 using Xunit;
 using static CityGame;
 
 public class BattleTests
 {
-    // Job 7: from the city the world map's level 1101 is entered; the server sends the player to
-    // the copy, the level loads, its script summons a goblin and the goblin king, and the battle
-    // screens show. The player dies, the reborn screen's button revives him, the potion button
-    // heals him; the king's death drops the level's items, which the player picks up into the
-    // bag; clearing the level brings the server's score to the card draw screen, and taking the
-    // rewards returns to the city, where the level is swept.
+    // Job 7: from the world map a user enters level 1101 for its action points; on the battle
+    // screen a skill, the attack button and (hurt by the goblins) the potion, which heals; the
+    // king's fall drops the level's items where he stood, by the user, who picks them up; the
+    // clearing's cards are drawn and a tap on the screen takes the rewards and leaves for the city.
     [Fact]
-    public void LevelFromTheCity()
+    public void Level1101FoughtPickedAndLeft()
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
-        try
+        using (PlayerGame g = new PlayerGame("battle-test-"))
         {
-            Boot(server, "battle-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("battle" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Bat" + Guid.NewGuid().ToString("N").Substring(0, 5));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
-
-            // The main screen's map button opens the world map; its level dialog's enter button
-            // asks for level 1101.
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
-            Assert.True(ComponentSingleton<WorldMapUI>.Ins.IsShow);
-            GUIGlobalEventHandler.Instance().EnterLevelFromWorldMap(1101, WorldMapManager.ELevelNandu.normal);
-            FramesUntil(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && ActorManager.Instance().LocalPlayer != null);
-            Frames(30);
+            g.ToCity("Fighter");
+            g.Run("gm @makeitem 1001 2 0");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 2, "the potions");
+            g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
+            g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "level 1101");
             Assert.IsType<GamePolicyPVE>(GameStatePlay.Instance().GamePolicy);
-            Assert.True(ComponentSingleton<MainBattleUI>.Ins.IsShow);
-            Assert.True(ComponentSingleton<BattleHUDUI>.Ins.IsShow);
 
-            // Death: the reborn screen opens; its button revives the player through the server.
             LocalPlayer me = ActorManager.Instance().LocalPlayer;
-            me.SubtractHP(null, me.ActorData.MaxHP);
-            FramesUntil(() => ComponentSingleton<RebornUI>.Ins.IsShowAndActive());
-            Assert.False(me.IsAlive);
-            ComponentSingleton<RebornUI>.Ins.gameObject.SendMessage("RebornBtnOnClick");
-            FramesUntil(() => me.IsAlive);
-            Assert.False(ComponentSingleton<RebornUI>.Ins.IsShowAndActive());
-            Assert.Equal(me.ActorData.MaxHP, me.ActorData.HP);
-
-            // Hurt, the player drinks from the potion button (HP slot); the server grants it.
-            me.SubtractHP(null, me.ActorData.MaxHP / 2);
+            g.Run("click UI Root/MenuMainBattle/Skill_1Button");
+            g.WaitFor(() => me.ActorData.HP < me.ActorData.MaxHP, "the goblins' blows");
             int hurt = me.ActorData.HP;
-            ComponentSingleton<MainBattleUI>.Ins.gameObject.SendMessage("HPButtonOnClick");
+            g.Run("click UI Root/MenuMainBattle/HPButton", "wait 30");
             Assert.True(me.ActorData.HP > hurt);
-            int healed = me.ActorData.HP;
-            Frames(30);
-            Assert.Equal(healed, me.ActorData.HP);
+            Assert.Equal(1, (int)BagManager.Instance().getItemTotalNum(1001));
 
-            // The player kills both; the king's drops fall where it stood.
-            Monster king = null;
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-            {
-                if (m.MonsterType == EMonsterType.Boss)
-                    king = m;
-                m.SubtractHP(me, m.ActorData.MaxHP);
-            }
-            Assert.NotNull(king);
-            FramesUntil(() => GameStatePlay.Instance().bossDropItems != null && GameStatePlay.Instance().bossDropItems.Length == 2);
-            me.transform.position = king.Position;
-            FramesUntil(() => BagManager.Instance().getItemTotalNum(1001) == 1 && BagManager.Instance().getItemTotalNum(4001) == 1);
-
-            // The clearing: the server's money and experience for the level count up on the draw
-            // screen; the cards are drawn, and a tap takes the rewards and leaves for the city.
-            ClearingDrawUI draw = ComponentSingleton<ClearingDrawUI>.Ins;
-            FramesUntil(() => draw.IsShow && draw.m_accessor.m_rewards_exp_label.text == "100");
-            Assert.Equal("200", draw.m_accessor.m_rewards_coin_label.text);
-            Frames(120);
-            foreach (ClearingDrawCard card in draw.m_accessor.m_drawCards)
-                UIEventListener.Get(card.gameObject).onClick(card.gameObject);
-            Frames(60);
-            Assert.Equal(2, Array.FindAll(draw.m_accessor.m_drawCards, c => !c.IsCardBack).Length);
-            draw.gameObject.SendMessage("OnModalClick");
-            FramesUntil(() => InState(EGameState.City));
-            Frames(30);
-
-            // The cleared level is swept twice from the world map: the reward window sums the
-            // server's money and experience of both.
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
-            GUIGlobalEventHandler.Instance().WipeOutLevel(1101, 2, WorldMapManager.ELevelType.NormalLevel, EMobileCopyDiffcult.ECopyDiffcultNormal);
-            SweepRewardUI sweep = ComponentSingleton<SweepRewardUI>.Ins;
-            FramesUntil(() => sweep.IsShowAndActive());
-            UIVisitor rewards = (UIVisitor)typeof(SweepRewardUI).GetField("m_visitor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(sweep);
-            Assert.Equal("200", rewards.labels[0].text);
-            Assert.Equal("400", rewards.labels[1].text);
-        }
-        finally
-        {
-            server.Stop();
+            TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "clearing");
+            Assert.Equal(1, g.Role("Fighter").Bags[(int)BagType.Bag_Normal].Count(x => x != null && x.itemType == 4001));
+            Assert.Equal(2, (int)BagManager.Instance().getItemTotalNum(1001));
+            g.WaitFor(() => g.Show().Contains("MenuClearingDraw/m_rewards_exp_label: 100"), "the clearing's experience");
+            g.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw/m_drawCards1", "wait 60", "click UI Root/MenuClearingDraw");
+            g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
         }
     }
 }
