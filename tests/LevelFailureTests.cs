@@ -1,67 +1,54 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Threading;
-using UnityEngine;
 using Xunit;
 using static CityGame;
 
 public class LevelFailureTests
 {
-    // Job 7, a level lost: in level 1101 the player dies and takes the reborn screen's exit (its
-    // countdown's end takes the same button) back to the city; entered again, the server's clock
-    // for the copy runs out: its time-out message box's OK leaves the copy for the city.
-    [Fact]
-    public void LevelLostByDeathAndByTime()
+    /// <summary>The world map's level 1101 entered, until its goblins stand.</summary>
+    static void Enter1101(PlayerGame g)
     {
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
+        g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
+        g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle") != null, "level 1101");
+    }
+
+    // Job 7, a level lost: in level 1101 the user falls (GM console): the reborn screen's revive,
+    // with a reborn coin, brings him back at full life; fallen again, its exit leaves for the city.
+    // Entered again, the server's clock for the copy runs out: its time-out box's OK leaves for the city.
+    [Fact]
+    public void RevivedThenLostByDeathAndByTime()
+    {
         try
         {
-            Boot(server, "failure-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("fail" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Fal" + Guid.NewGuid().ToString("N").Substring(0, 5));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            using (PlayerGame g = new PlayerGame("failure-test-"))
+            {
+                g.ToCity("Loser");
+                g.Run("gm @makeitem 134 1 0");
+                g.WaitFor(() => BagManager.Instance().getItemTotalNum(134) == 1, "the reborn coin");
+                Enter1101(g);
+                LocalPlayer me = ActorManager.Instance().LocalPlayer;
+                g.Run("gm Sucide");
+                g.WaitFor(() => PlayerHost.Find("UI Root/MenuReborn") != null, "the reborn screen");
+                g.Run("click UI Root/MenuReborn/RebornBtn");
+                g.WaitFor(() => me.IsAlive && PlayerHost.Find("UI Root/MenuReborn") == null, "the revive");
+                Assert.Equal(me.ActorData.MaxHP, me.ActorData.HP);
 
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
-            GUIGlobalEventHandler.Instance().EnterLevelFromWorldMap(1101, WorldMapManager.ELevelNandu.normal);
-            FramesUntil(() => InState(EGameState.Play) && ActorManager.Instance().LocalPlayer != null);
-            Frames(30);
-            Assert.Equal(600f, GameInfo.Instance().LevelTimeLimit);
-            LocalPlayer me = ActorManager.Instance().LocalPlayer;
-            me.SubtractHP(null, me.ActorData.MaxHP);
-            FramesUntil(() => ComponentSingleton<RebornUI>.Ins.IsShowAndActive());
-            ComponentSingleton<RebornUI>.Ins.gameObject.SendMessage("ExitBtnOnClick");
-            FramesUntil(() => InState(EGameState.City));
-            Assert.False(ComponentSingleton<RebornUI>.Ins.IsShowAndActive());
-            Frames(30);
+                g.Run("gm Sucide");
+                g.WaitFor(() => PlayerHost.Find("UI Root/MenuReborn") != null, "the reborn screen");
+                g.Run("click UI Root/MenuReborn/ExitBtn");
+                g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuReborn") == null, "the city");
 
-            BattleHandlers.CopyTimeLimit = 2;
-            ComponentSingleton<MainUI>.Ins.gameObject.SendMessage("MapButtonOnClick");
-            GUIGlobalEventHandler.Instance().EnterLevelFromWorldMap(1101, WorldMapManager.ELevelNandu.normal);
-            FramesUntil(() => InState(EGameState.Play) && ActorManager.Instance().LocalPlayer != null);
-            Assert.Equal(2f, GameInfo.Instance().LevelTimeLimit);
-            MSGBoxUI box = ComponentSingleton<MSGBoxUI>.Ins;
-            FramesUntil(() => box.IsShowAndActive() && box.delegateOnOK != null);
-            Assert.True(InState(EGameState.Play));
-            UIEventListener.Get(box.m_accessor.m_OkBtn).onClick(box.m_accessor.m_OkBtn);
-            FramesUntil(() => InState(EGameState.City));
+                BattleHandlers.CopyTimeLimit = 2;
+                g.Wait(30);
+                Enter1101(g);
+                g.WaitFor(() => g.Show().Contains("screen UI Root/MenuMSGBox"), "the time-out box", 3000);
+                Assert.True(InState(EGameState.Play));
+                g.Run("click UI Root/MenuMSGBox/m_OkBtn");
+                g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null, "the city");
+            }
         }
         finally
         {
             BattleHandlers.CopyTimeLimit = 600;
-            server.Stop();
         }
     }
 }
