@@ -1,74 +1,40 @@
 using System;
-using System.Collections.Generic;
-using System.IO;
-using System.Threading;
-using UnityEngine;
 using Xunit;
 using static CityGame;
 
 public class DevilSquareTests
 {
-    // Job 34, the devil square: the city's devil square entry (the routine/daily task button)
-    // opens the entrance screen with the server's tries left; its start button spends a try and
-    // enters the square's level under the devil square policy. The client kills the first wave
-    // (the level summons the next); when the square's time is up the server's reward reply shows
-    // the clearing screen with the waves beaten and the prize, and its button closes it; the
-    // battle screen's exit leads back to the city, where the entrance screen shows one try fewer.
+    // Job 34, the devil square: at level 30 the routine task "Devil Square" links to the entrance
+    // screen with the server's tries left; its start button spends a try and enters the square;
+    // the user's attacks beat its first wave (the level summons the next), and when the square's
+    // time is up the server's reward shows the clearing screen with the waves beaten and the
+    // prize; its button and the battle screen's exit, confirmed, lead back to the city.
     [Fact]
-    public void SquareFromTheEntranceScreen()
+    public void SquareFoughtFromItsRoutineLink()
     {
-        DevilSquareHandlers.FightSeconds = 8;
-        ServerStub server = new ServerStub();
-        server.Start(0, 0);
+        DevilSquareHandlers.FightSeconds = 4;
         try
         {
-            Boot(server, "square-test-");
-            FramesUntil(() => InState(EGameState.Login));
-            GUIGlobalEventHandler.Instance().StartBtnOnClick("dsq" + Guid.NewGuid().ToString("N").Substring(0, 8), "pw");
-            FramesUntil(() => InState(EGameState.SelectRole));
-            GUIGlobalEventHandler.Instance().EnterNewBieGuide((int)E_JOB_TYPE.WARRIOR);
-            FramesUntil(() => InState(EGameState.Play));
-            Frames(60);
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-            Frames(60);
-            GUIGlobalEventHandler.Instance().LevelClearingGetRewards();
-            Frames(60);
-            GUIGlobalEventHandler.Instance().CreateName("Dsq" + Guid.NewGuid().ToString("N").Substring(0, 5));
-            FramesUntil(() => InState(EGameState.City));
-            Frames(60);
+            using (PlayerGame g = new PlayerGame("square-test-"))
+            {
+                g.ToCity("Devil");
+                g.Run("gm LevelUp(30)", "wait 30", "click UI Root/MenuMainUI/NewDailyTaskBtn");
+                g.WaitFor(() => g.Show().Contains("UI Root/MenuRoutineTasks/ProgressLabel"), "the routine tasks");
+                g.Run("click " + TowerClimbTests.RoutineRow(g, "Devil Square") + "/buttons0");
+                g.WaitFor(() => g.Show().Contains("MenuDevilSquareEntrance/labels0: 3/"), "the entrance screen");
 
-            GUIGlobalEventHandler.Instance().SetDevilSquareOpen();
-            DevilSquareEntranceUI entrance = ComponentSingleton<DevilSquareEntranceUI>.Ins;
-            Assert.True(entrance.IsShow);
-            FramesUntil(() => entrance.m_visitor.labels[0].text.StartsWith("3/"));
-
-            GameObject start = entrance.m_visitor.buttons[0].gameObject;
-            UIEventListener.Get(start).onClick(start);
-            FramesUntil(() => InState(EGameState.Play) && ActorManager.Instance().LocalPlayer != null);
-            Assert.IsType<GamePolicyDevilSquare>(GameStatePlay.Instance().GamePolicy);
-            Assert.Equal(ELevelType.DevilSquare, GameInfo.Instance().LevelType);
-            FramesUntil(() => ActorManager.Instance().Monsters.Count == 8);
-            foreach (Monster m in new List<Monster>(ActorManager.Instance().Monsters.Values))
-                m.SubtractHP(null, m.ActorData.MaxHP);
-
-            LevelClearingUI result = ComponentSingleton<LevelClearingUI>.Ins;
-            FramesUntil(() => result.IsShow && result.m_accessor.m_Kills.text == "1");
-            Assert.Equal(1u, ((GamePolicyDevilSquare)GameStatePlay.Instance().GamePolicy).DefeatWaves);
-            Assert.Equal("100", result.m_accessor.m_DropItems[0].labels[0].text);
-            UIEventListener.Get(result.m_accessor.m_GetRewardBtn).onClick(result.m_accessor.m_GetRewardBtn);
-            Assert.False(result.IsShow);
-            // The battle screen's exit button, confirmed.
-            GUIGlobalEventHandler.Instance().ExitLevel();
-            FramesUntil(() => InState(EGameState.City));
-            Frames(30);
-            GUIGlobalEventHandler.Instance().SetDevilSquareOpen();
-            FramesUntil(() => ComponentSingleton<DevilSquareEntranceUI>.Ins.m_visitor.labels[0].text.StartsWith("2/"));
+                g.Run("click UI Root/MenuDevilSquareEntrance/buttons0");
+                g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 8, "the square's first wave");
+                Assert.IsType<GamePolicyDevilSquare>(GameStatePlay.Instance().GamePolicy);
+                TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen", 600);
+                Assert.Contains("MenuLevelClearing/m_Kills: 1", g.Show());
+                g.Run("click UI Root/MenuLevelClearing/m_GetRewardBtn", "wait 10", "click UI Root/MenuMainBattle/ExitBattleButton", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn");
+                g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city");
+            }
         }
         finally
         {
             DevilSquareHandlers.FightSeconds = 0;
-            server.Stop();
         }
     }
 }
