@@ -269,7 +269,7 @@ public static class BattleHandlers
     }
 
     /// <summary>The kingdom's bosses: the first dungeon boss of the table can be fought, at full life,
-    /// for its coin cost; no union holds the lair.</summary>
+    /// for its coin cost. The world's oldest union holds the lair: its owner opens the fight.</summary>
     private static void OnKindomBossInfo(GameConnection c, byte[] m)
     {
         if (c.Role == null)
@@ -290,6 +290,18 @@ public static class BattleHandlers
         lock (c.World.Lock)
         {
             rst.selfUnionMoney = (uint)c.Role.Gold;
+            List<GuildHandlers.Guild> unions = GuildHandlers.Guilds(c.World);
+            GuildHandlers.Guild mine = unions.Find(g => g.Roles.Contains(c.Role));
+            if (unions.Count > 0)
+            {
+                rst.kindomBossInfo.ownerUnionID = unions[0].Info.simpleInfo.unionID;
+                rst.kindomBossInfo.ownerUnionName = unions[0].Info.simpleInfo.unionName;
+            }
+            if (mine != null)
+            {
+                rst.selfUnionID = mine.Info.simpleInfo.unionID;
+                rst.isUnionOwner = mine.Info.ownerRoleUID == c.Role.ID;
+            }
         }
         c.Send(rst);
     }
@@ -477,6 +489,12 @@ public static class BattleHandlers
             CopyState st = c.Role == null ? null : State(c);
             if (st == null || st.LevelID == 0 || !Table("Level_mobile", ref s_levels).TryGetValue(st.LevelID.ToString(), out level))
             {
+                return;
+            }
+            // A dungeon boss's lair is cleared by its boss's fall: the boss fight ends won.
+            if (DungeonBoss(st.LevelID) != null)
+            {
+                c.Send(new GCMobileUnionBossFightingEnd { isSucceed = true });
                 return;
             }
             score.timeUsed = (uint)(DateTime.UtcNow - st.EnteredAt).TotalSeconds;
