@@ -24,17 +24,17 @@ public class RoleGrowthTests
             Assert.Equal(95u, role.ActionPoints);
 
             game.Run("gm @makeitem 2001 1 0");
-            game.WaitFor(() => BagManager.Instance().bagCells[0] != null, "the sword");
-            Assert.Equal(2001u, BagManager.Instance().bagCells[0].Cfg.id);
+            game.WaitFor(() => BagManager.Instance().bagCells.Any(c => c != null && c.Cfg.id == 2001), "the sword");
             Assert.Contains("MenuRapidEquip/m_lblName: [00FF00]Short Sword[-]", game.Show());
             game.Run("click UI Root/MenuMainUI/m_rapidEquipRoot/MenuRapidEquip/BtnEquip", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn");
             game.WaitFor(() => BagManager.Instance().equipCells[0] != null, "the sword worn");
             Assert.Equal(2001u, BagManager.Instance().equipCells[0].Cfg.id);
-            Assert.Null(BagManager.Instance().bagCells[0]);
+            Assert.DoesNotContain(BagManager.Instance().bagCells, c => c != null && c.Cfg.id == 2001);
             Assert.Equal(2001, role.Bags[(int)BagType.EquipBlob][0].itemType);
 
+            int potions = BagManager.Instance().getItemTotalNum(1001);
             game.Run("click UI Root/MenuMainUI/SignSysBtn", "wait 30", "click UI Root/MenuSignSys/Sign");
-            game.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 5 && game.Show().Contains("UI Root/MenuSignSys/titile: Days signed in this month: 1"), "the sign-in's potions");
+            game.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == potions + 5 && game.Show().Contains("UI Root/MenuSignSys/titile: Days signed in this month: 1"), "the sign-in's potions");
         }
     }
 

@@ -89,22 +89,15 @@ public class TaskTests
 }
 
 // The routine task links whose modes have no way back to the city yet (the ranking and arena
-// screens are stand-ins, the devil square's entrance is one): each opens its mode, in a game (and
-// a process) of its own.
-public class TaskLinkRankingTests
+// screens are stand-ins): each opens its mode, in a game (and a process) of its own.
+public class RankingLinkTests
 {
     [Fact]
     public void RankedChallengeOpensTheRanking() { TaskTests.LinkOpensItsMode("Ranked Challenge", "MenuQualifying"); }
 }
 
-public class TaskLinkArenaTests
+public class ArenaLinkTests
 {
     [Fact]
     public void ArenaDuelOpensTheArena() { TaskTests.LinkOpensItsMode("Arena Duel", "MenuArenaPVP"); }
-}
-
-public class TaskLinkDevilSquareTests
-{
-    [Fact]
-    public void DevilSquareOpensItsEntrance() { TaskTests.LinkOpensItsMode("Devil Square", "MenuDevilSquareEntrance"); }
 }

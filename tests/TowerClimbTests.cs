@@ -1,18 +1,10 @@
 using System;
-using System.Text.RegularExpressions;
 using Xunit;
 using static CityGame;
 
 public class TowerClimbTests
 {
     /// <summary>The routine task row named name (a regex), as the open list shows it.</summary>
-    internal static string RoutineRow(PlayerGame g, string name)
-    {
-        Match m = Regex.Match(g.Show(), @"(UI Root/MenuRoutineTasks/m_ItemListGrid/ItemPrefab\(Clone\)(\[\d+\])?)/labels0: (" + name + @")\[");
-        Assert.True(m.Success, "no routine task row " + name + "\n" + g.Show());
-        return m.Groups[1].Value;
-    }
-
     /// <summary>The battle screen's attack button, pressed (while it shows) until done.</summary>
     internal static void AttackUntil(PlayerGame g, Func<bool> done, string what, int presses = 80)
     {
@@ -37,7 +29,7 @@ public class TowerClimbTests
             g.ToCity("Climber");
             g.Run("gm LevelUp(10)", "wait 30", "click UI Root/MenuMainUI/NewDailyTaskBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuRoutineTasks/ProgressLabel"), "the routine tasks");
-            g.Run("click " + RoutineRow(g, "Tower Climb|Abyss Trial") + "/buttons0");
+            g.Run("click " + TaskTests.RoutineRow(g, "Tower Climb") + "/buttons0");
             g.WaitFor(() => g.Show().Contains("MenuTower/m_PVPChallengeTime: 3"), "the tower");
             Assert.Contains("MenuTower/m_DPLabel: 0", g.Show());
 

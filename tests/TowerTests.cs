@@ -15,7 +15,7 @@ public class TowerTests
             g.ToCity("Delver");
             g.Run("gm LevelUp(20)", "wait 30", "click UI Root/MenuMainUI/NewDailyTaskBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuRoutineTasks/ProgressLabel"), "the routine tasks");
-            g.Run("click " + TowerClimbTests.RoutineRow(g, "Abyss Trial") + "/buttons0");
+            g.Run("click " + TaskTests.RoutineRow(g, "Abyss Trial") + "/buttons0");
             g.WaitFor(() => g.Show().Contains("MenuAbyss/m_levelRoot/AbyssLevelElement0/m_lblBossName: Abyss Gate"), "the abyss");
             Assert.Contains("MenuAbyss/m_levelRoot/AbyssLevelElement0/m_lblNum: 1", g.Show());
 
