@@ -9,7 +9,9 @@ public class GuildBossTests
     // it pays the cost from the union's money, leaves the union screen and loads the boss's hall
     // under the union boss policy. Helper joins the union; its summon is refused while the fight
     // runs (the union has no money left, and the city stays), and the boss page's join button
-    // brings Helper into the fight running.
+    // brings Helper into the fight running. Helper's attacks beat the boss: the server ends the
+    // fight won (the clearing screen), Helper earns the boss's contribution, and the clearing's
+    // reward button leads back to the city.
     [Fact]
     public void SummonAndJoin()
     {
@@ -43,11 +45,48 @@ public class GuildBossTests
                 Assert.Contains("screen UI Root/MenuUnion", g.Show());
                 g.Run("click UI Root/MenuUnion/m_SecondPage/m_BossPage/JoinBossBtn");
                 InHall(g);
+
+                TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen", 200);
+                Assert.Null(PlayerHost.Find("UI Root/MenuLevelFailure"));
+                Assert.Equal(10u, Contribution(g, "Helper"));
+                g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
+                g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
             }
         }
         finally
         {
             TwSdkActivity.Account = account;
+        }
+    }
+
+    // The fight's time runs out with the boss alive: the server ends it lost, the failure screen
+    // shows and no contribution is earned.
+    [Fact]
+    public void FightTimeUpIsLost()
+    {
+        TimeSpan time = GuildBossHandlers.FightTime;
+        GuildBossHandlers.FightTime = TimeSpan.FromSeconds(8);
+        try
+        {
+            using (PlayerGame g = new PlayerGame("guildboss-test-"))
+            {
+                g.ToCity("Raider");
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30",
+                    "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Raiders", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30",
+                    "click UI Root/MenuUnion/m_MainPage/m_InfoPage/DonateBtn", "wait 30",
+                    "click UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_donateEX/m_itemPrototype[0]/buttons0", "wait 30",
+                    "click UI Root/MenuUnion/m_SecondPage/SecondBackBtn", "click UI Root/MenuUnion/m_MainPage/m_InfoPage/BossBtn", "wait 30");
+                uint donated = Contribution(g, "Raider");
+                g.Run("click UI Root/MenuUnion/m_SecondPage/m_BossPage/m_bossEX/m_itemPrototype/buttons0");
+                InHall(g);
+                g.WaitFor(() => PlayerHost.Find("UI Root/MenuLevelFailure") != null, "the failure screen", 5000);
+                Assert.Null(PlayerHost.Find("UI Root/MenuLevelClearing"));
+                Assert.Equal(donated, Contribution(g, "Raider"));
+            }
+        }
+        finally
+        {
+            GuildBossHandlers.FightTime = time;
         }
     }
 
@@ -57,6 +96,14 @@ public class GuildBossTests
         g.WaitFor(() => CityGame.InState(EGameState.Play) && ActorManager.Instance().LocalPlayer != null && ActorManager.Instance().Monsters.Count == 1, "the boss's hall");
         Assert.IsType<GamePolicyUnionBoss>(GameStatePlay.Instance().GamePolicy);
         Assert.DoesNotContain("screen UI Root/MenuUnion", g.Show());
+    }
+
+    static uint Contribution(PlayerGame g, string role)
+    {
+        lock (g.Server.Game.World.Lock)
+        {
+            return GuildHandlers.Guilds(g.Server.Game.World).Single().Members[g.Role(role)].roleContribution;
+        }
     }
 
     static uint UnionMoney(PlayerGame g)

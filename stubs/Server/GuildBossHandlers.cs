@@ -3,9 +3,10 @@
 // a member summons a union boss (a row of the boss table marked as a union's) for its cost in the
 // union's money, or joins the fight running; either goes on into the boss's level through the
 // level entry BattleHandlers answers (wrapped here: the union pays, not the role). The boss's
-// fall ends the fight: its members earn the boss's contribution and are told the fight is won.
-// Nothing brings the fall yet: the boss's life is the server's, and the client has no message
-// that reports its damage to it (GamePolicyGlobalBoss sums it, CMD's hurt info has no class).
+// fall ends the fight: a fighter's level reports its fight once the boss is dead there (the
+// client runs the boss and counts its damage; the report is its only word of it), its members
+// earn the boss's contribution and are told the fight is won. The fight's time up first ends it
+// lost (the boss table has no time: the stand-in's FightTime).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,11 +20,14 @@ public static class GuildBossHandlers
         public uint BossIndex;
         public DateTime EndsAt;
         public List<GameConnection> Fighters = new List<GameConnection>();
+        /// <summary>Ends the fight lost when its time is up.</summary>
+        public System.Threading.Timer Clock;
     }
 
     // No code names a refusal of the boss fight request; any value but 0 is one for the client.
     private const int Refused = -1;
-    private static readonly TimeSpan FightTime = TimeSpan.FromMinutes(30);
+    /// <summary>A union boss fight's length (the real server's setting; a test may shorten it).</summary>
+    public static TimeSpan FightTime = TimeSpan.FromMinutes(30);
     private static readonly ConditionalWeakTable<GuildHandlers.Guild, Fight> ms_fights = new ConditionalWeakTable<GuildHandlers.Guild, Fight>();
     private static readonly Dictionary<string, Dictionary<string, string[]>> ms_tables = new Dictionary<string, Dictionary<string, string[]>>();
     private static readonly Dictionary<string, List<string>> ms_heads = new Dictionary<string, List<string>>();
@@ -33,6 +37,14 @@ public static class GuildBossHandlers
         s.Handlers[CGMobileUnionBossInfoReq.wCmd] = OnInfo;
         Action<GameConnection, byte[]> enter = s.Handlers[CGMobileUnionBossFightingReq.wCmd];
         s.Handlers[CGMobileUnionBossFightingReq.wCmd] = (c, m) => OnFighting(c, m, enter);
+        Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
+        s.Handlers[CGSoloCopyFightReport.wCmd] = (c, m) =>
+        {
+            if (!Fell(c))
+            {
+                report(c, m);
+            }
+        };
     }
 
     private static GuildHandlers.Guild GuildOf(GameConnection c)
@@ -48,12 +60,8 @@ public static class GuildBossHandlers
         {
             return null;
         }
-        if (DateTime.UtcNow >= f.EndsAt)
-        {
-            ms_fights.Remove(g);
-            return null;
-        }
-        return f;
+        // Its clock ends it (End) when the time is up.
+        return DateTime.UtcNow >= f.EndsAt ? null : f;
     }
 
     private static string Cell(string[] row, string column)
@@ -127,7 +135,10 @@ public static class GuildBossHandlers
                 if (ok)
                 {
                     g.Info.unionMoney -= req.useUnionMoney;
-                    ms_fights.AddOrUpdate(g, new Fight { BossIndex = req.bossIndex, EndsAt = DateTime.UtcNow + FightTime });
+                    Fight started = new Fight { BossIndex = req.bossIndex, EndsAt = DateTime.UtcNow + FightTime };
+                    GameWorld w = c.World;
+                    started.Clock = new System.Threading.Timer(o => End(w, g, started, false), null, FightTime, System.Threading.Timeout.InfiniteTimeSpan);
+                    ms_fights.AddOrUpdate(g, started);
                 }
             }
             else
@@ -147,22 +158,42 @@ public static class GuildBossHandlers
         enter(c, new CGMobileUnionBossFightingReq { bossIndex = req.bossIndex }.GetBytes());
     }
 
-    /// <summary>The union's boss falls: each member who entered the fight earns the boss's
-    /// contribution and is sent the ranking and the win.</summary>
-    public static void Defeat(GameWorld w, GuildHandlers.Guild g)
+    /// <summary>A fighter's level reports its fight: the union's boss has fallen there, and the
+    /// fight ends won; false when the role fights no union boss.</summary>
+    private static bool Fell(GameConnection c)
+    {
+        GuildHandlers.Guild g;
+        Fight f;
+        lock (c.World.Lock)
+        {
+            g = GuildOf(c);
+            f = Running(g);
+            if (f == null || !f.Fighters.Contains(c))
+            {
+                return false;
+            }
+        }
+        End(c.World, g, f, true);
+        return true;
+    }
+
+    /// <summary>The union's fight ends, won (the boss fell: each member who entered it earns the
+    /// boss's contribution) or lost (its time is up); each fighter is sent the ranking and the end.</summary>
+    private static void End(GameWorld w, GuildHandlers.Guild g, Fight f, bool won)
     {
         List<GameConnection> fighters;
         uint hp;
         lock (w.Lock)
         {
-            Fight f = Running(g);
-            if (f == null)
+            Fight cur;
+            if (!ms_fights.TryGetValue(g, out cur) || cur != f)
             {
                 return;
             }
             ms_fights.Remove(g);
+            f.Clock.Dispose();
             string[] boss = UnionBoss(f.BossIndex);
-            uint contribution = uint.Parse(Cell(boss, "ContributionPrizeBase"));
+            uint contribution = won ? uint.Parse(Cell(boss, "ContributionPrizeBase")) : 0;
             hp = uint.Parse(Cell(Table("Monster_mobile")[Cell(boss, "BossID")], "HP"));
             fighters = f.Fighters.FindAll(c => c.Role != null && g.Members.ContainsKey(c.Role));
             foreach (GameConnection c in fighters)
@@ -173,7 +204,7 @@ public static class GuildBossHandlers
         // The final ranking (the stand-in counts no damage), then the fight's end.
         for (int i = 0; i < fighters.Count; i++)
         {
-            GCMobileUnionBossFightingNewRank rank = new GCMobileUnionBossFightingNewRank { bossType = (int)EBossFightType.E_BFT_UNIONBOSS, bossHpMax = hp, curPlayerNum = (uint)fighters.Count };
+            GCMobileUnionBossFightingNewRank rank = new GCMobileUnionBossFightingNewRank { bossType = (int)EBossFightType.E_BFT_UNIONBOSS, bossHpMax = hp, bossHpLeft = won ? 0 : hp, curPlayerNum = (uint)fighters.Count };
             for (int j = 0; j < fighters.Count && j < rank.rankInfoArr.Length; j++)
             {
                 rank.rankInfoArr[j].roleName = fighters[j].Role.Name;
@@ -182,7 +213,7 @@ public static class GuildBossHandlers
             }
             rank.selfRankInfo = new MobileFightingRankInfo { roleName = fighters[i].Role.Name, roleUID = (uint)fighters[i].Role.ID, playerRank = (uint)i };
             fighters[i].Send(rank);
-            fighters[i].Send(new GCMobileUnionBossFightingEnd { isSucceed = true });
+            fighters[i].Send(new GCMobileUnionBossFightingEnd { isSucceed = won });
         }
     }
 }
