@@ -104,6 +104,7 @@ public partial class GameStateCity
         OnEnter_BloodCastle();
         OnEnter_UnionFight();
         OnEnter_Escort();
+        OnEnter_CrystalLand();
         // The tips' enter half; OnExit calls NotificationManager's Destroy.
         NotificationManager.Instance().Init();
 

@@ -536,10 +536,33 @@ public partial class GameStateCity
         GUIGlobalEvent.Instance().GetCanBePlunderListRst(carts);
     }
 
-    // Crystal land has no screen of the city's own: the city hooks nothing for it, so leaving
-    // has nothing to undo.
+    // Crystal land: the main screen's entrance and the routine task open its screen; its enter
+    // button goes into the crystal land's level on the line it names.
+    void OnEnter_CrystalLand()
+    {
+        GlobalEvent.Instance().OpenCrystalLandUI = HandleOnOpenCrystalLandUI;
+        GUIGlobalEventHandler.Instance().OnCrystalLandEnterGameDelegate += HandleOnCrystalLandEnterGame;
+    }
+
+    void HandleOnOpenCrystalLandUI()
+    {
+        ComponentSingleton<CrystalLandUI>.Ins.Show();
+    }
+
+    void HandleOnCrystalLandEnterGame(int selectId)
+    {
+        LevelConfig cfg = LevelConfigManager.Instance().GetLevelConfigByLevelType(ELevelType.CrystalLand);
+        if (cfg != null)
+        {
+            MyPlayerInfo.Instance().Line = selectId;
+            NetworkProxy.SendEnterCopyRequest((uint)cfg.ID, crystalGatherLine: selectId);
+        }
+    }
+
     void OnExit_CrystalLand()
     {
+        GlobalEvent.Instance().OpenCrystalLandUI = null;
+        GUIGlobalEventHandler.Instance().OnCrystalLandEnterGameDelegate -= HandleOnCrystalLandEnterGame;
     }
     #endregion
 }

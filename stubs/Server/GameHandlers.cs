@@ -186,6 +186,7 @@ public static class GameHandlers
         WorldBossHandlers.Register(s); // wraps the copy loading and leave BattleHandlers answer
         DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
         SacredRuinsHandlers.Register(s); // wraps the level entry, clearing and leave BattleHandlers answer
+        CrystalLandHandlers.Register(s); // wraps the level entry, copy loading and leave BattleHandlers answer
     }
 
     /// <summary>The request m read into msg (every handler file reads its requests so).</summary>
@@ -295,6 +296,7 @@ public static class GameHandlers
         d.basicInfo.roleLevel = role.Level;
         d.curMoney = role.Gold;
         d.blueCrystal = role.Crystal;
+        d.crystalGatherLeftTimes = CrystalLandHandlers.DailyGathers;
         d.knowledgeVal = role.Knowledge;
         d.curExp = role.Exp;
         lock (c.World.Lock)
