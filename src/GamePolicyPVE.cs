@@ -47,6 +47,7 @@ public class GamePolicyPVE : GamePolicyBase
 		GamePlayEvent.Instance().OnCopyFightBossDieTimeOut += GamePolicyPVE_OnCopyFightBossDieTimeOut;
 
 		ComponentSingleton<AbyssVectorUI>.Ins.delegateQuitLevel = HandleOnQuitLevel;
+		GlobalEvent.Instance().OnBloodyCastleRewardRst += GamePolicyPVE_OnBloodyCastleRewardRst;
 
 		// time policy begin.
 		AchievementManager.Instance().enterBattle();
@@ -143,6 +144,7 @@ public class GamePolicyPVE : GamePolicyBase
 
 		GamePlayEvent.Instance().OnCopyFightTimeOut -= GamePolicyPVE_OnCopyFightTimeOut;
 		GamePlayEvent.Instance().OnCopyFightBossDieTimeOut -= GamePolicyPVE_OnCopyFightBossDieTimeOut;
+		GlobalEvent.Instance().OnBloodyCastleRewardRst -= GamePolicyPVE_OnBloodyCastleRewardRst;
 
 		AchievementManager.Instance().exitBattle();
 	}
@@ -203,6 +205,23 @@ public class GamePolicyPVE : GamePolicyBase
 	private void HandleOnQuitLevel()
 	{
 		NetworkProxy.SendLeaveCopyRequest();
+	}
+
+	/// <summary>
+	/// The blood castle's end: its reward screen with the score, the score's experience, the flips
+	/// and the chests. The message carries no kill tallies, fight experience or grade: those show
+	/// as none.
+	/// </summary>
+	private void GamePolicyPVE_OnBloodyCastleRewardRst(GCBloodyCastleRewardRst msg)
+	{
+		ComponentSingleton<BloodCastleRewardUI>.Ins.delegateQuitLevel = () =>
+		{
+			ComponentSingleton<BloodCastleRewardUI>.Ins.Hide(true);
+			HandleOnQuitLevel();
+		};
+		ComponentSingleton<BloodCastleRewardUI>.Ins.Show();
+		GUIGlobalEvent.Instance().BloodyCastleRewardD(new int[5], 0, (int)msg.creditsExp, (int)msg.credits, (int)msg.flipNum, -1,
+			msg.exps, msg.golds, msg.items, msg.itemNums, msg.flipCardIndices);
 	}
 
 	/// <summary>

@@ -359,6 +359,14 @@ public partial class GameStateCity
         NetworkProxy.SendGetBloodyCastleInfoReq();
     }
 
+    void HandleOnExitBloodMatchUI()
+    {
+        GUIHelper.CheckDailyTaskBeforeOpenMainUI(delegate
+        {
+            ComponentSingleton<BloodCastleUI>.Ins.Hide(true);
+        });
+    }
+
     void HandleOnBloodCastleInfoRst(GCGetBloodyCastleInfoRst msg)
     {
         bloodCastleRemainCount = (int)msg.leftTimes;
@@ -391,6 +399,7 @@ public partial class GameStateCity
     void OnEnter_BloodCastle()
     {
         GUIGlobalEventHandler.Instance().OnOpenBloodCastle += HandleOnOpenBloodCastle;
+        GUIGlobalEventHandler.Instance().OnExitBloodMatchUI += HandleOnExitBloodMatchUI;
         GlobalEvent.Instance().OnBloodCastleInfoRst += HandleOnBloodCastleInfoRst;
         GlobalEvent.Instance().OnBloodCastleStartMatch += HandleOnBloodCastleStartMatch;
         GlobalEvent.Instance().OnBloodCastleCanceMatch += HandleOnBloodCastleCanceMatch;
@@ -403,6 +412,7 @@ public partial class GameStateCity
     void OnExit_BloodCastle()
     {
         GUIGlobalEventHandler.Instance().OnOpenBloodCastle -= HandleOnOpenBloodCastle;
+        GUIGlobalEventHandler.Instance().OnExitBloodMatchUI -= HandleOnExitBloodMatchUI;
         GlobalEvent.Instance().OnBloodCastleInfoRst -= HandleOnBloodCastleInfoRst;
         GlobalEvent.Instance().OnBloodCastleStartMatch -= HandleOnBloodCastleStartMatch;
         GlobalEvent.Instance().OnBloodCastleCanceMatch -= HandleOnBloodCastleCanceMatch;

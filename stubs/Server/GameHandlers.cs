@@ -185,6 +185,7 @@ public static class GameHandlers
         ManorHandlers.Register(s); // wraps the scene-loaded handshake BattleHandlers answers
         WorldBossHandlers.Register(s); // wraps the copy loading and leave BattleHandlers answer
         DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
+        BloodCastleHandlers.Register(s); // wraps the level entry, loading, report and leave BattleHandlers answer
     }
 
     /// <summary>The request m read into msg (every handler file reads its requests so).</summary>

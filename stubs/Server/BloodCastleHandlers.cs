@@ -1,0 +1,218 @@
+// Stands in for the game server's blood castle (job 34): a role's tries of the day (the WorldPar's
+// castle count) and best score, the solo entry (a try is spent and the role is sent into the
+// castle's level, the copy entry BattleHandlers answers), and the fight's end: when the level
+// reports its monsters beaten (its fight report), or when the castle's time is up. The reward: a
+// score by the monsters the report counts killed (none when the time ran out; its experience one a
+// point), three chests of gold, experience and potions, and the flips the role gets (two when the
+// castle was cleared, else one) with the chests they reveal; the score's experience and the
+// flipped chests go to the role.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+
+public static class BloodCastleHandlers
+{
+    private const uint ScoreByKill = 10;
+    private const uint GoldByChest = 100;
+    private const uint ExpByChest = 50;
+    private const uint ChestItem = 1001;
+    /// <summary>The castle's time in seconds (the real server's setting; a test may shorten it).</summary>
+    public static uint FightSeconds = 300;
+
+    private class Castle
+    {
+        public uint Left = ShopHandlers.WorldPar(E_WORLD_PAR.BLOOD_CASTLE_COUNT);
+        public uint MaxScore;
+        /// <summary>In the castle's copy (until it is left); Ended once its reward is sent.</summary>
+        public bool InFight;
+        public bool Ended;
+        public Timer Clock;
+    }
+
+    private static readonly Dictionary<GameRole, Castle> s_castles = new Dictionary<GameRole, Castle>();
+    private static readonly Random s_random = new Random();
+    private static uint s_level;
+
+    public static void Register(GameServerStub s)
+    {
+        s.Handlers[CGGetBloodyCastleInfoReq.wCmd] = (c, m) =>
+        {
+            Castle bc = Of(c);
+            if (bc != null)
+            {
+                c.Send(Info(bc));
+            }
+        };
+        s.Handlers[CGSoloEnterBloodyCastleReq.wCmd] = (c, m) =>
+        {
+            Castle bc = Of(c);
+            if (bc == null)
+            {
+                return;
+            }
+            lock (s_castles)
+            {
+                if (bc.Left == 0)
+                {
+                    c.Send(Info(bc));
+                    return;
+                }
+                bc.Left--;
+                bc.InFight = true;
+                bc.Ended = false;
+            }
+            s.Handlers[CGMobileCopyTeamReq.wCmd](c, new CGMobileCopyTeamReq { reqType = NetworkProxy.COPY_TEAM_REQ_ENTER, copyTypeID = Level(), isSolo = true }.GetBytes());
+        };
+        After(s, CGMobileCopyLoadingComplete.wCmd, OnLoaded);
+        // The castle's level reports its monsters beaten: the castle ends cleared (no copy score).
+        Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
+        s.Handlers[CGSoloCopyFightReport.wCmd] = (c, m) =>
+        {
+            Castle bc = Of(c);
+            bool inCastle;
+            lock (s_castles)
+            {
+                inCastle = bc != null && bc.InFight;
+            }
+            if (inCastle)
+            {
+                CGSoloCopyFightReport req = new CGSoloCopyFightReport();
+                req.FromByteArray(m, 0, m.Length);
+                End(c, bc, true, req.monsterKilled);
+            }
+            else
+            {
+                report(c, m);
+            }
+        };
+        After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
+        {
+            Castle bc = Of(c);
+            lock (s_castles)
+            {
+                if (bc != null)
+                {
+                    bc.InFight = false;
+                    bc.Clock?.Dispose();
+                    bc.Clock = null;
+                }
+            }
+        });
+    }
+
+    private static void After(GameServerStub s, ushort cmd, Action<GameConnection, byte[]> then)
+    {
+        Action<GameConnection, byte[]> first;
+        s.Handlers.TryGetValue(cmd, out first);
+        s.Handlers[cmd] = (c, m) =>
+        {
+            first?.Invoke(c, m);
+            then(c, m);
+        };
+    }
+
+    private static Castle Of(GameConnection c)
+    {
+        if (c.Role == null)
+        {
+            return null;
+        }
+        lock (s_castles)
+        {
+            Castle bc;
+            if (!s_castles.TryGetValue(c.Role, out bc))
+            {
+                s_castles[c.Role] = bc = new Castle();
+            }
+            return bc;
+        }
+    }
+
+    private static GCGetBloodyCastleInfoRst Info(Castle bc)
+    {
+        lock (s_castles)
+        {
+            return new GCGetBloodyCastleInfoRst { leftTimes = bc.Left, maxScore = bc.MaxScore };
+        }
+    }
+
+    /// <summary>The castle's level: the level table's BloodCastle row.</summary>
+    private static uint Level()
+    {
+        if (s_level == 0)
+        {
+            foreach (string line in File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "Level_mobile.csv")))
+            {
+                string[] cells = line.Split(',');
+                if (cells.Length > 2 && cells[2] == ELevelType.BloodCastle.ToString())
+                {
+                    s_level = uint.Parse(cells[0]);
+                    break;
+                }
+            }
+        }
+        return s_level;
+    }
+
+    /// <summary>The castle's level has loaded: its clock runs for the castle's time, then the fight ends.</summary>
+    private static void OnLoaded(GameConnection c, byte[] m)
+    {
+        Castle bc = Of(c);
+        lock (s_castles)
+        {
+            if (bc == null || !bc.InFight || bc.Clock != null)
+            {
+                return;
+            }
+            bc.Clock = new Timer(o => End(c, bc, false, 0), null, FightSeconds * 1000L, Timeout.Infinite);
+        }
+    }
+
+    /// <summary>The castle's end (once a fight): the reward by the kills the level reported (none
+    /// when the time ran out), and what it gives the role.</summary>
+    private static void End(GameConnection c, Castle bc, bool cleared, uint kills)
+    {
+        GCBloodyCastleRewardRst rst = new GCBloodyCastleRewardRst();
+        lock (s_castles)
+        {
+            if (!bc.InFight || bc.Ended)
+            {
+                return;
+            }
+            bc.Ended = true;
+            bc.Clock?.Dispose();
+            bc.Clock = null;
+            rst.credits = kills * ScoreByKill;
+            bc.MaxScore = Math.Max(bc.MaxScore, rst.credits);
+        }
+        rst.creditsExp = rst.credits;
+        List<int> order = new List<int> { 0, 1, 2 };
+        for (int i = 0; i < 3; i++)
+        {
+            rst.golds[i] = GoldByChest * (uint)(i + 1);
+            rst.exps[i] = ExpByChest * (uint)(i + 1);
+            rst.items[i] = ChestItem;
+            rst.itemNums[i] = (uint)(i + 1);
+            int j = s_random.Next(i, 3);
+            rst.flipCardIndices[i] = (uint)order[j];
+            order[j] = order[i];
+        }
+        rst.flipNum = cleared ? 2u : 1u;
+        List<KeyValuePair<uint, uint>> won = new List<KeyValuePair<uint, uint>> { new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, rst.creditsExp) };
+        for (int i = 0; i < rst.flipNum; i++)
+        {
+            uint chest = rst.flipCardIndices[i];
+            won.Add(new KeyValuePair<uint, uint>(RewardHandlers.GoldItem, rst.golds[chest]));
+            won.Add(new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, rst.exps[chest]));
+            won.Add(new KeyValuePair<uint, uint>(rst.items[chest], rst.itemNums[chest]));
+        }
+        List<MsgBase> sent;
+        lock (c.World.Lock)
+        {
+            sent = RewardHandlers.Grant(c, won);
+        }
+        c.Send(rst);
+        sent.ForEach(c.Send);
+    }
+}

@@ -1,0 +1,51 @@
+using System.Text.RegularExpressions;
+using System.Threading;
+using Xunit;
+using static CityGame;
+
+public class BloodCastleTests
+{
+    // Job 34, the blood castle: at level 20 the routine task "Blood Castle" links to the castle
+    // screen with the server's tries of the day; its solo challenge spends one and, after the
+    // count-down, enters the castle's level; the user's attacks beat its goblins and then their
+    // chief, and the castle ends cleared: the reward screen shows the score (four kills) and two
+    // flips. The two boxes the user flips reveal the chests whose gold the role got; the third then
+    // opens too, with the exit button, which leads back to the city's castle screen with a try
+    // fewer, and its exit to the main screen.
+    [Fact]
+    public void CastleFoughtFromItsRoutineLink()
+    {
+        using (PlayerGame g = new PlayerGame("castle-test-"))
+        {
+            g.ToCity("Castler");
+            g.Run("gm @makeitem 65530 247000 0", "wait 30");
+            TaskTests.OpenRoutineTasks(g);
+            g.Run("click " + TaskTests.RoutineRow(g, "Blood Castle") + "/buttons0");
+            g.WaitFor(() => g.Show().Contains("MenuBloodCastle/m_CurrentCount: 3"), "the castle screen");
+
+            g.Run("click UI Root/MenuBloodCastle/m_OneChallengeBtn");
+            // The entry's count-down runs in real seconds.
+            g.WaitFor(() => { Thread.Sleep(10); return InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 3; }, "the castle's goblins", 1500);
+            Assert.Equal(ELevelType.BloodCastle, GameStatePlay.Instance().GetLevelType());
+            long gold = g.Role("Castler").Gold;
+            TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuBloodCastleReward") != null, "reward screen", 600);
+            g.WaitFor(() => g.Show().Contains("MenuBloodCastleReward/m_RewardInfo/labels7: Cards left: 2") && g.Show().Contains("m_RewardInfo/labels8: 40"), "the score and flips");
+
+            g.Run("click UI Root/MenuBloodCastleReward/Itembox2", "wait 10", "click UI Root/MenuBloodCastleReward/Itembox0");
+            g.WaitFor(() => PlayerHost.Find("UI Root/MenuBloodCastleReward/m_exitCastleLevelBtn") != null, "the exit button");
+            string shown = g.Show();
+            Assert.Contains("Cards left: 0", shown);
+            long won = 0;
+            foreach (string box in new[] { "Itembox2", "Itembox0" })
+                won += long.Parse(Regex.Match(shown, box + @"/m_itemboxinfoprefab\(Clone\): .* card: gold (\d+)").Groups[1].Value);
+            Assert.Matches(@"Itembox1/m_itemboxinfoprefab\(Clone\): .* card: gold \d+, experience \d+, Healing Potion x\d", shown);
+            Assert.Equal(gold + won, g.Role("Castler").Gold);
+
+            g.Run("wait 10", "click UI Root/MenuBloodCastleReward/m_exitCastleLevelBtn");
+            g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuBloodCastle/m_CurrentCount: 2"), "the castle screen with a try fewer");
+            Assert.DoesNotContain("screen UI Root/MenuBloodCastleReward", g.Show());
+            g.Run("click UI Root/MenuBloodCastle/m_ExitBtn");
+            g.WaitFor(() => !g.Show().Contains("screen UI Root/MenuBloodCastle") && g.Show().Contains("screen UI Root/MenuMainUI"), "the main screen");
+        }
+    }
+}
