@@ -187,6 +187,7 @@ public static class GameHandlers
         DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
         SacredRuinsHandlers.Register(s); // wraps the level entry, clearing and leave BattleHandlers answer
         CrystalLandHandlers.Register(s); // wraps the level entry, copy loading and leave BattleHandlers answer
+        BloodCastleHandlers.Register(s); // wraps the level entry, loading, report and leave BattleHandlers answer
     }
 
     /// <summary>The request m read into msg (every handler file reads its requests so).</summary>
