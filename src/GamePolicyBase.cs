@@ -42,6 +42,7 @@ public class GamePolicyBase
         GamePlayEvent.Instance().OnUseBloodConditionRes += HandleOnUseBloodConditionRes;
         GamePlayEvent.Instance().OnUseBloodBottleRes += HandleOnUseBloodBottleRes;
         GUIGlobalEventHandler.Instance().OnClickHPButton += HandleOnClickHPButton;
+        GUIGlobalEventHandler.Instance().OnAutoBattleClick += HandleOnAutoBattleClick;
         GamePlayEvent.Instance().OnSyncActorDie += HandleOnSyncActorDie;
         GamePlayEvent.Instance().OnCopyMonsters += HandleOnCopyMonsters;
         GlobalEvent.Instance().OnRebirthResult += RebirthResule;
@@ -397,6 +398,7 @@ public class GamePolicyBase
         GamePlayEvent.Instance().OnUseBloodConditionRes -= HandleOnUseBloodConditionRes;
         GamePlayEvent.Instance().OnUseBloodBottleRes -= HandleOnUseBloodBottleRes;
         GUIGlobalEventHandler.Instance().OnClickHPButton -= HandleOnClickHPButton;
+        GUIGlobalEventHandler.Instance().OnAutoBattleClick -= HandleOnAutoBattleClick;
         GamePlayEvent.Instance().OnSyncActorDie -= HandleOnSyncActorDie;
         GamePlayEvent.Instance().OnCopyMonsters -= HandleOnCopyMonsters;
         GlobalEvent.Instance().OnRebirthResult -= RebirthResule;
@@ -761,6 +763,20 @@ public class GamePolicyBase
             actor.ReactableAI = "Reactables/AI/PlayerAutoFight_Archer";
         else if (actor.JobCfg.JobType == E_JOB_TYPE.CIKE)
             actor.ReactableAI = "Reactables/AI/PlayerAutoFight_Cike";
+    }
+
+    /// <summary>
+    /// The battle screen's auto button: auto fight on (the local player's auto-fight AI fights, the
+    /// user's hands on top) or off again; the button then shows what the next tap does.
+    /// </summary>
+    void HandleOnAutoBattleClick()
+    {
+        GameInfo.Instance().AutoFightType = GameInfo.Instance().AutoFightType == E_AutoBattle_Type.Inacitve ? E_AutoBattle_Type.AutoAll : E_AutoBattle_Type.Inacitve;
+        if (ActorManager.Instance().LocalPlayer != null)
+        {
+            ActorManager.Instance().LocalPlayer.SwitchCtrlType(GameInfo.Instance().AutoFightType == E_AutoBattle_Type.Inacitve ? ELocalCtrlType.Manual : ELocalCtrlType.Hybrid);
+        }
+        GUIGlobalEvent.Instance().SetAutoBtnState(true, GameInfo.Instance().AutoFightType);
     }
 
     public virtual void OnRemoteVariantCreated(Actor actor, int iTeamID = -1)
