@@ -17,8 +17,8 @@ public class SkillTests
         return ComponentSingleton<SkillUI>.Ins.m_accessor.m_equipSkillBg[slot].spriteName;
     }
 
-    // Job 12: the skill page lists the warrior's skills and the point the server gives; a click
-    // chooses Whirlwind, the upgrade button spends the point on it (after its confirmation), and a
+    // Job 12: the skill page lists the warrior's skills and the point the server gives; the
+    // passive tab shows a tap on the warrior's passive skill; a click chooses Whirlwind, the upgrade button spends the point on it (after its confirmation), and a
     // drag puts it into the first skill slot, as the server's replies say. Then, with no point
     // left, the upgrade sends nothing; the skill dragged from its slot to another changes slots,
     // and dragged back onto the skill list comes off.
@@ -30,6 +30,10 @@ public class SkillTests
             g.ToCity("Skill" + Guid.NewGuid().ToString("N").Substring(0, 4));
             g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_02");
             g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "1", "the skill page");
+            g.Run("click " + Skill + "PassiveBtn", "click " + Skill + "PassiveSkill1Btn", "wait 10");
+            Assert.Equal("Iron Skin", Label(Skill + "m_lblPsiName"));
+            Assert.Equal("Level 0", Label(Skill + "PassiveSkill1Btn/labels0"));
+            g.Run("click " + Skill + "ActiveBtn");
             g.Run("click " + Skill + "ActiveGroupTransform/Skill1", "wait 10");
             Assert.Equal("Whirlwind", Label(Skill + "m_lblAsiName"));
             g.Run("click " + Skill + "ActiveSkillUpdateBtn", "wait 10", "click UI Root/MenuMSGBox/Ok");

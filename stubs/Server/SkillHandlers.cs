@@ -13,13 +13,19 @@ public static class SkillHandlers
     const int OK = (int)PlayerSkillControlResult.PLAYER_SKILL_CONTROL_SUCCESS;
     const int FAIL = (int)PlayerSkillControlResult.PLAYER_SKILL_CONTROL_FAIL;
 
-    /// <summary>Each job's active skills (base ids of the skill table); no passive ones yet.</summary>
+    /// <summary>Each job's active skills (base ids of the skill table).</summary>
     static readonly Dictionary<int, uint[]> JobSkills = new Dictionary<int, uint[]>
     {
         { (int)E_JOB_TYPE.WARRIOR, new uint[] { 40001, 40002 } },
         { (int)E_JOB_TYPE.MAGICIAN, new uint[] { 40243, 40244 } },
         { (int)E_JOB_TYPE.ARCHER, new uint[] { 40122, 40123 } },
         { (int)E_JOB_TYPE.CIKE, new uint[] { 31001, 31002 } },
+    };
+
+    /// <summary>Each job's passive skills (skilltype 1 in the skill table): the warrior's one.</summary>
+    static readonly Dictionary<int, uint[]> JobPassives = new Dictionary<int, uint[]>
+    {
+        { (int)E_JOB_TYPE.WARRIOR, new uint[] { 40050 } },
     };
 
     class Page
@@ -98,6 +104,12 @@ public static class SkillHandlers
         return JobSkills.TryGetValue(c.Role.Job, out ids) ? ids : new uint[0];
     }
 
+    static uint[] Passives(GameConnection c)
+    {
+        uint[] ids;
+        return JobPassives.TryGetValue(c.Role.Job, out ids) ? ids : new uint[0];
+    }
+
     /// <summary>Every page's skills, the current page last, then the page state.</summary>
     static void OnAll(GameConnection c, byte[] m)
     {
@@ -122,6 +134,14 @@ public static class SkillHandlers
                     rst.initiativeSkills[i].skillID = ids[i];
                     rst.initiativeSkills[i].skillLevel = lv;
                 }
+                ids = Passives(c);
+                for (int i = 0; i < ids.Length && i < rst.passiveSkills.Length; i++)
+                {
+                    uint lv;
+                    page.Levels.TryGetValue(ids[i], out lv);
+                    rst.passiveSkills[i].skillID = ids[i];
+                    rst.passiveSkills[i].skillLevel = lv;
+                }
                 Array.Copy(page.Equip, rst.curEquipSkills, SLOTS);
                 replies.Add(rst);
             }
@@ -140,7 +160,7 @@ public static class SkillHandlers
         int rst = FAIL;
         lock (c.World.Lock)
         {
-            if (c.Role != null && req.skillPage < PAGES && Array.IndexOf(Known(c), req.skillID) >= 0)
+            if (c.Role != null && req.skillPage < PAGES && (Array.IndexOf(Known(c), req.skillID) >= 0 || Array.IndexOf(Passives(c), req.skillID) >= 0))
             {
                 Page page = Of(c).Pages[req.skillPage];
                 if (page.Spent < c.Role.Level)
