@@ -563,6 +563,7 @@ public partial class GameStateCity : GameStateBase
         if (level.canGetAward == true)
         {
             NetworkProxy.SendGetAbyssLevelRewardReq((uint)iLevelIndex);
+            NetworkProxy.SendGetAbyssLevelReq();
         }
         else
         {
