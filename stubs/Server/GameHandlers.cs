@@ -21,6 +21,8 @@ public class GameRole
     public long Gold = 1000;
     /// <summary>Crystals (the client's blue crystals).</summary>
     public uint Crystal;
+    /// <summary>Red crystals (bought with blue ones; CrystalConvertHandlers).</summary>
+    public uint RedCrystal;
     /// <summary>Knowledge (Maya training's currency; MayaHandlers).</summary>
     public uint Knowledge;
     /// <summary>Unlocked cells of the normal bag.</summary>
@@ -185,6 +187,7 @@ public static class GameHandlers
         ManorHandlers.Register(s); // wraps the scene-loaded handshake BattleHandlers answers
         WorldBossHandlers.Register(s); // wraps the copy loading and leave BattleHandlers answer
         DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
+        CrystalConvertHandlers.Register(s);
     }
 
     /// <summary>The request m read into msg (every handler file reads its requests so).</summary>
@@ -294,6 +297,7 @@ public static class GameHandlers
         d.basicInfo.roleLevel = role.Level;
         d.curMoney = role.Gold;
         d.blueCrystal = role.Crystal;
+        d.redCrystal = role.RedCrystal;
         d.knowledgeVal = role.Knowledge;
         d.curExp = role.Exp;
         lock (c.World.Lock)
