@@ -68,24 +68,10 @@ public class GameWorld
     {
         lock (Lock)
         {
-            rst = (int)ERoleCreateRst.CREATE_SUC;
-            if (string.IsNullOrWhiteSpace(name))
-            {
-                rst = (int)ERoleCreateRst.INVALID_ROLENAME;
-            }
-            else if (a.Roles.Count >= GCRoleList.MAX_ROLE_NUM)
+            rst = NameRst(name);
+            if (rst != (int)ERoleCreateRst.INVALID_ROLENAME && a.Roles.Count >= GCRoleList.MAX_ROLE_NUM)
             {
                 rst = (int)ERoleCreateRst.MAX_ROLENUM;
-            }
-            else
-            {
-                foreach (GameAccount other in Accounts.Values)
-                {
-                    if (other.Roles.Exists(r => r.Name == name))
-                    {
-                        rst = (int)ERoleCreateRst.NICK_DUPLICATE;
-                    }
-                }
             }
             if (rst != (int)ERoleCreateRst.CREATE_SUC)
             {
@@ -95,6 +81,24 @@ public class GameWorld
             a.Roles.Add(role);
             return role;
         }
+    }
+
+    /// <summary>Whether a role may take the name (under Lock): CREATE_SUC, or the ERoleCreateRst
+    /// code that refuses it (none, or a role's already).</summary>
+    public int NameRst(string name)
+    {
+        if (string.IsNullOrWhiteSpace(name))
+        {
+            return (int)ERoleCreateRst.INVALID_ROLENAME;
+        }
+        foreach (GameAccount other in Accounts.Values)
+        {
+            if (other.Roles.Exists(r => r.Name == name))
+            {
+                return (int)ERoleCreateRst.NICK_DUPLICATE;
+            }
+        }
+        return (int)ERoleCreateRst.CREATE_SUC;
     }
 
     /// <summary>The city: the first level of type City in the level table, and its first entry point.</summary>
@@ -188,6 +192,7 @@ public static class GameHandlers
         WorldBossHandlers.Register(s); // wraps the copy loading and leave BattleHandlers answer
         DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
         CrystalConvertHandlers.Register(s);
+        RenameHandlers.Register(s);
     }
 
     /// <summary>The request m read into msg (every handler file reads its requests so).</summary>
