@@ -8,7 +8,8 @@ public class ArtifactTests
     // rank it up). The bag's artifact button opens the artifact screen with the server's state
     // (none yet: the list, the first artifact to unlock); its unlock button pays the bag's items
     // and the artifact's page shows its rank and first signet; the rank-up page's button ranks it
-    // up; closing goes back to the bag.
+    // up; a signet's slot lists the elements that fit it, and a tap sets one in it; closing goes
+    // back to the bag.
     [Fact]
     public void ArtifactUnlocksAndRanksUpFromTheBag()
     {
@@ -40,6 +41,20 @@ public class ArtifactTests
             game.WaitFor(() => ui.m_accessor.m_currLabel.text == "2", "the rank-up");
             Assert.Equal("2", ui.m_accessor.m_ArtifactLevelLabel.text);
             Assert.Equal(0, BagManager.Instance().getItemAllNum(4001));
+
+            // Two power elements from the GM console go to the element bag. The first signet's slot
+            // lists them; a tap sets one in the signet.
+            game.Run("gm @makeitem 5001 2 0");
+            game.WaitFor(() => Array.Exists(BagManager.Instance().ElementCells, e => e != null && e.Count == 2), "the elements");
+            game.Run("click " + PlayerPath.Of(ui.m_accessor.m_SignetSlots[0]));
+            ArtifactSignetsBagUI elements = ComponentSingleton<ArtifactSignetsBagUI>.Ins;
+            Assert.True(elements.IsShow);
+            string row = PlayerPath.Of(elements.m_accessor.m_grid.gameObject) + "/Element00";
+            Assert.Contains(row + "/labels0: [0098F9]Power Element[-]\n  " + row + "/labels1: x2\n", game.Show());
+            game.Run("click " + row);
+            game.WaitFor(() => game.Show().Contains(row + "/labels1: x1\n"), "the element set");
+            Assert.Equal(5001u, MyPlayerInfo.Instance().m_CurArtifact.signetList[0].equipElementID);
+            game.Run("click " + PlayerPath.Of(elements.GetWinObj()) + "/CloseBtn");
 
             // Its close button goes back to the bag.
             game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/closeArtifactUIButton");

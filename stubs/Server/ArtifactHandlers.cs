@@ -1,8 +1,9 @@
 // Stands in for the game server's artifact and signet logic (job 17): each role's artifact is kept
 // in memory; unlocking the next artifact and ranking up take their materials from the role's bag
 // (as the artifact tables ask), signets take the experience asked for and go up a star at the
-// table's need. Each request is answered with the game's own reply message. The element bag is
-// empty (no element is ever handed out here).
+// table's need. Each request is answered with the game's own reply message. The element bag is the
+// role's Bag_Element cells (elements come there as made items, RewardHandlers.BagOf); a signet takes
+// one element of a cell, the one it held going back to the bag, and gives it back when unequipped.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,7 +20,12 @@ public static class ArtifactHandlers
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGMobileGetArtifactInfoReq.wCmd] = (c, m) => Answer(c, a => new GCMobileGetArtifactInfoRst { artifactInfo = a });
-        s.Handlers[CGMobileElemenBagReq.wCmd] = (c, m) => c.Send(new GCMobileElemenBagRst { isBegin = true, isEnd = true });
+        s.Handlers[CGMobileElemenBagReq.wCmd] = OnElementBag;
+        s.Handlers[CGMobileArtifactSignetEquipElementReq.wCmd] = (c, m) =>
+        {
+            CGMobileArtifactSignetEquipElementReq req = GameHandlers.Read(new CGMobileArtifactSignetEquipElementReq(), m);
+            Answer(c, a => OnEquipElement(c.Role, a, req));
+        };
         s.Handlers[CGMobileArtifactUpReq.wCmd] = (c, m) => Answer(c, a => OnArtifactUp(c, a));
         s.Handlers[CGMobileArtifactRankUpReq.wCmd] = (c, m) => Answer(c, a => OnRankUp(c, a));
         s.Handlers[CGMobileArtifactSignetAddExpReq.wCmd] = (c, m) =>
@@ -103,6 +109,93 @@ public static class ArtifactHandlers
             sig.signetStarLv = uint.Parse(up[2]);
         }
         return new GCMobileArtifactSignetAddExpRst { curSingetInfo = sig };
+    }
+
+    /// <summary>The element bag's filled cells, 60 a page (at least one page).</summary>
+    private static void OnElementBag(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<GCMobileElemenBagRst> pages = new List<GCMobileElemenBagRst> { new GCMobileElemenBagRst { isBegin = true } };
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> bag = Elements(c.Role);
+            for (int i = 0; i < bag.Count; i++)
+            {
+                GCMobileElemenBagRst page = pages[pages.Count - 1];
+                if (bag[i] == null)
+                {
+                    continue;
+                }
+                if (page.validEleNum == page.elementList.Length)
+                {
+                    pages.Add(page = new GCMobileElemenBagRst());
+                }
+                page.elementList[page.validEleNum++] = Grid(bag, i);
+            }
+        }
+        pages[pages.Count - 1].isEnd = true;
+        pages.ForEach(c.Send);
+    }
+
+    /// <summary>Equip: one element of the cell into the signet, the one it held back into the bag;
+    /// unequip: the signet's element back into the bag. The cells changed (from: the taken cell,
+    /// to: where an element went back) and the signet; nothing changes for a cell without the
+    /// element or a signet the artifact lacks.</summary>
+    private static MsgBase OnEquipElement(GameRole role, RoleArtifactStruct a, CGMobileArtifactSignetEquipElementReq req)
+    {
+        List<ItemInMsg_CSharp> bag = Elements(role);
+        GCMobileArtifactSignetEquipElementRst rst = new GCMobileArtifactSignetEquipElementRst { isUnEquip = req.isUnEquip, errorCode = Refused };
+        bool has = req.elementPos < bag.Count && bag[req.elementPos] != null && bag[req.elementPos].itemType == req.elementID;
+        rst.fromGrid = req.elementPos < bag.Count ? Grid(bag, req.elementPos) : new ElementGridStruct { gridPos = req.elementPos };
+        if (req.signetType < 1 || req.signetType > a.signetList.Length)
+        {
+            return rst;
+        }
+        ArtifactSignetStruct sig = a.signetList[req.signetType - 1];
+        rst.signetInfo = sig;
+        if (req.isUnEquip ? sig.equipElementID == 0 : !has)
+        {
+            return rst;
+        }
+        if (!req.isUnEquip)
+        {
+            if (--bag[req.elementPos].itemDurableOrNum == 0)
+            {
+                bag[req.elementPos] = null;
+            }
+            rst.fromGrid = Grid(bag, req.elementPos);
+        }
+        if (sig.equipElementID > 0)
+        {
+            GCMoveItemResponse back = RewardHandlers.Make(role, (ushort)sig.equipElementID, 1, -1);
+            if (back != null)
+            {
+                rst.toGrid = Grid(bag, back.slotTgt);
+            }
+        }
+        sig.equipElementID = req.isUnEquip ? 0u : req.elementID;
+        rst.errorCode = 0;
+        return rst;
+    }
+
+    private static List<ItemInMsg_CSharp> Elements(GameRole role)
+    {
+        List<ItemInMsg_CSharp> bag;
+        if (!role.Bags.TryGetValue((int)BagType.Bag_Element, out bag))
+        {
+            role.Bags[(int)BagType.Bag_Element] = bag = new List<ItemInMsg_CSharp>();
+        }
+        return bag;
+    }
+
+    /// <summary>Cell i of the element bag as the element messages carry it (an empty one: element 0).</summary>
+    private static ElementGridStruct Grid(List<ItemInMsg_CSharp> bag, int i)
+    {
+        ItemInMsg_CSharp it = i < bag.Count ? bag[i] : null;
+        return new ElementGridStruct { gridPos = (ushort)i, elementID = it == null ? (ushort)0 : it.itemType, elementNum = it == null ? 0 : it.itemDurableOrNum };
     }
 
     private static uint SignetRow(int type, int starLv)

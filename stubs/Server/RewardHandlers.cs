@@ -225,12 +225,14 @@ public static class RewardHandlers
         return s_equips.Exists(r => r["ID"] == itemType.ToString());
     }
 
-    /// <summary>The bag an item goes to: gems to the gem bag, the rest to the normal bag.</summary>
+    /// <summary>The bag an item goes to: gems to the gem bag, elements (a signet's) to the element
+    /// bag, the rest to the normal bag.</summary>
     internal static int BagOf(ushort itemType)
     {
         s_items = s_items ?? ShopHandlers.Table("item_mobile");
         Dictionary<string, string> row = s_items.Find(r => r["ID"] == itemType.ToString());
-        return row != null && row["type"] == ((int)E_ITEM_TYPE.GEM).ToString() ? (int)BagType.Bag_Ruby : (int)BagType.Bag_Normal;
+        return row != null && row["type"] == ((int)E_ITEM_TYPE.GEM).ToString() ? (int)BagType.Bag_Ruby
+            : row != null && row["type"] == ((int)E_ITEM_TYPE.ELECOMS).ToString() ? (int)BagType.Bag_Element : (int)BagType.Bag_Normal;
     }
 
     /// <summary>Puts num of the item into its bag: onto a stack of it, else into cell slot when it is
@@ -246,7 +248,7 @@ public static class RewardHandlers
             return null;
         }
         int bagType = BagOf(itemType);
-        int size = bagType == (int)BagType.Bag_Normal ? (int)role.UnlockedGrids : BagManager.GEM_NUM;
+        int size = bagType == (int)BagType.Bag_Normal ? (int)role.UnlockedGrids : bagType == (int)BagType.Bag_Element ? BagManager.ELEMENT_NUM : BagManager.GEM_NUM;
         List<ItemInMsg_CSharp> bag;
         if (!role.Bags.TryGetValue(bagType, out bag))
         {
