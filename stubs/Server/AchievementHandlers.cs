@@ -1,7 +1,9 @@
 // Stands in for the game server's achievements (job 31): each achievement of the achievement table
 // is reached once the role's value of its condition (1: level, 2: gold) comes to its param1; its
 // reward (reward x rewardNum into the bag) is taken once. The list and the condition values go out
-// in the game's pages (begin, data pages, end); the rewards taken are kept per role in memory.
+// in the game's pages (begin, data pages, end); the rewards taken are kept per role in memory. When
+// the role's level or gold changes (as the level-up or the gold data event tells the client), the
+// condition's new value follows as a param change and each achievement it reaches as a change.
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -39,6 +41,45 @@ public static class AchievementHandlers
         {
             c.Send(msg);
         }
+    }
+
+    /// <summary>The notices that follow msg when it tells the client of a new level or gold: the
+    /// condition's value, then each achievement of it reached between the old and the new value.</summary>
+    internal static void Follow(GameConnection c, MsgBase msg)
+    {
+        GCObjEventMobile evt = msg as GCObjEventMobile;
+        GCPlayerLevelUp up = msg as GCPlayerLevelUp;
+        int condition, from, to;
+        if (up != null)
+        {
+            condition = Level;
+            from = up.curLevel - 1;
+            to = up.curLevel;
+        }
+        else if (evt != null && evt.eventType == (int)EDataEvent.DataEvent_GOLD && evt.chgVal != 0)
+        {
+            condition = Gold;
+            from = (int)evt.originVal;
+            to = from + evt.chgVal;
+        }
+        else
+        {
+            return;
+        }
+        List<MsgBase> msgs = new List<MsgBase> { new GCMobileAchievementParamChangeRst { condition = condition, param = to } };
+        lock (c.World.Lock)
+        {
+            HashSet<int> rewarded = c.Role == null ? new HashSet<int>() : s_rewarded.GetOrCreateValue(c.Role);
+            foreach (Dictionary<string, string> row in ShopHandlers.Table("achievement_mobile"))
+            {
+                int id = int.Parse(row["id"]), need = int.Parse(row["param1"]);
+                if (int.Parse(row["condition"]) == condition && from < need && to >= need)
+                {
+                    msgs.Add(new GCMobileAchievementChangeRst { id = id, isEstablished = 1, isRewarded = rewarded.Contains(id) ? 1 : 0 });
+                }
+            }
+        }
+        msgs.ForEach(c.Send);
     }
 
     private static int Value(GameRole role, int condition)

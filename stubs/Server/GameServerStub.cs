@@ -239,7 +239,8 @@ public class GameConnection
         }
     }
 
-    /// <summary>Sends one message, encrypted once the server's StEncDec has gone out.</summary>
+    /// <summary>Sends one message, encrypted once the server's StEncDec has gone out; the
+    /// achievement notices a new level or gold brings follow it.</summary>
     public void Send(MsgBase msg)
     {
         lock (m_sendLock)
@@ -267,5 +268,6 @@ public class GameConnection
                 Close();
             }
         }
+        AchievementHandlers.Follow(this, msg);
     }
 }
