@@ -24,7 +24,10 @@ public static class TaskHandlers
     // A refused request (EBranchTaskRst / box reward codes other than 0).
     private const int Refused = 1;
 
-    private static Dictionary<string, string[]> s_routine, s_boxes;
+    // MobilePlayerTaskInfo.currentTaskStatus of a task done (past EMobileTaskInProcedure).
+    private const uint Done = 1;
+
+    private static Dictionary<string, string[]> s_routine, s_boxes, s_tasks;
 
     private static readonly ConditionalWeakTable<GameRole, TaskState> s_states = new ConditionalWeakTable<GameRole, TaskState>();
 
@@ -36,6 +39,12 @@ public static class TaskHandlers
         {
             init(c, m);
             Answer(c, st => new GCMobileCurrentTaskInfo { playerTaskInfo = st.Main });
+        };
+        // A monster of the main task killed in a copy: the task's progress.
+        s.Handlers[CGIncopyKillTaskMonsterReq.wCmd] = (c, m) =>
+        {
+            CGIncopyKillTaskMonsterReq req = GameHandlers.Read(new CGIncopyKillTaskMonsterReq(), m);
+            Answer(c, st => OnKill(st, req));
         };
         s.Handlers[CGGetBranchTaskReq.wCmd] = (c, m) => Answer(c, st => new GCGetBranchTaskRst { branchTaskInfo = Branch(c.Role, st) });
         s.Handlers[CGDailyTaskActivenessInfoReq.wCmd] = (c, m) => Answer(c, st => Activeness(c.Role, st));
@@ -78,6 +87,21 @@ public static class TaskHandlers
             break;
         }
         return st;
+    }
+
+    /// <summary>A kill of the current main task's monster (the task table's kill task and its
+    /// monster; the table gives no count: one kill) counts and completes it; the task as it stands.</summary>
+    private static GCMobileCurrentTaskInfo OnKill(TaskState st, CGIncopyKillTaskMonsterReq req)
+    {
+        string[] row;
+        if (req.taskTypeID == st.Main.currentTaskID && st.Main.currentTaskStatus == (uint)EMobileTaskStatus.EMobileTaskInProcedure
+            && Table("Task_mobile", ref s_tasks).TryGetValue(req.taskTypeID.ToString(), out row)
+            && row[1] == ETaskCondType.EMobileTaskCondKillMonster.ToString() && row[2] == req.monsterTypeID.ToString())
+        {
+            st.Main.currentTaskProgress++;
+            st.Main.currentTaskStatus = Done;
+        }
+        return new GCMobileCurrentTaskInfo { playerTaskInfo = st.Main };
     }
 
     /// <summary>The day's list is the one for the role's level.</summary>

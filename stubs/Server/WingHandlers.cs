@@ -38,6 +38,10 @@ public static class WingHandlers
         };
         s.Handlers[CGGetWingInfoReq.wCmd] = (c, m) => Answer(c, w => new GCMobileWingInfo { wingInfo = w });
         s.Handlers[CGMobileWingActivateReq.wCmd] = (c, m) => Answer(c, w => OnActivate(c, w));
+        // The main screen's wing button starts the wing's countdown: for a role of the wing's open
+        // level whose wing is not active yet.
+        s.Handlers[CGStartWingCountDownReq.wCmd] = (c, m) =>
+            Answer(c, w => new GCStartWingCountDownRes { isSuccess = !w.isActivate && c.Role.Level >= ShopHandlers.WorldPar(E_WORLD_PAR.OPEN_WING_LEVER) });
         s.Handlers[CGMobileWingShowOnOffReq.wCmd] = (c, m) =>
         {
             CGMobileWingShowOnOffReq req = new CGMobileWingShowOnOffReq();
