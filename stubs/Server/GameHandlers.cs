@@ -21,6 +21,8 @@ public class GameRole
     public long Gold = 1000;
     /// <summary>Crystals (the client's blue crystals).</summary>
     public uint Crystal;
+    /// <summary>Red crystals (bought with blue ones; CrystalConvertHandlers).</summary>
+    public uint RedCrystal;
     /// <summary>Knowledge (Maya training's currency; MayaHandlers).</summary>
     public uint Knowledge;
     /// <summary>Unlocked cells of the normal bag.</summary>
@@ -66,24 +68,10 @@ public class GameWorld
     {
         lock (Lock)
         {
-            rst = (int)ERoleCreateRst.CREATE_SUC;
-            if (string.IsNullOrWhiteSpace(name))
-            {
-                rst = (int)ERoleCreateRst.INVALID_ROLENAME;
-            }
-            else if (a.Roles.Count >= GCRoleList.MAX_ROLE_NUM)
+            rst = NameRst(name);
+            if (rst != (int)ERoleCreateRst.INVALID_ROLENAME && a.Roles.Count >= GCRoleList.MAX_ROLE_NUM)
             {
                 rst = (int)ERoleCreateRst.MAX_ROLENUM;
-            }
-            else
-            {
-                foreach (GameAccount other in Accounts.Values)
-                {
-                    if (other.Roles.Exists(r => r.Name == name))
-                    {
-                        rst = (int)ERoleCreateRst.NICK_DUPLICATE;
-                    }
-                }
             }
             if (rst != (int)ERoleCreateRst.CREATE_SUC)
             {
@@ -93,6 +81,24 @@ public class GameWorld
             a.Roles.Add(role);
             return role;
         }
+    }
+
+    /// <summary>Whether a role may take the name (under Lock): CREATE_SUC, or the ERoleCreateRst
+    /// code that refuses it (none, or a role's already).</summary>
+    public int NameRst(string name)
+    {
+        if (string.IsNullOrWhiteSpace(name))
+        {
+            return (int)ERoleCreateRst.INVALID_ROLENAME;
+        }
+        foreach (GameAccount other in Accounts.Values)
+        {
+            if (other.Roles.Exists(r => r.Name == name))
+            {
+                return (int)ERoleCreateRst.NICK_DUPLICATE;
+            }
+        }
+        return (int)ERoleCreateRst.CREATE_SUC;
     }
 
     /// <summary>The city: the first level of type City in the level table, and its first entry point.</summary>
@@ -188,6 +194,8 @@ public static class GameHandlers
         SacredRuinsHandlers.Register(s); // wraps the level entry, clearing and leave BattleHandlers answer
         CrystalLandHandlers.Register(s); // wraps the level entry, copy loading and leave BattleHandlers answer
         BloodCastleHandlers.Register(s); // wraps the level entry, loading, report and leave BattleHandlers answer
+        CrystalConvertHandlers.Register(s);
+        RenameHandlers.Register(s);
     }
 
     /// <summary>The request m read into msg (every handler file reads its requests so).</summary>
@@ -298,6 +306,7 @@ public static class GameHandlers
         d.curMoney = role.Gold;
         d.blueCrystal = role.Crystal;
         d.crystalGatherLeftTimes = CrystalLandHandlers.DailyGathers;
+        d.redCrystal = role.RedCrystal;
         d.knowledgeVal = role.Knowledge;
         d.curExp = role.Exp;
         lock (c.World.Lock)
