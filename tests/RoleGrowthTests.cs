@@ -71,11 +71,11 @@ public class RoleGrowthTests
             Assert.Contains("m_ExpLabel: EXP 50[FFFF00]/1600[-]", shown);
             Assert.Equal(4, role.Level);
 
-            game.Run("gm @makeitem 65530 1000000 0");
-            game.WaitFor(() => MyPlayerInfo.Instance().Level == 20, "level 20");
+            game.Run("gm @makeitem 65530 8000000 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Level == 60, "level 60");
             game.Wait(10);
-            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 20", game.Show());
-            Assert.Equal(20, role.Level);
+            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 60", game.Show());
+            Assert.Equal(60, role.Level);
             Assert.Equal(0u, role.Exp);
         }
     }
