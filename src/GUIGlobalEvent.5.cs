@@ -2312,6 +2312,17 @@ public partial class GUIGlobalEvent
 
     public event System.Action<ChatData> OnShowChatDataToTeamMatch;
 
+    // Returns false when the team match screen doesn't listen, so the invitation can wait for it.
+    public bool ShowChatDataToTeamMatch(ChatData data)
+    {
+        if (OnShowChatDataToTeamMatch != null)
+        {
+            OnShowChatDataToTeamMatch(data);
+            return true;
+        }
+        return false;
+    }
+
     public void ShowCollectInCrystalLand(Transform t)
     {
         if (OnShowCollectInCrystalLandDelegate != null)

@@ -2,7 +2,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Chat: sends what the chat screen hands it (GUIGlobalEventHandler.SendChatInfo) to the server,
-/// and keeps what the server sends per channel until the chat screen takes it (CheckChatQueue).
+/// and keeps what the server sends per channel until the chat screen takes it (CheckChatQueue),
+/// and the copy team invitations among it until the team match screen takes them
+/// (CheckTeamMatchJoin_CopyQueues).
 /// Voice chat: the channel a recorded message goes to and the recording state. Recording and
 /// playback are the voice service's; where the platform has none, a recording sends nothing.
 /// </summary>
@@ -12,11 +14,14 @@ public class MUChatManager
 
     // Received messages per channel not yet shown; no more than a chat grid holds.
     private Dictionary<E_ChatType, LinkedList<ChatData>> m_chatQueues = new Dictionary<E_ChatType, LinkedList<ChatData>>();
+    // Received copy team invitations not yet shown on the team match screen.
+    private LinkedList<ChatData> m_teamMatchQueue = new LinkedList<ChatData>();
 
     private MUChatManager()
     {
         GUIGlobalEventHandler.Instance().OnSendChatInfo += HandleOnSendChatInfo;
         GUIGlobalEventHandler.Instance().OnCheckChatQueue += HandleOnCheckChatQueue;
+        GUIGlobalEventHandler.Instance().OnCheckTeamMatchJoin_CopyQueues += HandleOnCheckTeamMatchJoin_CopyQueues;
         GlobalEvent.Instance().OnReceiveChatData += HandleOnReceiveChatData;
         GUIGlobalEventHandler.Instance().OnRequestEquipDisplay += HandleOnRequestEquipDisplay;
     }
@@ -78,6 +83,30 @@ public class MUChatManager
             queue.RemoveFirst();
         }
         HandleOnCheckChatQueue(data.type);
+        if (data.chatAdditionType == EChatAdditionTypeMobile.E_ADDITION_JOIN_COPY)
+        {
+            m_teamMatchQueue.AddLast(data);
+            if (m_teamMatchQueue.Count > ChatGrid.MaxCount)
+            {
+                m_teamMatchQueue.RemoveFirst();
+            }
+            HandleOnCheckTeamMatchJoin_CopyQueues();
+        }
+    }
+
+    // The next waiting invitation goes to the team match screen, which asks again after showing it.
+    private void HandleOnCheckTeamMatchJoin_CopyQueues()
+    {
+        if (m_teamMatchQueue.Count == 0)
+        {
+            return;
+        }
+        ChatData data = m_teamMatchQueue.First.Value;
+        m_teamMatchQueue.RemoveFirst();
+        if (!GUIGlobalEvent.Instance().ShowChatDataToTeamMatch(data))
+        {
+            m_teamMatchQueue.AddFirst(data);
+        }
     }
 
     // The next waiting message of the channel goes to the chat screen; the screen asks again
@@ -151,6 +180,7 @@ public class MUChatManager
     {
         m_sendTarget = MUGotyeSendTarget.Room;
         m_chatQueues.Clear();
+        m_teamMatchQueue.Clear();
     }
 
     public void OnReset()
@@ -159,5 +189,6 @@ public class MUChatManager
         m_loggedIn = false;
         m_sendTarget = MUGotyeSendTarget.Room;
         m_chatQueues.Clear();
+        m_teamMatchQueue.Clear();
     }
 }

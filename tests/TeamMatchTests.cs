@@ -31,6 +31,34 @@ public class TeamMatchTests
         }
     }
 
+    // The team tab opens the invite page; a world invite keeps the team waiting and the server's
+    // invitation (world chat) reaches the page's grid; cancelling it greys the invitation's link.
+    [Fact]
+    public void InviteFromTheTeamTab()
+    {
+        using (PlayerGame g = new PlayerGame("teaminvite-test-"))
+        {
+            const string Tm = "UI Root/MenuTeamMatch", Link = Tm + "/m_levelChatGrid/ChatLabel(Clone)/m_msgRoot/chatLink";
+            g.ToCity("Inviter");
+            g.Run("click UI Root/MenuMainUI/MapButton");
+            g.WaitFor(() => g.Show().Contains("Level_1101/m_LevelName"), "the world map");
+            g.Run("click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101");
+            g.WaitFor(() => g.Show().Contains("m_LD_levelName: Goblin Woods"), "the level's dialog");
+            g.Run("click UI Root/MenuBigWorld/MorePlayerBtn");
+            g.WaitFor(() => g.Show().Contains(Tm + "/m_FihgtCount: 3"), "the team match");
+
+            g.Run("click " + Tm + "/m_rightTags/TeamTag", "wait 10");
+            Assert.Equal(2000f, PlayerHost.Find(Tm + "/m_radomMatchRoot").transform.localPosition.x);
+            g.Run("click " + Tm + "/WorldInviteBtn");
+            g.WaitFor(() => g.Show().Contains(Tm + "/m_levelChatGrid/ChatLabel(Clone)/m_msgRoot/UIText: Level 1+[FFC766]Goblin Woods[-]"), "the invitation");
+            Assert.Contains(Tm + "/m_lblCancel: Cancel invite", g.Show());
+            Assert.NotNull(PlayerHost.Find(Link));
+            g.Run("click " + Tm + "/CancelMatchBtn", "wait 10");
+            Assert.Null(PlayerHost.Find(Link));
+            Assert.True(CityGame.InState(EGameState.City));
+        }
+    }
+
     // The copy states (twenty levels) and the level states (fifty a packet) must each fit the
     // client's 512-byte message buffer.
     [Fact]

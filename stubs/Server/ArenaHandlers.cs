@@ -4,7 +4,8 @@
 // claimed win-count chests are kept in memory; a challenge is matched at once against the
 // highest-ranked other role (who stays offline: the client runs the duel and reports its end),
 // and the server's clock (sent on entering the world) sets the arena's opening hours. Team
-// match: each role's team copy fights of the day are counted and sent with the copies' states.
+// match: each role's team copy fights of the day are counted and sent with the copies' states;
+// an invitation keeps the team waiting and goes out as world chat.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -72,6 +73,25 @@ public static class ArenaHandlers
                 }
             }
             return false;
+        }, false);
+        // An invitation to a team copy (the team match screen's world or union invite): the team
+        // waits, and the invitation goes out as world chat with the team and the world map entry
+        // (the request doesn't say which channel); no one else joins here, so the client's wait
+        // runs out. Accepting an invitation enters as before.
+        Chain(s, CGMobileCopyTeamReq.wCmd, (c, m) =>
+        {
+            CGMobileCopyTeamReq req = Read(new CGMobileCopyTeamReq(), m);
+            uint entry;
+            if (c.Role == null || req.reqType != NetworkProxy.COPY_TEAM_REQ_ENTER || !req.isInviteMode || req.isAcceptInvite || !TeamCopies().TryGetValue(req.copyTypeID, out entry))
+            {
+                return false;
+            }
+            c.Send(new GCMobileCopyTeamRst { rstType = (int)ECopyTeamRstType.ECopyTeamTeamQueuing, copyTypeID = req.copyTypeID, copyTeamID = c.Account.PlayerID, isInviteMode = true });
+            CGChat chat = new CGChat { chatType = (int)EChatTypeMobile.E_WORLD_CHAT, chatAdditionType = (int)EChatAdditionTypeMobile.E_ADDITION_JOIN_COPY };
+            chat.cliChatInfo.additionInfo1.bigMapID = entry;
+            chat.cliChatInfo.additionInfo1.teamID = c.Account.PlayerID;
+            s.Handlers[CGChat.wCmd](c, chat.GetBytes());
+            return true;
         }, false);
         // The team copies' states: each world map entry with team fights and the role's fights today.
         s.Handlers[CGCopyLevelStatusReq.wCmd] = (c, m) => Answer(c, w =>
