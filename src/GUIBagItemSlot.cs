@@ -71,6 +71,25 @@ public class GUIBagItemSlot : ItemSlot
         SetSelected(false);
     }
 
+    /// <summary>
+    /// Where the owner shows the tick (selling, decomposing), a click ticks or unticks the item.
+    /// </summary>
+    protected override void OnClick()
+    {
+        base.OnClick();
+        if (RealItem != null && OnCheckShowToggle != null && OnCheckShowToggle(RealItem))
+        {
+            if (RealItem.UISelected)
+            {
+                UnSelectedMe();
+            }
+            else
+            {
+                SelectedMe();
+            }
+        }
+    }
+
     private void SetSelected(bool selected)
     {
         if (RealItem != null && RealItem.UISelected != selected)

@@ -5,7 +5,7 @@
 /// a puncher the bag lacks waits until the bought one arrives. The inlay page gets the puncher
 /// count and the gem bag, and its inlays and removals go to the server; the item record carries no
 /// stones, so the hole takes the gem sent once the server accepts it. The reforge page gets the
-/// EquipBaptize row's costs and its reroll goes to the server.
+/// EquipBaptize row's costs and its reroll goes to the server, the gem fusion page's composite too.
 /// </summary>
 public class StrengthenManager
 {
@@ -32,6 +32,8 @@ public class StrengthenManager
     // The inlay (gem) or removal (null) sent last, into that hole.
     private int m_stoneHole;
     private ItemConfig m_stoneGem;
+    // The gem whose cell the last composite took from.
+    private UIItem m_compositeGem;
 
     StrengthenManager()
     {
@@ -47,6 +49,8 @@ public class StrengthenManager
         GUIGlobalEventHandler.Instance().OnRequestReforgDatas += HandleRequestReforgDatas;
         GUIGlobalEventHandler.Instance().OnReforgEquipment += HandleReforgEquipment;
         GlobalEvent.Instance().OnItemBaptizeRst += HandleItemBaptizeRst;
+        GUIGlobalEventHandler.Instance().OnSyntheticGem += HandleSyntheticGem;
+        GlobalEvent.Instance().OnItemStoneCompositeRst += HandleItemStoneCompositeRst;
     }
 
     public bool IsStrengthen
@@ -299,5 +303,44 @@ public class StrengthenManager
         {
             GUIGlobalEventHandler.Instance().RequestReforgDatas(cell);
         }
+    }
+
+    // The gem fusion page composites the chosen gem into its StoneComposite row's higher gem, which
+    // joins a stack of it in the gem bag or its first empty cell.
+    void HandleSyntheticGem(UIItem gem, bool batch)
+    {
+        StoneCompositeConfig cfg = gem == null ? null : EquipConfigManager.Instance().GetStoneCompositeConfigFromCSV(gem.Cfg.id);
+        if (cfg == null)
+        {
+            return;
+        }
+        int slot = BagManager.Instance().getGemSlot(cfg.high_stone_id);
+        if (slot < 0)
+        {
+            Helper.ShowOpFeedback((int)ItemStoneCompositeRst.ITEM_STONE_COMPOSITE_NO_FREE_SLOT);
+            return;
+        }
+        CGItemStoneCompositeReq req = new CGItemStoneCompositeReq();
+        req.region = (int)gem.bagType;
+        req.slot = (byte)gem.gridPos;
+        req.newHighLevelStoneslot = (byte)slot;
+        req.batchFlag = batch;
+        m_compositeGem = gem;
+        NetworkProxy.SendMsg(req, true, false);
+    }
+
+    // The higher gem goes into its gem cell; the fusion page shows the composited gem again while
+    // its cell holds some, else the new one.
+    void HandleItemStoneCompositeRst(ItemInMsg_CSharp item, int region, byte slot, int rst)
+    {
+        if (rst != (int)ItemStoneCompositeRst.ITEM_STONE_COMPOSITE_SUCCEED)
+        {
+            Helper.ShowOpFeedback(rst);
+            return;
+        }
+        BagManager.Instance().addItemToBag((BagType)region, slot, item);
+        UIItem[] gems = BagManager.Instance().gemCells;
+        UIItem shown = m_compositeGem != null && gems[m_compositeGem.gridPos] == m_compositeGem ? m_compositeGem : gems[slot];
+        GUIGlobalEvent.Instance().RefreshGemCompositeSuccess(shown, true);
     }
 }

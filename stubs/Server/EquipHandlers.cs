@@ -26,6 +26,67 @@ public static class EquipHandlers
         s.Handlers[CGMobileEquipGatherBaseInfoReq.wCmd] = OnTempleInfo;
         s.Handlers[CGItemStoneOperateReq.wCmd] = OnStoneOperate;
         s.Handlers[CGItemBaptizeReq.wCmd] = OnBaptize;
+        s.Handlers[CGItemStoneCompositeReq.wCmd] = OnStoneComposite;
+    }
+
+    /// <summary>Composites the gem of the gem bag's cell into its StoneComposite row's higher gem,
+    /// low_stone_num gems and the row's gold each time (a batch as often as the cell and the purse
+    /// allow), into the cell the client named (empty, or a stack of the higher gem): the low gem's
+    /// cell with its new count and the gold paid go first, then the result with the higher gem.</summary>
+    private static void OnStoneComposite(GameConnection c, byte[] m)
+    {
+        CGItemStoneCompositeReq req = Read(new CGItemStoneCompositeReq(), m);
+        GCItemStoneCompositeRst rst = new GCItemStoneCompositeRst { region = (int)BagType.Bag_Ruby, slot = req.newHighLevelStoneslot, itemRst = (int)ItemStoneCompositeRst.ITEM_STONE_COMPOSITE_ITEM_NOT_EXIST };
+        GCBagRemoveItemRes taken = null;
+        GCObjEventMobile paid = null;
+        List<Dictionary<string, string>> rows = Table("StoneComposite_mobile");
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> gems = Bag(c.Role, (int)BagType.Bag_Ruby);
+            ItemInMsg_CSharp gem = req.slot < gems.Count ? gems[req.slot] : null;
+            Dictionary<string, string> row = gem == null ? null : rows.Find(r => r["low_stone_id"] == gem.itemType.ToString());
+            while (gems.Count <= req.newHighLevelStoneslot)
+            {
+                gems.Add(null);
+            }
+            ItemInMsg_CSharp high = gems[req.newHighLevelStoneslot];
+            if (gem != null && row == null)
+            {
+                rst.itemRst = (int)ItemStoneCompositeRst.ITEM_STONE_COMPOSITE_CANNOT;
+            }
+            else if (row != null && high != null && high.itemType.ToString() != row["high_stone_id"])
+            {
+                rst.itemRst = (int)ItemStoneCompositeRst.ITEM_STONE_COMPOSITE_NO_FREE_SLOT;
+            }
+            else if (row != null && gem.itemDurableOrNum < uint.Parse(row["low_stone_num"]))
+            {
+                rst.itemRst = (int)ItemStoneCompositeRst.ITEM_STONE_COMPOSITE_NO_ENOUGH_LOW_STONE;
+            }
+            else if (row != null && c.Role.Gold < long.Parse(row["gold_fixed_cost"]))
+            {
+                rst.itemRst = (int)ItemStoneCompositeRst.ITEM_STONE_COMPOSITE_NO_ENOUGH_GOLD;
+            }
+            else if (row != null)
+            {
+                uint low = uint.Parse(row["low_stone_num"]), gold = uint.Parse(row["gold_fixed_cost"]);
+                uint times = req.batchFlag ? (uint)Math.Min(gem.itemDurableOrNum / low, gold == 0 ? long.MaxValue : c.Role.Gold / gold) : 1;
+                taken = BagHandlers.Take(c, (int)BagType.Bag_Ruby, req.slot, times * low);
+                paid = ShopHandlers.Pay(c.Role, true, times * gold);
+                if (high == null)
+                {
+                    gems[req.newHighLevelStoneslot] = high = new ItemInMsg_CSharp { itemUID = (ulong)System.Threading.Interlocked.Increment(ref s_nextItemUID), itemType = ushort.Parse(row["high_stone_id"]) };
+                }
+                high.itemDurableOrNum += times;
+                rst.item = high;
+                rst.itemRst = (int)ItemStoneCompositeRst.ITEM_STONE_COMPOSITE_SUCCEED;
+            }
+        }
+        if (taken != null)
+        {
+            c.Send(taken);
+            c.Send(paid);
+        }
+        c.Send(rst);
     }
 
     /// <summary>The gems set in each item's holes (gem item type, 0 empty), by item unique id;
@@ -106,6 +167,7 @@ public static class EquipHandlers
         CGItemBaptizeReq req = Read(new CGItemBaptizeReq(), m);
         GCItemBaptizeRst rst = new GCItemBaptizeRst { region = req.region, slot = req.slot, itemRst = (int)ItemBaptizeRst.ITEM_BAPTIZE_ITEM_NOT_EXIST };
         List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+        GCObjEventMobile paid = null;
         List<Dictionary<string, string>> rows = Table("EquipBaptize_mobile");
         List<Dictionary<string, string>> equips = Table("equip_mobile");
         lock (c.World.Lock)
@@ -129,6 +191,7 @@ public static class EquipHandlers
             else if (row != null)
             {
                 TakeItems(c, Essence, uint.Parse(row["cost_stive"]), taken);
+                paid = ShopHandlers.Pay(c.Role, true, uint.Parse(row["cost_gold"]));
                 rst.item = item;
                 rst.itemRst = (int)ItemBaptizeRst.ITEM_BAPTIZE_SUCCEED;
             }
@@ -136,6 +199,10 @@ public static class EquipHandlers
         foreach (GCBagRemoveItemRes t in taken)
         {
             c.Send(t);
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
         }
         c.Send(rst);
     }
@@ -149,6 +216,7 @@ public static class EquipHandlers
         CGItemUpReq req = Read(new CGItemUpReq(), m);
         GCItemUpRst rst = new GCItemUpRst { region = req.region, slot = req.slot, itemUpRst = (int)ItemUpRst.ITEM_UP_CAN_NOT };
         List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+        GCObjEventMobile paid = null;
         List<Dictionary<string, string>> rows = Table("EquipLevelup_mobile");
         List<Dictionary<string, string>> equips = Table("equip_mobile");
         lock (c.World.Lock)
@@ -172,6 +240,7 @@ public static class EquipHandlers
             else if (row != null)
             {
                 TakeItems(c, Essence, uint.Parse(row["soul_cost"]), taken);
+                paid = ShopHandlers.Pay(c.Role, true, uint.Parse(row["gold_fixed_cost"]));
                 bool up = Random.Shared.Next(10000) < req.probAdd;
                 item.itemLev = ushort.Parse(row[up ? "success_level" : "fail_level"]);
                 rst.itemUpRst = (int)(up ? ItemUpRst.ITEM_UP_SUCCEED : ItemUpRst.ITEM_UP_FAIL);
@@ -181,6 +250,10 @@ public static class EquipHandlers
         foreach (GCBagRemoveItemRes t in taken)
         {
             c.Send(t);
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
         }
         c.Send(rst);
     }
@@ -329,6 +402,7 @@ public static class EquipHandlers
         CGItemCastReq req = Read(new CGItemCastReq(), m);
         GCItemCastRst rst = new GCItemCastRst { region = req.region, slot = req.slot, itemRst = (int)ItemCastRst.ITEM_CAST_ITEM_NOT_EXIST };
         List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+        GCObjEventMobile paid = null;
         List<Dictionary<string, string>> rows = Table("EquipCast_mobile");
         lock (c.World.Lock)
         {
@@ -363,6 +437,7 @@ public static class EquipHandlers
                 {
                     TakeItems(c, uint.Parse(row["fragment2"]), uint.Parse(row["num2"]), taken);
                 }
+                paid = ShopHandlers.Pay(c.Role, true, uint.Parse(row["goldnum"]));
                 item.itemType = ushort.Parse(row["newID"]);
                 rst.item = item;
                 rst.itemRst = (int)ItemCastRst.ITEM_CAST_SUCCEED;
@@ -371,6 +446,10 @@ public static class EquipHandlers
         foreach (GCBagRemoveItemRes t in taken)
         {
             c.Send(t);
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
         }
         c.Send(rst);
     }
