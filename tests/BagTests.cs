@@ -11,7 +11,7 @@ public class BagTests
     // pieces in cell 10; the main screen's hero icon opens the bag with the server's list in its
     // cells; a click on a cell shows its item's tip; the use button uses a potion, the first locked
     // cell opens for the pieces, a drag moves the potions, the sort button sorts, and the sell tab
-    // sells what its quick-select picks: each goes to the server and back.
+    // sells the cell a tap ticks: each goes to the server and back.
     [Fact]
     public void BagListsUsesOpensMovesSortsAndSells()
     {
@@ -47,8 +47,12 @@ public class BagTests
             lock (g.Server.Game.World.Lock)
                 Assert.Equal(1001u, g.Role("Bagger").Bags[(int)BagType.Bag_Normal][0].itemType);
 
-            // The sell tab: its quick-select picks the potions, the sell button sells them.
-            g.Run("click " + Bag + "/m_rightTags/BagSellTag", "click " + Bag + "/SellSelectedAllEquip", "click " + Bag + "/SellBtn");
+            // The sell tab: a tap on the potions' cell ticks them (a second untaps), the sell button sells them.
+            g.Run("click " + Bag + "/m_rightTags/BagSellTag", "click " + Cells + "norbag_00", "click " + Cells + "norbag_00");
+            Assert.Contains("/m_SellSelectedCount: 0 selected\n", g.Show());
+            g.Run("click " + Cells + "norbag_00");
+            Assert.Contains("/m_SellSelectedCount: 1 selected\n", g.Show());
+            g.Run("click " + Bag + "/SellBtn");
             g.WaitFor(() => Cell(0) == null, "the sold potions");
             lock (g.Server.Game.World.Lock)
                 Assert.Null(g.Role("Bagger").Bags[(int)BagType.Bag_Normal][0]);

@@ -45,12 +45,11 @@ public class ForgingTests
             game.Run("click " + PlayerPath.Of(cast.GetWinObj()) + "/CloseBtn");
             Assert.False(cast.IsShow);
 
-            // The bag's decompose tab and button (its tags are placeholders the Player can't name)
-            // break the necklace (quality 2) into 2 essence: the result screen lists them, the necklace's cell empties and the essence fills the first
+            // The bag's decompose tab, a tap on the necklace's cell (quality 2) and the decompose button
+            // break it into 2 essence: the result screen lists them, the necklace's cell empties and the essence fills the first
             // free cell, on the server too; the result's confirm button closes it.
-            game.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 10");
-            ComponentSingleton<BagUI>.Ins.gameObject.SendMessage("BagDecomposeTagOnTagClick");
-            GUIGlobalEventHandler.Instance().EquipmentDecompose(new UIItem[] { BagManager.Instance().bagCells[5] });
+            game.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuBag/m_rightTags/BagDecomposeTag");
+            game.Run("click UI Root/MenuBag/m_bagTableEx/norbag_05", "click UI Root/MenuBag/Decomposition");
             EquipDecomposeUI decompose = ComponentSingleton<EquipDecomposeUI>.Ins;
             game.WaitFor(() => decompose.IsShow, "the decomposition");
             UIVisitor got = decompose.m_accessor.m_TableEx.GetComponentsInChildren<UIVisitor>()[0];

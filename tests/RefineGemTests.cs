@@ -7,20 +7,22 @@ public class RefineGemTests
 {
     // Job 10: a new role reaches level 10 (the gem opening level: the common page asks whether the
     // strengthen page's Inlay button is open) from the experience the GM console makes, and gets an
-    // iron sword (+1), an essence and two rubies (into the gem bag) from it. From the bag it opens
+    // iron sword (+1), an essence and five rubies (into the gem bag) from it. From the bag it opens
     // the common page's forging menu on the sword. Its inlay tab shows the sword's three holes (the
     // first open, EquipHole table) and the ruby that fits them in the gem bag; a tap on the ruby
-    // sets it into the first hole, on the server too, taking one of the two. The reforge tab shows
+    // sets it into the first hole, on the server too, taking one of the five. The gem fusion tab's
+    // button fuses three of the four left into a fine ruby (StoneComposite row) in the first free
+    // gem cell for 100 gold, on the server too. The reforge tab shows
     // the EquipBaptize row's costs (1 essence of 1 owned, 100 gold); its button takes the essence,
     // on the server too, and the page shows 0 of 1.
     [Fact]
-    public void InlayAndReforge()
+    public void InlayFuseAndReforge()
     {
         using (PlayerGame game = new PlayerGame("refinegem-test-"))
         {
             game.ToCity("Gemmer");
             GameRole mine = game.Role("Gemmer");
-            game.Run("gm @makeitem 65530 28500 0", "wait 2", "gm @makeitem 2005 1 0", "wait 10", "gm @setequiplevel 0 1", "wait 2", "gm @makeitem 130 1 1", "wait 2", "gm @makeitem 3001 2 0");
+            game.Run("gm @makeitem 65530 28500 0", "wait 2", "gm @makeitem 2005 1 0", "wait 10", "gm @setequiplevel 0 1", "wait 2", "gm @makeitem 130 1 1", "wait 2", "gm @makeitem 3001 5 0");
             game.WaitFor(() => MyPlayerInfo.Instance().Level == 10 && BagManager.Instance().bagCells[0] != null && BagManager.Instance().bagCells[0].Level == 1
                 && BagManager.Instance().bagCells[1] != null && BagManager.Instance().gemCells[0] != null, "level 10 and the made items");
 
@@ -45,8 +47,17 @@ public class RefineGemTests
             game.WaitFor(() => sword.GemSlots[0].GemID == 3001, "the inlay");
             holes = stren.m_accessor.m_Inlay_GemsTabelEx.GetComponentsInChildren<StrengthenGemSlot>();
             Assert.Equal(3001u, holes[0].RealItem.Cfg.id);
+            Assert.Equal(4, BagManager.Instance().gemCells[0].Count);
+            Assert.Equal(4u, mine.Bags[(int)BagType.Bag_Ruby][0].itemDurableOrNum);
+
+            long gold = mine.Gold;
+            game.Run("click " + PlayerPath.Of(tabs.Find(t => t.Index == 2).gameObject), "click " + PlayerPath.Of(stren.GetWinObj()) + "/GemSynthesisBtn");
+            game.WaitFor(() => BagManager.Instance().gemCells[1] != null, "the fusion");
+            Assert.Equal(3002u, BagManager.Instance().gemCells[1].Cfg.id);
             Assert.Equal(1, BagManager.Instance().gemCells[0].Count);
-            Assert.Equal(1u, mine.Bags[(int)BagType.Bag_Ruby][0].itemDurableOrNum);
+            Assert.Same(BagManager.Instance().gemCells[0], stren.CurSelectionGem);
+            Assert.Equal(3002, mine.Bags[(int)BagType.Bag_Ruby][1].itemType);
+            Assert.Equal(gold - 100, mine.Gold);
 
             game.Run("click " + PlayerPath.Of(tabs.Find(t => t.Index == 3).gameObject));
             Assert.Equal("[FFECB4]1/1[-]", stren.m_accessor.m_Reforg_MaterialCostLabel.text);

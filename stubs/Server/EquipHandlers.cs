@@ -1,7 +1,8 @@
 // Stands in for the game server's equipment logic (jobs 9-11): another role's details and worn
 // equipment for the look-up screen, strengthening (the EquipLevelup table), casting (the EquipCast
 // table), decomposing into essence (the EquipDecompose table), setting gems into the holes of the
-// EquipHole table and taking them out, rerolling (the EquipBaptize table), the equipment temple's sets,
+// EquipHole table and taking them out, compositing gems (the StoneComposite table), rerolling (the
+// EquipBaptize table), the tables' gold paid, the equipment temple's sets,
 // each answered with the game's own reply message built from the request and the roles GameWorld
 // keeps. Wearing and taking off, also into and out of the temple, go through BagHandlers' move.
 using System;
