@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Founding a union (its name and what founding needs) or joining one from the union list or a
-/// search by the union's number.
+/// search by the union's number. The list goes by pages; the next page's button shows while
+/// UnionManager knows of a page after the one shown.
 /// </summary>
 public class UnionJoinPage : MonoBehaviour
 {
@@ -12,4 +13,5 @@ public class UnionJoinPage : MonoBehaviour
     public UILabel m_needCrystalLabel;
     public UIInput m_findInput;
     public UITableEX m_unionEX;
+    public GameObject NextPageBtn;
 }

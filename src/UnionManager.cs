@@ -14,7 +14,7 @@ public class UnionManager : ICommonManager
     private const int DESC_LEN = 60;//公会公告长度
     private const int DONATE_PER_DAY = 1;//每天几次
     private const int DONATE_CRYSTAL_VIP_LIMIT = 2;// vip2以下的玩家不能捐赠晶石
-    private const int JOIN_PAGE_NUM = 5;
+    public const int JOIN_PAGE_NUM = 5;
     private const int MEMBER_PAGE_NUM = 5;
     #endregion
 

@@ -17,6 +17,8 @@ public class UnionUI : UILogicBase<UnionUI>
     private Dictionary<int, UIVisitor> m_shopRows = new Dictionary<int, UIVisitor>();
     private List<Transform> m_bossRows = new List<Transform>();
     private List<Transform> m_fightRows = new List<Transform>();
+    // The union list's page shown, by the index of its first union (what UnionManager asks from).
+    private int m_joinIndex;
 
     protected override GUIMenuConfig.E_UINameType MyMenuType
     {
@@ -39,6 +41,7 @@ public class UnionUI : UILogicBase<UnionUI>
         ge.OnSetUnionType += SetUnionType;
         ge.OnRefreshUnionCreateNeedInfo += RefreshCreateNeedInfo;
         ge.OnRefreshUnionJoinDatas += RefreshJoinDatas;
+        ge.OnSetNextJoinUnionBtnActive += SetNextJoinUnionBtnActive;
         ge.OnRefreshUnionFindData += RefreshFindData;
         ge.OnRefreshMyUnionInfos += RefreshMyUnionInfos;
         ge.OnAddMyUnionMember += RefreshMembers;
@@ -56,6 +59,7 @@ public class UnionUI : UILogicBase<UnionUI>
         ge.OnSetUnionType -= SetUnionType;
         ge.OnRefreshUnionCreateNeedInfo -= RefreshCreateNeedInfo;
         ge.OnRefreshUnionJoinDatas -= RefreshJoinDatas;
+        ge.OnSetNextJoinUnionBtnActive -= SetNextJoinUnionBtnActive;
         ge.OnRefreshUnionFindData -= RefreshFindData;
         ge.OnRefreshMyUnionInfos -= RefreshMyUnionInfos;
         ge.OnAddMyUnionMember -= RefreshMembers;
@@ -114,12 +118,29 @@ public class UnionUI : UILogicBase<UnionUI>
 
     private void RefreshJoinDatas(int pageIdx, UnionInfoData[] unions)
     {
+        m_joinIndex = pageIdx;
         UITableEX table = m_accessor.m_MainPage.m_JoinPage.m_unionEX;
         ClearRows(table, m_unionRows);
         foreach (UnionInfoData union in unions)
         {
             AddUnionRow(union);
         }
+    }
+
+    private void SetNextJoinUnionBtnActive(bool active)
+    {
+        GUIHelper.ShowActive(m_accessor.m_MainPage.m_JoinPage.NextPageBtn.transform, active);
+    }
+
+    // The list's pages go JOIN_PAGE_NUM unions at a time; UnionManager ignores a page before the first.
+    private void NextPageBtnOnClick()
+    {
+        GUIGlobalEventHandler.Instance().RequestUnionJoinDatas(m_joinIndex + UnionManager.JOIN_PAGE_NUM);
+    }
+
+    private void PrevPageBtnOnClick()
+    {
+        GUIGlobalEventHandler.Instance().RequestUnionJoinDatas(m_joinIndex - UnionManager.JOIN_PAGE_NUM);
     }
 
     private void RefreshFindData(UnionInfoData data)

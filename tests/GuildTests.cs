@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 public class GuildTests
@@ -72,6 +73,69 @@ public class GuildTests
                 screen = g.Show();
                 Assert.DoesNotContain("m_InfoPage/m_nameLabel", screen);
                 Assert.Contains("UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/labels1: 1/50", screen);
+            }
+        }
+        finally
+        {
+            TwSdkActivity.Account = account;
+        }
+    }
+
+    // The union list goes by pages of five: six roles of six accounts found six unions; a
+    // seventh sees the first five and the next page's button, whose click shows the sixth alone
+    // and hides the button (no page after it: the Player would make a hidden button anew, so the
+    // widget is read); the previous page's button brings the five back.
+    [Fact]
+    public void JoinListPages()
+    {
+        string account = TwSdkActivity.Account;
+        const string list = "UI Root/MenuUnion/m_MainPage/m_JoinPage/";
+        Func<GameObject> next = () => ComponentSingleton<UnionUI>.Ins.m_accessor.m_MainPage.m_JoinPage.NextPageBtn;
+        try
+        {
+            using (PlayerGame g = new PlayerGame("guild-test-"))
+            {
+                for (int i = 0; i <= 6; i++)
+                {
+                    if (i == 0)
+                    {
+                        TwSdkActivity.Account = "pages-0";
+                    }
+                    else
+                    {
+                        FriendTests.OtherDevice(g, "pages-" + i);
+                    }
+                    g.ToCity("Lord" + i);
+                    g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30");
+                    if (i < 6)
+                    {
+                        g.Run("type " + list + "m_createNameInput Union" + i, "click " + list + "CreateUnionBtn", "wait 30");
+                        g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+                    }
+                }
+                string screen = g.Show();
+                for (int i = 0; i < 5; i++)
+                {
+                    Assert.Contains(list + "m_unionEX/m_itemPrototype[" + i + "]/labels0: Union" + i, screen);
+                }
+                Assert.DoesNotContain("Union5", screen);
+                Assert.True(next().activeSelf);
+
+                g.Run("click " + list + "NextPageBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains(list + "m_unionEX/m_itemPrototype/labels0: Union5", screen);
+                Assert.DoesNotContain("Union0", screen);
+                Assert.False(next().activeSelf);
+
+                g.Run("click " + list + "PrevPageBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains(list + "m_unionEX/m_itemPrototype[0]/labels0: Union0", screen);
+                Assert.Contains(list + "m_unionEX/m_itemPrototype[4]/labels0: Union4", screen);
+                Assert.DoesNotContain("Union5", screen);
+                Assert.True(next().activeSelf);
+                g.Run("click " + list + "m_unionEX/m_itemPrototype[4]/buttons0", "wait 30");
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_nameLabel: Union4", g.Show());
+                g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
             }
         }
         finally
