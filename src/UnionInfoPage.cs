@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The role's union: its name, number, members, declaration and money, the role's contribution,
-/// and the member rows.
+/// and the member rows. A member's row opens the member's options (the member's name; removing
+/// the member from the union).
 /// </summary>
 public class UnionInfoPage : MonoBehaviour
 {
@@ -13,4 +14,5 @@ public class UnionInfoPage : MonoBehaviour
     public UILabel m_moneyLabel;
     public UILabel m_contributionLabel;
     public UITableEX m_memberEX;
+    public UnionMemberOption m_memberOption;
 }

@@ -13,6 +13,9 @@ public class UnionUI : UILogicBase<UnionUI>
 
     private List<Transform> m_unionRows = new List<Transform>();
     private List<Transform> m_memberRows = new List<Transform>();
+    private List<ulong> m_memberIds = new List<ulong>();
+    // The member whose options are open.
+    private ulong m_optionUid;
     private Dictionary<int, UIVisitor> m_donateRows = new Dictionary<int, UIVisitor>();
     private Dictionary<int, UIVisitor> m_shopRows = new Dictionary<int, UIVisitor>();
     private List<Transform> m_bossRows = new List<Transform>();
@@ -45,6 +48,8 @@ public class UnionUI : UILogicBase<UnionUI>
         ge.OnRefreshUnionFindData += RefreshFindData;
         ge.OnRefreshMyUnionInfos += RefreshMyUnionInfos;
         ge.OnAddMyUnionMember += RefreshMembers;
+        ge.OnOpenUnionMemberOption += OpenMemberOption;
+        ge.OnRemoveMyUnionMember += RemoveMember;
         ge.OnRefreshUnionDonateCFGInfo += RefreshDonateCFGInfo;
         ge.OnRefreshUnionDonateResInfo += RefreshDonateResInfo;
         ge.OnRefreshUnionShopInfo += RefreshShopInfo;
@@ -63,6 +68,8 @@ public class UnionUI : UILogicBase<UnionUI>
         ge.OnRefreshUnionFindData -= RefreshFindData;
         ge.OnRefreshMyUnionInfos -= RefreshMyUnionInfos;
         ge.OnAddMyUnionMember -= RefreshMembers;
+        ge.OnOpenUnionMemberOption -= OpenMemberOption;
+        ge.OnRemoveMyUnionMember -= RemoveMember;
         ge.OnRefreshUnionDonateCFGInfo -= RefreshDonateCFGInfo;
         ge.OnRefreshUnionDonateResInfo -= RefreshDonateResInfo;
         ge.OnRefreshUnionShopInfo -= RefreshShopInfo;
@@ -70,6 +77,7 @@ public class UnionUI : UILogicBase<UnionUI>
         ge.OnClickUnionMenu -= ClickUnionMenu;
         m_unionRows.Clear();
         m_memberRows.Clear();
+        m_memberIds.Clear();
         m_donateRows.Clear();
         m_shopRows.Clear();
         m_bossRows.Clear();
@@ -185,15 +193,48 @@ public class UnionUI : UILogicBase<UnionUI>
     {
         UnionInfoPage page = m_accessor.m_MainPage.m_InfoPage;
         ClearRows(page.m_memberEX, m_memberRows);
+        m_memberIds.Clear();
+        GUIHelper.ShowActive(page.m_memberOption.transform, false);
         foreach (UnionMemberData member in members)
         {
             UIVisitor row = AddRow(page.m_memberEX, m_memberRows);
+            ulong uid = member.uid;
+            m_memberIds.Add(uid);
             row.labels[0].text = member.name;
             row.labels[1].text = member.level.ToString();
             row.labels[2].text = member.GetUnionJobStr();
             row.labels[3].text = member.GetDenoteCountStr();
+            UIEventListener.Get(row.buttons[0].gameObject).onClick = go => GUIGlobalEventHandler.Instance().UnionOpenMemberOption(uid, row.transform);
         }
         page.m_memberCountLabel.text = memberCount + "/" + memberLimit;
+    }
+
+    // Another member's options (UnionManager opens none on the role's own row).
+    private void OpenMemberOption(Transform memberUITrans, ulong roleID, string roleName)
+    {
+        UnionInfoPage page = m_accessor.m_MainPage.m_InfoPage;
+        m_optionUid = roleID;
+        page.m_memberOption.m_nameLabel.text = roleName;
+        GUIHelper.ShowActive(page.m_memberOption.transform, true);
+    }
+
+    private void KickMemberBtnOnClick()
+    {
+        GUIHelper.ShowActive(m_accessor.m_MainPage.m_InfoPage.m_memberOption.transform, false);
+        GUIGlobalEventHandler.Instance().RequestRemoveUnionMember(m_optionUid);
+    }
+
+    private void RemoveMember(ulong kickUid, int memberNum, int memberLimit)
+    {
+        UnionInfoPage page = m_accessor.m_MainPage.m_InfoPage;
+        int i = m_memberIds.IndexOf(kickUid);
+        if (i >= 0)
+        {
+            page.m_memberEX.Remove(m_memberRows[i]);
+            m_memberRows.RemoveAt(i);
+            m_memberIds.RemoveAt(i);
+        }
+        page.m_memberCountLabel.text = memberNum + "/" + memberLimit;
     }
 
     private void QuitUnionBtnOnClick()

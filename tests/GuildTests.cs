@@ -144,6 +144,52 @@ public class GuildTests
         }
     }
 
+    // The owner removes a member: Boss founds "Keep", Guest joins it; back on Boss's device the
+    // union's member rows are Boss and Guest; Guest's row opens its options (Boss's own opens
+    // none), its remove button and the box's OK take Guest off the union, its row and its count.
+    [Fact]
+    public void OwnerRemovesMember()
+    {
+        string account = TwSdkActivity.Account;
+        const string info = "UI Root/MenuUnion/m_MainPage/m_InfoPage/";
+        try
+        {
+            using (PlayerGame g = new PlayerGame("guild-test-"))
+            {
+                TwSdkActivity.Account = "kick-a";
+                g.ToCity("Boss");
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Keep",
+                    "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+                FriendTests.OtherDevice(g, "kick-b");
+                g.ToCity("Guest");
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/buttons0", "wait 30",
+                    "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+                FriendTests.OtherDevice(g, "kick-a");
+                FriendTests.Enter(g);
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30");
+                string screen = g.Show();
+                Assert.Contains(info + "m_memberCountLabel: 2/50", screen);
+                Assert.Contains(info + "m_memberEX/m_itemPrototype[1]/labels0: Guest", screen);
+
+                g.Run("click " + info + "m_memberEX/m_itemPrototype[0]/buttons0", "wait 5");
+                Assert.DoesNotContain("m_memberOption", g.Show());
+                g.Run("click " + info + "m_memberEX/m_itemPrototype[1]/buttons0", "wait 5");
+                Assert.Contains(info + "m_memberOption/m_nameLabel: Guest", g.Show());
+                g.Run("click " + info + "m_memberOption/KickMemberBtn", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains(info + "m_memberCountLabel: 1/50", screen);
+                Assert.Contains(info + "m_memberEX/m_itemPrototype/labels0: Boss", screen);
+                Assert.DoesNotContain("Guest", screen);
+                Assert.DoesNotContain(GuildHandlers.Guilds(g.Server.Game.World), x => x.Roles.Contains(g.Role("Guest")));
+                g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+            }
+        }
+        finally
+        {
+            TwSdkActivity.Account = account;
+        }
+    }
+
     // A member page carries ten MobileUnionMemberSimpleInfo and must fit the buffer MComm
     // decrypts each message into (MAX_MSG_SIZE, the size agreed with the server).
     [Fact]

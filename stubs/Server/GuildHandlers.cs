@@ -4,7 +4,7 @@
 // donation of gold (the donation table's row) raises the union's money and the member's
 // contribution once a day; the union's shop sells its stock for contribution, into the buyer's bag
 // (the client is told of the gold paid and the item got); quitting leaves the union, and the last
-// member's leaving ends it.
+// member's leaving ends it; the owner removes a member.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -236,8 +236,8 @@ public static class GuildHandlers
         c.Send(rst);
     }
 
-    /// <summary>Quitting (the owner hands the union to the next member; the last one ends it) and
-    /// disbanding by the owner.</summary>
+    /// <summary>Quitting (the owner hands the union to the next member; the last one ends it),
+    /// the owner's removing of another member and disbanding by the owner.</summary>
     private static void OnOp(GameConnection c, byte[] m)
     {
         CGMobileUnionOpReq req = Read(new CGMobileUnionOpReq(), m);
@@ -263,6 +263,15 @@ public static class GuildHandlers
                 {
                     g.Info.ownerRoleUID = g.Roles[0].ID;
                 }
+                rst.unionOpRst = (int)EMobileUnionRst.EMobileUnionOpSucceed;
+            }
+            else if (req.unionOpType == (int)EMobileUnionOpType.EUnionOpKickMember && owner && req.tgtRoleUID != c.Role.ID && g.Roles.Exists(r => r.ID == req.tgtRoleUID))
+            {
+                GameRole kicked = g.Roles.Find(r => r.ID == req.tgtRoleUID);
+                rst.tgtRoleInfo = Simple(g, kicked);
+                g.Roles.Remove(kicked);
+                g.Members.Remove(kicked);
+                g.Info.simpleInfo.displayMemberNum = g.Roles.Count;
                 rst.unionOpRst = (int)EMobileUnionRst.EMobileUnionOpSucceed;
             }
             else if (req.unionOpType == (int)EMobileUnionOpType.EUnionOpDisbandUnion && owner)
