@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The role's union: its name, number, members, declaration and money, the role's contribution,
 /// and the member rows. A member's row opens the member's options (the member's name; removing
-/// the member from the union).
+/// the member from the union). The announcement is written in its input; the owner disbands the
+/// union.
 /// </summary>
 public class UnionInfoPage : MonoBehaviour
 {
@@ -15,4 +16,5 @@ public class UnionInfoPage : MonoBehaviour
     public UILabel m_contributionLabel;
     public UITableEX m_memberEX;
     public UnionMemberOption m_memberOption;
+    public UIInput m_declarationInput;
 }

@@ -242,6 +242,16 @@ public class UnionUI : UILogicBase<UnionUI>
         GUIGlobalEventHandler.Instance().RequestExitUnion();
     }
 
+    private void DissolveUnionBtnOnClick()
+    {
+        GUIGlobalEventHandler.Instance().RequestDissolveUnion();
+    }
+
+    private void FixDeclarationBtnOnClick()
+    {
+        GUIGlobalEventHandler.Instance().RequestUnionFixDeclaration(m_accessor.m_MainPage.m_InfoPage.m_declarationInput.value);
+    }
+
     // ---- the second page ----
 
     private void OpenSecondPage(Transform page)

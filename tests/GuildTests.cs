@@ -190,6 +190,40 @@ public class GuildTests
         }
     }
 
+    // The owner's announcement and disbanding: one longer than 60 characters is refused (1002008)
+    // and the page keeps the default; a short one is the union's; disbanding asks twice, then the
+    // page to found or join shows an empty list.
+    [Fact]
+    public void OwnerAnnouncesAndDisbands()
+    {
+        const string info = "UI Root/MenuUnion/m_MainPage/m_InfoPage/";
+        using (PlayerGame g = new PlayerGame("guild-test-"))
+        {
+            g.ToCity("Chief");
+            g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Hall",
+                "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30");
+            string tooLong = new string('x', 61);
+            g.Run("type " + info + "m_declarationInput " + tooLong, "click " + info + "FixDeclarationBtn", "wait 30");
+            string screen = g.Show();
+            Assert.Contains("The announcement is too long.", screen);
+            Assert.Contains(info + "m_declarationLabel: No announcement yet.", screen);
+
+            g.Run("type " + info + "m_declarationInput Meet at noon", "click " + info + "FixDeclarationBtn", "wait 30");
+            Assert.Contains(info + "m_declarationLabel: Meet at noon", g.Show());
+            Assert.Equal("Meet at noon", GuildHandlers.Guilds(g.Server.Game.World).Single().Info.simpleInfo.unionDesc);
+
+            g.Run("click " + info + "DissolveUnionBtn", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn", "wait 5");
+            Assert.NotEmpty(GuildHandlers.Guilds(g.Server.Game.World));
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn", "wait 30");
+            screen = g.Show();
+            Assert.DoesNotContain(info + "m_nameLabel", screen);
+            Assert.Contains("UI Root/MenuUnion/m_MainPage/m_JoinPage/m_needLevelLabel", screen);
+            Assert.DoesNotContain("m_unionEX/m_itemPrototype", screen);
+            Assert.Empty(GuildHandlers.Guilds(g.Server.Game.World));
+            g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+        }
+    }
+
     // A member page carries ten MobileUnionMemberSimpleInfo and must fit the buffer MComm
     // decrypts each message into (MAX_MSG_SIZE, the size agreed with the server).
     [Fact]
