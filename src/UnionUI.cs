@@ -224,6 +224,12 @@ public class UnionUI : UILogicBase<UnionUI>
         GUIGlobalEventHandler.Instance().RequestRemoveUnionMember(m_optionUid);
     }
 
+    private void TransferCDRBtnOnClick()
+    {
+        GUIHelper.ShowActive(m_accessor.m_MainPage.m_InfoPage.m_memberOption.transform, false);
+        GUIGlobalEventHandler.Instance().TransferUnionCDR(m_optionUid);
+    }
+
     private void RemoveMember(ulong kickUid, int memberNum, int memberLimit)
     {
         UnionInfoPage page = m_accessor.m_MainPage.m_InfoPage;

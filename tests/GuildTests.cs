@@ -144,11 +144,12 @@ public class GuildTests
         }
     }
 
-    // The owner removes a member: Boss founds "Keep", Guest joins it; back on Boss's device the
-    // union's member rows are Boss and Guest; Guest's row opens its options (Boss's own opens
-    // none), its remove button and the box's OK take Guest off the union, its row and its count.
+    // The owner removes a member and hands the union over: Boss founds "Keep", Guest and Heir
+    // join it; back on Boss's device Guest's row opens its options (Boss's own opens none), its
+    // remove button and the box's OK take Guest off the union, its row and its count; Heir's
+    // hand-over button and two OKs make Heir the leader, first in the rows, and Boss a member.
     [Fact]
-    public void OwnerRemovesMember()
+    public void OwnerRemovesAndHandsOver()
     {
         string account = TwSdkActivity.Account;
         const string info = "UI Root/MenuUnion/m_MainPage/m_InfoPage/";
@@ -160,27 +161,39 @@ public class GuildTests
                 g.ToCity("Boss");
                 g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Keep",
                     "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
-                FriendTests.OtherDevice(g, "kick-b");
-                g.ToCity("Guest");
-                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/buttons0", "wait 30",
-                    "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+                foreach (string name in new[] { "Guest", "Heir" })
+                {
+                    FriendTests.OtherDevice(g, "kick-" + name);
+                    g.ToCity(name);
+                    g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/buttons0", "wait 30",
+                        "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+                }
                 FriendTests.OtherDevice(g, "kick-a");
                 FriendTests.Enter(g);
                 g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30");
                 string screen = g.Show();
-                Assert.Contains(info + "m_memberCountLabel: 2/50", screen);
-                Assert.Contains(info + "m_memberEX/m_itemPrototype[1]/labels0: Guest", screen);
+                Assert.Contains(info + "m_memberCountLabel: 3/50", screen);
+                Assert.Contains(info + "m_memberEX/m_itemPrototype[2]/labels0: Guest", screen);
 
                 g.Run("click " + info + "m_memberEX/m_itemPrototype[0]/buttons0", "wait 5");
                 Assert.DoesNotContain("m_memberOption", g.Show());
-                g.Run("click " + info + "m_memberEX/m_itemPrototype[1]/buttons0", "wait 5");
+                g.Run("click " + info + "m_memberEX/m_itemPrototype[2]/buttons0", "wait 5");
                 Assert.Contains(info + "m_memberOption/m_nameLabel: Guest", g.Show());
                 g.Run("click " + info + "m_memberOption/KickMemberBtn", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn", "wait 30");
                 screen = g.Show();
-                Assert.Contains(info + "m_memberCountLabel: 1/50", screen);
-                Assert.Contains(info + "m_memberEX/m_itemPrototype/labels0: Boss", screen);
+                Assert.Contains(info + "m_memberCountLabel: 2/50", screen);
+                Assert.Contains(info + "m_memberEX/m_itemPrototype[1]/labels0: Heir", screen);
                 Assert.DoesNotContain("Guest", screen);
                 Assert.DoesNotContain(GuildHandlers.Guilds(g.Server.Game.World), x => x.Roles.Contains(g.Role("Guest")));
+
+                g.Run("click " + info + "m_memberEX/m_itemPrototype[1]/buttons0", "wait 5", "click " + info + "m_memberOption/TransferCDRBtn", "wait 5",
+                    "click UI Root/MenuMSGBox/m_OkBtn", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains(info + "m_memberEX/m_itemPrototype[0]/labels0: Heir", screen);
+                Assert.Contains(info + "m_memberEX/m_itemPrototype[0]/labels2: " + UnionMemberData.ConvertUnionJobStr(UnionMemberData.Union_Job.CDR), screen);
+                Assert.Contains(info + "m_memberEX/m_itemPrototype[1]/labels0: Boss", screen);
+                Assert.Contains(info + "m_memberEX/m_itemPrototype[1]/labels2: " + UnionMemberData.ConvertUnionJobStr(UnionMemberData.Union_Job.NORMAL), screen);
+                Assert.Equal(g.Role("Heir").ID, GuildHandlers.Guilds(g.Server.Game.World).Single().Info.ownerRoleUID);
                 g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
             }
         }

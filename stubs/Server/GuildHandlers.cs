@@ -4,7 +4,8 @@
 // donation of gold (the donation table's row) raises the union's money and the member's
 // contribution once a day; the union's shop sells its stock for contribution, into the buyer's bag
 // (the client is told of the gold paid and the item got); quitting leaves the union, and the last
-// member's leaving ends it; the owner removes a member, writes the announcement or disbands it.
+// member's leaving ends it; the owner removes a member, hands the union over to one, writes the
+// announcement or disbands it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -237,7 +238,8 @@ public static class GuildHandlers
     }
 
     /// <summary>Quitting (the owner hands the union to the next member; the last one ends it),
-    /// the owner's removing of another member, the owner's announcement and disbanding by the owner.</summary>
+    /// the owner's removing of another member or handing the union over to one, the owner's
+    /// announcement and disbanding by the owner.</summary>
     private static void OnOp(GameConnection c, byte[] m)
     {
         CGMobileUnionOpReq req = Read(new CGMobileUnionOpReq(), m);
@@ -272,6 +274,12 @@ public static class GuildHandlers
                 g.Roles.Remove(kicked);
                 g.Members.Remove(kicked);
                 g.Info.simpleInfo.displayMemberNum = g.Roles.Count;
+                rst.unionOpRst = (int)EMobileUnionRst.EMobileUnionOpSucceed;
+            }
+            else if (req.unionOpType == (int)EMobileUnionOpType.EUnionOpTransferOwnership && owner && req.tgtRoleUID != c.Role.ID && g.Roles.Exists(r => r.ID == req.tgtRoleUID))
+            {
+                g.Info.ownerRoleUID = req.tgtRoleUID;
+                rst.tgtRoleInfo = Simple(g, g.Roles.Find(r => r.ID == req.tgtRoleUID));
                 rst.unionOpRst = (int)EMobileUnionRst.EMobileUnionOpSucceed;
             }
             else if (req.unionOpType == (int)EMobileUnionOpType.EUnionOpModifyUnionDesc && owner)
