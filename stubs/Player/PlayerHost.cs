@@ -199,7 +199,8 @@ public class PlayerHost
     {
         int slash = path.LastIndexOf('/');
         GameObject parent = slash > 0 ? Find(path.Substring(0, slash)) : null;
-        if (parent == null)
+        // A button that the screen holds but hides can't be tapped.
+        if (parent == null || parent.transform.Find(path.Substring(slash + 1)) != null)
             return false;
         string handler = path.Substring(slash + 1) + "OnClick";
         foreach (IMenuEntry menu in MenuPlatform.Ins.OpenMenus)
