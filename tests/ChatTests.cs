@@ -24,7 +24,7 @@ public class ChatTests
             string[] shown = g.Show().Split('\n');
             Assert.Equal(new[] { "hello world", "second line" }, Lines(shown, "MenuChat/m_worldGrid/", "/m_msgRoot/").Select(x => x.Substring(x.LastIndexOf(']') + 1)));
             Assert.Equal(new[] { "[FFECB4]Talker[-]", "[FFECB4]Talker[-]" }, Lines(shown, "MenuChat/m_worldGrid/", "/m_nameRoot/"));
-            Assert.Equal(2, Lines(shown, "MenuChat/m_simpleWorldRoot/", "/UIText").Count(x => x.StartsWith("[FFECB4]Talker[-]:")));
+            Assert.Equal(2, Lines(shown, "MenuChat/m_simpleWorldRoot/", "/m_simpleWorldlabel").Count(x => x.StartsWith("[FFECB4]Talker[-]:")));
         }
     }
 
@@ -44,6 +44,36 @@ public class ChatTests
             Assert.Equal(E_ChatType.Private, chat.CurTagType);
             g.Run("click UI Root/MenuChat/m_tags/WorldTag", "wait 5");
             Assert.Equal(E_ChatType.AllServer, chat.CurTagType);
+        }
+    }
+
+    // Private talk, two Players on one server: Talker taps Listener's name on an all-server line,
+    // picks private chat in the name's menu and sends; the line shows in Talker's conversation
+    // with Listener and, once Listener opens its conversation with Talker, in Listener's.
+    [Fact]
+    public void PrivateLineToAnotherRole()
+    {
+        using (PlayerGame g = new PlayerGame("chat-private-"))
+        {
+            g.ToCity("Talker");
+            using (OtherPlayer other = new OtherPlayer("chat-private-other-"))
+            {
+                other.ToCity(g, "Listener");
+                other.Send("click UI Root/MenuChat/ChatButton", "wait 10", "type UI Root/MenuChat/m_input hi there", "click UI Root/MenuChat/SendBtn");
+                g.Run("click UI Root/MenuChat/ChatButton");
+                other.WaitFor(g, () => g.Show().Contains("[FFECB4]Listener[-]"), "Listener's line");
+                g.Run("click UI Root/MenuChat/m_worldGrid/ChatLabel(Clone)/m_nameRoot", "click UI Root/MenuChat/ChatOption(Clone)/m_privateChatBtn",
+                    "type UI Root/MenuChat/m_input psst", "click UI Root/MenuChat/SendBtn");
+                other.WaitFor(g, () => g.Show().Contains("m_PrivateChatDetailRoot/"), "Talker's private line");
+                string[] shown = g.Show().Split('\n');
+                Assert.Contains("UI Root/MenuChat/m_PrivateTitleLabel: Talking with Listener", g.Show());
+                Assert.Equal(new[] { "psst" }, Lines(shown, "MenuChat/m_PrivateChatDetailRoot/", "/m_msgRoot/"));
+
+                other.Send("click UI Root/MenuChat/m_tags/PrivateTag", "click UI Root/MenuChat/m_PrivateChatEX/m_itemPrototype", "wait 5", "show");
+                other.WaitFor(g, () => other.Output.Contains("m_PrivateTitleLabel: Talking with Talker"), "Listener's conversation");
+                shown = other.Output.Split('\n');
+                Assert.Equal(new[] { "psst" }, Lines(shown, "MenuChat/m_PrivateChatDetailRoot/", "/m_msgRoot/"));
+            }
         }
     }
 

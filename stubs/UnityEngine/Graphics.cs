@@ -218,7 +218,8 @@ namespace UnityEngine
         public delegate void FontTextureRebuildCallback();
 
         public event FontTextureRebuildCallback textureRebuildCallback;
-        public Material material { get; set; }
+        // A font asset comes with its material.
+        public Material material { get; set; } = new Material((Shader)null);
 
         public bool HasCharacter(char c) { return false; }
         public void RequestCharactersInTexture(string characters, int size = 0, FontStyle style = FontStyle.Normal) { }
