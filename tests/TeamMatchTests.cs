@@ -50,7 +50,7 @@ public class TeamMatchTests
             g.Run("click " + Tm + "/m_rightTags/TeamTag", "wait 10");
             Assert.Equal(2000f, PlayerHost.Find(Tm + "/m_radomMatchRoot").transform.localPosition.x);
             g.Run("click " + Tm + "/WorldInviteBtn");
-            g.WaitFor(() => g.Show().Contains(Tm + "/m_levelChatGrid/ChatLabel(Clone)/m_msgRoot/UIText: Level 1+[FFC766]Goblin Woods[-]"), "the invitation");
+            g.WaitFor(() => g.Show().Contains(Tm + "/m_levelChatGrid/ChatLabel(Clone)/m_msgRoot/Level 1+[FFC766]Goblin Woods[-]: Level 1+[FFC766]Goblin Woods[-]"), "the invitation");
             Assert.Contains(Tm + "/m_lblCancel: Cancel invite", g.Show());
             Assert.NotNull(PlayerHost.Find(Link));
             g.Run("click " + Tm + "/CancelMatchBtn", "wait 10");
