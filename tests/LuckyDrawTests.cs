@@ -10,11 +10,11 @@ public class LuckyDrawTests
         return table.GetComponentsInChildren<T>().Where(v => v.transform.parent == table).ToArray();
     }
 
-    // Job 29: a new role gets 100 crystals from the GM console and has its 1000 gold. The main
-    // screen's money tree button opens the tree (10 crystals a shake); a shake pays out 5 to 20
-    // crystals and the winner is listed when the tree opens again. The add-coin button opens the
-    // golden hand with 5 uses, the first free by its table: it gives 1010 gold and the next use
-    // costs 10 crystals. The treasure box button opens the lottery box: its first single draw is
+    // Job 29: a new role gets 100 crystals from the GM console and has its 1000 gold; it reaches
+    // level 10 by made experience and enters the world again. The main screen's money tree button
+    // opens the tree (10 crystals a shake); a shake pays out 5 to 20 crystals and the winner is
+    // listed when the tree opens again. The add-coin button opens the golden hand with 5 uses, the
+    // first free by its table: it gives 1000 gold and 10 a level, and the next use costs 10 crystals. The treasure box button opens the lottery box: its first single draw is
     // free, the next costs 10 crystals. The common frame's prayer tab opens supplication: a prayer
     // costs 1000 gold, the next 2000.
     [Fact]
@@ -25,8 +25,15 @@ public class LuckyDrawTests
             string name = "Lucky";
             game.ToCity(name);
             GameRole role = game.Role(name);
-            game.Run("gm @makeitem 65534 100 0");
-            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.blue_crystal == 100, "the crystals");
+            // The money tree opens at level 10, on the world's next entry (its info is asked on entering).
+            game.Run("gm @makeitem 65534 100 0", "wait 2", "gm @makeitem 65530 28500 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Level == 10, "level 10");
+            game.Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
+            game.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
+            game.Run("click UI Root/MenuLogin/EnterGame");
+            game.WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/RoleSelectItemParent/0/roleNamelLabel") != null, "the role screen");
+            game.Run("click UI Root/MenuRole/GameStartButton");
+            game.WaitFor(() => CityGame.InState(EGameState.City) && MyPlayerInfo.Instance().MyAssetProperty.blue_crystal == 100 && PlayerHost.Find("UI Root/MenuMainUI/GoldTreeBtn") != null, "the city with the crystals and the money tree");
             string main = "UI Root/MenuMainUI/";
 
             // The money tree.
@@ -56,7 +63,7 @@ public class LuckyDrawTests
             game.Run("click " + PlayerPath.Of(hand.GetWinObj()) + "/Use");
             game.WaitFor(() => GoldenHandManager.Instance.RemainTiems == 4, "the use");
             game.Wait(5);
-            Assert.Equal(2010, role.Gold);
+            Assert.Equal(2100, role.Gold);
             Assert.Equal("10", hacc.GemLabel.text);
             game.Run("click " + PlayerPath.Of(hand.GetWinObj()) + "/Close");
             Assert.False(hand.IsShow);
@@ -92,7 +99,7 @@ public class LuckyDrawTests
             game.Run("click " + PlayerPath.Of(pray.GetWinObj()) + "/GoldSupplicationBtn");
             game.WaitFor(() => pacc.m_NeedGoldLaber.text == "2000", "the prayer");
             Assert.Equal("39/40", pacc.m_supplicationCount.text);
-            Assert.Equal(1010, role.Gold);
+            Assert.Equal(1100, role.Gold);
         }
     }
 }

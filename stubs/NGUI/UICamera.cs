@@ -1,5 +1,5 @@
 // Stand-in for NGUI: UICamera, where touches come from. There is no screen to touch: the Player
-// taps and drags objects by name (SimulateClick, SimulateDragDrop), and the touched objects get the
+// taps, holds and drags objects by name (SimulateClick, SimulatePress, SimulateDragDrop), and the touched objects get the
 // messages the game's widgets take (OnPress, OnClick, OnDragStart, OnDrag, OnDragEnd, OnDrop, and
 // OnSelect on a change of the selected object), with currentTouch describing the touch meanwhile.
 using UnityEngine;
@@ -21,6 +21,7 @@ public class UICamera : MonoBehaviour
     }
 
     static GameObject s_selected;
+    static GameObject s_held;
 
     /// <summary>The camera of the UI root (the last UICamera enabled).</summary>
     public static Camera currentCamera;
@@ -60,6 +61,31 @@ public class UICamera : MonoBehaviour
         currentTouch = new MouseOrTouch();
         Send(go, "OnPress", true);
         selectedObject = go;
+        Send(go, "OnPress", false);
+        Send(go, "OnClick", null);
+        currentTouch = null;
+        return true;
+    }
+
+    /// <summary>A finger put down on go and held there until SimulateRelease; false where go takes no touch.</summary>
+    public static bool SimulatePress(GameObject go)
+    {
+        if (!Touchable(go))
+            return false;
+        s_held = go;
+        Send(go, "OnPress", true);
+        selectedObject = go;
+        return true;
+    }
+
+    /// <summary>The held finger lifted without moving: released and clicked; false where nothing is held.</summary>
+    public static bool SimulateRelease()
+    {
+        GameObject go = s_held;
+        s_held = null;
+        if (go == null)
+            return false;
+        currentTouch = new MouseOrTouch();
         Send(go, "OnPress", false);
         Send(go, "OnClick", null);
         currentTouch = null;

@@ -1,6 +1,6 @@
 // Stand-in for the Unity player: it does the engine's part that a scene and the player would do.
 // It sets the paths and the screen size, creates the boot scene's objects, runs frames about 30 a
-// second and carries out the commands click, drag, type, gm, wait, show and quit. A click on a
+// second and carries out the commands click, press and release, drag, type, gm, wait, show and quit. A click on a
 // button that only the screen's (unshipped) prefab holds, or that a blank placeholder made without
 // the prefab's listener, reaches the screen's "NameOnClick" handler (on any component of the
 // screen's object), a button that is a prefab of its own its own component's; a click on a
@@ -64,6 +64,15 @@ public class PlayerHost
                 GameObject target = Find(arg);
                 if (target != null ? !Click(target) : !ClickPrefabButton(arg))
                     Output.WriteLine((target != null ? "disabled object " : "no active object ") + arg);
+                break;
+            case "press":
+                // The finger stays down (a long press shows a press hint) until "release".
+                if (!UICamera.SimulatePress(Find(arg)))
+                    Output.WriteLine("no active object " + arg);
+                break;
+            case "release":
+                if (!UICamera.SimulateRelease())
+                    Output.WriteLine("nothing pressed");
                 break;
             case "drag":
                 // Both paths hold spaces: FROM is the first part before " UI Root" or another root's name that names an object.
