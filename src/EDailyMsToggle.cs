@@ -1,4 +1,7 @@
 // The tabs of the daily mission screen.
 public enum EDailyMsToggle
 {
+    ReachLevel,
+    ActionPoint,
+    Strength,
 }

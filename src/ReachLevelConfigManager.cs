@@ -36,6 +36,10 @@ public class ReachLevelConfigManager
         if (!string.IsNullOrEmpty(sc["ID"])) cfg.ID = int.Parse(sc["ID"]);
         if (!string.IsNullOrEmpty(sc["Job"])) cfg.Job = (E_JOB_TYPE)Enum.Parse(typeof(E_JOB_TYPE), sc["Job"], true);
         if (!string.IsNullOrEmpty(sc["needLevel"])) cfg.needLevel = int.Parse(sc["needLevel"]);
+        if (!string.IsNullOrEmpty(sc["Item1ID"])) cfg.Item1ID = uint.Parse(sc["Item1ID"]);
+        if (!string.IsNullOrEmpty(sc["Item1Num"])) cfg.Item1Num = uint.Parse(sc["Item1Num"]);
+        if (!string.IsNullOrEmpty(sc["Item2ID"])) cfg.Item2ID = uint.Parse(sc["Item2ID"]);
+        if (!string.IsNullOrEmpty(sc["Item2Num"])) cfg.Item2Num = uint.Parse(sc["Item2Num"]);
         return cfg;
     }
 

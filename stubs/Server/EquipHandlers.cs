@@ -2,7 +2,9 @@
 // equipment for the look-up screen, strengthening (the EquipLevelup table), casting (the EquipCast
 // table), decomposing into essence (the EquipDecompose table), setting gems into the holes of the
 // EquipHole table and taking them out, compositing gems (the StoneComposite table), rerolling (the
-// EquipBaptize table), the tables' gold paid, the equipment temple's sets,
+// EquipBaptize table), the tables' gold paid, the equipment temple's sets, the strengthen rewards
+// of the day (ForgingEquipReward: once each, when all five worn weapon and armour pieces are at
+// its grade),
 // each answered with the game's own reply message built from the request and the roles GameWorld
 // keeps. Wearing and taking off, also into and out of the temple, go through BagHandlers' move.
 using System;
@@ -28,6 +30,57 @@ public static class EquipHandlers
         s.Handlers[CGItemStoneOperateReq.wCmd] = OnStoneOperate;
         s.Handlers[CGItemBaptizeReq.wCmd] = OnBaptize;
         s.Handlers[CGItemStoneCompositeReq.wCmd] = OnStoneComposite;
+        s.Handlers[CGMobilePickItemUpRewardReq.wCmd] = OnPickStrengthReward;
+    }
+
+    /// <summary>The strengthen rewards taken, by role: bit i is the i-th row of the role's job.</summary>
+    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, uint[]> s_strengthRewards = new System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, uint[]>();
+
+    /// <summary>A ForgingEquipReward row of the role's job once, when the five worn weapon and
+    /// armour cells (0-4) all hold pieces strengthened to its grade: its items are granted, then the
+    /// rewards taken and the result go out.</summary>
+    private static void OnPickStrengthReward(GameConnection c, byte[] m)
+    {
+        CGMobilePickItemUpRewardReq req = Read(new CGMobilePickItemUpRewardReq(), m);
+        GCMobilePickItemUpRewardRst rst = new GCMobilePickItemUpRewardRst { rewardId = req.rewardId, pickRst = 1 };
+        List<MsgBase> sent = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            List<Dictionary<string, string>> rows = Table("ForgingEquipReward_mobile").FindAll(r => r["Job"] == c.Role.Job.ToString());
+            int index = rows.FindIndex(r => r["ID"] == req.rewardId.ToString());
+            List<ItemInMsg_CSharp> worn = Bag(c.Role, (int)BagType.EquipBlob);
+            int minLevel = int.MaxValue;
+            for (int i = 0; i <= (int)E_UI_ITEMS_EQUIP.Shoes; i++)
+            {
+                minLevel = Math.Min(minLevel, i < worn.Count && worn[i] != null ? worn[i].itemLev : -1);
+            }
+            uint[] taken = s_strengthRewards.GetValue(c.Role, r => new uint[1]);
+            if (index < 0 || minLevel < int.Parse(rows[index]["ForgingGrade"]))
+            {
+                rst.pickRst = 1;
+            }
+            else if ((taken[0] >> index & 1) != 0)
+            {
+                rst.pickRst = 2;
+            }
+            else
+            {
+                taken[0] |= 1u << index;
+                List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
+                for (int i = 1; i <= 3; i++)
+                {
+                    if (rows[index]["Item" + i + "ID"] != "0")
+                    {
+                        items.Add(new KeyValuePair<uint, uint>(uint.Parse(rows[index]["Item" + i + "ID"]), uint.Parse(rows[index]["Item" + i + "Num"])));
+                    }
+                }
+                sent.AddRange(RewardHandlers.Grant(c, items));
+                sent.Add(new GCMobileItemUpRewardInfo { pickFlags = taken[0] });
+                rst.pickRst = 0;
+            }
+        }
+        sent.ForEach(c.Send);
+        c.Send(rst);
     }
 
     /// <summary>Composites the gem of the gem bag's cell into its StoneComposite row's higher gem,

@@ -6,8 +6,9 @@
 // data events, items into their bag (gems into the gem bag) and one got-item notice for them;
 // what the bag has no room for comes by mail. The handler files call these under World.Lock and
 // send what they return. Requests: the action points bought today and a buy (the AddAP table's row
-// of the day's next buy, within the VIP table's buys a day), when the points are next full; the
-// global events running (none: the stand-in runs none).
+// of the day's next buy, within the VIP table's buys a day); the day's free action points (one
+// pickup in each of the windows 9-10, 12-13, 18-19 and 21-22 local time, WorldPar 10-13 points
+// each) and when the next can be taken; the global events running (none: the stand-in runs none).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,12 +43,64 @@ public static class RewardHandlers
             {
                 lock (c.World.Lock)
                 {
-                    long full = Math.Max(0, (long)MaxActionPoints() - ActionPoints(c.Role)) * AssetProperty.ADDONE_AP_SPAN - (long)(DateTime.UtcNow - c.Role.ApSince).TotalSeconds;
-                    c.Send(new GCGetAddSixtyActionPointTime { nextAddSixtyPointTime = (ulong)(DateTimeOffset.UtcNow.ToUnixTimeSeconds() + Math.Max(0, full)) });
+                    c.Send(new GCGetAddSixtyActionPointTime { nextAddSixtyPointTime = (ulong)new DateTimeOffset(NextPickup(c.Role)).ToUnixTimeSeconds() });
                 }
             }
         };
+        s.Handlers[CGAddActionPointTiming.wCmd] = OnPickActionPoints;
         s.Handlers[CGMobileQueryGlobalEventReq.wCmd] = (c, m) => { };
+    }
+
+    // The hours the free action point windows open (an hour each) and their WorldPar amounts.
+    private static readonly int[] s_pickupHours = { 9, 12, 18, 21 };
+    private static readonly E_WORLD_PAR[] s_pickupPars = { (E_WORLD_PAR)10, (E_WORLD_PAR)11, (E_WORLD_PAR)12, (E_WORLD_PAR)13 };
+    /// <summary>The start of the last window whose action points the role took.</summary>
+    private static readonly ConditionalWeakTable<GameRole, DateTime[]> s_pickups = new ConditionalWeakTable<GameRole, DateTime[]>();
+
+    /// <summary>The start of the first window, today or tomorrow, that is not over and not taken.</summary>
+    private static DateTime NextPickup(GameRole role)
+    {
+        DateTime now = DateTime.Now;
+        DateTime taken = s_pickups.GetValue(role, r => new DateTime[1])[0];
+        for (int day = 0; day < 2; day++)
+        {
+            foreach (int hour in s_pickupHours)
+            {
+                DateTime start = now.Date.AddDays(day).AddHours(hour);
+                if (now <= start.AddHours(1) && start != taken)
+                {
+                    return start;
+                }
+            }
+        }
+        return now.Date.AddDays(2).AddHours(s_pickupHours[0]);
+    }
+
+    /// <summary>The open window's points once: added to the role's action points.</summary>
+    private static void OnPickActionPoints(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<MsgBase> sent = new List<MsgBase>();
+        GCAddActionPointTiming rst = new GCAddActionPointTiming();
+        lock (c.World.Lock)
+        {
+            DateTime now = DateTime.Now, start = NextPickup(c.Role);
+            int window = Array.IndexOf(s_pickupHours, start.Hour);
+            uint add = ShopHandlers.WorldPar(s_pickupPars[window]);
+            if (start <= now && add > 0)
+            {
+                s_pickups.GetValue(c.Role, r => new DateTime[1])[0] = start;
+                uint have = ActionPoints(c.Role);
+                c.Role.ActionPoints += add;
+                sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_ACTIVEHOOD, chgVal = (int)add, originVal = have });
+                rst.isSuccess = true;
+            }
+        }
+        sent.ForEach(c.Send);
+        c.Send(rst);
     }
 
     private static int[] Bought(GameRole role)

@@ -2,7 +2,7 @@
 // 28): each role's state is kept in memory, and each request is answered with the game's own reply
 // message, built from the request and that state. A reward taken grants what its table row names
 // (signsysconf: the day's row; TotalLogin_mobile; onlinerewards: the stage's row) before the reply;
-// a level gift is the reach-level table's row of the role's job, at its level.
+// a level gift is the reach-level table's row of the role's job, at its level (its items granted).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -47,7 +47,7 @@ public static class SignHandlers
         {
             CGReceiveReachLevelGiftReq req = new CGReceiveReachLevelGiftReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, st => OnReachLevelGift(c.Role, st, (int)req.giftID));
+            Answer(c, (st, given) => OnReachLevelGift(c, st, (int)req.giftID, given));
         };
     }
 
@@ -157,9 +157,11 @@ public static class SignHandlers
         return rst;
     }
 
-    /// <summary>A gift of the reach-level table once: the row of the role's job, at its level.</summary>
-    private static MsgBase OnReachLevelGift(GameRole role, SignState st, int giftID)
+    /// <summary>A gift of the reach-level table once: the row of the role's job, at its level; its
+    /// two items are granted.</summary>
+    private static MsgBase OnReachLevelGift(GameConnection c, SignState st, int giftID, List<MsgBase> given)
     {
+        GameRole role = c.Role;
         int[] got = st.ReachLevel.hasReceiveGift;
         int free = Array.IndexOf(got, 0);
         string[] row;
@@ -169,6 +171,7 @@ public static class SignHandlers
             return new GCReceiveReachLevelGiftRes { result = Refused };
         }
         got[free] = giftID;
+        Grant(c, row, new[] { 3, 5 }, new[] { 4, 6 }, given);
         return new GCReceiveReachLevelGiftRes { result = 0 };
     }
 
