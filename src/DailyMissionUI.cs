@@ -70,7 +70,7 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
             bool received = System.Array.IndexOf(m_receivedGifts, config.ID) >= 0;
             UIVisitor row = AddRow(grid, "ReachLevel", i, (uint)config.ID, ReachLevelOnClick);
             row.labels[0].text = "Lv." + config.needLevel;
-            row.labels[1].text = RewardText(config.Item1ID, config.Item1Num) + " " + RewardText(config.Item2ID, config.Item2Num);
+            row.labels[1].text = RewardText(config.Item1ID, config.Item1Num, config.Item2ID, config.Item2Num);
             row.buttons[0].isEnabled = !received && MyPlayerInfo.Instance().Level >= config.needLevel;
         }
         grid.Reposition();
@@ -100,7 +100,7 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
             ForgingEquipConfig config = configs[i];
             UIVisitor row = AddRow(grid, "Strength", i, config.ID, StrengthOnClick);
             row.labels[0].text = "+" + config.ForgingGrade;
-            row.labels[1].text = RewardText(config.Item1ID, config.Item1Num) + " " + RewardText(config.Item2ID, config.Item2Num) + " " + RewardText(config.Item3ID, config.Item3Num);
+            row.labels[1].text = RewardText(config.Item1ID, config.Item1Num, config.Item2ID, config.Item2Num, config.Item3ID, config.Item3Num);
             row.buttons[0].isEnabled = !config.IsReceive;
         }
         grid.Reposition();
@@ -127,10 +127,19 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
         GUIHelper.ShowActive(m_accessor.m_strengthGrid.transform, type == EDailyMsToggle.Strength);
     }
 
-    private static string RewardText(uint id, uint num)
+    // "name xN" of each item (id, count pairs) the table names.
+    private static string RewardText(params uint[] idNums)
     {
-        ItemConfig item = id != 0 ? ItemConfigManager.Instance().GetItemConfigFromCSV(id) : null;
-        return item != null ? item.name + " x" + num : string.Empty;
+        List<string> names = new List<string>();
+        for (int i = 0; i + 1 < idNums.Length; i += 2)
+        {
+            ItemConfig item = idNums[i] != 0 ? ItemConfigManager.Instance().GetItemConfigFromCSV(idNums[i]) : null;
+            if (item != null)
+            {
+                names.Add(item.name + " x" + idNums[i + 1]);
+            }
+        }
+        return string.Join(" ", names.ToArray());
     }
 
     private void ClearRows(UIGrid grid)
