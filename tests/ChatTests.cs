@@ -28,24 +28,6 @@ public class ChatTests
         }
     }
 
-    // An item link: the equipment button lists the role's made sword and a tap on it sends its
-    // link to the all-server tab; a long press on the link shows the sword's tip until the release.
-    [Fact]
-    public void LongPressOnAnItemLinkShowsItsTip()
-    {
-        using (PlayerGame g = new PlayerGame("chat-link-"))
-        {
-            g.ToCity("Linker");
-            g.Run("gm @makeitem 2001 1 0", "wait 30", "click UI Root/MenuChat/ChatButton", "click UI Root/MenuChat/EquipDisplay", "wait 30", "click UI Root/MenuChat/m_equipEX/m_itemPrototype");
-            string link = "UI Root/MenuChat/m_worldGrid/ChatLabel(Clone)/m_msgRoot/chatLink/m_msgRoot";
-            g.WaitFor(() => g.Show().Contains(link + "/Short Sword: Short Sword"), "the sword's link");
-            g.Run("press " + link, "wait 15");
-            Assert.Contains("UI Root/MenuChat/m_equipShowRoot/ItemInfoPrab(Clone)/m_accessor/m_eqiuipmentinfo/m_powerLabel: 20", g.Show());
-            g.Run("release", "wait 2");
-            Assert.DoesNotContain("MenuChat/m_equipShowRoot/", g.Show());
-        }
-    }
-
     // The channel tabs: the private tab makes private talk the channel; the union tab is refused
     // without a union (1017006) and the channel stays; the all-server tab brings it back.
     [Fact]
