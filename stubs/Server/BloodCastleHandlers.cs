@@ -8,7 +8,6 @@
 // flipped chests go to the role.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 
 public static class BloodCastleHandlers
@@ -32,7 +31,6 @@ public static class BloodCastleHandlers
 
     private static readonly Dictionary<GameRole, Castle> s_castles = new Dictionary<GameRole, Castle>();
     private static readonly Random s_random = new Random();
-    private static uint s_level;
 
     public static void Register(GameServerStub s)
     {
@@ -62,7 +60,7 @@ public static class BloodCastleHandlers
                 bc.InFight = true;
                 bc.Ended = false;
             }
-            s.Handlers[CGMobileCopyTeamReq.wCmd](c, new CGMobileCopyTeamReq { reqType = NetworkProxy.COPY_TEAM_REQ_ENTER, copyTypeID = Level(), isSolo = true }.GetBytes());
+            s.Handlers[CGMobileCopyTeamReq.wCmd](c, new CGMobileCopyTeamReq { reqType = NetworkProxy.COPY_TEAM_REQ_ENTER, copyTypeID = ShopHandlers.LevelOf(ELevelType.BloodCastle), isSolo = true }.GetBytes());
         };
         After(s, CGMobileCopyLoadingComplete.wCmd, OnLoaded);
         // The castle's level reports its monsters beaten: the castle ends cleared (no copy score).
@@ -135,24 +133,6 @@ public static class BloodCastleHandlers
         {
             return new GCGetBloodyCastleInfoRst { leftTimes = bc.Left, maxScore = bc.MaxScore };
         }
-    }
-
-    /// <summary>The castle's level: the level table's BloodCastle row.</summary>
-    private static uint Level()
-    {
-        if (s_level == 0)
-        {
-            foreach (string line in File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "Level_mobile.csv")))
-            {
-                string[] cells = line.Split(',');
-                if (cells.Length > 2 && cells[2] == ELevelType.BloodCastle.ToString())
-                {
-                    s_level = uint.Parse(cells[0]);
-                    break;
-                }
-            }
-        }
-        return s_level;
     }
 
     /// <summary>The castle's level has loaded: its clock runs for the castle's time, then the fight ends.</summary>

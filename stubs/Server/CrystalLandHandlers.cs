@@ -8,7 +8,6 @@
 // which the engine stand-in never sends.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using static GameHandlers;
 
 public static class CrystalLandHandlers
@@ -35,7 +34,7 @@ public static class CrystalLandHandlers
         s.Handlers[CGMobileCopyTeamReq.wCmd] = (c, m) =>
         {
             CGMobileCopyTeamReq req = Read(new CGMobileCopyTeamReq(), m);
-            if (c.Role != null && req.reqType == NetworkProxy.COPY_TEAM_REQ_ENTER && req.copyTypeID == LandLevel())
+            if (c.Role != null && req.reqType == NetworkProxy.COPY_TEAM_REQ_ENTER && req.copyTypeID == ShopHandlers.LevelOf(ELevelType.CrystalLand))
             {
                 lock (s_inLand)
                 {
@@ -93,22 +92,6 @@ public static class CrystalLandHandlers
             }
             leave(c, m);
         };
-    }
-
-    /// <summary>The crystal land's level: the Level_mobile row of type CrystalLand (0: none).</summary>
-    private static uint LandLevel()
-    {
-        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "Level_mobile.csv"));
-        int type = Array.IndexOf(lines[0].Split(','), "Type");
-        foreach (string line in lines)
-        {
-            string[] cells = line.Split(',');
-            if (cells[type] == ELevelType.CrystalLand.ToString())
-            {
-                return uint.Parse(cells[0]);
-            }
-        }
-        return 0;
     }
 
     /// <summary>The role's line, gather mode and gathers left (gathering nothing).</summary>

@@ -50,6 +50,13 @@ public static class ShopHandlers
         return rows;
     }
 
+    /// <summary>The level table's first level of that type (0: none).</summary>
+    internal static uint LevelOf(ELevelType type)
+    {
+        Dictionary<string, string> row = Table("Level_mobile").Find(r => r["Type"] == type.ToString());
+        return row == null ? 0 : uint.Parse(row["ID"]);
+    }
+
     internal static uint WorldPar(E_WORLD_PAR par)
     {
         Dictionary<string, string> row = Table("WorldPar_mobile").Find(r => r["ParID"] == ((int)par).ToString());
