@@ -22,11 +22,7 @@ public class CityPlayersTests
                 other.Send("wait 60", "show");
                 other.WaitFor(g, () => other.Output.Contains("UI Root/MenuNPCBillboard/") && other.Output.Contains(": Stroller"), "Stroller over Walker's city");
 
-                g.Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
-                g.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
-                g.Run("click UI Root/MenuLogin/EnterGame");
-                g.WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/RoleSelectItemParent/0/roleNamelLabel") != null, "the role screen");
-                g.Run("click UI Root/MenuRole/GameStartButton");
+                g.EnterAgain();
                 g.WaitFor(() => g.Show().Contains(": Walker"), "Walker in Stroller's city");
                 Assert.Contains("UI Root/MenuMainUI/m_heroNameLabel: Stroller", g.Show());
             }

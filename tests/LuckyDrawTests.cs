@@ -28,11 +28,7 @@ public class LuckyDrawTests
             // The money tree opens at level 10, on the world's next entry (its info is asked on entering).
             game.Run("gm @makeitem 65534 100 0", "wait 2", "gm @makeitem 65530 28500 0");
             game.WaitFor(() => MyPlayerInfo.Instance().Level == 10, "level 10");
-            game.Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
-            game.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
-            game.Run("click UI Root/MenuLogin/EnterGame");
-            game.WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/RoleSelectItemParent/0/roleNamelLabel") != null, "the role screen");
-            game.Run("click UI Root/MenuRole/GameStartButton");
+            game.EnterAgain();
             game.WaitFor(() => CityGame.InState(EGameState.City) && MyPlayerInfo.Instance().MyAssetProperty.blue_crystal == 100 && PlayerHost.Find("UI Root/MenuMainUI/GoldTreeBtn") != null, "the city with the crystals and the money tree");
             string main = "UI Root/MenuMainUI/";
 
