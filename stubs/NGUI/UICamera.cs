@@ -56,15 +56,7 @@ public class UICamera : MonoBehaviour
     /// </summary>
     public static bool SimulateClick(GameObject go)
     {
-        if (!Touchable(go))
-            return false;
-        currentTouch = new MouseOrTouch();
-        Send(go, "OnPress", true);
-        selectedObject = go;
-        Send(go, "OnPress", false);
-        Send(go, "OnClick", null);
-        currentTouch = null;
-        return true;
+        return SimulatePress(go) && SimulateRelease();
     }
 
     /// <summary>A finger put down on go and held there until SimulateRelease; false where go takes no touch.</summary>
@@ -73,8 +65,10 @@ public class UICamera : MonoBehaviour
         if (!Touchable(go))
             return false;
         s_held = go;
+        currentTouch = new MouseOrTouch();
         Send(go, "OnPress", true);
         selectedObject = go;
+        currentTouch = null;
         return true;
     }
 
