@@ -77,36 +77,44 @@ public class MUChatManager
         {
             m_chatQueues[data.type] = queue = new LinkedList<ChatData>();
         }
+        Keep(queue, data);
+        HandleOnCheckChatQueue(data.type);
+        if (data.chatAdditionType == EChatAdditionTypeMobile.E_ADDITION_JOIN_COPY)
+        {
+            Keep(m_teamMatchQueue, data);
+            HandleOnCheckTeamMatchJoin_CopyQueues();
+        }
+    }
+
+    // data waits last in queue, which holds no more than a chat grid does.
+    private static void Keep(LinkedList<ChatData> queue, ChatData data)
+    {
         queue.AddLast(data);
         if (queue.Count > ChatGrid.MaxCount)
         {
             queue.RemoveFirst();
         }
-        HandleOnCheckChatQueue(data.type);
-        if (data.chatAdditionType == EChatAdditionTypeMobile.E_ADDITION_JOIN_COPY)
+    }
+
+    // The queue's first goes to show, which is false where no screen listens: then it stays first.
+    private static void HandOn(LinkedList<ChatData> queue, System.Func<ChatData, bool> show)
+    {
+        if (queue == null || queue.Count == 0)
         {
-            m_teamMatchQueue.AddLast(data);
-            if (m_teamMatchQueue.Count > ChatGrid.MaxCount)
-            {
-                m_teamMatchQueue.RemoveFirst();
-            }
-            HandleOnCheckTeamMatchJoin_CopyQueues();
+            return;
+        }
+        ChatData data = queue.First.Value;
+        queue.RemoveFirst();
+        if (!show(data))
+        {
+            queue.AddFirst(data);
         }
     }
 
     // The next waiting invitation goes to the team match screen, which asks again after showing it.
     private void HandleOnCheckTeamMatchJoin_CopyQueues()
     {
-        if (m_teamMatchQueue.Count == 0)
-        {
-            return;
-        }
-        ChatData data = m_teamMatchQueue.First.Value;
-        m_teamMatchQueue.RemoveFirst();
-        if (!GUIGlobalEvent.Instance().ShowChatDataToTeamMatch(data))
-        {
-            m_teamMatchQueue.AddFirst(data);
-        }
+        HandOn(m_teamMatchQueue, GUIGlobalEvent.Instance().ShowChatDataToTeamMatch);
     }
 
     // The next waiting message of the channel goes to the chat screen; the screen asks again
@@ -114,16 +122,8 @@ public class MUChatManager
     private void HandleOnCheckChatQueue(E_ChatType type)
     {
         LinkedList<ChatData> queue;
-        if (!m_chatQueues.TryGetValue(type, out queue) || queue.Count == 0)
-        {
-            return;
-        }
-        ChatData data = queue.First.Value;
-        queue.RemoveFirst();
-        if (!GUIGlobalEvent.Instance().ShowChatData(data))
-        {
-            queue.AddFirst(data);
-        }
+        m_chatQueues.TryGetValue(type, out queue);
+        HandOn(queue, GUIGlobalEvent.Instance().ShowChatData);
     }
 
     public static MUChatManager Instance()
