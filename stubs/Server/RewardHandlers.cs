@@ -93,9 +93,7 @@ public static class RewardHandlers
             if (start <= now && add > 0)
             {
                 s_pickups.GetValue(c.Role, r => new DateTime[1])[0] = start;
-                uint have = ActionPoints(c.Role);
-                c.Role.ActionPoints += add;
-                sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_ACTIVEHOOD, chgVal = (int)add, originVal = have });
+                sent.Add(GiveActionPoints(c.Role, add));
                 rst.isSuccess = true;
             }
         }
@@ -126,9 +124,7 @@ public static class RewardHandlers
             if (row != null && vip != null && buys[0] < int.Parse(vip["vip0"]) && (paid = ShopHandlers.Pay(c.Role, false, uint.Parse(row["cost_crystal"]))) != null)
             {
                 sent.Add(paid);
-                uint have = ActionPoints(c.Role), add = uint.Parse(row["add_ap"]);
-                c.Role.ActionPoints += add;
-                sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_ACTIVEHOOD, chgVal = (int)add, originVal = have });
+                sent.Add(GiveActionPoints(c.Role, uint.Parse(row["add_ap"])));
                 buys[0]++;
                 rst.result = 0;
             }
@@ -157,6 +153,14 @@ public static class RewardHandlers
             role.ApSince = role.ActionPoints >= max ? DateTime.UtcNow : role.ApSince.AddSeconds(back * AssetProperty.ADDONE_AP_SPAN);
         }
         return role.ActionPoints;
+    }
+
+    /// <summary>Gives add action points: the data event that tells the client.</summary>
+    internal static GCObjEventMobile GiveActionPoints(GameRole role, uint add)
+    {
+        uint have = ActionPoints(role);
+        role.ActionPoints += add;
+        return new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_ACTIVEHOOD, chgVal = (int)add, originVal = have };
     }
 
     /// <summary>Takes cost action points: the data event that tells the client, or null when the
