@@ -13,8 +13,6 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
     public DailyMissionAccessor m_accessor;
 
     private List<UIVisitor> m_rows = new List<UIVisitor>();
-    // row -> the id its button asks for
-    private Dictionary<GameObject, uint> m_rowIds = new Dictionary<GameObject, uint>();
     // the reach-level gifts taken (config ids), from the last info
     private int[] m_receivedGifts = new int[0];
 
@@ -49,7 +47,6 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
         GUIGlobalEventHandler.Instance().OnDailyMissionStrengthRewardTip -= ShowStrengthTip;
         GUIGlobalEventHandler.Instance().OnDailyMissionUIToggleDelegate -= ShowTab;
         m_rows.Clear();
-        m_rowIds.Clear();
         base.DestroyMenuProc();
     }
 
@@ -68,7 +65,7 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
         {
             ReachLevelConfig config = configs[i];
             bool received = System.Array.IndexOf(m_receivedGifts, config.ID) >= 0;
-            UIVisitor row = AddRow(grid, "ReachLevel", i, (uint)config.ID, ReachLevelOnClick);
+            UIVisitor row = AddRow(grid, "ReachLevel", i, (uint)config.ID, id => GUIGlobalEventHandler.Instance().GetReachLevelReward(id));
             row.labels[0].text = "Lv." + config.needLevel;
             row.labels[1].text = RewardText(config.Item1ID, config.Item1Num, config.Item2ID, config.Item2Num);
             row.buttons[0].isEnabled = !received && MyPlayerInfo.Instance().Level >= config.needLevel;
@@ -82,7 +79,7 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
         ClearRows(grid);
         for (int i = 0; i < points.Count; i++)
         {
-            UIVisitor row = AddRow(grid, "ActionPoint", i, (uint)points[i].index, ActionPointOnClick);
+            UIVisitor row = AddRow(grid, "ActionPoint", i, (uint)points[i].index, id => GUIGlobalEventHandler.Instance().GetActionPoint(id));
             row.labels[0].text = points[i].des;
             row.labels[1].text = points[i].ap.ToString();
             row.buttons[0].isEnabled = !points[i].IsGetState;
@@ -98,7 +95,7 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
         for (int i = 0; configs != null && i < configs.Count; i++)
         {
             ForgingEquipConfig config = configs[i];
-            UIVisitor row = AddRow(grid, "Strength", i, config.ID, StrengthOnClick);
+            UIVisitor row = AddRow(grid, "Strength", i, config.ID, id => GUIGlobalEventHandler.Instance().GetStrengthReward(id));
             row.labels[0].text = "+" + config.ForgingGrade;
             row.labels[1].text = RewardText(config.Item1ID, config.Item1Num, config.Item2ID, config.Item2Num, config.Item3ID, config.Item3Num);
             row.buttons[0].isEnabled = !config.IsReceive;
@@ -148,44 +145,23 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
         {
             if (m_rows[i].transform.parent == grid.transform)
             {
-                m_rowIds.Remove(m_rows[i].gameObject);
                 NGUITools.Destroy(m_rows[i].gameObject);
                 m_rows.RemoveAt(i);
             }
         }
     }
 
-    private UIVisitor AddRow(UIGrid grid, string name, int index, uint id, UIEventListener.VoidDelegate onClick)
+    // A row whose button asks for the reward of id.
+    private UIVisitor AddRow(UIGrid grid, string name, int index, uint id, System.Action<uint> request)
     {
         GameObject go = NGUITools.AddChild(grid.gameObject, m_accessor.m_itemPrefab.gameObject);
         GUIHelper.ShowActive(go.transform, true);
         UIVisitor row = go.GetComponent<UIVisitor>();
         row.indexStr = name;
         row.Index = index;
-        m_rowIds[go] = id;
-        UIEventListener.Get(row.buttons[0].gameObject).onClick = onClick;
+        UIEventListener.Get(row.buttons[0].gameObject).onClick = button => request(id);
         m_rows.Add(row);
         return row;
-    }
-
-    private uint RowId(GameObject button)
-    {
-        return m_rowIds[button.transform.parent.gameObject];
-    }
-
-    private void ReachLevelOnClick(GameObject go)
-    {
-        GUIGlobalEventHandler.Instance().GetReachLevelReward(RowId(go));
-    }
-
-    private void ActionPointOnClick(GameObject go)
-    {
-        GUIGlobalEventHandler.Instance().GetActionPoint(RowId(go));
-    }
-
-    private void StrengthOnClick(GameObject go)
-    {
-        GUIGlobalEventHandler.Instance().GetStrengthReward(RowId(go));
     }
 
     private void ReachLevelTabOnClick()
