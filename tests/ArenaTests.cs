@@ -10,25 +10,34 @@ public class ArenaTests
     [Fact]
     public void RanksFromTheCity()
     {
-        using (PlayerGame g = new PlayerGame("arena-test-"))
+        // The arena's tip shows in its hours: the server's clock says 15:00.
+        ArenaHandlers.ClockOffset = DateTime.Today.AddHours(15) - DateTime.Now;
+        try
         {
-            LocalPvpTests.TwoRolesToCity(g, "Ranker");
-            LocalPvpTests.OpenLocalPvp(g);
-            Assert.Contains("MenuLocalPvp/m_lblMyName: Ranker Lv1", g.Show());
-            g.Run("click UI Root/MenuLocalPvp/BtnRank");
-            g.WaitFor(() => g.Show().Contains("screen UI Root/MenuLocalPvpRank"), "the rank screen");
-            g.Wait(30);
-            string ranks = g.Show();
-            Assert.Contains("labels4: Ranker", ranks);
-            Assert.Contains("labels4: Rival", ranks);
-            g.Run("click UI Root/MenuLocalPvpRank/ExitUI", "click UI Root/MenuLocalPvp/BtnReturn", "wait 30");
-            Assert.Null(PlayerHost.Find("UI Root/MenuLocalPvp"));
+            using (PlayerGame g = new PlayerGame("arena-test-"))
+            {
+                LocalPvpTests.TwoRolesToCity(g, "Ranker");
+                LocalPvpTests.OpenLocalPvp(g);
+                Assert.Contains("MenuLocalPvp/m_lblMyName: Ranker Lv1", g.Show());
+                g.Run("click UI Root/MenuLocalPvp/BtnRank");
+                g.WaitFor(() => g.Show().Contains("screen UI Root/MenuLocalPvpRank"), "the rank screen");
+                g.Wait(30);
+                string ranks = g.Show();
+                Assert.Contains("labels4: Ranker", ranks);
+                Assert.Contains("labels4: Rival", ranks);
+                g.Run("click UI Root/MenuLocalPvpRank/ExitUI", "click UI Root/MenuLocalPvp/BtnReturn", "wait 30");
+                Assert.Null(PlayerHost.Find("UI Root/MenuLocalPvp"));
 
-            g.Run("click UI Root/MenuMainUI/ForceRankBtn");
-            g.WaitFor(() => g.Show().Contains("NameLabel: Rival"), "the power board");
-            Assert.Contains("NameLabel: Ranker", g.Show());
-            g.Run("click UI Root/MenuForceRank/Close", "wait 10");
-            Assert.Null(PlayerHost.Find("UI Root/MenuForceRank"));
+                g.Run("click UI Root/MenuMainUI/ForceRankBtn");
+                g.WaitFor(() => g.Show().Contains("NameLabel: Rival"), "the power board");
+                Assert.Contains("NameLabel: Ranker", g.Show());
+                g.Run("click UI Root/MenuForceRank/Close", "wait 10");
+                Assert.Null(PlayerHost.Find("UI Root/MenuForceRank"));
+            }
+        }
+        finally
+        {
+            ArenaHandlers.ClockOffset = TimeSpan.Zero;
         }
     }
 }
