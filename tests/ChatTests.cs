@@ -71,10 +71,23 @@ public class ChatTests
 
                 other.Send("click UI Root/MenuChat/m_tags/PrivateTag", "click UI Root/MenuChat/m_PrivateChatEX/m_itemPrototype", "wait 5", "show");
                 other.WaitFor(g, () => other.Output.Contains("m_PrivateTitleLabel: Talking with Talker"), "Listener's conversation");
-                shown = other.Output.Split('\n');
+                // The conversation's lines may take a few more frames of the Listener's: it shows again until they do.
+                for (int i = 0; i < 10 && !LastShow(other.Output).Contains("m_PrivateChatDetailRoot/"); i++)
+                {
+                    int shows = other.Output.Split(new[] { "screen UI Root/Camera" }, StringSplitOptions.None).Length;
+                    other.Send("wait 15", "show");
+                    other.WaitFor(g, () => other.Output.Split(new[] { "screen UI Root/Camera" }, StringSplitOptions.None).Length > shows, "the Listener's next show");
+                }
+                shown = LastShow(other.Output).Split('\n');
                 Assert.Equal(new[] { "psst" }, Lines(shown, "MenuChat/m_PrivateChatDetailRoot/", "/m_msgRoot/"));
             }
         }
+    }
+
+    // What the last "show" printed (each starts with the first UI root's camera).
+    static string LastShow(string output)
+    {
+        return output.Substring(Math.Max(0, output.LastIndexOf("screen UI Root/Camera")));
     }
 
     // The text of the shown lines at paths holding both parts.
