@@ -16,8 +16,8 @@ public static class BloodCastleHandlers
     private const uint GoldByChest = 100;
     private const uint ExpByChest = 50;
     private const uint ChestItem = 1001;
-    /// <summary>The castle's time in seconds (the real server's setting; a test may shorten it).</summary>
-    public static uint FightSeconds = 300;
+    /// <summary>The castle's time in seconds (the real server's setting).</summary>
+    private const uint FightSeconds = 300;
 
     private class Castle
     {
@@ -36,7 +36,7 @@ public static class BloodCastleHandlers
     {
         s.Handlers[CGGetBloodyCastleInfoReq.wCmd] = (c, m) =>
         {
-            Castle bc = Of(c);
+            Castle bc = DevilSquareHandlers.Of(s_castles, c);
             if (bc != null)
             {
                 c.Send(Info(bc));
@@ -44,7 +44,7 @@ public static class BloodCastleHandlers
         };
         s.Handlers[CGSoloEnterBloodyCastleReq.wCmd] = (c, m) =>
         {
-            Castle bc = Of(c);
+            Castle bc = DevilSquareHandlers.Of(s_castles, c);
             if (bc == null)
             {
                 return;
@@ -62,12 +62,12 @@ public static class BloodCastleHandlers
             }
             s.Handlers[CGMobileCopyTeamReq.wCmd](c, new CGMobileCopyTeamReq { reqType = NetworkProxy.COPY_TEAM_REQ_ENTER, copyTypeID = ShopHandlers.LevelOf(ELevelType.BloodCastle), isSolo = true }.GetBytes());
         };
-        After(s, CGMobileCopyLoadingComplete.wCmd, OnLoaded);
+        CityHandlers.After(s, CGMobileCopyLoadingComplete.wCmd, OnLoaded);
         // The castle's level reports its monsters beaten: the castle ends cleared (no copy score).
         Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
         s.Handlers[CGSoloCopyFightReport.wCmd] = (c, m) =>
         {
-            Castle bc = Of(c);
+            Castle bc = DevilSquareHandlers.Of(s_castles, c);
             bool inCastle;
             lock (s_castles)
             {
@@ -84,9 +84,9 @@ public static class BloodCastleHandlers
                 report(c, m);
             }
         };
-        After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
+        CityHandlers.After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
         {
-            Castle bc = Of(c);
+            Castle bc = DevilSquareHandlers.Of(s_castles, c);
             lock (s_castles)
             {
                 if (bc != null)
@@ -97,34 +97,6 @@ public static class BloodCastleHandlers
                 }
             }
         });
-    }
-
-    private static void After(GameServerStub s, ushort cmd, Action<GameConnection, byte[]> then)
-    {
-        Action<GameConnection, byte[]> first;
-        s.Handlers.TryGetValue(cmd, out first);
-        s.Handlers[cmd] = (c, m) =>
-        {
-            first?.Invoke(c, m);
-            then(c, m);
-        };
-    }
-
-    private static Castle Of(GameConnection c)
-    {
-        if (c.Role == null)
-        {
-            return null;
-        }
-        lock (s_castles)
-        {
-            Castle bc;
-            if (!s_castles.TryGetValue(c.Role, out bc))
-            {
-                s_castles[c.Role] = bc = new Castle();
-            }
-            return bc;
-        }
     }
 
     private static GCGetBloodyCastleInfoRst Info(Castle bc)
@@ -138,7 +110,7 @@ public static class BloodCastleHandlers
     /// <summary>The castle's level has loaded: its clock runs for the castle's time, then the fight ends.</summary>
     private static void OnLoaded(GameConnection c, byte[] m)
     {
-        Castle bc = Of(c);
+        Castle bc = DevilSquareHandlers.Of(s_castles, c);
         lock (s_castles)
         {
             if (bc == null || !bc.InFight || bc.Clock != null)

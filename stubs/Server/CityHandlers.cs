@@ -20,7 +20,8 @@ public static class CityHandlers
         After(s, CGMobileCopyLoadingComplete.wCmd, LeaveMap);
     }
 
-    private static void After(GameServerStub s, ushort cmd, Action<GameConnection, byte[]> then)
+    /// <summary>Runs then after the handler cmd has (if any).</summary>
+    internal static void After(GameServerStub s, ushort cmd, Action<GameConnection, byte[]> then)
     {
         Action<GameConnection, byte[]> first;
         s.Handlers.TryGetValue(cmd, out first);

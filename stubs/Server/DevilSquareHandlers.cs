@@ -35,7 +35,7 @@ public static class DevilSquareHandlers
     {
         s.Handlers[CGMobileGetDevilSquareInfoReq.wCmd] = (c, m) =>
         {
-            Square sq = Of(c);
+            Square sq = Of(s_squares, c);
             if (sq != null)
             {
                 c.Send(new GCMobileGetDevilSquareInfoRst { leftTimes = sq.Left, leftExtraBuyTimes = 0, maxWave = sq.MaxWave, timestamp = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds() });
@@ -43,7 +43,7 @@ public static class DevilSquareHandlers
         };
         s.Handlers[CGMobileDevilSquareFightReq.wCmd] = (c, m) =>
         {
-            Square sq = Of(c);
+            Square sq = Of(s_squares, c);
             if (sq == null)
             {
                 return;
@@ -62,12 +62,12 @@ public static class DevilSquareHandlers
             c.Send(new GCMobileDevilSquareFightRst { errCode = (uint)E_StringTable_OperationFeedback.success_challenge_devilsquare });
             s.Handlers[CGMobileCopyTeamReq.wCmd](c, new CGMobileCopyTeamReq { reqType = NetworkProxy.COPY_TEAM_REQ_ENTER, copyTypeID = SquareLevel, isSolo = true }.GetBytes());
         };
-        After(s, CGMobileCopyLoadingComplete.wCmd, OnLoaded);
-        After(s, CGMobileIncopyCustomMsg.wCmd, (c, m) =>
+        CityHandlers.After(s, CGMobileCopyLoadingComplete.wCmd, OnLoaded);
+        CityHandlers.After(s, CGMobileIncopyCustomMsg.wCmd, (c, m) =>
         {
             CGMobileIncopyCustomMsg req = new CGMobileIncopyCustomMsg();
             req.FromByteArray(m, 0, m.Length);
-            Square sq = Of(c);
+            Square sq = Of(s_squares, c);
             lock (s_squares)
             {
                 if (sq != null && sq.InFight && req.cliMsgType == (uint)ECliCustomMsgType.SYNC_SPAWN_MONSTER)
@@ -76,9 +76,9 @@ public static class DevilSquareHandlers
                 }
             }
         });
-        After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
+        CityHandlers.After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
         {
-            Square sq = Of(c);
+            Square sq = Of(s_squares, c);
             lock (s_squares)
             {
                 if (sq != null)
@@ -91,38 +91,28 @@ public static class DevilSquareHandlers
         });
     }
 
-    private static void After(GameServerStub s, ushort cmd, Action<GameConnection, byte[]> then)
-    {
-        Action<GameConnection, byte[]> first;
-        s.Handlers.TryGetValue(cmd, out first);
-        s.Handlers[cmd] = (c, m) =>
-        {
-            first?.Invoke(c, m);
-            then(c, m);
-        };
-    }
-
-    private static Square Of(GameConnection c)
+    /// <summary>The role's entry of states (made on its first ask); null without a role.</summary>
+    internal static T Of<T>(Dictionary<GameRole, T> states, GameConnection c) where T : class, new()
     {
         if (c.Role == null)
         {
             return null;
         }
-        lock (s_squares)
+        lock (states)
         {
-            Square sq;
-            if (!s_squares.TryGetValue(c.Role, out sq))
+            T st;
+            if (!states.TryGetValue(c.Role, out st))
             {
-                s_squares[c.Role] = sq = new Square();
+                states[c.Role] = st = new T();
             }
-            return sq;
+            return st;
         }
     }
 
     /// <summary>The square's level has loaded: its clock runs for the waves' time, then the fight ends.</summary>
     private static void OnLoaded(GameConnection c, byte[] m)
     {
-        Square sq = Of(c);
+        Square sq = Of(s_squares, c);
         List<int[]> waves = Waves();
         uint seconds = FightSeconds;
         if (seconds == 0)

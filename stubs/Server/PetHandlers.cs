@@ -197,23 +197,6 @@ public static class PetHandlers
         return pages;
     }
 
-    /// <summary>Records that a role plundered a soul fragment of the victim's, for the victim's revenge list.</summary>
-    public static void AddRevenge(GameServerStub s, GameRole victim, GameRole robber, uint fragmentId)
-    {
-        lock (s.World.Lock)
-        {
-            PetState st = s_states.GetValue(victim, NewState);
-            PetState by = s_states.GetValue(robber, NewState);
-            int slot = by.Info.fightingPet[0];
-            st.Revenge.Add(new PetRevengeInfo
-            {
-                isNormalPlunder = true, plunderSoulFragmentId = fragmentId, roleClass = (uint)robber.Job, roleLevel = (uint)robber.Level,
-                roleName = robber.Name, seqId = (uint)st.Revenge.Count + 1, soulFragmentNum = 1,
-                rolePetType = slot != NoSlot ? by.Info.pets[slot].petType : FirstLevel(0),
-            });
-        }
-    }
-
     /// <summary>The level-1 pet of the group at that index (groups in table order), or 0.</summary>
     private static uint FirstLevel(int index)
     {

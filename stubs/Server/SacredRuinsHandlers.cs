@@ -6,7 +6,6 @@
 // queue. The stand-in matches each role alone (no other players, no relics).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Threading;
 using static GameHandlers;
 
@@ -77,30 +76,11 @@ public static class SacredRuinsHandlers
         };
     }
 
-    /// <summary>The Sacredlevel table's rows (its columns by name).</summary>
-    private static List<Dictionary<string, string>> Windows()
-    {
-        string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "Sacredlevel.csv"));
-        string[] head = lines[0].Split(',');
-        List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-        for (int i = 1; i < lines.Length; i++)
-        {
-            string[] cells = lines[i].Split(',');
-            Dictionary<string, string> row = new Dictionary<string, string>();
-            for (int j = 0; j < head.Length && j < cells.Length; j++)
-            {
-                row[head[j]] = cells[j];
-            }
-            rows.Add(row);
-        }
-        return rows;
-    }
-
     /// <summary>The seconds the ruins stay open at now: the first row whose window holds it (an end
     /// hour of 0 is midnight, an end not after the start is on the next day); 0 when closed.</summary>
     private static uint SecondsLeft(DateTime now)
     {
-        foreach (Dictionary<string, string> row in Windows())
+        foreach (Dictionary<string, string> row in ShopHandlers.Table("Sacredlevel"))
         {
             int start = int.Parse(row["starttime"]), end = int.Parse(row["endtime"]);
             if (end == 0)
@@ -127,9 +107,9 @@ public static class SacredRuinsHandlers
     {
         GCMobileCopyTeamRst rst = new GCMobileCopyTeamRst { copyTypeID = RuinsLevel, copyTeamID = c.Account.PlayerID };
         uint seconds = MatchSeconds;
-        if (seconds == 0 && Windows().Count > 0)
+        if (seconds == 0 && ShopHandlers.Table("Sacredlevel").Count > 0)
         {
-            seconds = uint.Parse(Windows()[0]["Teamtime"]);
+            seconds = uint.Parse(ShopHandlers.Table("Sacredlevel")[0]["Teamtime"]);
         }
         lock (s_inRuins)
         {

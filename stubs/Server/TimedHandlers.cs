@@ -31,7 +31,7 @@ public static class TimedHandlers
                 c.Send(new GCGoldenHallInfoRst { goldenHallInfo = Hall(c.World) });
             }
         };
-        After(s, CGMobileCopyTeamReq.wCmd, (c, m) =>
+        CityHandlers.After(s, CGMobileCopyTeamReq.wCmd, (c, m) =>
         {
             CGMobileCopyTeamReq req = new CGMobileCopyTeamReq();
             req.FromByteArray(m, 0, m.Length);
@@ -49,7 +49,7 @@ public static class TimedHandlers
                 }
             }
         });
-        After(s, CGMobileCopyLoadingComplete.wCmd, OnWarLoaded);
+        CityHandlers.After(s, CGMobileCopyLoadingComplete.wCmd, OnWarLoaded);
         Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
         s.Handlers[CGSoloCopyFightReport.wCmd] = (c, m) =>
         {
@@ -58,7 +58,7 @@ public static class TimedHandlers
                 report(c, m);
             }
         };
-        After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
+        CityHandlers.After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
         {
             lock (s_lock)
             {
@@ -70,17 +70,6 @@ public static class TimedHandlers
                 s_inWar.Remove(c);
             }
         });
-    }
-
-    private static void After(GameServerStub s, ushort cmd, Action<GameConnection, byte[]> then)
-    {
-        Action<GameConnection, byte[]> first;
-        s.Handlers.TryGetValue(cmd, out first);
-        s.Handlers[cmd] = (c, m) =>
-        {
-            first?.Invoke(c, m);
-            then(c, m);
-        };
     }
 
     /// <summary>The hall: held by the world's oldest union, its war on (state 1) until the war's end.</summary>
