@@ -42,11 +42,12 @@ public class FriendRankUI : UILogicBase<FriendRankUI>
 
     private void RefreshFriends(List<FriendListItem> friends)
     {
-        Clear(m_accessor.m_friendEX, m_friendRows);
+        UnionUI.ClearRows(m_accessor.m_friendEX, m_friendRows);
         foreach (FriendListItem friend in friends)
         {
             ulong id = friend.targetId;
-            UIVisitor row = AddRow(m_accessor.m_friendEX, m_friendRows, friend.roleName);
+            UIVisitor row = UnionUI.AddRow(m_accessor.m_friendEX, m_friendRows);
+            row.labels[0].text = friend.roleName;
             UIEventListener.Get(row.buttons[0].gameObject).onClick = go => GUIGlobalEventHandler.Instance().SetGameFriednSendAp(id);
             UIEventListener.Get(row.buttons[1].gameObject).onClick = go => GUIGlobalEventHandler.Instance().SetGameFriednRcvAp(id);
             UIEventListener.Get(row.buttons[2].gameObject).onClick = go => GUIGlobalEventHandler.Instance().SetCGDelFriendReq(id);
@@ -56,11 +57,12 @@ public class FriendRankUI : UILogicBase<FriendRankUI>
 
     private void RefreshInvites(List<FriendInviteListItem> invites)
     {
-        Clear(m_accessor.m_inviteEX, m_inviteRows);
+        UnionUI.ClearRows(m_accessor.m_inviteEX, m_inviteRows);
         foreach (FriendInviteListItem invite in invites)
         {
             ulong id = invite.targetId;
-            UIVisitor row = AddRow(m_accessor.m_inviteEX, m_inviteRows, invite.roleName);
+            UIVisitor row = UnionUI.AddRow(m_accessor.m_inviteEX, m_inviteRows);
+            row.labels[0].text = invite.roleName;
             UIEventListener.Get(row.buttons[0].gameObject).onClick = go => GUIGlobalEventHandler.Instance().SetCGAgreeFriendReq(id, true);
             UIEventListener.Get(row.buttons[1].gameObject).onClick = go => GUIGlobalEventHandler.Instance().SetCGAgreeFriendReq(id, false);
         }
@@ -69,24 +71,6 @@ public class FriendRankUI : UILogicBase<FriendRankUI>
     private void RefreshRecvInfo(FriendRecvAPInfo info)
     {
         m_accessor.m_recvTimesLabel.text = info.curRecvTimes + "/" + info.totalRecvTimes;
-    }
-
-    private static void Clear(UITableEX table, List<Transform> rows)
-    {
-        foreach (Transform row in rows)
-        {
-            table.Remove(row);
-        }
-        rows.Clear();
-    }
-
-    private static UIVisitor AddRow(UITableEX table, List<Transform> rows, string name)
-    {
-        Transform t = table.Add();
-        rows.Add(t);
-        UIVisitor row = t.GetComponent<UIVisitor>();
-        row.labels[0].text = name;
-        return row;
     }
 
     private void OnekeySendApBtnOnClick()

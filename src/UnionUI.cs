@@ -101,7 +101,7 @@ public class UnionUI : UILogicBase<UnionUI>
         UnionManager.Instance().OnExit();
     }
 
-    // ---- the main page: founding or joining a union, or the union's own ----
+    #region the main page: founding or joining a union, or the union's own
 
     // Without a union the page to found or join one opens on the union list's first page.
     private void SetUnionType(bool hasUnion)
@@ -257,8 +257,9 @@ public class UnionUI : UILogicBase<UnionUI>
     {
         GUIGlobalEventHandler.Instance().RequestUnionFixDeclaration(m_accessor.m_MainPage.m_InfoPage.m_declarationInput.value);
     }
+    #endregion
 
-    // ---- the second page ----
+    #region the second page
 
     private void OpenSecondPage(Transform page)
     {
@@ -380,8 +381,9 @@ public class UnionUI : UILogicBase<UnionUI>
             UIEventListener.Get(row.buttons[0].gameObject).onClick = go => GUIGlobalEventHandler.Instance().RequestEnterManorFight(id);
         }
     }
+    #endregion
 
-    private static void ClearRows(UITableEX table, List<Transform> rows)
+    internal static void ClearRows(UITableEX table, List<Transform> rows)
     {
         foreach (Transform row in rows)
         {
@@ -390,7 +392,7 @@ public class UnionUI : UILogicBase<UnionUI>
         rows.Clear();
     }
 
-    private static UIVisitor AddRow(UITableEX table, List<Transform> rows)
+    internal static UIVisitor AddRow(UITableEX table, List<Transform> rows)
     {
         Transform t = table.Add();
         rows.Add(t);
