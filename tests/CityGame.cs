@@ -133,10 +133,10 @@ public sealed class PlayerGame : IDisposable
         Wait(30);
     }
 
-    /// <summary>Log out from the settings screen, log in again and enter the world with the account's first role.</summary>
-    public void EnterAgain()
+    /// <summary>Log out from the settings screen (or by the commands given), log in again and enter the world with the account's first role.</summary>
+    public void EnterAgain(params string[] logout)
     {
-        Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
+        Run(logout.Length > 0 ? logout : new[] { "click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout" });
         WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
         Run("click UI Root/MenuLogin/EnterGame");
         WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/RoleSelectItemParent/0/roleNamelLabel") != null, "the role screen");

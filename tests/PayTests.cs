@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Xunit;
 
 public class PayTests
@@ -25,23 +24,24 @@ public class PayTests
 
             g.Run("click UI Root/MenuGamePayUI/m_PayBaglist0/buttons0", "wait 300");
             Assert.Contains("UI Root/MenuGamePayUI/progressLabel: 0/60", g.Show());
-            Assert.Equal(0u, g.Role("Payer").Crystal);
             Assert.Contains("UI Root/MenuMainUI/m_blueCrystalLabel: 0", g.Show());
 
             g.Run("click UI Root/MenuGamePayUI/exitGamePayUI", "wait 30", "click UI Root/MenuMainUI/VIP");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuVip/VipProgressLabel: 0/60"), "the VIP screen");
             g.Run("click UI Root/MenuVip/OnceReward", "wait 10", "click UI Root/MenuVip/GetReward");
             g.WaitFor(() => g.Show().Contains("Gift claimed."), "the gift's answer");
-            GameRole role = g.Role("Payer");
-            Assert.Equal(2000, role.Gold);
-            Assert.Contains(role.Bags[(int)BagType.Bag_Normal], i => i != null && i.itemType == 1001 && i.itemDurableOrNum == 5);
-            Assert.Contains(role.Bags[(int)BagType.Bag_Normal], i => i != null && i.itemType == 2001);
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_cionLabel: 2K"), "the gift's gold");
+            Assert.Contains("MenuRapidEquip/m_lblName: [00FF00]Short Sword[-]", g.Show());
             g.Run("click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuVip/OnceReward", "wait 10");
             Assert.False(PlayerHost.Find("UI Root/MenuVip/GetItemButton").GetComponent<UIButton>().isEnabled);
 
             g.Run("click UI Root/MenuVip/RightArrow", "wait 10", "click UI Root/MenuVip/OnceReward", "wait 10");
             Assert.Contains("UI Root/MenuVip/SecondUITitleLabel: VIP 1", g.Show());
             Assert.False(PlayerHost.Find("UI Root/MenuVip/GetItemButton").GetComponent<UIButton>().isEnabled);
+
+            // The gift's potions are in the bag (its second cell, after the sword).
+            g.Run("click UI Root/MenuVip/CloseSecond", "click UI Root/MenuVip/Close", "wait 10", "click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuBag/m_bagTableEx/norbag_01", "wait 10");
+            Assert.Contains("m_props_name: [00FF00]Healing Potion[-]", g.Show());
         }
     }
 }

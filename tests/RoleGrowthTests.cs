@@ -55,7 +55,7 @@ public class RoleGrowthTests
     }
 
     // Experience past several levels raises the role level by level, keeping what is left over
-    // (1450: 100 to level 2, 400 to 3, 900 to 4, 50 left); the experience table's last level (20)
+    // (1450: 100 to level 2, 400 to 3, 900 to 4, 50 left); the experience table's last level (60)
     // takes no more.
     [Fact]
     public void ExperienceRaisesLevelByLevelUpToTheTablesLast()
@@ -81,32 +81,9 @@ public class RoleGrowthTests
     }
 }
 
-/// <summary>The Player's path of an object on screen (names from its root, "name[N]" where
-/// active siblings share a name), for the tests' clicks on what a screen lists.</summary>
+/// <summary>The Player's path of an object on screen (as `show` prints it), for the tests' clicks on
+/// what a screen lists.</summary>
 public static class PlayerPath
 {
-    public static string Of(UnityEngine.GameObject go)
-    {
-        string path = null;
-        for (UnityEngine.Transform t = go.transform; t != null; t = t.parent)
-        {
-            string name = t.name;
-            if (t.parent != null)
-            {
-                int same = 0, index = 0;
-                for (int i = 0; i < t.parent.childCount; i++)
-                {
-                    UnityEngine.Transform c = t.parent.GetChild(i);
-                    if (c.name == t.name && c.gameObject.activeSelf)
-                    {
-                        index = c == t ? same : index;
-                        same++;
-                    }
-                }
-                name += same > 1 ? "[" + index + "]" : string.Empty;
-            }
-            path = path == null ? name : name + "/" + path;
-        }
-        return path;
-    }
+    public static string Of(UnityEngine.GameObject go) { return PlayerHost.PathOf(go.transform, go.transform.root); }
 }

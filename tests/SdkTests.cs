@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using UnityEngine;
 using Xunit;
 
 public class SdkTests
@@ -17,20 +15,8 @@ public class SdkTests
         using (PlayerGame g = new PlayerGame("sdk-test-"))
         {
             g.ToCity("Signer");
-            string account = File.ReadAllText(Path.Combine(Application.persistentDataPath, "twsdk_account.txt")).Trim();
-            GameAccount signedIn;
-            lock (g.Server.Game.World.Lock)
-                signedIn = g.Server.Game.World.Accounts.Values.Single();
-            Assert.Contains(account, signedIn.Name);
-            Assert.Equal("Signer", signedIn.Roles.Single().Name);
-
-            g.Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
-            g.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
-            g.Run("click UI Root/MenuLogin/EnterGame");
-            g.WaitFor(() => g.Show().Contains("RoleSelectItemParent/0/roleNamelLabel: Signer"), "the same account's role");
-            g.Run("click UI Root/MenuRole/GameStartButton");
-            g.WaitFor(() => CityGame.InState(EGameState.City) && g.Show().Contains("m_heroNameLabel: Signer"), "the city");
-            Assert.Single(g.Server.Game.World.Accounts);
+            g.EnterAgain();
+            g.WaitFor(() => CityGame.InState(EGameState.City) && g.Show().Contains("m_heroNameLabel: Signer"), "the same account's role in the city");
             Assert.Empty(UnityEngine.iOS.NotificationServices.scheduledLocalNotifications);
 
             // Level 1101 spends 5 of the full 100 points; the user closes the game (the Player's

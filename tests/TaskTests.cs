@@ -56,8 +56,11 @@ public class TaskTests
                 new[] { "Team Copy", "MenuTeamMatch", "BackButton" },
                 new[] { "Escort", "MenuEscortUI", "m_exitEscortUIbtn" },
                 new[] { "Plunder", "MenuEscortUI", "m_exitEscortUIbtn" },
-                // Its exit (ExitBloodMatchUI) is heard by nothing yet: last.
-                new[] { "Blood Castle", "MenuBloodCastle", null },
+                new[] { "Blood Castle", "MenuBloodCastle", "m_ExitBtn" },
+                // No way back from these yet (the ranking and arena screens are stand-ins): the
+                // GM console's Reset restarts the game, which logs in again.
+                new[] { "Ranked Challenge", "MenuQualifying", null },
+                new[] { "Arena Duel", "MenuArenaPVP", null },
             };
             foreach (string[] link in links)
             {
@@ -70,34 +73,13 @@ public class TaskTests
                     // Back from a link, the main screen or the list it came from (which reopens by design).
                     g.WaitFor(() => !g.Show().Contains("screen UI Root/" + link[1]) && (g.Show().Contains("screen UI Root/MenuMainUI") || g.Show().Contains("screen UI Root/MenuRoutineTasks")), "the way back from " + link[0]);
                 }
+                else
+                {
+                    g.EnterAgain("gm Reset");
+                    g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city again");
+                    g.Run("wait 30", "gm LevelUp(30)", "wait 30");
+                }
             }
         }
     }
-
-    /// <summary>A routine task's link opens its mode (a new role, at level 30).</summary>
-    internal static void LinkOpensItsMode(string task, string menu)
-    {
-        using (PlayerGame g = new PlayerGame("task-link-test-"))
-        {
-            g.ToCity("Linker");
-            g.Run("gm LevelUp(30)", "wait 30");
-            OpenRoutineTasks(g);
-            g.Run("click " + RoutineRow(g, task) + "/buttons0");
-            g.WaitFor(() => g.Show().Contains("screen UI Root/" + menu) && !g.Show().Contains("screen UI Root/MenuRoutineTasks"), task + "'s mode");
-        }
-    }
-}
-
-// The routine task links whose modes have no way back to the city yet (the ranking and arena
-// screens are stand-ins): each opens its mode, in a game (and a process) of its own.
-public class RankingLinkTests
-{
-    [Fact]
-    public void RankedChallengeOpensTheRanking() { TaskTests.LinkOpensItsMode("Ranked Challenge", "MenuQualifying"); }
-}
-
-public class ArenaLinkTests
-{
-    [Fact]
-    public void ArenaDuelOpensTheArena() { TaskTests.LinkOpensItsMode("Arena Duel", "MenuArenaPVP"); }
 }

@@ -254,7 +254,7 @@ public class PlayerHost
         }
     }
 
-    static string PathOf(Transform t, Transform root)
+    public static string PathOf(Transform t, Transform root)
     {
         StringBuilder path = new StringBuilder(NameOf(t));
         for (Transform p = t.parent; p != null && p != root; p = p.parent)
