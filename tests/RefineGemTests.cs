@@ -22,7 +22,7 @@ public class RefineGemTests
         {
             game.ToCity("Gemmer");
             GameRole mine = game.Role("Gemmer");
-            game.Run("gm @makeitem 65530 28500 0", "wait 2", "gm @makeitem 2005 1 0", "wait 10", "gm @setequiplevel 0 1", "wait 2", "gm @makeitem 130 1 1", "wait 2", "gm @makeitem 3001 5 0");
+            game.Run("gm @makeitem 65530 28500 0", "wait 2", "gm @makeitem 2005 1 0", "wait 10", "gm @setequiplevel 0 1", "wait 2", "gm @makeitem 130 1 1", "wait 2", "gm @makeitem 1 5 0");
             game.WaitFor(() => MyPlayerInfo.Instance().Level == 10 && BagManager.Instance().bagCells[0] != null && BagManager.Instance().bagCells[0].Level == 1
                 && BagManager.Instance().bagCells[1] != null && BagManager.Instance().gemCells[0] != null, "level 10 and the made items");
 
@@ -40,23 +40,23 @@ public class RefineGemTests
             Assert.False(holes[1].IsUnLocked);
             GUIBagItemSlot[] gems = stren.m_accessor.m_leftEquipmentsController.m_GemBagTableEX.GetComponentsInChildren<GUIBagItemSlot>();
             UIItem ruby = gems[0].RealItem;
-            Assert.Equal(3001u, ruby.Cfg.id);
+            Assert.Equal(1u, ruby.Cfg.id);
             Assert.Null(gems[1].RealItem);
 
             game.Run("click " + PlayerPath.Of(gems[0].gameObject), "wait 2", "click UI Root/MenuMSGBox/m_OkBtn");
-            game.WaitFor(() => sword.GemSlots[0].GemID == 3001, "the inlay");
+            game.WaitFor(() => sword.GemSlots[0].GemID == 1, "the inlay");
             holes = stren.m_accessor.m_Inlay_GemsTabelEx.GetComponentsInChildren<StrengthenGemSlot>();
-            Assert.Equal(3001u, holes[0].RealItem.Cfg.id);
+            Assert.Equal(1u, holes[0].RealItem.Cfg.id);
             Assert.Equal(4, BagManager.Instance().gemCells[0].Count);
             Assert.Equal(4u, mine.Bags[(int)BagType.Bag_Ruby][0].itemDurableOrNum);
 
             long gold = mine.Gold;
             game.Run("click " + PlayerPath.Of(tabs.Find(t => t.Index == 2).gameObject), "click " + PlayerPath.Of(stren.GetWinObj()) + "/GemSynthesisBtn");
             game.WaitFor(() => BagManager.Instance().gemCells[1] != null, "the fusion");
-            Assert.Equal(3002u, BagManager.Instance().gemCells[1].Cfg.id);
+            Assert.Equal(9u, BagManager.Instance().gemCells[1].Cfg.id);
             Assert.Equal(1, BagManager.Instance().gemCells[0].Count);
             Assert.Same(BagManager.Instance().gemCells[0], stren.CurSelectionGem);
-            Assert.Equal(3002, mine.Bags[(int)BagType.Bag_Ruby][1].itemType);
+            Assert.Equal(9, mine.Bags[(int)BagType.Bag_Ruby][1].itemType);
             Assert.Equal(gold - 100, mine.Gold);
 
             game.Run("click " + PlayerPath.Of(tabs.Find(t => t.Index == 3).gameObject));

@@ -23,7 +23,7 @@ public class SaleTests
             lock (game.Server.Game.World.Lock)
             {
                 SaleHandlers.Shop trader = new SaleHandlers.Shop { Id = 100, Owner = 1, Name = "Trader" };
-                trader.Shelves.items[0] = new ItemInMsg_CSharp { itemUID = 900, itemType = 3001, itemDurableOrNum = 3 };
+                trader.Shelves.items[0] = new ItemInMsg_CSharp { itemUID = 900, itemType = 1, itemDurableOrNum = 3 };
                 trader.Shelves.prices[0] = 20;
                 trader.Shelves.leftTimes[0] = 3600;
                 SaleHandlers.Shops(game.Server.Game.World).Add(trader);
@@ -54,7 +54,7 @@ public class SaleTests
             game.Run("click " + PlayerPath.Of(buy.m_accessor.m_OkBtn));
             game.WaitFor(() => offer.labels[0].text == "1", "the purchase");
             Assert.Equal(60u, role.Crystal);
-            Assert.Contains(BagManager.Instance().bagCells, c => c != null && c.Cfg.id == 3001 && c.Count == 2);
+            Assert.Contains(BagManager.Instance().bagCells, c => c != null && c.Cfg.id == 1 && c.Count == 2);
 
             // Put 2 potions on the shelf at 15: the shelf shows them, the bag keeps 3.
             game.Run("click " + PlayerPath.Of(ui.m_accessor.m_sellTagTrans.gameObject));

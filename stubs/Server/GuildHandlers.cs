@@ -29,7 +29,7 @@ public static class GuildHandlers
     private static uint ms_nextUnionID = 1;
     private static Dictionary<string, string[]> ms_donations;
     // A new union's shop: item type, stock, contribution each.
-    private static readonly uint[,] ShopStock = { { 1001, 20, 5 }, { 1002, 20, 5 }, { 3001, 5, 10 } };
+    private static readonly uint[,] ShopStock = { { 1001, 20, 5 }, { 1002, 20, 5 }, { 1, 5, 10 } };
 
     public static void Register(GameServerStub s)
     {
