@@ -2435,7 +2435,7 @@ public class BagManager : ICommonManager
                 continue;
             }
             CGItemDecomposeReq packet = new CGItemDecomposeReq();
-            EquipDecomposeConfig cfg = EquipConfigManager.Instance().GetEquipDecomposeConfigFromCSV(item.Cfg.quality, (uint)item.Level);
+            EquipDecomposeConfig cfg = EquipConfigManager.Instance().GetEquipDecomposeConfigFromCSV(item.Cfg.quality, item.Cfg.level_limit);
             packet.region = (int)item.itemRegion;
             packet.slot = (byte)item.Index;
             // If any item cannot be placed, the method stops. Requests already sent for earlier

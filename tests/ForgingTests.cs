@@ -45,11 +45,14 @@ public class ForgingTests
             game.Run("click " + PlayerPath.Of(cast.GetWinObj()) + "/CloseBtn");
             Assert.False(cast.IsShow);
 
-            // The bag's decompose tab, a tap on the necklace's cell (quality 2) and the decompose button
-            // break it into 2 essence: the result screen lists them, the necklace's cell empties and the essence fills the first
+            // The bag's decompose tab, a tap on the necklace's cell (quality 2, level 1: the tab
+            // predicts 2 essence) and the decompose button break it into those 2 essence: the result
+            // screen lists them, the necklace's cell empties and the essence fills the first
             // free cell, on the server too; the result's confirm button closes it.
             game.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuBag/m_rightTags/BagDecomposeTag");
-            game.Run("click UI Root/MenuBag/m_bagTableEx/norbag_05", "click UI Root/MenuBag/Decomposition");
+            game.Run("click UI Root/MenuBag/m_bagTableEx/norbag_05", "wait 2");
+            Assert.Equal("2", ComponentSingleton<BagUI>.Ins.m_accessor.m_DecomposeCount.text);
+            game.Run("click UI Root/MenuBag/Decomposition");
             EquipDecomposeUI decompose = ComponentSingleton<EquipDecomposeUI>.Ins;
             game.WaitFor(() => decompose.IsShow, "the decomposition");
             UIVisitor got = decompose.m_accessor.m_TableEx.GetComponentsInChildren<UIVisitor>()[0];

@@ -313,8 +313,9 @@ public static class EquipHandlers
     }
 
     /// <summary>Breaks the bag item in the cell into the essence the EquipDecompose table gives for
-    /// its quality and level: the cell empties, the essence joins the cell the client named (sent
-    /// as a pick-up into the bag), then the essence got and the result.</summary>
+    /// its quality and level requirement (as BagManager's preview reads it): the cell empties, the
+    /// essence joins the cell the client named (sent as a pick-up into the bag), then the essence
+    /// got and the result.</summary>
     private static void OnDecompose(GameConnection c, byte[] m)
     {
         const ushort Essence = 130; // BagManager.ID_STIVE
@@ -330,7 +331,7 @@ public static class EquipHandlers
             List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
             ItemInMsg_CSharp item = req.region == (int)E_ITEMOP_REGION_CSharp.BAG && req.slot < bag.Count ? bag[req.slot] : null;
             Dictionary<string, string> equip = item == null ? null : equips.Find(r => r["ID"] == item.itemType.ToString());
-            Dictionary<string, string> row = equip == null ? null : rows.Find(r => r["quality"] == equip["quality"] && r["level"] == item.itemLev.ToString());
+            Dictionary<string, string> row = equip == null ? null : rows.Find(r => r["quality"] == equip["quality"] && r["level"] == equip["level_limit"]);
             if (item != null && row == null)
             {
                 rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_CAN_NOT;
