@@ -8,7 +8,8 @@ public class ChatTests
     // Job 21: the chat button opens the big chat panel on the all-server tab; a send with nothing
     // typed is refused (1017003); two typed lines, the second after the three seconds' cooldown,
     // come back from the server's chat under the role's name on the all-server tab and on the
-    // main screen's chat line.
+    // main screen's chat line. With a horn (item 12011) the horn button's line, after the
+    // cooldown, goes out on the world channel and comes back on the tab.
     [Fact]
     public void TwoTypedLinesOnTheAllServerTab()
     {
@@ -25,6 +26,12 @@ public class ChatTests
             Assert.Equal(new[] { "hello world", "second line" }, Lines(shown, "MenuChat/m_worldGrid/", "/m_msgRoot/").Select(x => x.Substring(x.LastIndexOf(']') + 1)));
             Assert.Equal(new[] { "[FFECB4]Talker[-]", "[FFECB4]Talker[-]" }, Lines(shown, "MenuChat/m_worldGrid/", "/m_nameRoot/"));
             Assert.Equal(2, Lines(shown, "MenuChat/m_simpleWorldRoot/", "/m_simpleWorldlabel").Count(x => x.StartsWith("[FFECB4]Talker[-]:")));
+
+            g.Run("gm @makeitem 12011 1 0");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(12011) == 1, "the horn");
+            Thread.Sleep(3100);
+            g.Run("wait 2", "click UI Root/MenuChat/HornBtn", "type UI Root/MenuChat/m_hornInput shout", "click UI Root/MenuChat/SendBtn");
+            g.WaitFor(() => Lines(g.Show().Split('\n'), "MenuChat/m_worldGrid/", "/m_msgRoot/").Any(x => x.EndsWith("shout")), "the horn's world line");
         }
     }
 
