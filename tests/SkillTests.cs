@@ -17,9 +17,11 @@ public class SkillTests
         return ComponentSingleton<SkillUI>.Ins.m_accessor.m_equipSkillBg[slot].spriteName;
     }
 
-    // Job 12: the skill page lists the warrior's skills and the point the server gives; the
-    // passive tab shows a tap on the warrior's passive skill; a click chooses Whirlwind, the upgrade button spends the point on it (after its confirmation), and a
-    // drag puts it into the first skill slot, as the server's replies say. Then, with no point
+    // Job 12: the skill page lists the skills of a warrior raised to level 2 (by experience from
+    // the GM console) and the two points the server gives; the passive tab shows a tap on the
+    // warrior's passive skill, Iron Skin, and its upgrade button learns it for a point; a click
+    // chooses Whirlwind, the upgrade button spends the other point on it (after its confirmation),
+    // and a drag puts it into the first skill slot, as the server's replies say. Then, with no point
     // left, the upgrade sends nothing; the skill dragged from its slot to another changes slots,
     // and dragged back onto the skill list comes off.
     [Fact]
@@ -28,11 +30,14 @@ public class SkillTests
         using (PlayerGame g = new PlayerGame("skill-test-"))
         {
             g.ToCity("Skill" + Guid.NewGuid().ToString("N").Substring(0, 4));
-            g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_02");
-            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "1", "the skill page");
+            g.Run("gm @makeitem 65530 100 0", "wait 30", "click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_02");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "2", "the skill page");
             g.Run("click " + Skill + "PassiveBtn", "click " + Skill + "PassiveSkill1Btn", "wait 10");
             Assert.Equal("Iron Skin", Label(Skill + "m_lblPsiName"));
             Assert.Equal("Level 0", Label(Skill + "PassiveSkill1Btn/labels0"));
+            g.Run("click " + Skill + "PassiveSkillUpdateBtn");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "1", "Iron Skin learnt");
+            Assert.Equal("Level 1", Label(Skill + "PassiveSkill1Btn/labels0"));
             g.Run("click " + Skill + "ActiveBtn");
             g.Run("click " + Skill + "ActiveGroupTransform/Skill1", "wait 10");
             Assert.Equal("Whirlwind", Label(Skill + "m_lblAsiName"));
