@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class EquipTempleTests
@@ -8,7 +9,8 @@ public class EquipTempleTests
     // sword; the hero icon's frame and its temple button open the temple with the server's five
     // sets, each named after its level; the first room opens its set, the weapon hole offers the
     // removal and the sword, and picking the sword puts it in the set's weapon hole, on the server
-    // too; the hole's removal entry takes it back into the bag.
+    // too; the hole's removal entry takes it back into the bag. The set's other four pieces and
+    // the sword then complete it.
     [Fact]
     public void TempleSetTakesAndGivesBackTheSword()
     {
@@ -18,6 +20,9 @@ public class EquipTempleTests
             g.Run("gm LevelUp(5)", "wait 5", "gm @makeitem 2006 1 0");
             g.WaitFor(() => BagManager.Instance().bagCells[0] != null, "the sword");
             g.Run("gm @setequiplevel 0 5", "wait 10");
+            g.Run("gm @makeitem 2102 1 1", "wait 5", "gm @makeitem 2103 1 2", "wait 5", "gm @makeitem 2104 1 3", "wait 5", "gm @makeitem 2105 1 4");
+            g.WaitFor(() => BagManager.Instance().bagCells[4] != null, "the armour");
+            g.Run("gm @setequiplevel 1 5", "wait 5", "gm @setequiplevel 2 5", "wait 5", "gm @setequiplevel 3 5", "wait 5", "gm @setequiplevel 4 5", "wait 10");
             g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_06");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuEquipTemple/m_roomEx/TempleRoom_00/labels0: Lv 5 "), "the temple's rooms");
             Assert.Equal(5, EquipTempleManager.Instance().TemplateDataList.Length);
@@ -52,6 +57,16 @@ public class EquipTempleTests
             Assert.Equal(2006u, BagManager.Instance().bagCells[0].Cfg.id);
             lock (g.Server.Game.World.Lock)
                 Assert.Null(g.Role("Templar").Bags[EquipHandlers.TempleBag][(int)E_UI_ITEMS_EQUIP.Weapon]);
+
+            // The knight's helm, mail, gauntlets and boots (+5, made with the sword) and the sword fill
+            // the five holes: the set is complete, at its lowest level +5.
+            for (int hole = 0; hole < 5; hole++)
+            {
+                g.Run("click " + Gather + "/m_equipHoleEx/EquipTempleVisitor" + hole, "wait 10", "click " + Gather + "/m_selectEx/m_itemPrototype[1]", "wait 2", "click UI Root/MenuMSGBox/m_OkBtn");
+                g.WaitFor(() => set.arrEquip.Count(x => x != null) == hole + 1, "hole " + hole);
+            }
+            g.Wait(10);
+            Assert.Contains(Gather + "/m_lowestLbl: +5\n", g.Show());
         }
     }
 }
