@@ -9,6 +9,7 @@ public class BattleTests
     // screen a skill, the attack button and (hurt by the goblins) the potion, which heals; the
     // king's fall drops the level's items where he stood, by the user, who picks them up; the
     // clearing's cards are drawn and a tap on the screen takes the rewards and leaves for the city.
+    // The cleared level's one-sweep button, with a sweep ticket, shows the sweep's 200 coins.
     [Fact]
     public void Level1101FoughtPickedAndLeft()
     {
@@ -35,6 +36,12 @@ public class BattleTests
             g.WaitFor(() => g.Show().Contains("MenuClearingDraw/m_rewards_exp_label: 100"), "the clearing's experience");
             g.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw/m_drawCards1", "wait 60", "click UI Root/MenuClearingDraw");
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
+
+            g.Run("gm @makeitem 12013 1 0");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(12013) == 1, "the ticket");
+            g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/OnceRaid");
+            g.WaitFor(() => PlayerHost.Find("UI Root/MenuSweepReward") != null, "the sweep's reward");
+            Assert.Contains("UI Root/MenuSweepReward/labels1: 200\n", g.Show());
         }
     }
 }
