@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 using static CityGame;
 
@@ -6,7 +7,7 @@ public class DevilSquareTests
 {
     // Job 34, the devil square: at level 30 the routine task "Devil Square" links to the entrance
     // screen with the server's tries left; its start button spends a try and enters the square;
-    // the user's attacks beat its first wave (the level summons the next), and when the square's
+    // the user's attacks beat its first wave (the level summons the next: one Goblin Chief), and when the square's
     // time is up the server's reward shows the clearing screen with the waves beaten and the
     // prize; its button and the battle screen's exit, confirmed, lead back to the city.
     [Fact]
@@ -26,6 +27,9 @@ public class DevilSquareTests
                 g.Run("click UI Root/MenuDevilSquareEntrance/buttons0");
                 g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 8, "the square's first wave");
                 Assert.IsType<GamePolicyDevilSquare>(GameStatePlay.Instance().GamePolicy);
+                TowerClimbTests.AttackUntil(g, () => ActorManager.Instance().Monsters.Values.Any(x => x.MonsterCfg.ID == 3), "the Goblin Chief");
+                g.Wait(10);
+                Assert.Equal(1, ActorManager.Instance().Monsters.Values.Count(x => x.MonsterCfg.ID == 3));
                 TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen", 600);
                 Assert.Contains("MenuLevelClearing/m_Kills: 1", g.Show());
                 g.Run("click UI Root/MenuLevelClearing/m_GetRewardBtn", "wait 10", "click UI Root/MenuMainBattle/ExitBattleButton", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn");
