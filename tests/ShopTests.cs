@@ -26,7 +26,7 @@ public class ShopTests
             Assert.Contains("UI Root/MenuMainUI/m_heroNameLabel: Shopper", g.Show());
 
             g.Run("click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/GoldenTreasureBtn");
-            g.WaitFor(() => g.Show().Contains("woodTimesLabel: [00ff00]10/"), "the gold store");
+            g.WaitFor(() => g.Show().Contains("woodTimesLabel: [00ff00]10/10[-]"), "the gold store");
             g.Run("click UI Root/MenuGoldStore/Wood", "click UI Root/MenuGoldStore/Once");
             g.WaitFor(() => g.Show().Contains("woodTimesLabel: [00ff00]9/"), "the wood box draw");
             Assert.Contains("UI Root/MenuGoldStore/goldLabel: 900", g.Show());
