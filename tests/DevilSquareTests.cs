@@ -7,9 +7,10 @@ public class DevilSquareTests
 {
     // Job 34, the devil square: at level 30 the routine task "Devil Square" links to the entrance
     // screen with the server's tries left; its start button spends a try and enters the square;
-    // the user's attacks beat its first wave (the level summons the next: one Goblin Chief), and when the square's
-    // time is up the server's reward shows the clearing screen with the waves beaten and the
-    // prize; its button and the battle screen's exit, confirmed, lead back to the city.
+    // the user's attacks beat its first wave (the level summons the next: one Goblin Chief), and
+    // when the square's time is up the server's reward shows the clearing screen with the waves
+    // beaten and the prize; its button and the battle screen's exit, confirmed, lead back to the
+    // city.
     [Fact]
     public void SquareFoughtFromItsRoutineLink()
     {
