@@ -8,7 +8,8 @@ public class FriendTests
     // Job 23, with two accounts on one server (the Player started afresh on it for each): Birch
     // asks Alder to be friends from the power board; Alder's friend screen lists the invitation,
     // and agreeing lists Birch as a friend, whom Alder sends an action point gift; Birch's friend
-    // screen lists Alder with the gift, and taking it counts one of the day's ten.
+    // screen lists Alder with the gift, and taking it counts one of the day's ten and adds its two
+    // action points to the role's.
     [Fact]
     public void InviteAgreeSendTake()
     {
@@ -43,6 +44,7 @@ public class FriendTests
 
                 OtherDevice(g, "friend-b");
                 Enter(g);
+                uint ap = MyPlayerInfo.Instance().MyAssetProperty.ap;
                 g.Run("click UI Root/MenuMainUI/TencentFriendsBt", "wait 30");
                 Assert.Contains("UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/labels0: Alder", g.Show());
                 g.Run("click UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1", "wait 30");
@@ -52,6 +54,7 @@ public class FriendTests
                 Assert.Equal("no active object UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1\n", g.Do("click UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1").Replace("\r", ""));
                 g.Run("click UI Root/MenuFriendRank/CloseBtn", "wait 5");
                 Assert.DoesNotContain("screen UI Root/MenuFriendRank", g.Show());
+                Assert.Equal(ap + 2, MyPlayerInfo.Instance().MyAssetProperty.ap);
             }
         }
         finally

@@ -8,8 +8,9 @@ public class MailTests
     // console made) comes by mail: the day's sign-in with a full bag. The main screen's mail button
     // opens the list (senders and titles from the mail reason table) beside the welcome mail; the
     // take button before any mail is read takes nothing; a tap on the reward mail's row reads it:
-    // the reason's text and its attachments; once a sword is worn (the quick-equip panel) its take
-    // button puts the potions into the freed cell, and the taken mail is deleted from the list.
+    // the reason's text and its attachments, which the full bag refuses to take (the full-bag
+    // text); once a sword is worn (the quick-equip panel) its take button puts the potions into the
+    // freed cell, and the taken mail is deleted from the list.
     [Fact]
     public void ReadTakeDelete()
     {
@@ -37,6 +38,10 @@ public class MailTests
             g.Run("click " + row, "wait 30");
             string read = g.Show();
             Assert.Contains("Healing Potion[-]5", read);
+            // Taking it while the bag is full is refused: the full-bag text, the mail stays.
+            g.Run("click UI Root/MenuMail/m_btnRecvMail/BtnRecvMail");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: Your bag has no room for the attachments. Clear some space first."), "the refusal");
+            Assert.Contains("UI Root/MenuMail/m_mailSpaceValue: 2/100", g.Show());
 
             g.Run("click UI Root/MenuMail/ExitBtn", "wait 10", "click UI Root/MenuMainUI/m_rapidEquipRoot/MenuRapidEquip/BtnEquip", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn");
             g.WaitFor(() => BagManager.Instance().equipCells[0] != null, "the sword worn");

@@ -5,7 +5,7 @@
 // opening the friend screen). A friend
 // request waits among the target's invitations until the target agrees or refuses; agreeing
 // makes both friends. A friend may be sent one gift a day; taking one is counted against the day's
-// limit.
+// limit and adds its points to the role's action points.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -25,7 +25,8 @@ public static class FriendHandlers
 
     private const int Ok = 68000;
     private const int RecvLimit = 68010;
-    // Any other code refuses.
+    // The client's text for a gift not sent; any other code refuses (the client names none).
+    private const int SendRefused = 68010;
     private const int Refused = 68001;
     private const uint RecvTimesPerDay = 10;
     private const byte APPerGift = 2;
@@ -43,7 +44,7 @@ public static class FriendHandlers
             int rst;
             lock (c.World.Lock)
             {
-                rst = SendAP(c.World, c.Role, req.targetRoleUID) ? Ok : Refused;
+                rst = SendAP(c.World, c.Role, req.targetRoleUID) ? Ok : SendRefused;
             }
             c.Send(new GCFriendSendAPRst { errorCode = rst });
         };
@@ -57,17 +58,23 @@ public static class FriendHandlers
                     sent += SendAP(c.World, c.Role, id) ? 1 : 0;
                 }
             }
-            c.Send(new GCFriendBatchSendAPRst { errorCode = sent > 0 ? Ok : Refused });
+            c.Send(new GCFriendBatchSendAPRst { errorCode = sent > 0 ? Ok : SendRefused });
         };
         s.Handlers[CGFriendRecvAPReq.wCmd] = (c, m) =>
         {
             CGFriendRecvAPReq req = Read(new CGFriendRecvAPReq(), m);
             GCFriendRecvAPRst rst = new GCFriendRecvAPRst();
+            GCObjEventMobile ap = null;
             lock (c.World.Lock)
             {
                 int n = RecvAP(c.Role, new[] { req.targetRoleUID });
                 rst.errorCode = n > 0 ? (int)EFriendRstType.EFriendRstType_RecvAPSuccess : State(c.Role).RecvTimes >= RecvTimesPerDay ? RecvLimit : Refused;
                 rst.recvAPNum = (byte)(n * APPerGift);
+                ap = n > 0 ? RewardHandlers.GiveActionPoints(c.Role, rst.recvAPNum) : null;
+            }
+            if (ap != null)
+            {
+                c.Send(ap);
             }
             c.Send(rst);
             SendAll(c);
@@ -75,11 +82,17 @@ public static class FriendHandlers
         s.Handlers[CGFriendBatchRecvAPReq.wCmd] = (c, m) =>
         {
             GCFriendBatchRecvAPRst rst = new GCFriendBatchRecvAPRst();
+            GCObjEventMobile ap = null;
             lock (c.World.Lock)
             {
                 int n = RecvAP(c.Role, State(c.Role).APFrom.ToList());
                 rst.errorCode = n > 0 ? (int)EFriendRstType.EFriendRstType_RecvAPSuccess : State(c.Role).RecvTimes >= RecvTimesPerDay ? RecvLimit : Refused;
                 rst.recvAPNum = (byte)(n * APPerGift);
+                ap = n > 0 ? RewardHandlers.GiveActionPoints(c.Role, rst.recvAPNum) : null;
+            }
+            if (ap != null)
+            {
+                c.Send(ap);
             }
             c.Send(rst);
             SendAll(c);

@@ -3,7 +3,8 @@
 // table); a reward that finds no room in the bag comes as a reward mail (reason 2) with the items as
 // attachments (RewardHandlers); each new mail is announced by GCMobileNewMailNtf. The list goes out
 // in pages of MsgType.MAIL_COUNT_PER_PAGE; reading marks a mail read; picking grants the
-// attachments to the role and marks them picked; deleting removes the mail.
+// attachments to the role and marks them picked (refused while the bag has no room for them);
+// deleting removes the mail.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -170,8 +171,15 @@ public static class MailHandlers
                 {
                     got.Add(new KeyValuePair<uint, uint>(a.itemID, a.itemValue));
                 }
-                given = RewardHandlers.Grant(c, got);
-                mail.Brief.isPick = true;
+                if (!RewardHandlers.Fits(c.Role, got))
+                {
+                    rst.rst = (int)MobileMailAttachmentPickRst.MAIL_ATTACHMENT_NO_ENOUGH_SPACE;
+                }
+                else
+                {
+                    given = RewardHandlers.Grant(c, got);
+                    mail.Brief.isPick = true;
+                }
             }
         }
         given.ForEach(c.Send);

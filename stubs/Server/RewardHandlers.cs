@@ -271,6 +271,33 @@ public static class RewardHandlers
         return sent;
     }
 
+    /// <summary>Whether the bags have room for the items (onto their stacks or into free cells).</summary>
+    internal static bool Fits(GameRole role, IEnumerable<KeyValuePair<uint, uint>> items)
+    {
+        Dictionary<int, int> cells = new Dictionary<int, int>();
+        foreach (KeyValuePair<uint, uint> it in items)
+        {
+            if (it.Key == 0 || it.Value == 0 || it.Key == GoldItem || it.Key == CrystalItem || it.Key == KnowledgeItem || it.Key == ExpItem)
+            {
+                continue;
+            }
+            int bagType = BagOf((ushort)it.Key);
+            List<ItemInMsg_CSharp> bag;
+            role.Bags.TryGetValue(bagType, out bag);
+            if (IsEquipment((ushort)it.Key) || bag == null || !bag.Exists(x => x != null && x.itemType == it.Key))
+            {
+                int size = bagType == (int)BagType.Bag_Normal ? (int)role.UnlockedGrids : bagType == (int)BagType.Bag_Element ? BagManager.ELEMENT_NUM : BagManager.GEM_NUM;
+                int used = bag == null ? 0 : bag.Take(size).Count(x => x != null);
+                cells[bagType] = (cells.ContainsKey(bagType) ? cells[bagType] : 0) + 1;
+                if (used + cells[bagType] > size)
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
+    }
+
     internal static List<MsgBase> Grant(GameConnection c, uint item, uint num)
     {
         return Grant(c, new[] { new KeyValuePair<uint, uint>(item, num) });
