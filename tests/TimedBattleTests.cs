@@ -7,8 +7,9 @@ public class TimedModeTests
     // (Not "TimedBattleTests": run.sh's filter for BattleTests would take this class too.)
     // Job 34, the kingdom (dungeon) boss: a user founds a union (the world's first, which holds
     // the lair); the main screen's golden castle button, its dungeon tab with the server's boss
-    // and cost; the boss's fight button enters the lair, the user's attacks beat the boss, the
-    // server ends the fight won and the clearing screen's reward button leaves for the city.
+    // and cost; the boss's fight button enters the lair (the main screen's gold shows the cost
+    // paid), the user's attacks beat the boss, the server ends the fight won and the clearing
+    // screen's reward button leaves for the city.
     [Fact]
     public void DungeonBossFoughtFromTheGoldenCastle()
     {
@@ -29,6 +30,8 @@ public class TimedModeTests
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen");
             g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_cionLabel: "), "the main screen");
+            Assert.Contains("UI Root/MenuMainUI/m_cionLabel: 500\n", g.Show());
         }
     }
 }

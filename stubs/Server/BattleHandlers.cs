@@ -306,8 +306,8 @@ public static class BattleHandlers
         c.Send(rst);
     }
 
-    /// <summary>The fight button of a dungeon boss: the coin cost is paid and the player goes to the
-    /// boss's level.</summary>
+    /// <summary>The fight button of a dungeon boss: the coin cost is paid (a gold data event) and the
+    /// player goes to the boss's level.</summary>
     private static void OnBossFighting(GameConnection c, byte[] m)
     {
         CGMobileUnionBossFightingReq req = Read(new CGMobileUnionBossFightingReq(), m);
@@ -317,8 +317,10 @@ public static class BattleHandlers
             return;
         }
         uint level = uint.Parse(boss[Column("UnionBoss_mobile", "LevelID")]);
+        GCObjEventMobile paid;
         lock (c.World.Lock)
         {
+            paid = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = -(int)req.useUnionMoney, originVal = (uint)c.Role.Gold };
             c.Role.Gold -= req.useUnionMoney;
             CopyState st = State(c);
             st.LevelID = level;
@@ -326,6 +328,7 @@ public static class BattleHandlers
             st.Places.Clear();
             st.Drops.Clear();
         }
+        c.Send(paid);
         c.Send(new GCMobileUnionBossFightingRst { bossIndex = req.bossIndex });
         c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = level });
     }

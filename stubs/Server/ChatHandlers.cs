@@ -36,7 +36,8 @@ public static class ChatHandlers
         s.Handlers[CGChat.wCmd] = OnChat;
     }
 
-    private static List<GameConnection> Online(GameWorld w)
+    /// <summary>The connections whose role was selected (under World.Lock).</summary>
+    internal static List<GameConnection> Online(GameWorld w)
     {
         return ms_online.GetValue(w, x => new List<GameConnection>());
     }

@@ -1,7 +1,7 @@
 // Stands in for the game server's consignment sale (job 24): each role's shop of 8 shelves opens
 // with the sale screen; items go on a shelf from the bag and come off it back to the bag; other
 // players' shops are listed, shown and bought from, paid in crystals (GameRole.Crystal) that go to
-// the seller. The shops live with the world; the bag changes are sent as the bag messages do.
+// the seller (its client told by a data event). The shops live with the world; the bag changes are sent as the bag messages do.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -12,7 +12,9 @@ public static class SaleHandlers
     /// <summary>Seconds an item stays on a shelf.</summary>
     public const uint ShelfSeconds = 24 * 3600;
     const int Success = 0;
-    const int Refused = 1;
+    // Refusals by the client's sale and bag texts: nothing to take from the shelf or cell; no
+    // name; no room in the bag; not crystals enough.
+    const int Refused = 1008006, NameRefused = 1008002, BagFull = 1001003, NoCrystals = 1003003;
 
     public class Shop
     {
@@ -108,7 +110,7 @@ public static class SaleHandlers
     private static void OnRename(GameConnection c, byte[] m)
     {
         CGMobileModifyShopNameReq req = Read(new CGMobileModifyShopNameReq(), m);
-        int rst = Refused;
+        int rst = NameRefused;
         lock (c.World.Lock)
         {
             if (c.Role != null && !string.IsNullOrWhiteSpace(req.newName))
@@ -199,7 +201,7 @@ public static class SaleHandlers
     private static void OnOnOff(GameServerStub s, GameConnection c, byte[] m)
     {
         CGMobileShopItemOnOffReq req = Read(new CGMobileShopItemOnOffReq(), m);
-        GCMobileShopItemOnOffRst rst = new GCMobileShopItemOnOffRst { rst = Refused, isOn = req.isOn, bagType = req.bagType, slot = req.slot, shopIdx = req.shopIdx };
+        GCMobileShopItemOnOffRst rst = new GCMobileShopItemOnOffRst { rst = req.isOn ? Refused : BagFull, isOn = req.isOn, bagType = req.bagType, slot = req.slot, shopIdx = req.shopIdx };
         GCBagRemoveItemRes left = null;
         lock (c.World.Lock)
         {
@@ -265,7 +267,8 @@ public static class SaleHandlers
     {
         CGMobileShopBuyItemReq req = Read(new CGMobileShopBuyItemReq(), m);
         GCMobileShopBuyItemRst rst = new GCMobileShopBuyItemRst { rst = Refused, shopId = req.shopId, itemIndex = req.itemIndex, itemType = req.itemType, itemNum = req.itemNum, totalCrystal = req.totalCrystal };
-        GCObjEventMobile paid = null;
+        GCObjEventMobile paid = null, earned = null;
+        GameConnection sellerConn = null;
         int bagType = (int)BagType.Bag_Normal;
         lock (c.World.Lock)
         {
@@ -283,7 +286,9 @@ public static class SaleHandlers
                     GameRole seller = a.Roles.Find(r => r.ID == shop.Owner);
                     if (seller != null)
                     {
+                        earned = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_BLUECRYSTAL, chgVal = (int)cost, originVal = seller.Crystal };
                         seller.Crystal += (uint)cost;
+                        sellerConn = ChatHandlers.Online(c.World).Find(x => x.Role == seller);
                     }
                 }
                 item.itemDurableOrNum -= req.itemNum;
@@ -295,6 +300,10 @@ public static class SaleHandlers
                 rst.itemNewNum = (ushort)item.itemDurableOrNum;
                 rst.rst = Success;
             }
+            else if (c.Role != null && item != null)
+            {
+                rst.rst = cost > c.Role.Crystal ? NoCrystals : BagFull;
+            }
         }
         if (paid != null)
         {
@@ -302,5 +311,9 @@ public static class SaleHandlers
             SendBag(s, c, bagType);
         }
         c.Send(rst);
+        if (sellerConn != null)
+        {
+            sellerConn.Send(earned);
+        }
     }
 }
