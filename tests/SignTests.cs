@@ -13,7 +13,7 @@ public class SignTests
     [Fact]
     public void SignInFromTheCity()
     {
-        SignHandlers.OnlineSeconds = 0;
+        SignHandlers.OnlineSecondsAtStart = 300;
         using (PlayerGame game = new PlayerGame("sign-test-"))
         {
             game.ToCity("Signer");
@@ -48,8 +48,9 @@ public class SignTests
             game.Run("click UI Root/MenuTotalLogin/Close");
             Assert.False(total.IsShow);
 
-            // The main screen's online reward button (the stand-in's stage is ready at once here)
-            // opens the reward screen, whose button claims it; the next stage comes back.
+            // The main screen's online reward button (the role starts with the first stage's 300 s
+            // online here) opens the reward screen, whose button claims it; the next stage comes
+            // back, counting down its own 900 s.
             UIVisitor online = ComponentSingleton<MainUI>.Ins.m_accessor.m_onlineRewardsBtn.GetComponent<UIVisitor>();
             game.WaitFor(() => online.gameObject.activeSelf && online.sprites[0].spriteName == "gift01" && online.sprites[1].enabled, "the online reward");
             game.Run("click " + main + "m_onlineRewardsBtn");
@@ -58,7 +59,9 @@ public class SignTests
             game.Run("click " + PlayerPath.Of(ComponentSingleton<RewarUI>.Ins.GetWinObj()) + "/Get");
             game.WaitFor(() => online.sprites[0].spriteName == "gift02" && BagManager.Instance().getItemTotalNum(1001) == 8, "the next stage");
             Assert.Equal(gold + 500, role.Gold);
+            game.Wait(5);
+            Assert.StartsWith("00:1", online.labels[0].text);
         }
-        SignHandlers.OnlineSeconds = 300;
+        SignHandlers.OnlineSecondsAtStart = 0;
     }
 }

@@ -20,8 +20,8 @@ public static class SignHandlers
         public RewardToReachLevel ReachLevel = new RewardToReachLevel();
     }
 
-    // Seconds between online reward stages (the onlinerewards table's first DemandTime).
-    public static int OnlineSeconds = 300;
+    // The seconds online a new role starts with, counted towards the first stage (tests skip the wait).
+    public static int OnlineSecondsAtStart = 0;
     // Non-zero answers a refused claim (a gift already taken, a reward not ready yet).
     private const int Refused = 1;
 
@@ -85,7 +85,7 @@ public static class SignHandlers
     }
 
     /// <summary>A new role has logged in on its first day: day 1 of the total login can be taken,
-    /// the rest not yet; the first online stage counts down from now.</summary>
+    /// the rest not yet; the first online stage counts down its time from now.</summary>
     private static SignState NewState(GameRole role)
     {
         SignState st = new SignState();
@@ -95,7 +95,7 @@ public static class SignHandlers
         {
             st.TotalLogin.revStatus[i] = (uint)(i == 1 ? CurSevenDaysGiftStatus.Can_Rev_SevenDaysGift : CurSevenDaysGiftStatus.No_Rev_SevenDaysGift);
         }
-        st.OnlineReadyAt = DateTime.UtcNow.AddSeconds(OnlineSeconds);
+        st.OnlineReadyAt = DateTime.UtcNow.AddSeconds(StageSeconds(1) - OnlineSecondsAtStart);
         return st;
     }
 
@@ -134,13 +134,20 @@ public static class SignHandlers
         return new GCGetLoginSevenGiftRes { result = (int)ELoginSevenDaysRst.E_LoginSevenDays_OK };
     }
 
+    /// <summary>A stage's time online before it is ready (its onlinerewards row's DemandTime).</summary>
+    private static int StageSeconds(int step)
+    {
+        string[] row;
+        return Table("onlinerewards", ref s_online).TryGetValue(step.ToString(), out row) ? int.Parse(row[1]) : 0;
+    }
+
     private static uint LeftSeconds(SignState st)
     {
         return (uint)Math.Max(0, Math.Ceiling((st.OnlineReadyAt - DateTime.UtcNow).TotalSeconds));
     }
 
-    /// <summary>A ready stage is taken (its row's rewards granted) and the next one starts counting;
-    /// early claims are refused.</summary>
+    /// <summary>A ready stage is taken (its row's rewards granted) and the next one starts counting
+    /// its own time; early claims are refused.</summary>
     private static MsgBase OnOnlineReward(GameConnection c, SignState st, List<MsgBase> given)
     {
         GCMobileGetOnlineRewardRst rst = new GCMobileGetOnlineRewardRst { errCode = Refused };
@@ -149,7 +156,7 @@ public static class SignHandlers
         {
             Grant(c, row, new[] { 2, 3, 4 }, new[] { 5, 6, 7 }, given);
             st.OnlineStep = Table("onlinerewards", ref s_online).ContainsKey((st.OnlineStep + 1).ToString()) ? st.OnlineStep + 1 : 0;
-            st.OnlineReadyAt = DateTime.UtcNow.AddSeconds(OnlineSeconds);
+            st.OnlineReadyAt = DateTime.UtcNow.AddSeconds(StageSeconds(st.OnlineStep));
             rst.errCode = 0;
         }
         rst.newStep = st.OnlineStep;
