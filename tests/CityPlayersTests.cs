@@ -9,7 +9,7 @@ public class CityPlayersTests
 {
     // Job 6 (other players): two Players on one server, each a device of its own (its own platform
     // account). The one entering the city second is shown the one already there, with its name over
-    // its head; the first sees the second once it enters the city again (logs out and back in).
+    // its head; the first is told of the second as it enters, and shows it at once.
     [Fact]
     public void TwoPlayersSeeEachOtherInTheCity()
     {
@@ -22,7 +22,6 @@ public class CityPlayersTests
                 other.Send("wait 60", "show");
                 other.WaitFor(g, () => other.Output.Contains("UI Root/MenuNPCBillboard/") && other.Output.Contains(": Stroller"), "Stroller over Walker's city");
 
-                g.EnterAgain();
                 g.WaitFor(() => g.Show().Contains(": Walker"), "Walker in Stroller's city");
                 Assert.Contains("UI Root/MenuMainUI/m_heroNameLabel: Stroller", g.Show());
             }

@@ -1,8 +1,8 @@
 // Stands in for the game server's city (job 6): who is in which map (GameRole.MapID); a client whose
 // local player is set up in the city (CGClientPlayerInitComplete) is put in the city's map and told,
 // once a stay, of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
-// GCGetOtherPlayerInfoInMCEnd); a role's move (Move) goes to the clients of the other roles in its
-// map (GCMobileMoveInfo).
+// GCGetOtherPlayerInfoInMCEnd), and the clients of those roles are told of it the same way; a
+// role's move (Move) goes to the clients of the other roles in its map (GCMobileMoveInfo).
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -54,6 +54,7 @@ public static class CityHandlers
             return;
         }
         List<GameRole> others = new List<GameRole>();
+        List<GameConnection> there;
         lock (c.World.Lock)
         {
             // Told once a stay: the local player is made again (new equipment) in the same city.
@@ -70,23 +71,34 @@ public static class CityHandlers
             {
                 others.AddRange(a.Roles.FindAll(r => r != c.Role && r.MapID == c.Role.MapID));
             }
+            there = InMaps(c.World).FindAll(x => x != c && x.Role != null && x.Role.MapID == c.Role.MapID);
         }
         for (int i = 0; i < others.Count; i += 4)
         {
             GCGetOtherPlayerInfoInMC page = new GCGetOtherPlayerInfoInMC();
             for (int k = 0; k < 4 && i + k < others.Count; k++)
             {
-                GameRole r = others[i + k];
-                RemotePlayerInfoForMC p = page.remotePlayerInfoList[k];
-                p.playerID = (uint)r.ID;
-                p.playerRoleName = r.Name;
-                p.playerRoleLevel = r.Level;
-                p.playerRoleJob = (uint)r.Job;
-                p.playerMaxHp = p.playerMaxMp = 100;
+                Fill(page.remotePlayerInfoList[k], others[i + k]);
             }
             c.Send(page);
         }
         c.Send(new GCGetOtherPlayerInfoInMCEnd { end = true });
+        foreach (GameConnection x in there)
+        {
+            GCGetOtherPlayerInfoInMC page = new GCGetOtherPlayerInfoInMC();
+            Fill(page.remotePlayerInfoList[0], c.Role);
+            x.Send(page);
+            x.Send(new GCGetOtherPlayerInfoInMCEnd { end = true });
+        }
+    }
+
+    private static void Fill(RemotePlayerInfoForMC p, GameRole r)
+    {
+        p.playerID = (uint)r.ID;
+        p.playerRoleName = r.Name;
+        p.playerRoleLevel = r.Level;
+        p.playerRoleJob = (uint)r.Job;
+        p.playerMaxHp = p.playerMaxMp = 100;
     }
 
     /// <summary>Role r moves towards pos (hundredths of a unit) at speed (0 stops it, facing yaw):
