@@ -9,7 +9,9 @@ public class RechargeListItem
     public int cardType;
     public int getCrystal;
     public int needMoney;
-    public uint unitType;
+    // The currency's sign, shown before the price (LocalizationHelper.FormatPayPriceToString).
+    [MsgStr(8)]
+    public string unitType = string.Empty;
     public int getExtCrystal;
     public uint extCrystalType;
 

@@ -19,8 +19,8 @@ public class PayTests
             g.WaitFor(() => g.Show().Contains("m_PayBaglist5/labels0: 6480"), "the recharge packs");
             string pay = g.Show();
             Assert.Contains("UI Root/MenuGamePayUI/m_PayBaglist0/labels0: 60", pay);
-            Assert.Contains("UI Root/MenuGamePayUI/m_PayBaglist0/labels2: [FF8A00]0[-]6.00", pay);
-            Assert.Contains("UI Root/MenuGamePayUI/m_PayBaglist5/labels2: [FF8A00]0[-]648.00", pay);
+            Assert.Contains("UI Root/MenuGamePayUI/m_PayBaglist0/labels2: [FF8A00]$[-]6.00", pay);
+            Assert.Contains("UI Root/MenuGamePayUI/m_PayBaglist5/labels2: [FF8A00]$[-]648.00", pay);
             Assert.Contains("UI Root/MenuGamePayUI/progressLabel: 0/60", pay);
 
             g.Run("click UI Root/MenuGamePayUI/m_PayBaglist0/buttons0", "wait 300");

@@ -19,6 +19,9 @@ public static class PayHandlers
         { 5, 0, 3280, 32800, 328 }, { 6, 0, 6480, 64800, 648 }, { 7, 1, 300, 3000, 0 }, { 8, 2, 60, 600, 60 },
     };
 
+    /// <summary>The currency the prices are in (hundredths of it).</summary>
+    private const string PriceUnit = "$";
+
     /// <summary>The item the extra crystals come as: bound crystals.</summary>
     private const uint ExtCrystalItem = 65534;
 
@@ -55,6 +58,7 @@ public static class PayHandlers
             item.cardType = Packs[i, 1];
             item.getCrystal = Packs[i, 2];
             item.needMoney = Packs[i, 3];
+            item.unitType = PriceUnit;
             item.getExtCrystal = Packs[i, 4];
             item.extCrystalType = ExtCrystalItem;
         }

@@ -4,6 +4,7 @@
 // answers (copy 2, the war's level); once the war's level has loaded, the war ends when its time
 // is up: nobody broke the hall, so its guard union holds it. An attacker who breaks the hall's
 // crystal (the level's report of its fight, sent when the crystal falls) ends it lost for the guard.
+// Its thunder info (785) tells of no thunder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,6 +32,9 @@ public static class TimedHandlers
                 c.Send(new GCGoldenHallInfoRst { goldenHallInfo = Hall(c.World) });
             }
         };
+        // The thunder info: no thunder is taken here (the use request goes unanswered), so none is
+        // left to use and none has struck.
+        s.Handlers[CGGoldenHallThunderInfoReq.wCmd] = (c, m) => c.Send(new GCGoldenHallThunderInfoRst());
         After(s, CGMobileCopyTeamReq.wCmd, (c, m) =>
         {
             CGMobileCopyTeamReq req = new CGMobileCopyTeamReq();
