@@ -235,6 +235,7 @@ public class StrengthenManager
             BagManager.Instance().addToProperty(cell, MyPlayerInfo.Instance().Property, false);
         }
         cell.itemMsgRef = item;
+        cell.checkBind();
         cell.GemSlots[m_stoneHole].GemID = m_stoneGem == null ? 0 : m_stoneGem.id;
         cell.GemSlots[m_stoneHole].cfg = m_stoneGem;
         if (worn)
@@ -298,6 +299,7 @@ public class StrengthenManager
             return;
         }
         cell.itemMsgRef = item;
+        cell.checkBind();
         cell.refreshAttaches();
         if (ComponentSingleton<StrengthenUI>.Ins.IsShow)
         {

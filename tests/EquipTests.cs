@@ -13,7 +13,7 @@ public class EquipTests
     // server too, and offers the armour next, which its close button skips; the bag shows the
     // sword in its slot and the armour's use button wears it; the attribute button opens the
     // attribute screen; dragging the sword onto a bag cell takes it off (the attack shown drops)
-    // and dragging it back onto its slot wears it again.
+    // and dragging it back onto its slot wears it again without the bind prompt (it is bound).
     [Fact]
     public void WearTakeOffQuickEquipAndAttributes()
     {
@@ -61,10 +61,9 @@ public class EquipTests
                 Assert.Null(g.Role("Wearer").Bags[(int)BagType.EquipBlob][0]);
             g.Run("click " + Bag + "/AttributeBtn", "wait 5");
             Assert.True(Attack() < attackWorn);
-            // The server gives the sword back unbound, so wearing it asks again.
+            // Worn once, the sword is bound: wearing it again asks nothing.
             g.Run("click UI Root/MenuRoleAttributes/CloseBtn", "drag " + Bag + "/m_bagTableEx/norbag_05 " + Bag + "/m_Equip/Weapon", "wait 2");
-            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: The equipment will become bound. Go on?", g.Show());
-            g.Run("click UI Root/MenuMSGBox/m_OkBtn");
+            Assert.DoesNotContain("screen UI Root/MenuMSGBox", g.Show());
             g.WaitFor(() => Worn(E_UI_ITEMS_EQUIP.Weapon) != null, "the sword worn again");
             Assert.Null(BagManager.Instance().bagCells[5]);
         }

@@ -13,8 +13,8 @@ public class RefineGemTests
     // sets it into the first hole, on the server too, taking one of the five. The gem fusion tab's
     // button fuses three of the four left into a fine ruby (StoneComposite row) in the first free
     // gem cell for 100 gold, on the server too. The reforge tab shows
-    // the EquipBaptize row's costs (1 essence of 1 owned, 100 gold); its button takes the essence,
-    // on the server too, and the page shows 0 of 1.
+    // the EquipBaptize row's costs (1 essence of 1 owned, 100 gold); its button (no bind prompt:
+    // the inlay bound the sword) takes the essence, on the server too, and the page shows 0 of 1.
     [Fact]
     public void InlayFuseAndReforge()
     {
@@ -62,7 +62,8 @@ public class RefineGemTests
             game.Run("click " + PlayerPath.Of(tabs.Find(t => t.Index == 3).gameObject));
             Assert.Equal("[FFECB4]1/1[-]", stren.m_accessor.m_Reforg_MaterialCostLabel.text);
             Assert.Equal("100", stren.m_accessor.m_Reforg_CoinCostLabel.text);
-            game.Run("click " + PlayerPath.Of(stren.GetWinObj()) + "/ReforgingBtn", "wait 2", "click UI Root/MenuMSGBox/m_OkBtn");
+            game.Run("click " + PlayerPath.Of(stren.GetWinObj()) + "/ReforgingBtn", "wait 2");
+            Assert.DoesNotContain("screen UI Root/MenuMSGBox", game.Show());
             game.WaitFor(() => stren.m_accessor.m_Reforg_MaterialCostLabel.text == "[FF0000]0/1[-]", "the reforge");
             Assert.Null(mine.Bags[(int)BagType.Bag_Normal][1]);
         }

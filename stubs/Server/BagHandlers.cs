@@ -10,6 +10,8 @@ public static class BagHandlers
 {
     const int Success = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS;
     const ushort BagPiece = 12012; // BagManager.ID_BAG_PIECE
+    /// <summary>itemFlags bit 0: the item is bound to the role (UIItem.checkBind).</summary>
+    internal const byte Bound = 1;
 
     public static void Register(GameServerStub s)
     {
@@ -59,7 +61,8 @@ public static class BagHandlers
     }
 
     /// <summary>A drag between two cells (bag or worn equipment): a stack of the same item joins
-    /// the target, anything else swaps. itemSrc is the dragged item afterwards, itemTgt the other.</summary>
+    /// the target, anything else swaps; an item worn becomes bound. itemSrc is the dragged item
+    /// afterwards, itemTgt the other.</summary>
     private static void OnMove(GameConnection c, byte[] m)
     {
         CGMoveItemRequest req = Read(new CGMoveItemRequest(), m);
@@ -87,6 +90,10 @@ public static class BagHandlers
                 {
                     from[req.slotSrc] = tgt;
                     to[req.slotTgt] = src;
+                }
+                if (tgtBag == (int)BagType.EquipBlob)
+                {
+                    src.itemFlags |= Bound;
                 }
                 rst.response = Success;
                 rst.itemSrc = src;

@@ -149,7 +149,7 @@ public static class EquipHandlers
 
     /// <summary>Sets the gem of the gem bag's cell stoneId into an open, empty hole of the item
     /// (its EquipHole row: the first default_hole holes are open, the hole's stone type is the
-    /// gem's sub type), taking the gem; or takes the hole's gem out into the first free gem cell
+    /// gem's sub type), taking the gem and binding the item; or takes the hole's gem out into the first free gem cell
     /// (sent as a pick-up). The gem cell's new count goes before the result.</summary>
     private static void OnStoneOperate(GameConnection c, byte[] m)
     {
@@ -185,6 +185,7 @@ public static class EquipHandlers
                 else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_INLAY && stones[req.holeIdx] == 0 && gemRow["sub_type"] == holeType)
                 {
                     stones[req.holeIdx] = gem.itemType;
+                    item.itemFlags |= BagHandlers.Bound;
                     moved = BagHandlers.Take(c, (int)BagType.Bag_Ruby, req.stoneId, 1);
                     rst.item = item;
                     rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
@@ -214,7 +215,7 @@ public static class EquipHandlers
 
     /// <summary>Rerolls the item for its EquipBaptize row (quality and equipment level), taking
     /// the row's essence (the cells it came from go first); the item record carries no attached
-    /// attributes, so the item comes back as it was.</summary>
+    /// attributes, so the item comes back as it was, bound.</summary>
     private static void OnBaptize(GameConnection c, byte[] m)
     {
         const uint Essence = 130; // BagManager.ID_STIVE
@@ -246,6 +247,7 @@ public static class EquipHandlers
             {
                 TakeItems(c, Essence, uint.Parse(row["cost_stive"]), taken);
                 paid = ShopHandlers.Pay(c.Role, true, uint.Parse(row["cost_gold"]));
+                item.itemFlags |= BagHandlers.Bound;
                 rst.item = item;
                 rst.itemRst = (int)ItemBaptizeRst.ITEM_BAPTIZE_SUCCEED;
             }
