@@ -12,7 +12,8 @@ public enum EMobileUnionRst
     EMobileUnionEnterSucceed = 6,
     EMobileUnionEnterWaitAgree = 7,
     EMobileUnionEnterFailedLevel = 8,
-    EMobileUnionOpAlreadyInOtherUnion = 9,
+    // The client's own text for it (ChatLink: already in a union).
+    EMobileUnionOpAlreadyInOtherUnion = 1002035,
     EMobileUnionSearchSucceed = 10,
     EMobileUnionGetUnionListSucceed = 11,
     EMobileUnionGetUnionListNoProperUnion = 12,

@@ -58,7 +58,8 @@ public class PetTests
     }
 
     // Two pets in battle change places when one is dragged onto the other's slot; training past
-    // the last level of the pet table and a second evolution past the evolution table are refused.
+    // the last level of the pet table and a second evolution past the evolution table are refused
+    // with the client's text for it.
     [Fact]
     public void DroppedPetChangesPlacesAndTopsAreRefused()
     {
@@ -79,11 +80,14 @@ public class PetTests
             g.WaitFor(() => Label(Pet + "m_mypetVisitor/labels1") == "Lv.2", "the trained pet");
             g.Run("click " + Pet + "m_evolutionRoot/LowSoulBtn", "wait 30");
             Assert.Equal("Lv.2", Label(Pet + "m_mypetVisitor/labels1"));
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: The pet is at its highest level.", g.Show());
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn");
             Assert.EndsWith(" x2", Label(Pet + "m_dragonSoulLabels0"));
 
             g.Run("click " + Pet + "MainBtn", "wait 5", "click " + Card0 + "/m_evolutionBtn");
             g.WaitFor(() => Label(Card0 + "/m_lblRank") == "+1", "the evolved pet");
-            g.Run("click " + Card0 + "/m_evolutionBtn", "wait 30");
+            g.Run("click " + Card0 + "/m_evolutionBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: The pet is at its highest level."), "the refusal");
             Assert.Equal("+1", Label(Card0 + "/m_lblRank"));
         }
     }

@@ -22,8 +22,8 @@ public static class GuildHandlers
         public MobileUnionShopInfo Shop = new MobileUnionShopInfo();
     }
 
-    // No code of EMobileUnionRst names a refusal; any other value is one for the client.
-    private const int Refused = -1;
+    // The client's text for a union operation refused ("You are not allowed to do this.").
+    private const int Refused = 1002005;
     private const int JoinPage = 5;
     private static readonly ConditionalWeakTable<GameWorld, List<Guild>> ms_guilds = new ConditionalWeakTable<GameWorld, List<Guild>>();
     private static uint ms_nextUnionID = 1;

@@ -52,6 +52,8 @@ public static class MineEscortHandlers
     // Yields come every ten minutes; the basket is full after WorldPar 61's hours.
     private const int Period = 600;
     private const int Refused = 1;
+    // No crystal escorts left today (the client's text for it).
+    private const int NoCrystalEscorts = (int)E_CLI_CODE_STRID.STRINCODE423;
 
     private static Dictionary<string, string[]> s_mines, s_worldPar, s_escorts;
     private static readonly ConditionalWeakTable<GameRole, MineState> s_states = new ConditionalWeakTable<GameRole, MineState>();
@@ -86,7 +88,7 @@ public static class MineEscortHandlers
         {
             // A cart on the road is not given back.
             bool held = st.Escort.escortId != 0 && st.OnRoadSince == null;
-            GCCancelSelectEscortRst rst = new GCCancelSelectEscortRst { escortId = st.Escort.escortId, rst = held ? 0 : Refused };
+            GCCancelSelectEscortRst rst = new GCCancelSelectEscortRst { escortId = st.Escort.escortId, rst = held ? 0 : NoCart };
             if (held)
             {
                 st.Escort.escortId = 0;
@@ -331,7 +333,7 @@ public static class MineEscortHandlers
     /// crystal escort (one of the day's) the highest.</summary>
     private static GCSelectEscortRst OnSelectEscort(GameRole role, MineState st, bool crystal)
     {
-        GCSelectEscortRst rst = new GCSelectEscortRst { isCrystalEscort = crystal, rst = Refused };
+        GCSelectEscortRst rst = new GCSelectEscortRst { isCrystalEscort = crystal, rst = crystal && st.Escort.crystalEscortCount <= 0 ? NoCrystalEscorts : OnRoad };
         if (st.Escort.escortId != 0 || st.OnRoadSince != null || (crystal && st.Escort.crystalEscortCount <= 0))
         {
             return rst;

@@ -161,7 +161,7 @@ public static class PetHandlers
     /// <summary>A soul of the asked tier raises an active pet to its next level (the next row of its group).</summary>
     private static MsgBase OnLevelUp(PetState st, CGMobilePetLevelupReq req)
     {
-        GCMobilePetLevelupRst rst = new GCMobilePetLevelupRst { petIndex = req.petIndex, soulType = req.soulType, rst = Refused };
+        GCMobilePetLevelupRst rst = new GCMobilePetLevelupRst { petIndex = req.petIndex, soulType = req.soulType, rst = (int)EMobilePetBaseOperateRst.E_PET_BASE_PET_CANNOT_LEVELUP };
         PetData pet = req.petIndex < st.Info.pets.Length ? st.Info.pets[req.petIndex] : null;
         uint[] row;
         if (pet != null && req.soulType >= 0 && req.soulType < st.Info.petSoul.Length && st.Info.petSoul[req.soulType] > 0
