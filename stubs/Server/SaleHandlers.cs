@@ -1,7 +1,8 @@
 // Stands in for the game server's consignment sale (job 24): each role's shop of 8 shelves opens
 // with the sale screen; items go on a shelf from the bag and come off it back to the bag; other
 // players' shops are listed, shown and bought from, paid in crystals (GameRole.Crystal) that go to
-// the seller (its client told by a data event). The shops live with the world; the bag changes are sent as the bag messages do.
+// the seller (its client told by a data event). The shops live with the world; the bag changes
+// are sent as the bag messages do.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -300,9 +301,9 @@ public static class SaleHandlers
                 rst.itemNewNum = (ushort)item.itemDurableOrNum;
                 rst.rst = Success;
             }
-            else if (c.Role != null && item != null)
+            else if (c.Role != null && cost > c.Role.Crystal)
             {
-                rst.rst = cost > c.Role.Crystal ? NoCrystals : BagFull;
+                rst.rst = NoCrystals;
             }
         }
         if (paid != null)
