@@ -7,7 +7,8 @@ public class MobileUnionApplyInfo
 {
     public MobileUnionMemberSimpleInfo applyerInfo = new MobileUnionMemberSimpleInfo();
     public uint applyRequestID;
-    public ulong applyTime;
+    // Seconds, as the other times the messages carry.
+    public uint applyTime;
 
     public MobileUnionApplyInfo()
     {

@@ -10,7 +10,8 @@ public class MobileUnionMemberSimpleInfo
     public byte infoFlag;
     public byte roleDonateTimes;
     public uint roleFightCapacity;
-    public uint roleJob;
+    // An E_JOB_TYPE, as QualifyingChallengeTarget.roleJob.
+    public byte roleJob;
     public ushort roleLevel;
     [MsgStr(26)]
     public string roleName = string.Empty;

@@ -83,7 +83,7 @@ public static class GuildHandlers
         info.roleUID = r.ID;
         info.roleName = r.Name;
         info.roleLevel = (ushort)r.Level;
-        info.roleJob = (uint)r.Job;
+        info.roleJob = (byte)r.Job;
         info.infoFlag |= 1;
         return info;
     }
