@@ -236,13 +236,4 @@ public class GuildTests
             g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
         }
     }
-
-    // A member page carries ten MobileUnionMemberSimpleInfo and must fit the buffer MComm
-    // decrypts each message into (MAX_MSG_SIZE, the size agreed with the server).
-    [Fact]
-    public void MemberPageFitsWhatMCommReceives()
-    {
-        int max = (int)typeof(MComm).GetField("MAX_MSG_SIZE", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-        Assert.True(new GCMobileUnionMemberList().GetMsgLen() <= max);
-    }
 }

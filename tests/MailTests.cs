@@ -50,13 +50,4 @@ public class MailTests
                 Assert.Equal(5u, g.Role("Mailer").Bags[(int)BagType.Bag_Normal].Single(x => x != null && x.itemType == 1001).itemDurableOrNum);
         }
     }
-
-    // A page of the mail list holds MsgType.MAIL_COUNT_PER_PAGE briefs and must fit the buffer MComm
-    // decrypts each message into (MAX_MSG_SIZE, the size agreed with the server).
-    [Fact]
-    public void MailListPageFitsWhatMCommReceives()
-    {
-        int max = (int)typeof(MComm).GetField("MAX_MSG_SIZE", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
-        Assert.True(new GCMobileGetMailListRst().GetMsgLen() <= max);
-    }
 }

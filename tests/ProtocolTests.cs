@@ -87,4 +87,17 @@ public class ProtocolTests
         }
         Assert.True(faults.Count == 0, string.Join("\n", faults));
     }
+
+    // MComm decrypts each message the client receives into MAX_MSG_SIZE bytes (MsgHead.TakeMsg
+    // skips a longer one).
+    [Fact]
+    public void EveryReceivedMessageFitsWhatMCommReceives()
+    {
+        int max = (int)typeof(MComm).GetField("MAX_MSG_SIZE", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        string[] over = typeof(MsgBase).Assembly.GetTypes()
+            .Where(t => t.IsSubclassOf(typeof(MsgBase)) && !t.IsAbstract && t.Name.StartsWith("GC") && t.GetConstructor(Type.EmptyTypes) != null)
+            .Select(t => (MsgBase)Activator.CreateInstance(t)).Where(m => m.GetMsgLen() > max)
+            .Select(m => m.GetType().Name + " " + m.GetMsgLen()).ToArray();
+        Assert.True(over.Length == 0, string.Join("\n", over));
+    }
 }
