@@ -43,11 +43,14 @@ public class GamePolicyPVP : GamePolicyBase
     }
 
     // The server's verdict: a local PvP win counts toward the win-count chests; after the end
-    // animation the player leaves the duel, and the server sends him back to the city.
+    // animation the player leaves the duel, and the server sends him back to the city. A
+    // qualifying duel ends on the clearing screen with its gold and honor, or the failure screen,
+    // whose taps leave it.
     void HandleOnFightEnd(UIItem[] items, bool win)
     {
         FightBegin = false;
-        if (win && GameInfo.Instance().LevelType == ELevelType.LocalPvp)
+        bool qualify = GameInfo.Instance().BeforeBattlePage == GUIMenuConfig.E_UINameType.MenuQualifying;
+        if (win && GameInfo.Instance().LevelType == ELevelType.LocalPvp && !qualify)
         {
             GameInfo.Instance().localPvpInfo.ingroupPvpWinTimes++;
         }
@@ -62,8 +65,35 @@ public class GamePolicyPVP : GamePolicyBase
                 actor.SetInputPaused(true, true);
             }
         }
-        BattleHelper.ShowFightEndAnim(win, true, NetworkProxy.SendLeaveCopyRequest);
+        BattleHelper.ShowFightEndAnim(win, true, qualify ? () => ShowQualifyEnd(items, win) : (System.Action)NetworkProxy.SendLeaveCopyRequest);
     }
+
+    void ShowQualifyEnd(UIItem[] items, bool win)
+    {
+        if (!win)
+        {
+            ComponentSingleton<LevelFailureUI>.Ins.Show();
+            GUIGlobalEvent.Instance().SetBossFairlureInfo(LevelFailureUI.EType.Qualify, null);
+            return;
+        }
+        int coin = 0, honor = 0;
+        foreach (UIItem item in items)
+        {
+            if (item.Cfg != null && item.Cfg.id == RewardGold)
+            {
+                coin += item.Count;
+            }
+            else if (item.Cfg != null && item.Cfg.id == RewardHonor)
+            {
+                honor += item.Count;
+            }
+        }
+        ComponentSingleton<LevelClearingUI>.Ins.Show();
+        GUIGlobalEvent.Instance().SetQualifyWinDatas(coin, honor);
+    }
+
+    // The prize items that stand for gold and honor.
+    const uint RewardGold = 65535, RewardHonor = 65532;
 
     void HandleOnSwitchLevel(int iLevelID)
     {

@@ -91,6 +91,7 @@ public partial class GameStateCity
         OnEnter_DungeonBoss();
         OnEnter_PVP();
         OnEnter_LocalPvp();
+        OnEnter_Qualifying();
         OnEnter_DevilSquare();
         OnEnter_Mine();
         OnEnter_GoldenCastle();

@@ -32,6 +32,344 @@ public partial class GameStateCity
         NetworkProxy.SendMsg(new CGMobileQualifyingBaseInfoReq());
     }
 
+    #region Qualifying
+    // The ranked challenge's duel is fought on the arena duel's level.
+    const int QUALIFYING_LEVEL = 6016;
+
+    // The role's qualifying data as the base info brought it, kept up by the later replies.
+    QualifyingData m_qualifyingData = new QualifyingData();
+    // The kind (0 a role, 1 a robot) of the rival last challenged.
+    int m_qualifyTargetType;
+
+    void OnEnter_Qualifying()
+    {
+        GUIGlobalEventHandler.Instance().OnQualifyChallengePlayer += HandleOnQualifyChallengePlayer;
+        GUIGlobalEventHandler.Instance().OnQualifyRefreshChallengePlayers += HandleOnQualifyRefreshChallengePlayers;
+        GUIGlobalEventHandler.Instance().OnQualifyActiveAddButton += RefreshQualifyCounts;
+        GUIGlobalEventHandler.Instance().OnQualifyRevertAgainTime += HandleOnQualifyRevertAgainTime;
+        GUIGlobalEventHandler.Instance().OnQualifyRevertTodayCount += HandleOnQualifyRevertTodayCount;
+        GUIGlobalEventHandler.Instance().OnRequestQualifyRecords += HandleOnRequestQualifyRecords;
+        GUIGlobalEventHandler.Instance().OnRequestQualifyRankInfos += HandleOnRequestQualifyRankInfos;
+        GUIGlobalEventHandler.Instance().OnRequestQualifyCheckPlayerEquipment += HandleOnRequestQualifyCheckPlayerEquipment;
+        GUIGlobalEventHandler.Instance().OnBeginQualifyPray += HandleOnBeginQualifyPray;
+        GUIGlobalEventHandler.Instance().OnCloseQualifyMenu += HandleOnCloseQualifyMenu;
+        GUIGlobalEventHandler.Instance().OnQualifyGetAward += HandleOnQualifyGetAward;
+        GUIGlobalEventHandler.Instance().OnRequestQualifyReward += HandleOnRequestQualifyReward;
+        GUIGlobalEventHandler.Instance().OnMobileQualifyingWorshipReq = HandleOnMobileQualifyingWorshipReq;
+        GlobalEvent.Instance().OnQualifyingBaseInfoRst += HandleOnQualifyingBaseInfoRst;
+        GlobalEvent.Instance().OnQualifyingMatchChallengeTargetRst += HandleOnQualifyingMatchChallengeTargetRst;
+        GlobalEvent.Instance().OnQualifyingChallengeRst += HandleOnQualifyingChallengeRst;
+        GlobalEvent.Instance().OnQualifyingResetChallengeCDRst += HandleOnQualifyingResetChallengeCDRst;
+        GlobalEvent.Instance().OnQualifyingResetLeftCountRst += HandleOnQualifyingResetLeftCountRst;
+        GlobalEvent.Instance().OnQualifyingRankListRst += HandleOnQualifyingRankListRst;
+        GlobalEvent.Instance().OnQualifyingChallengeRecordRst += HandleOnQualifyingChallengeRecordRst;
+        GlobalEvent.Instance().OnQualifyingNewChallengeRecordNtf += HandleOnQualifyingNewChallengeRecordNtf;
+        GlobalEvent.Instance().OnQualifyingRankListRoleInfoRst += HandleOnQualifyingRankListRoleInfoRst;
+        GlobalEvent.Instance().OnQualifyingPrayRst += HandleOnQualifyingPrayRst;
+        GlobalEvent.Instance().OnQualifyingPickRewardRst += HandleOnQualifyingPickRewardRst;
+        GlobalEvent.Instance().OnQualifyingWorshipRst += HandleOnQualifyingWorshipRst;
+
+        // Back from a qualifying duel, the qualifying screen opens again.
+        if (GameInfo.Instance().BeforeBattlePage == GUIMenuConfig.E_UINameType.MenuQualifying)
+        {
+            HandleOnOpenQualifyingMenu();
+        }
+    }
+
+    void OnExit_Qualifying()
+    {
+        GUIGlobalEventHandler.Instance().OnQualifyChallengePlayer -= HandleOnQualifyChallengePlayer;
+        GUIGlobalEventHandler.Instance().OnQualifyRefreshChallengePlayers -= HandleOnQualifyRefreshChallengePlayers;
+        GUIGlobalEventHandler.Instance().OnQualifyActiveAddButton -= RefreshQualifyCounts;
+        GUIGlobalEventHandler.Instance().OnQualifyRevertAgainTime -= HandleOnQualifyRevertAgainTime;
+        GUIGlobalEventHandler.Instance().OnQualifyRevertTodayCount -= HandleOnQualifyRevertTodayCount;
+        GUIGlobalEventHandler.Instance().OnRequestQualifyRecords -= HandleOnRequestQualifyRecords;
+        GUIGlobalEventHandler.Instance().OnRequestQualifyRankInfos -= HandleOnRequestQualifyRankInfos;
+        GUIGlobalEventHandler.Instance().OnRequestQualifyCheckPlayerEquipment -= HandleOnRequestQualifyCheckPlayerEquipment;
+        GUIGlobalEventHandler.Instance().OnBeginQualifyPray -= HandleOnBeginQualifyPray;
+        GUIGlobalEventHandler.Instance().OnCloseQualifyMenu -= HandleOnCloseQualifyMenu;
+        GUIGlobalEventHandler.Instance().OnQualifyGetAward -= HandleOnQualifyGetAward;
+        GUIGlobalEventHandler.Instance().OnRequestQualifyReward -= HandleOnRequestQualifyReward;
+        GUIGlobalEventHandler.Instance().OnMobileQualifyingWorshipReq = null;
+        GlobalEvent.Instance().OnQualifyingBaseInfoRst -= HandleOnQualifyingBaseInfoRst;
+        GlobalEvent.Instance().OnQualifyingMatchChallengeTargetRst -= HandleOnQualifyingMatchChallengeTargetRst;
+        GlobalEvent.Instance().OnQualifyingChallengeRst -= HandleOnQualifyingChallengeRst;
+        GlobalEvent.Instance().OnQualifyingResetChallengeCDRst -= HandleOnQualifyingResetChallengeCDRst;
+        GlobalEvent.Instance().OnQualifyingResetLeftCountRst -= HandleOnQualifyingResetLeftCountRst;
+        GlobalEvent.Instance().OnQualifyingRankListRst -= HandleOnQualifyingRankListRst;
+        GlobalEvent.Instance().OnQualifyingChallengeRecordRst -= HandleOnQualifyingChallengeRecordRst;
+        GlobalEvent.Instance().OnQualifyingNewChallengeRecordNtf -= HandleOnQualifyingNewChallengeRecordNtf;
+        GlobalEvent.Instance().OnQualifyingRankListRoleInfoRst -= HandleOnQualifyingRankListRoleInfoRst;
+        GlobalEvent.Instance().OnQualifyingPrayRst -= HandleOnQualifyingPrayRst;
+        GlobalEvent.Instance().OnQualifyingPickRewardRst -= HandleOnQualifyingPickRewardRst;
+        GlobalEvent.Instance().OnQualifyingWorshipRst -= HandleOnQualifyingWorshipRst;
+    }
+
+    void HandleOnQualifyChallengePlayer(System.UInt64 uid, int type)
+    {
+        m_qualifyTargetType = type;
+        GUIGlobalEvent.Instance().ActiveQualifyBtn(false);
+        CGMobileQualifyingChallengeReq req = new CGMobileQualifyingChallengeReq();
+        req.targetRoleId = uid;
+        req.targtRoleType = type;
+        NetworkProxy.SendMsg(req);
+    }
+
+    void HandleOnQualifyRefreshChallengePlayers()
+    {
+        NetworkProxy.SendMsg(new CGMobileQualifyingMatchChallengeTargetReq());
+    }
+
+    void HandleOnQualifyRevertAgainTime()
+    {
+        NetworkProxy.SendMsg(new CGMobileQualifyingResetChallengeCDReq());
+    }
+
+    void HandleOnQualifyRevertTodayCount()
+    {
+        NetworkProxy.SendMsg(new CGMobileQualifyingResetLeftCountReq());
+    }
+
+    void HandleOnRequestQualifyRecords()
+    {
+        NetworkProxy.SendMsg(new CGMobileQualifyingChallengeRecordReq());
+    }
+
+    void HandleOnRequestQualifyRankInfos()
+    {
+        NetworkProxy.SendMsg(new CGMobileQualifyingRankListReq());
+    }
+
+    void HandleOnRequestQualifyCheckPlayerEquipment(bool isranklistitem, int rank, System.UInt64 roleUId, uint robotdataid)
+    {
+        CGMobileQualifyingRankListRoleInfoReq req = new CGMobileQualifyingRankListRoleInfoReq();
+        req.isRankListItem = isranklistitem;
+        req.rank = (uint)rank;
+        req.roleUID = roleUId;
+        req.roleRobotDataId = robotdataid;
+        NetworkProxy.SendMsg(req);
+    }
+
+    void HandleOnBeginQualifyPray()
+    {
+        NetworkProxy.SendMsg(new CGMobileQualifyingPrayReq());
+    }
+
+    void HandleOnCloseQualifyMenu()
+    {
+        GUIHelper.CheckDailyTaskBeforeOpenMainUI(() =>
+        {
+            ComponentSingleton<QualifyingUI>.Ins.Hide();
+        });
+    }
+
+    void HandleOnQualifyGetAward()
+    {
+        NetworkProxy.SendMsg(new CGMobileQualifyingPickRewardReq());
+    }
+
+    void HandleOnMobileQualifyingWorshipReq(int rank, System.UInt64 uId)
+    {
+        CGMobileQualifyingWorshipReq req = new CGMobileQualifyingWorshipReq();
+        req.rankIndex = (uint)rank;
+        req.targetRoleUID = uId;
+        NetworkProxy.SendMsg(req);
+    }
+
+    /// <summary>
+    /// The daily reward of the role's rank, and that of the next better row of the table.
+    /// </summary>
+    void HandleOnRequestQualifyReward()
+    {
+        int coin, honor, nextCoin = 0, nextHonor = 0;
+        string nextDes = null;
+        int row = QualifyingRewardConfigManager.Instance().GetReward((int)m_qualifyingData.currentRank, out coin, out honor);
+        int nextRank = QualifyingRewardConfigManager.Instance().GetRankMinOfRow(row - 1);
+        if (nextRank > 0)
+        {
+            QualifyingRewardConfigManager.Instance().GetReward(nextRank, out nextCoin, out nextHonor);
+            nextDes = GUIHelper.ParseStringTable(1016019, nextRank, nextCoin, nextHonor);
+        }
+        GUIGlobalEvent.Instance().RefreshQualifyDetail(coin, honor, nextCoin, nextHonor, nextDes);
+    }
+
+    void RefreshQualifyCounts()
+    {
+        GUIGlobalEvent.Instance().RefreshQualifyRemainCountAndAgainTime(m_qualifyingData.leftCount, MsgType.QUALIFYING_DEFAULT_CHALLENGE_NUM,
+            m_qualifyingData.lastChallengeCdTime, MsgType.QUALIFYING_RESET_CHALLENGE_CD_COST_NUM, MsgType.QUALIFYING_RESET_CHALLENGE_LEFT_COUNT_COSY_NUM);
+    }
+
+    // The prayer costs ten crystals a prayer made before (the first is free).
+    void RefreshQualifyPray()
+    {
+        QualifyPrayStatus status = m_qualifyingData.buffLeftTime > 0 ? QualifyPrayStatus.Praying : QualifyPrayStatus.CanPray;
+        GUIGlobalEvent.Instance().RefreshQualifyPrayBuff(status, (uint)(m_qualifyingData.prayCount * 10), m_qualifyingData.buffLeftTime);
+    }
+
+    // The rank reward is taken once a day: the seconds until tomorrow once it is taken today.
+    void RefreshQualifyAward()
+    {
+        System.DateTime picked = System.DateTimeOffset.FromUnixTimeSeconds(m_qualifyingData.lastDailyRewardPickTime).LocalDateTime;
+        uint left = m_qualifyingData.lastDailyRewardPickTime != 0 && picked.Date == System.DateTime.Now.Date
+            ? (uint)(System.DateTime.Now.Date.AddDays(1) - System.DateTime.Now).TotalSeconds : 0;
+        GUIGlobalEvent.Instance().RefreshQualifyAwardLeftTime(left);
+    }
+
+    void HandleOnQualifyingBaseInfoRst(int rst, QualifyingData QualifyingInfo, uint createRoleTime)
+    {
+        m_qualifyingData = QualifyingInfo;
+        if (!ComponentSingleton<QualifyingUI>.Ins.IsShow)
+        {
+            return;
+        }
+        GUIGlobalEvent.Instance().RefreshQualifyMyRank((int)QualifyingInfo.currentRank);
+        GUIGlobalEvent.Instance().RefreshQualifyMyInfos((E_JOB_TYPE)MyPlayerInfo.Instance().JobType, MyPlayerInfo.Instance().ServerPower, MyPlayerInfo.Instance().Name, QualifyingInfo.worshipTimes);
+        GUIGlobalEvent.Instance().RefreshQualifyHonor((int)MyPlayerInfo.Instance().MyAssetProperty.honor);
+        RefreshQualifyCounts();
+        RefreshQualifyPray();
+        RefreshQualifyAward();
+        HandleOnRequestQualifyReward();
+        NetworkProxy.SendMsg(new CGMobileQualifyingMatchChallengeTargetReq());
+    }
+
+    void HandleOnQualifyingMatchChallengeTargetRst(QualifyingChallengeTarget[] items)
+    {
+        List<QualifyChallengePlayer> players = new List<QualifyChallengePlayer>();
+        foreach (QualifyingChallengeTarget t in items)
+        {
+            if (t.roleUID == 0)
+            {
+                continue;
+            }
+            players.Add(new QualifyChallengePlayer { uid = t.roleUID, type = 0, rank = (int)t.rank, name = t.roleName, job = (E_JOB_TYPE)t.roleJob, level = t.roleLevel, force = (int)t.fightNum });
+        }
+        GUIGlobalEvent.Instance().RefreshQualifyChallengePlayers(players.ToArray());
+    }
+
+    /// <summary>
+    /// A challenge granted: the rival joins (a robot with its extra properties) and the duel's
+    /// level loads; back in the city the qualifying screen opens again.
+    /// </summary>
+    void HandleOnQualifyingChallengeRst(int rst, uint newSystemRank, RemotePlayerInfo remotePlayerInfo, RobotRoleExtraAttr robotExtraAttr)
+    {
+        if (rst != 0)
+        {
+            GUIGlobalEvent.Instance().ActiveQualifyBtn(true);
+            Helper.ShowOpFeedback(rst);
+            return;
+        }
+        m_qualifyingData.currentRank = newSystemRank;
+        PlayerInfoManager.Instance().Clear();
+        if (m_qualifyTargetType == 1)
+        {
+            PlayerInfoManager.Instance().AddRemoteRobotInfo(remotePlayerInfo, robotExtraAttr.attrs);
+        }
+        else
+        {
+            PlayerInfoManager.Instance().AddRemotePlayerInfo(remotePlayerInfo);
+        }
+        GameInfo.Instance().PVPOpponentID = remotePlayerInfo.playerID;
+        GameInfo.Instance().BeforeBattlePage = GUIMenuConfig.E_UINameType.MenuQualifying;
+        GameDirector.Instance().ChangeGameState(EGameState.Loading, QUALIFYING_LEVEL);
+    }
+
+    void HandleOnQualifyingResetChallengeCDRst(int rst)
+    {
+        if (rst != 0)
+        {
+            Helper.ShowOpFeedback(rst);
+            return;
+        }
+        m_qualifyingData.lastChallengeCdTime = 0;
+        RefreshQualifyCounts();
+    }
+
+    void HandleOnQualifyingResetLeftCountRst(int rst, byte leftCount, byte resetChallengeLeftCountTimes)
+    {
+        if (rst != 0)
+        {
+            Helper.ShowOpFeedback(rst);
+            return;
+        }
+        m_qualifyingData.leftCount = leftCount;
+        m_qualifyingData.resetChallengeLeftCountTimes = resetChallengeLeftCountTimes;
+        RefreshQualifyCounts();
+    }
+
+    void HandleOnQualifyingRankListRst(byte pageIndex, QualifyingRankListItem[] items)
+    {
+        List<QualifyRankPlayer> players = new List<QualifyRankPlayer>();
+        foreach (QualifyingRankListItem t in items)
+        {
+            if (t.rank == 0)
+            {
+                continue;
+            }
+            players.Add(new QualifyRankPlayer { rank = (int)t.rank, uid = t.roleUID, robotDataId = t.robotDataId, name = t.roleName, job = (E_JOB_TYPE)t.roleJob, level = t.roleLevel, force = (int)t.fightNum, worshipTimes = t.worshipTimes });
+        }
+        GUIGlobalEvent.Instance().RefreshQualifyRankPlayers(players.ToArray());
+    }
+
+    void HandleOnQualifyingChallengeRecordRst(ushort pageIndex, QualifyingChallengeRecord[] items)
+    {
+        List<QualifyRecord> records = new List<QualifyRecord>();
+        foreach (QualifyingChallengeRecord t in items)
+        {
+            if (t.recordTime == 0)
+            {
+                continue;
+            }
+            records.Add(new QualifyRecord { time = System.DateTimeOffset.FromUnixTimeSeconds(t.recordTime).LocalDateTime, isChallenger = t.isChallenger, rivalName = t.targetRoleName, rivalJob = (E_JOB_TYPE)t.targetRoleJob, isWin = t.isWin, rank = (int)t.newRank });
+        }
+        GUIGlobalEvent.Instance().RefreshQualifyRecords(records.ToArray());
+    }
+
+    // A challenge made or taken: the role's rank follows it.
+    void HandleOnQualifyingNewChallengeRecordNtf(QualifyingChallengeRecord newRecord)
+    {
+        m_qualifyingData.currentRank = newRecord.newRank;
+        if (ComponentSingleton<QualifyingUI>.Ins.IsShow)
+        {
+            GUIGlobalEvent.Instance().RefreshQualifyMyRank((int)newRecord.newRank);
+        }
+    }
+
+    void HandleOnQualifyingRankListRoleInfoRst(uint rank, RemotePlayerInfo remoteInfo, bool isranklistitem)
+    {
+        GUIGlobalEvent.Instance().RefreshQualifyPlayerEquipment(rank, remoteInfo, isranklistitem);
+    }
+
+    void HandleOnQualifyingPrayRst(int rst, uint buffId, uint buffLeftTime, uint prayCount)
+    {
+        if (rst != 0)
+        {
+            Helper.ShowOpFeedback(rst);
+            return;
+        }
+        m_qualifyingData.buffId = buffId;
+        m_qualifyingData.buffLeftTime = buffLeftTime;
+        m_qualifyingData.prayCount = (ushort)prayCount;
+        RefreshQualifyPray();
+    }
+
+    void HandleOnQualifyingPickRewardRst(int rst)
+    {
+        if (rst != 0)
+        {
+            Helper.ShowOpFeedback(rst);
+            return;
+        }
+        m_qualifyingData.lastDailyRewardPickTime = (uint)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        RefreshQualifyAward();
+    }
+
+    // A worship made: the rank list again, with its worships.
+    void HandleOnQualifyingWorshipRst(uint rank, ulong roleid)
+    {
+        NetworkProxy.SendMsg(new CGMobileQualifyingRankListReq());
+    }
+    #endregion
+
     void HandleOnOpenTowerMenu()
     {
         ComponentSingleton<MainUI>.Ins.Hide();

@@ -384,6 +384,7 @@ public partial class GameStateCity : GameStateBase
         OnExit_DailyTasks();
         OnExit_PVP();
         OnExit_LocalPvp();
+        OnExit_Qualifying();
         OnExit_DevilSquare();
         OnExit_Mine();
         OnExit_BloodCastle();

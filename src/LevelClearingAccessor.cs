@@ -12,6 +12,7 @@ public class LevelClearingAccessor : UIAccessorBase
     public UILabel m_Kills;
     public UILabel m_Coin;
     public UILabel m_Exp;
+    public UILabel m_Honor;
     public UIVisitor[] m_DropItems;
     public GameObject m_GetRewardBtn;
 }

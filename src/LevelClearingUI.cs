@@ -34,6 +34,7 @@ public class LevelClearingUI : UILogicBase<LevelClearingUI>
         }
         GUIGlobalEvent.Instance().OnSetLevelClearingDatas += SetLevelClearingDatas;
         GUIGlobalEvent.Instance().OnSetDevilSquareWinAward += SetDevilSquareWinAward;
+        GUIGlobalEvent.Instance().OnSetQualifyWinDatas += SetQualifyWinDatas;
         GUIHelper.RegistButtonEvent(m_accessor.m_GetRewardBtn, GetRewardOnClick);
     }
 
@@ -41,6 +42,7 @@ public class LevelClearingUI : UILogicBase<LevelClearingUI>
     {
         GUIGlobalEvent.Instance().OnSetLevelClearingDatas -= SetLevelClearingDatas;
         GUIGlobalEvent.Instance().OnSetDevilSquareWinAward -= SetDevilSquareWinAward;
+        GUIGlobalEvent.Instance().OnSetQualifyWinDatas -= SetQualifyWinDatas;
         base.DestroyMenuProc();
     }
 
@@ -84,6 +86,17 @@ public class LevelClearingUI : UILogicBase<LevelClearingUI>
                 GUIHelper.FormatEquipView(cell.sprites[0], cfg, cell.sprites[1], true);
                 cell.labels[0].text = awards[i].reward.ToString();
             }
+        }
+    }
+
+    /// <summary>A won qualifying duel: its gold and honor, and no drops.</summary>
+    private void SetQualifyWinDatas(int coin, int honor)
+    {
+        m_accessor.m_Coin.text = coin.ToString();
+        m_accessor.m_Honor.text = honor.ToString();
+        for (int i = 0; i < m_accessor.m_DropItems.Length; i++)
+        {
+            GUIHelper.ShowActive(m_accessor.m_DropItems[i].transform, false);
         }
     }
 

@@ -1,20 +1,13 @@
-using System;
-
 /// <summary>
-/// Message struct carried inside messages.
+/// A row of the ranked challenge's records: a challenge the role made or took, its rival, its
+/// result and the role's rank after it.
 /// </summary>
 public class QualifyRecord
 {
-
-    public QualifyRecord()
-    {
-    }
-
-    /// <summary>
-    /// Wire size: its fields in declaration order, as MsgHead writes them.
-    /// </summary>
-    public static ushort GetMsgLen()
-    {
-        return MsgHead.SizeOf(typeof(QualifyRecord));
-    }
+    public System.DateTime time;
+    public bool isChallenger;
+    public string rivalName;
+    public E_JOB_TYPE rivalJob;
+    public bool isWin;
+    public int rank;
 }

@@ -88,14 +88,9 @@ public class TaskTests
     }
 }
 
-// The routine task links whose modes have no way back to the city yet (the ranking and arena
-// screens are stand-ins): each opens its mode, in a game (and a process) of its own.
-public class RankingLinkTests
-{
-    [Fact]
-    public void RankedChallengeOpensTheRanking() { TaskTests.LinkOpensItsMode("Ranked Challenge", "MenuQualifying"); }
-}
-
+// The routine task links whose modes have no way back to the city yet (the arena screen is a
+// stand-in): each opens its mode, in a game (and a process) of its own. QualifyingTests opens the
+// ranked challenge from its row.
 public class ArenaLinkTests
 {
     [Fact]

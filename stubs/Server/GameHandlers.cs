@@ -196,6 +196,7 @@ public static class GameHandlers
         BloodCastleHandlers.Register(s); // wraps the level entry, loading, report and leave BattleHandlers answer
         CrystalConvertHandlers.Register(s);
         RenameHandlers.Register(s);
+        QualifyingHandlers.Register(s); // wraps the duel's loading, end and leave ArenaHandlers answers
     }
 
     /// <summary>The request m read into msg (every handler file reads its requests so).</summary>
