@@ -78,6 +78,9 @@ public class QualifyingUI : UILogicBase<QualifyingUI>
         GUIHelper.ShowActive(m_accessor.m_rankRoot, page == m_accessor.m_rankRoot);
         GUIHelper.ShowActive(m_accessor.m_recordRoot, page == m_accessor.m_recordRoot);
         GUIHelper.ShowActive(m_accessor.m_roleRoot, page == m_accessor.m_roleRoot);
+        GUIHelper.ShowActive(m_accessor.m_lblRoleName.transform, page == m_accessor.m_roleRoot);
+        GUIHelper.ShowActive(m_accessor.m_lblRoleRank.transform, page == m_accessor.m_roleRoot);
+        GUIHelper.ShowActive(m_accessor.m_lblRoleForce.transform, page == m_accessor.m_roleRoot);
         ShowRows(m_accessor.m_rankPlayers, page == m_accessor.m_rankRoot ? m_rankPlayers.Length : 0);
         if (page != m_accessor.m_recordRoot)
         {
