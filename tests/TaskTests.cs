@@ -57,9 +57,9 @@ public class TaskTests
                 new[] { "Escort", "MenuEscortUI", "m_exitEscortUIbtn" },
                 new[] { "Plunder", "MenuEscortUI", "m_exitEscortUIbtn" },
                 new[] { "Blood Castle", "MenuBloodCastle", "m_ExitBtn" },
-                // No way back from these yet (the ranking and arena screens are stand-ins): the
-                // GM console's Reset restarts the game, which logs in again.
-                new[] { "Ranked Challenge", "MenuQualifying", null },
+                // No way back from this yet (the arena screen is a stand-in): the GM console's
+                // Reset restarts the game, which logs in again. QualifyingTests takes the ranked
+                // challenge's link.
                 new[] { "Arena Duel", "MenuArenaPVP", null },
             };
             foreach (string[] link in links)
