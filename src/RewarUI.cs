@@ -2,11 +2,13 @@ using UnityEngine;
 
 /// <summary>
 /// The reward screen of the arena seasons and the online rewards: RefreshPVPPrizes hands it the
-/// title, text, items and kind; its button takes the reward of that kind.
+/// title, text, items and kind; its button takes the reward of that kind. Widgets: the window's
+/// visitor; label 0 the title, 1 the text, then icon i with label i + 2 per item.
 /// </summary>
 public class RewarUI : UILogicBase<RewarUI>
 {
     private RewarType m_type;
+    private UIVisitor m_visitor;
 
     protected override GUIMenuConfig.E_UINameType MyMenuType
     {
@@ -16,6 +18,7 @@ public class RewarUI : UILogicBase<RewarUI>
     protected override void InitMenuProc()
     {
         base.InitMenuProc();
+        m_visitor = uiCtrlObj.GetComponent<UIVisitor>();
         GUIGlobalEvent.Instance().OnRefreshPVPPrizes += OnRefreshPVPPrizes;
     }
 
@@ -28,6 +31,18 @@ public class RewarUI : UILogicBase<RewarUI>
     private void OnRefreshPVPPrizes(string season, string rankdata, UIItem[] items, RewarType type)
     {
         m_type = type;
+        m_visitor.labels[0].text = season;
+        m_visitor.labels[1].text = rankdata;
+        for (int i = 0; i < m_visitor.sprites.Length && i + 2 < m_visitor.labels.Length; i++)
+        {
+            bool used = items != null && i < items.Length && items[i] != null && items[i].Cfg != null;
+            m_visitor.sprites[i].enabled = used;
+            m_visitor.labels[i + 2].text = used ? items[i].GetItemName() + " x" + items[i].Count : string.Empty;
+            if (used)
+            {
+                GUIHelper.FormatEquipView(m_visitor.sprites[i], items[i].Cfg, null, true);
+            }
+        }
     }
 
     /// <summary>The arena's prizes go through GameStateCity's queue; an online reward is claimed

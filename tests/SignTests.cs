@@ -49,11 +49,16 @@ public class SignTests
             Assert.False(total.IsShow);
 
             // The main screen's online reward button (the stand-in's stage is ready at once here)
-            // opens the reward screen, whose button claims it; the next stage comes back.
+            // opens the reward screen with its title, text and items, whose button claims it; the
+            // next stage comes back.
             UIVisitor online = ComponentSingleton<MainUI>.Ins.m_accessor.m_onlineRewardsBtn.GetComponent<UIVisitor>();
             game.WaitFor(() => online.gameObject.activeSelf && online.sprites[0].spriteName == "gift01" && online.sprites[1].enabled, "the online reward");
             game.Run("click " + main + "m_onlineRewardsBtn");
             Assert.True(ComponentSingleton<RewarUI>.Ins.IsShow);
+            string reward = game.Show();
+            Assert.Contains("UI Root/MenuRewardUI/labels0: Online reward\n", reward);
+            Assert.Contains("UI Root/MenuRewardUI/labels1: Your online reward\n", reward);
+            Assert.Contains("UI Root/MenuRewardUI/labels2: [00FF00]Healing Potion[-] x2\n", reward);
             gold = role.Gold;
             game.Run("click " + PlayerPath.Of(ComponentSingleton<RewarUI>.Ins.GetWinObj()) + "/Get");
             game.WaitFor(() => online.sprites[0].spriteName == "gift02" && BagManager.Instance().getItemTotalNum(1001) == 8, "the next stage");
