@@ -70,9 +70,12 @@ public class GameDataCacheUpdateManager
         }
     }
 
-    // Leaving the city: nothing is asked for until it opens again.
+    // Leaving the city: the main screen's world boss entry and golden hall are asked for again
+    // when it opens again.
     public void OnExit()
     {
+        m_dirty.Add(E_CacheDataType.WorldBossStatus);
+        m_dirty.Add(E_CacheDataType.GoldenHallInfo);
     }
 
     public void OnReset()

@@ -34,6 +34,8 @@ public class LevelClearingUI : UILogicBase<LevelClearingUI>
         }
         GUIGlobalEvent.Instance().OnSetLevelClearingDatas += SetLevelClearingDatas;
         GUIGlobalEvent.Instance().OnSetDevilSquareWinAward += SetDevilSquareWinAward;
+        GUIGlobalEvent.Instance().OnSetBossWinDatas += SetBossWinDatas;
+        GUIGlobalEvent.Instance().OnSet1v1Win += Set1v1Win;
         GUIHelper.RegistButtonEvent(m_accessor.m_GetRewardBtn, GetRewardOnClick);
     }
 
@@ -41,6 +43,8 @@ public class LevelClearingUI : UILogicBase<LevelClearingUI>
     {
         GUIGlobalEvent.Instance().OnSetLevelClearingDatas -= SetLevelClearingDatas;
         GUIGlobalEvent.Instance().OnSetDevilSquareWinAward -= SetDevilSquareWinAward;
+        GUIGlobalEvent.Instance().OnSetBossWinDatas -= SetBossWinDatas;
+        GUIGlobalEvent.Instance().OnSet1v1Win -= Set1v1Win;
         base.DestroyMenuProc();
     }
 
@@ -83,6 +87,42 @@ public class LevelClearingUI : UILogicBase<LevelClearingUI>
             {
                 GUIHelper.FormatEquipView(cell.sprites[0], cfg, cell.sprites[1], true);
                 cell.labels[0].text = awards[i].reward.ToString();
+            }
+        }
+    }
+
+    /// <summary>A boss fight's end: the rank as the title, the damage reward (the world boss's
+    /// damage) as the hit, its experience, the rank's and the last hit's gold as the coin, the
+    /// contribution as the count, and the rank's item as the drop.</summary>
+    private void SetBossWinDatas(int rank, int dpsReward, int dpsExpReward, int rankReward, int comtributionReward, UIItem award, int lastHitReward, UIItem answerReward)
+    {
+        m_accessor.m_LevelName.text = GUIHelper.ParseStringTable(1050434) + rank;
+        m_accessor.m_MaxHit.text = dpsReward.ToString();
+        m_accessor.m_Exp.text = dpsExpReward.ToString();
+        m_accessor.m_Coin.text = (rankReward + lastHitReward).ToString();
+        m_accessor.m_Kills.text = comtributionReward.ToString();
+        ShowDrops(award);
+    }
+
+    /// <summary>The union fight's end: the union's score as the count, the medals as the coin.</summary>
+    private void Set1v1Win(int medal, int intergral, bool win)
+    {
+        m_accessor.m_Kills.text = intergral.ToString();
+        m_accessor.m_Coin.text = medal.ToString();
+        ShowDrops(null);
+    }
+
+    private void ShowDrops(UIItem award)
+    {
+        for (int i = 0; i < m_accessor.m_DropItems.Length; i++)
+        {
+            UIVisitor cell = m_accessor.m_DropItems[i];
+            bool used = i == 0 && award != null && award.Cfg != null;
+            GUIHelper.ShowActive(cell.transform, used);
+            if (used)
+            {
+                GUIHelper.FormatEquipView(cell.sprites[0], award.Cfg, cell.sprites[1], true);
+                cell.labels[0].text = award.Count.ToString();
             }
         }
     }

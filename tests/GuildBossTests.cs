@@ -10,8 +10,9 @@ public class GuildBossTests
     // under the union boss policy. Helper joins the union; its summon is refused while the fight
     // runs (the union has no money left, and the city stays), and the boss page's join button
     // brings Helper into the fight running. Helper's attacks beat the boss: the server ends the
-    // fight won (the clearing screen), Helper earns the boss's contribution, and the clearing's
-    // reward button leads back to the city.
+    // fight won (the clearing screen shows its rank, second as it joined second, and the
+    // contribution), Helper earns the boss's contribution, and the clearing's reward button leads
+    // back to the city.
     [Fact]
     public void SummonAndJoin()
     {
@@ -49,6 +50,9 @@ public class GuildBossTests
                 TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen", 200);
                 Assert.Null(PlayerHost.Find("UI Root/MenuLevelFailure"));
                 Assert.Equal(10u, Contribution(g, "Helper"));
+                string clearing = g.Show();
+                Assert.Contains("UI Root/MenuLevelClearing/m_LevelName: Rank 2\n", clearing);
+                Assert.Contains("UI Root/MenuLevelClearing/m_Kills: 10\n", clearing);
                 g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
                 g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
             }

@@ -7,7 +7,8 @@ public class WorldBossTests
     // Job 34, the world boss: the main screen's entry shows the server's boss fight on and its
     // time; its button joins the fight, whose level loads under the boss fight policy with the
     // table's boss; the user's attacks beat it, the server ends the fight passed and the clearing
-    // screen shows; its reward button leaves for the city.
+    // screen shows the rank and the damage; its reward button leaves for the city, whose main
+    // screen asks for the boss again and shows its entry.
     [Fact]
     public void WorldBossFromTheMainScreenBeatenByAttacks()
     {
@@ -23,8 +24,12 @@ public class WorldBossTests
                 Assert.Equal("Goblin Chief", m.MonsterCfg.Name);
 
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen");
+            string clearing = g.Show();
+            Assert.Contains("UI Root/MenuLevelClearing/m_LevelName: Rank 1\n", clearing);
+            Assert.Matches("UI Root/MenuLevelClearing/m_MaxHit: [1-9][0-9]*\n", clearing);
             g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
+            g.WaitFor(() => g.Show().Contains("MenuMainUI/m_worldBossVisitor/labels1: 29:"), "the world boss entry again");
         }
     }
 }
