@@ -24,6 +24,8 @@ public class MenuPlatform : ComponentSingleton<MenuPlatform>
 
     public UIRoot mRoot;
     public Camera m_MenuCamera;
+    // The game camera turned off under a full-screen menu.
+    private Camera m_coveredCamera;
 
     public float _virtualScreenWidth;
     public float _virualScreeenHeight;
@@ -266,10 +268,12 @@ public class MenuPlatform : ComponentSingleton<MenuPlatform>
                 break;
             }
         }
-        Camera gameCamera = Camera.main;
+        // A disabled camera is no longer Camera.main: the one turned off is kept to turn it on.
+        Camera gameCamera = m_coveredCamera != null ? m_coveredCamera : Camera.main;
         if (gameCamera != null && gameCamera != m_MenuCamera)
         {
             gameCamera.enabled = !covered;
+            m_coveredCamera = covered ? gameCamera : null;
         }
     }
 

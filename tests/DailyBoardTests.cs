@@ -8,13 +8,19 @@ public class DailyBoardTests
     // moves the player to a square, whose task the screen then shows; its button goes to the world
     // map to do it, closing the board, and the world map's back button comes back to the board;
     // abandoned (once the player confirms), the task goes from the screen. Past the fifth roll the
-    // roll button asks nothing more and tells the player; the count stays 0.
+    // roll button asks nothing more and tells the player; the count stays 0. The board closes
+    // after the mine's full-screen screen too.
     [Fact]
     public void RollAndGoToTask()
     {
         using (PlayerGame g = new PlayerGame("board-"))
         {
             g.ToCity("Board" + Guid.NewGuid().ToString("N").Substring(0, 5));
+            // After the mine's full screen the board still closes.
+            g.Run("click UI Root/MenuMainUI/ScoopMineBtn", "wait 60", "click UI Root/MenuScoopMine/quitMine", "wait 60", "click UI Root/MenuMainUI/DailyTaskBtn");
+            g.WaitFor(() => PlayerHost.Find("UI Root/MenuDailyTasks") != null, "the board");
+            g.Run("click UI Root/MenuDailyTasks/CloseBtn", "wait 60");
+            Assert.DoesNotContain("screen UI Root/MenuDailyTasks", g.Show());
             g.Run("click UI Root/MenuMainUI/DailyTaskBtn");
             g.WaitFor(() => PlayerHost.Find("UI Root/MenuDailyTasks") != null, "the board");
             Assert.Contains("UI Root/MenuDailyTasks/m_diceCountLabel: 5/5", g.Show());
