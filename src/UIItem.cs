@@ -106,7 +106,7 @@ public class UIItem : SimpleUIItem
     }
 
     /// <summary>
-    /// The role's class and level must meet the item's limits; with showMsg a refusal is logged.
+    /// The role's class and level must meet the item's limits; with showMsg a refusal says which.
     /// </summary>
     public bool JobCanEquip(int jobType, int level, bool showMsg)
     {
@@ -114,10 +114,11 @@ public class UIItem : SimpleUIItem
         {
             return false;
         }
-        bool can = (Cfg.class_limit < 0 || Cfg.class_limit == jobType) && Cfg.level_limit <= level;
-        if (!can && showMsg && Logger.ms_bEnabled)
+        bool classCan = Cfg.class_limit < 0 || Cfg.class_limit == jobType;
+        bool can = classCan && Cfg.level_limit <= level;
+        if (!can && showMsg)
         {
-            Logger.Log("item " + Cfg.id + " not for class " + jobType + " level " + level);
+            Helper.showOpMsg(classCan ? 1001002 : 1001001);
         }
         return can;
     }
@@ -153,7 +154,7 @@ public class UIItem : SimpleUIItem
     }
 
     /// <summary>
-    /// Equipment is typed by its core attribute, a gem by its level.
+    /// Equipment is typed by its core attribute, a gem by its level; other items by nothing.
     /// </summary>
     public string GetTypeExplain()
     {
@@ -161,7 +162,7 @@ public class UIItem : SimpleUIItem
         {
             return GUIHelper.ConvertProperty(Cfg.core_type);
         }
-        return GUIHelper.GetGemLevelStr(Cfg);
+        return Cfg.type == (uint)E_ITEM_TYPE.GEM ? GUIHelper.GetGemLevelStr(Cfg) : string.Empty;
     }
 
     public string GetAllBasicAttributeInfo()

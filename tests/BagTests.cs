@@ -9,7 +9,7 @@ public class BagTests
 
     // Job 8: the GM console's item maker gives the role 5 healing potions in cell 3 and 22 bag
     // pieces in cell 10; the main screen's hero icon opens the bag with the server's list in its
-    // cells; a click on a cell shows its item's tip; the use button uses a potion, the first locked
+    // cells; a click on a cell shows its item's tip (a potion has no gem level); the use button uses a potion, the first locked
     // cell opens for the pieces, a drag moves the potions, the sort button sorts, and the sell tab
     // sells the cell a tap ticks: each goes to the server and back.
     [Fact]
@@ -26,7 +26,9 @@ public class BagTests
             Assert.Equal(5, Cell(3).Count);
 
             g.Run("click " + Cells + "norbag_03", "wait 10");
-            Assert.Contains("/m_props_name: [00FF00]Healing Potion[-]", g.Show());
+            string tip = g.Show();
+            Assert.Contains("/m_props_name: [00FF00]Healing Potion[-]", tip);
+            Assert.Contains("/m_props_typeLabel: Type: \n", tip);
             g.Run("click " + Bag + "/UsePropsBtn");
             g.WaitFor(() => Cell(3).Count == 4, "the used potion");
 

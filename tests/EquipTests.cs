@@ -13,7 +13,8 @@ public class EquipTests
     // server too, and offers the armour next, which its close button skips; the bag shows the
     // sword in its slot and the armour's use button wears it; the attribute button opens the
     // attribute screen; dragging the sword onto a bag cell takes it off (the attack shown drops)
-    // and dragging it back onto its slot wears it again.
+    // and dragging it back onto its slot wears it again; another class's staff is refused with
+    // the reason.
     [Fact]
     public void WearTakeOffQuickEquipAndAttributes()
     {
@@ -67,6 +68,13 @@ public class EquipTests
             g.Run("click UI Root/MenuMSGBox/m_OkBtn");
             g.WaitFor(() => Worn(E_UI_ITEMS_EQUIP.Weapon) != null, "the sword worn again");
             Assert.Null(BagManager.Instance().bagCells[5]);
+
+            // A magician's staff dragged onto the weapon slot is refused, and says why.
+            g.Run("gm @makeitem 2002 1 6");
+            g.WaitFor(() => BagManager.Instance().bagCells[6] != null, "the staff");
+            g.Run("drag " + Bag + "/m_bagTableEx/norbag_06 " + Bag + "/m_Equip/Weapon", "wait 2");
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: Your class cannot use this item.", g.Show());
+            Assert.Equal(2001u, Worn(E_UI_ITEMS_EQUIP.Weapon).Cfg.id);
         }
     }
 
