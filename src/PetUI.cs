@@ -335,7 +335,7 @@ public class PetUI : UILogicBase<PetUI>
     }
 
     /// <summary>
-    /// The battle slots are filled from the first on, without gaps.
+    /// The battle slots (the list's places) are filled from the first on, without gaps.
     /// </summary>
     public bool IsEquipSlotOrder()
     {
@@ -351,7 +351,7 @@ public class PetUI : UILogicBase<PetUI>
             if (pets[i] != null && pets[i].uiIndex >= 0)
             {
                 placed++;
-                maxIndex = Mathf.Max(maxIndex, pets[i].uiIndex);
+                maxIndex = Mathf.Max(maxIndex, i);
             }
         }
         return maxIndex + 1 == placed;

@@ -57,6 +57,21 @@ public class PetTests
         }
     }
 
+    // The second pet alone in battle, in the first slot: the back button leaves the pet screen.
+    [Fact]
+    public void PetAloneInTheFirstSlotLeaves()
+    {
+        using (PlayerGame g = OpenPets("pet-back-test-"))
+        {
+            g.Run("click " + Card1 + "/m_evolutionBtn");
+            g.WaitFor(() => Label(Card1 + "/m_viewLevel") == "Lv.1", "the second pet activated");
+            g.Run("click " + Card1 + "/m_UnLockRoot/BattleBtn");
+            g.WaitFor(() => PlayerHost.Find(Pet + "m_petEquipSlots0").GetComponent<PetEquipSlot>().RealItem != null, "the pet in the first slot");
+            g.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30");
+            Assert.DoesNotContain("screen UI Root/MenuPet", g.Show());
+        }
+    }
+
     // Two pets in battle change places when one is dragged onto the other's slot; training past
     // the last level of the pet table and a second evolution past the evolution table are refused.
     [Fact]
