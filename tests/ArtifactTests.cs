@@ -8,8 +8,8 @@ public class ArtifactTests
     // rank it up). The bag's artifact button opens the artifact screen with the server's state
     // (none yet: the list, the first artifact to unlock); its unlock button pays the bag's items
     // and the artifact's page shows its rank and first signet; the rank-up page's button ranks it
-    // up; a signet's slot lists the elements that fit it, and a tap sets one in it; closing goes
-    // back to the bag.
+    // up; experience raises a signet a star (its bonus in percent); a signet's slot lists the
+    // elements that fit it, and a tap sets one in it; closing goes back to the bag.
     [Fact]
     public void ArtifactUnlocksAndRanksUpFromTheBag()
     {
@@ -41,6 +41,12 @@ public class ArtifactTests
             game.WaitFor(() => ui.m_accessor.m_currLabel.text == "2", "the rank-up");
             Assert.Equal("2", ui.m_accessor.m_ArtifactLevelLabel.text);
             Assert.Equal(0, BagManager.Instance().getItemAllNum(4001));
+
+            // 50 experience from the GM console: the add-exp button (after its prompt) raises the
+            // first signet a star, whose attack bonus reads its percent.
+            game.Run("click UI Root/MenuArtifactUI/closeRankupButton", "gm @makeitem 65530 50 0", "wait 60",
+                "click UI Root/MenuArtifactUI/m_AddExpBtn", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn");
+            game.WaitFor(() => game.Show().Contains("UI Root/MenuArtifactUI/1/m_SignetInfoProfab(Clone)/properlabel: Attack +1%\n"), "the signet's star");
 
             // Two power elements from the GM console go to the element bag. The first signet's slot
             // lists them; a tap sets one in the signet.
