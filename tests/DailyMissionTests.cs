@@ -5,8 +5,9 @@ public class DailyMissionTests
 {
     // Jobs 28 and 10: the main screen's daily mission button opens the level rewards of the role's
     // job (ReachLevel_mobile), the day's free action points (WorldPar's four pickups) and the
-    // strengthen rewards (ForgingEquipReward_mobile); a level reward is taken once the role has the
-    // level: its gold and items come in, and it can't be taken again; Close goes back to the main screen.
+    // strengthen rewards (ForgingEquipReward_mobile; off without strengthened equipment); a level
+    // reward is taken once the role has the level: its gold and items come in, and it can't be
+    // taken again; Close goes back to the main screen.
     [Fact]
     public void LevelRewardTakenOnce()
     {
@@ -26,6 +27,7 @@ public class DailyMissionTests
             Assert.Contains("UI Root/MenuDailyMission/m_actionPointGrid/ActionPoint03/labels0: Late snack: 23 action points\n", s);
             g.Run("click UI Root/MenuDailyMission/StrengthTab", "wait 5");
             Assert.Contains("UI Root/MenuDailyMission/m_strengthGrid/Strength00/labels1: Short Sword x1\n", g.Show());
+            Assert.StartsWith("disabled object", g.Do("click UI Root/MenuDailyMission/m_strengthGrid/Strength00/buttons0"));
 
             // 28500 experience: level 10; the reopened screen's level 10 reward can be taken.
             g.Run("gm @makeitem 65530 28500 0");
