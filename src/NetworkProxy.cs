@@ -929,6 +929,7 @@ public static class NetworkProxy
         chat.srcName = MyPlayerInfo.Instance().Name;
         chat.srcRoleUID = MyPlayerInfo.Instance().RoleID;
         chat.chatCont = content;
+        chat.chatAdditionType = (int)EChatAdditionTypeMobile.E_ADDITION_NONE;
         chat.sendTime = (ulong)GameInfo.GetNowTimeSpan();
         SendMsg(chat);
     }

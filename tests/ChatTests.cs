@@ -8,7 +8,7 @@ public class ChatTests
     // Job 21: the chat button opens the big chat panel on the all-server tab; a send with nothing
     // typed is refused (1017003); two typed lines, the second after the three seconds' cooldown,
     // come back from the server's chat under the role's name on the all-server tab and on the
-    // main screen's chat line.
+    // main screen's chat line; a line from the GM console has no join link.
     [Fact]
     public void TwoTypedLinesOnTheAllServerTab()
     {
@@ -25,6 +25,11 @@ public class ChatTests
             Assert.Equal(new[] { "hello world", "second line" }, Lines(shown, "MenuChat/m_worldGrid/", "/m_msgRoot/").Select(x => x.Substring(x.LastIndexOf(']') + 1)));
             Assert.Equal(new[] { "[FFECB4]Talker[-]", "[FFECB4]Talker[-]" }, Lines(shown, "MenuChat/m_worldGrid/", "/m_nameRoot/"));
             Assert.Equal(2, Lines(shown, "MenuChat/m_simpleWorldRoot/", "/m_simpleWorldlabel").Count(x => x.StartsWith("[FFECB4]Talker[-]:")));
+
+            // A line the GM console sends (no command of the server's) carries no join link.
+            g.Run("gm @hello");
+            g.WaitFor(() => g.Show().Contains("@hello"), "the console's line");
+            Assert.DoesNotContain("Join", Lines(g.Show().Split('\n'), "MenuChat/m_worldGrid/", "/"));
         }
     }
 
