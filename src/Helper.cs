@@ -130,10 +130,11 @@ public static class Helper
         ShowMsgWithOkAndCancelDirect(string.Format(GUIHelper.ParseStringTable(1000001), vipLevel), onGotoVip, null);
     }
 
-    // Where an asset runs short: a box with a link to the place that gives it.
+    // Where an asset runs short: a box ("How to get") with a link to the place that gives it.
     public static void ShowAssetHyperlink(E_HyperlinkCheckAsset_Type type)
     {
         Action link;
+        int linkStr;
         switch (type)
         {
             case E_HyperlinkCheckAsset_Type.Coin:
@@ -141,16 +142,19 @@ public static class Helper
                 return;
             case E_HyperlinkCheckAsset_Type.PetSoul:
                 link = delegate { QuickOpenMenu(E_COMMON_UI.PET); };
+                linkStr = 1050175;
                 break;
             case E_HyperlinkCheckAsset_Type.AstrologyChip:
                 link = delegate { QuickOpenMenu(E_COMMON_UI.ASTROLOGY); };
+                linkStr = 1050992;
                 break;
             default:
                 link = delegate { GUIGlobalEventHandler.Instance().OpenMainMenu(); };
+                linkStr = 1050993;
                 break;
         }
-        HyperlinkParm[] parms = new HyperlinkParm[] { new HyperlinkParm(0, type.ToString(), 0, 0, link) };
-        ComponentSingleton<HyperlinkBoxUI>.Ins.CreateMsgBox(parms, type.ToString());
+        HyperlinkParm[] parms = new HyperlinkParm[] { new HyperlinkParm(0, GUIHelper.ParseStringTable(linkStr), 0, 0, link) };
+        ComponentSingleton<HyperlinkBoxUI>.Ins.CreateMsgBox(parms, GUIHelper.ParseStringTable(1050991));
     }
 
     public static void CreateHyperlinkBox_Coin()
@@ -159,7 +163,7 @@ public static class Helper
         {
             new HyperlinkParm(0, GUIHelper.ParseStringTable(1050093), 0, 0, delegate { GoldenHandManager.Instance.OnEnter(); })
         };
-        ComponentSingleton<HyperlinkBoxUI>.Ins.CreateMsgBox(parms, E_HyperlinkCheckAsset_Type.Coin.ToString());
+        ComponentSingleton<HyperlinkBoxUI>.Ins.CreateMsgBox(parms, GUIHelper.ParseStringTable(1050991));
     }
 
     // "name +count" over the screen for an item or asset the player just got.

@@ -311,6 +311,12 @@ public class UnionUI : UILogicBase<UnionUI>
         UnionInfoPage info = m_accessor.m_MainPage.m_InfoPage;
         info.m_moneyLabel.text = unionMoney.ToString();
         info.m_contributionLabel.text = roleContribution.ToString();
+        // the role's own row in the member list
+        int mine = m_memberIds.IndexOf(MyPlayerInfo.Instance().RoleID);
+        if (mine >= 0)
+        {
+            m_memberRows[mine].GetComponent<UIVisitor>().labels[3].text = string.Format(GUIHelper.ParseStringTable(0x001005D2), donateTimes);
+        }
     }
 
     private void ShopBtnOnClick()
@@ -322,6 +328,7 @@ public class UnionUI : UILogicBase<UnionUI>
     private void RefreshShopInfo(int roleContribution, uint refreshTime)
     {
         m_accessor.m_SecondPage.m_ShopPage.m_contributionLabel.text = roleContribution.ToString();
+        m_accessor.m_MainPage.m_InfoPage.m_contributionLabel.text = roleContribution.ToString();
     }
 
     // An item's row: its name, stock and price; its button buys it.

@@ -8,7 +8,7 @@ public class AstrologyTests
     // first floor from the server; its draw button draws a star on the tower (paid with the role's
     // 1000 gold), its pick button puts the star into the cache, a tap on the cached star moves it
     // into the star bag, dragging it onto the first sign wears it, adding its attack to the role,
-    // and dragging it back takes it off.
+    // and dragging it back takes it off; its upgrade without fragments shows where to get them.
     [Fact]
     public void StarTowerDrawPickWearAndTakeOff()
     {
@@ -36,6 +36,10 @@ public class AstrologyTests
             g.Run("drag " + Star + "/m_chirt/Chirt0 " + Star + "/m_chirtBagEX/BagStar_00");
             g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: [00FF00]Aries[-]") && !g.Show().Contains("Chirt0/m_name"), "the star back in the bag");
             g.WaitFor(() => MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) == attack, "the attack without the star");
+
+            // Its upgrade without fragments: the box tells where to get them.
+            g.Run("click " + Star + "/m_chirtBagEX/BagStar_00", "wait 10", "click " + Star + "/UpgradeBtn", "wait 10");
+            Assert.Contains("UI Root/MenuHyperlinkBox/m_lblTopTitle: How to get\n", g.Show());
         }
     }
 }

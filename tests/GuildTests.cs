@@ -9,8 +9,9 @@ public class GuildTests
     // main screen's union button opens the union screen on founding or joining; founding with no
     // name is refused (1002016); Founder founds "Elders" and owns it, donates gold (the union's
     // money and Founder's contribution rise) and buys a potion from the union's shop with the
-    // contribution; Joiner finds Elders in the union list and joins it (its members: Founder, the
-    // owner, and Joiner), then quits it (with the box's OK) and is back on the list.
+    // contribution (the info page shows both); Joiner finds Elders in the union list and joins it
+    // (its members: Founder, the owner, and Joiner), then quits it (with the box's OK) and is back
+    // on the list.
     [Fact]
     public void FoundDonateBuyJoinQuit()
     {
@@ -52,7 +53,12 @@ public class GuildTests
                 Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_contributionLabel: 5", screen);
                 Assert.Equal(1u, g.Role("Founder").Bags[(int)BagType.Bag_Normal].Single(x => x != null && x.itemType == 1001).itemDurableOrNum);
                 Assert.Equal(1, (int)BagManager.Instance().getItemNum(1001));
-                g.Run("click UI Root/MenuUnion/m_SecondPage/SecondBackBtn", "click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+                // The info page shows what is left and the own row the donation.
+                g.Run("click UI Root/MenuUnion/m_SecondPage/SecondBackBtn", "wait 5");
+                screen = g.Show();
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_contributionLabel: 5\n", screen);
+                Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_memberEX/m_itemPrototype/labels3: Donated 1 times\n", screen);
+                g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
                 Assert.DoesNotContain("screen UI Root/MenuUnion", g.Show());
 
                 FriendTests.OtherDevice(g, "guild-b");
