@@ -32,7 +32,12 @@ public static class ArtifactHandlers
         {
             CGMobileArtifactSignetAddExpReq req = new CGMobileArtifactSignetAddExpReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, a => OnSignetAddExp(a, req.signetType, req.exp));
+            GCObjEventMobile taken = null;
+            Answer(c, a => OnSignetAddExp(c.Role, a, req.signetType, req.exp, out taken));
+            if (taken != null)
+            {
+                c.Send(taken);
+            }
         };
     }
 
@@ -91,13 +96,17 @@ public static class ArtifactHandlers
         return new GCMobileArtifactRankUpRst { errorCode = Refused, newArtifactRank = a.artifactRank };
     }
 
-    /// <summary>The experience goes to the signet; at the next row's need it takes that row.</summary>
-    private static MsgBase OnSignetAddExp(RoleArtifactStruct a, int signetType, uint exp)
+    /// <summary>The experience is taken from the role (the data event that tells the client) and
+    /// goes to the signet; at the next row's need it takes that row.</summary>
+    private static MsgBase OnSignetAddExp(GameRole role, RoleArtifactStruct a, int signetType, uint exp, out GCObjEventMobile taken)
     {
-        if (signetType < 1 || signetType > a.signetList.Length)
+        taken = null;
+        if (signetType < 1 || signetType > a.signetList.Length || role.Exp < exp)
         {
             return new GCMobileArtifactSignetAddExpRst { errorCode = Refused };
         }
+        taken = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_EXP, chgVal = -(int)exp, originVal = role.Exp };
+        role.Exp -= exp;
         ArtifactSignetStruct sig = a.signetList[signetType - 1];
         sig.signetStarExp += exp;
         string[] row, up;

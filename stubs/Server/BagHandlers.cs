@@ -105,11 +105,27 @@ public static class BagHandlers
         c.Send(new GCMobileUseItemRes { rst = left.nErrorCode });
     }
 
-    /// <summary>Sells (removes) the whole stack in the cell.</summary>
+    /// <summary>Sells (removes) the whole stack in the cell: its table's sell_price for each of
+    /// the stack (a piece of equipment is one), paid as gold after the removal.</summary>
     private static void OnRemove(GameConnection c, byte[] m)
     {
         CGBagRemoveItemReq req = Read(new CGBagRemoveItemReq(), m);
-        c.Send(Take(c, req.bagType, req.gridNum, uint.MaxValue));
+        List<MsgBase> sent = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> bag = Grid(c, req.bagType, (int)req.gridNum);
+            ItemInMsg_CSharp item = bag == null ? null : bag[(int)req.gridNum];
+            uint price = 0;
+            if (item != null)
+            {
+                bool equip = RewardHandlers.IsEquipment(item.itemType);
+                Dictionary<string, string> row = ShopHandlers.Table(equip ? "equip_mobile" : "item_mobile").Find(r => r["ID"] == item.itemType.ToString());
+                price = row == null || row["sell_price"] == string.Empty ? 0 : uint.Parse(row["sell_price"]) * (equip ? 1 : item.itemDurableOrNum);
+            }
+            sent.Add(Take(c, req.bagType, req.gridNum, uint.MaxValue));
+            sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, price));
+        }
+        sent.ForEach(c.Send);
     }
 
     internal static GCBagRemoveItemRes Take(GameConnection c, int bagType, uint slot, uint num)

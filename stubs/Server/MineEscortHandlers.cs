@@ -18,6 +18,8 @@ public static class MineEscortHandlers
     {
         // null while idle.
         public DateTime? Started;
+        // The mine boost's start (null: never used).
+        public DateTime? BuffStarted;
         // The escort: the cart held (0 for none) and the day's counts left.
         public EscortData Escort = new EscortData
         {
@@ -42,6 +44,9 @@ public static class MineEscortHandlers
     // to be plundered.
     private const int NoCart = 1082006, OnRoad = 1082007, NoEscorts = 1082008, NoPlunders = 1082009, NeedUnmet = 1050422, NotPlunderable = 1050421;
 
+    // The routine tasks' types of an escort and a plunder (DailyTask_mobile).
+    private const int RoutineEscort = 28, RoutinePlunder = 29;
+
     // Seconds a started escort is on the road (the escort screen's EscortDurtime).
     public static int EscortSeconds = 180;
 
@@ -52,6 +57,10 @@ public static class MineEscortHandlers
     // Yields come every ten minutes; the basket is full after WorldPar 61's hours.
     private const int Period = 600;
     private const int Refused = 1;
+    // The boost's item (the panda, GameStateCity.UsePandaBuff) and its refusals
+    // (GCUseScoopMineBuffRes: 1 a boost on already, 4 what it costs missing).
+    private const ushort Panda = 12048;
+    private const int BuffOn = 1, BuffUnpaid = 4;
 
     private static Dictionary<string, string[]> s_mines, s_worldPar, s_escorts;
     private static readonly ConditionalWeakTable<GameRole, MineState> s_states = new ConditionalWeakTable<GameRole, MineState>();
@@ -73,14 +82,19 @@ public static class MineEscortHandlers
         {
             CGGetMineRewardReq req = new CGGetMineRewardReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, (role, st) => OnClaim(role, st, req.consumeCrystal));
+            List<MsgBase> paid = new List<MsgBase>();
+            Answer(c, (role, st) => OnClaim(c, st, req.consumeCrystal, paid));
+            paid.ForEach(c.Send);
         };
+        s.Handlers[CGUseScoopMineBuffReq.wCmd] = OnUseBuff;
         s.Handlers[CGGetSelfEscortInfoReq.wCmd] = (c, m) => Answer(c, (role, st) => SelfInfo(st));
         s.Handlers[CGSelectEscortReq.wCmd] = (c, m) =>
         {
             CGSelectEscortReq req = new CGSelectEscortReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, (role, st) => OnSelectEscort(role, st, req.isCrystalEscort));
+            List<MsgBase> paid = new List<MsgBase>();
+            Answer(c, (role, st) => OnSelectEscort(role, st, req.isCrystalEscort, paid));
+            paid.ForEach(c.Send);
         };
         s.Handlers[CGCancelSelectEscortReq.wCmd] = (c, m) => Answer(c, (role, st) =>
         {
@@ -201,8 +215,9 @@ public static class MineEscortHandlers
             }
             uint share = st.Escort.escortState == CartPlundered ? 2u : 1u;
             uint exp, gold;
-            Reward(role, cart, role.Level, share, msgs, out exp, out gold);
+            Reward(c, role, cart, role.Level, share, msgs, out exp, out gold);
             msgs.Add(new GCEscortResultNtf { result = (int)EscortResultType.Success, exp = exp, gold = gold });
+            msgs.AddRange(TaskHandlers.Count(role, RoutineEscort));
             st.Escort.escortId = 0;
             st.Escort.escortState = CartOpen;
             st.Escort.progress++;
@@ -217,14 +232,19 @@ public static class MineEscortHandlers
     }
 
     /// <summary>A cart's reward for a level (Escort_mobile: coins and experience growing by level
-    /// above its minimum, its items), a share of it (1 whole, 2 half) given to role.</summary>
-    private static void Reward(GameRole role, string[] cart, int level, uint share, List<MsgBase> msgs, out uint exp, out uint gold)
+    /// above its minimum, its items), a share of it (1 whole, 2 half) given to role, whose client
+    /// is c.</summary>
+    private static void Reward(GameConnection c, GameRole role, string[] cart, int level, uint share, List<MsgBase> msgs, out uint exp, out uint gold)
     {
         uint above = (uint)Math.Max(0, level - int.Parse(cart[2]));
         gold = (uint.Parse(cart[5]) + above * uint.Parse(cart[6])) / share;
         exp = share == 1 ? uint.Parse(cart[7]) + above * uint.Parse(cart[8]) : 0;
         msgs.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)gold, originVal = (uint)role.Gold });
         role.Gold += gold;
+        if (c.Role == role)
+        {
+            RewardHandlers.AddExp(c, exp, msgs);
+        }
         for (int i = 9; i <= 11; i += 2)
         {
             uint item = uint.Parse(cart[i]), num = uint.Parse(cart[i + 1]) / share;
@@ -266,8 +286,9 @@ public static class MineEscortHandlers
                 st.Escort.plunderCount--;
                 target.Escort.escortState = CartPlundered;
                 uint exp, gold;
-                Reward(c.Role, cart, owner.Level, 2, msgs, out exp, out gold);
+                Reward(c, c.Role, cart, owner.Level, 2, msgs, out exp, out gold);
                 msgs.Add(new GCEscortResultNtf { result = (int)EscortResultType.Success, exp = exp, gold = gold });
+                msgs.AddRange(TaskHandlers.Count(c.Role, RoutinePlunder));
             }
             msgs.Insert(0, rst);
             msgs.Add(SelfInfo(st));
@@ -328,11 +349,12 @@ public static class MineEscortHandlers
     }
 
     /// <summary>A role without a cart is given one for its level: the lowest tier, or with a
-    /// crystal escort (one of the day's) the highest.</summary>
-    private static GCSelectEscortRst OnSelectEscort(GameRole role, MineState st, bool crystal)
+    /// crystal escort (one of the day's, also for the cart held, for WorldPar
+    /// ESCORT_CRYSTAL_TOTAL_NOOD crystals) the highest.</summary>
+    private static GCSelectEscortRst OnSelectEscort(GameRole role, MineState st, bool crystal, List<MsgBase> paid)
     {
         GCSelectEscortRst rst = new GCSelectEscortRst { isCrystalEscort = crystal, rst = Refused };
-        if (st.Escort.escortId != 0 || st.OnRoadSince != null || (crystal && st.Escort.crystalEscortCount <= 0))
+        if ((st.Escort.escortId != 0 && !crystal) || st.OnRoadSince != null || (crystal && st.Escort.crystalEscortCount <= 0))
         {
             return rst;
         }
@@ -352,6 +374,12 @@ public static class MineEscortHandlers
         }
         if (crystal)
         {
+            GCObjEventMobile price = ShopHandlers.Pay(role, false, ShopHandlers.WorldPar(E_WORLD_PAR.ESCORT_CRYSTAL_TOTAL_NOOD));
+            if (price == null)
+            {
+                return rst;
+            }
+            paid.Add(price);
             st.Escort.crystalEscortCount--;
         }
         st.Escort.escortId = uint.Parse(pick[0]);
@@ -383,9 +411,65 @@ public static class MineEscortHandlers
         onFloor = Math.Max(0, mined - full) / Period;
     }
 
+    /// <summary>Of the periods mined, those within the boost's WorldPar SCOOPMINE_BUFFDURATION
+    /// hours (in the basket and past it).</summary>
+    private static void BuffPeriods(MineState st, out int inBasket, out int onFloor)
+    {
+        inBasket = onFloor = 0;
+        if (st.Started == null || st.BuffStarted == null)
+        {
+            return;
+        }
+        DateTime end = st.BuffStarted.Value.AddHours(ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFFDURATION));
+        DateTime full = st.Started.Value.AddHours(int.Parse(Table("WorldPar_mobile", ref s_worldPar)["61"][2]));
+        DateTime from = st.Started > st.BuffStarted ? st.Started.Value : st.BuffStarted.Value;
+        DateTime to = end < DateTime.UtcNow ? end : DateTime.UtcNow;
+        inBasket = (int)Math.Max(0, ((to < full ? to : full) - from).TotalSeconds) / Period;
+        onFloor = (int)Math.Max(0, (to - (from > full ? from : full)).TotalSeconds) / Period;
+    }
+
+    /// <summary>The mine boost: one panda from the bag starts it, unless one is on; the result,
+    /// the panda taken and the mine's state with the boost go out.</summary>
+    private static void OnUseBuff(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<MsgBase> sent = new List<MsgBase>();
+        GCUseScoopMineBuffRes rst = new GCUseScoopMineBuffRes { rstCode = BuffUnpaid };
+        lock (c.World.Lock)
+        {
+            MineState st = s_states.GetValue(c.Role, r => new MineState());
+            List<ItemInMsg_CSharp> bag;
+            int slot = c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == Panda) : -1;
+            if (st.BuffStarted != null && st.BuffStarted.Value.AddHours(ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFFDURATION)) > DateTime.UtcNow)
+            {
+                rst.rstCode = BuffOn;
+            }
+            else if (slot >= 0)
+            {
+                sent.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)slot, 1));
+                st.BuffStarted = DateTime.UtcNow;
+                rst.rstCode = 0;
+            }
+            sent.Insert(0, rst);
+            sent.Add(Info(st));
+        }
+        sent.ForEach(c.Send);
+    }
+
     private static GCScoopMineSysRes Info(MineState st)
     {
         GCScoopMineSysRes rst = new GCScoopMineSysRes();
+        if (st.BuffStarted != null)
+        {
+            int buffed, buffedOnFloor;
+            BuffPeriods(st, out buffed, out buffedOnFloor);
+            rst.scoopMineBuffStartTime = (ulong)new DateTimeOffset(st.BuffStarted.Value).ToUnixTimeSeconds();
+            rst.coinAndExpByBuff = (ushort)buffed;
+            rst.coinAndExpByBuffOnFloor = (ushort)buffedOnFloor;
+        }
         ScoopMineSysStruct sys = rst.scoopMineSys;
         sys.mineID = Mines;
         sys.curMineStatus = (uint)(st.Started == null ? CurMineStatus.NoStatus_Mine : CurMineStatus.Scooping_Mine);
@@ -412,21 +496,25 @@ public static class MineEscortHandlers
         return rst;
     }
 
-    /// <summary>Ends the mining: the coins of the periods mined (the floor's too when paid for) go
-    /// to the role; the mine is idle again.</summary>
-    private static GCGetMineRewardRes OnClaim(GameRole role, MineState st, bool consumeCrystal)
+    /// <summary>Ends the mining: the coins and experience of the periods mined (the floor's too
+    /// when paid for; a boosted period adds WorldPar SCOOPMINE_BUFF_EFFECT in a hundred) go to the
+    /// role, their data events into paid; the mine is idle again.</summary>
+    private static GCGetMineRewardRes OnClaim(GameConnection c, MineState st, bool consumeCrystal, List<MsgBase> paid)
     {
         GCGetMineRewardRes rst = new GCGetMineRewardRes { result = Refused, curMineStatus = (int)CurMineStatus.NoStatus_Mine };
         if (st.Started == null)
         {
             return rst;
         }
-        int inBasket, onFloor;
+        int inBasket, onFloor, buffed, buffedOnFloor;
         Periods(st, out inBasket, out onFloor);
-        int periods = inBasket + (consumeCrystal ? onFloor : 0);
+        BuffPeriods(st, out buffed, out buffedOnFloor);
+        float periods = inBasket + (consumeCrystal ? onFloor : 0) + (buffed + (consumeCrystal ? buffedOnFloor : 0)) * ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFF_EFFECT) / 100f;
         for (int i = 1; i <= Mines; i++)
         {
-            role.Gold += periods * long.Parse(Table("ScoopMineConfig_mobile", ref s_mines)[i.ToString()][1]);
+            string[] mine = Table("ScoopMineConfig_mobile", ref s_mines)[i.ToString()];
+            paid.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, (uint)Math.Round(periods * uint.Parse(mine[1]))));
+            RewardHandlers.AddExp(c, (uint)Math.Round(periods * uint.Parse(mine[2])), paid);
         }
         st.Started = null;
         rst.result = 0;

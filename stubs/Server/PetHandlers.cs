@@ -124,9 +124,10 @@ public static class PetHandlers
                 }
                 else
                 {
-                    // Into the asked slot when it is free, else the first free one, else in place
-                    // of the asked slot's pet.
-                    int to = req.fightingIndex < slots.Length && slots[req.fightingIndex] == NoSlot ? req.fightingIndex : Array.IndexOf(slots, NoSlot);
+                    // Into the asked slot when it is free or a drop named it (a card's battle
+                    // button asks for slot 0: the client takes its first free slot), else the
+                    // first free one, else in place of the asked slot's pet.
+                    int to = req.fightingIndex < slots.Length && (slots[req.fightingIndex] == NoSlot || req.fightingIndex > 0) ? req.fightingIndex : Array.IndexOf(slots, NoSlot);
                     if (to < 0)
                     {
                         to = req.fightingIndex < slots.Length ? req.fightingIndex : -1;

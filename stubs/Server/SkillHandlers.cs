@@ -104,6 +104,15 @@ public static class SkillHandlers
         return JobSkills.TryGetValue(c.Role.Job, out ids) ? ids : new uint[0];
     }
 
+    /// <summary>The base id of a skill table row (its clearskill): the client names an upgraded
+    /// skill by its level's row.</summary>
+    static uint Base(uint id)
+    {
+        Dictionary<string, string> row = ShopHandlers.Table("Skill_mobile").Find(r => r["ID"] == id.ToString());
+        string clear;
+        return row != null && row.TryGetValue("clearskill", out clear) && clear != string.Empty ? uint.Parse(clear) : id;
+    }
+
     static uint[] Passives(GameConnection c)
     {
         uint[] ids;
@@ -157,6 +166,7 @@ public static class SkillHandlers
     static void OnUpgrade(GameConnection c, byte[] m)
     {
         CGSkillUpgrade req = Read(new CGSkillUpgrade(), m);
+        req.skillID = Base(req.skillID);
         int rst = FAIL;
         lock (c.World.Lock)
         {
@@ -179,6 +189,8 @@ public static class SkillHandlers
     static void OnEquip(GameConnection c, byte[] m)
     {
         CGEquipSkill req = Read(new CGEquipSkill(), m);
+        uint id = req.skillID;
+        req.skillID = Base(id);
         int rst = FAIL;
         lock (c.World.Lock)
         {
@@ -194,7 +206,7 @@ public static class SkillHandlers
                 rst = OK;
             }
         }
-        c.Send(new GCEquipSkill { result = rst, equipSkillID = req.skillID, equipSkillPos = req.position, skillPage = req.skillPage });
+        c.Send(new GCEquipSkill { result = rst, equipSkillID = id, equipSkillPos = req.position, skillPage = req.skillPage });
     }
 
     static void OnUnequip(GameConnection c, byte[] m)
@@ -203,7 +215,7 @@ public static class SkillHandlers
         int rst = FAIL;
         lock (c.World.Lock)
         {
-            if (c.Role != null && req.skillPage < PAGES && req.position < SLOTS && Of(c).Pages[req.skillPage].Equip[req.position] == req.skillID)
+            if (c.Role != null && req.skillPage < PAGES && req.position < SLOTS && Of(c).Pages[req.skillPage].Equip[req.position] == Base(req.skillID))
             {
                 Of(c).Pages[req.skillPage].Equip[req.position] = 0;
                 rst = OK;
@@ -221,10 +233,10 @@ public static class SkillHandlers
             if (c.Role != null && req.skillPage < PAGES && req.position_from < SLOTS && req.position_to < SLOTS)
             {
                 uint[] equip = Of(c).Pages[req.skillPage].Equip;
-                if (equip[req.position_from] == req.skillID_from && equip[req.position_to] == req.skillID_to)
+                if (equip[req.position_from] == Base(req.skillID_from) && equip[req.position_to] == Base(req.skillID_to))
                 {
-                    equip[req.position_from] = req.skillID_to;
-                    equip[req.position_to] = req.skillID_from;
+                    equip[req.position_from] = Base(req.skillID_to);
+                    equip[req.position_to] = Base(req.skillID_from);
                     rst = OK;
                 }
             }

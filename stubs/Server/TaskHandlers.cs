@@ -104,6 +104,24 @@ public static class TaskHandlers
         return new GCMobileCurrentTaskInfo { playerTaskInfo = st.Main };
     }
 
+    /// <summary>One more done of the routine task of that type (DailyTask_mobile's taskType), under
+    /// World.Lock: the change notice for the role's client (none when no row of the role's level
+    /// has that type).</summary>
+    internal static List<MsgBase> Count(GameRole role, int type)
+    {
+        List<MsgBase> sent = new List<MsgBase>();
+        foreach (string[] row in Table("DailyTask_mobile", ref s_routine).Values)
+        {
+            if (int.Parse(row[4]) == type && role.Level >= int.Parse(row[2]) && role.Level <= int.Parse(row[3]))
+            {
+                TaskState st = s_states.GetValue(role, NewState);
+                sent.Add(new GCBranchTaskChangeNtf { btType = type, newVal = (ushort)++st.Branch.performDatas[type - 1] });
+                break;
+            }
+        }
+        return sent;
+    }
+
     /// <summary>The day's list is the one for the role's level.</summary>
     private static BranchTaskInfo Branch(GameRole role, TaskState st)
     {

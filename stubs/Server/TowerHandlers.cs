@@ -13,6 +13,8 @@ public static class TowerHandlers
 {
     // Tower-master challenges a day (the count travels in nextChallengeTime).
     private const ulong ChallengeTimes = 3;
+    // The routine task type of a tower floor climbed (DailyTask_mobile).
+    private const int RoutineTower = 2;
 
     private static readonly ConditionalWeakTable<GameRole, AbyssSys> s_abyss = new ConditionalWeakTable<GameRole, AbyssSys>();
 
@@ -113,6 +115,10 @@ public static class TowerHandlers
         {
             Climb me = Of(c.Role);
             me.Floors = Math.Max(me.Floors, me.Fighting);
+            if (me.Fighting > 0)
+            {
+                TaskHandlers.Count(c.Role, RoutineTower).ForEach(c.Send);
+            }
             if (me.AbyssFighting > 0)
             {
                 AbyssSys a = s_abyss.GetValue(c.Role, r => new AbyssSys { isFirst = true });

@@ -12,6 +12,8 @@ public static class WorldBossHandlers
 {
     // No code names a refusal of the join; any value but 0 (E_JWBFRC_SUCCESS) is one for the client.
     private const int Refused = -1;
+    // The routine task type of a world boss fought (DailyTask_mobile).
+    private const int RoutineWorldBoss = 8;
     /// <summary>Roles in a world boss fight, and the level they fight in.</summary>
     private static readonly Dictionary<GameConnection, uint> s_inFight = new Dictionary<GameConnection, uint>();
     /// <summary>The clock that ends a role's fight when its time is up.</summary>
@@ -156,6 +158,12 @@ public static class WorldBossHandlers
         {
             s_inFight[c] = level;
         }
+        List<MsgBase> counted;
+        lock (c.World.Lock)
+        {
+            counted = TaskHandlers.Count(c.Role, RoutineWorldBoss);
+        }
+        counted.ForEach(c.Send);
         c.Send(new GC_Mobile_JoinWorldBossFightRst { worldBossId = req.worldBossId, responseCode = (int)EJoinWorldBossFightResponseCode.E_JWBFRC_SUCCESS });
         c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = level });
     }
