@@ -1,6 +1,7 @@
 // Stands in for the game server's daily task board (job 31): each role's board (a task on each
 // square of the grid table, the square and round it stands on, the dice thrown today, the task of
-// its square), kept in memory. The dice and the random squares' awards are drawn here; each
+// its square, the valuable box of each round gone round), kept in memory. The dice and the random
+// squares' awards are drawn here; each
 // request is answered with the game's own reply message, built from the request and that state.
 using System;
 using System.Collections.Generic;
@@ -19,6 +20,8 @@ public static class DailyBoardHandlers
 
     // Squares of one round; a failed request's result (E_DailyTasks_ReqRstType has only 0 and 1).
     private const int Grids = 24, Refused = 1;
+    // The item that adds a die (gamestatecity_dailytask.HandleOnUseAddDiceItem).
+    private const ushort DiceItem = 12071;
 
     private static readonly Random s_dice = new Random();
     private static readonly ConditionalWeakTable<GameRole, BoardState> s_states = new ConditionalWeakTable<GameRole, BoardState>();
@@ -50,6 +53,79 @@ public static class DailyBoardHandlers
             new GCAbandonTaskRes { result = SetStatus(b, TaskStatusForDailyTask.Abandon_DailyTask, TaskStatusForDailyTask.No_Status_DailyTask) });
         s.Handlers[CGGetTaskGiftForDailytaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
             new GCGetTaskGiftForDailytaskRes { result = SetStatus(b, TaskStatusForDailyTask.AlreadyRevAward_DailyTask, TaskStatusForDailyTask.CompleteTask_DailyTask) });
+        s.Handlers[CGCompleteTaskRNReq.wCmd] = OnCompleteAtOnce;
+        s.Handlers[CGGetValuableBoxInDailyBoxReq.wCmd] = (c, m) =>
+        {
+            CGGetValuableBoxInDailyBoxReq req = GameHandlers.Read(new CGGetValuableBoxInDailyBoxReq(), m);
+            Answer(c, (role, b) =>
+            {
+                // The box of a round gone round the board opens once.
+                DailyTaskRoundBox box = req.round < b.roundValuableBox.Length ? b.roundValuableBox[req.round] : null;
+                GCGetValuableBoxInDailyBoxRes rst = new GCGetValuableBoxInDailyBoxRes { result = box != null && box.canRev ? 0 : Refused };
+                if (box != null)
+                {
+                    box.canRev = false;
+                }
+                return rst;
+            });
+        };
+        s.Handlers[CGAddDiceCountReq.wCmd] = OnAddDice;
+    }
+
+    /// <summary>The task of the player's square completed at once, for the crystals of the VIP
+    /// table's DailyCompleteTaskPrice (the stand-in's roles are VIP 0): the crystals paid, then the
+    /// result.</summary>
+    private static void OnCompleteAtOnce(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCCompleteTaskRNRes rst = new GCCompleteTaskRNRes { result = Refused };
+        GCObjEventMobile paid = null;
+        lock (c.World.Lock)
+        {
+            DailyTaskStruct task = s_states.GetValue(c.Role, NewBoard).Board.alreadyAcceptTask;
+            Dictionary<string, string> price = ShopHandlers.Table("vip_mobile").Find(r => r["id"] == ((int)VipPlusConfig.Type.DailyCompleteTaskPrice).ToString());
+            if (task.taskID != 0 && task.curTaskStatus == (int)TaskStatusForDailyTask.No_Status_DailyTask
+                && (paid = ShopHandlers.Pay(c.Role, false, price == null ? 0 : uint.Parse(price["vip0"]))) != null)
+            {
+                task.curTaskStatus = (int)TaskStatusForDailyTask.CompleteTask_DailyTask;
+                rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
+            }
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>One die more for a dice item from the normal bag: the item taken, then the result.</summary>
+    private static void OnAddDice(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        GCAddDiceCountRes rst = new GCAddDiceCountRes { result = (int)E_StringTable_OperationFeedback.error_dailyTaskItem_notEnough };
+        GCBagRemoveItemRes taken = null;
+        lock (c.World.Lock)
+        {
+            List<ItemInMsg_CSharp> bag;
+            int slot = c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == DiceItem) : -1;
+            if (slot >= 0)
+            {
+                taken = BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)slot, 1);
+                s_states.GetValue(c.Role, NewBoard).Board.changeUseCountByAward++;
+                rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
+            }
+        }
+        if (taken != null)
+        {
+            c.Send(taken);
+        }
+        c.Send(rst);
     }
 
     private static void Answer(GameConnection c, Func<GameRole, DailyTaskList, MsgBase> reply)
@@ -101,7 +177,7 @@ public static class DailyBoardHandlers
             if (grid > Grids)
             {
                 grid -= Grids;
-                b.round++;
+                NextRound(b);
             }
             b.alreadyUseCount++;
             b.curGridID = (uint)grid;
@@ -133,7 +209,10 @@ public static class DailyBoardHandlers
                 break;
             case E_DailyTasks_ResultType.Move:
                 int grid = (int)b.curGridID + (int)value;
-                b.round += grid > Grids ? 1 : 0;
+                if (grid > Grids)
+                {
+                    NextRound(b);
+                }
                 b.curGridID = (uint)(grid > Grids ? grid - Grids : grid);
                 break;
             case E_DailyTasks_ResultType.Coin:
@@ -154,6 +233,16 @@ public static class DailyBoardHandlers
         rst.curGridID = b.curGridID;
         rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
         return rst;
+    }
+
+    /// <summary>A round gone round the board: its valuable box can be taken.</summary>
+    private static void NextRound(DailyTaskList b)
+    {
+        if (b.round < b.roundValuableBox.Length)
+        {
+            b.roundValuableBox[b.round].canRev = true;
+        }
+        b.round++;
     }
 
     /// <summary>The task of the player's square goes to status when it has one and stands at from.</summary>

@@ -2,7 +2,8 @@
 // equipment for the look-up screen, strengthening (the EquipLevelup table), casting (the EquipCast
 // table), decomposing into essence (the EquipDecompose table), setting gems into the holes of the
 // EquipHole table and taking them out, compositing gems (the StoneComposite table), rerolling (the
-// EquipBaptize table), the tables' gold paid, the equipment temple's sets, the strengthen rewards
+// EquipBaptize table), the tables' gold paid, the equipment temple's sets (their skill choice,
+// exercise and strengthen boxes by the Gather table), the strengthen rewards
 // of the day (ForgingEquipReward: once each, when all five worn weapon and armour pieces are at
 // its grade),
 // each answered with the game's own reply message built from the request and the roles GameWorld
@@ -10,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using static GameHandlers;
 
 public static class EquipHandlers
@@ -31,6 +33,140 @@ public static class EquipHandlers
         s.Handlers[CGItemBaptizeReq.wCmd] = OnBaptize;
         s.Handlers[CGItemStoneCompositeReq.wCmd] = OnStoneComposite;
         s.Handlers[CGMobilePickItemUpRewardReq.wCmd] = OnPickStrengthReward;
+        s.Handlers[CGMobileEquipGatherSelectSkillReq.wCmd] = OnTempleSkill;
+        s.Handlers[CGMobileEquipGatherExerciseReq.wCmd] = OnTempleExercise;
+        s.Handlers[CGMobileEquipGatherPickRewardReq.wCmd] = OnTemplePickReward;
+    }
+
+    /// <summary>The temple's state by role: the chosen set (255: none) and skill, each set's data.</summary>
+    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, DBEquipGatherInfo> s_temples = new System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, DBEquipGatherInfo>();
+
+    private static DBEquipGatherInfo Temple(GameRole role)
+    {
+        return s_temples.GetValue(role, r => new DBEquipGatherInfo { selectSetIndex = 255 });
+    }
+
+    // The temple's refusal (EMobileEquipGatherRst names only 0, success).
+    const int TempleRefused = 1;
+    // The jade an exercise takes (EquipTempleUI.JADEID); the first level of the exercise's locks
+    // and of the strengthen boxes (EquipTempleUI.m_arrPropertyLevel: 7 to 13).
+    const ushort Jade = 12010;
+    const int FirstBoxLevel = 7;
+
+    /// <summary>The set's strength level: its five holes' lowest level, 0 while one is empty.</summary>
+    private static int SetLevel(GameRole role, int set)
+    {
+        List<ItemInMsg_CSharp> temple = Bag(role, TempleBag);
+        int level = int.MaxValue;
+        for (int j = 0; j < TempleHoles; j++)
+        {
+            int cell = set * TempleHoles + j;
+            level = Math.Min(level, cell < temple.Count && temple[cell] != null ? temple[cell].itemLev : 0);
+        }
+        return level;
+    }
+
+    /// <summary>The Gather table's row of a set (server index) at a level, or null.</summary>
+    private static Dictionary<string, string> GatherRow(int set, int level)
+    {
+        return Table("Gather_mobile").Find(r => r["setID"] == (set + 1).ToString() && r["equipLevel"] == level.ToString());
+    }
+
+    /// <summary>The skill chosen: one of a set's skills in the Gather table, or the default (set
+    /// 255); the result names them back.</summary>
+    private static void OnTempleSkill(GameConnection c, byte[] m)
+    {
+        CGMobileEquipGatherSelectSkillReq req = Read(new CGMobileEquipGatherSelectSkillReq(), m);
+        GCMobileEquipGatherSelectSkillRst rst = new GCMobileEquipGatherSelectSkillRst { setIndex = req.setIndex, skillId = req.skillId, rst = TempleRefused };
+        lock (c.World.Lock)
+        {
+            if (req.setIndex == 255 || Table("Gather_mobile").Exists(r => r["setID"] == (req.setIndex + 1).ToString() && r["skillId"] == req.skillId.ToString()))
+            {
+                DBEquipGatherInfo info = Temple(c.Role);
+                info.selectSetIndex = req.setIndex;
+                info.selectedSkillId = req.skillId;
+                rst.rst = 0;
+            }
+        }
+        c.Send(rst);
+    }
+
+    /// <summary>An exercise of a set at level 7 or more: the gold and jade of its level's row and of
+    /// each locked level's row (level 7 + lock) are paid; the payments, the result and the set's data.</summary>
+    private static void OnTempleExercise(GameConnection c, byte[] m)
+    {
+        CGMobileEquipGatherExerciseReq req = Read(new CGMobileEquipGatherExerciseReq(), m);
+        GCMobileEquipGatherExerciseRst rst = new GCMobileEquipGatherExerciseRst { setIndex = req.setIndex, rst = TempleRefused };
+        List<MsgBase> sent = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            int level = SetLevel(c.Role, req.setIndex);
+            Dictionary<string, string> row = GatherRow(req.setIndex, level);
+            uint gold = 0, jade = 0;
+            for (int i = 0; row != null && i < req.lockInfo.Length; i++)
+            {
+                Dictionary<string, string> locked = req.lockInfo[i] ? GatherRow(req.setIndex, FirstBoxLevel + i) : null;
+                if (locked != null)
+                {
+                    gold += uint.Parse(locked["lockCostGold"]);
+                    jade += uint.Parse(locked["lockOneCostJade"]);
+                }
+            }
+            List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
+            if (row != null && level >= FirstBoxLevel && req.setIndex < Temple(c.Role).gatherSet.Length)
+            {
+                gold += uint.Parse(row["costGold"]);
+                jade += uint.Parse(row["costJade"]);
+                if (c.Role.Gold >= gold && bag.FindAll(x => x != null && x.itemType == Jade).Sum(x => (long)x.itemDurableOrNum) >= jade)
+                {
+                    sent.Add(ShopHandlers.Pay(c.Role, true, gold));
+                    for (int i = 0; i < bag.Count && jade > 0; i++)
+                    {
+                        if (bag[i] != null && bag[i].itemType == Jade)
+                        {
+                            uint n = Math.Min(jade, bag[i].itemDurableOrNum);
+                            jade -= n;
+                            sent.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)i, n));
+                        }
+                    }
+                    rst.rst = 0;
+                }
+            }
+            sent.Add(rst);
+            if (rst.rst == 0)
+            {
+                sent.Add(new GCMobileEquipGatherDataChangeNtf { setIndex = req.setIndex, data = Temple(c.Role).gatherSet[req.setIndex] });
+            }
+        }
+        sent.ForEach(c.Send);
+    }
+
+    /// <summary>A strengthen box (levels 7 to 13) of a set at that level, once: the Gather row's
+    /// rewards are granted, then the result.</summary>
+    private static void OnTemplePickReward(GameConnection c, byte[] m)
+    {
+        CGMobileEquipGatherPickRewardReq req = Read(new CGMobileEquipGatherPickRewardReq(), m);
+        GCMobileEquipGatherPickRewardRst rst = new GCMobileEquipGatherPickRewardRst { setIndex = req.setIndex, level = req.level, rst = TempleRefused };
+        List<MsgBase> sent = new List<MsgBase>();
+        lock (c.World.Lock)
+        {
+            Dictionary<string, string> row = GatherRow(req.setIndex, req.level);
+            SingleEquipGatherData set = req.setIndex < Temple(c.Role).gatherSet.Length ? Temple(c.Role).gatherSet[req.setIndex] : null;
+            int bit = 1 << (req.level - FirstBoxLevel);
+            if (row != null && set != null && req.level >= FirstBoxLevel && SetLevel(c.Role, req.setIndex) >= req.level && (set.pickRewardFlags & bit) == 0)
+            {
+                set.pickRewardFlags |= (byte)bit;
+                List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
+                for (int i = 1; i <= 3; i++)
+                {
+                    items.Add(new KeyValuePair<uint, uint>(uint.Parse(row["reward" + i + "_type"]), uint.Parse(row["reward" + i + "_num"])));
+                }
+                sent.AddRange(RewardHandlers.Grant(c, items));
+                rst.rst = 0;
+            }
+        }
+        sent.Add(rst);
+        sent.ForEach(c.Send);
     }
 
     /// <summary>The strengthen rewards taken, by role: bit i is the i-th row of the role's job.</summary>
@@ -372,10 +508,10 @@ public static class EquipHandlers
             sets = Math.Max(sets, int.Parse(row["setID"]));
         }
         GCMobileEquipGatherBaseInfoRst info = new GCMobileEquipGatherBaseInfoRst { isEnd = true };
-        info.baseInfo.selectSetIndex = 255;
         List<GCMobileEquipGatherEquipInfoRst> holes = new List<GCMobileEquipGatherEquipInfoRst>();
         lock (c.World.Lock)
         {
+            info.baseInfo = Temple(c.Role);
             List<ItemInMsg_CSharp> temple = Bag(c.Role, TempleBag);
             for (int i = 0; i < sets && i < info.baseInfo.gatherSet.Length; i++)
             {

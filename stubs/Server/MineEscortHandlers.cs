@@ -4,7 +4,8 @@
 // messages, the yield worked out from the mine table and the time mined, the carts from the
 // escort table. A started escort takes what its cart needs and is on the road for EscortSeconds,
 // open to one plunder by another role (which takes half its reward at once); at its end the role
-// gets the cart's reward for its level (what a plunder left of it) and the result notice.
+// gets the cart's reward for its level (what a plunder left of it) and the result notice. A panda
+// from the bag boosts the mining for WorldPar's hours.
 using System;
 using System.Collections.Generic;
 using System.IO;
