@@ -124,9 +124,10 @@ public static class PetHandlers
                 }
                 else
                 {
-                    // Into the asked slot when it is free or a drop named it (a card's battle
-                    // button asks for slot 0: the client takes its first free slot), else the
-                    // first free one, else in place of the asked slot's pet.
+                    // A drop lands on a taken slot and the client puts the pet in place of that
+                    // slot's pet; a card's battle button asks for slot 0 and the client takes its
+                    // first free slot (a drop on slot 0 asks the same). So: the asked slot when it
+                    // is free or not slot 0, else the first free one, else in place of slot 0's pet.
                     int to = req.fightingIndex < slots.Length && (slots[req.fightingIndex] == NoSlot || req.fightingIndex > 0) ? req.fightingIndex : Array.IndexOf(slots, NoSlot);
                     if (to < 0)
                     {
