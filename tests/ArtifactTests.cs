@@ -8,8 +8,8 @@ public class ArtifactTests
     // rank it up). The bag's artifact button opens the artifact screen with the server's state
     // (none yet: the list, the first artifact to unlock); its unlock button pays the bag's items
     // and the artifact's page shows its rank and first signet; the rank-up page's button ranks it
-    // up; a signet's slot lists the elements that fit it, and a tap sets one in it; closing goes
-    // back to the bag.
+    // up; a signet's slot lists the elements that fit it, and a tap sets one in it; its experience
+    // button takes the role's experience to the signet's next star; closing goes back to the bag.
     [Fact]
     public void ArtifactUnlocksAndRanksUpFromTheBag()
     {
@@ -56,10 +56,17 @@ public class ArtifactTests
             Assert.Equal(5001u, MyPlayerInfo.Instance().m_CurArtifact.signetList[0].equipElementID);
             game.Run("click " + PlayerPath.Of(elements.GetWinObj()) + "/CloseBtn");
 
+            // The signet's experience button (once confirmed) takes the 5 its next star needs
+            // from the role's 50.
+            game.Run("gm @makeitem 65530 50 0", "wait 10", "click " + PlayerPath.Of(ui.m_accessor.m_AddExpBtn), "wait 5", "click UI Root/MenuMSGBox/m_OkBtn");
+            game.WaitFor(() => MyPlayerInfo.Instance().m_CurArtifact.signetList[0].signetStarLv == 1, "the signet's star");
+
             // Its close button goes back to the bag.
             game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/closeArtifactUIButton");
             Assert.False(ui.IsShow);
             Assert.True(ComponentSingleton<BagUI>.Ins.IsShow);
+            game.Run("click UI Root/MenuCommon/BackIconBtn");
+            game.WaitFor(() => game.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: EXP 45[FFFF00]/100[-]"), "the role's experience less the signet's");
         }
     }
 }

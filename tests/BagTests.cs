@@ -11,7 +11,7 @@ public class BagTests
     // pieces in cell 10; the main screen's hero icon opens the bag with the server's list in its
     // cells; a click on a cell shows its item's tip; the use button uses a potion, the first locked
     // cell opens for the pieces, a drag moves the potions, the sort button sorts, and the sell tab
-    // sells the cell a tap ticks: each goes to the server and back.
+    // sells the cell a tap ticks for its price: each goes to the server and back.
     [Fact]
     public void BagListsUsesOpensMovesSortsAndSells()
     {
@@ -56,6 +56,10 @@ public class BagTests
             g.WaitFor(() => Cell(0) == null, "the sold potions");
             lock (g.Server.Game.World.Lock)
                 Assert.Null(g.Role("Bagger").Bags[(int)BagType.Bag_Normal][0]);
+
+            // The sale pays the four potions' price (10 each): the gold store shows 1000 + 40.
+            g.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30", "click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/openGoldenTreasureBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuGoldStore/goldLabel: 1040\n"), "the sale's gold");
         }
     }
 }

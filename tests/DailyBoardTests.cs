@@ -49,3 +49,31 @@ public class DailyBoardTests
         }
     }
 }
+
+// The board's "complete at once" (its own game: the roll above gives the task to abandon): the
+// square's task completed at once (free for VIP 0, once confirmed) turns its buttons to the gift,
+// whose taking turns the gift off.
+public class DailyBoardCompleteTests
+{
+    [Fact]
+    public void CompleteAtOnceAndTakeTheGift()
+    {
+        using (PlayerGame g = new PlayerGame("board-complete-"))
+        {
+            g.ToCity("Board" + Guid.NewGuid().ToString("N").Substring(0, 5));
+            g.Run("click UI Root/MenuMainUI/DailyTaskBtn");
+            g.WaitFor(() => PlayerHost.Find("UI Root/MenuDailyTasks") != null, "the board");
+            g.Run("click UI Root/MenuDailyTasks/m_diceBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuDailyTasks/m_taskLabel: Defeat 5 goblins."), "the square's task");
+            DailyTasksAccessor board = ComponentSingleton<DailyTasksUI>.Ins.m_accessor;
+            Assert.False(board.m_giftBtn.isEnabled);
+
+            g.Run("click UI Root/MenuDailyTasks/m_completeBtn", "wait 5", "click UI Root/MenuMSGBox/m_OkBtn");
+            g.WaitFor(() => board.m_giftBtn.isEnabled, "the completed task");
+            Assert.False(board.m_completeBtn.isEnabled);
+            Assert.False(board.m_abandonBtn.isEnabled);
+            g.Run("click UI Root/MenuDailyTasks/m_giftBtn");
+            g.WaitFor(() => !board.m_giftBtn.isEnabled, "the gift taken");
+        }
+    }
+}

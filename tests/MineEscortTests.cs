@@ -4,13 +4,15 @@ using Xunit;
 
 public class MineEscortTests
 {
-    // Job 30: the treasure hunt screen shows the server's mining state and starts mining; the
+    // Job 30: the treasure hunt screen shows the server's mining state and starts mining (counted from
+    // eleven minutes ago); its stop button takes the ten minutes' coins and experience; the
     // routine tasks' escort link opens the escort screen with the day's counts; its escort button
-    // gets the lowest-tier cart, whose start takes the gold it needs and puts it on the road; the
-    // server ends the escort, the result screen opens and the cart's reward is the role's. Then
-    // another Player's cart on the road shows in the plunder list; plundering it takes half its
-    // coins at once and one of the day's plunders; it can't be plundered
-    // twice.
+    // gets the lowest-tier cart, the crystal escort (free in the tables) makes it the highest
+    // tier's, whose start takes the goblin ear it needs and puts it on the road; the server ends the
+    // escort, the result screen opens and the cart's coins and experience (three levels up) are the
+    // role's. Then another Player's cart on the road shows in the plunder list; plundering it takes
+    // half its coins at once and one of the day's plunders; it can't be plundered twice. The
+    // routine tasks count the escort and the plunder.
     [Fact]
     public void MineEscortAndPlunder()
     {
@@ -22,9 +24,13 @@ public class MineEscortTests
             g.Run("click UI Root/MenuMainUI/ScoopMineBtn");
             g.WaitFor(() => g.Show().Contains("100 every ten minutes"), "the mine screen");
             Assert.Contains("m_ExplainLabel: Treasure map 1", g.Show());
+            MineEscortHandlers.HeadStart = 660;
             g.Run("click UI Root/MenuScoopMine/m_StartMineBtn");
             g.WaitFor(() => g.Show().Contains("m_workTimeLabel: Mined for"), "the mining");
-            g.Run("click UI Root/MenuScoopMine/quitMine", "wait 30");
+            g.Run("click UI Root/MenuScoopMine/m_StopMineBtn");
+            g.WaitFor(() => g.Role("Miner").Gold == 1100, "the mine's coins");
+            g.Run("click UI Root/MenuScoopMine/quitMine");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: EXP 50[FFFF00]/100[-]"), "the mine's experience");
 
             TaskTests.OpenRoutineTasks(g);
             g.Run("click " + TaskTests.RoutineRow(g, "Escort") + "/buttons0");
@@ -34,16 +40,19 @@ public class MineEscortTests
             g.Run("click UI Root/MenuEscortUI/m_Escortbtn");
             g.WaitFor(() => g.Show().Contains("m_NeedItemIconinfo/labels1: [43c93d]100"), "the cart and what it needs");
             Assert.Contains("Experience[ffecb4]*500", g.Show());
+            g.Run("gm @makeitem 4001 1 0", "wait 10", "click UI Root/MenuEscortUI/m_startCrystalEscortbtn");
+            g.WaitFor(() => g.Show().Contains("m_CurrentEscortTypeLabel: [916bff]Royal cart[-]"), "the crystal escort's cart");
+            Assert.Contains("m_NeedItemIconinfo/labels1: [43c93d]1/1", g.Show());
 
             g.Run("click UI Root/MenuEscortUI/m_startEscortUIbtn");
             g.WaitFor(() => g.Show().Contains("m_EscorTimesLabel: 2/3"), "the cart on the road");
-            Assert.Equal(900, g.Role("Miner").Gold);
+            Assert.Equal(1100, g.Role("Miner").Gold);
             // The cart on the road is not given back.
             g.Run("click UI Root/MenuEscortUI/m_Cancelbtn", "wait 30");
             Assert.Contains("m_EscorTimesLabel: 2/3", g.Show());
 
             g.WaitFor(() => g.Show().Contains("screen UI Root/MenuEscortResultUI"), "the escort's end", 3000);
-            Assert.Equal(1900, g.Role("Miner").Gold);
+            Assert.Equal(5100, g.Role("Miner").Gold);
 
             MineEscortHandlers.EscortSeconds = 300;
             using (OtherPlayer other = new OtherPlayer("plunder-other-"))
@@ -66,11 +75,18 @@ public class MineEscortTests
                 g.Run("click UI Root/MenuEscortUI/m_StartLootBtn", "wait 30");
                 Assert.Contains("This cart cannot be plundered now.", g.Show());
                 Assert.Equal(gold + 500, g.Role("Miner").Gold);
+
+                g.Run("click UI Root/MenuEscortUI/m_exitEscortUIbtn");
+                g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_heroLevelLabel: 4\n"), "the escort's experience on the main screen");
+                TaskTests.OpenRoutineTasks(g);
+                Assert.Matches(@"labels0: Escort\[\w+\]\(1/1\)", g.Show());
+                Assert.Matches(@"labels0: Plunder\[\w+\]\(1/1\)", g.Show());
             }
         }
         finally
         {
             MineEscortHandlers.EscortSeconds = 180;
+            MineEscortHandlers.HeadStart = 0;
         }
     }
 }

@@ -17,10 +17,12 @@ public class SkillTests
         return ComponentSingleton<SkillUI>.Ins.m_accessor.m_equipSkillBg[slot].spriteName;
     }
 
-    // Job 12: the skill page lists the warrior's skills and the point the server gives; the
-    // passive tab shows a tap on the warrior's passive skill; a click chooses Whirlwind, the upgrade button spends the point on it (after its confirmation), and a
-    // drag puts it into the first skill slot, as the server's replies say. Then, with no point
-    // left, the upgrade sends nothing; the skill dragged from its slot to another changes slots,
+    // Job 12: a level 2 role (the experience from the GM console) has two points; the skill page
+    // lists the warrior's skills and the points the server gives; the passive tab shows a tap on
+    // the warrior's passive skill; a click chooses Whirlwind, the upgrade button spends the points
+    // on it (after its confirmation; the second names it by its level 2 row, 40003), and a drag
+    // puts it into the first skill slot, as the server's replies say. Then, with no point left,
+    // the upgrade sends nothing; the upgraded skill dragged from its slot to another changes slots,
     // and dragged back onto the skill list comes off.
     [Fact]
     public void SkillIsUpgradedAndPutIntoASlot()
@@ -28,8 +30,9 @@ public class SkillTests
         using (PlayerGame g = new PlayerGame("skill-test-"))
         {
             g.ToCity("Skill" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            g.Run("gm @makeitem 65530 100 0", "wait 30");
             g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_02");
-            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "1", "the skill page");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "2", "the skill page");
             g.Run("click " + Skill + "PassiveBtn", "click " + Skill + "PassiveSkill1Btn", "wait 10");
             Assert.Equal("Iron Skin", Label(Skill + "m_lblPsiName"));
             Assert.Equal("Level 0", Label(Skill + "PassiveSkill1Btn/labels0"));
@@ -37,21 +40,23 @@ public class SkillTests
             g.Run("click " + Skill + "ActiveGroupTransform/Skill1", "wait 10");
             Assert.Equal("Whirlwind", Label(Skill + "m_lblAsiName"));
             g.Run("click " + Skill + "ActiveSkillUpdateBtn", "wait 10", "click UI Root/MenuMSGBox/Ok");
-            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "0", "the upgrade");
-            Assert.Equal(1, SkillManager.Instance().skillList[1].skillPoint);
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "1", "the upgrade");
+            g.Run("click " + Skill + "ActiveSkillUpdateBtn", "wait 10", "click UI Root/MenuMSGBox/Ok");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "0", "the second upgrade");
+            Assert.Equal(2, SkillManager.Instance().skillList[1].skillPoint);
 
             g.Run("drag " + Skill + "ActiveGroupTransform/Skill1 " + Skill + "UseSkillTransform/Slot0");
-            g.WaitFor(() => SkillManager.Instance().EquipedSkills[0] == 40002u, "Whirlwind in slot 0");
+            g.WaitFor(() => SkillManager.Instance().EquipedSkills[0] == 40003u, "Whirlwind in slot 0");
             g.Wait(30);
             Assert.Equal("jinenengdi2", SlotBackground(0));
             Assert.Same(SkillManager.Instance().skillList[1], ComponentSingleton<SkillUI>.Ins.m_SkillEquipHandler.GetSkillInfo(0));
 
             g.Run("click " + Skill + "ActiveSkillUpdateBtn", "wait 30");
             Assert.Equal("0", Label(Skill + "PlayerSkillPoint"));
-            Assert.Equal(1, SkillManager.Instance().skillList[1].skillPoint);
+            Assert.Equal(2, SkillManager.Instance().skillList[1].skillPoint);
 
             g.Run("drag " + Skill + "UseSkillTransform/Slot0 " + Skill + "UseSkillTransform/Slot2");
-            g.WaitFor(() => SkillManager.Instance().EquipedSkills[2] == 40002u, "Whirlwind in slot 2");
+            g.WaitFor(() => SkillManager.Instance().EquipedSkills[2] == 40003u, "Whirlwind in slot 2");
             Assert.Equal(0u, SkillManager.Instance().EquipedSkills[0]);
             g.Wait(30);
             Assert.Equal("jinengdi", SlotBackground(0));
