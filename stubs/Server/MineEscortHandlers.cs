@@ -5,7 +5,7 @@
 // escort table. A started escort takes what its cart needs and is on the road for EscortSeconds,
 // open to one plunder by another role (which takes half its reward at once); at its end the role
 // gets the cart's reward for its level (what a plunder left of it) and the result notice. A panda
-// from the bag boosts the mining for WorldPar's hours.
+// from the bag starts the mine's boost (its yield is WorldPar's, 0 in the tables: not counted).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -412,23 +412,6 @@ public static class MineEscortHandlers
         onFloor = Math.Max(0, mined - full) / Period;
     }
 
-    /// <summary>Of the periods mined, those within the boost's WorldPar SCOOPMINE_BUFFDURATION
-    /// hours (in the basket and past it).</summary>
-    private static void BuffPeriods(MineState st, out int inBasket, out int onFloor)
-    {
-        inBasket = onFloor = 0;
-        if (st.Started == null || st.BuffStarted == null)
-        {
-            return;
-        }
-        DateTime end = st.BuffStarted.Value.AddHours(ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFFDURATION));
-        DateTime full = st.Started.Value.AddHours(int.Parse(Table("WorldPar_mobile", ref s_worldPar)["61"][2]));
-        DateTime from = st.Started > st.BuffStarted ? st.Started.Value : st.BuffStarted.Value;
-        DateTime to = end < DateTime.UtcNow ? end : DateTime.UtcNow;
-        inBasket = (int)Math.Max(0, ((to < full ? to : full) - from).TotalSeconds) / Period;
-        onFloor = (int)Math.Max(0, (to - (from > full ? from : full)).TotalSeconds) / Period;
-    }
-
     /// <summary>The mine boost: one panda from the bag starts it, unless one is on; the result,
     /// the panda taken and the mine's state with the boost go out.</summary>
     private static void OnUseBuff(GameConnection c, byte[] m)
@@ -465,11 +448,7 @@ public static class MineEscortHandlers
         GCScoopMineSysRes rst = new GCScoopMineSysRes();
         if (st.BuffStarted != null)
         {
-            int buffed, buffedOnFloor;
-            BuffPeriods(st, out buffed, out buffedOnFloor);
             rst.scoopMineBuffStartTime = (ulong)new DateTimeOffset(st.BuffStarted.Value).ToUnixTimeSeconds();
-            rst.coinAndExpByBuff = (ushort)buffed;
-            rst.coinAndExpByBuffOnFloor = (ushort)buffedOnFloor;
         }
         ScoopMineSysStruct sys = rst.scoopMineSys;
         sys.mineID = Mines;
@@ -498,8 +477,7 @@ public static class MineEscortHandlers
     }
 
     /// <summary>Ends the mining: the coins and experience of the periods mined (the floor's too
-    /// when paid for; a boosted period adds WorldPar SCOOPMINE_BUFF_EFFECT in a hundred) go to the
-    /// role, their data events into paid; the mine is idle again.</summary>
+    /// when paid for) go to the role, their data events into paid; the mine is idle again.</summary>
     private static GCGetMineRewardRes OnClaim(GameConnection c, MineState st, bool consumeCrystal, List<MsgBase> paid)
     {
         GCGetMineRewardRes rst = new GCGetMineRewardRes { result = Refused, curMineStatus = (int)CurMineStatus.NoStatus_Mine };
@@ -507,15 +485,14 @@ public static class MineEscortHandlers
         {
             return rst;
         }
-        int inBasket, onFloor, buffed, buffedOnFloor;
+        int inBasket, onFloor;
         Periods(st, out inBasket, out onFloor);
-        BuffPeriods(st, out buffed, out buffedOnFloor);
-        float periods = inBasket + (consumeCrystal ? onFloor : 0) + (buffed + (consumeCrystal ? buffedOnFloor : 0)) * ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFF_EFFECT) / 100f;
+        uint periods = (uint)(inBasket + (consumeCrystal ? onFloor : 0));
         for (int i = 1; i <= Mines; i++)
         {
             string[] mine = Table("ScoopMineConfig_mobile", ref s_mines)[i.ToString()];
-            paid.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, (uint)Math.Round(periods * uint.Parse(mine[1]))));
-            RewardHandlers.AddExp(c, (uint)Math.Round(periods * uint.Parse(mine[2])), paid);
+            paid.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, periods * uint.Parse(mine[1])));
+            RewardHandlers.AddExp(c, periods * uint.Parse(mine[2]), paid);
         }
         st.Started = null;
         rst.result = 0;
