@@ -8,8 +8,9 @@ public class ArtifactTests
     // rank it up). The bag's artifact button opens the artifact screen with the server's state
     // (none yet: the list, the first artifact to unlock); its unlock button pays the bag's items
     // and the artifact's page shows its rank and first signet; the rank-up page's button ranks it
-    // up; experience raises a signet a star (its bonus in percent); a signet's slot lists the
-    // elements that fit it, and a tap sets one in it; closing goes back to the bag.
+    // up; experience raises a signet a star (its bonus in percent, the experience taken from the
+    // role's); a signet's slot lists the elements that fit it, and a tap sets one in it; closing
+    // goes back to the bag.
     [Fact]
     public void ArtifactUnlocksAndRanksUpFromTheBag()
     {
@@ -43,7 +44,7 @@ public class ArtifactTests
             Assert.Equal(0, BagManager.Instance().getItemAllNum(4001));
 
             // 50 experience from the GM console: the add-exp button (after its prompt) raises the
-            // first signet a star, whose attack bonus reads its percent.
+            // first signet a star, whose attack bonus reads its percent, for 5 of the role's 50.
             game.Run("click UI Root/MenuArtifactUI/closeRankupButton", "gm @makeitem 65530 50 0", "wait 60",
                 "click UI Root/MenuArtifactUI/m_AddExpBtn", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn");
             game.WaitFor(() => game.Show().Contains("UI Root/MenuArtifactUI/1/m_SignetInfoProfab(Clone)/properlabel: Attack +1%\n"), "the signet's star");
@@ -66,6 +67,8 @@ public class ArtifactTests
             game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/closeArtifactUIButton");
             Assert.False(ui.IsShow);
             Assert.True(ComponentSingleton<BagUI>.Ins.IsShow);
+            game.Run("click UI Root/MenuCommon/BackIconBtn");
+            game.WaitFor(() => game.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: EXP 45[FFFF00]/100[-]"), "the role's experience less the signet's");
         }
     }
 }

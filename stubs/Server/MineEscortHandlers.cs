@@ -4,7 +4,8 @@
 // messages, the yield worked out from the mine table and the time mined, the carts from the
 // escort table. A started escort takes what its cart needs and is on the road for EscortSeconds,
 // open to one plunder by another role (which takes half its reward at once); at its end the role
-// gets the cart's reward for its level (what a plunder left of it) and the result notice.
+// gets the cart's reward for its level (what a plunder left of it) and the result notice. A panda
+// from the bag starts the mine's boost (its yield is WorldPar's, 0 in the tables: not counted).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +19,8 @@ public static class MineEscortHandlers
     {
         // null while idle.
         public DateTime? Started;
+        // The mine boost's start (null: never used).
+        public DateTime? BuffStarted;
         // The escort: the cart held (0 for none) and the day's counts left.
         public EscortData Escort = new EscortData
         {
@@ -42,6 +45,9 @@ public static class MineEscortHandlers
     // to be plundered.
     private const int NoCart = 1082006, OnRoad = 1082007, NoEscorts = 1082008, NoPlunders = 1082009, NeedUnmet = 1050422, NotPlunderable = 1050421;
 
+    // The routine tasks' types of an escort and a plunder (DailyTask_mobile).
+    private const int RoutineEscort = 28, RoutinePlunder = 29;
+
     // Seconds a started escort is on the road (the escort screen's EscortDurtime).
     public static int EscortSeconds = 180;
 
@@ -52,6 +58,10 @@ public static class MineEscortHandlers
     private const int Refused = 1;
     // No crystal escorts left today (the client's text for it).
     private const int NoCrystalEscorts = (int)E_CLI_CODE_STRID.STRINCODE423;
+    // The boost's item (the panda, GameStateCity.UsePandaBuff) and its refusals
+    // (GCUseScoopMineBuffRes: 1 a boost on already, 4 what it costs missing).
+    private const ushort Panda = 12048;
+    private const int BuffOn = 1, BuffUnpaid = 4;
 
     private static Dictionary<string, string[]> s_mines, s_worldPar, s_escorts;
     private static readonly ConditionalWeakTable<GameRole, MineState> s_states = new ConditionalWeakTable<GameRole, MineState>();
@@ -73,14 +83,19 @@ public static class MineEscortHandlers
         {
             CGGetMineRewardReq req = new CGGetMineRewardReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, (role, st) => OnClaim(role, st, req.consumeCrystal));
+            List<MsgBase> paid = new List<MsgBase>();
+            Answer(c, (role, st) => OnClaim(c, st, req.consumeCrystal, paid));
+            paid.ForEach(c.Send);
         };
+        s.Handlers[CGUseScoopMineBuffReq.wCmd] = OnUseBuff;
         s.Handlers[CGGetSelfEscortInfoReq.wCmd] = (c, m) => Answer(c, (role, st) => SelfInfo(st));
         s.Handlers[CGSelectEscortReq.wCmd] = (c, m) =>
         {
             CGSelectEscortReq req = new CGSelectEscortReq();
             req.FromByteArray(m, 0, m.Length);
-            Answer(c, (role, st) => OnSelectEscort(role, st, req.isCrystalEscort));
+            List<MsgBase> paid = new List<MsgBase>();
+            Answer(c, (role, st) => OnSelectEscort(role, st, req.isCrystalEscort, paid));
+            paid.ForEach(c.Send);
         };
         s.Handlers[CGCancelSelectEscortReq.wCmd] = (c, m) => Answer(c, (role, st) =>
         {
@@ -201,8 +216,9 @@ public static class MineEscortHandlers
             }
             uint share = st.Escort.escortState == CartPlundered ? 2u : 1u;
             uint exp, gold;
-            Reward(role, cart, role.Level, share, msgs, out exp, out gold);
+            Reward(c, role, cart, role.Level, share, msgs, out exp, out gold);
             msgs.Add(new GCEscortResultNtf { result = (int)EscortResultType.Success, exp = exp, gold = gold });
+            msgs.AddRange(TaskHandlers.Count(role, RoutineEscort));
             st.Escort.escortId = 0;
             st.Escort.escortState = CartOpen;
             st.Escort.progress++;
@@ -217,14 +233,19 @@ public static class MineEscortHandlers
     }
 
     /// <summary>A cart's reward for a level (Escort_mobile: coins and experience growing by level
-    /// above its minimum, its items), a share of it (1 whole, 2 half) given to role.</summary>
-    private static void Reward(GameRole role, string[] cart, int level, uint share, List<MsgBase> msgs, out uint exp, out uint gold)
+    /// above its minimum, its items), a share of it (1 whole, 2 half) given to role, whose client
+    /// is c.</summary>
+    private static void Reward(GameConnection c, GameRole role, string[] cart, int level, uint share, List<MsgBase> msgs, out uint exp, out uint gold)
     {
         uint above = (uint)Math.Max(0, level - int.Parse(cart[2]));
         gold = (uint.Parse(cart[5]) + above * uint.Parse(cart[6])) / share;
         exp = share == 1 ? uint.Parse(cart[7]) + above * uint.Parse(cart[8]) : 0;
         msgs.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)gold, originVal = (uint)role.Gold });
         role.Gold += gold;
+        if (c.Role == role)
+        {
+            RewardHandlers.AddExp(c, exp, msgs);
+        }
         for (int i = 9; i <= 11; i += 2)
         {
             uint item = uint.Parse(cart[i]), num = uint.Parse(cart[i + 1]) / share;
@@ -266,8 +287,9 @@ public static class MineEscortHandlers
                 st.Escort.plunderCount--;
                 target.Escort.escortState = CartPlundered;
                 uint exp, gold;
-                Reward(c.Role, cart, owner.Level, 2, msgs, out exp, out gold);
+                Reward(c, c.Role, cart, owner.Level, 2, msgs, out exp, out gold);
                 msgs.Add(new GCEscortResultNtf { result = (int)EscortResultType.Success, exp = exp, gold = gold });
+                msgs.AddRange(TaskHandlers.Count(c.Role, RoutinePlunder));
             }
             msgs.Insert(0, rst);
             msgs.Add(SelfInfo(st));
@@ -328,11 +350,12 @@ public static class MineEscortHandlers
     }
 
     /// <summary>A role without a cart is given one for its level: the lowest tier, or with a
-    /// crystal escort (one of the day's) the highest.</summary>
-    private static GCSelectEscortRst OnSelectEscort(GameRole role, MineState st, bool crystal)
+    /// crystal escort (one of the day's, also for the cart held, for WorldPar
+    /// ESCORT_CRYSTAL_TOTAL_NOOD crystals) the highest.</summary>
+    private static GCSelectEscortRst OnSelectEscort(GameRole role, MineState st, bool crystal, List<MsgBase> paid)
     {
         GCSelectEscortRst rst = new GCSelectEscortRst { isCrystalEscort = crystal, rst = crystal && st.Escort.crystalEscortCount <= 0 ? NoCrystalEscorts : OnRoad };
-        if (st.Escort.escortId != 0 || st.OnRoadSince != null || (crystal && st.Escort.crystalEscortCount <= 0))
+        if ((st.Escort.escortId != 0 && !crystal) || st.OnRoadSince != null || (crystal && st.Escort.crystalEscortCount <= 0))
         {
             return rst;
         }
@@ -352,6 +375,12 @@ public static class MineEscortHandlers
         }
         if (crystal)
         {
+            GCObjEventMobile price = ShopHandlers.Pay(role, false, ShopHandlers.WorldPar(E_WORLD_PAR.ESCORT_CRYSTAL_TOTAL_NOOD));
+            if (price == null)
+            {
+                return rst;
+            }
+            paid.Add(price);
             st.Escort.crystalEscortCount--;
         }
         st.Escort.escortId = uint.Parse(pick[0]);
@@ -383,9 +412,44 @@ public static class MineEscortHandlers
         onFloor = Math.Max(0, mined - full) / Period;
     }
 
+    /// <summary>The mine boost: one panda from the bag starts it, unless one is on; the result,
+    /// the panda taken and the mine's state with the boost go out.</summary>
+    private static void OnUseBuff(GameConnection c, byte[] m)
+    {
+        if (c.Role == null)
+        {
+            return;
+        }
+        List<MsgBase> sent = new List<MsgBase>();
+        GCUseScoopMineBuffRes rst = new GCUseScoopMineBuffRes { rstCode = BuffUnpaid };
+        lock (c.World.Lock)
+        {
+            MineState st = s_states.GetValue(c.Role, r => new MineState());
+            List<ItemInMsg_CSharp> bag;
+            int slot = c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == Panda) : -1;
+            if (st.BuffStarted != null && st.BuffStarted.Value.AddHours(ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFFDURATION)) > DateTime.UtcNow)
+            {
+                rst.rstCode = BuffOn;
+            }
+            else if (slot >= 0)
+            {
+                sent.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)slot, 1));
+                st.BuffStarted = DateTime.UtcNow;
+                rst.rstCode = 0;
+            }
+            sent.Insert(0, rst);
+            sent.Add(Info(st));
+        }
+        sent.ForEach(c.Send);
+    }
+
     private static GCScoopMineSysRes Info(MineState st)
     {
         GCScoopMineSysRes rst = new GCScoopMineSysRes();
+        if (st.BuffStarted != null)
+        {
+            rst.scoopMineBuffStartTime = (ulong)new DateTimeOffset(st.BuffStarted.Value).ToUnixTimeSeconds();
+        }
         ScoopMineSysStruct sys = rst.scoopMineSys;
         sys.mineID = Mines;
         sys.curMineStatus = (uint)(st.Started == null ? CurMineStatus.NoStatus_Mine : CurMineStatus.Scooping_Mine);
@@ -412,9 +476,9 @@ public static class MineEscortHandlers
         return rst;
     }
 
-    /// <summary>Ends the mining: the coins of the periods mined (the floor's too when paid for) go
-    /// to the role; the mine is idle again.</summary>
-    private static GCGetMineRewardRes OnClaim(GameRole role, MineState st, bool consumeCrystal)
+    /// <summary>Ends the mining: the coins and experience of the periods mined (the floor's too
+    /// when paid for) go to the role, their data events into paid; the mine is idle again.</summary>
+    private static GCGetMineRewardRes OnClaim(GameConnection c, MineState st, bool consumeCrystal, List<MsgBase> paid)
     {
         GCGetMineRewardRes rst = new GCGetMineRewardRes { result = Refused, curMineStatus = (int)CurMineStatus.NoStatus_Mine };
         if (st.Started == null)
@@ -423,10 +487,12 @@ public static class MineEscortHandlers
         }
         int inBasket, onFloor;
         Periods(st, out inBasket, out onFloor);
-        int periods = inBasket + (consumeCrystal ? onFloor : 0);
+        uint periods = (uint)(inBasket + (consumeCrystal ? onFloor : 0));
         for (int i = 1; i <= Mines; i++)
         {
-            role.Gold += periods * long.Parse(Table("ScoopMineConfig_mobile", ref s_mines)[i.ToString()][1]);
+            string[] mine = Table("ScoopMineConfig_mobile", ref s_mines)[i.ToString()];
+            paid.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, periods * uint.Parse(mine[1])));
+            RewardHandlers.AddExp(c, periods * uint.Parse(mine[2]), paid);
         }
         st.Started = null;
         rst.result = 0;
