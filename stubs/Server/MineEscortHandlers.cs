@@ -51,6 +51,9 @@ public static class MineEscortHandlers
     // Seconds a started escort is on the road (the escort screen's EscortDurtime).
     public static int EscortSeconds = 180;
 
+    // Seconds a started mining counts as already mined (MineEscortTests sets it; 0 in play).
+    public static int HeadStart = 0;
+
     // The mines a role has: its unlocked map count (the stand-in's roles have the first).
     private const int Mines = 1;
     // Yields come every ten minutes; the basket is full after WorldPar 61's hours.
@@ -74,7 +77,7 @@ public static class MineEscortHandlers
             GCStartScoopMineRes rst = new GCStartScoopMineRes { result = Refused };
             if (st.Started == null)
             {
-                st.Started = DateTime.UtcNow;
+                st.Started = DateTime.UtcNow.AddSeconds(-HeadStart);
                 rst.result = 0;
             }
             return rst;
