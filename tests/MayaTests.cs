@@ -34,6 +34,10 @@ public class MayaTests
             Assert.Equal("95/5", ui.m_accessor.m_quality_lblSeeingNum.text);
             Assert.Contains(ui.m_accessor.m_right_property_explbl.text, new[] { "10", "20", "30", "40" });
             Assert.Equal(4, BagManager.Instance().getItemTotalNum(12009));
+            // The attribute page's spin starts and stops: the screen stays to offer the roll again.
+            string win = PlayerPath.Of(ui.GetWinObj());
+            game.Run("click " + win + "/BtnProperty", "click " + win + "/BtnStart", "wait 30", "click " + win + "/BtnStart", "wait 90");
+            Assert.Contains(win + "/m_right_property_btnlbl: Again", game.Show());
 
             game.Run("click UI Root/MenuCommon/BackIconBtn");
             Assert.False(ui.IsShow);

@@ -39,6 +39,9 @@ public class WingTests
             g.Run("click " + Bag + "ActiveWingBtn");
             g.WaitFor(() => MyPlayerInfo.Instance().wingData.refWingData.isActivate && BagManager.Instance().getItemTotalNum(12008) == 10, "the active wing");
             Assert.Equal(1, MyPlayerInfo.Instance().wingData.cfg.level);
+            // The page stays after the activation (its count-down row hides alone) and upgrades.
+            g.Run("click " + Bag + "WingBtn", "wait 30", "click " + Wing + "m_wing_upgradeBtn", "wait 30");
+            Assert.Equal("9 more blessing to the next level", Label(Wing + "m_upgrade_explain"));
 
             g.Run("click " + Bag + "DressButton");
             g.WaitFor(() => Label(Super + "m_TitleLabel") == "Flame Wings", "the super wing listed");
