@@ -22,6 +22,8 @@ public class BuyLimitTests
             Assert.Contains("screen UI Root/MenuBuyLimit", g.Show());
             Assert.Contains("UI Root/MenuMainUI/m_blueCrystalLabel: 0", g.Show());
             Assert.Equal(0u, g.Role("Limiter").Crystal);
+            // During the count-down the buy button is off: a second tap sends no second order.
+            Assert.StartsWith("disabled object", g.Do("click UI Root/MenuBuyLimit/BuyBtn"));
         }
     }
 }

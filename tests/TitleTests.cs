@@ -7,7 +7,7 @@ public class TitleTests
     // Job 19: a new role reaches level 5 from the experience the GM console makes and earns the
     // first title; back in the city (from level 1101, cleared) its
     // box announces it, and the box's button opens the title page with the server's list, where
-    // the title can be worn and taken off.
+    // the title can be worn and taken off by its wear button.
     [Fact]
     public void TitleIsAnnouncedAndWorn()
     {
@@ -39,10 +39,11 @@ public class TitleTests
             RoleTitleSecondView view = page.scdView;
             Assert.Contains("Novice", view.LeftNameLabel.text);
             Assert.True(view.ActiveBtn.isEnabled);
-            game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/Active");
+            string wear = PlayerPath.Of(view.ActiveBtn.gameObject);
+            game.Run("click " + wear);
             game.WaitFor(() => MyPlayerInfo.Instance().TitleId == 1, "the title worn");
             Assert.True(novice.SelectSprite.gameObject.activeSelf);
-            game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/Active");
+            game.Run("click " + wear);
             game.WaitFor(() => MyPlayerInfo.Instance().TitleId == 0, "the title taken off");
             Assert.False(novice.SelectSprite.gameObject.activeSelf);
         }

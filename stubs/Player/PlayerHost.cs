@@ -202,7 +202,9 @@ public class PlayerHost
     /// <summary>
     /// A button of a screen's prefab, which a blank placeholder window lacks: the screen names it
     /// by its "NameOnClick" handler. It is made at PATH on the first click, with a listener wired
-    /// as GUIHelper.RegistUIEvents wires a prefab's buttons, so later clicks find it.
+    /// as GUIHelper.RegistUIEvents wires a prefab's buttons, so later clicks find it. Where the
+    /// screen holds a button of that name elsewhere, the tap is that button's (refused when it is
+    /// hidden or off).
     /// </summary>
     static bool ClickPrefabButton(string path)
     {
@@ -221,6 +223,14 @@ public class PlayerHost
                 t = t.parent;
             if (t == null || window == null || screen == null || !Handles(screen.gameObject, handler))
                 continue;
+            // The screen's own button of that name elsewhere in it (its accessor's, named as the
+            // prefab names it) is the button: hidden or off, it refuses the tap as it would.
+            GameObject own = null;
+            foreach (Transform c in window.GetComponentsInChildren<Transform>(true))
+                if (c.name == path.Substring(slash + 1) && (own == null || !own.activeInHierarchy))
+                    own = c.gameObject;
+            if (own != null)
+                return Click(own);
             GameObject button = new GameObject(path.Substring(slash + 1));
             button.transform.SetParent(parent.transform, false);
             button.AddComponent<UIEventListener>();
