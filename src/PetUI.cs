@@ -191,18 +191,6 @@ public class PetUI : UILogicBase<PetUI>
     }
 
     /// <summary>
-    /// A card's battle button: the card puts its pet into battle.
-    /// </summary>
-    private void BattleBtnOnClick(GameObject go)
-    {
-        PetInfoElement card = go.GetComponentInParent<PetInfoElement>();
-        if (card != null)
-        {
-            card.SendMessage("ClickActiveBattle");
-        }
-    }
-
-    /// <summary>
     /// A pet dropped on a battle slot: the slots as they now stand go to the manager.
     /// </summary>
     private void OnBattleSlotChange(PetEquipSlot dropped, PetEquipSlot from)

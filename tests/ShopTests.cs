@@ -9,7 +9,7 @@ public class ShopTests
     // button leaves the main screen there. The golden castle's treasure button opens the gold store
     // with 10 draws a box: one wood box draw costs 100 gold and brings its prize; the silver box (paid
     // in crystals) is refused and takes nothing. The main screen's exchange button lists the
-    // exchanges: without goblin ears the ruby's exchange is off.
+    // exchanges: without goblin ears the ruby's exchange is off; with 20 its button exchanges 10.
     [Fact]
     public void ItemMallGoldStoreAndExchange()
     {
@@ -42,6 +42,15 @@ public class ShopTests
             g.WaitFor(() => g.Show().Contains("screen UI Root/MenuExchangeInMainUI"), "the exchanges");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuExchangeInMainUI/ConvertTemplateParent/1/ConvertDesLabel:"), "the ruby's exchange");
             Assert.False(PlayerHost.Find("UI Root/MenuExchangeInMainUI/ConvertTemplateParent/1").GetComponent<OpenActivityConvertItem>().ConvertButton.isEnabled);
+
+            // With 20 goblin ears the row's convert button makes the exchange: 10 ears go.
+            g.Run("click UI Root/MenuExchangeInMainUI/CloseBtn", "wait 30", "gm @makeitem 4001 20 5");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(4001) == 20, "the goblin ears");
+            g.Run("click UI Root/MenuMainUI/m_npcLabel/ExchangeBtn");
+            g.WaitFor(() => g.Show().Contains("ConvertTemplateParent/1/ConvertDesLabel: 5/5 exchanges left"), "the ruby's exchange on");
+            g.Run("click UI Root/MenuExchangeInMainUI/ConvertTemplateParent/1/ConvertButton");
+            g.WaitFor(() => g.Show().Contains("ConvertTemplateParent/1/ConvertDesLabel: 4/5 exchanges left"), "the exchange");
+            Assert.Equal(10, BagManager.Instance().getItemTotalNum(4001));
         }
     }
 }
