@@ -63,12 +63,14 @@ public partial class GameStateCity
         ItemMallManager.Instance().SetStoreType(E_ItemMallType.RedCrystal, E_StoreSubType.All, 0);
     }
 
-    // The main screen has opened: its hero, money, experience and timers are filled again.
+    // The main screen has opened: its hero, money, action points, experience and timers are filled
+    // again (the role's details came at its selection, before the main screen heard them).
     void HandleOnOpenMainMenu()
     {
         MyPlayerInfo player = MyPlayerInfo.Instance();
         GUIGlobalEvent.Instance().RefreshHeroInfo((E_JOB_TYPE)player.JobType, player.Name, player.Level);
         GUIGlobalEvent.Instance().RefreshCoin(player.MyAssetProperty.gold);
+        GUIGlobalEvent.Instance().RefreshActionPoint((int)player.MyAssetProperty.ap, AssetProperty.MAX_AP, 0);
         GUIGlobalEvent.Instance().RefreshExp(player.Exp, ActorHelper.CalcLevelExp(player.Level), false);
         upDateOnlieneState();
         ExamineRedTip();

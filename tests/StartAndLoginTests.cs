@@ -172,6 +172,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
         Assert.Equal(EGameState.City, m_run.StateAfterSelect);
         Assert.Equal(1000, m_run.LevelAfterSelect);
         Assert.Contains("UI Root/MenuMainUI/m_heroNameLabel: " + left, m_run.CityScreen);
+        Assert.Contains("UI Root/MenuMainUI/m_AcitonPointLabel: 100/100", m_run.CityScreen);
         Assert.NotNull(ActorManager.Instance().LocalPlayer);
     }
 }
