@@ -37,11 +37,11 @@ public class PayTests
             Assert.Contains(role.Bags[(int)BagType.Bag_Normal], i => i != null && i.itemType == 1001 && i.itemDurableOrNum == 5);
             Assert.Contains(role.Bags[(int)BagType.Bag_Normal], i => i != null && i.itemType == 2001);
             g.Run("click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuVip/OnceReward", "wait 10");
-            Assert.False(PlayerHost.Find("UI Root/MenuVip/GetItemButton").GetComponent<UIButton>().isEnabled);
+            Assert.StartsWith("disabled object", g.Do("click UI Root/MenuVip/GetReward"));
 
             g.Run("click UI Root/MenuVip/RightArrow", "wait 10", "click UI Root/MenuVip/OnceReward", "wait 10");
             Assert.Contains("UI Root/MenuVip/SecondUITitleLabel: VIP 1", g.Show());
-            Assert.False(PlayerHost.Find("UI Root/MenuVip/GetItemButton").GetComponent<UIButton>().isEnabled);
+            Assert.StartsWith("disabled object", g.Do("click UI Root/MenuVip/GetReward"));
         }
     }
 }
