@@ -33,11 +33,11 @@ public class PayTests
             g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_cionLabel: 2K"), "the gift's gold");
             Assert.Contains("MenuRapidEquip/m_lblName: [00FF00]Short Sword[-]", g.Show());
             g.Run("click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuVip/OnceReward", "wait 10");
-            Assert.False(PlayerHost.Find("UI Root/MenuVip/GetItemButton").GetComponent<UIButton>().isEnabled);
+            Assert.StartsWith("disabled object", g.Do("click UI Root/MenuVip/GetReward"));
 
             g.Run("click UI Root/MenuVip/RightArrow", "wait 10", "click UI Root/MenuVip/OnceReward", "wait 10");
             Assert.Contains("UI Root/MenuVip/SecondUITitleLabel: VIP 1", g.Show());
-            Assert.False(PlayerHost.Find("UI Root/MenuVip/GetItemButton").GetComponent<UIButton>().isEnabled);
+            Assert.StartsWith("disabled object", g.Do("click UI Root/MenuVip/GetReward"));
 
             // The gift's potions are in the bag (its second cell, after the sword).
             g.Run("click UI Root/MenuVip/CloseSecond", "click UI Root/MenuVip/Close", "wait 10", "click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuBag/m_bagTableEx/norbag_01", "wait 10");
