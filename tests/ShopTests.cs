@@ -45,12 +45,14 @@ public class ShopTests
 
             // With 20 goblin ears the row's convert button makes the exchange: 10 ears go.
             g.Run("click UI Root/MenuExchangeInMainUI/CloseBtn", "wait 30", "gm @makeitem 4001 20 5");
-            g.WaitFor(() => BagManager.Instance().getItemTotalNum(4001) == 20, "the goblin ears");
+            // (The wood box's prize, drawn at random, may be goblin ears too.)
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(4001) >= 20, "the goblin ears");
+            int ears = BagManager.Instance().getItemTotalNum(4001);
             g.Run("click UI Root/MenuMainUI/m_npcLabel/ExchangeBtn");
             g.WaitFor(() => g.Show().Contains("ConvertTemplateParent/1/ConvertDesLabel: 5/5 exchanges left"), "the ruby's exchange on");
             g.Run("click UI Root/MenuExchangeInMainUI/ConvertTemplateParent/1/ConvertButton");
             g.WaitFor(() => g.Show().Contains("ConvertTemplateParent/1/ConvertDesLabel: 4/5 exchanges left"), "the exchange");
-            Assert.Equal(10, BagManager.Instance().getItemTotalNum(4001));
+            Assert.Equal(ears - 10, BagManager.Instance().getItemTotalNum(4001));
         }
     }
 }
