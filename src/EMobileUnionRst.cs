@@ -1,5 +1,6 @@
 /// <summary>
-/// Result codes the server sends in its reply; 0 is success.
+/// Result codes the server sends in its reply; 0 is success. Those the client shows
+/// (Helper.ShowOpFeedback) are their OperationFeedback row.
 /// </summary>
 public enum EMobileUnionRst
 {
@@ -7,18 +8,18 @@ public enum EMobileUnionRst
     EMobileUnionQryNotInUnion = 1,
     EMobileUnionShopQrySucceed = 2,
     EMobileUnionGetApplyListSucceed = 3,
-    EMobileUnionCreateSucceed = 4,
+    EMobileUnionCreateSucceed = 1002101,
     EMobileUnionGetApplyListNoProperApply = 5,
     EMobileUnionEnterSucceed = 6,
-    EMobileUnionEnterWaitAgree = 7,
-    EMobileUnionEnterFailedLevel = 8,
+    EMobileUnionEnterWaitAgree = 1002007,
+    EMobileUnionEnterFailedLevel = 1002102,
     // The client's own text for it (ChatLink: already in a union).
     EMobileUnionOpAlreadyInOtherUnion = 1002035,
     EMobileUnionSearchSucceed = 10,
     EMobileUnionGetUnionListSucceed = 11,
     EMobileUnionGetUnionListNoProperUnion = 12,
-    EMobileUnionOpSucceed = 13,
-    EMobileUnionOpAccuseCondFailed = 14,
-    EMobileUnionDonateSucceed = 15,
-    EMobileUnionShopBuySucceed = 16,
+    EMobileUnionOpSucceed = 1002103,
+    EMobileUnionOpAccuseCondFailed = 1002104,
+    EMobileUnionDonateSucceed = 1002105,
+    EMobileUnionShopBuySucceed = 1002106,
 }

@@ -7,8 +7,8 @@ public class GuildTests
 {
     // Job 20, with two accounts on one server (the Player started afresh on it for each): the
     // main screen's union button opens the union screen on founding or joining; founding with no
-    // name is refused (1002016); Founder founds "Elders" and owns it, donates gold (the union's
-    // money and Founder's contribution rise) and buys a potion from the union's shop with the
+    // name is refused (1002016); Founder founds "Elders" (its success text) and owns it, donates gold (the union's
+    // money and Founder's contribution rise, with its text) and buys a potion from the union's shop with the
     // contribution (the info page shows both); Joiner finds Elders in the union list and joins it
     // (its members: Founder, the owner, and Joiner), then quits it (with the box's OK) and is back
     // on the list.
@@ -28,13 +28,17 @@ public class GuildTests
                 Assert.Contains("Enter a guild name.", screen);
                 Assert.DoesNotContain("m_unionEX/m_itemPrototype/", screen);
 
-                g.Run("type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Elders", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30");
+                g.Run("type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Elders", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn");
+                g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: The guild has been created."), "the success text");
+                g.Run("wait 30");
                 screen = g.Show();
                 Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_nameLabel: Elders", screen);
                 Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_memberEX/m_itemPrototype/labels0: Founder", screen);
 
                 g.Run("click UI Root/MenuUnion/m_MainPage/m_InfoPage/DonateBtn", "wait 30",
-                    "click UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_donateEX/m_itemPrototype[0]/buttons0", "wait 30");
+                    "click UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_donateEX/m_itemPrototype[0]/buttons0");
+                g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: Thank you for your donation."), "the donation's text");
+                g.Run("wait 30");
                 screen = g.Show();
                 Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_moneyLabel: 100", screen);
                 Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_donateTimesLabel: 1", screen);
@@ -47,7 +51,9 @@ public class GuildTests
                 Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_shopEX/m_itemPrototype[0]/labels1: 20", screen);
                 g.Run("click UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_shopEX/m_itemPrototype[0]/buttons0", "wait 10");
                 Assert.Contains("UI Root/MenuUnionBuyItem/m_ItemName: [00FF00]Healing Potion[-]", g.Show());
-                g.Run("click UI Root/MenuUnionBuyItem/m_OkBtn", "wait 30");
+                g.Run("click UI Root/MenuUnionBuyItem/m_OkBtn");
+                g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: Bought."), "the purchase's text");
+                g.Run("wait 30");
                 screen = g.Show();
                 Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_shopEX/m_itemPrototype[0]/labels1: 19", screen);
                 Assert.Contains("UI Root/MenuUnion/m_SecondPage/m_ShopPage/m_contributionLabel: 5", screen);
