@@ -6,7 +6,7 @@ using Xunit;
 public class FriendTests
 {
     // Job 23, with two accounts on one server (the Player started afresh on it for each): Birch
-    // asks Alder to be friends from the power board; Alder's friend screen lists the invitation,
+    // asks Alder to be friends from the power board (asking again is refused); Alder's friend screen lists the invitation,
     // and agreeing lists Birch as a friend, whom Alder sends an action point gift; Birch's friend
     // screen lists Alder with the gift, and taking it counts one of the day's ten and adds its two
     // action points to the role's.
@@ -24,7 +24,9 @@ public class FriendTests
                 g.ToCity("Birch");
                 g.Run("click UI Root/MenuMainUI/ForceRankBtn", "wait 60", "click UI Root/MenuForceRank/ForceWrapContent/1", "wait 10");
                 Assert.Contains("UI Root/MenuForceRank/TargetNameLabel: Alder", g.Show());
-                g.Run("click UI Root/MenuForceRank/Addfriend", "wait 10", "click UI Root/MenuForceRank/Close");
+                g.Run("click UI Root/MenuForceRank/Addfriend", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuForceRank/Addfriend", "wait 10");
+                Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: The friend request could not be sent.", g.Show());
+                g.Run("click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuForceRank/Close");
 
                 OtherDevice(g, "friend-a");
                 Enter(g);

@@ -25,9 +25,11 @@ public static class FriendHandlers
 
     private const int Ok = 68000;
     private const int RecvLimit = 68010;
-    // The client's text for a gift not sent; any other code refuses (the client names none).
+    // The client's text for a gift not sent; any other code refuses (the client names none: an
+    // invitation refused and an agreement to one no longer there show their OperationFeedback row,
+    // a deletion refused shows nothing).
     private const int SendRefused = 68010;
-    private const int Refused = 68001;
+    private const int Refused = 68001, AgreeRefused = 68002;
     private const uint RecvTimesPerDay = 10;
     private const byte APPerGift = 2;
     private static readonly ConditionalWeakTable<GameRole, FriendState> ms_states = new ConditionalWeakTable<GameRole, FriendState>();
@@ -205,7 +207,7 @@ public static class FriendHandlers
     private static void OnAgree(GameConnection c, byte[] m)
     {
         CGAgreeFriendReq req = Read(new CGAgreeFriendReq(), m);
-        GCAgreeFriendRst rst = new GCAgreeFriendRst { isagree = req.isagree, targetId = req.targetId, rstCode = Refused };
+        GCAgreeFriendRst rst = new GCAgreeFriendRst { isagree = req.isagree, targetId = req.targetId, rstCode = AgreeRefused };
         rst.newFriend.targetId = req.targetId;
         lock (c.World.Lock)
         {
