@@ -5,8 +5,8 @@ using Xunit;
 public class MineEscortTests
 {
     // Job 30: the treasure hunt screen shows the server's mining state and starts mining (counted from
-    // eleven minutes ago); its stop button takes the ten minutes' coins and experience; the
-    // routine tasks' escort link opens the escort screen with the day's counts; its escort button
+    // eleven minutes ago; a second start is refused); its stop button takes the ten minutes' coins
+    // and experience; the routine tasks' escort link opens the escort screen with the day's counts; its escort button
     // gets the lowest-tier cart, the crystal escort (free in the tables) makes it the highest
     // tier's, whose start takes the goblin ear it needs and puts it on the road; the server ends the
     // escort, the result screen opens and the cart's coins and experience (three levels up) are the
@@ -27,7 +27,9 @@ public class MineEscortTests
             MineEscortHandlers.HeadStart = 660;
             g.Run("click UI Root/MenuScoopMine/m_StartMineBtn");
             g.WaitFor(() => g.Show().Contains("m_workTimeLabel: Mined for"), "the mining");
-            g.Run("click UI Root/MenuScoopMine/m_StopMineBtn");
+            g.Run("click UI Root/MenuScoopMine/m_StartMineBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuMSGBox/m_MsgLabel: This cannot be done."), "a second start refused");
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuScoopMine/m_StopMineBtn");
             g.WaitFor(() => g.Role("Miner").Gold == 1100, "the mine's coins");
             g.Run("click UI Root/MenuScoopMine/quitMine");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: EXP 50[FFFF00]/100[-]"), "the mine's experience");
