@@ -1,4 +1,5 @@
 public enum EFriendRstType
 {
-    EFriendRstType_RecvAPSuccess = 0,
+    // Its OperationFeedback row: the action points received.
+    EFriendRstType_RecvAPSuccess = 67001,
 }

@@ -51,6 +51,7 @@ public class FriendTests
                 Assert.Contains("UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/labels0: Alder", g.Show());
                 g.Run("click UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1", "wait 30");
                 screen = g.Show();
+                Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: You received 2 action points.", screen);
                 Assert.Contains("UI Root/MenuFriendRank/m_recvTimesLabel: 1/10", screen);
                 Assert.Contains("UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/labels0: Alder", screen);
                 Assert.Equal("no active object UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1\n", g.Do("click UI Root/MenuFriendRank/m_friendEX/m_itemPrototype/buttons1").Replace("\r", ""));

@@ -16,7 +16,7 @@ public sealed class StartAndLoginRun : IDisposable
     int m_stage;
 
     // What each stage saw.
-    public string LoginScreen, RoleScreen, RefusedName, RoleList;
+    public string LoginScreen, RoleScreen, RefusedName, Created, RoleList;
     public ServerListItemConfig[] ServerList;
     public int TablesVersion;
     public float LoadingBarMax;
@@ -73,6 +73,7 @@ public sealed class StartAndLoginRun : IDisposable
                     Wait(15);
                     RefusedName = Show();
                     CreateRole("Hero");
+                    Created = Show();
                     CreateRole("Doomed");
                     RolesAfterCreate = Roles();
                     Do("click " + Role + "/DeleteRoleButton"); // the selected one
@@ -163,6 +164,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
     {
         m_run.Reach(4);
         Assert.Contains("m_warnLabel: That name is not allowed.", m_run.RefusedName);
+        Assert.Contains("UI Root/MenuHintBox/m_MSGLabel: The role has been created.", m_run.Created);
         Assert.Equal(new[] { "Hero", "Doomed" }, m_run.RolesAfterCreate);
         string left = Assert.Single(m_run.RolesAfterDelete);
         Assert.Contains(left, m_run.RolesAfterCreate);
