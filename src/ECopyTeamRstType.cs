@@ -13,5 +13,6 @@ public enum ECopyTeamRstType
     ECopyTeamCancelTeamFailedNotInLatentTeam = 10,
     ECopyTeamCancelTeamRejected = 11,
     ECopyTeamReconnEnterFailed = 12,
-    ECopyTeamActivityTobeClosed = 13,
+    // Shown by its OperationFeedback row (GlobalEventHandler).
+    ECopyTeamActivityTobeClosed = 1012101,
 }

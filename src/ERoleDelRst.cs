@@ -4,5 +4,6 @@
 public enum ERoleDelRst
 {
     DEL_SUC = 0,
-    ROLE_ISUNIONOWNER = 1,
+    // Its OperationFeedback row: the confirmation GameStateSelectRole asks.
+    ROLE_ISUNIONOWNER = 1000104,
 }
