@@ -52,6 +52,8 @@ public static class EquipHandlers
     // and of the strengthen boxes (EquipTempleUI.m_arrPropertyLevel: 7 to 13).
     const ushort Jade = 12010;
     const int FirstBoxLevel = 7;
+    // The stars an exercise lights, one each (EquipTempleUI: nine are full).
+    const int MaxStars = 9;
 
     /// <summary>The set's strength level: its five holes' lowest level, 0 while one is empty.</summary>
     private static int SetLevel(GameRole role, int set)
@@ -92,7 +94,8 @@ public static class EquipHandlers
     }
 
     /// <summary>An exercise of a set at level 7 or more: the gold and jade of its level's row and of
-    /// each locked level's row (level 7 + lock) are paid; the payments, the result and the set's data.</summary>
+    /// each locked level's row (level 7 + lock) are paid and the set gains a star (its first attribute
+    /// word, up to 9); the payments, the result and the set's data.</summary>
     private static void OnTempleExercise(GameConnection c, byte[] m)
     {
         CGMobileEquipGatherExerciseReq req = Read(new CGMobileEquipGatherExerciseReq(), m);
@@ -113,7 +116,7 @@ public static class EquipHandlers
                 }
             }
             List<ItemInMsg_CSharp> bag = Bag(c.Role, (int)BagType.Bag_Normal);
-            if (row != null && level >= FirstBoxLevel && req.setIndex < Temple(c.Role).gatherSet.Length)
+            if (row != null && level >= FirstBoxLevel && req.setIndex < Temple(c.Role).gatherSet.Length && Temple(c.Role).gatherSet[req.setIndex].attrs[0] < MaxStars)
             {
                 gold += uint.Parse(row["costGold"]);
                 jade += uint.Parse(row["costJade"]);
@@ -129,6 +132,7 @@ public static class EquipHandlers
                             sent.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)i, n));
                         }
                     }
+                    Temple(c.Role).gatherSet[req.setIndex].attrs[0]++;
                     rst.rst = 0;
                 }
             }
