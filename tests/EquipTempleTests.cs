@@ -10,7 +10,8 @@ public class EquipTempleTests
     // sets, each named after its level; the first room opens its set, the weapon hole offers the
     // removal and the sword, and picking the sword puts it in the set's weapon hole, on the server
     // too; the hole's removal entry takes it back into the bag. The set's other four pieces and
-    // the sword then complete it.
+    // the sword, raised to +7, then complete it; an exercise pays the +7 row's gold and jade (made
+    // by the item maker) and lights a star; the +7 strengthen box gives its reward.
     [Fact]
     public void TempleSetTakesAndGivesBackTheSword()
     {
@@ -20,10 +21,10 @@ public class EquipTempleTests
             g.Run("gm LevelUp(5)", "wait 5", "gm @makeitem 2006 1 0");
             g.WaitFor(() => BagManager.Instance().bagCells[0] != null, "the sword");
             g.Run("gm @setequiplevel 0 5", "wait 10");
-            g.Run("gm @makeitem 2102 1 1", "wait 5", "gm @makeitem 2103 1 2", "wait 5", "gm @makeitem 2104 1 3", "wait 5", "gm @makeitem 2105 1 4");
-            g.WaitFor(() => BagManager.Instance().bagCells[4] != null, "the armour");
-            g.Run("gm @setequiplevel 1 5", "wait 5", "gm @setequiplevel 2 5", "wait 5", "gm @setequiplevel 3 5", "wait 5", "gm @setequiplevel 4 5", "wait 10");
-            g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_06");
+            g.Run("gm @makeitem 2102 1 1", "wait 5", "gm @makeitem 2103 1 2", "wait 5", "gm @makeitem 2104 1 3", "wait 5", "gm @makeitem 2105 1 4", "wait 5", "gm @makeitem 12010 30 5");
+            g.WaitFor(() => BagManager.Instance().bagCells[5] != null, "the armour and jade");
+            g.Run("gm @setequiplevel 1 7", "wait 5", "gm @setequiplevel 2 7", "wait 5", "gm @setequiplevel 3 7", "wait 5", "gm @setequiplevel 4 7", "wait 10");
+            g.Run("click UI Root/MenuItemPopup/CloseBtn", "click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_06");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuEquipTemple/m_roomEx/TempleRoom_00/labels0: Lv 5 "), "the temple's rooms");
             Assert.Equal(5, EquipTempleManager.Instance().TemplateDataList.Length);
 
@@ -58,15 +59,32 @@ public class EquipTempleTests
             lock (g.Server.Game.World.Lock)
                 Assert.Null(g.Role("Templar").Bags[EquipHandlers.TempleBag][(int)E_UI_ITEMS_EQUIP.Weapon]);
 
-            // The knight's helm, mail, gauntlets and boots (+5, made with the sword) and the sword fill
-            // the five holes: the set is complete, at its lowest level +5.
+            // The knight's helm, mail, gauntlets and boots (+7, made with the sword) and the sword,
+            // raised to +7, fill the five holes: the set is complete, at its lowest level +7.
+            g.Run("gm @setequiplevel 0 7", "wait 10");
             for (int hole = 0; hole < 5; hole++)
             {
                 g.Run("click " + Gather + "/m_equipHoleEx/EquipTempleVisitor" + hole, "wait 10", "click " + Gather + "/m_selectEx/m_itemPrototype[1]", "wait 2", "click UI Root/MenuMSGBox/m_OkBtn");
                 g.WaitFor(() => set.arrEquip.Count(x => x != null) == hole + 1, "hole " + hole);
             }
             g.Wait(10);
-            Assert.Contains(Gather + "/m_lowestLbl: +5\n", g.Show());
+            string full = g.Show();
+            Assert.Contains(Gather + "/m_lowestLbl: +7\n", full);
+            Assert.Contains(Gather + "/m_lblJadeCost: 30/10\n", full);
+            Assert.Contains(Gather + "/m_lblGoldCost: 1K/1K\n", full);
+
+            // The exercise pays 1000 gold and 10 jade and lights the first star (5% return).
+            g.Run("click " + Gather + "/m_modifyBtn");
+            g.WaitFor(() => EquipTempleManager.Instance().TemplateDataList[0].stars == 1, "the star");
+            g.Wait(10);
+            string exercised = g.Show();
+            Assert.Contains(Gather + "/m_lblJadeCost: 20/10\n", exercised);
+            Assert.Contains(Gather + "/m_lblGoldCost: 0/1K\n", exercised);
+            Assert.Contains(Gather + "/m_lbAttrReturnStar: 5%\n", exercised);
+
+            // The open +7 box gives the row's reward, which the popup shows.
+            g.Run("click " + Gather + "/m_strengthenInfoEx/EquipTempleVisitor0/buttons0");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuItemPopup/m_grid/Item00/labels0: [00FF00]Healing Potion[-]\n"), "the box's reward");
         }
     }
 }
