@@ -10,8 +10,8 @@ public class EquipTempleTests
     // sets, each named after its level; the first room opens its set, the weapon hole offers the
     // removal and the sword, and picking the sword puts it in the set's weapon hole, on the server
     // too; the hole's removal entry takes it back into the bag. The set's other four pieces and
-    // the sword, raised to +7, then complete it; an exercise pays the +7 row's gold and jade (made
-    // by the item maker) and lights a star; the +7 strengthen box gives its reward.
+    // the sword, raised to +7, then complete it and choose its skill; an exercise pays the +7 row's
+    // gold and jade (made by the item maker) and lights a star; the +7 strengthen box gives its reward.
     [Fact]
     public void TempleSetTakesAndGivesBackTheSword()
     {
@@ -70,6 +70,9 @@ public class EquipTempleTests
             g.Wait(10);
             string full = g.Show();
             Assert.Contains(Gather + "/m_lowestLbl: +7\n", full);
+            // The complete set's skill (Whirlwind, from +5) is chosen on the server.
+            lock (g.Server.Game.World.Lock)
+                Assert.Equal(40002u, EquipHandlers.Temple(g.Role("Templar")).selectedSkillId);
             Assert.Contains(Gather + "/m_lblJadeCost: 30/10\n", full);
             Assert.Contains(Gather + "/m_lblGoldCost: 1K/1K\n", full);
 
