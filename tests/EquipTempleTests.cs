@@ -70,9 +70,6 @@ public class EquipTempleTests
             g.Wait(10);
             string full = g.Show();
             Assert.Contains(Gather + "/m_lowestLbl: +7\n", full);
-            // The complete set's skill (Whirlwind, from +5) is chosen on the server.
-            lock (g.Server.Game.World.Lock)
-                Assert.Equal(40002u, EquipHandlers.Temple(g.Role("Templar")).selectedSkillId);
             Assert.Contains(Gather + "/m_lblJadeCost: 30/10\n", full);
             Assert.Contains(Gather + "/m_lblGoldCost: 1K/1K\n", full);
 

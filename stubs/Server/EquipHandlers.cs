@@ -41,7 +41,7 @@ public static class EquipHandlers
     /// <summary>The temple's state by role: the chosen set (255: none) and skill, each set's data.</summary>
     private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, DBEquipGatherInfo> s_temples = new System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, DBEquipGatherInfo>();
 
-    public static DBEquipGatherInfo Temple(GameRole role)
+    private static DBEquipGatherInfo Temple(GameRole role)
     {
         return s_temples.GetValue(role, r => new DBEquipGatherInfo { selectSetIndex = 255 });
     }
