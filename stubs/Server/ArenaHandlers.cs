@@ -31,6 +31,8 @@ public static class ArenaHandlers
     private const uint RivalObjectBase = 0x10000000;
     // The copy the local PvP screen asks for (GameStateCity.StartLocalPvpMatchHandler).
     private const uint LocalPvpLevel = 6016;
+    // The routine task types of a local PvP duel fought and a team copy fought (DailyTask_mobile).
+    private const int RoutineArena = 10, RoutineTeamCopy = 14;
     // Win counts of the three chests (LocalPvpUI.m_awardNeedCount).
     private static readonly int[] s_chestWins = { 3, 7, 10 };
     private static readonly ConditionalWeakTable<GameRole, LocalPvp> s_pvp = new ConditionalWeakTable<GameRole, LocalPvp>();
@@ -70,6 +72,7 @@ public static class ArenaHandlers
                     int n;
                     fights.TryGetValue(entry, out n);
                     fights[entry] = n + 1;
+                    TaskHandlers.Count(c.Role, RoutineTeamCopy).ForEach(c.Send);
                 }
             }
             return false;
@@ -141,6 +144,7 @@ public static class ArenaHandlers
             lock (c.World.Lock)
             {
                 Pvp(c.Role).Wins += req.isWin ? 1 : 0;
+                TaskHandlers.Count(c.Role, RoutineArena).ForEach(c.Send);
             }
             c.Send(new GCMobilePvpFightEnd { winOrLost = req.isWin });
         };

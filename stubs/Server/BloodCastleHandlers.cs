@@ -16,6 +16,8 @@ public static class BloodCastleHandlers
     private const uint GoldByChest = 100;
     private const uint ExpByChest = 50;
     private const uint ChestItem = 1001;
+    // The routine task type of a castle fought (DailyTask_mobile).
+    private const int RoutineBloodCastle = 11;
     /// <summary>The castle's time in seconds (the real server's setting).</summary>
     private const uint FightSeconds = 300;
 
@@ -163,6 +165,7 @@ public static class BloodCastleHandlers
         lock (c.World.Lock)
         {
             sent = RewardHandlers.Grant(c, won);
+            sent.AddRange(TaskHandlers.Count(c.Role, RoutineBloodCastle));
         }
         c.Send(rst);
         sent.ForEach(c.Send);

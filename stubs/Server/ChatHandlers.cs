@@ -2,7 +2,8 @@
 // under the sender's role as the server knows it, to the roles in the world that its channel
 // reaches: everyone for the world and all-server channels, the sender's union for union chat, the
 // target and the sender for private talk. A private message to a role that isn't online, or union
-// chat without a union, comes back to the sender refused. (No teams are kept: team chat reaches
+// chat without a union, comes back to the sender refused. A world channel line uses up a horn
+// (12011) the sender holds. (No teams are kept: team chat reaches
 // the sender alone.) The GM commands that the client's console builds (Cheat.OneKeyUpdateIE), sent
 // as world chat, are carried out instead: "@makeitem ID COUNT SLOT" makes COUNT of the item into
 // the bag (cell SLOT when it is free; gold, crystals, knowledge and experience go to the role) with
@@ -15,6 +16,8 @@ public static class ChatHandlers
 {
     // Non-zero errorCode refuses the message.
     private const int Refused = 1;
+    // The horn a world channel line uses up (ChatUI.SendChatData).
+    private const ushort Horn = 12011;
     private static readonly ConditionalWeakTable<GameWorld, List<GameConnection>> ms_online = new ConditionalWeakTable<GameWorld, List<GameConnection>>();
 
     public static void Register(GameServerStub s)
@@ -68,9 +71,16 @@ public static class ChatHandlers
             sendTime = (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
         };
         List<GameConnection> to = new List<GameConnection>();
+        GCBagRemoveItemRes horn = null;
         lock (c.World.Lock)
         {
             List<GameConnection> online = Online(c.World);
+            List<ItemInMsg_CSharp> bag;
+            int cell = req.chatType == (int)EChatTypeMobile.E_WORLD_CHAT && c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == Horn) : -1;
+            if (cell >= 0)
+            {
+                horn = BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)cell, 1);
+            }
             switch ((EChatTypeMobile)req.chatType)
             {
                 case EChatTypeMobile.E_PRIVATE_CHAT:
@@ -96,6 +106,10 @@ public static class ChatHandlers
             chat.errorCode = Refused;
             c.Send(chat);
             return;
+        }
+        if (horn != null)
+        {
+            c.Send(horn);
         }
         to.Remove(c);
         foreach (GameConnection x in to)

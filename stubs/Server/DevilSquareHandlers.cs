@@ -16,6 +16,8 @@ public static class DevilSquareHandlers
     private const uint DailyTries = 3;
     private const uint GoldItem = 65535;
     private const uint GoldByWave = 100;
+    // The routine task type of a square held (DailyTask_mobile).
+    private const int RoutineDevilSquare = 12;
     /// <summary>The square's time in seconds; 0: its waves' times from the table (a test may shorten it).</summary>
     public static uint FightSeconds = 0;
 
@@ -156,6 +158,10 @@ public static class DevilSquareHandlers
                 {
                     rst.rewards[0].reward = GoldItem;
                     rst.rewards[0].rewardNum = GoldByWave * rst.defeatWaves;
+                }
+                lock (c.World.Lock)
+                {
+                    TaskHandlers.Count(c.Role, RoutineDevilSquare).ForEach(c.Send);
                 }
                 c.Send(rst);
             }, null, seconds * 1000L, Timeout.Infinite);

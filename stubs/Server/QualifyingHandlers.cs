@@ -35,6 +35,8 @@ public static class QualifyingHandlers
     private const uint RivalObjectBase = 0x20000000;
     private const int WinGold = 500, WinHonor = 10, BlessingSeconds = MsgType.QUALIFYING_PRAY_CD_TIME;
     private const uint HonorItem = 65532;
+    // The routine task type of a qualifying challenge fought (DailyTask_mobile).
+    private const int RoutineQualifying = 3;
     private static readonly ConditionalWeakTable<GameRole, Qualify> s_q = new ConditionalWeakTable<GameRole, Qualify>();
     private static readonly ConditionalWeakTable<GameWorld, List<GameRole>> s_ranks = new ConditionalWeakTable<GameWorld, List<GameRole>>();
 
@@ -234,6 +236,7 @@ public static class QualifyingHandlers
             sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, WinGold));
             sent.Add(GiveHonor(c.Role, WinHonor));
         }
+        sent.AddRange(TaskHandlers.Count(c.Role, RoutineQualifying));
         sent.Add(new GCMobileQualifyingNewChallengeRecordNtf { newRecord = record });
         sent.Add(end);
         return sent;

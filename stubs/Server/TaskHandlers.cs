@@ -193,7 +193,8 @@ public static class TaskHandlers
         c.Send(rst);
     }
 
-    /// <summary>A reachable box is taken once; the boxes' new states follow.</summary>
+    /// <summary>A reachable box is taken once, with its row's experience and gold (more by each
+    /// level past level_min) and items; the boxes' new states follow.</summary>
     private static void OnBox(GameConnection c, int boxID)
     {
         if (c.Role == null)
@@ -202,6 +203,7 @@ public static class TaskHandlers
         }
         GCDailyTaskActivenessRewardRst rst = new GCDailyTaskActivenessRewardRst { boxID = (ushort)boxID, errorCode = Refused };
         GCDailyTaskActivenessInfoRst activeness;
+        List<MsgBase> won = new List<MsgBase>();
         lock (c.World.Lock)
         {
             TaskState st = s_states.GetValue(c.Role, NewState);
@@ -211,9 +213,20 @@ public static class TaskHandlers
                 st.BoxesTaken.Add(boxID);
                 activeness = Activeness(c.Role, st);
                 rst.errorCode = 0;
+                string[] row = Table("DailyTaskReward_mobile", ref s_boxes)[boxID.ToString()];
+                uint past = (uint)(c.Role.Level - int.Parse(row[3]));
+                won = RewardHandlers.Grant(c, new[]
+                {
+                    new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, uint.Parse(row[6]) + past * uint.Parse(row[7])),
+                    new KeyValuePair<uint, uint>(RewardHandlers.GoldItem, uint.Parse(row[8]) + past * uint.Parse(row[9])),
+                    new KeyValuePair<uint, uint>(uint.Parse(row[10]), uint.Parse(row[11])),
+                    new KeyValuePair<uint, uint>(uint.Parse(row[12]), uint.Parse(row[13])),
+                    new KeyValuePair<uint, uint>(uint.Parse(row[14]), uint.Parse(row[15])),
+                });
             }
         }
         c.Send(rst);
+        won.ForEach(c.Send);
         c.Send(activeness);
     }
 

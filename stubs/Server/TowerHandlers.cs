@@ -15,6 +15,8 @@ public static class TowerHandlers
     private const ulong ChallengeTimes = 3;
     // The routine task type of a tower floor climbed (DailyTask_mobile).
     private const int RoutineTower = 2;
+    // The routine task type of an abyss floor cleared.
+    private const int RoutineAbyss = 4;
 
     private static readonly ConditionalWeakTable<GameRole, AbyssSys> s_abyss = new ConditionalWeakTable<GameRole, AbyssSys>();
 
@@ -125,6 +127,7 @@ public static class TowerHandlers
                 a.abyssLevel[me.AbyssFighting].isLock = false;
                 a.abyssLevel[me.AbyssFighting].canGetAward = true;
                 a.isFirst = false;
+                TaskHandlers.Count(c.Role, RoutineAbyss).ForEach(c.Send);
             }
             me.Fighting = 0;
             me.AbyssFighting = 0;
