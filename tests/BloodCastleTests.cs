@@ -11,7 +11,8 @@ public class BloodCastleTests
     // chief, and the castle ends cleared: the reward screen shows the score (four kills) and two
     // flips. The two boxes the user flips reveal the chests whose gold the role got; the third then
     // opens too, with the exit button, which leads back to the city's castle screen with a try
-    // fewer, and its exit to the main screen.
+    // fewer, and its exit to the main screen. The castle has counted its routine row, whose claim
+    // brings the activeness to the first box, and the box gives the table's rewards.
     [Fact]
     public void CastleFoughtFromItsRoutineLink()
     {
@@ -46,6 +47,26 @@ public class BloodCastleTests
             Assert.DoesNotContain("screen UI Root/MenuBloodCastleReward", g.Show());
             g.Run("click UI Root/MenuBloodCastle/m_ExitBtn");
             g.WaitFor(() => !g.Show().Contains("screen UI Root/MenuBloodCastle") && g.Show().Contains("screen UI Root/MenuMainUI"), "the main screen");
+
+            // The castle fought counts its routine row; claimed with Goblin Hunt's, the activeness
+            // reaches the Bronze box (20), which gives its gold (more by level) and two potions.
+            TaskTests.OpenRoutineTasks(g);
+            string row = TaskTests.RoutineRow(g, "Blood Castle");
+            Assert.Contains(row + "/labels0: Blood Castle[00FF00](1/1)[-]", g.Show());
+            g.Run("click " + row + "/buttons0");
+            g.WaitFor(() => g.Show().Contains("ProgressLabel: 10/110"), "the castle's activeness");
+            g.Run("click " + TaskTests.RoutineRow(g, "Goblin Hunt") + "/buttons0");
+            g.WaitFor(() => g.Show().Contains("ProgressLabel: 20/110"), "the Bronze box's activeness");
+            gold = g.Role("Castler").Gold;
+            int potions = BagManager.Instance().getItemTotalNum(1001);
+            g.Run("click UI Root/MenuRoutineTasks/BoxPrefab(Clone)[0]");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == potions + 2, "the box's potions");
+            int gain = 200 + g.Role("Castler").Level - 1;
+            Assert.Equal(gold + gain, g.Role("Castler").Gold);
+            g.Run("wait 30");
+            Assert.Contains("OpenAwardBoxAnim(Clone)/m_cells1/labels0: " + gain, g.Show());
+            // The claim goes out on press and on release: the second, of a box taken, shows nothing.
+            Assert.DoesNotContain("screen UI Root/MenuMSGBox", g.Show());
         }
     }
 }

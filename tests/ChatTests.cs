@@ -10,7 +10,7 @@ public class ChatTests
     // come back from the server's chat under the role's name on the all-server tab and on the
     // main screen's chat line; a line from the GM console has no join link. With a horn (item
     // 12011) the horn button's line, after the cooldown, goes out on the world channel and comes
-    // back on the tab.
+    // back on the tab; the horn is used up.
     [Fact]
     public void TwoTypedLinesOnTheAllServerTab()
     {
@@ -38,6 +38,7 @@ public class ChatTests
             Thread.Sleep(3100);
             g.Run("wait 2", "click UI Root/MenuChat/HornBtn", "type UI Root/MenuChat/m_hornInput shout", "click UI Root/MenuChat/SendBtn");
             g.WaitFor(() => Lines(g.Show().Split('\n'), "MenuChat/m_worldGrid/", "/m_msgRoot/").Any(x => x.EndsWith("shout")), "the horn's world line");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(12011) == 0, "the horn used up");
         }
     }
 

@@ -194,12 +194,20 @@ public static class TaskHandlers
     }
 
     /// <summary>A reachable box is taken once, with its row's experience and gold (more by each
-    /// level past level_min) and items; the boxes' new states follow.</summary>
+    /// level past level_min) and items; the boxes' new states follow. A box already taken gets no
+    /// answer: the routine screen sends its claim on both press and release (RoutineTasksUI.OnClickBox).</summary>
     private static void OnBox(GameConnection c, int boxID)
     {
         if (c.Role == null)
         {
             return;
+        }
+        lock (c.World.Lock)
+        {
+            if (s_states.GetValue(c.Role, NewState).BoxesTaken.Contains(boxID))
+            {
+                return;
+            }
         }
         GCDailyTaskActivenessRewardRst rst = new GCDailyTaskActivenessRewardRst { boxID = (ushort)boxID, errorCode = Refused };
         GCDailyTaskActivenessInfoRst activeness;
