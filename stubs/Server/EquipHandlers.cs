@@ -676,24 +676,7 @@ public static class EquipHandlers
             {
                 return;
             }
-            RemotePlayerInfo info = rst.remoteInfo;
-            info.roleUID = r.ID;
-            info.playerRoleName = r.Name;
-            info.playerRoleLevel = r.Level;
-            info.playerRoleJob = (uint)r.Job;
-            info.playerCurHp = info.playerMaxHp = 100;
-            info.playerCurMp = info.playerMaxMp = 100;
-            List<ItemInMsg_CSharp> equips;
-            if (r.Bags.TryGetValue((int)BagType.EquipBlob, out equips))
-            {
-                for (int i = 0; i < info.playerEquip.Length && i < equips.Count; i++)
-                {
-                    if (equips[i] != null)
-                    {
-                        info.playerEquip[i] = equips[i];
-                    }
-                }
-            }
+            rst.remoteInfo = QualifyingHandlers.InfoOf(r);
         }
         c.Send(rst);
     }

@@ -159,7 +159,8 @@ public static class QualifyingHandlers
         yield return rst;
     }
 
-    private static RemotePlayerInfo InfoOf(GameRole r)
+    /// <summary>A role as others see it: name, level, job and the cells of its equipment bag.</summary>
+    internal static RemotePlayerInfo InfoOf(GameRole r)
     {
         RemotePlayerInfo info = new RemotePlayerInfo();
         info.roleUID = r.ID;
