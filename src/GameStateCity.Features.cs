@@ -229,7 +229,7 @@ public partial class GameStateCity
         RefreshQualifyPray();
         RefreshQualifyAward();
         HandleOnRequestQualifyReward();
-        NetworkProxy.SendMsg(new CGMobileQualifyingMatchChallengeTargetReq());
+        HandleOnQualifyRefreshChallengePlayers();
     }
 
     void HandleOnQualifyingMatchChallengeTargetRst(QualifyingChallengeTarget[] items)
@@ -366,7 +366,7 @@ public partial class GameStateCity
     // A worship made: the rank list again, with its worships.
     void HandleOnQualifyingWorshipRst(uint rank, ulong roleid)
     {
-        NetworkProxy.SendMsg(new CGMobileQualifyingRankListReq());
+        HandleOnRequestQualifyRankInfos();
     }
     #endregion
 

@@ -183,7 +183,7 @@ public static class ArenaHandlers
 
     /// <summary>Puts handle in front of (or, after: behind) the request's handler so far; handle
     /// returns true when it answered the request itself.</summary>
-    private static void Chain(GameServerStub s, ushort cmd, Func<GameConnection, byte[], bool> handle, bool after)
+    internal static void Chain(GameServerStub s, ushort cmd, Func<GameConnection, byte[], bool> handle, bool after)
     {
         Action<GameConnection, byte[]> prev;
         s.Handlers.TryGetValue(cmd, out prev);

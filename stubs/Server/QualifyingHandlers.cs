@@ -9,7 +9,6 @@
 // gold and honor. The stand-in's day never ends.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Runtime.CompilerServices;
 using static GameHandlers;
 
@@ -54,7 +53,7 @@ public static class QualifyingHandlers
         s.Handlers[CGMobileQualifyingResetChallengeCDReq.wCmd] = (c, m) => Answer(c, () => ResetWait(c));
         s.Handlers[CGMobileQualifyingResetLeftCountReq.wCmd] = (c, m) => Answer(c, () => ResetCount(c));
         // The duel's loading, end and leave go in front of the arena's (registered before this).
-        Chain(s, CGMobileCopyLoadingComplete.wCmd, (c, m) =>
+        ArenaHandlers.Chain(s, CGMobileCopyLoadingComplete.wCmd, (c, m) =>
         {
             if (c.Role == null || Q(c.Role).Rival == null)
             {
@@ -62,8 +61,8 @@ public static class QualifyingHandlers
             }
             c.Send(new GCPlayerSceneLoadedAck());
             return true;
-        });
-        Chain(s, CGPvpSoloFightRst.wCmd, (c, m) =>
+        }, false);
+        ArenaHandlers.Chain(s, CGPvpSoloFightRst.wCmd, (c, m) =>
         {
             if (c.Role == null || Q(c.Role).Rival == null)
             {
@@ -71,8 +70,8 @@ public static class QualifyingHandlers
             }
             Answer(c, () => FightEnd(c, Read(new CGPvpSoloFightRst(), m).isWin));
             return true;
-        });
-        Chain(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
+        }, false);
+        ArenaHandlers.Chain(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
         {
             if (c.Role == null || Q(c.Role).Rival == null)
             {
@@ -84,7 +83,7 @@ public static class QualifyingHandlers
             }
             c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = c.World.CityMapID });
             return true;
-        });
+        }, false);
     }
 
     private static Qualify Q(GameRole r)
@@ -286,18 +285,6 @@ public static class QualifyingHandlers
         }
     }
 
-    /// <summary>Takes cost crystals: the data event, or null when the role has too few.</summary>
-    private static GCObjEventMobile Pay(GameRole r, uint cost)
-    {
-        if (r.Crystal < cost)
-        {
-            return null;
-        }
-        GCObjEventMobile paid = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_BLUECRYSTAL, originVal = r.Crystal, chgVal = -(int)cost };
-        r.Crystal -= cost;
-        return paid;
-    }
-
     private static IEnumerable<MsgBase> Pray(GameConnection c)
     {
         Qualify q = Q(c.Role);
@@ -307,7 +294,7 @@ public static class QualifyingHandlers
         {
             rst.rst = 1016004;
         }
-        else if (q.Prays > 0 && (paid = Pay(c.Role, (uint)(q.Prays * 10))) == null)
+        else if (q.Prays > 0 && (paid = ShopHandlers.Pay(c.Role, false, (uint)(q.Prays * 10))) == null)
         {
             rst.rst = 1016006;
         }
@@ -337,18 +324,11 @@ public static class QualifyingHandlers
             return sent;
         }
         uint rank = RankOf(c.Role, c.World);
-        foreach (string line in File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "QualifyingReward_mobile.csv")))
+        Dictionary<string, string> row = ShopHandlers.Table("QualifyingReward_mobile").Find(r => rank >= uint.Parse(r["RankMin"]) && rank <= uint.Parse(r["RankMax"]));
+        if (row != null)
         {
-            // RankMin,RankMax,Coin,Honor
-            string[] cells = line.Split(',');
-            uint min, max, coin, honor;
-            if (cells.Length >= 4 && uint.TryParse(cells[0], out min) && uint.TryParse(cells[1], out max) && uint.TryParse(cells[2], out coin) && uint.TryParse(cells[3], out honor)
-                && rank >= min && rank <= max)
-            {
-                sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, coin));
-                sent.Add(GiveHonor(c.Role, honor));
-                break;
-            }
+            sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, uint.Parse(row["Coin"])));
+            sent.Add(GiveHonor(c.Role, uint.Parse(row["Honor"])));
         }
         q.PickTime = Now();
         sent.Add(new GCMobileQualifyingPickRewardRst());
@@ -372,7 +352,7 @@ public static class QualifyingHandlers
     private static IEnumerable<MsgBase> ResetWait(GameConnection c)
     {
         Qualify q = Q(c.Role);
-        GCObjEventMobile paid = SecondsTo(q.NextChallenge) > 0 ? Pay(c.Role, MsgType.QUALIFYING_RESET_CHALLENGE_CD_COST_NUM) : null;
+        GCObjEventMobile paid = SecondsTo(q.NextChallenge) > 0 ? ShopHandlers.Pay(c.Role, false, MsgType.QUALIFYING_RESET_CHALLENGE_CD_COST_NUM) : null;
         if (paid != null)
         {
             q.NextChallenge = DateTime.MinValue;
@@ -384,7 +364,7 @@ public static class QualifyingHandlers
     private static IEnumerable<MsgBase> ResetCount(GameConnection c)
     {
         Qualify q = Q(c.Role);
-        GCObjEventMobile paid = Pay(c.Role, MsgType.QUALIFYING_RESET_CHALLENGE_LEFT_COUNT_COSY_NUM);
+        GCObjEventMobile paid = ShopHandlers.Pay(c.Role, false, MsgType.QUALIFYING_RESET_CHALLENGE_LEFT_COUNT_COSY_NUM);
         if (paid != null)
         {
             q.Left = MsgType.QUALIFYING_RESET_CHALLENGE_NUM;
@@ -410,20 +390,5 @@ public static class QualifyingHandlers
         {
             c.Send(msg);
         }
-    }
-
-    /// <summary>Puts handle in front of the request's handler so far; handle returns true when it
-    /// answered the request itself.</summary>
-    private static void Chain(GameServerStub s, ushort cmd, Func<GameConnection, byte[], bool> handle)
-    {
-        Action<GameConnection, byte[]> prev;
-        s.Handlers.TryGetValue(cmd, out prev);
-        s.Handlers[cmd] = (c, m) =>
-        {
-            if (!handle(c, m) && prev != null)
-            {
-                prev(c, m);
-            }
-        };
     }
 }
