@@ -11,7 +11,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using static GameHandlers;
 
 public static class EquipHandlers
@@ -120,18 +119,12 @@ public static class EquipHandlers
             {
                 gold += uint.Parse(row["costGold"]);
                 jade += uint.Parse(row["costJade"]);
-                if (c.Role.Gold >= gold && bag.FindAll(x => x != null && x.itemType == Jade).Sum(x => (long)x.itemDurableOrNum) >= jade)
+                if (c.Role.Gold >= gold && Count(bag, Jade) >= jade)
                 {
                     sent.Add(ShopHandlers.Pay(c.Role, true, gold));
-                    for (int i = 0; i < bag.Count && jade > 0; i++)
-                    {
-                        if (bag[i] != null && bag[i].itemType == Jade)
-                        {
-                            uint n = Math.Min(jade, bag[i].itemDurableOrNum);
-                            jade -= n;
-                            sent.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)i, n));
-                        }
-                    }
+                    List<GCBagRemoveItemRes> taken = new List<GCBagRemoveItemRes>();
+                    TakeItems(c, Jade, jade, taken);
+                    sent.AddRange(taken);
                     Temple(c.Role).gatherSet[req.setIndex].attrs[0]++;
                     rst.rst = 0;
                 }
