@@ -286,7 +286,7 @@ public static class RewardHandlers
             role.Bags.TryGetValue(bagType, out bag);
             if (IsEquipment((ushort)it.Key) || bag == null || !bag.Exists(x => x != null && x.itemType == it.Key))
             {
-                int size = bagType == (int)BagType.Bag_Normal ? (int)role.UnlockedGrids : bagType == (int)BagType.Bag_Element ? BagManager.ELEMENT_NUM : BagManager.GEM_NUM;
+                int size = SizeOf(role, bagType);
                 int used = bag == null ? 0 : bag.Take(size).Count(x => x != null);
                 cells[bagType] = (cells.ContainsKey(bagType) ? cells[bagType] : 0) + 1;
                 if (used + cells[bagType] > size)
@@ -319,6 +319,12 @@ public static class RewardHandlers
             : row != null && row["type"] == ((int)E_ITEM_TYPE.ELECOMS).ToString() ? (int)BagType.Bag_Element : (int)BagType.Bag_Normal;
     }
 
+    /// <summary>The cells of the role's bag of that type.</summary>
+    private static int SizeOf(GameRole role, int bagType)
+    {
+        return bagType == (int)BagType.Bag_Normal ? (int)role.UnlockedGrids : bagType == (int)BagType.Bag_Element ? BagManager.ELEMENT_NUM : BagManager.GEM_NUM;
+    }
+
     /// <summary>Puts num of the item into its bag: onto a stack of it, else into cell slot when it is
     /// free (-1: the first free cell); a piece of equipment is a new item with its table's
     /// durability. The message that brings it to the client (an item come into the bag from outside),
@@ -332,7 +338,7 @@ public static class RewardHandlers
             return null;
         }
         int bagType = BagOf(itemType);
-        int size = bagType == (int)BagType.Bag_Normal ? (int)role.UnlockedGrids : bagType == (int)BagType.Bag_Element ? BagManager.ELEMENT_NUM : BagManager.GEM_NUM;
+        int size = SizeOf(role, bagType);
         List<ItemInMsg_CSharp> bag;
         if (!role.Bags.TryGetValue(bagType, out bag))
         {
