@@ -136,6 +136,13 @@ public static class BagHandlers
         sent.ForEach(c.Send);
     }
 
+    /// <summary>The normal bag's cell holding the item, or -1.</summary>
+    internal static int Cell(GameRole role, ushort item)
+    {
+        List<ItemInMsg_CSharp> bag;
+        return role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == item) : -1;
+    }
+
     internal static GCBagRemoveItemRes Take(GameConnection c, int bagType, uint slot, uint num)
     {
         GCBagRemoveItemRes rst = new GCBagRemoveItemRes { bagType = bagType, gridNum = slot, nErrorCode = Success };

@@ -58,7 +58,7 @@ public static class BattleHandlers
             {
                 lock (c.World.Lock)
                 {
-                    c.Send(new GCUseBloodConditionRes { price = Cell(c.Role, Potion) >= 0 ? 0 : MallPrice(Potion) });
+                    c.Send(new GCUseBloodConditionRes { price = BagHandlers.Cell(c.Role, Potion) >= 0 ? 0 : MallPrice(Potion) });
                 }
             }
         };
@@ -95,13 +95,6 @@ public static class BattleHandlers
     /// and the potion button's healing potion.</summary>
     private const ushort RebornCoin = 134, Potion = 1001;
 
-    /// <summary>The normal bag's cell holding the item, or -1.</summary>
-    private static int Cell(GameRole role, ushort item)
-    {
-        List<ItemInMsg_CSharp> bag;
-        return role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == item) : -1;
-    }
-
     /// <summary>The mall row's price of one of the item (in crystals).</summary>
     private static uint MallPrice(ushort item)
     {
@@ -116,7 +109,7 @@ public static class BattleHandlers
         List<MsgBase> sent = new List<MsgBase>();
         lock (c.World.Lock)
         {
-            int cell = Cell(c.Role, item);
+            int cell = BagHandlers.Cell(c.Role, item);
             MsgBase paid = cell >= 0 ? BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)cell, 1) : ShopHandlers.Pay(c.Role, false, MallPrice(item));
             if (paid != null)
             {

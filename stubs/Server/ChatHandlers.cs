@@ -75,8 +75,7 @@ public static class ChatHandlers
         lock (c.World.Lock)
         {
             List<GameConnection> online = Online(c.World);
-            List<ItemInMsg_CSharp> bag;
-            int cell = req.chatType == (int)EChatTypeMobile.E_WORLD_CHAT && c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == Horn) : -1;
+            int cell = req.chatType == (int)EChatTypeMobile.E_WORLD_CHAT ? BagHandlers.Cell(c.Role, Horn) : -1;
             if (cell >= 0)
             {
                 horn = BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)cell, 1);

@@ -112,8 +112,7 @@ public static class DailyBoardHandlers
         GCBagRemoveItemRes taken = null;
         lock (c.World.Lock)
         {
-            List<ItemInMsg_CSharp> bag;
-            int slot = c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == DiceItem) : -1;
+            int slot = BagHandlers.Cell(c.Role, DiceItem);
             if (slot >= 0)
             {
                 taken = BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)slot, 1);

@@ -428,8 +428,7 @@ public static class MineEscortHandlers
         lock (c.World.Lock)
         {
             MineState st = s_states.GetValue(c.Role, r => new MineState());
-            List<ItemInMsg_CSharp> bag;
-            int slot = c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(x => x != null && x.itemType == Panda) : -1;
+            int slot = BagHandlers.Cell(c.Role, Panda);
             if (st.BuffStarted != null && st.BuffStarted.Value.AddHours(ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFFDURATION)) > DateTime.UtcNow)
             {
                 rst.rstCode = BuffOn;

@@ -25,8 +25,7 @@ public static class RenameHandlers
         GCBagRemoveItemRes used = null;
         lock (c.World.Lock)
         {
-            List<ItemInMsg_CSharp> bag;
-            int cell = c.Role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.FindIndex(it => it != null && it.itemType == Card) : -1;
+            int cell = BagHandlers.Cell(c.Role, Card);
             rst.rst = c.World.NameRst(name);
             if (rst.rst == (int)ERoleCreateRst.CREATE_SUC && cell < 0)
             {
