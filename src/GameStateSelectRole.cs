@@ -526,6 +526,7 @@ public class GameStateSelectRole : GameStateBase
 			OpenActivityManager.Instance();
 			SuperWingManager.Instance();
 			WingPreviewManager.Instance();
+			WorldMapManager.Instance();
 			RoleTitleManager.Instance();
 			VariantManager.Instance();
 			this.m_requestMark = true;

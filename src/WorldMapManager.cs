@@ -461,8 +461,14 @@ public class WorldMapManager
         }
     }
 
+    // Each reply's sweeps left give the level's sweeps today.
     void HandleRefreshWipeOutData(GCMobileCopySweepRst msg)
     {
+        PlayerLevelStruct state;
+        if (m_sweepLevel != null && m_levelStates.TryGetValue((uint)m_sweepLevel.ID, out state))
+        {
+            state.sweepNumToday = (byte)(m_sweepLevel.wmc.SweepLimitToday - msg.leftSweepTimes);
+        }
         m_sweepResults.Add(msg);
         if (m_sweepResults.Count < m_sweepTimes)
         {

@@ -9,7 +9,8 @@ public class BattleTests
     // screen a skill, the attack button and (hurt by the goblins) the potion, which heals; the
     // king's fall drops the level's items where he stood, by the user, who picks them up; the
     // clearing's cards are drawn and a tap on the screen takes the rewards and leaves for the city.
-    // The cleared level's one-sweep button, with a sweep ticket, shows the sweep's 200 coins.
+    // The cleared level's (three stars) one-sweep button, with a sweep ticket, shows the sweep's
+    // 200 coins and 9 of 10 sweeps left, and takes the ticket.
     [Fact]
     public void Level1101FoughtPickedAndLeft()
     {
@@ -41,7 +42,11 @@ public class BattleTests
             g.WaitFor(() => BagManager.Instance().getItemTotalNum(12013) == 1, "the ticket");
             g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/OnceRaid");
             g.WaitFor(() => PlayerHost.Find("UI Root/MenuSweepReward") != null, "the sweep's reward");
-            Assert.Contains("UI Root/MenuSweepReward/labels1: 200\n", g.Show());
+            string shown = g.Show();
+            Assert.Contains("UI Root/MenuSweepReward/labels1: 200\n", shown);
+            Assert.Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 9/10\n", shown);
+            g.Run("click UI Root/MenuSweepReward/buttons0", "wait 10");
+            Assert.Contains("UI Root/MenuBigWorld/raidNeedLabel: 0\n", g.Show());
         }
     }
 }

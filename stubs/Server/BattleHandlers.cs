@@ -24,6 +24,8 @@ public static class BattleHandlers
         public Dictionary<uint, PosInMsg_CSharp> Places = new Dictionary<uint, PosInMsg_CSharp>();
         /// <summary>Sweeps done, by level (the stand-in's day never ends).</summary>
         public Dictionary<uint, uint> Sweeps = new Dictionary<uint, uint>();
+        /// <summary>The stars of each cleared level's best clearing, by level.</summary>
+        public Dictionary<uint, uint> Stars = new Dictionary<uint, uint>();
         /// <summary>Dropped items lying in the copy, by item UID.</summary>
         public Dictionary<ulong, ItemInMsg_CSharp> Drops = new Dictionary<ulong, ItemInMsg_CSharp>();
     }
@@ -94,6 +96,8 @@ public static class BattleHandlers
     /// <summary>The items the client spends in a fight: a revive's reborn coin (GamePolicyBase.RefreshReboinUIInfo)
     /// and the potion button's healing potion.</summary>
     private const ushort RebornCoin = 134, Potion = 1001;
+    /// <summary>The sweep ticket, one a sweep (WorldMapUI.IsEnoughRaidItem).</summary>
+    private const ushort SweepTicket = 12013;
 
     /// <summary>The mall row's price of one of the item (in crystals).</summary>
     private static uint MallPrice(ushort item)
@@ -425,7 +429,8 @@ public static class BattleHandlers
     }
 
     /// <summary>A sweep of a cleared level: its money and experience and one of each of the world
-    /// map's drops (into the bag), within the map's sweeps a day, for the level's action points.</summary>
+    /// map's drops (into the bag), within the map's sweeps a day, for the level's action points and
+    /// a sweep ticket; then the role's level states.</summary>
     private static void OnSweep(GameConnection c, byte[] m)
     {
         CGMobileCopySweepReq req = Read(new CGMobileCopySweepReq(), m);
@@ -442,10 +447,12 @@ public static class BattleHandlers
             CopyState st = State(c);
             uint done, limit = uint.Parse(map[Column("worldMap_mobile", "SweepLimitToday")]);
             st.Sweeps.TryGetValue(req.levelTypeID, out done);
-            GCObjEventMobile spent = done < limit ? RewardHandlers.SpendActionPoints(c.Role, ActionPointCost(req.levelTypeID, req.copyDiffcult)) : null;
+            int ticket = BagHandlers.Cell(c.Role, SweepTicket);
+            GCObjEventMobile spent = done < limit && st.Stars.ContainsKey(req.levelTypeID) && ticket >= 0 ? RewardHandlers.SpendActionPoints(c.Role, ActionPointCost(req.levelTypeID, req.copyDiffcult)) : null;
             if (spent != null)
             {
                 sent.Add(spent);
+                sent.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)ticket, 1));
                 st.Sweeps[req.levelTypeID] = ++done;
                 rst.sweepExpVal = uint.Parse(level[Column("Level_mobile", "SweepExp")]);
                 rst.sweepMoneyNum = uint.Parse(level[Column("Level_mobile", "SweepMoney")]);
@@ -469,11 +476,39 @@ public static class BattleHandlers
         }
         c.Send(rst);
         sent.ForEach(c.Send);
+        SendLevelStates(c);
+    }
+
+    /// <summary>The role's level states, 50 a message: each cleared level's stars and sweeps today.</summary>
+    public static void SendLevelStates(GameConnection c)
+    {
+        List<GCGetPlayerLevelState> packs = new List<GCGetPlayerLevelState> { new GCGetPlayerLevelState() };
+        lock (c.World.Lock)
+        {
+            CopyState st = State(c);
+            int n = 0;
+            foreach (KeyValuePair<uint, uint> cleared in st.Stars)
+            {
+                if (n == 50)
+                {
+                    packs.Add(new GCGetPlayerLevelState { packNo = (uint)packs.Count });
+                    n = 0;
+                }
+                PlayerLevelStruct level = packs[packs.Count - 1].playerLevelState[n++];
+                uint done;
+                st.Sweeps.TryGetValue(cleared.Key, out done);
+                level.levelID = cleared.Key;
+                level.levelGetStarNumOrComTowerNum = (sbyte)cleared.Value;
+                level.sweepNumToday = (byte)done;
+            }
+        }
+        packs.ForEach(c.Send);
     }
 
     /// <summary>The level is cleared: the score gives the level's money and experience (the role's
     /// experience events and level-ups follow it), and stars
-    /// by the time taken against the level's Star03 (three) and Star02 (two) seconds.</summary>
+    /// by the time taken against the level's Star03 (three) and Star02 (two) seconds, kept (the
+    /// best) for the role's level states that follow.</summary>
     private static void OnFightReport(GameConnection c, byte[] m)
     {
         CGSoloCopyFightReport req = Read(new CGSoloCopyFightReport(), m);
@@ -499,9 +534,13 @@ public static class BattleHandlers
             score.expNum = uint.Parse(level[Column("Level_mobile", "SweepExp")]);
             c.Role.Gold += score.moneyNum;
             RewardHandlers.AddExp(c, score.expNum, sent);
+            uint best;
+            st.Stars.TryGetValue(st.LevelID, out best);
+            st.Stars[st.LevelID] = Math.Max(best, score.starNum);
         }
         c.Send(score);
         sent.ForEach(c.Send);
+        SendLevelStates(c);
     }
 
     /// <summary>Leaving the copy (cleared, dead or by the exit button) goes back to the city.</summary>

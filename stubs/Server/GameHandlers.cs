@@ -287,7 +287,7 @@ public static class GameHandlers
         c.Send(new GCDelRoleRst { delRst = (int)ERoleDelRst.DEL_SUC, roleID = req.roleDBID });
     }
 
-    /// <summary>Select result, the role's details, then the city map: the client loads the city.</summary>
+    /// <summary>Select result, the role's details and level states, then the city map: the client loads the city.</summary>
     private static void OnSelectRole(GameConnection c, byte[] m)
     {
         CGSelectRole req = Read(new CGSelectRole(), m);
@@ -319,6 +319,7 @@ public static class GameHandlers
         d.curMp = d.maxMp = 100;
         d.bagNum = 92; // BagManager.BAG_NUM
         c.Send(detail);
+        BattleHandlers.SendLevelStates(c);
         c.Send(new GCEnterMap { mapID = c.World.CityMapID, playerPos = c.World.CityEntry });
     }
 
