@@ -508,7 +508,7 @@ public partial class GUIGlobalEvent
     #region 王城血战
     public delegate void RefreshQualifyChallengePlayersDelegate(QualifyChallengePlayer[] players);
     public delegate void RefreshQualifyAwardLeftTimeDelegate(uint leftTime);
-    public delegate void RefreshQualifyPrayBuffDelegate(QualifyPrayStatus type, uint cost, uint leftTime);
+    public delegate void RefreshQualifyPrayBuffDelegate(QualifyPrayStatus type, uint cost, uint leftTime, uint buffId);
     public delegate void RefreshQualifyMyRankDelegate(int rank);
     #endregion
 

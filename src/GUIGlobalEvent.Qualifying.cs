@@ -26,11 +26,11 @@ public partial class GUIGlobalEvent
     }
 
     public event RefreshQualifyPrayBuffDelegate OnRefreshQualifyPrayBuff;
-    public void RefreshQualifyPrayBuff(QualifyPrayStatus type, uint cost, uint leftTime)
+    public void RefreshQualifyPrayBuff(QualifyPrayStatus type, uint cost, uint leftTime, uint buffId)
     {
         if (OnRefreshQualifyPrayBuff != null)
         {
-            OnRefreshQualifyPrayBuff(type, cost, leftTime);
+            OnRefreshQualifyPrayBuff(type, cost, leftTime, buffId);
         }
     }
 

@@ -35,9 +35,14 @@ public partial class GameStateCity
     #region Qualifying
     // The ranked challenge's duel is fought on the arena duel's level.
     const int QUALIFYING_LEVEL = 6016;
+    // Crystals a prayer costs for each prayer made before (the first is free); no table holds it.
+    // The server stand-in charges the same.
+    public const int QUALIFYING_PRAY_COST = 10;
 
     // The role's qualifying data as the base info brought it, kept up by the later replies.
     QualifyingData m_qualifyingData = new QualifyingData();
+    // When the role was made (seconds since GameInfo.TIME_START), as the base info brought it.
+    uint m_createRoleTime;
     // The kind (0 a role, 1 a robot) of the rival last challenged.
     int m_qualifyTargetType;
 
@@ -45,7 +50,7 @@ public partial class GameStateCity
     {
         GUIGlobalEventHandler.Instance().OnQualifyChallengePlayer += HandleOnQualifyChallengePlayer;
         GUIGlobalEventHandler.Instance().OnQualifyRefreshChallengePlayers += HandleOnQualifyRefreshChallengePlayers;
-        GUIGlobalEventHandler.Instance().OnQualifyActiveAddButton += RefreshQualifyCounts;
+        GUIGlobalEventHandler.Instance().OnQualifyActiveAddButton += HandleOnQualifyActiveAddButton;
         GUIGlobalEventHandler.Instance().OnQualifyRevertAgainTime += HandleOnQualifyRevertAgainTime;
         GUIGlobalEventHandler.Instance().OnQualifyRevertTodayCount += HandleOnQualifyRevertTodayCount;
         GUIGlobalEventHandler.Instance().OnRequestQualifyRecords += HandleOnRequestQualifyRecords;
@@ -80,7 +85,7 @@ public partial class GameStateCity
     {
         GUIGlobalEventHandler.Instance().OnQualifyChallengePlayer -= HandleOnQualifyChallengePlayer;
         GUIGlobalEventHandler.Instance().OnQualifyRefreshChallengePlayers -= HandleOnQualifyRefreshChallengePlayers;
-        GUIGlobalEventHandler.Instance().OnQualifyActiveAddButton -= RefreshQualifyCounts;
+        GUIGlobalEventHandler.Instance().OnQualifyActiveAddButton -= HandleOnQualifyActiveAddButton;
         GUIGlobalEventHandler.Instance().OnQualifyRevertAgainTime -= HandleOnQualifyRevertAgainTime;
         GUIGlobalEventHandler.Instance().OnQualifyRevertTodayCount -= HandleOnQualifyRevertTodayCount;
         GUIGlobalEventHandler.Instance().OnRequestQualifyRecords -= HandleOnRequestQualifyRecords;
@@ -199,25 +204,34 @@ public partial class GameStateCity
             m_qualifyingData.lastChallengeCdTime, MsgType.QUALIFYING_RESET_CHALLENGE_CD_COST_NUM, MsgType.QUALIFYING_RESET_CHALLENGE_LEFT_COUNT_COSY_NUM);
     }
 
-    // The prayer costs ten crystals a prayer made before (the first is free).
+    // The challenge wait is over: it is 0 now.
+    void HandleOnQualifyActiveAddButton()
+    {
+        m_qualifyingData.lastChallengeCdTime = 0;
+        RefreshQualifyCounts();
+    }
+
     void RefreshQualifyPray()
     {
         QualifyPrayStatus status = m_qualifyingData.buffLeftTime > 0 ? QualifyPrayStatus.Praying : QualifyPrayStatus.CanPray;
-        GUIGlobalEvent.Instance().RefreshQualifyPrayBuff(status, (uint)(m_qualifyingData.prayCount * 10), m_qualifyingData.buffLeftTime);
+        GUIGlobalEvent.Instance().RefreshQualifyPrayBuff(status, (uint)(m_qualifyingData.prayCount * QUALIFYING_PRAY_COST), m_qualifyingData.buffLeftTime, m_qualifyingData.buffId);
     }
 
-    // The rank reward is taken once a day: the seconds until tomorrow once it is taken today.
+    // The rank reward is taken once a reward day, which ends at 21:00, and a role made since the
+    // last 21:00 waits for the next (NotificationManager's rule): the seconds until the next 21:00
+    // while it may not be taken.
     void RefreshQualifyAward()
     {
-        System.DateTime picked = System.DateTimeOffset.FromUnixTimeSeconds(m_qualifyingData.lastDailyRewardPickTime).LocalDateTime;
-        uint left = m_qualifyingData.lastDailyRewardPickTime != 0 && picked.Date == System.DateTime.Now.Date
-            ? (uint)(System.DateTime.Now.Date.AddDays(1) - System.DateTime.Now).TotalSeconds : 0;
-        GUIGlobalEvent.Instance().RefreshQualifyAwardLeftTime(left);
+        uint toNine = NotificationManager.Instance().getPickRewardLeftTime();
+        uint now = (uint)(System.DateTime.Now - GameInfo.TIME_START).TotalSeconds;
+        bool canPick = now + toNine - m_qualifyingData.lastDailyRewardPickTime > 86400 && NotificationManager.Instance().checkNewPlayerCanPickReward((int)m_createRoleTime);
+        GUIGlobalEvent.Instance().RefreshQualifyAwardLeftTime(canPick ? 0 : toNine);
     }
 
     void HandleOnQualifyingBaseInfoRst(int rst, QualifyingData QualifyingInfo, uint createRoleTime)
     {
         m_qualifyingData = QualifyingInfo;
+        m_createRoleTime = createRoleTime;
         if (!ComponentSingleton<QualifyingUI>.Ins.IsShow)
         {
             return;
@@ -292,7 +306,6 @@ public partial class GameStateCity
             return;
         }
         m_qualifyingData.leftCount = leftCount;
-        m_qualifyingData.resetChallengeLeftCountTimes = resetChallengeLeftCountTimes;
         RefreshQualifyCounts();
     }
 

@@ -246,6 +246,11 @@ public partial class MsgHandlers
     {
         GCMobileQualifyingWorshipRst oMsg = new GCMobileQualifyingWorshipRst();
         oMsg.FromByteArray(rcvBuf, bufOffset, msgLen);
+        if (oMsg.rst != 0)
+        {
+            Helper.ShowOpFeedback(oMsg.rst);
+            return;
+        }
         GlobalEvent.Instance().QualifyingWorshipRst(oMsg.rankIndex, oMsg.targetRoleUID);
     }
 

@@ -609,7 +609,7 @@ public class NotificationManager
     /// Returns the seconds from local now until the next 21:00 local. Example: at 22:30 the raw
     /// difference is -5400, which wraps to 81000. At 20:00 it is 3600.
     /// </summary>
-    uint getPickRewardLeftTime()
+    public uint getPickRewardLeftTime()
     {
         DateTime localTime = System.TimeZone.CurrentTimeZone.ToLocalTime(System.DateTime.Now);
         DateTime deadTime = new System.DateTime(localTime.Year, localTime.Month, localTime.Day, 21, 0, 0);
@@ -627,7 +627,7 @@ public class NotificationManager
     /// 21:00 and today's 21:00 can pick only once today's 21:00 has passed. A role made after
     /// today's 21:00 can pick only after tomorrow's 21:00.
     /// </summary>
-    bool checkNewPlayerCanPickReward(int createTime)
+    public bool checkNewPlayerCanPickReward(int createTime)
     {
         DateTime localTime = System.TimeZone.CurrentTimeZone.ToLocalTime(System.DateTime.Now);
         DateTime deadTime = new System.DateTime(localTime.Year, localTime.Month, localTime.Day, 21, 0, 0);

@@ -1,9 +1,8 @@
 /// <summary>
 /// The player's ranked challenge (arena) record: the current rank and when the daily rank reward
 /// was last taken (seconds since the epoch); the challenges left today and the seconds until the
-/// next may start (as the challenge reply carries them), the count buys made today (as the buy's
-/// reply), the prayer's buff, its seconds left and the prayers made (as the prayer's reply), and
-/// the worships the role has had.
+/// next may start (as the challenge reply carries them), the prayer's buff, its seconds left and
+/// the prayers made (as the prayer's reply), and the worships the role has had.
 /// </summary>
 public class QualifyingData
 {
@@ -11,7 +10,6 @@ public class QualifyingData
     public uint lastDailyRewardPickTime;
     public byte leftCount;
     public uint lastChallengeCdTime;
-    public byte resetChallengeLeftCountTimes;
     public uint buffId;
     public uint buffLeftTime;
     public ushort prayCount;

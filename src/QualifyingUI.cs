@@ -142,11 +142,11 @@ public class QualifyingUI : UILogicBase<QualifyingUI>
         }
     }
 
-    private void HandleRefreshPrayBuff(QualifyPrayStatus type, uint cost, uint leftTime)
+    private void HandleRefreshPrayBuff(QualifyPrayStatus type, uint cost, uint leftTime, uint buffId)
     {
         if (type == QualifyPrayStatus.Praying)
         {
-            BuffConfig buffCfg = BuffConfigManager.Instance().GetBuffConfig(QualifyingBuffId);
+            BuffConfig buffCfg = BuffConfigManager.Instance().GetBuffConfig((int)buffId);
             m_accessor.m_lblPrayBuff.text = GUIHelper.ParseStringTable(1016014, buffCfg != null ? buffCfg.m_strDesc : string.Empty, leftTime);
         }
         else
@@ -155,12 +155,9 @@ public class QualifyingUI : UILogicBase<QualifyingUI>
         }
     }
 
-    /// <summary>The prayer's blessing (Buff_mobile).</summary>
-    public const int QualifyingBuffId = 1;
-
     private void HandleRefreshAwardLeftTime(uint leftTime)
     {
-        m_accessor.m_lblAwardTime.text = leftTime > 0 ? GUIHelper.ParseStringTable(1016016, GUIHelper.ConvertTimeToString(leftTime)) : GUIHelper.ParseStringTable(1016017);
+        m_accessor.m_lblAwardTime.text = leftTime > 0 ? GUIHelper.ParseStringTable(1016016, GUIHelper.FormatTimeSpanHMS(TimeSpan.FromSeconds(leftTime))) : GUIHelper.ParseStringTable(1016017);
     }
 
     private void HandleRefreshDetail(int coin, int honor, int nextCoin, int nextHonor, string nextDes)

@@ -9,10 +9,11 @@ public class QualifyingTests
     // to challenge. The duel against Rival is won by attacks: the clearing screen shows the win's
     // gold and honor, and back on the screen the role is first with a challenge less; the records
     // page tells of the win, the rank list holds both roles; Rival's row is worshipped and shows his
-    // role view. A prayer brings the blessing; the rank
-    // reward is taken (its honor adds up) and a second take is refused.
+    // role view, and a second worship is refused. A reset with no wait is refused as such. A prayer
+    // brings the blessing; the rank reward waits for 21:00 (HH:MM:SS) for a role made since the
+    // last 21:00, and its take is refused. After a new login the screen shows the win's honor.
     [Fact]
-    public void ChallengeWonRaisesTheRankPrayAndRewardOnce()
+    public void ChallengeWonRaisesTheRankPrayAndRewardDay()
     {
         using (PlayerGame g = new PlayerGame("qualifying-test-"))
         {
@@ -25,6 +26,9 @@ public class QualifyingTests
             Assert.Contains("MenuQualifying/m_lblMyRank: 2", shown);
             Assert.Contains("MenuQualifying/m_lblRemainCount: 10/10", shown);
             Assert.Contains("MenuQualifying/Rival_00/labels1: 1", shown);
+            Assert.Matches(@"MenuQualifying/m_lblAwardTime: Next reward in \d\d:\d\d:\d\d", shown);
+            g.Run("click UI Root/MenuQualifying/BtnRevertTime");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: There is no wait to clear."), "the reset with no wait refused");
 
             g.Run("click UI Root/MenuQualifying/Rival_00/buttons0");
             g.WaitFor(() => InState(EGameState.Play) && ((GamePolicyPVP)GameStatePlay.Instance().GamePolicy).FightBegin && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "the duel", 4000);
@@ -43,6 +47,8 @@ public class QualifyingTests
             Assert.Contains("MenuQualifying/Rank_00/labels1: Champ", g.Show());
             g.Run("click UI Root/MenuQualifying/Rank_01/buttons1");
             g.WaitFor(() => g.Show().Contains("MenuQualifying/Rank_01/labels3: 1"), "Rival's worship");
+            g.Run("click UI Root/MenuQualifying/Rank_01/buttons1");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: You have already worshipped today."), "the second worship refused");
             g.Run("click UI Root/MenuQualifying/Rank_01/buttons0");
             g.WaitFor(() => g.Show().Contains("MenuQualifying/m_lblRoleName: Rival Lv1"), "Rival's role view");
             Assert.Contains("MenuQualifying/m_lblRoleRank: 2", g.Show());
@@ -51,10 +57,18 @@ public class QualifyingTests
             g.Run("click UI Root/MenuQualifying/BtnPray");
             g.WaitFor(() => g.Show().Contains("MenuQualifying/m_lblPrayBuff: Blessing: Attack up by 10%."), "the blessing");
             g.Run("click UI Root/MenuQualifying/BtnAward");
-            g.WaitFor(() => g.Show().Contains("MenuQualifying/m_lblAwardTime: Next reward in"), "the reward taken");
-            g.WaitFor(() => g.Show().Contains("MenuQualifying/m_lblHonor: 110"), "the reward's honor");
-            g.Run("click UI Root/MenuQualifying/BtnAward");
-            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: Today's rank reward is already claimed."), "the second take refused");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: A new role's first rank reward comes after 21:00."), "the new role's reward held");
+
+            g.Run("click UI Root/MenuQualifying/BtnClose", "wait 30", "click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
+            g.WaitFor(() => InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
+            g.Run("click UI Root/MenuLogin/EnterGame");
+            g.WaitFor(() => InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/RoleSelectItemParent/1/roleNamelLabel") != null, "the role screen");
+            g.Run("click UI Root/MenuRole/RoleSelectItemParent/1", "wait 10", "click UI Root/MenuRole/GameStartButton");
+            g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city again");
+            TaskTests.OpenRoutineTasks(g);
+            g.Run("click " + TaskTests.RoutineRow(g, "Ranked Challenge") + "/buttons0");
+            g.WaitFor(() => g.Show().Contains("MenuQualifying/m_lblMyName: Champ"), "the qualifying screen after a new login");
+            Assert.Contains("MenuQualifying/m_lblHonor: 10", g.Show());
         }
     }
 }

@@ -21,6 +21,10 @@ public class GameRole
     public long Gold = 1000;
     /// <summary>Crystals (the client's blue crystals).</summary>
     public uint Crystal;
+    /// <summary>Honor (the qualifying's currency; QualifyingHandlers).</summary>
+    public uint Honor;
+    /// <summary>When the role was made, in seconds since the epoch (the qualifying's reward day).</summary>
+    public uint Created = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
     /// <summary>Red crystals (bought with blue ones; CrystalConvertHandlers).</summary>
     public uint RedCrystal;
     /// <summary>Knowledge (Maya training's currency; MayaHandlers).</summary>
@@ -306,6 +310,7 @@ public static class GameHandlers
         d.basicInfo.roleLevel = role.Level;
         d.curMoney = role.Gold;
         d.blueCrystal = role.Crystal;
+        d.honorVal = role.Honor;
         d.crystalGatherLeftTimes = CrystalLandHandlers.DailyGathers;
         d.redCrystal = role.RedCrystal;
         d.knowledgeVal = role.Knowledge;

@@ -2,11 +2,13 @@
 // world knows (in the order they are first seen: made first, ranked first); each role's
 // challenges of the day (MsgType.QUALIFYING_DEFAULT_CHALLENGE_NUM, a minute apart; crystals buy
 // the wait away or the count back), its records, the prayer's blessing (Buff 1, five minutes;
-// the first prayer free, ten crystals a prayer made before), the daily reward by rank
-// (QualifyingReward_mobile: gold and honor, once a day) and one worship a day. A challenge is
-// granted at once: the client fights the rival (offline, an object of his own) on the arena
-// duel's level and reports its end; a win over a better-ranked rival swaps their ranks and brings
-// gold and honor. The stand-in's day never ends.
+// the first prayer free, GameStateCity.QUALIFYING_PRAY_COST crystals a prayer made before), the
+// daily reward by rank (QualifyingReward_mobile: gold and honor, once a reward day, which ends at
+// 21:00 as the client's NotificationManager counts it; a role made since the last 21:00 waits for
+// the next) and one worship a day. A challenge is granted at once: the client fights the rival
+// (offline, an object of his own) on the arena duel's level and reports its end; a win over a
+// better-ranked rival swaps their ranks and brings gold and honor (kept on GameRole). Apart from
+// the reward day, the stand-in's day never ends.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -24,7 +26,6 @@ public static class QualifyingHandlers
         public int Prays;
         public uint Worships;
         public bool Worshipped;
-        public uint Honor;
         public List<QualifyingChallengeRecord> Records = new List<QualifyingChallengeRecord>();
         /// <summary>The rival of the duel the role is in (null: none).</summary>
         public GameRole Rival;
@@ -34,6 +35,8 @@ public static class QualifyingHandlers
     private const uint RivalObjectBase = 0x20000000;
     private const int WinGold = 500, WinHonor = 10, BlessingSeconds = MsgType.QUALIFYING_PRAY_CD_TIME;
     private const uint HonorItem = 65532;
+    // The prayer's blessing (Buff_mobile).
+    private const uint PrayBuff = 1;
     // The routine task type of a qualifying challenge fought (DailyTask_mobile).
     private const int RoutineQualifying = 3;
     private static readonly ConditionalWeakTable<GameRole, Qualify> s_q = new ConditionalWeakTable<GameRole, Qualify>();
@@ -130,11 +133,11 @@ public static class QualifyingHandlers
         d.lastDailyRewardPickTime = q.PickTime;
         d.leftCount = (byte)q.Left;
         d.lastChallengeCdTime = SecondsTo(q.NextChallenge);
-        d.resetChallengeLeftCountTimes = (byte)q.Resets;
         d.buffLeftTime = SecondsTo(q.PrayUntil);
-        d.buffId = d.buffLeftTime > 0 ? 1u : 0u;
+        d.buffId = d.buffLeftTime > 0 ? PrayBuff : 0u;
         d.prayCount = (ushort)q.Prays;
         d.worshipTimes = q.Worships;
+        rst.createRoleTime = c.Role.Created;
         yield return rst;
     }
 
@@ -244,9 +247,8 @@ public static class QualifyingHandlers
 
     private static GCObjEventMobile GiveHonor(GameRole r, uint honor)
     {
-        Qualify q = Q(r);
-        GCObjEventMobile evt = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_HONOR, originVal = q.Honor, chgVal = (int)honor };
-        q.Honor += honor;
+        GCObjEventMobile evt = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_HONOR, originVal = r.Honor, chgVal = (int)honor };
+        r.Honor += honor;
         return evt;
     }
 
@@ -294,7 +296,7 @@ public static class QualifyingHandlers
         {
             rst.rst = 1016004;
         }
-        else if (q.Prays > 0 && (paid = ShopHandlers.Pay(c.Role, false, (uint)(q.Prays * 10))) == null)
+        else if (q.Prays > 0 && (paid = ShopHandlers.Pay(c.Role, false, (uint)(q.Prays * GameStateCity.QUALIFYING_PRAY_COST))) == null)
         {
             rst.rst = 1016006;
         }
@@ -302,7 +304,7 @@ public static class QualifyingHandlers
         {
             q.Prays++;
             q.PrayUntil = DateTime.UtcNow.AddSeconds(BlessingSeconds);
-            rst.buffId = 1;
+            rst.buffId = PrayBuff;
             rst.buffLeftTime = BlessingSeconds;
         }
         rst.prayCount = (ushort)q.Prays;
@@ -313,14 +315,23 @@ public static class QualifyingHandlers
         yield return rst;
     }
 
-    /// <summary>The reward of the role's rank (QualifyingReward_mobile), once a day.</summary>
+    /// <summary>The last 21:00 (local time), in seconds since the epoch: the reward day's start.</summary>
+    private static uint RewardDayStart()
+    {
+        DateTime nine = DateTime.Today.AddHours(21);
+        return (uint)new DateTimeOffset(nine > DateTime.Now ? nine.AddDays(-1) : nine).ToUnixTimeSeconds();
+    }
+
+    /// <summary>The reward of the role's rank (QualifyingReward_mobile), once a reward day; a role
+    /// made since the last 21:00 waits for the next.</summary>
     private static IEnumerable<MsgBase> PickReward(GameConnection c)
     {
         Qualify q = Q(c.Role);
         List<MsgBase> sent = new List<MsgBase>();
-        if (q.PickTime != 0)
+        uint day = RewardDayStart();
+        if (q.PickTime >= day || c.Role.Created >= day)
         {
-            sent.Add(new GCMobileQualifyingPickRewardRst { rst = 1016003 });
+            sent.Add(new GCMobileQualifyingPickRewardRst { rst = q.PickTime >= day ? 1016003 : 1016009 });
             return sent;
         }
         uint rank = RankOf(c.Role, c.World);
@@ -358,7 +369,7 @@ public static class QualifyingHandlers
             q.NextChallenge = DateTime.MinValue;
             yield return paid;
         }
-        yield return new GCMobileQualifyingResetChallengeCDRst { rst = paid != null ? 0 : 1016006 };
+        yield return new GCMobileQualifyingResetChallengeCDRst { rst = paid != null ? 0 : SecondsTo(q.NextChallenge) > 0 ? 1016006 : 1016008 };
     }
 
     private static IEnumerable<MsgBase> ResetCount(GameConnection c)
