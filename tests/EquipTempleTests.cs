@@ -85,6 +85,17 @@ public class EquipTempleTests
             // The open +7 box gives the row's reward, which the popup shows.
             g.Run("click " + Gather + "/m_strengthenInfoEx/EquipTempleVisitor0/buttons0");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuItemPopup/m_grid/Item00/labels0: [00FF00]Healing Potion[-]\n"), "the box's reward");
+
+            // A second sword (+8) replaces the +7 in the weapon hole, and comes out again by the
+            // removal: each sword keeps its own cell and level (equipment never stacks).
+            g.Run("click UI Root/MenuItemPopup/CloseBtn", "gm @makeitem 2006 1 1");
+            g.WaitFor(() => BagManager.Instance().bagCells[1] != null, "the second sword");
+            g.Run("gm @setequiplevel 1 8", "wait 10");
+            g.Run("click " + Gather + "/m_equipHoleEx/EquipTempleVisitor2", "wait 10", "click " + Gather + "/m_selectEx/m_itemPrototype[1]", "wait 2", "click UI Root/MenuMSGBox/m_OkBtn");
+            g.WaitFor(() => BagManager.Instance().bagCells[1].itemMsgRef.itemLev == 7, "the +7 back in the bag");
+            g.Run("click " + Gather + "/m_equipHoleEx/EquipTempleVisitor2", "wait 10", "click " + Gather + "/m_selectEx/m_itemPrototype[0]");
+            g.WaitFor(() => set.arrEquip[(int)E_UI_ITEMS_EQUIP.Weapon] == null, "the +8 out of the set");
+            Assert.Contains(BagManager.Instance().bagCells, x => x != null && x.itemMsgRef.itemLev == 8);
         }
     }
 }

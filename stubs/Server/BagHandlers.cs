@@ -62,8 +62,8 @@ public static class BagHandlers
     }
 
     /// <summary>A drag between two cells (bag or worn equipment): a stack of the same item joins
-    /// the target, anything else swaps; an item worn becomes bound. itemSrc is the dragged item
-    /// afterwards, itemTgt the other.</summary>
+    /// the target, anything else (equipment too: it never stacks) swaps; an item worn becomes
+    /// bound. itemSrc is the dragged item afterwards, itemTgt the other.</summary>
     private static void OnMove(GameConnection c, byte[] m)
     {
         CGMoveItemRequest req = Read(new CGMoveItemRequest(), m);
@@ -81,7 +81,7 @@ public static class BagHandlers
             else
             {
                 ItemInMsg_CSharp tgt = to[req.slotTgt];
-                if (tgt != null && tgt != src && tgt.itemType == src.itemType && srcBag != (int)BagType.EquipBlob && tgtBag != (int)BagType.EquipBlob)
+                if (tgt != null && tgt != src && tgt.itemType == src.itemType && !RewardHandlers.IsEquipment(src.itemType) && srcBag != (int)BagType.EquipBlob && tgtBag != (int)BagType.EquipBlob)
                 {
                     tgt.itemDurableOrNum += src.itemDurableOrNum;
                     src.itemDurableOrNum = 0;
