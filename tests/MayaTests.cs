@@ -38,6 +38,9 @@ public class MayaTests
             string win = PlayerPath.Of(ui.GetWinObj());
             game.Run("click " + win + "/BtnProperty", "click " + win + "/BtnStart", "wait 30", "click " + win + "/BtnStart", "wait 90");
             Assert.Contains(win + "/m_right_property_btnlbl: Again", game.Show());
+            // The roll gives three different attributes (a hole holds one of each type).
+            MayaVisitor[] rolled = ui.m_accessor.m_dlg_visitor_to;
+            Assert.Distinct(new[] { rolled[0].labels[0].text, rolled[1].labels[0].text, rolled[2].labels[0].text });
 
             game.Run("click UI Root/MenuCommon/BackIconBtn");
             Assert.False(ui.IsShow);

@@ -2,7 +2,7 @@
 // holes (quality and attributes, a rolled attribute set awaiting its save) and its knowledge are
 // kept in memory. A hole opens at the Maya table's level; breaking its stone costs knowledge
 // (FirstNeedSeeing, then NeedSeeing) and NeedMayaStone stones from the bag, and rolls a quality by the table's odds; rolling attributes
-// costs the quality's knowledge and gives three values in the asked area's range, kept once saved.
+// costs the quality's knowledge and gives three different attributes, their values in the asked area's range, kept once saved.
 // The knowledge is the role's (GameRole.Knowledge, sent in the role's details at login), granted as
 // the item 65533 of a reward (RewardHandlers: the daily board's knowledge squares, a made item).
 // Knowledge spent goes out as the role's data event. Every reply is the game's own message, built from the request.
@@ -234,12 +234,14 @@ public static class MayaHandlers
         }
         st.Spent = Spend(role, cost);
         string area = areas[req.area - 1];
+        // Three different types: a hole holds one attribute of each type (MayaManager's total).
+        byte[] types = RollTypes.OrderBy(t => s_random.Next()).ToArray();
         HoleAttInMayaSys[] rolled = new HoleAttInMayaSys[3];
         for (int i = 0; i < rolled.Length; i++)
         {
             rolled[i] = new HoleAttInMayaSys
             {
-                attribute = RollTypes[s_random.Next(RollTypes.Length)],
+                attribute = types[i],
                 attributeVal = (uint)s_random.Next((int)row[area + "AreaMinVal"], (int)row[area + "AreaMaxVal"] + 1),
             };
         }
