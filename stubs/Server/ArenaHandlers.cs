@@ -9,6 +9,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.CompilerServices;
 using static GameHandlers;
 
@@ -148,7 +149,7 @@ public static class ArenaHandlers
             }
             c.Send(new GCMobilePvpFightEnd { winOrLost = req.isWin });
         };
-        s.Handlers[CGMobilePvpGetPrizeReq.wCmd] = (c, m) => Answer(c, w => OnGetChest(c.Role, Read(new CGMobilePvpGetPrizeReq(), m)));
+        s.Handlers[CGMobilePvpGetPrizeReq.wCmd] = (c, m) => Answer(c, w => OnGetChest(c, Read(new CGMobilePvpGetPrizeReq(), m)));
         s.Handlers[CGIngroupPvpCurStatusReq.wCmd] = (c, m) => Answer(c, OnIngroupPvpStatus);
         s.Handlers[CGMobileFightingRankListReq.wCmd] = (c, m) => Answer(c, w => OnFightingRankList(w));
         s.Handlers[CGMobileFightingSelfRankReq.wCmd] = (c, m) => Answer(c, w => new GCMobileFightingSelfRankRst { selfRank = Ranked(w).IndexOf(c.Role) + 1 });
@@ -262,9 +263,10 @@ public static class ArenaHandlers
     }
 
     /// <summary>The lowest chest reached and not yet claimed: its items (LocalPvpAward_mobile, by
-    /// the role's level and job) and the claimed threshold moves up to it.</summary>
-    private static MsgBase OnGetChest(GameRole role, CGMobilePvpGetPrizeReq req)
+    /// the role's level and job), granted before the reply, and the claimed threshold moves up to it.</summary>
+    private static MsgBase OnGetChest(GameConnection c, CGMobilePvpGetPrizeReq req)
     {
+        GameRole role = c.Role;
         GCMobilePvpGetPrizeRst rst = new GCMobilePvpGetPrizeRst { rankSection = req.rankSection };
         LocalPvp me = Pvp(role);
         int chest = Array.FindIndex(s_chestWins, n => n > me.Prize);
@@ -292,6 +294,7 @@ public static class ArenaHandlers
                 rst.prizeItems[i].itemType = ushort.Parse(items[i]);
                 rst.prizeItems[i].itemDurableOrNum = i < nums.Length ? uint.Parse(nums[i]) : 1;
             }
+            RewardHandlers.Grant(c, rst.prizeItems.Select(x => new KeyValuePair<uint, uint>(x.itemType, x.itemDurableOrNum))).ForEach(c.Send);
             break;
         }
         return rst;
