@@ -80,6 +80,9 @@ public class DailyBoardCompleteTests
             Assert.False(board.m_abandonBtn.isEnabled);
             g.Run("click UI Root/MenuDailyTasks/m_giftBtn");
             g.WaitFor(() => !board.m_giftBtn.isEnabled, "the gift taken");
+            // The gift: the fixed award's coin and experience of levels 1-50, in the got-items popup.
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuItemPopup/m_grid/Item01/labels0: [00FF00]Experience[-]\n"), "the gift's items");
+            Assert.Contains("UI Root/MenuItemPopup/m_grid/Item00/labels1: x1000\n", g.Show());
         }
     }
 }

@@ -52,7 +52,14 @@ public static class DailyBoardHandlers
         s.Handlers[CGAbandonTaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
             new GCAbandonTaskRes { result = SetStatus(b, TaskStatusForDailyTask.Abandon_DailyTask, TaskStatusForDailyTask.No_Status_DailyTask) });
         s.Handlers[CGGetTaskGiftForDailytaskReq.wCmd] = (c, m) => Answer(c, (role, b) =>
-            new GCGetTaskGiftForDailytaskRes { result = SetStatus(b, TaskStatusForDailyTask.AlreadyRevAward_DailyTask, TaskStatusForDailyTask.CompleteTask_DailyTask) });
+        {
+            int result = SetStatus(b, TaskStatusForDailyTask.AlreadyRevAward_DailyTask, TaskStatusForDailyTask.CompleteTask_DailyTask);
+            if (result != Refused)
+            {
+                Gift(c).ForEach(c.Send);
+            }
+            return new GCGetTaskGiftForDailytaskRes { result = result };
+        });
         s.Handlers[CGCompleteTaskRNReq.wCmd] = OnCompleteAtOnce;
         s.Handlers[CGGetValuableBoxInDailyBoxReq.wCmd] = (c, m) =>
         {
@@ -232,6 +239,27 @@ public static class DailyBoardHandlers
         rst.curGridID = b.curGridID;
         rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
         return rst;
+    }
+
+    /// <summary>A task's gift: the fixed award table's coin and experience for the role's level,
+    /// granted, then shown in the got-items popup.</summary>
+    private static List<MsgBase> Gift(GameConnection c)
+    {
+        List<MsgBase> sent = new List<MsgBase>();
+        Dictionary<string, string> row = ShopHandlers.Table("DailyTaskFixedAward_mobile").Find(r => c.Role.Level >= int.Parse(r["level_min"]) && c.Role.Level <= int.Parse(r["level_max"]));
+        if (row != null)
+        {
+            KeyValuePair<uint, uint>[] gift = { new KeyValuePair<uint, uint>(RewardHandlers.GoldItem, uint.Parse(row["coin"])), new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, uint.Parse(row["exp"])) };
+            sent.AddRange(RewardHandlers.Grant(c, gift));
+            GCGainItemDispNoti shown = new GCGainItemDispNoti { itemNum = (ushort)gift.Length };
+            for (int i = 0; i < gift.Length; i++)
+            {
+                shown.gainedItems[i].itemType = (ushort)gift[i].Key;
+                shown.gainedItems[i].itemNum = gift[i].Value;
+            }
+            sent.Add(shown);
+        }
+        return sent;
     }
 
     /// <summary>A round gone round the board: its valuable box can be taken.</summary>
