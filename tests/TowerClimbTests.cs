@@ -49,6 +49,15 @@ public class TowerClimbTests
             g.WaitFor(() => g.Role("Climber").Gold == gold + 100, "the floor's coin");
             g.Run("click UI Root/MenuTower/PVERewardBtn", "wait 30");
             Assert.Equal(gold + 100, g.Role("Climber").Gold);
+
+            // Floor 2 climbed too: the routine row stops at its goal of one climb.
+            g.Run("click UI Root/MenuTower/StartTowerBtn");
+            g.WaitFor(() => InState(EGameState.Play) && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "floor 2");
+            AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "clearing");
+            g.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "wait 10", "click UI Root/MenuClearingDraw/m_drawCards1", "wait 60", "click UI Root/MenuClearingDraw");
+            g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuTower/m_DPLabel: 2"), "the tower with floor 2 climbed");
+            TaskTests.OpenRoutineTasks(g);
+            Assert.Contains("/labels0: Tower Climb[00FF00](1/1)[-]", g.Show());
         }
     }
 }

@@ -104,9 +104,9 @@ public static class TaskHandlers
         return new GCMobileCurrentTaskInfo { playerTaskInfo = st.Main };
     }
 
-    /// <summary>One more done of the routine task of that type (DailyTask_mobile's taskType), under
-    /// World.Lock: the change notice for the role's client (none when no row of the role's level
-    /// has that type).</summary>
+    /// <summary>One more done of the routine task of that type (DailyTask_mobile's taskType), up to
+    /// its challengeNum, under World.Lock: the change notice for the role's client (none when no
+    /// row of the role's level has that type).</summary>
     internal static List<MsgBase> Count(GameRole role, int type)
     {
         List<MsgBase> sent = new List<MsgBase>();
@@ -115,7 +115,8 @@ public static class TaskHandlers
             if (int.Parse(row[4]) == type && role.Level >= int.Parse(row[2]) && role.Level <= int.Parse(row[3]))
             {
                 TaskState st = s_states.GetValue(role, NewState);
-                sent.Add(new GCBranchTaskChangeNtf { btType = type, newVal = (ushort)++st.Branch.performDatas[type - 1] });
+                st.Branch.performDatas[type - 1] = Math.Min(st.Branch.performDatas[type - 1] + 1, int.Parse(row[6]));
+                sent.Add(new GCBranchTaskChangeNtf { btType = type, newVal = (ushort)st.Branch.performDatas[type - 1] });
                 break;
             }
         }
