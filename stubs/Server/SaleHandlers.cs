@@ -14,8 +14,8 @@ public static class SaleHandlers
     public const uint ShelfSeconds = 24 * 3600;
     const int Success = 0;
     // Refusals by the client's sale and bag texts: nothing to take from the shelf or cell; no
-    // name; no room in the bag; not crystals enough.
-    const int Refused = 1008006, NameRefused = 1008002, BagFull = 1001003, NoCrystals = 1003003;
+    // name; no room in the bag; not crystals enough; an empty shelf to take an item off.
+    const int Refused = 1008006, NameRefused = 1008002, BagFull = 1001003, NoCrystals = 1003003, ShelfEmpty = 1008016;
 
     public class Shop
     {
@@ -202,7 +202,7 @@ public static class SaleHandlers
     private static void OnOnOff(GameServerStub s, GameConnection c, byte[] m)
     {
         CGMobileShopItemOnOffReq req = Read(new CGMobileShopItemOnOffReq(), m);
-        GCMobileShopItemOnOffRst rst = new GCMobileShopItemOnOffRst { rst = req.isOn ? Refused : BagFull, isOn = req.isOn, bagType = req.bagType, slot = req.slot, shopIdx = req.shopIdx };
+        GCMobileShopItemOnOffRst rst = new GCMobileShopItemOnOffRst { rst = req.isOn ? Refused : ShelfEmpty, isOn = req.isOn, bagType = req.bagType, slot = req.slot, shopIdx = req.shopIdx };
         GCBagRemoveItemRes left = null;
         lock (c.World.Lock)
         {
@@ -230,6 +230,10 @@ public static class SaleHandlers
                     shelves.items[req.shopIdx] = new ItemInMsg_CSharp();
                     shelves.prices[req.shopIdx] = shelves.leftTimes[req.shopIdx] = 0;
                     rst.rst = Success;
+                }
+                else if (!req.isOn && onShelf.itemType != 0)
+                {
+                    rst.rst = BagFull;
                 }
             }
         }
