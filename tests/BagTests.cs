@@ -37,6 +37,10 @@ public class BagTests
             g.Run("click " + Bag + "/z_AddBagItem40");
             g.WaitFor(() => Cell(10) == null, "the opened cell");
             Assert.Contains("/z_AddBagItem41/labels0: 23\n", g.Show());
+            // With no piece left, the next cell offers to buy its 23 from the mall.
+            g.Run("click " + Cells + "z_AddBagItem41", "wait 10");
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: Buy 23 Bag Piece to open the bag cells?\n", g.Show());
+            g.Run("click UI Root/MenuMSGBox/m_CancelBtn", "wait 5");
 
             // Drag the potions to cell 7, then sort: they come back to the first cell, on the server too.
             UIItem potion = Cell(3);

@@ -70,6 +70,10 @@ public class SkillTests
             g.WaitFor(() => SkillManager.Instance().EquipedSkills[2] == 0u, "Whirlwind off");
             Assert.Equal("jinengdi", SlotBackground(2));
             Assert.Null(ComponentSingleton<SkillUI>.Ins.m_SkillEquipHandler.GetSkillInfo(2));
+
+            // The reset button with no reset scroll offers to buy one from the mall.
+            g.Run("click " + Skill + "ClearPointBtn", "wait 10");
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: Buy 1 Reset Scroll to reset the skill points?\n", g.Show());
         }
     }
 }
