@@ -23,8 +23,8 @@ public class DailyMissionTests
 
             g.Run("click UI Root/MenuDailyMission/ActionPointTab", "wait 5");
             s = g.Show();
-            Assert.Contains("UI Root/MenuDailyMission/m_actionPointGrid/ActionPoint00/labels0: Lunch: 12 action points\n", s);
-            Assert.Contains("UI Root/MenuDailyMission/m_actionPointGrid/ActionPoint03/labels0: Late snack: 23 action points\n", s);
+            Assert.Contains("UI Root/MenuDailyMission/m_actionPointGrid/ActionPoint00/labels0: Breakfast: 12 action points\n", s);
+            Assert.Contains("UI Root/MenuDailyMission/m_actionPointGrid/ActionPoint03/labels0: Supper: 23 action points\n", s);
             g.Run("click UI Root/MenuDailyMission/StrengthTab", "wait 5");
             Assert.Contains("UI Root/MenuDailyMission/m_strengthGrid/Strength00/labels1: Short Sword x1\n", g.Show());
             Assert.StartsWith("disabled object", g.Do("click UI Root/MenuDailyMission/m_strengthGrid/Strength00/buttons0"));

@@ -33,6 +33,7 @@ public class GoldenCastleWarTests
             g.Wait(30);
             Assert.Contains("m_CrystaHPLaber: 10000(100.00%)", g.Show());
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuGoldenCastleResult") != null, "result screen");
+            Assert.Contains("m_ResultVisitor/labels0: You took the golden castle from", g.Show());
             g.Run("click UI Root/MenuGoldenCastleResult/m_ResultVisitor/buttons0");
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city");
             Assert.Null(PlayerHost.Find("UI Root/MenuGoldenCastleResult"));
