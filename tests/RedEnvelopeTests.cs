@@ -7,7 +7,8 @@ public class RedEnvelopeTests
 {
     // Job 29: a new role gets 10 crystals from the GM console; the main screen's opening events
     // button opens the events; the red envelope tag shows the table's envelope and what saving it
-    // costs; saving it takes a crystal, and the button then takes the envelope's 1000 gold once.
+    // costs (the bound crystal's icon); saving it takes a crystal, and the button then takes the
+    // envelope's 1000 crystals once.
     [Fact]
     public void RedEnvelopeInTheOpeningEvents()
     {
@@ -25,17 +26,16 @@ public class RedEnvelopeTests
             game.Run("click " + PlayerPath.Of(tag.gameObject));
             UIVisitor red = ui.m_accessor.m_S8_red_envelope.GetComponent<UIVisitor>();
             Assert.Equal("Lucky Red Envelope", red.labels[3].text);
-            Assert.StartsWith(string.Format(GUIHelper.ParseStringTable(1050621), "\\ue998", 1), ui.m_accessor.m_S8_lblBtn.text);
+            Assert.StartsWith(string.Format(GUIHelper.ParseStringTable(1050621), "\\ue999", 1), ui.m_accessor.m_S8_lblBtn.text);
 
             // Saving the red envelope costs its crystal; the button then takes its reward.
             game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/btnPutIn");
             game.WaitFor(() => ui.m_accessor.m_S8_lblBtn.text == GUIHelper.ParseStringTable(1050320), "the saved envelope");
             Assert.Equal(9u, role.Crystal);
-            long gold = MyPlayerInfo.Instance().MyAssetProperty.gold;
             game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/btnPutIn");
             game.WaitFor(() => ui.m_accessor.m_S8_lblBtn.text == GUIHelper.ParseStringTable(1050619), "the envelope taken");
             game.Wait(10);
-            Assert.Equal(gold + 1000, (long)MyPlayerInfo.Instance().MyAssetProperty.gold);
+            Assert.Equal(9u + 1000, MyPlayerInfo.Instance().MyAssetProperty.blue_crystal);
         }
     }
 }

@@ -12,7 +12,7 @@
 // Red envelopes: a lucky-money activity (tag 2) runs a week from today with its envelopes (the red
 // envelope table's rows, by envelope type); the base info and the role's state go out before the
 // activities. Saving an envelope takes its Condition_Num crystals and keeps its type; a saved
-// envelope's reward (gold, 65535, or an item) can be taken once a day, GetTheTime days at most.
+// envelope's reward (gold 65535, crystals 65534, or an item) can be taken once a day, GetTheTime days at most.
 // Other operation activities: the reach-tower gifts (the reach-tower table's rows of the role's job
 // whose floors it has climbed). The recharge-point exchange: no such activity runs (its end time 0),
 // and the role's points are its recharges (PayHandlers). The carnival ranking asks for roles' VIP
