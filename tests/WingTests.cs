@@ -27,6 +27,9 @@ public class WingTests
             g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click " + Bag + "DressButton");
             g.WaitFor(() => PlayerHost.Find(Super + "m_TitleLabel") != null, "the super wing screen");
             Assert.Empty(ComponentSingleton<SuperWingUI>.Ins.wingdatelist);
+            // Its mall's wings with 0 crystals: the server refuses for want of crystals.
+            g.Run("click " + Super + "m_mallTogglebtn", "wait 30", "click " + Super + "m_itemMallPrototype/m_itemSliderEx/m_itemPrototype/m_itemPrototype/m_tranInfo", "wait 30", "click UI Root/MenuUnionBuyItem/m_OkBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: Not enough crystals. Go and recharge?\n"), "the refused purchase");
             g.Run("click " + Super + "ExitButton", "wait 10");
             Assert.Null(PlayerHost.Find(Super));
 

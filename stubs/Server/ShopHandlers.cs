@@ -128,7 +128,7 @@ public static class ShopHandlers
     private static void OnBuyMallGoods(GameConnection c, byte[] m)
     {
         CGMobileBuyMallGoodsReq req = Read(new CGMobileBuyMallGoodsReq(), m);
-        GCMobileBuyMallGoodsRst rst = new GCMobileBuyMallGoodsRst { responseCode = 1, autoBuyGoods = req.autoBuyGoods, goodsId = req.goodsId, goodsCount = req.goodsCount };
+        GCMobileBuyMallGoodsRst rst = new GCMobileBuyMallGoodsRst { responseCode = 1010501, autoBuyGoods = req.autoBuyGoods, goodsId = req.goodsId, goodsCount = req.goodsCount };
         Dictionary<string, string> row = Table("itemMall_mobile").Find(r => r["Index"] == req.goodsId.ToString());
         GCObjEventMobile paid = null;
         GCMoveItemResponse given = null;
