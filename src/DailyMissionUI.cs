@@ -92,7 +92,7 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
         List<ForgingEquipConfig> configs = ForgingEquipConfigManager.Instance().GetData((E_JOB_TYPE)MyPlayerInfo.Instance().JobType);
         UIGrid grid = m_accessor.m_strengthGrid;
         ClearRows(grid);
-        int level = StrengthenLevel();
+        int level = NotificationManager.Instance().strengthLevel;
         for (int i = 0; configs != null && i < configs.Count; i++)
         {
             ForgingEquipConfig config = configs[i];
@@ -102,26 +102,6 @@ public class DailyMissionUI : UILogicBase<DailyMissionUI>
             row.buttons[0].isEnabled = !config.IsReceive && level >= config.ForgingGrade;
         }
         grid.Reposition();
-    }
-
-    // A strengthen reward's condition, as NotificationManager counts it: the lowest level of the
-    // five weapon and armour slots, 0 while one of them is empty.
-    private static int StrengthenLevel()
-    {
-        int level = int.MaxValue;
-        int worn = 0;
-        UIItem[] items = BagManager.Instance().equipCells;
-        for (int i = 0; items != null && i < items.Length; i++)
-        {
-            UIItem item = items[i];
-            if (item != null && (item.EquipSlot == E_UI_ITEMS_EQUIP.Weapon || item.EquipSlot == E_UI_ITEMS_EQUIP.Clothes ||
-                item.EquipSlot == E_UI_ITEMS_EQUIP.Head || item.EquipSlot == E_UI_ITEMS_EQUIP.Shoes || item.EquipSlot == E_UI_ITEMS_EQUIP.Gloves))
-            {
-                level = Mathf.Min(level, item.Level);
-                worn++;
-            }
-        }
-        return worn < 5 ? 0 : level;
     }
 
     private void ShowApTip(bool visible, int count)

@@ -75,6 +75,9 @@ public class NotificationManager
     bool _strengthTipVisible = false;
     int _strengthCountTip = 0;
     uint _strengthInfo = 0;
+    // the lowest level of the five weapon and armour slots, 0 while one is empty: the
+    // strengthen rewards' condition, which DailyMissionUI reads
+    public int strengthLevel = 0;
 
     bool _dailyMissionFightTip = false;
     bool _dailyMissionTowerTip = false;
@@ -1575,6 +1578,7 @@ public class NotificationManager
                 minLevel = Int32.MaxValue;
             }
         }
+        strengthLevel = minLevel == Int32.MaxValue ? 0 : minLevel;
 
         if (minLevel != Int32.MaxValue)
         {
