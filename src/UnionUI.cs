@@ -13,7 +13,7 @@ public class UnionUI : UILogicBase<UnionUI>
 
     private List<Transform> m_unionRows = new List<Transform>();
     private List<Transform> m_memberRows = new List<Transform>();
-    private List<ulong> m_memberIds = new List<ulong>();
+    private List<UnionMemberData> m_members = new List<UnionMemberData>();
     // The member whose options are open.
     private ulong m_optionUid;
     private Dictionary<int, UIVisitor> m_donateRows = new Dictionary<int, UIVisitor>();
@@ -77,7 +77,7 @@ public class UnionUI : UILogicBase<UnionUI>
         ge.OnClickUnionMenu -= ClickUnionMenu;
         m_unionRows.Clear();
         m_memberRows.Clear();
-        m_memberIds.Clear();
+        m_members.Clear();
         m_donateRows.Clear();
         m_shopRows.Clear();
         m_bossRows.Clear();
@@ -193,13 +193,13 @@ public class UnionUI : UILogicBase<UnionUI>
     {
         UnionInfoPage page = m_accessor.m_MainPage.m_InfoPage;
         ClearRows(page.m_memberEX, m_memberRows);
-        m_memberIds.Clear();
+        m_members.Clear();
         GUIHelper.ShowActive(page.m_memberOption.transform, false);
         foreach (UnionMemberData member in members)
         {
             UIVisitor row = AddRow(page.m_memberEX, m_memberRows);
             ulong uid = member.uid;
-            m_memberIds.Add(uid);
+            m_members.Add(member);
             row.labels[0].text = member.name;
             row.labels[1].text = member.level.ToString();
             row.labels[2].text = member.GetUnionJobStr();
@@ -233,12 +233,12 @@ public class UnionUI : UILogicBase<UnionUI>
     private void RemoveMember(ulong kickUid, int memberNum, int memberLimit)
     {
         UnionInfoPage page = m_accessor.m_MainPage.m_InfoPage;
-        int i = m_memberIds.IndexOf(kickUid);
+        int i = m_members.FindIndex(m => m.uid == kickUid);
         if (i >= 0)
         {
             page.m_memberEX.Remove(m_memberRows[i]);
             m_memberRows.RemoveAt(i);
-            m_memberIds.RemoveAt(i);
+            m_members.RemoveAt(i);
         }
         page.m_memberCountLabel.text = memberNum + "/" + memberLimit;
     }
@@ -313,10 +313,11 @@ public class UnionUI : UILogicBase<UnionUI>
         info.m_moneyLabel.text = unionMoney.ToString();
         info.m_contributionLabel.text = roleContribution.ToString();
         // the role's own row in the member list
-        int mine = m_memberIds.IndexOf(MyPlayerInfo.Instance().RoleID);
+        int mine = m_members.FindIndex(m => m.uid == MyPlayerInfo.Instance().RoleID);
         if (mine >= 0)
         {
-            m_memberRows[mine].GetComponent<UIVisitor>().labels[3].text = string.Format(GUIHelper.ParseStringTable(0x001005D2), donateTimes);
+            m_members[mine].donateCount = donateTimes;
+            m_memberRows[mine].GetComponent<UIVisitor>().labels[3].text = m_members[mine].GetDenoteCountStr();
         }
     }
 
