@@ -86,9 +86,8 @@ public static class DailyBoardHandlers
         lock (c.World.Lock)
         {
             DailyTaskStruct task = s_states.GetValue(c.Role, NewBoard).Board.alreadyAcceptTask;
-            Dictionary<string, string> price = ShopHandlers.Table("vip_mobile").Find(r => r["id"] == ((int)VipPlusConfig.Type.DailyCompleteTaskPrice).ToString());
             if (task.taskID != 0 && task.curTaskStatus == (int)TaskStatusForDailyTask.No_Status_DailyTask
-                && (paid = ShopHandlers.Pay(c.Role, false, price == null ? 0 : uint.Parse(price["vip0"]))) != null)
+                && (paid = ShopHandlers.Pay(c.Role, false, ShopHandlers.Vip0(VipPlusConfig.Type.DailyCompleteTaskPrice))) != null)
             {
                 task.curTaskStatus = (int)TaskStatusForDailyTask.CompleteTask_DailyTask;
                 rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;

@@ -108,8 +108,7 @@ public static class LuckyDrawHandlers
             return;
         }
         List<Dictionary<string, string>> rows = ShopHandlers.Table("GoldenHand_mobile");
-        Dictionary<string, string> vip = ShopHandlers.Table("vip_mobile").Find(r => r["id"] == ((int)VipPlusConfig.Type.GoldenHandTimes).ToString());
-        int total = vip == null ? 0 : int.Parse(vip["vip0"]);
+        int total = (int)ShopHandlers.Vip0(VipPlusConfig.Type.GoldenHandTimes);
         GCUseGoldenHandRes rst = new GCUseGoldenHandRes { init = req.init };
         List<GCObjEventMobile> events = new List<GCObjEventMobile>();
         lock (c.World.Lock)

@@ -119,9 +119,8 @@ public static class RewardHandlers
         {
             int[] buys = Bought(c.Role);
             Dictionary<string, string> row = ShopHandlers.Table("AddAP_mobile").Find(r => r["times"] == (buys[0] + 1).ToString());
-            Dictionary<string, string> vip = ShopHandlers.Table("vip_mobile").Find(r => r["id"] == ((int)VipPlusConfig.Type.ActionPointTimes).ToString());
             GCObjEventMobile paid;
-            if (row != null && vip != null && buys[0] < int.Parse(vip["vip0"]) && (paid = ShopHandlers.Pay(c.Role, false, uint.Parse(row["cost_crystal"]))) != null)
+            if (row != null && buys[0] < ShopHandlers.Vip0(VipPlusConfig.Type.ActionPointTimes) && (paid = ShopHandlers.Pay(c.Role, false, uint.Parse(row["cost_crystal"]))) != null)
             {
                 sent.Add(paid);
                 sent.Add(GiveActionPoints(c.Role, uint.Parse(row["add_ap"])));

@@ -63,6 +63,13 @@ public static class ShopHandlers
         return row == null ? 0 : uint.Parse(row["ParContent"]);
     }
 
+    /// <summary>The VIP table's value of that type at VIP 0, the stand-in's roles' level (0: none).</summary>
+    internal static uint Vip0(VipPlusConfig.Type type)
+    {
+        Dictionary<string, string> row = Table("vip_mobile").Find(r => r["id"] == ((int)type).ToString());
+        return row == null ? 0 : uint.Parse(row["vip0"]);
+    }
+
     /// <summary>Takes the price from the role (under World.Lock): gold when gold, crystals
     /// otherwise; the data event that tells the client, or null when it can't pay.</summary>
     internal static GCObjEventMobile Pay(GameRole role, bool gold, uint price)
