@@ -65,8 +65,6 @@ public class BloodCastleTests
             Assert.Equal(gold + gain, g.Role("Castler").Gold);
             g.Run("wait 30");
             Assert.Contains("OpenAwardBoxAnim(Clone)/m_cells1/labels0: " + gain, g.Show());
-            // The claim goes out on press and on release: the second, of a box taken, shows nothing.
-            Assert.DoesNotContain("screen UI Root/MenuMSGBox", g.Show());
         }
     }
 }

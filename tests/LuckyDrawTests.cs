@@ -64,12 +64,14 @@ public class LuckyDrawTests
             game.Run("click " + PlayerPath.Of(hand.GetWinObj()) + "/Close");
             Assert.False(hand.IsShow);
 
-            // The lottery box: the single draw is free at first; its prize comes into the bag and
-            // the free time starts counting; the next single draw costs 10 crystals.
+            // The lottery box: its prizes (the ruby at its gem level, Lv1); the single draw is free
+            // at first; its prize comes into the bag and the free time starts counting; the next
+            // single draw costs 10 crystals.
             game.Run("click " + main + "ValueableBoxBtn");
             LotteryBoxUI box = ComponentSingleton<LotteryBoxUI>.Ins;
             LotteryBoxAccessor bacc = box.GetWinObj().GetComponentInChildren<LotteryBoxAccessor>();
             game.WaitFor(() => box.IsShow && !bacc.OneTimeNeedIco.gameObject.activeSelf, "the lottery box");
+            Assert.Contains("UI Root/MenuLotteryBoxUI/UITableGo/item1(Clone)/labels1: Lv1\n", game.Show());
             Assert.Equal("10", bacc.OneTimeNeedL.text);
             int potions = BagManager.Instance().bagCells.Where(c => c != null && c.Cfg.id == 1001).Sum(c => c.Count);
             game.Run("click " + PlayerPath.Of(box.GetWinObj()) + "/BuyOneTimeButton");

@@ -22,6 +22,7 @@ public class MayaTests
             game.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuCommon/m_ButtonEx/Common_05");
             MayaUI ui = ComponentSingleton<MayaUI>.Ins;
             game.WaitFor(() => ui.IsShow && ui.m_accessor != null && ui.m_accessor.m_bodyPartsEx.transform.childCount > 6, "the body parts");
+            Assert.Contains("UI Root/MenuMaya/m_leftTableEx/m_itemPrototype[0]/labels0: Hit\n", game.Show());
             MayaVisitor head = Array.Find(ui.m_accessor.m_bodyPartsEx.GetComponentsInChildren<MayaVisitor>(true), v => v.Index == 0 && v.m_energyHoleTrans != null && v.mTrans.parent == ui.m_accessor.m_bodyPartsEx.transform);
             MayaVisitor[] holes = head.m_energyHoleTrans.GetComponentsInChildren<MayaVisitor>(true);
             Assert.False(holes[0].sprites[3].enabled);

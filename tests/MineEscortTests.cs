@@ -30,7 +30,7 @@ public class MineEscortTests
             g.Run("click UI Root/MenuScoopMine/m_StartMineBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuMSGBox/m_MsgLabel: This cannot be done."), "a second start refused");
             g.Run("click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuScoopMine/m_StopMineBtn");
-            g.WaitFor(() => g.Role("Miner").Gold == 1100, "the mine's coins");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: [00FF00]Gold[-] +100\n"), "the mine's coins");
             g.Run("click UI Root/MenuScoopMine/quitMine");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: EXP 50[FFFF00]/100[-]"), "the mine's experience");
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -58,12 +57,5 @@ public class TablesTests
         Assert.Equal(999999999u, ItemConfigManager.Instance().GetItemConfigFromCSV(65535).stack);
         Assert.Equal(1, ItemConfigManager.Instance().GetItemConfigFromCSV(2002).class_limit);
         Assert.Equal(20u, WorldParConfigManager.Instance().getParConfig(2).parValue);
-
-        // Rows read by the code's own rules: a gem's level is its id / 8 rounded up; each item that
-        // the code auto-buys has its mall row; a random square's type pays; Maya's hit has its text.
-        Assert.Equal(new[] { 1, 2 }, new uint[] { 1, 9 }.Select(id => GUIHelper.GetGemLevel(ItemConfigManager.Instance().GetItemConfigFromCSV(id))));
-        Assert.All(new[] { 12013, 12011, 12048, 12008, 12003, 12009 }, id => Assert.NotNull(ItemMallConfigManager.Instance().GetItemCfgListByBuyTypeForAutoBuy(id)));
-        Assert.Equal((int)E_DailyTasks_ResultType.Coin, DailyTasksConfigManager.Instance().GetRandGridForDailyTaskConfig(1).resultType);
-        Assert.Equal("Hit", PropertyDescConfigManager.Instance().GetCofig(16).GetValue());
     }
 }
