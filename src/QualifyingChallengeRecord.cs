@@ -19,6 +19,9 @@ public class QualifyingChallengeRecord
     {
     }
 
+    /// <summary>
+    /// Wire size: its fields in declaration order, as MsgHead writes them.
+    /// </summary>
     public static ushort GetMsgLen()
     {
         return MsgHead.SizeOf(typeof(QualifyingChallengeRecord));

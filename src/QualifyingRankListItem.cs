@@ -20,6 +20,9 @@ public class QualifyingRankListItem
     {
     }
 
+    /// <summary>
+    /// Wire size: its fields in declaration order, as MsgHead writes them.
+    /// </summary>
     public static ushort GetMsgLen()
     {
         return MsgHead.SizeOf(typeof(QualifyingRankListItem));

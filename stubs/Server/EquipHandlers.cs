@@ -11,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.CompilerServices;
 using static GameHandlers;
 
 public static class EquipHandlers
@@ -38,7 +39,7 @@ public static class EquipHandlers
     }
 
     /// <summary>The temple's state by role: the chosen set (255: none) and skill, each set's data.</summary>
-    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, DBEquipGatherInfo> s_temples = new System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, DBEquipGatherInfo>();
+    private static readonly ConditionalWeakTable<GameRole, DBEquipGatherInfo> s_temples = new ConditionalWeakTable<GameRole, DBEquipGatherInfo>();
 
     private static DBEquipGatherInfo Temple(GameRole role)
     {
@@ -167,7 +168,7 @@ public static class EquipHandlers
     }
 
     /// <summary>The strengthen rewards taken, by role: bit i is the i-th row of the role's job.</summary>
-    private static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, uint[]> s_strengthRewards = new System.Runtime.CompilerServices.ConditionalWeakTable<GameRole, uint[]>();
+    private static readonly ConditionalWeakTable<GameRole, uint[]> s_strengthRewards = new ConditionalWeakTable<GameRole, uint[]>();
 
     /// <summary>A ForgingEquipReward row of the role's job once, when the five worn weapon and
     /// armour cells (0-4) all hold pieces strengthened to its grade: its items are granted, then the
