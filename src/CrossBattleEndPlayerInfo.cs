@@ -5,6 +5,11 @@ using System;
 /// </summary>
 public class CrossBattleEndPlayerInfo
 {
+    [MsgStr(26)]
+    public string roleName = string.Empty;
+    public int groupType;
+    public uint killNum;
+    public uint point;
 
     public CrossBattleEndPlayerInfo()
     {

@@ -5,6 +5,8 @@ using System;
 /// </summary>
 public class CrossBattleEndRewardItem
 {
+    public uint itemID;
+    public uint itemNum;
 
     public CrossBattleEndRewardItem()
     {

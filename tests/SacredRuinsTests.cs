@@ -7,8 +7,8 @@ public class SacredRuinsTests
     // Job 34, the sacred ruins: the main screen's ruins entrance opens the ruins' screen with the
     // time they stay open; its match button queues the user (the match page lists him) and when
     // the match time is up the ruins' level loads under the ruins' policy; the user's attacks beat
-    // its guardians, the server ends the ruins won and the statistic screen shows the victory; a
-    // tap closes it and the battle screen's exit leads back to the city.
+    // its guardians, the server ends the ruins won and the statistic screen shows the victory and
+    // the user's row; a tap closes it and the battle screen's exit leads back to the city.
     [Fact]
     public void RuinsFromTheMainScreenWonByAttacks()
     {
@@ -29,6 +29,7 @@ public class SacredRuinsTests
                 TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuSacredRuinsBattleStatistic") != null, "statistic screen");
                 Assert.NotNull(PlayerHost.Find("UI Root/MenuSacredRuinsBattleStatistic/m_victoryBg"));
                 Assert.Null(PlayerHost.Find("UI Root/MenuSacredRuinsBattleStatistic/m_failureBg"));
+                g.WaitFor(() => g.Show().Contains("UI Root/MenuSacredRuinsBattleStatistic/m_StatisticInfoWrapAssist/0/labels0: Seeker"), "the user's statistics");
 
                 g.Run("click UI Root/MenuSacredRuinsBattleStatistic", "wait 10", "click UI Root/MenuMainBattle/ExitBattleButton");
                 g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);

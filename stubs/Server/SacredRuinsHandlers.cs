@@ -2,8 +2,9 @@
 // Sacredlevel table's rows (the status the ruins' screen asks for: open and the seconds left); the
 // match button queues the role, and when the match time (the row's Teamtime) is up the role goes
 // into the ruins' level through the copy entry BattleHandlers answers; the level's report of its
-// fight (its guardians beaten) ends the ruins won for the role's group; cancelling leaves the
-// queue. The stand-in matches each role alone (no other players, no relics).
+// fight (its guardians beaten) ends the ruins won for the role's group (no rewards: no table names
+// them) with the role's statistics; cancelling leaves the queue. The stand-in matches each role
+// alone (no other players, no relics).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -62,8 +63,12 @@ public static class SacredRuinsHandlers
                 report(c, m);
                 return;
             }
-            c.Send(new GCCrossBattleEndPlayerInfoNoti { eleNum = 1 });
+            // The end (the client's statistic screen opens on it), then the players' statistics:
+            // the role alone in the blue group, with no kills or points (no other players, no relics).
             c.Send(new GCCrossBattleEndNoti { selfGroupResult = Won });
+            GCCrossBattleEndPlayerInfoNoti players = new GCCrossBattleEndPlayerInfoNoti { eleNum = 1 };
+            players.players[0].roleName = c.Role.Name;
+            c.Send(players);
         };
         Action<GameConnection, byte[]> leave = s.Handlers[CGMobileLeaveCopyReq.wCmd];
         s.Handlers[CGMobileLeaveCopyReq.wCmd] = (c, m) =>
