@@ -5,9 +5,10 @@ using System.Collections.Generic;
 /// <summary>
 /// Base of every screen: a singleton component over its own type (Ins) that on Show loads its menu
 /// prefab, hangs the window under the UI root and runs InitMenuProc once; Hide(false) only
-/// deactivates the window (IsShow stays true, IsShowAndActive turns false), Hide(true) runs
-/// DestroyMenuProc and destroys it. MenuPlatform keeps the built windows in the order they were
-/// shown; listed menus report their opening and closing to GUIGlobalEventHandler (the guide).
+/// deactivates the window (IsShow stays true, IsShowAndActive turns false), Hide(true) stops the
+/// screen's coroutines (they work on the window), runs DestroyMenuProc and destroys it.
+/// MenuPlatform keeps the built windows in the order they were shown; listed menus report their
+/// opening and closing to GUIGlobalEventHandler (the guide).
 /// </summary>
 public class UILogicBase<T> : ComponentSingleton<T>, IMenuEntry where T : UILogicBase<T>
 {
@@ -212,6 +213,7 @@ public class UILogicBase<T> : ComponentSingleton<T>, IMenuEntry where T : UILogi
         }
         if (_destroy)
         {
+            StopAllCoroutines();
             DestroyMenuProc();
             UnityEngine.Object.Destroy(uiCtrlObj);
             uiCtrlObj = null;

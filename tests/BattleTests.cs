@@ -34,8 +34,11 @@ public class BattleTests
             Assert.Equal(1, g.Role("Fighter").Bags[(int)BagType.Bag_Normal].Count(x => x != null && x.itemType == 4001));
             Assert.Equal(2, (int)BagManager.Instance().getItemTotalNum(1001));
             g.WaitFor(() => g.Show().Contains("MenuClearingDraw/m_rewards_exp_label: 100"), "the clearing's experience");
-            g.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw/m_drawCards1", "wait 60", "click UI Root/MenuClearingDraw");
+            // The tap leaves within the unpicked cards' reveal, which ends with the screen.
+            g.Run("wait 150", "click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw/m_drawCards1", "click UI Root/MenuClearingDraw");
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
+            g.Wait(30);
+            Assert.Null(UnityEngine.EngineLoop.LastException);
 
             g.Run("gm @makeitem 12013 1 0");
             g.WaitFor(() => BagManager.Instance().getItemTotalNum(12013) == 1, "the ticket");
