@@ -42,6 +42,10 @@ public class WingTests
             // The page stays after the activation (its count-down row hides alone) and upgrades.
             g.Run("click " + Bag + "WingBtn", "wait 30", "click " + Wing + "m_wing_upgradeBtn", "wait 30");
             Assert.Equal("9 more blessing to the next level", Label(Wing + "m_upgrade_explain"));
+            // The full blessing turns the button to the upgrade, with its effect.
+            for (int i = 0; i < 9; i++)
+                g.Run("click " + Wing + "m_wing_upgradeBtn", "wait 15");
+            Assert.NotNull(PlayerHost.Find(Wing + "UpBtnVfxRoot"));
 
             g.Run("click " + Bag + "DressButton");
             g.WaitFor(() => Label(Super + "m_TitleLabel") == "Flame Wings", "the super wing listed");
