@@ -16,7 +16,7 @@ public class CityMapTests
             g.ToCity("Mapper");
             g.WaitFor(() => ActorManager.Instance().GetNpcByNpcCfgID(1) != null, "the elder");
             g.Run("gm PathFinding(1)");
-            g.WaitFor(() => g.Show().Contains("screen UI Root/MenuDialog"), "the elder's dialog");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuDialog/m_top_label: "), "the elder's dialog");
             Vector3 apart = ActorManager.Instance().GetNpcByNpcCfgID(1).Position - ActorManager.Instance().LocalPlayer.Position;
             Assert.InRange(new Vector3(apart.x, 0, apart.z).magnitude, 0f, 2f);
             string first = g.Show();

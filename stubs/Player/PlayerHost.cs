@@ -240,7 +240,8 @@ public class PlayerHost
         return false;
     }
 
-    /// <summary>Prints each open screen under a UI root and the text of its active labels and text meshes.</summary>
+    /// <summary>Prints each open screen under a UI root and the text of its active labels (on active
+    /// objects, not switched off) and text meshes.</summary>
     public void Show()
     {
         foreach (GameObject root in EngineLoop.RootObjects)
@@ -254,7 +255,7 @@ public class PlayerHost
                     continue;
                 Output.WriteLine("screen " + root.name + "/" + screen.name);
                 foreach (UILabel label in screen.GetComponentsInChildren<UILabel>())
-                    if (!string.IsNullOrEmpty(label.text))
+                    if (label.enabled && !string.IsNullOrEmpty(label.text))
                         Output.WriteLine("  " + PathOf(label.transform, root.transform) + ": " + label.text);
                 // The game's own text meshes (the chat's lines) are labels too.
                 foreach (CustomFontMesh mesh in screen.GetComponentsInChildren<CustomFontMesh>())
