@@ -17,6 +17,7 @@ public static class ShopHandlers
     public const int BoxDraws = 10;
     const int BoxSuccess = 69000;
     const int BoxRefused = 69001;
+    const int NoCrystals = 1010501, BagFull = 1001003;
 
     private static readonly ConditionalWeakTable<GameRole, int[]> ms_boxDraws = new ConditionalWeakTable<GameRole, int[]>();
     private static readonly ConditionalWeakTable<GameRole, Dictionary<ushort, ushort>> ms_exchanged = new ConditionalWeakTable<GameRole, Dictionary<ushort, ushort>>();
@@ -131,11 +132,12 @@ public static class ShopHandlers
     }
 
     /// <summary>goodsCount lots of a mall row (Num items each) at UnitPrice an item, paid in its
-    /// currency (crystals or gold); the payment and the goods before the result.</summary>
+    /// currency (crystals or gold); the payment and the goods before the result. A purchase that finds
+    /// no room is refused as a full bag, any other as too few crystals.</summary>
     private static void OnBuyMallGoods(GameConnection c, byte[] m)
     {
         CGMobileBuyMallGoodsReq req = Read(new CGMobileBuyMallGoodsReq(), m);
-        GCMobileBuyMallGoodsRst rst = new GCMobileBuyMallGoodsRst { responseCode = 1010501, autoBuyGoods = req.autoBuyGoods, goodsId = req.goodsId, goodsCount = req.goodsCount };
+        GCMobileBuyMallGoodsRst rst = new GCMobileBuyMallGoodsRst { responseCode = NoCrystals, autoBuyGoods = req.autoBuyGoods, goodsId = req.goodsId, goodsCount = req.goodsCount };
         Dictionary<string, string> row = Table("itemMall_mobile").Find(r => r["Index"] == req.goodsId.ToString());
         GCObjEventMobile paid = null;
         GCMoveItemResponse given = null;
@@ -148,10 +150,15 @@ public static class ShopHandlers
             lock (c.World.Lock)
             {
                 if ((gold || currency == E_StoreCurrency.BlueCryStal || currency == E_StoreCurrency.Crystal) && price == req.totalCost
-                    && (gold ? c.Role.Gold >= price : c.Role.Crystal >= price) && (given = Give(c.Role, ushort.Parse(row["ItemId"]), num)) != null)
+                    && (gold ? c.Role.Gold >= price : c.Role.Crystal >= price))
                 {
-                    paid = Pay(c.Role, gold, price);
-                    rst.responseCode = (int)EBuyMallGoodsResponseCode.E_BMGRC_SUCCESS;
+                    if ((given = Give(c.Role, ushort.Parse(row["ItemId"]), num)) == null)
+                        rst.responseCode = BagFull;
+                    else
+                    {
+                        paid = Pay(c.Role, gold, price);
+                        rst.responseCode = (int)EBuyMallGoodsResponseCode.E_BMGRC_SUCCESS;
+                    }
                 }
             }
         }
