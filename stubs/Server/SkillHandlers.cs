@@ -276,18 +276,25 @@ public static class SkillHandlers
         c.Send(new GCSwitchSkillPageRst { result = rst });
     }
 
-    /// <summary>Opens the second page; the stand-in knows no price for it.</summary>
+    /// <summary>Opens the second page for WorldPar UNLOCK_SKILL_PAGE_COST blue crystals, as the skill
+    /// screen prices it; the crystals paid before the result.</summary>
     static void OnActivePage(GameConnection c, byte[] m)
     {
         CGActiveSkillPageReq req = Read(new CGActiveSkillPageReq(), m);
         int rst = FAIL;
+        GCObjEventMobile paid = null;
         lock (c.World.Lock)
         {
             if (c.Role != null && req.skillPage == 1)
             {
-                rst = Of(c).Page2Open ? (int)PlayerSkillControlResult.PLAYER_SKILL_PAGE_ALREADY_ACTIVE : OK;
-                Of(c).Page2Open = true;
+                rst = Of(c).Page2Open ? (int)PlayerSkillControlResult.PLAYER_SKILL_PAGE_ALREADY_ACTIVE
+                    : (paid = ShopHandlers.Pay(c.Role, false, ShopHandlers.WorldPar(E_WORLD_PAR.UNLOCK_SKILL_PAGE_COST))) == null ? (int)PlayerSkillControlResult.PLAYER_SKILL_PAGE_ACTIVE_NOTENOUGH_MONEY : OK;
+                Of(c).Page2Open |= paid != null;
             }
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
         }
         c.Send(new GCActiveSkillPageRst { result = rst });
     }
