@@ -1595,6 +1595,8 @@ public class NotificationManager
                     configList[i].IsReceive = state == 1;
                     if (!configList[i].IsReceive && minLevel >= (int)configList[i].ForgingGrade)
                     {
+                        _strengthTipVisible = true;
+                        ++_strengthCountTip;
                     }
                 }
             }
