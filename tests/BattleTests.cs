@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Xunit;
 using static CityGame;
 
@@ -32,7 +31,7 @@ public class BattleTests
             Assert.Equal(1, (int)BagManager.Instance().getItemTotalNum(1001));
 
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "clearing");
-            Assert.Equal(1, g.Role("Fighter").Bags[(int)BagType.Bag_Normal].Count(x => x != null && x.itemType == 4001));
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(4001) == 1, "the picked drop");
             Assert.Equal(2, (int)BagManager.Instance().getItemTotalNum(1001));
             g.WaitFor(() => g.Show().Contains("MenuClearingDraw/m_rewards_exp_label: 100"), "the clearing's experience");
             // The tap leaves within the unpicked cards' reveal, which ends with the screen.
