@@ -262,7 +262,7 @@ public static class BattleHandlers
     }
 
     /// <summary>The kingdom's bosses: the first dungeon boss of the table can be fought, at full life,
-    /// for its coin cost. The world's oldest union holds the lair: its owner opens the fight.</summary>
+    /// for its coin cost in the union's money. The world's oldest union holds the lair: its owner opens the fight.</summary>
     private static void OnKindomBossInfo(GameConnection c, byte[] m)
     {
         if (c.Role == null)
@@ -282,7 +282,6 @@ public static class BattleHandlers
         }
         lock (c.World.Lock)
         {
-            rst.selfUnionMoney = (uint)c.Role.Gold;
             List<GuildHandlers.Guild> unions = GuildHandlers.Guilds(c.World);
             GuildHandlers.Guild mine = unions.Find(g => g.Roles.Contains(c.Role));
             if (unions.Count > 0)
@@ -293,14 +292,15 @@ public static class BattleHandlers
             if (mine != null)
             {
                 rst.selfUnionID = mine.Info.simpleInfo.unionID;
+                rst.selfUnionMoney = mine.Info.unionMoney;
                 rst.isUnionOwner = mine.Info.ownerRoleUID == c.Role.ID;
             }
         }
         c.Send(rst);
     }
 
-    /// <summary>The fight button of a dungeon boss: the coin cost is paid (a gold data event) and the
-    /// player goes to the boss's level.</summary>
+    /// <summary>The fight button of a dungeon boss: the coin cost is paid from the union's money (refused
+    /// without enough) and the player goes to the boss's level.</summary>
     private static void OnBossFighting(GameConnection c, byte[] m)
     {
         CGMobileUnionBossFightingReq req = Read(new CGMobileUnionBossFightingReq(), m);
@@ -310,18 +310,30 @@ public static class BattleHandlers
             return;
         }
         uint level = uint.Parse(boss[Column("UnionBoss_mobile", "LevelID")]);
-        GCObjEventMobile paid;
+        bool paid;
         lock (c.World.Lock)
         {
-            paid = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = -(int)req.useUnionMoney, originVal = (uint)c.Role.Gold };
-            c.Role.Gold -= req.useUnionMoney;
-            CopyState st = State(c);
-            st.LevelID = level;
-            st.Monsters.Clear();
-            st.Places.Clear();
-            st.Drops.Clear();
+            GuildHandlers.Guild mine = GuildHandlers.Guilds(c.World).Find(g => g.Roles.Contains(c.Role));
+            paid = req.useUnionMoney == 0 || mine != null && mine.Info.unionMoney >= req.useUnionMoney;
+            if (paid)
+            {
+                if (mine != null)
+                {
+                    mine.Info.unionMoney -= req.useUnionMoney;
+                }
+                CopyState st = State(c);
+                st.LevelID = level;
+                st.Monsters.Clear();
+                st.Places.Clear();
+                st.Drops.Clear();
+            }
         }
-        c.Send(paid);
+        if (!paid)
+        {
+            // No code names a refusal of the boss fight request; any value but 0 is one for the client.
+            c.Send(new GCMobileUnionBossFightingRst { bossFightingRst = -1, bossIndex = req.bossIndex });
+            return;
+        }
         c.Send(new GCMobileUnionBossFightingRst { bossIndex = req.bossIndex });
         c.Send(new GCMobileSwitchMap { switchRst = (int)EMobileSwitchMapRst.E_SWITCHMAP_SUCCEED, tgtMapID = level });
     }
