@@ -7,14 +7,14 @@ public class DevilSquareTests
 {
     // Job 34, the devil square: at level 30 the routine task "Devil Square" links to the entrance
     // screen with the server's tries left; its start button spends a try and enters the square;
-    // the user's attacks beat its first wave (the level summons the next: one Goblin Chief), and
-    // when the square's time is up the server's reward shows the clearing screen with the waves
-    // beaten and the prize; its button and the battle screen's exit, confirmed, lead back to the
-    // city.
+    // the user's attacks beat its first wave (the level summons the next: one Goblin Chief) and
+    // the chief: the level reports the square cleared, the server's reward shows the clearing
+    // screen with the two waves beaten and the prize; its button and the battle screen's exit lead
+    // back to the city.
     [Fact]
     public void SquareFoughtFromItsRoutineLink()
     {
-        DevilSquareHandlers.FightSeconds = 4;
+        DevilSquareHandlers.FightSeconds = 10;
         try
         {
             using (PlayerGame g = new PlayerGame("square-test-"))
@@ -31,9 +31,9 @@ public class DevilSquareTests
                 TowerClimbTests.AttackUntil(g, () => ActorManager.Instance().Monsters.Values.Any(x => x.MonsterCfg.ID == 3), "the Goblin Chief");
                 g.Wait(10);
                 Assert.Equal(1, ActorManager.Instance().Monsters.Values.Count(x => x.MonsterCfg.ID == 3));
-                TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen", 600);
-                Assert.Contains("MenuLevelClearing/m_Kills: 1", g.Show());
-                g.Run("click UI Root/MenuLevelClearing/m_GetRewardBtn", "wait 10", "click UI Root/MenuMainBattle/ExitBattleButton", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn");
+                TowerClimbTests.AttackUntil(g, () => g.Show().Contains("MenuLevelClearing/m_Kills: "), "clearing screen", 600);
+                Assert.Contains("MenuLevelClearing/m_Kills: 2\n", g.Show());
+                g.Run("click UI Root/MenuLevelClearing/m_GetRewardBtn", "wait 10", "click UI Root/MenuMainBattle/ExitBattleButton");
                 g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city");
             }
         }

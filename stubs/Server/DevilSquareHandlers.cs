@@ -2,7 +2,8 @@
 // (a try is spent and the role is sent into the square's level, the copy entry BattleHandlers
 // answers), and the fight's end when the square's time (its waves' times in DevilSquare_mobile)
 // is up: the waves beaten, counted from the monsters the client reported spawned against the waves'
-// monster counts, and a prize of gold by wave.
+// monster counts, and a prize of gold by wave; or at once, all waves beaten, when the square's
+// level reports its fight (its last wave cleared).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -78,6 +79,25 @@ public static class DevilSquareHandlers
                 }
             }
         });
+        // The square's level reports its last wave beaten: the fight ends with every wave counted.
+        Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
+        s.Handlers[CGSoloCopyFightReport.wCmd] = (c, m) =>
+        {
+            Square sq = Of(s_squares, c);
+            bool inSquare;
+            lock (s_squares)
+            {
+                inSquare = sq != null && sq.InFight;
+            }
+            if (inSquare)
+            {
+                End(c, sq, Waves(), true);
+            }
+            else
+            {
+                report(c, m);
+            }
+        };
         CityHandlers.After(s, CGMobileLeaveCopyReq.wCmd, (c, m) =>
         {
             Square sq = Of(s_squares, c);
@@ -130,42 +150,50 @@ public static class DevilSquareHandlers
             {
                 return;
             }
-            sq.Clock = new Timer(o =>
-            {
-                GCMobileDevilSquareFightRewardRst rst = new GCMobileDevilSquareFightRewardRst();
-                lock (s_squares)
-                {
-                    if (!sq.InFight)
-                    {
-                        return;
-                    }
-                    // A wave is beaten when the next wave's monsters have all appeared (the level
-                    // summons a wave when the one before it is dead).
-                    int need = waves.Count > 0 ? waves[0][1] : 0;
-                    for (int i = 1; i < waves.Count; i++)
-                    {
-                        need += waves[i][1];
-                        if (sq.Spawned < need)
-                        {
-                            break;
-                        }
-                        rst.defeatWaves++;
-                    }
-                    sq.MaxWave = Math.Max(sq.MaxWave, rst.defeatWaves);
-                    sq.Clock = null;
-                }
-                if (rst.defeatWaves > 0)
-                {
-                    rst.rewards[0].reward = GoldItem;
-                    rst.rewards[0].rewardNum = GoldByWave * rst.defeatWaves;
-                }
-                lock (c.World.Lock)
-                {
-                    TaskHandlers.Count(c.Role, RoutineDevilSquare).ForEach(c.Send);
-                }
-                c.Send(rst);
-            }, null, seconds * 1000L, Timeout.Infinite);
+            sq.Clock = new Timer(o => End(c, sq, waves, false), null, seconds * 1000L, Timeout.Infinite);
         }
+    }
+
+    /// <summary>The fight ends (once): the waves beaten (all when the level was cleared) and their prize.</summary>
+    private static void End(GameConnection c, Square sq, List<int[]> waves, bool cleared)
+    {
+        GCMobileDevilSquareFightRewardRst rst = new GCMobileDevilSquareFightRewardRst();
+        lock (s_squares)
+        {
+            if (!sq.InFight || sq.Clock == null)
+            {
+                return;
+            }
+            // A wave is beaten when the next wave's monsters have all appeared (the level
+            // summons a wave when the one before it is dead).
+            int need = waves.Count > 0 ? waves[0][1] : 0;
+            for (int i = 1; i < waves.Count; i++)
+            {
+                need += waves[i][1];
+                if (sq.Spawned < need)
+                {
+                    break;
+                }
+                rst.defeatWaves++;
+            }
+            if (cleared)
+            {
+                rst.defeatWaves = (uint)waves.Count;
+            }
+            sq.MaxWave = Math.Max(sq.MaxWave, rst.defeatWaves);
+            sq.Clock.Dispose();
+            sq.Clock = null;
+        }
+        if (rst.defeatWaves > 0)
+        {
+            rst.rewards[0].reward = GoldItem;
+            rst.rewards[0].rewardNum = GoldByWave * rst.defeatWaves;
+        }
+        lock (c.World.Lock)
+        {
+            TaskHandlers.Count(c.Role, RoutineDevilSquare).ForEach(c.Send);
+        }
+        c.Send(rst);
     }
 
     /// <summary>The square's waves (level 1 of DevilSquare_mobile): their time and their monsters' count.</summary>
