@@ -1,6 +1,7 @@
 // Stands in for the game server's timed modes (job 34) beyond the dungeon boss: the golden castle
-// (golden hall) war. The hall is held by the world's oldest union (none while there is none); its
-// war is on, and lasts WarSeconds from the first look at the hall. Entering the war is the copy entry BattleHandlers
+// (golden hall) war. The hall is held by the union that last broke it, else by the world's oldest
+// union (none while there is none); its war is on, and lasts WarSeconds from the first look at the
+// hall. Entering the war is the copy entry BattleHandlers
 // answers (copy 2, the war's level); once the war's level has loaded, the war ends when its time
 // is up: nobody broke the hall, so its guard union holds it. An attacker who breaks the hall's
 // crystal (the level's report of its fight, sent when the crystal falls) ends it lost for the guard.
@@ -19,6 +20,8 @@ public static class TimedHandlers
 
     private static readonly object s_lock = new object();
     private static GoldenHallInfo s_hall;
+    /// <summary>The union whose member last broke the hall's crystal: the hall's holder since.</summary>
+    private static GuildHandlers.Guild s_winner;
     private static DateTime s_warEnd;
     /// <summary>Roles in the war's copy, and the timer that ends the war for them.</summary>
     private static readonly Dictionary<GameConnection, Timer> s_inWar = new Dictionary<GameConnection, Timer>();
@@ -76,13 +79,13 @@ public static class TimedHandlers
         });
     }
 
-    /// <summary>The hall: held by the world's oldest union, its war on (state 1) until the war's end.</summary>
+    /// <summary>The hall: held by its last winner (else the world's oldest union), its war on (state 1) until the war's end.</summary>
     private static GoldenHallInfo Hall(GameWorld w)
     {
         GuildHandlers.Guild holder;
         lock (w.Lock)
         {
-            holder = GuildHandlers.Guilds(w).FirstOrDefault();
+            holder = GuildHandlers.Guilds(w).Contains(s_winner) ? s_winner : GuildHandlers.Guilds(w).FirstOrDefault();
         }
         lock (s_lock)
         {
@@ -99,10 +102,15 @@ public static class TimedHandlers
     }
 
     /// <summary>The crystal broken by an attacker in the war: his war ends, the guard union lost the hall
-    /// (the war's next round starts at the next look). False for another copy's report.</summary>
+    /// to his (the war's next round starts at the next look). False for another copy's report.</summary>
     private static bool OnCrystalBroken(GameConnection c)
     {
         GoldenHallInfo hall;
+        GuildHandlers.Guild his;
+        lock (c.World.Lock)
+        {
+            his = GuildHandlers.Guilds(c.World).Find(g => g.Roles.Contains(c.Role));
+        }
         lock (s_lock)
         {
             Timer t;
@@ -118,6 +126,7 @@ public static class TimedHandlers
             hall = s_hall;
             hall.crystalHP = 0;
             s_warEnd = DateTime.UtcNow;
+            s_winner = his;
         }
         c.Send(new GCGoldenHallFightEnd { isGuardSucceed = false, guardUnionID = hall.guardUnionID, guardUnionName = hall.guardUnionName });
         return true;
