@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
 using Xunit;
 
 public class MineEscortTests
@@ -83,6 +85,21 @@ public class MineEscortTests
                 TaskTests.OpenRoutineTasks(g);
                 Assert.Matches(@"labels0: Escort\[\w+\]\(1/1\)", g.Show());
                 Assert.Matches(@"labels0: Plunder\[\w+\]\(1/1\)", g.Show());
+
+                // The mine boost: the panda button within a mining's first ten minutes (counted from
+                // 590 s ago) uses a panda from the bag: two hours' count-down, the button off; the
+                // period mined under it shows half more in the basket.
+                MineEscortHandlers.HeadStart = 590;
+                g.Run("click UI Root/MenuRoutineTasks/m_ExitRoutineTasksUIBtn", "gm @makeitem 12048 1 9", "wait 10", "click UI Root/MenuMainUI/ScoopMineBtn");
+                g.WaitFor(() => g.Show().Contains("100 every ten minutes"), "the mine screen");
+                g.Run("click UI Root/MenuScoopMine/m_StartMineBtn");
+                g.WaitFor(() => g.Show().Contains("m_workTimeLabel: Mined for"), "the mining");
+                g.Run("click UI Root/MenuScoopMine/m_PandaBtn");
+                g.WaitFor(() => g.Show().Contains("m_PandaBtn/labels1: 01:59"), "the boost's count-down");
+                Assert.Contains("disabled object", g.Do("click UI Root/MenuScoopMine/m_PandaBtn"));
+                g.WaitFor(() => { Thread.Sleep(10); return g.Show().Contains("m_workTimeLabel: Mined for 10m"); }, "ten minutes mined", 3000);
+                g.Run("click UI Root/MenuScoopMine/quitMine", "wait 10", "click UI Root/MenuMainUI/ScoopMineBtn");
+                g.WaitFor(() => Regex.IsMatch(g.Show(), @"MenuScoopMine/m_infoTablego/m_iteminfogo\(Clone\)\[\d\]/labels0: 150\n"), "the boosted period");
             }
         }
         finally

@@ -5,7 +5,8 @@
 // escort table. A started escort takes what its cart needs and is on the road for EscortSeconds,
 // open to one plunder by another role (which takes half its reward at once); at its end the role
 // gets the cart's reward for its level (what a plunder left of it) and the result notice. A panda
-// from the bag starts the mine's boost (its yield is WorldPar's, 0 in the tables: not counted).
+// from the bag starts the mine's boost for WorldPar 1034's hours: a period whose yield comes while
+// it runs yields WorldPar 1035's share (per cent) more.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -415,6 +416,21 @@ public static class MineEscortHandlers
         onFloor = Math.Max(0, mined - full) / Period;
     }
 
+    /// <summary>Of the mining's periods first + 1 to first + count, those whose yield came while the boost ran.</summary>
+    private static int Boosted(MineState st, int first, int count)
+    {
+        int n = 0;
+        for (int k = first + 1; st.BuffStarted != null && k <= first + count; k++)
+        {
+            DateTime yield = st.Started.Value.AddSeconds(k * Period);
+            if (yield >= st.BuffStarted.Value && yield < st.BuffStarted.Value.AddHours(ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFFDURATION)))
+            {
+                n++;
+            }
+        }
+        return n;
+    }
+
     /// <summary>The mine boost: one panda from the bag starts it, unless one is on; the result,
     /// the panda taken and the mine's state with the boost go out.</summary>
     private static void OnUseBuff(GameConnection c, byte[] m)
@@ -464,6 +480,8 @@ public static class MineEscortHandlers
         Periods(st, out inBasket, out onFloor);
         sys.coinAndExp = (uint)inBasket;
         sys.coinAndExpOnFloor = onFloor;
+        rst.coinAndExpByBuff = (ushort)Boosted(st, 0, inBasket);
+        rst.coinAndExpByBuffOnFloor = (ushort)Boosted(st, inBasket, onFloor);
         // Each mine's drops: a period yields its item by the item's chance in a hundred.
         for (int i = 1; i <= Mines; i++)
         {
@@ -490,11 +508,13 @@ public static class MineEscortHandlers
         int inBasket, onFloor;
         Periods(st, out inBasket, out onFloor);
         uint periods = (uint)(inBasket + (consumeCrystal ? onFloor : 0));
+        // The boosted periods' share more, in hundredths of a period.
+        uint boost = (uint)(Boosted(st, 0, inBasket) + (consumeCrystal ? Boosted(st, inBasket, onFloor) : 0)) * ShopHandlers.WorldPar(E_WORLD_PAR.SCOOPMINE_BUFF_EFFECT);
         for (int i = 1; i <= Mines; i++)
         {
             string[] mine = Table("ScoopMineConfig_mobile", ref s_mines)[i.ToString()];
-            paid.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, periods * uint.Parse(mine[1])));
-            RewardHandlers.AddExp(c, periods * uint.Parse(mine[2]), paid);
+            paid.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, periods * uint.Parse(mine[1]) + boost * uint.Parse(mine[1]) / 100));
+            RewardHandlers.AddExp(c, periods * uint.Parse(mine[2]) + boost * uint.Parse(mine[2]) / 100, paid);
         }
         st.Started = null;
         rst.result = 0;
