@@ -144,9 +144,15 @@ public class StrengthenManager
         }
     }
 
+    // A puncher owned opens the hole; without one, a bought one (autoBuy) is waited for.
     void HandleInlayUnlockGemslot(UIItem item, int gemSlotIndex, bool autoBuy)
     {
-        if (BagManager.Instance().getItemTotalNum(PUNCHER_ID) > 0 || !autoBuy)
+        if (BagManager.Instance().getItemTotalNum(PUNCHER_ID) > 0)
+        {
+            SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_HOLE, 0, null);
+            return;
+        }
+        if (!autoBuy)
         {
             return;
         }
@@ -215,8 +221,8 @@ public class StrengthenManager
         NetworkProxy.SendMsg(req, true, false);
     }
 
-    // An accepted inlay or removal sets the hole of the item in its cell; a worn one's
-    // properties follow. The inlay page shows the holes again.
+    // An accepted hole opening, inlay or removal sets the hole (open) of the item in its cell; a
+    // worn one's properties follow. The inlay page shows the holes again.
     void HandleItemStoneOperateRst(ItemInMsg_CSharp item, int rst, int region, byte slot)
     {
         if (rst != (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED)
@@ -236,6 +242,7 @@ public class StrengthenManager
         }
         cell.itemMsgRef = item;
         cell.checkBind();
+        cell.GemSlots[m_stoneHole].UnLock = true;
         cell.GemSlots[m_stoneHole].GemID = m_stoneGem == null ? 0 : m_stoneGem.id;
         cell.GemSlots[m_stoneHole].cfg = m_stoneGem;
         if (worn)

@@ -82,6 +82,14 @@ public class ForgingTests
             Assert.Equal(1, BagManager.Instance().bagCells[1].Count);
             Assert.Equal(1u, mine.Bags[(int)BagType.Bag_Normal][1].itemDurableOrNum);
             game.WaitFor(() => stren.m_accessor.m_Strengthen_soul_costLabel.text == "[FFECB4]1/1[-]", "the next step");
+
+            // The inlay page: the sword's locked second hole (the first tap shows the gem bag),
+            // tapped with a puncher in the bag, opens for the puncher.
+            string slot = PlayerPath.Of(stren.GetWinObj()) + "/m_Inlay_GemsTabelEx/GemSlot_1";
+            game.Run("gm @makeitem 133 1 7", "wait 10", "click UI Root/MenuItemPopup/CloseBtn", "click " + PlayerPath.Of(stren.GetWinObj()) + "/m_buttonsEX/Forging_01", "wait 10");
+            game.Run("click " + slot, "wait 10", "click " + slot);
+            game.WaitFor(() => !PlayerHost.Find(slot).GetComponent<StrengthenGemSlot>().m_lockSprite.enabled, "the hole opened");
+            Assert.Equal(0, BagManager.Instance().getItemTotalNum(133));
         }
     }
 }
