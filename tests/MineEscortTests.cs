@@ -97,7 +97,7 @@ public class MineEscortTests
                 g.Run("click UI Root/MenuScoopMine/m_PandaBtn");
                 g.WaitFor(() => g.Show().Contains("m_PandaBtn/labels1: 01:59"), "the boost's count-down");
                 Assert.Contains("disabled object", g.Do("click UI Root/MenuScoopMine/m_PandaBtn"));
-                g.WaitFor(() => { Thread.Sleep(10); return g.Show().Contains("m_workTimeLabel: Mined for 10m"); }, "ten minutes mined", 3000);
+                g.WaitFor(() => { Thread.Sleep(10); return g.Show().Contains("m_workTimeLabel: Mined for 10m2"); }, "ten minutes mined (the server's too)", 3000);
                 g.Run("click UI Root/MenuScoopMine/quitMine", "wait 10", "click UI Root/MenuMainUI/ScoopMineBtn");
                 g.WaitFor(() => Regex.IsMatch(g.Show(), @"MenuScoopMine/m_infoTablego/m_iteminfogo\(Clone\)\[\d\]/labels0: 150\n"), "the boosted period");
             }
