@@ -1,8 +1,8 @@
 // Stands in for the game server's city (job 6): who is in which map (GameRole.MapID); a client whose
 // local player is set up in the city (CGClientPlayerInitComplete) is put in the city's map and told,
 // once a stay, of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
-// GCGetOtherPlayerInfoInMCEnd), and the clients of those roles are told of it the same way, once
-// while they stay; a role's move (Move) goes to the clients of the other roles in its map (GCMobileMoveInfo).
+// GCGetOtherPlayerInfoInMCEnd), and a client there that was told of no one yet is told of it the same
+// way; a role's move (Move) goes to the clients of the other roles in its map (GCMobileMoveInfo).
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -11,8 +11,8 @@ public static class CityHandlers
 {
     private static readonly ConditionalWeakTable<GameWorld, List<GameConnection>> ms_inMaps = new ConditionalWeakTable<GameWorld, List<GameConnection>>();
     // The roles each client has been told of since its player entered the city: the client spawns
-    // every role it knows at each list's end, so a role told again (back from a log-out) would
-    // stand there twice.
+    // every role it knows at each list's end, so only a client told of no one yet can be told of a
+    // newcomer without the roles it shows standing there twice.
     private static readonly ConditionalWeakTable<GameConnection, HashSet<ulong>> ms_told = new ConditionalWeakTable<GameConnection, HashSet<ulong>>();
 
     public static void Register(GameServerStub s)
@@ -76,7 +76,7 @@ public static class CityHandlers
             {
                 others.AddRange(a.Roles.FindAll(r => r != c.Role && r.MapID == c.Role.MapID));
             }
-            there = InMaps(c.World).FindAll(x => x != c && x.Role != null && x.Role.MapID == c.Role.MapID && ms_told.GetValue(x, k => new HashSet<ulong>()).Add(c.Role.ID));
+            there = InMaps(c.World).FindAll(x => x != c && x.Role != null && x.Role.MapID == c.Role.MapID && ms_told.GetValue(x, k => new HashSet<ulong>()).Count == 0 && ms_told.GetValue(x, k => null).Add(c.Role.ID));
             ms_told.Remove(c);
             ms_told.Add(c, new HashSet<ulong>(others.ConvertAll(r => r.ID)));
         }
