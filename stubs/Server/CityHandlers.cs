@@ -10,10 +10,10 @@ using System.Runtime.CompilerServices;
 public static class CityHandlers
 {
     private static readonly ConditionalWeakTable<GameWorld, List<GameConnection>> ms_inMaps = new ConditionalWeakTable<GameWorld, List<GameConnection>>();
-    // The roles each client has been told of since its player entered the city: the client spawns
-    // every role it knows at each list's end, so only a client told of no one yet can be told of a
+    // The clients told of another role since their player entered the city: the client spawns every
+    // role it knows at each list's end, so only a client told of no one yet can be told of a
     // newcomer without the roles it shows standing there twice.
-    private static readonly ConditionalWeakTable<GameConnection, HashSet<ulong>> ms_told = new ConditionalWeakTable<GameConnection, HashSet<ulong>>();
+    private static readonly ConditionalWeakTable<GameWorld, HashSet<GameConnection>> ms_showing = new ConditionalWeakTable<GameWorld, HashSet<GameConnection>>();
 
     public static void Register(GameServerStub s)
     {
@@ -76,9 +76,17 @@ public static class CityHandlers
             {
                 others.AddRange(a.Roles.FindAll(r => r != c.Role && r.MapID == c.Role.MapID));
             }
-            there = InMaps(c.World).FindAll(x => x != c && x.Role != null && x.Role.MapID == c.Role.MapID && ms_told.GetValue(x, k => new HashSet<ulong>()).Count == 0 && ms_told.GetValue(x, k => null).Add(c.Role.ID));
-            ms_told.Remove(c);
-            ms_told.Add(c, new HashSet<ulong>(others.ConvertAll(r => r.ID)));
+            HashSet<GameConnection> showing = ms_showing.GetValue(c.World, x => new HashSet<GameConnection>());
+            there = InMaps(c.World).FindAll(x => x != c && x.Role != null && x.Role.MapID == c.Role.MapID && !showing.Contains(x));
+            showing.UnionWith(there);
+            if (others.Count > 0)
+            {
+                showing.Add(c);
+            }
+            else
+            {
+                showing.Remove(c);
+            }
         }
         for (int i = 0; i < others.Count; i += 4)
         {
