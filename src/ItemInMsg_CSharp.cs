@@ -11,6 +11,11 @@ public class ItemInMsg_CSharp
     public uint itemDurableOrNum;
     public int itemFlags;
     public ushort[] itemAttach = new ushort[2];
+    // The gem (its item type, 0 for none) set in each hole, and the holes opened past the EquipHole
+    // row's default ones, one bit a hole. The rows have 3 holes at most (maxHole); a fourth would not
+    // leave 15 records within a message (MComm's MAX_MSG_SIZE, GCMobileCopySweepRst).
+    public ushort[] itemStone = new ushort[3];
+    public byte itemHoleFlags;
 
     public ItemInMsg_CSharp()
     {

@@ -3,8 +3,8 @@
 /// (the EquipLevelup table against the essence in the bag), sends the upgrade the screen asks for
 /// and holds the screen (IsStrengthen) until the server's result; unlocking a gem slot that needs
 /// a puncher the bag lacks waits until the bought one arrives. The inlay page gets the puncher
-/// count and the gem bag, and its inlays and removals go to the server; the item record carries no
-/// stones, so the hole takes the gem sent once the server accepts it. The reforge page gets the
+/// count and the gem bag, and its inlays and removals go to the server; the holes are read again
+/// from the item record the server sends back. The reforge page gets the
 /// EquipBaptize row's costs and its reroll goes to the server, the gem fusion page's composite too.
 /// </summary>
 public class StrengthenManager
@@ -29,9 +29,6 @@ public class StrengthenManager
     public bool m_isWaitingGoods;
     private UIItem m_unlockItem;
     private int m_unlockSlot;
-    // The inlay (gem) or removal (null) sent last, into that hole.
-    private int m_stoneHole;
-    private ItemConfig m_stoneGem;
     // The gem whose cell the last composite took from.
     private UIItem m_compositeGem;
 
@@ -149,7 +146,7 @@ public class StrengthenManager
     {
         if (BagManager.Instance().getItemTotalNum(PUNCHER_ID) > 0)
         {
-            SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_HOLE, 0, null);
+            SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_HOLE, 0);
             return;
         }
         if (!autoBuy)
@@ -196,15 +193,15 @@ public class StrengthenManager
     // stoneId is the gem's cell in the gem bag.
     void HandleInlayReplaceGem(UIItem item, int gemSlotIndex, UIItem gem)
     {
-        SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_INLAY, (byte)gem.gridPos, gem.Cfg);
+        SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_INLAY, (byte)gem.gridPos);
     }
 
     void HandleInlayRemoveGem(UIItem item, int gemSlotIndex)
     {
-        SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH, 0, null);
+        SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH, 0);
     }
 
-    void SendStoneOperate(UIItem item, int hole, ItemStoneOperateType type, byte stone, ItemConfig gem)
+    void SendStoneOperate(UIItem item, int hole, ItemStoneOperateType type, byte stone)
     {
         if (item == null)
         {
@@ -216,13 +213,11 @@ public class StrengthenManager
         req.opreateType = (int)type;
         req.holeIdx = (byte)hole;
         req.stoneId = stone;
-        m_stoneHole = hole;
-        m_stoneGem = gem;
         NetworkProxy.SendMsg(req, true, false);
     }
 
-    // An accepted hole opening, inlay or removal sets the hole (open) of the item in its cell; a
-    // worn one's properties follow. The inlay page shows the holes again.
+    // An accepted hole opening, inlay or removal gives the item in its cell its new record and
+    // holes; a worn one's properties follow. The inlay page shows the holes again.
     void HandleItemStoneOperateRst(ItemInMsg_CSharp item, int rst, int region, byte slot)
     {
         if (rst != (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED)
@@ -231,7 +226,7 @@ public class StrengthenManager
             return;
         }
         UIItem cell = CellOf(region, slot);
-        if (cell == null || cell.GemSlots == null || m_stoneHole >= cell.GemSlots.Length)
+        if (cell == null)
         {
             return;
         }
@@ -242,9 +237,7 @@ public class StrengthenManager
         }
         cell.itemMsgRef = item;
         cell.checkBind();
-        cell.GemSlots[m_stoneHole].UnLock = true;
-        cell.GemSlots[m_stoneHole].GemID = m_stoneGem == null ? 0 : m_stoneGem.id;
-        cell.GemSlots[m_stoneHole].cfg = m_stoneGem;
+        cell.refreshStones();
         if (worn)
         {
             BagManager.Instance().addToProperty(cell, MyPlayerInfo.Instance().Property, true);

@@ -59,8 +59,8 @@ public class UIItem : SimpleUIItem
     }
 
     /// <summary>
-    /// Builds the gem holes from the equipment's hole table: the default holes are open. The item
-    /// record carries no stones, so every hole starts empty.
+    /// Builds the gem holes from the equipment's hole table: the default holes are open, and so
+    /// are those the item record marks opened; each holds the gem the record sets in it.
     /// </summary>
     public void refreshStones()
     {
@@ -78,7 +78,9 @@ public class UIItem : SimpleUIItem
         for (int i = 0; i < GemSlots.Length; i++)
         {
             GemSlots[i] = new UIGemSlot();
-            GemSlots[i].UnLock = i < holeCfg.default_hole;
+            GemSlots[i].UnLock = i < holeCfg.default_hole || ((itemMsgRef.itemHoleFlags >> i) & 0x1) == 1;
+            GemSlots[i].GemID = i < itemMsgRef.itemStone.Length ? itemMsgRef.itemStone[i] : 0u;
+            GemSlots[i].cfg = GemSlots[i].GemID == 0 ? null : ItemConfigManager.Instance().GetItemConfigFromCSV(GemSlots[i].GemID);
         }
     }
 

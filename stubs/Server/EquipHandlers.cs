@@ -277,18 +277,14 @@ public static class EquipHandlers
         c.Send(rst);
     }
 
-    /// <summary>The gems set in each item's holes (gem item type, 0 empty), by item unique id;
-    /// the item record carries none.</summary>
-    static readonly Dictionary<ulong, ushort[]> s_stones = new Dictionary<ulong, ushort[]>();
-    /// <summary>The holes past the default ones opened with a puncher, by item unique id and hole.</summary>
-    static readonly HashSet<(ulong, int)> s_opened = new HashSet<(ulong, int)>();
     const ushort Puncher = 133; // StrengthenManager.PUNCHER_ID
 
     /// <summary>Opens a locked hole of the item (its EquipHole row: the first default_hole holes are
-    /// open, maxHole in all), taking one puncher; sets the gem of the gem bag's cell stoneId into an
-    /// open, empty hole of the item (the hole's stone type is the
-    /// gem's sub type), taking the gem and binding the item; or takes the hole's gem out into the first free gem cell
-    /// (sent as a pick-up). The puncher's or gem cell's new count goes before the result.</summary>
+    /// open, maxHole in all; the record's itemHoleFlags marks the others opened), taking one puncher;
+    /// sets the gem of the gem bag's cell stoneId into an open, empty hole of the item (the record's
+    /// itemStone; the hole's stone type is the gem's sub type), taking the gem and binding the item;
+    /// or takes the hole's gem out into the first free gem cell (sent as a pick-up). The puncher's or
+    /// gem cell's new count goes before the result.</summary>
     private static void OnStoneOperate(GameConnection c, byte[] m)
     {
         CGItemStoneOperateReq req = Read(new CGItemStoneOperateReq(), m);
@@ -302,7 +298,7 @@ public static class EquipHandlers
             ItemInMsg_CSharp item = req.slot < cells.Count ? cells[req.slot] : null;
             Dictionary<string, string> row = item == null ? null : holes.Find(r => r["id"] == item.itemType.ToString());
             List<ItemInMsg_CSharp> gems = Bag(c.Role, (int)BagType.Bag_Ruby);
-            bool open = row != null && (req.holeIdx < int.Parse(row["default_hole"]) || s_opened.Contains((item.itemUID, req.holeIdx)));
+            bool open = row != null && (req.holeIdx < int.Parse(row["default_hole"]) || ((item.itemHoleFlags >> req.holeIdx) & 1) == 1);
             if (row != null && !open && req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_HOLE && req.holeIdx < int.Parse(row["maxHole"]))
             {
                 int puncher = BagHandlers.Cell(c.Role, Puncher);
@@ -310,7 +306,7 @@ public static class EquipHandlers
                 if (puncher >= 0)
                 {
                     moved = BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)puncher, 1);
-                    s_opened.Add((item.itemUID, req.holeIdx));
+                    item.itemHoleFlags |= (byte)(1 << req.holeIdx);
                     rst.item = item;
                     rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
                 }
@@ -321,11 +317,7 @@ public static class EquipHandlers
             }
             else
             {
-                ushort[] stones;
-                if (!s_stones.TryGetValue(item.itemUID, out stones))
-                {
-                    s_stones[item.itemUID] = stones = new ushort[int.Parse(row["maxHole"])];
-                }
+                ushort[] stones = item.itemStone;
                 ItemInMsg_CSharp gem = req.stoneId < gems.Count ? gems[req.stoneId] : null;
                 Dictionary<string, string> gemRow = gem == null ? null : items.Find(r => r["ID"] == gem.itemType.ToString());
                 string holeType = row["holeStoneTypeList"].Split(';')[req.holeIdx];
