@@ -141,16 +141,13 @@ public class StrengthenManager
         }
     }
 
-    // A puncher owned opens the hole; without one, a bought one (autoBuy) is waited for.
+    // A puncher owned opens the hole; without one, a bought one (autoBuy) is waited for, else the
+    // request goes as it is and the server's refusal is shown.
     void HandleInlayUnlockGemslot(UIItem item, int gemSlotIndex, bool autoBuy)
     {
-        if (BagManager.Instance().getItemTotalNum(PUNCHER_ID) > 0)
+        if (BagManager.Instance().getItemTotalNum(PUNCHER_ID) > 0 || !autoBuy)
         {
             SendStoneOperate(item, gemSlotIndex, ItemStoneOperateType.ITEM_STONE_OPERATE_HOLE, 0);
-            return;
-        }
-        if (!autoBuy)
-        {
             return;
         }
         m_unlockItem = item;
