@@ -84,12 +84,29 @@ public class ForgingTests
             game.WaitFor(() => stren.m_accessor.m_Strengthen_soul_costLabel.text == "[FFECB4]1/1[-]", "the next step");
 
             // The inlay page: the sword's locked second hole (the first tap shows the gem bag),
-            // tapped with a puncher in the bag, opens for the puncher.
+            // tapped with no puncher, shows the server's refusal; with one in the bag, it opens for
+            // the puncher.
             string slot = PlayerPath.Of(stren.GetWinObj()) + "/m_Inlay_GemsTabelEx/GemSlot_1";
-            game.Run("gm @makeitem 133 1 7", "wait 10", "click UI Root/MenuItemPopup/CloseBtn", "click " + PlayerPath.Of(stren.GetWinObj()) + "/m_buttonsEX/Forging_01", "wait 10");
-            game.Run("click " + slot, "wait 10", "click " + slot);
+            game.Run("click " + PlayerPath.Of(stren.GetWinObj()) + "/m_buttonsEX/Forging_01", "wait 10", "click " + slot, "wait 10", "click " + slot);
+            game.WaitFor(() => game.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: Not enough punchers."), "the refusal");
+            game.Run("gm @makeitem 1 2 0", "wait 10", "gm @makeitem 133 1 7", "wait 10", "click UI Root/MenuItemPopup/CloseBtn", "click " + slot);
             game.WaitFor(() => !PlayerHost.Find(slot).GetComponent<StrengthenGemSlot>().m_lockSprite.enabled, "the hole opened");
             Assert.Equal(0, BagManager.Instance().getItemTotalNum(133));
+
+            // A ruby dragged onto it is still there after a new login (the item record carries the
+            // opened hole and its gem); tapped, it comes out onto the ruby left in its cell.
+            game.Run("drag UI Root/MenuStrengthen/m_leftEquipmentsController/m_GemBagTableEX/0 " + slot);
+            game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 1, "the inlay");
+            game.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30");
+            game.EnterAgain();
+            game.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null, "the city");
+            game.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuCommon/m_ButtonEx/Common_04", "click UI Root/MenuStrengthen/m_buttonsEX/Forging_01", "wait 10");
+            StrengthenGemSlot hole = PlayerHost.Find(slot).GetComponent<StrengthenGemSlot>();
+            Assert.True(hole.IsUnLocked);
+            Assert.Equal(1u, hole.RealItem.Cfg.id);
+            game.Run("click " + slot, "wait 10", "click " + slot);
+            game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 2, "the ruby taken out");
+            Assert.Null(BagManager.Instance().gemCells[1]);
         }
     }
 }

@@ -283,8 +283,8 @@ public static class EquipHandlers
     /// open, maxHole in all; the record's itemHoleFlags marks the others opened), taking one puncher;
     /// sets the gem of the gem bag's cell stoneId into an open, empty hole of the item (the record's
     /// itemStone; the hole's stone type is the gem's sub type), taking the gem and binding the item;
-    /// or takes the hole's gem out into the first free gem cell (sent as a pick-up). The puncher's or
-    /// gem cell's new count goes before the result.</summary>
+    /// or takes the hole's gem out onto its stack in the gem bag, or its first free cell, as a grant
+    /// does (sent as a pick-up). The puncher's or gem cell's new count goes before the result.</summary>
     private static void OnStoneOperate(GameConnection c, byte[] m)
     {
         CGItemStoneOperateReq req = Read(new CGItemStoneOperateReq(), m);
@@ -333,17 +333,10 @@ public static class EquipHandlers
                     rst.item = item;
                     rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
                 }
-                else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH && stones[req.holeIdx] != 0)
+                else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH && stones[req.holeIdx] != 0
+                    && (moved = RewardHandlers.Make(c.Role, stones[req.holeIdx], 1, -1)) != null)
                 {
-                    int free = gems.IndexOf(null);
-                    if (free < 0)
-                    {
-                        free = gems.Count;
-                        gems.Add(null);
-                    }
-                    gems[free] = new ItemInMsg_CSharp { itemUID = (ulong)System.Threading.Interlocked.Increment(ref s_nextItemUID), itemType = stones[req.holeIdx], itemDurableOrNum = 1 };
                     stones[req.holeIdx] = 0;
-                    moved = new GCMoveItemResponse { response = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, bagType = (int)BagType.Bag_Ruby, rgnSrc = (int)E_ITEMOP_REGION_CSharp.OUTER, rgnTgt = (int)E_ITEMOP_REGION_CSharp.BAG, slotTgt = (byte)free, itemSrc = gems[free], itemTgt = gems[free] };
                     rst.item = item;
                     rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
                 }
