@@ -76,4 +76,34 @@ public class SkillTests
             Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: Buy 1 Reset Scroll to reset the skill points?\n", g.Show());
         }
     }
+
+    // Job 12: page 2, bought for 100 blue crystals, left for page 1 and chosen again switches with no
+    // second price; a reset takes the one Reset Scroll, so the next press offers to buy one.
+    [Fact]
+    public void OpenedPage2IsEnteredAgainAndTheResetUsesUpTheScroll()
+    {
+        using (PlayerGame g = new PlayerGame("skill-test-"))
+        {
+            g.ToCity("Page" + Guid.NewGuid().ToString("N").Substring(0, 4));
+            g.Run("gm @makeitem 65530 500 0", "wait 10", "gm @makeitem 65534 150 0", "wait 10", "gm @makeitem 135 1 5", "wait 30");
+            g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_02");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "3", "the skill page");
+            g.Run("click " + Skill + "ActiveGroupTransform/Skill0", "click " + Skill + "ActiveSkillUpdateBtn", "wait 10", "click UI Root/MenuMSGBox/Ok");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "2", "Slash learnt");
+            g.Run("click " + Skill + "SkillScheme2", "wait 10", "click UI Root/MenuMSGBox/Ok");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "3", "page 2");
+            g.Run("click " + Skill + "SkillScheme1");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "2", "page 1");
+            g.Run("click " + Skill + "SkillScheme2");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "3", "page 2 again");
+            Assert.DoesNotContain("Open the second skill page", g.Show());
+
+            g.Run("click " + Skill + "SkillScheme1");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "2", "page 1 again");
+            g.Run("click " + Skill + "ClearPointBtn", "wait 10", "click UI Root/MenuMSGBox/Ok");
+            g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "3", "the reset");
+            g.Run("click " + Skill + "ClearPointBtn", "wait 10");
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: Buy 1 Reset Scroll to reset the skill points?\n", g.Show());
+        }
+    }
 }

@@ -4,6 +4,7 @@
 // message classes; what later replies need stays in memory per role.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using static GameHandlers;
 
 public static class SkillHandlers
@@ -12,6 +13,7 @@ public static class SkillHandlers
     const int SLOTS = 3;
     const int OK = (int)PlayerSkillControlResult.PLAYER_SKILL_CONTROL_SUCCESS;
     const int FAIL = (int)PlayerSkillControlResult.PLAYER_SKILL_CONTROL_FAIL;
+    const ushort ResetScroll = 135;
 
     /// <summary>Each job's active skills (base ids of the skill table).</summary>
     static readonly Dictionary<int, uint[]> JobSkills = new Dictionary<int, uint[]>
@@ -43,7 +45,9 @@ public static class SkillHandlers
         public bool Page2Open;
     }
 
-    static readonly Dictionary<ulong, Skills> Roles = new Dictionary<ulong, Skills>();
+    /// <summary>Kept by the role itself, not its id: each server stand-in numbers its roles from the
+    /// same first id, so by id a role took the skills of another server's role (two in one process).</summary>
+    static readonly ConditionalWeakTable<GameRole, Skills> Roles = new ConditionalWeakTable<GameRole, Skills>();
 
     public static void Register(GameServerStub s)
     {
@@ -89,13 +93,7 @@ public static class SkillHandlers
 
     static Skills Of(GameConnection c)
     {
-        Skills k;
-        if (!Roles.TryGetValue(c.Role.ID, out k))
-        {
-            k = new Skills();
-            Roles[c.Role.ID] = k;
-        }
-        return k;
+        return Roles.GetValue(c.Role, r => new Skills());
     }
 
     static uint[] Known(GameConnection c)
@@ -244,19 +242,31 @@ public static class SkillHandlers
         c.Send(new GCSwapSkillRes { result = rst, position_from = req.position_from, skillID_from = req.skillID_from, position_to = req.position_to, skillID_to = req.skillID_to, skillPage = req.skillPage });
     }
 
-    /// <summary>Gives back the page's points and takes its skills off.</summary>
+    /// <summary>Gives back the page's points and takes its skills off, for one Reset Scroll (item
+    /// 135): the scroll's cell before the result.</summary>
     static void OnClear(GameConnection c, byte[] m)
     {
         CGClearSkillPoint req = Read(new CGClearSkillPoint(), m);
         GCClearSkillPoint rst = new GCClearSkillPoint { result = FAIL, skillPage = req.skillPage };
+        GCBagRemoveItemRes used = null;
         lock (c.World.Lock)
         {
             if (c.Role != null && req.skillPage < PAGES)
             {
-                Of(c).Pages[req.skillPage] = new Page();
-                rst.result = OK;
-                rst.remainPoint = (uint)c.Role.Level;
+                int cell = BagHandlers.Cell(c.Role, ResetScroll);
+                rst.result = (int)PlayerSkillControlResult.PLAYER_MISC_SKILL_CLEAR_POINT_BOOK_NOTENOUGH;
+                if (cell >= 0)
+                {
+                    used = BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)cell, 1);
+                    Of(c).Pages[req.skillPage] = new Page();
+                    rst.result = OK;
+                    rst.remainPoint = (uint)c.Role.Level;
+                }
             }
+        }
+        if (used != null)
+        {
+            c.Send(used);
         }
         c.Send(rst);
     }
@@ -277,12 +287,14 @@ public static class SkillHandlers
     }
 
     /// <summary>Opens the second page for WorldPar UNLOCK_SKILL_PAGE_COST blue crystals, as the skill
-    /// screen prices it; the crystals paid before the result.</summary>
+    /// screen prices it; the crystals paid and the page state (which the screen reads) before the
+    /// result.</summary>
     static void OnActivePage(GameConnection c, byte[] m)
     {
         CGActiveSkillPageReq req = Read(new CGActiveSkillPageReq(), m);
         int rst = FAIL;
         GCObjEventMobile paid = null;
+        GCPlayerCurSkillPageInfo info = null;
         lock (c.World.Lock)
         {
             if (c.Role != null && req.skillPage == 1)
@@ -290,11 +302,13 @@ public static class SkillHandlers
                 rst = Of(c).Page2Open ? (int)PlayerSkillControlResult.PLAYER_SKILL_PAGE_ALREADY_ACTIVE
                     : (paid = ShopHandlers.Pay(c.Role, false, ShopHandlers.WorldPar(E_WORLD_PAR.UNLOCK_SKILL_PAGE_COST))) == null ? (int)PlayerSkillControlResult.PLAYER_SKILL_PAGE_ACTIVE_NOTENOUGH_MONEY : OK;
                 Of(c).Page2Open |= paid != null;
+                info = new GCPlayerCurSkillPageInfo { curSkillPage = (byte)Of(c).Cur, isSkillPage2Open = Of(c).Page2Open };
             }
         }
         if (paid != null)
         {
             c.Send(paid);
+            c.Send(info);
         }
         c.Send(new GCActiveSkillPageRst { result = rst });
     }
