@@ -60,9 +60,10 @@ public static class PropertyForShow
         return fValue;
     }
 
-    /// <summary>The value shown for a raw property value (the SCALE_* layers): the same as its real value.</summary>
+    /// <summary>The value shown for a raw property value (the SCALE_* layers): the same as its real value,
+    /// but the Maya table's values (whole points, rates too) as they are, as MayaUI shows them.</summary>
     public static float scaleProperty(float value, E_PropertyScaleType eType, uint prop, long quality = 0, long level = 0)
     {
-        return tuneProperty(value, eType, prop, quality, level);
+        return eType == E_PropertyScaleType.MAYA ? value : tuneProperty(value, eType, prop, quality, level);
     }
 }

@@ -4,20 +4,21 @@ using Xunit;
 
 public class MayaTests
 {
-    // Job 16: a new role gets 100 knowledge (the item 65533 of rewards) and 5 Maya stones from the
+    // Job 16: a new role gets 500 knowledge (the item 65533 of rewards) and 5 Maya stones from the
     // GM console; the common page's Maya button asks the server for the six limb groups; the
     // screen builds the body parts with their energy holes (the head's open at level 1, the
     // chest's at 30); a tap on the head's first hole and its break button break the stone with the
-    // role's knowledge and a Maya stone: the hole gets a quality (its roll cost shows) and 5 of 100
-    // knowledge go. The common page's back button leaves it.
+    // role's knowledge and a Maya stone: the hole gets a quality (its roll cost shows) and 5 of 500
+    // knowledge go. A roll holding Critical, saved, shows in the left list as the roll showed it.
+    // The common page's back button leaves it.
     [Fact]
     public void MayaShowsTheBodyPartsAndAHole()
     {
         using (PlayerGame game = new PlayerGame("maya-test-"))
         {
             game.ToCity("Mayan");
-            game.Run("gm @makeitem 65533 100 0", "wait 2", "gm @makeitem 12009 5 0");
-            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.knowledge == 100 && BagManager.Instance().getItemTotalNum(12009) == 5, "the knowledge and stones");
+            game.Run("gm @makeitem 65533 500 0", "wait 2", "gm @makeitem 12009 5 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.knowledge == 500 && BagManager.Instance().getItemTotalNum(12009) == 5, "the knowledge and stones");
 
             game.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuCommon/m_ButtonEx/Common_05");
             MayaUI ui = ComponentSingleton<MayaUI>.Ins;
@@ -32,7 +33,7 @@ public class MayaTests
 
             game.Run("click " + PlayerPath.Of(holes[0].gameObject), "click " + PlayerPath.Of(ui.GetWinObj()) + "/BtnMayaBroken");
             game.WaitFor(() => MayaManager.Instance().AlreayUseUpateQualityNum == 1, "the break");
-            Assert.Equal("95/5", ui.m_accessor.m_quality_lblSeeingNum.text);
+            Assert.Equal("495/5", ui.m_accessor.m_quality_lblSeeingNum.text);
             Assert.Contains(ui.m_accessor.m_right_property_explbl.text, new[] { "10", "20", "30", "40" });
             Assert.Equal(4, BagManager.Instance().getItemTotalNum(12009));
             // The attribute page's spin starts and stops: the screen stays to offer the roll again.
@@ -42,6 +43,13 @@ public class MayaTests
             // The roll gives three different attributes (a hole holds one of each type).
             MayaVisitor[] rolled = ui.m_accessor.m_dlg_visitor_to;
             Assert.Distinct(new[] { rolled[0].labels[0].text, rolled[1].labels[0].text, rolled[2].labels[0].text });
+            for (int i = 0; i < 8 && Array.Find(rolled, v => v.labels[0].text == "Critical") == null; i++)
+            {
+                game.Run("click " + win + "/BtnStart", "wait 30", "click " + win + "/BtnStart", "wait 90");
+            }
+            string critical = Array.Find(rolled, v => v.labels[0].text == "Critical").labels[1].text.TrimStart('+');
+            game.Run("click " + win + "/BtnDlgSave", "wait 60");
+            Assert.Contains("UI Root/MenuMaya/m_leftTableEx/m_itemPrototype[4]/labels1: " + critical + "\n", game.Show());
 
             game.Run("click UI Root/MenuCommon/BackIconBtn");
             Assert.False(ui.IsShow);
