@@ -1,6 +1,6 @@
 public enum E_AstrologyQualityLevel
 {
-    GENERAL = 0,
+    GENERAL = 1,
     GOOD,
     SPECIAL,
     EXCELLENT,

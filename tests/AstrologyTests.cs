@@ -5,10 +5,11 @@ public class AstrologyTests
     const string Star = "UI Root/MenuAstrology";
 
     // Job 15: in the city, the hero icon's frame and its astrology button show the star tower's
-    // first floor from the server; its draw button draws a star on the tower (paid with the role's
-    // 1000 gold), its pick button puts the star into the cache, a tap on the cached star moves it
-    // into the star bag, dragging it onto the first sign wears it, adding its attack to the role,
-    // and dragging it back takes it off; its upgrade without fragments shows where to get them.
+    // first floor from the server, its odds by quality name; its draw button draws a star on the
+    // tower (paid with the role's 1000 gold), its pick button puts the star into the cache, a tap on
+    // the cached star moves it into the star bag, dragging it onto the first sign wears it, adding
+    // its attack to the role, and dragging it back takes it off; the star's info names both its
+    // attributes; its upgrade without fragments shows where to get them.
     [Fact]
     public void StarTowerDrawPickWearAndTakeOff()
     {
@@ -17,6 +18,7 @@ public class AstrologyTests
             g.ToCity("Star");
             g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click UI Root/MenuCommon/m_ButtonEx/Common_03");
             g.WaitFor(() => g.Show().Contains(Star + "/m_towerCostLabel: 1000"), "the star tower");
+            Assert.Contains(Star + "/m_probabilityLabel: [00FF00]Common[-][00FF00]60%[-]\n[0098F9]Fine[-][0098F9]30%[-]\n[916BFF]Rare[-][916BFF]10%[-]", g.Show());
 
             g.Run("click " + Star + "/AstrologyBtn", "wait 30", "click " + Star + "/GetChipBtn");
             g.WaitFor(() => g.Show().Contains(Star + "/m_towerStarEX/CacheStar_00/labels0: [00FF00]Aries[-]"), "the cached star");
@@ -38,7 +40,9 @@ public class AstrologyTests
             g.WaitFor(() => MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) == attack, "the attack without the star");
 
             // Its upgrade without fragments: the box tells where to get them.
-            g.Run("click " + Star + "/m_chirtBagEX/BagStar_00", "wait 10", "click " + Star + "/UpgradeBtn", "wait 10");
+            g.Run("click " + Star + "/m_chirtBagEX/BagStar_00", "wait 10");
+            Assert.Contains(Star + "/m_info_name: [00FF00]AriesLv1[-] [FFECB4]+10[-][FFC766]Attack [FFECB4]+5[-][FFC766]Defence\n", g.Show());
+            g.Run("click " + Star + "/UpgradeBtn", "wait 10");
             Assert.Contains("UI Root/MenuHyperlinkBox/m_lblTopTitle: How to get\n", g.Show());
         }
     }
