@@ -7,9 +7,10 @@ public class TimedModeTests
     // (Not "TimedBattleTests": run.sh's filter for BattleTests would take this class too.)
     // Job 34, the kingdom (dungeon) boss: a user founds a union (the world's first, which holds
     // the lair) and donates; the main screen's golden castle button, its dungeon tab with the
-    // server's boss, cost and the union's money; the boss's fight button enters the lair (the union
-    // pays the cost: the gold stays what the donation left), the user's attacks beat the boss, the
-    // server ends the fight won and the clearing screen's reward button leaves for the city.
+    // server's boss, cost (the table's Cost, 60) and the union's money (100); the boss's fight button
+    // enters the lair (the union pays the cost: the gold stays what the donation left), the user's
+    // attacks beat the boss, the server ends the fight won and the clearing screen's reward button
+    // leaves for the city, where the union page shows the money left.
     [Fact]
     public void DungeonBossFoughtFromTheGoldenCastle()
     {
@@ -23,7 +24,7 @@ public class TimedModeTests
             g.Run("click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/dungeonBtn");
             string row = "UI Root/MenuGoldenCastle/m_jungeonPanel/DungeonPrefab(Clone)/m_bossEx/0/";
             g.WaitFor(() => g.Show().Contains(row + "m_fighting_name: Goblin Overlord"), "the dungeon tab");
-            Assert.Contains(row + "m_fighting_label_gold: 100", g.Show());
+            Assert.Contains(row + "m_fighting_label_gold: 60\n", g.Show());
             Assert.Contains("DungeonPrefab(Clone)/m_aseet_label_gold: 100\n", g.Show());
 
             g.Run("click " + row + "m_fighting_btn");
@@ -34,6 +35,8 @@ public class TimedModeTests
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
             g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_cionLabel: "), "the main screen");
             Assert.Contains("UI Root/MenuMainUI/m_cionLabel: 500\n", g.Show());
+            g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30");
+            Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_moneyLabel: 40\n", g.Show());
         }
     }
 }

@@ -266,7 +266,7 @@ public static class BattleHandlers
     }
 
     /// <summary>The kingdom's bosses: the first dungeon boss of the table can be fought, at full life,
-    /// for its coin cost in the union's money. The world's oldest union holds the lair: its owner opens the fight.</summary>
+    /// for its cost (the row's Cost) in the union's money. The world's oldest union holds the lair: its owner opens the fight.</summary>
     private static void OnKindomBossInfo(GameConnection c, byte[] m)
     {
         if (c.Role == null)
@@ -280,7 +280,7 @@ public static class BattleHandlers
             {
                 rst.kindomBossInfo.currentBossIndex = int.Parse(row[0]);
                 rst.kindomBossInfo.leftHpPercent = 10000;
-                rst.kindomBossInfo.fightConsum = uint.Parse(row[Column("UnionBoss_mobile", "CoinCost")]);
+                rst.kindomBossInfo.fightConsum = uint.Parse(row[Column("UnionBoss_mobile", "Cost")]);
                 break;
             }
         }
@@ -303,8 +303,8 @@ public static class BattleHandlers
         c.Send(rst);
     }
 
-    /// <summary>The fight button of a dungeon boss: the coin cost is paid from the union's money (refused
-    /// without enough) and the player goes to the boss's level.</summary>
+    /// <summary>The fight button of a dungeon boss: the row's Cost, which the request must name, is paid from
+    /// the union's money (refused otherwise) and the player goes to the boss's level.</summary>
     private static void OnBossFighting(GameConnection c, byte[] m)
     {
         CGMobileUnionBossFightingReq req = Read(new CGMobileUnionBossFightingReq(), m);
@@ -318,7 +318,8 @@ public static class BattleHandlers
         lock (c.World.Lock)
         {
             GuildHandlers.Guild mine = GuildHandlers.Guilds(c.World).Find(g => g.Roles.Contains(c.Role));
-            paid = req.useUnionMoney == 0 || mine != null && mine.Info.unionMoney >= req.useUnionMoney;
+            // A union boss's summons was paid by GuildBossHandlers, which sends its entry here at 0.
+            paid = boss[Column("UnionBoss_mobile", "IsUnionBoss")] == "1" || mine != null && req.useUnionMoney == uint.Parse(boss[Column("UnionBoss_mobile", "Cost")]) && mine.Info.unionMoney >= req.useUnionMoney;
             if (paid)
             {
                 if (mine != null)
