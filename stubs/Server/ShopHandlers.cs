@@ -153,7 +153,9 @@ public static class ShopHandlers
                     && (gold ? c.Role.Gold >= price : c.Role.Crystal >= price))
                 {
                     if ((given = Give(c.Role, ushort.Parse(row["ItemId"]), num)) == null)
+                    {
                         rst.responseCode = BagFull;
+                    }
                     else
                     {
                         paid = Pay(c.Role, gold, price);
