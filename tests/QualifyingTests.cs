@@ -10,12 +10,14 @@ public class QualifyingTests
     // gold and honor, and back on the screen the role is first with a challenge less; the records
     // page tells of the win, the rank list holds both roles; Rival's row is worshipped and shows his
     // role view, and a second worship is refused. A reset with no wait is refused as such. A prayer
-    // brings the blessing; the rank reward waits for 21:00 (HH:MM:SS) for a role made since the
-    // last 21:00, and its take is refused. After a new login the screen shows the win's honor.
+    // brings the blessing. The rank reward waits for 21:00 (HH:MM:SS) for the role made now, and its
+    // take is refused; the role made two days ago takes rank 1's 100 honor, once. After a new login
+    // the screen shows the win's and the reward's honor.
     [Fact]
     public void ChallengeWonRaisesTheRankPrayAndRewardDay()
     {
         using (PlayerGame g = new PlayerGame("qualifying-test-"))
+        try
         {
             LocalPvpTests.TwoRolesToCity(g, "Champ");
             g.Run("gm LevelUp(30)", "wait 30");
@@ -27,6 +29,8 @@ public class QualifyingTests
             Assert.Contains("MenuQualifying/m_lblRemainCount: 10/10", shown);
             Assert.Contains("MenuQualifying/Rival_00/labels1: 1", shown);
             Assert.Matches(@"MenuQualifying/m_lblAwardTime: Next reward in \d\d:\d\d:\d\d", shown);
+            g.Run("click UI Root/MenuQualifying/BtnAward");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: A new role's first rank reward comes after 21:00."), "the new role's reward held");
             g.Run("click UI Root/MenuQualifying/BtnRevertTime");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: There is no wait to clear."), "the reset with no wait refused");
 
@@ -56,8 +60,11 @@ public class QualifyingTests
 
             g.Run("click UI Root/MenuQualifying/BtnPray");
             g.WaitFor(() => g.Show().Contains("MenuQualifying/m_lblPrayBuff: Blessing: Attack up by 10%."), "the blessing");
+            QualifyingHandlers.Aged = 2 * 86400;
             g.Run("click UI Root/MenuQualifying/BtnAward");
-            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: A new role's first rank reward comes after 21:00."), "the new role's reward held");
+            g.WaitFor(() => g.Show().Contains("MenuQualifying/m_lblHonor: 110"), "the rank reward's honor");
+            g.Run("click UI Root/MenuQualifying/BtnAward");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: Today's rank reward is already claimed."), "the second take refused");
 
             g.Run("click UI Root/MenuQualifying/BtnClose", "wait 30", "click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
             g.WaitFor(() => InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
@@ -68,7 +75,11 @@ public class QualifyingTests
             TaskTests.OpenRoutineTasks(g);
             g.Run("click " + TaskTests.RoutineRow(g, "Ranked Challenge") + "/buttons0");
             g.WaitFor(() => g.Show().Contains("MenuQualifying/m_lblMyName: Champ"), "the qualifying screen after a new login");
-            Assert.Contains("MenuQualifying/m_lblHonor: 10", g.Show());
+            Assert.Contains("MenuQualifying/m_lblHonor: 110", g.Show());
+        }
+        finally
+        {
+            QualifyingHandlers.Aged = 0;
         }
     }
 }

@@ -39,6 +39,8 @@ public static class QualifyingHandlers
     private const uint PrayBuff = 1;
     // The routine task type of a qualifying challenge fought (DailyTask_mobile).
     private const int RoutineQualifying = 3;
+    // Seconds a role counts as made before it was (QualifyingTests sets it; 0 in play).
+    public static uint Aged = 0;
     private static readonly ConditionalWeakTable<GameRole, Qualify> s_q = new ConditionalWeakTable<GameRole, Qualify>();
     private static readonly ConditionalWeakTable<GameWorld, List<GameRole>> s_ranks = new ConditionalWeakTable<GameWorld, List<GameRole>>();
 
@@ -137,7 +139,7 @@ public static class QualifyingHandlers
         d.buffId = d.buffLeftTime > 0 ? PrayBuff : 0u;
         d.prayCount = (ushort)q.Prays;
         d.worshipTimes = q.Worships;
-        rst.createRoleTime = c.Role.Created;
+        rst.createRoleTime = c.Role.Created - Aged;
         yield return rst;
     }
 
@@ -329,7 +331,7 @@ public static class QualifyingHandlers
         Qualify q = Q(c.Role);
         List<MsgBase> sent = new List<MsgBase>();
         uint day = RewardDayStart();
-        if (q.PickTime >= day || c.Role.Created >= day)
+        if (q.PickTime >= day || c.Role.Created - Aged >= day)
         {
             sent.Add(new GCMobileQualifyingPickRewardRst { rst = q.PickTime >= day ? 1016003 : 1016009 });
             return sent;
