@@ -35,7 +35,8 @@ public class LocalPvpTests
     // Job 32: in the arena's hours (the server's clock says 15:00) the main screen's arena tip opens
     // the local PvP screen; its match button finds the rival, the duel loads and the user's attacks
     // fell him: the server counts the win and the user is back on the PvP screen with a challenge
-    // less. A second duel is lost (the user falls: no reviving in a duel): a challenge less, no win.
+    // less. After three wins the first chest is claimed: its 1000 gold and 5 potions. A fourth duel
+    // is lost (the user falls: no reviving in a duel): a challenge less, no win.
     [Fact]
     public void DuelsWonByAttacksAndLost()
     {
@@ -48,17 +49,25 @@ public class LocalPvpTests
                 OpenLocalPvp(g);
                 Assert.Contains("MenuLocalPvp/m_lblChallengeCnt: 10/10", g.Show());
 
-                g.Run("click UI Root/MenuLocalPvp/BtnMatch");
-                g.WaitFor(() => InState(EGameState.Play) && ((GamePolicyPVP)GameStatePlay.Instance().GamePolicy).FightBegin && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "the duel (after the match's 4 s countdown)", 4000);
-                TowerClimbTests.AttackUntil(g, () => InState(EGameState.City), "way back");
-                g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuLocalPvp/m_lblChallengeCnt: 9/10"), "the PvP screen after the duel");
-                Assert.Contains("MenuLocalPvp/AwardBox_00/labels0: 1/3", g.Show());
+                for (int won = 1; won <= 3; won++)
+                {
+                    g.Run("click UI Root/MenuLocalPvp/BtnMatch");
+                    g.WaitFor(() => InState(EGameState.Play) && ((GamePolicyPVP)GameStatePlay.Instance().GamePolicy).FightBegin && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "the duel (after the match's 4 s countdown)", 4000);
+                    TowerClimbTests.AttackUntil(g, () => InState(EGameState.City), "way back");
+                    g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuLocalPvp/m_lblChallengeCnt: " + (10 - won) + "/10"), "the PvP screen after the duel");
+                    Assert.Contains("MenuLocalPvp/m_lblMyWinCnt: " + won + " wins", g.Show());
+                }
+                Assert.Contains("MenuMainUI/m_cionLabel: 1K", g.Show());
+                g.Run("click UI Root/MenuLocalPvp/AwardBox_00");
+                g.WaitFor(() => g.Show().Contains("MenuItemPopup/m_grid/Item00/labels1: x5"), "the first chest's items");
+                Assert.Contains("MenuMainUI/m_cionLabel: 2K", g.Show());
+                g.Run("click UI Root/MenuItemPopup/CloseBtn");
 
                 g.Run("click UI Root/MenuLocalPvp/BtnMatch");
-                g.WaitFor(() => InState(EGameState.Play) && ((GamePolicyPVP)GameStatePlay.Instance().GamePolicy).FightBegin, "the second duel", 4000);
+                g.WaitFor(() => InState(EGameState.Play) && ((GamePolicyPVP)GameStatePlay.Instance().GamePolicy).FightBegin, "the fourth duel", 4000);
                 g.Run("gm Sucide");
-                g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuLocalPvp/m_lblChallengeCnt: 8/10"), "the PvP screen after the lost duel");
-                Assert.Contains("MenuLocalPvp/AwardBox_00/labels0: 1/3", g.Show());
+                g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuLocalPvp/m_lblChallengeCnt: 6/10"), "the PvP screen after the lost duel");
+                Assert.Contains("MenuLocalPvp/m_lblMyWinCnt: 3 wins", g.Show());
                 Assert.Null(PlayerHost.Find("UI Root/MenuReborn"));
             }
         }
