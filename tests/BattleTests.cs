@@ -5,9 +5,10 @@ using static CityGame;
 public class BattleTests
 {
     // Job 7: from the world map a user enters level 1101 for its action points; on the battle
-    // screen a skill, the attack button and (hurt by the goblins) the potion, which heals; the
-    // king's fall drops the level's items where he stood, by the user, who picks them up; the
-    // clearing's cards are drawn and a tap on the screen takes the rewards and leaves for the city.
+    // screen the GM's two buff drops (Strength Orb, Guard Orb) show one after the other; a skill,
+    // the attack button and (hurt by the goblins) the potion, which heals; the king's fall drops
+    // the level's items where he stood, by the user, who picks them up; the clearing's cards are
+    // drawn and a tap on the screen takes the rewards and leaves for the city.
     // The cleared level's (three stars) one-sweep button, with a sweep ticket, shows the sweep's
     // 200 coins and 9 of 10 sweeps left, and takes the ticket.
     [Fact]
@@ -21,14 +22,17 @@ public class BattleTests
             g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "level 1101");
             Assert.IsType<GamePolicyPVE>(GameStatePlay.Instance().GamePolicy);
+            g.Run("gm buffdrop");
+            g.WaitFor(() => g.Show().Contains("m_BuffDropC/BuffDrop(Clone)/m_visitor/labels0: Strength Orb"), "the GM's first buff drop");
+            g.WaitFor(() => g.Show().Contains("m_BuffDropC/BuffDrop(Clone)/m_visitor/labels0: Guard Orb"), "the GM's second buff drop");
 
             LocalPlayer me = ActorManager.Instance().LocalPlayer;
             g.Run("click UI Root/MenuMainBattle/Skill_1Button");
             g.WaitFor(() => me.ActorData.HP < me.ActorData.MaxHP, "the goblins' blows");
             int hurt = me.ActorData.HP;
-            g.Run("click UI Root/MenuMainBattle/HPButton", "wait 30");
+            g.Run("click UI Root/MenuMainBattle/HPButton");
             Assert.True(me.ActorData.HP > hurt);
-            Assert.Equal(1, (int)BagManager.Instance().getItemTotalNum(1001));
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 1, "the potion taken");
 
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "clearing");
             g.WaitFor(() => BagManager.Instance().getItemTotalNum(4001) == 1, "the picked drop");
@@ -43,7 +47,8 @@ public class BattleTests
             g.Run("gm @makeitem 12013 1 0");
             g.WaitFor(() => BagManager.Instance().getItemTotalNum(12013) == 1, "the ticket");
             g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/OnceRaid");
-            g.WaitFor(() => PlayerHost.Find("UI Root/MenuSweepReward") != null, "the sweep's reward");
+            // The ticket's take follows the sweep's reply; the close reads the bag.
+            g.WaitFor(() => PlayerHost.Find("UI Root/MenuSweepReward") != null && BagManager.Instance().getItemTotalNum(12013) == 0, "the sweep's reward and the ticket taken");
             string shown = g.Show();
             Assert.Contains("UI Root/MenuSweepReward/labels1: 200\n", shown);
             Assert.Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 9/10\n", shown);
