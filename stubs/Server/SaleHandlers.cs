@@ -193,7 +193,7 @@ public static class SaleHandlers
 
     private static ItemInMsg_CSharp Copy(ItemInMsg_CSharp it, uint num)
     {
-        return new ItemInMsg_CSharp { itemUID = it.itemUID, itemType = it.itemType, itemLev = it.itemLev, itemDurableOrNum = num, itemFlags = it.itemFlags, itemAttach = (ushort[])it.itemAttach.Clone() };
+        return new ItemInMsg_CSharp { itemUID = it.itemUID, itemType = it.itemType, itemLev = it.itemLev, itemDurableOrNum = num, itemFlags = it.itemFlags, itemAttach = (ushort[])it.itemAttach.Clone(), itemStone = (ushort[])it.itemStone.Clone(), itemHoleFlags = it.itemHoleFlags };
     }
 
     /// <summary>On: itemCount of the bag cell goes to shelf shopIdx at the price, the cell's new

@@ -337,6 +337,6 @@ public static class ShopHandlers
 
     private static ItemInMsg_CSharp Copy(ItemInMsg_CSharp it)
     {
-        return new ItemInMsg_CSharp { itemUID = it.itemUID, itemType = it.itemType, itemLev = it.itemLev, itemDurableOrNum = it.itemDurableOrNum, itemFlags = it.itemFlags, itemAttach = (ushort[])it.itemAttach.Clone() };
+        return new ItemInMsg_CSharp { itemUID = it.itemUID, itemType = it.itemType, itemLev = it.itemLev, itemDurableOrNum = it.itemDurableOrNum, itemFlags = it.itemFlags, itemAttach = (ushort[])it.itemAttach.Clone(), itemStone = (ushort[])it.itemStone.Clone(), itemHoleFlags = it.itemHoleFlags };
     }
 }
