@@ -55,14 +55,15 @@ public class BattleTests
             g.Run("click UI Root/MenuSweepReward/buttons0", "wait 10");
             Assert.Contains("UI Root/MenuBigWorld/raidNeedLabel: 0\n", g.Show());
 
-            // Level 1102 (open at level 3) holds its goblins and their chief; beaten, it pays 300/150.
+            // Level 1102 (open at level 3) holds its goblins, their chief and the Goblin King, whose drops are the
+            // clearing's cards; beaten, it pays 300/150.
             g.Run("gm @makeitem 65530 400 0");
             g.WaitFor(() => MyPlayerInfo.Instance().Level >= 3, "level 3");
             g.Run("click UI Root/MenuBigWorld/BackButton", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 30", "click UI Root/MenuMainUI/MapButton", "wait 30",
                 "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1102", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count >= 3, "level 1102's goblins and chief");
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "1102's clearing");
-            g.WaitFor(() => g.Show().Contains("m_rewards_coin_label: 300\n  UI Root/MenuClearingDraw/m_rewards_exp_label: 150\n"), "1102's 300 coin and 150 exp");
+            g.WaitFor(() => g.Show().Contains("m_rewards_coin_label: 300\n  UI Root/MenuClearingDraw/m_rewards_exp_label: 150\n") && g.Show().Contains("You may draw 1 cards."), "1102's 300 coin, 150 exp and its card");
         }
     }
 }
