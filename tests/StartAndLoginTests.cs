@@ -62,7 +62,7 @@ public sealed class StartAndLoginRun : IDisposable
                 case 2: // log in: the TW sign-in, connect, handshake, account, role list
                     Do("click " + Login + "/EnterGame");
                     WaitFor(() => CityGame.InState(EGameState.SelectRole) && PlayerHost.Find(Role + "/m_NameInput") != null, 900, "the role screen");
-                    m_game.Wait(5);
+                    WaitFor(() => !Show().Contains("screen UI Root/MenuLoading"), 900, "the loading screen gone");
                     RoleScreen = Show();
                     lock (Server.Game.World.Lock)
                         Account = Server.Game.World.Accounts.Values.Single();
