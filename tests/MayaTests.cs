@@ -36,6 +36,7 @@ public class MayaTests
             Assert.Equal("495/5", ui.m_accessor.m_quality_lblSeeingNum.text);
             Assert.Contains(ui.m_accessor.m_right_property_explbl.text, new[] { "10", "20", "30", "40" });
             Assert.Equal(4, BagManager.Instance().getItemTotalNum(12009));
+            Assert.Matches(@"m_right_quality_collider/QualityRst: \w+ essence\n", game.Show());
             // The attribute page's spin starts and stops: the screen stays to offer the roll again.
             string win = PlayerPath.Of(ui.GetWinObj());
             game.Run("click " + win + "/BtnProperty", "click " + win + "/BtnStart", "wait 30", "click " + win + "/BtnStart", "wait 90");
