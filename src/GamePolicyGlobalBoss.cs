@@ -21,6 +21,10 @@ public class GamePolicyGlobalBoss : GamePolicyBase
     // The local player's rank in the last ranking the server sent.
     private int m_iRank = 1;
 
+    // The experience of the damage reward and the gold of the rank reward the server notices.
+    private int m_iDPSRewardExp;
+    private int m_iRankReward;
+
 
     public GamePolicyGlobalBoss(LevelConfig cfg)
         : base(cfg)
@@ -53,6 +57,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
         GamePlayEvent.Instance().OnLocalPlayerMakeDamage += HandleOnLocalPlayerMakeDamage;
         GlobalEvent.Instance().OnUnionBossFightingNewRank += HandleOnUnionBossFightingNewRank;
         GamePlayEvent.Instance().OnSyncUnionBossFightingEnd += HandleOnBossFightingEnd;
+        GamePlayEvent.Instance().OnGeneralRewardNtf += HandleOnGeneralRewardNtf;
         GUIGlobalEventHandler.Instance().OnShowOrHidePlayersInBossFight += this.GamePolicyGlobalBoss_OnShowOrHidePlayersInBossFight;
         GUIGlobalEvent.Instance().ShowMissionHUD(null, null);
     }
@@ -72,8 +77,8 @@ public class GamePolicyGlobalBoss : GamePolicyBase
 
     /// <summary>
     /// The world or dungeon boss fight's end (the union boss's policy shows its own): the boss
-    /// beaten, the clearing screen; the time up, the failure screen; with the rank of the last
-    /// ranking.
+    /// beaten, the clearing screen with the rewards the server noticed; the time up, the failure
+    /// screen; with the rank of the last ranking.
     /// </summary>
     private void HandleOnBossFightingEnd(bool bPassed)
     {
@@ -86,7 +91,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
         if (bPassed)
         {
             ComponentSingleton<LevelClearingUI>.Ins.Show();
-            GUIGlobalEvent.Instance().SetBossWinDatas(m_iRank, (int)m_uiLocalDamage, 0, 0, 0, null);
+            GUIGlobalEvent.Instance().SetBossWinDatas(m_iRank, (int)m_uiLocalDamage, m_iDPSRewardExp, m_iRankReward, 0, null);
             BattleHelper.ShowFightEndAnim(true, true);
         }
         else
@@ -101,6 +106,18 @@ public class GamePolicyGlobalBoss : GamePolicyBase
             {
                 actor.SetInputPaused(true);
             }
+        }
+    }
+
+    private void HandleOnGeneralRewardNtf(GCMobileGeneralRewardNtf msg)
+    {
+        if (msg.rewardType == 4) // the damage reward
+        {
+            m_iDPSRewardExp = (int)msg.exp;
+        }
+        else if (msg.rewardType == 9) // the rank reward
+        {
+            m_iRankReward = (int)msg.gold;
         }
     }
 
@@ -349,6 +366,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
         GamePlayEvent.Instance().OnLocalPlayerMakeDamage -= HandleOnLocalPlayerMakeDamage;
         GlobalEvent.Instance().OnUnionBossFightingNewRank -= HandleOnUnionBossFightingNewRank;
         GamePlayEvent.Instance().OnSyncUnionBossFightingEnd -= HandleOnBossFightingEnd;
+        GamePlayEvent.Instance().OnGeneralRewardNtf -= HandleOnGeneralRewardNtf;
         GUIGlobalEventHandler.Instance().OnShowOrHidePlayersInBossFight -= this.GamePolicyGlobalBoss_OnShowOrHidePlayersInBossFight;
     }
 }

@@ -7,8 +7,9 @@ public class WorldBossTests
     // Job 34, the world boss: the main screen's entry shows the server's boss fight on and its
     // time; its button joins the fight, whose level loads under the boss fight policy with the
     // table's boss; the user's attacks beat it, the server ends the fight passed and the clearing
-    // screen shows the rank and the damage; its reward button leaves for the city, whose main
-    // screen asks for the boss again and shows its entry.
+    // screen shows the rank, the damage and the rewards the server noticed (the rank's gold, the
+    // boss's experience); its reward button leaves for the city, whose main screen asks for the
+    // boss again and shows its entry.
     [Fact]
     public void WorldBossFromTheMainScreenBeatenByAttacks()
     {
@@ -27,6 +28,7 @@ public class WorldBossTests
             string clearing = g.Show();
             Assert.Contains("UI Root/MenuLevelClearing/m_LevelName: Rank 1\n", clearing);
             Assert.Matches("UI Root/MenuLevelClearing/m_MaxHit: [1-9][0-9]*\n", clearing);
+            Assert.Contains("UI Root/MenuLevelClearing/m_Coin: 500\n  UI Root/MenuLevelClearing/m_Exp: 100\n", clearing);
             g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
             g.WaitFor(() => g.Show().Contains("MenuMainUI/m_worldBossVisitor/labels1: 29:"), "the world boss entry again");

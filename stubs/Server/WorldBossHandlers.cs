@@ -1,7 +1,8 @@
 // Stands in for the game server's world boss service (job 34): every world boss of the table is
 // listed, the first one's fight is on (its state, asked by the main screen, too); joining it sends
 // the role to the boss's level, where the role runs the level (and so spawns the boss) once it has
-// loaded; the boss beaten (the level's report of its fight) ends the fight passed, its time
+// loaded; the boss beaten (the level's report of its fight) ends the fight passed, with its damage
+// reward (the boss monster's experience) and its rank reward (gold) granted and noticed; its time
 // (FightLastTime) up first ends it failed; leaving goes back to the city through the copy leave
 // BattleHandlers answers.
 using System;
@@ -14,6 +15,10 @@ public static class WorldBossHandlers
     private const int Refused = -1;
     // The routine task type of a world boss fought (DailyTask_mobile).
     private const int RoutineWorldBoss = 8;
+    // The general reward notice's types of a world boss's damage and rank rewards (GamePolicyUnionBoss),
+    // and the stand-in's gold for the first rank.
+    private const int DamageReward = 4, RankReward = 9;
+    private const uint RankOneGold = 500;
     /// <summary>Roles in a world boss fight, and the level they fight in.</summary>
     private static readonly Dictionary<GameConnection, uint> s_inFight = new Dictionary<GameConnection, uint>();
     /// <summary>The clock that ends a role's fight when its time is up.</summary>
@@ -115,9 +120,10 @@ public static class WorldBossHandlers
         c.Send(new GCBroadcastWorldBossStatus { worldBossID = uint.Parse(bosses[0]["ID"]), worldBossStatus = (int)EWorldBossActiveState.E_WBAT_Fighting, time = ulong.Parse(bosses[0]["FightLastTime"]) });
     }
 
-    /// <summary>A role's fight ends (passed or not; null: he left); false when he is in none.</summary>
+    /// <summary>A role's fight ends (passed or not, passed with its rewards; null: he left); false when he is in none.</summary>
     private static bool End(GameConnection c, bool? passed)
     {
+        uint level;
         lock (s_inFight)
         {
             System.Threading.Timer clock;
@@ -126,10 +132,22 @@ public static class WorldBossHandlers
                 clock.Dispose();
                 s_clocks.Remove(c);
             }
-            if (!s_inFight.Remove(c))
+            if (!s_inFight.Remove(c, out level))
             {
                 return false;
             }
+        }
+        if (passed == true)
+        {
+            List<MsgBase> given;
+            lock (c.World.Lock)
+            {
+                uint exp = uint.Parse(ShopHandlers.Table("Monster_mobile").Find(r => r["ID"] == Bosses().Find(b => b["LevelID"] == level.ToString())["BossID"])["Exp"]);
+                given = RewardHandlers.Grant(c, new[] { new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, exp), new KeyValuePair<uint, uint>(RewardHandlers.GoldItem, RankOneGold) });
+                given.Add(new GCMobileGeneralRewardNtf { rewardType = DamageReward, exp = exp });
+                given.Add(new GCMobileGeneralRewardNtf { rewardType = RankReward, gold = RankOneGold });
+            }
+            given.ForEach(c.Send);
         }
         if (passed != null)
         {
