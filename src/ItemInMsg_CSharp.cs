@@ -21,6 +21,15 @@ public class ItemInMsg_CSharp
     {
     }
 
+    /// <summary>A copy of the record, its arrays copied too.</summary>
+    public ItemInMsg_CSharp Copy()
+    {
+        ItemInMsg_CSharp copy = (ItemInMsg_CSharp)MemberwiseClone();
+        copy.itemAttach = (ushort[])itemAttach.Clone();
+        copy.itemStone = (ushort[])itemStone.Clone();
+        return copy;
+    }
+
     /// <summary>
     /// Wire size: its fields in declaration order, as MsgHead writes them.
     /// </summary>

@@ -120,7 +120,8 @@ public class StrengthenManager
             return;
         }
         ItemInMsg_CSharp msg = item.itemMsgRef;
-        ItemInMsg_CSharp next = new ItemInMsg_CSharp { itemUID = msg.itemUID, itemType = msg.itemType, itemLev = (ushort)cfg.success_level, itemDurableOrNum = msg.itemDurableOrNum, itemFlags = msg.itemFlags, itemAttach = (ushort[])msg.itemAttach.Clone(), itemStone = (ushort[])msg.itemStone.Clone(), itemHoleFlags = msg.itemHoleFlags };
+        ItemInMsg_CSharp next = msg.Copy();
+        next.itemLev = (ushort)cfg.success_level;
         UIItem nextItem = BagManager.Instance().genUIItem(next, (uint)item.gridPos, (uint)item.Index, item.bagType, item.itemRegion == E_ITEMOP_REGION_CSharp.EQUIP);
         // The client names no blessing stone item, so none is counted as owned.
         GUIGlobalEvent.Instance().RefreshStrengthenDatas(nextItem, (int)cfg.soul_cost, (int)cfg.bless_cost, ownSoul, 0, cfg.init_prab, cfg.prab_upper_limit, (int)cfg.gold_fixed_cost, (int)cfg.level_down_protected_crystal_cost, (int)cfg.gold_cost, (int)cfg.crystal_cost);

@@ -193,7 +193,9 @@ public static class SaleHandlers
 
     private static ItemInMsg_CSharp Copy(ItemInMsg_CSharp it, uint num)
     {
-        return new ItemInMsg_CSharp { itemUID = it.itemUID, itemType = it.itemType, itemLev = it.itemLev, itemDurableOrNum = num, itemFlags = it.itemFlags, itemAttach = (ushort[])it.itemAttach.Clone(), itemStone = (ushort[])it.itemStone.Clone(), itemHoleFlags = it.itemHoleFlags };
+        ItemInMsg_CSharp copy = it.Copy();
+        copy.itemDurableOrNum = num;
+        return copy;
     }
 
     /// <summary>On: itemCount of the bag cell goes to shelf shopIdx at the price, the cell's new

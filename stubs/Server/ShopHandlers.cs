@@ -314,7 +314,7 @@ public static class ShopHandlers
                                 uint take = Math.Min(left, bag[i].itemDurableOrNum);
                                 left -= take;
                                 bag[i].itemDurableOrNum -= take;
-                                sent.Add(new GCBagRemoveItemRes { bagType = (int)BagType.Bag_Normal, gridNum = (uint)i, nErrorCode = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, equipItem = Copy(bag[i]) });
+                                sent.Add(new GCBagRemoveItemRes { bagType = (int)BagType.Bag_Normal, gridNum = (uint)i, nErrorCode = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, equipItem = bag[i].Copy() });
                                 if (bag[i].itemDurableOrNum == 0)
                                 {
                                     bag[i] = null;
@@ -333,10 +333,5 @@ public static class ShopHandlers
             c.Send(msg);
         }
         c.Send(rst);
-    }
-
-    private static ItemInMsg_CSharp Copy(ItemInMsg_CSharp it)
-    {
-        return new ItemInMsg_CSharp { itemUID = it.itemUID, itemType = it.itemType, itemLev = it.itemLev, itemDurableOrNum = it.itemDurableOrNum, itemFlags = it.itemFlags, itemAttach = (ushort[])it.itemAttach.Clone(), itemStone = (ushort[])it.itemStone.Clone(), itemHoleFlags = it.itemHoleFlags };
     }
 }
