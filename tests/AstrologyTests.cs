@@ -9,7 +9,8 @@ public class AstrologyTests
     // tower (paid with the role's 1000 gold), its pick button puts the star into the cache, a tap on
     // the cached star moves it into the star bag, dragging it onto the first sign wears it, adding
     // its attack to the role, and dragging it back takes it off; the star's info names both its
-    // attributes; its upgrade without fragments shows where to get them.
+    // attributes; a pick with no star waiting leaves wearing open; the locked second slot (level 20)
+    // is bought for 95 crystals; its upgrade without fragments shows where to get them.
     [Fact]
     public void StarTowerDrawPickWearAndTakeOff()
     {
@@ -25,6 +26,7 @@ public class AstrologyTests
             string cached = g.Show();
             Assert.Contains(Star + "/m_towerStarEX/CacheStar_00/labels1: Lv1", cached);
             Assert.Contains("UI Root/MenuCommon/m_coinLabel: 0", cached);
+            g.Run("click " + Star + "/GetChipBtn", "wait 30");
 
             g.Run("click " + Star + "/m_towerStarEX/CacheStar_00", "wait 30", "click " + Star + "/MyAstrologyBtn");
             g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: [00FF00]Aries[-]"), "the star in the bag");
@@ -38,6 +40,13 @@ public class AstrologyTests
             g.Run("drag " + Star + "/m_chirt/Chirt0 " + Star + "/m_chirtBagEX/BagStar_00");
             g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: [00FF00]Aries[-]") && !g.Show().Contains("Chirt0/m_name"), "the star back in the bag");
             g.WaitFor(() => MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) == attack, "the attack without the star");
+
+            g.Run("gm @makeitem 65534 95 0");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuCommon/m_blueCrystalLabel: 95\n"), "the crystals");
+            g.Run("click " + Star + "/m_chirt/Chirt1", "wait 10");
+            Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: Open this star slot for 95 crystals?\n", g.Show());
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuCommon/m_blueCrystalLabel: 0\n") && !g.Show().Contains("Chirt1/m_level: Lv 20 (locked)"), "the slot bought");
 
             // Its upgrade without fragments: the box tells where to get them.
             g.Run("click " + Star + "/m_chirtBagEX/BagStar_00", "wait 10");

@@ -3,7 +3,9 @@
 // in memory. A tower draw costs the floor's gold, draws a level-1 star by the floor's quality odds
 // and climbs a floor by its odds (else falls back to floor 0); the star is picked into the cache,
 // moved to the bag, worn, decomposed into fragments or upgraded with them, as the astrology tables
-// say. Every reply is the game's own message, built from the request.
+// say. The star slots open are those the role bought or as many as its level opens; the next is
+// bought with crystals for the levels it opens early. Every reply is the game's own message, built
+// from the request.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,6 +22,7 @@ public static class AstrologyHandlers
         public uint Floor;
         public uint Waiting;
         public uint Fragments;
+        public uint Bought;
         public uint[] Cache = new uint[12];
         public uint[] Bag = new uint[30];
         public uint[] Equip = new uint[12];
@@ -29,6 +32,8 @@ public static class AstrologyHandlers
     private static Dictionary<uint, uint[]> s_stars;
     // Floor table rows by floor: needGold, goFloorProb, then the quality odds.
     private static Dictionary<uint, uint[]> s_floors;
+    // Slot table rows by hole (from 0): openLevel, spendCrystalFactor.
+    private static Dictionary<uint, uint[]> s_holes;
     private static readonly Random s_random = new Random();
     private static readonly ConditionalWeakTable<GameRole, Stars> s_roles = new ConditionalWeakTable<GameRole, Stars>();
 
@@ -38,7 +43,27 @@ public static class AstrologyHandlers
         s.Handlers[CGEnterMyGuardAstrology.wCmd] = (c, m) => Answer(c, st => new GCEnterMyGuardAstrology
         {
             alreadyEquipAstrologyGridNum = (uint)Array.FindAll(st.Equip, id => id != 0).Length, decNum = st.Fragments,
+            equipAstrologyLimitGridNum = Limit(c.Role, st),
         });
+        s.Handlers[CGAddEquipGridNumInAstrology.wCmd] = (c, m) =>
+        {
+            GCObjEventMobile paid = null;
+            Answer(c, st =>
+            {
+                GCAddEquipGridNumInAstrology rst = new GCAddEquipGridNumInAstrology { result = Fail, newLimit = Limit(c.Role, st) };
+                uint[] hole;
+                if (s_holes.TryGetValue(rst.newLimit, out hole) && (paid = ShopHandlers.Pay(c.Role, false, (uint)(hole[0] - c.Role.Level) * hole[1])) != null)
+                {
+                    st.Bought = ++rst.newLimit;
+                    rst.result = OK;
+                }
+                return rst;
+            });
+            if (paid != null)
+            {
+                c.Send(paid);
+            }
+        };
         s.Handlers[CGEnterAstrologySys.wCmd] = (c, m) => Answer(c, st =>
         {
             GCEnterAstrologySys rst = new GCEnterAstrologySys { curFloor = st.Floor, curGetAstrology = st.Waiting, decNum = st.Fragments };
@@ -197,6 +222,20 @@ public static class AstrologyHandlers
         return rst;
     }
 
+    /// <summary>The role's open slots: those it bought, or as many as its level opens.</summary>
+    private static uint Limit(GameRole role, Stars st)
+    {
+        uint open = 0;
+        foreach (uint[] hole in s_holes.Values)
+        {
+            if (hole[0] <= role.Level)
+            {
+                open++;
+            }
+        }
+        return Math.Max(st.Bought, open);
+    }
+
     private static void Tables()
     {
         if (s_stars != null)
@@ -216,7 +255,13 @@ public static class AstrologyHandlers
         {
             stars[uint.Parse(row[0])] = Array.ConvertAll(row[1..], uint.Parse);
         }
+        Dictionary<uint, uint[]> holes = new Dictionary<uint, uint[]>();
+        foreach (string[] row in Rows(Path.Combine(dir, "AstrologyHole_mobile.csv"), "hole", "openLevel", "spendCrystalFactor"))
+        {
+            holes[uint.Parse(row[0])] = Array.ConvertAll(row[1..], uint.Parse);
+        }
         s_floors = floors;
+        s_holes = holes;
         s_stars = stars;
     }
 
