@@ -116,7 +116,7 @@ public class GetItemUI : UILogicBase<GetItemUI>
             UIVisitor card = m_accessor.m_element.GetComponent<UIVisitor>();
             GUIHelper.FormatEquipView(card.sprites[0], entry.item.Cfg, card.sprites[1], true);
             card.labels[0].text = entry.item.GetItemName();
-            card.labels[1].text = "x" + entry.item.Count;
+            card.labels[1].text = "x" + (entry.item.isEquip() ? 1 : entry.item.Count);
         }
         else
         {

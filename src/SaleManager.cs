@@ -278,7 +278,7 @@ public class SaleManager
             done(isOn, bagType, slot, shopIdx, leftTime);
         }
         GUIGlobalEvent.SaleNotifyChangeInBagDelegate bag = GUIGlobalEvent.Instance().OnSaleNotifyChangeInBag;
-        if (bag != null)
+        if (!isOn && bag != null)
         {
             bag();
         }

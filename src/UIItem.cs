@@ -137,7 +137,7 @@ public class UIItem : SimpleUIItem
 
     public int SellValue
     {
-        get { return Cfg == null ? 0 : (int)Cfg.sell_price * Math.Max(Count, 1); }
+        get { return Cfg == null ? 0 : (int)Cfg.sell_price * (isEquip() ? 1 : Math.Max(Count, 1)); }
     }
 
     public bool IsUnderPurpleItem()

@@ -63,6 +63,12 @@ public class BagTests
             lock (g.Server.Game.World.Lock)
                 Assert.Null(g.Role("Bagger").Bags[(int)BagType.Bag_Normal][0]);
 
+            // A ticked sword sells as one piece at its price (80), not by its durability.
+            g.Run("gm @makeitem 2005 1 5");
+            g.WaitFor(() => Cell(5) != null, "the made sword");
+            g.Run("click " + Cells + "norbag_05");
+            Assert.Contains("/m_SellCount: 80\n", g.Show());
+
             // The sale pays the four potions' price (10 each): the gold store shows 1000 + 40.
             g.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30", "click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/openGoldenTreasureBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuGoldStore/goldLabel: 1040\n"), "the sale's gold");

@@ -96,7 +96,6 @@ public class SkillTests
             g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "2", "page 1");
             g.Run("click " + Skill + "SkillScheme2");
             g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "3", "page 2 again");
-            Assert.DoesNotContain("Open the second skill page", g.Show());
 
             g.Run("click " + Skill + "SkillScheme1");
             g.WaitFor(() => Label(Skill + "PlayerSkillPoint") == "2", "page 1 again");

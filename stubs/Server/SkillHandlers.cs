@@ -45,8 +45,8 @@ public static class SkillHandlers
         public bool Page2Open;
     }
 
-    /// <summary>Kept by the role itself, not its id: each server stand-in numbers its roles from the
-    /// same first id, so by id a role took the skills of another server's role (two in one process).</summary>
+    /// <summary>Kept by the role object, not its id: each server stand-in numbers its roles from the
+    /// same first id, and two can run in one process.</summary>
     static readonly ConditionalWeakTable<GameRole, Skills> Roles = new ConditionalWeakTable<GameRole, Skills>();
 
     public static void Register(GameServerStub s)
