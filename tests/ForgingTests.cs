@@ -107,6 +107,12 @@ public class ForgingTests
             game.Run("click " + slot, "wait 10", "click " + slot);
             game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 2, "the ruby taken out");
             Assert.Null(BagManager.Instance().gemCells[1]);
+
+            // Set again, the sword decomposed from the bag's decompose tab: its ruby comes back.
+            game.Run("drag UI Root/MenuStrengthen/m_leftEquipmentsController/m_GemBagTableEX/0 " + slot);
+            game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 1, "the ruby set");
+            game.Run("click UI Root/MenuCommon/m_ButtonEx/Common_00", "wait 10", "click UI Root/MenuBag/m_rightTags/BagDecomposeTag", "click UI Root/MenuBag/m_bagTableEx/norbag_00", "wait 2", "click UI Root/MenuBag/Decomposition");
+            game.WaitFor(() => BagManager.Instance().bagCells[0] == null && BagManager.Instance().gemCells[0].Count == 2, "the ruby back");
         }
     }
 }

@@ -63,13 +63,15 @@ public static class BagHandlers
 
     /// <summary>A drag between two cells (bag or worn equipment): a stack of the same item joins
     /// the target, anything else (equipment too: it never stacks) swaps; an item worn becomes
-    /// bound. itemSrc is the dragged item afterwards, itemTgt the other.</summary>
+    /// bound; a piece put into the temple gives its gems back to the gem bag (sent after the
+    /// reply). itemSrc is the dragged item afterwards, itemTgt the other.</summary>
     private static void OnMove(GameConnection c, byte[] m)
     {
         CGMoveItemRequest req = Read(new CGMoveItemRequest(), m);
         int srcBag = req.rgnSrc == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : req.rgnSrc == (int)E_ITEMOP_REGION_CSharp.TEMPLE ? EquipHandlers.TempleBag : req.bagType;
         int tgtBag = req.rgnTgt == (int)E_ITEMOP_REGION_CSharp.EQUIP ? (int)BagType.EquipBlob : req.rgnTgt == (int)E_ITEMOP_REGION_CSharp.TEMPLE ? EquipHandlers.TempleBag : req.bagType;
         GCMoveItemResponse rst = new GCMoveItemResponse { bagType = req.bagType, rgnSrc = req.rgnSrc, slotSrc = req.slotSrc, rgnTgt = req.rgnTgt, slotTgt = req.slotTgt };
+        List<MsgBase> gems = new List<MsgBase>();
         lock (c.World.Lock)
         {
             List<ItemInMsg_CSharp> from = Grid(c, srcBag, req.slotSrc), to = Grid(c, tgtBag, req.slotTgt);
@@ -96,12 +98,17 @@ public static class BagHandlers
                 {
                     src.itemFlags |= Bound;
                 }
+                if (tgtBag == EquipHandlers.TempleBag)
+                {
+                    gems = Gems(c.Role, src, null);
+                }
                 rst.response = Success;
                 rst.itemSrc = src;
                 rst.itemTgt = OrEmpty(tgt);
             }
         }
         c.Send(rst);
+        gems.ForEach(c.Send);
     }
 
     /// <summary>Uses usedNum of the stack: the cell's new count, then the use result.</summary>
@@ -114,7 +121,8 @@ public static class BagHandlers
     }
 
     /// <summary>Sells (removes) the whole stack in the cell: its table's sell_price for each of
-    /// the stack (a piece of equipment is one), paid as gold after the removal.</summary>
+    /// the stack (a piece of equipment is one), paid as gold after the removal; the gems set in
+    /// it go back to the gem bag first.</summary>
     private static void OnRemove(GameConnection c, byte[] m)
     {
         CGBagRemoveItemReq req = Read(new CGBagRemoveItemReq(), m);
@@ -129,11 +137,34 @@ public static class BagHandlers
                 bool equip = RewardHandlers.IsEquipment(item.itemType);
                 Dictionary<string, string> row = ShopHandlers.Table(equip ? "equip_mobile" : "item_mobile").Find(r => r["ID"] == item.itemType.ToString());
                 price = row == null || row["sell_price"] == string.Empty ? 0 : uint.Parse(row["sell_price"]) * (equip ? 1 : item.itemDurableOrNum);
+                sent.AddRange(Gems(c.Role, item, null));
             }
             sent.Add(Take(c, req.bagType, req.gridNum, uint.MaxValue));
             sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, price));
         }
         sent.ForEach(c.Send);
+    }
+
+    /// <summary>Takes the item's gems off into the gem bag, each onto its stack or else into its
+    /// cell in slots (the gems in the holes' order; null: the first free cell), as a grant does:
+    /// the pick-ups that bring them. A gem with no room stays set.</summary>
+    internal static List<MsgBase> Gems(GameRole role, ItemInMsg_CSharp item, byte[] slots)
+    {
+        List<MsgBase> sent = new List<MsgBase>();
+        for (int i = 0, n = 0; i < item.itemStone.Length; i++)
+        {
+            if (item.itemStone[i] != 0)
+            {
+                MsgBase given = RewardHandlers.Make(role, item.itemStone[i], 1, slots != null && n < slots.Length ? slots[n] : -1);
+                n++;
+                if (given != null)
+                {
+                    sent.Add(given);
+                    item.itemStone[i] = 0;
+                }
+            }
+        }
+        return sent;
     }
 
     /// <summary>The normal bag's cell holding the item, or -1.</summary>

@@ -284,7 +284,8 @@ public static class EquipHandlers
     /// sets the gem of the gem bag's cell stoneId into an open, empty hole of the item (the record's
     /// itemStone; the hole's stone type is the gem's sub type), taking the gem and binding the item;
     /// or takes the hole's gem out onto its stack in the gem bag, or its first free cell, as a grant
-    /// does (sent as a pick-up). The puncher's or gem cell's new count goes before the result.</summary>
+    /// does (sent as a pick-up; refused when the gem bag has no room). The puncher's or gem cell's
+    /// new count goes before the result.</summary>
     private static void OnStoneOperate(GameConnection c, byte[] m)
     {
         CGItemStoneOperateReq req = Read(new CGItemStoneOperateReq(), m);
@@ -333,12 +334,15 @@ public static class EquipHandlers
                     rst.item = item;
                     rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
                 }
-                else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH && stones[req.holeIdx] != 0
-                    && (moved = RewardHandlers.Make(c.Role, stones[req.holeIdx], 1, -1)) != null)
+                else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH && stones[req.holeIdx] != 0)
                 {
-                    stones[req.holeIdx] = 0;
-                    rst.item = item;
-                    rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
+                    rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_DETACHED_STONE_TO_BAG_ERROR;
+                    if ((moved = RewardHandlers.Make(c.Role, stones[req.holeIdx], 1, -1)) != null)
+                    {
+                        stones[req.holeIdx] = 0;
+                        rst.item = item;
+                        rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
+                    }
                 }
             }
         }
@@ -451,9 +455,10 @@ public static class EquipHandlers
     }
 
     /// <summary>Breaks the bag item in the cell into the essence the EquipDecompose table gives for
-    /// its quality and level requirement (as BagManager's preview reads it): the cell empties, the
-    /// essence joins the cell the client named (sent as a pick-up into the bag), then the essence
-    /// got and the result.</summary>
+    /// its quality and level requirement (as BagManager's preview reads it): the cell empties, its
+    /// gems go into the gem cells the client named, the essence joins the cell the client named
+    /// within the unlocked cells (each sent as a pick-up into its bag), then the essence got and
+    /// the result.</summary>
     private static void OnDecompose(GameConnection c, byte[] m)
     {
         const ushort Essence = 130; // BagManager.ID_STIVE
@@ -461,6 +466,7 @@ public static class EquipHandlers
         GCItemDecomposeRst rst = new GCItemDecomposeRst { region = req.region, slot = req.slot, rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_ITEM_NOT_EXIST };
         GCBagRemoveItemRes removed = null;
         GCMoveItemResponse got = null;
+        List<MsgBase> gems = null;
         uint num = 0;
         List<Dictionary<string, string>> rows = Table("EquipDecompose_mobile");
         List<Dictionary<string, string>> equips = Table("equip_mobile");
@@ -474,14 +480,19 @@ public static class EquipHandlers
             {
                 rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_CAN_NOT;
             }
-            else if (row != null && (req.stiveSlot >= bag.Count || (bag[req.stiveSlot] != null && bag[req.stiveSlot].itemType != Essence)))
+            else if (row != null && (req.stiveSlot >= c.Role.UnlockedGrids || (req.stiveSlot < bag.Count && bag[req.stiveSlot] != null && bag[req.stiveSlot].itemType != Essence)))
             {
                 rst.rst = (int)ItemDecomposeRst.ITEM_DECOMPOSE_BAG_NO_ENOUGH_SPACE;
             }
             else if (row != null)
             {
+                gems = BagHandlers.Gems(c.Role, item, req.detachStoneSlots);
                 removed = BagHandlers.Take(c, (int)BagType.Bag_Normal, req.slot, uint.MaxValue);
                 num = uint.Parse(row["num"]);
+                while (bag.Count <= req.stiveSlot)
+                {
+                    bag.Add(null);
+                }
                 ItemInMsg_CSharp cell = bag[req.stiveSlot];
                 if (cell == null)
                 {
@@ -495,6 +506,7 @@ public static class EquipHandlers
         if (removed != null)
         {
             c.Send(removed);
+            gems.ForEach(c.Send);
             c.Send(got);
             c.Send(new GCMobileNewItemDecomposed { newItemType = Essence, newItemNum = num });
         }
