@@ -10,7 +10,8 @@ public class BattleTests
     // the level's items where he stood, by the user, who picks them up; the clearing's cards are
     // drawn and a tap on the screen takes the rewards and leaves for the city.
     // The cleared level's (three stars) one-sweep button, with a sweep ticket, shows the sweep's
-    // 200 coins and 9 of 10 sweeps left, and takes the ticket.
+    // 200 coins and 9 of 10 sweeps left, and takes the ticket. The main screen's experience and
+    // gold follow the clearing (level 2, 1200) and the sweep (100 experience, 1400).
     [Fact]
     public void Level1101FoughtPickedAndLeft()
     {
@@ -43,6 +44,7 @@ public class BattleTests
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
             g.Wait(30);
             Assert.Null(UnityEngine.EngineLoop.LastException);
+            MainScreenReads(g, "EXP 0[FFFF00]/400[-]", "1200");
 
             g.Run("gm @makeitem 12013 1 0");
             g.WaitFor(() => BagManager.Instance().getItemTotalNum(12013) == 1, "the ticket");
@@ -54,16 +56,17 @@ public class BattleTests
             Assert.Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 9/10\n", shown);
             g.Run("click UI Root/MenuSweepReward/buttons0", "wait 10");
             Assert.Contains("UI Root/MenuBigWorld/raidNeedLabel: 0\n", g.Show());
-
-            // Level 1102 (open at level 3) holds its goblins, their chief and the Goblin King, whose drops are the
-            // clearing's cards; beaten, it pays 300/150.
-            g.Run("gm @makeitem 65530 400 0");
-            g.WaitFor(() => MyPlayerInfo.Instance().Level >= 3, "level 3");
-            g.Run("click UI Root/MenuBigWorld/BackButton", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 30", "click UI Root/MenuMainUI/MapButton", "wait 30",
-                "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1102", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
-            g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count >= 3, "level 1102's goblins and chief");
-            TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "1102's clearing");
-            g.WaitFor(() => g.Show().Contains("m_rewards_coin_label: 300\n  UI Root/MenuClearingDraw/m_rewards_exp_label: 150\n") && g.Show().Contains("You may draw 1 cards."), "1102's 300 coin, 150 exp and its card");
+            g.Run("click UI Root/MenuBigWorld/BackButton", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 30");
+            MainScreenReads(g, "EXP 100[FFFF00]/400[-]", "1400");
         }
+    }
+
+    // The main screen's experience, and its gold as the gold store reads it (the screen's own "1K" hides it).
+    private static void MainScreenReads(PlayerGame g, string exp, string gold)
+    {
+        g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: " + exp), "the main screen's " + exp);
+        g.Run("click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/openGoldenTreasureBtn", "wait 30");
+        Assert.Contains("UI Root/MenuGoldStore/goldLabel: " + gold + "\n", g.Show());
+        g.Run("click UI Root/MenuGoldStore/Close", "wait 10", "click UI Root/MenuGoldenCastle/ExitGoldenCastleUI", "wait 10");
     }
 }

@@ -9,8 +9,9 @@ public class TimedModeTests
     // the lair) and donates; the main screen's golden castle button, its dungeon tab with the
     // server's boss, cost (the table's Cost, 60) and the union's money (100); the boss's fight button
     // enters the lair (the union pays the cost: the gold stays what the donation left), the user's
-    // attacks beat the boss, the server ends the fight won and the clearing screen's reward button
-    // leaves for the city, where the union page shows the money left.
+    // attacks beat the boss, the server ends the fight won (the clearing shows the boss's 500
+    // experience) and the clearing screen's reward button leaves for the city, where the union page
+    // shows the money left.
     [Fact]
     public void DungeonBossFoughtFromTheGoldenCastle()
     {
@@ -31,6 +32,7 @@ public class TimedModeTests
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 1, "the lair");
             Assert.IsType<GamePolicyGlobalBoss>(GameStatePlay.Instance().GamePolicy);
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen");
+            Assert.Contains("UI Root/MenuLevelClearing/m_Exp: 500\n", g.Show());
             g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
             g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_cionLabel: "), "the main screen");

@@ -1,8 +1,8 @@
 // Stands in for the game server's copy (level) logic (job 7): entering a level, the scene-loaded
 // handshake and who runs the monsters, the potion, a boss's death and its drops, picking them
 // up, reviving, the clearing score, sweeps and leaving for the city; and of the timed modes
-// (job 34) the kingdom (dungeon) boss: the bosses' state, the fight's entry and its damage
-// ranking. Each role's copy is kept in memory; each request is answered with the game's own
+// (job 34) the kingdom (dungeon) boss: the bosses' state, the fight's entry, its damage ranking
+// and experience. Each role's copy is kept in memory; each request is answered with the game's own
 // reply message, built from the request, that state and the tables in src/Resources.
 using System;
 using System.Collections.Generic;
@@ -469,7 +469,7 @@ public static class BattleHandlers
                 st.Sweeps[req.levelTypeID] = ++done;
                 rst.sweepExpVal = uint.Parse(level[Column("Level_mobile", "SweepExp")]);
                 rst.sweepMoneyNum = uint.Parse(level[Column("Level_mobile", "SweepMoney")]);
-                c.Role.Gold += rst.sweepMoneyNum;
+                sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, rst.sweepMoneyNum));
                 string[] items = map[Column("worldMap_mobile", "DropItems")].Split(';');
                 for (int i = 0; i < items.Length && i < rst.sweepPrizeItems.Length; i++)
                 {
@@ -518,8 +518,8 @@ public static class BattleHandlers
         packs.ForEach(c.Send);
     }
 
-    /// <summary>The level is cleared: the score gives the level's money and experience (the role's
-    /// experience events and level-ups follow it), and stars
+    /// <summary>The level is cleared: the score gives the level's money and experience (their data
+    /// events and the role's level-ups follow once the client is back in the city), and stars
     /// by the time taken against the level's Star03 (three) and Star02 (two) seconds, kept (the
     /// best) for the role's level states that follow.</summary>
     private static void OnFightReport(GameConnection c, byte[] m)
@@ -535,9 +535,12 @@ public static class BattleHandlers
             {
                 return;
             }
-            // A dungeon boss's lair is cleared by its boss's fall: the boss fight ends won.
-            if (DungeonBoss(st.LevelID) != null)
+            // A dungeon boss's lair is cleared by its boss's fall: the boss fight ends won, with the
+            // boss's experience, as a world boss's.
+            string[] boss = DungeonBoss(st.LevelID);
+            if (boss != null)
             {
+                WorldBossHandlers.Won(c, boss[Column("UnionBoss_mobile", "BossID")], 0).ForEach(c.Send);
                 c.Send(new GCMobileUnionBossFightingEnd { isSucceed = true });
                 return;
             }
@@ -545,14 +548,14 @@ public static class BattleHandlers
             score.starNum = score.timeUsed <= uint.Parse(level[Column("Level_mobile", "Star03")]) ? 3u : score.timeUsed <= uint.Parse(level[Column("Level_mobile", "Star02")]) ? 2u : 1u;
             score.moneyNum = uint.Parse(level[Column("Level_mobile", "SweepMoney")]);
             score.expNum = uint.Parse(level[Column("Level_mobile", "SweepExp")]);
-            c.Role.Gold += score.moneyNum;
+            sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, score.moneyNum));
             RewardHandlers.AddExp(c, score.expNum, sent);
             uint best;
             st.Stars.TryGetValue(st.LevelID, out best);
             st.Stars[st.LevelID] = Math.Max(best, score.starNum);
         }
         c.Send(score);
-        sent.ForEach(c.Send);
+        CityHandlers.SendInCity(c, sent);
         SendLevelStates(c);
     }
 

@@ -2,7 +2,8 @@
 // local player is set up in the city (CGClientPlayerInitComplete) is put in the city's map and told,
 // once a stay, of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
 // GCGetOtherPlayerInfoInMCEnd), and a client there that was told of no one yet is told of it the same
-// way; a role's move (Move) goes to the clients of the other roles in its map (GCMobileMoveInfo).
+// way; a role's move (Move) goes to the clients of the other roles in its map (GCMobileMoveInfo);
+// what the client hears only in the city (SendInCity) waits till its player is set up there.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -14,6 +15,9 @@ public static class CityHandlers
     // role it knows at each list's end, so only a client told of no one yet can be told of a
     // newcomer without the roles it shows standing there twice.
     private static readonly ConditionalWeakTable<GameWorld, HashSet<GameConnection>> ms_showing = new ConditionalWeakTable<GameWorld, HashSet<GameConnection>>();
+    // What a client hears only in the city (GameStateCity hooks the money and experience data
+    // events; a level's rewards come while it is in the level), kept till its player is set up there.
+    private static readonly ConditionalWeakTable<GameConnection, List<MsgBase>> ms_held = new ConditionalWeakTable<GameConnection, List<MsgBase>>();
 
     public static void Register(GameServerStub s)
     {
@@ -22,6 +26,28 @@ public static class CityHandlers
         // set up there again.
         After(s, CGSelectRole.wCmd, LeaveMap);
         After(s, CGMobileCopyLoadingComplete.wCmd, LeaveMap);
+        After(s, CGClientPlayerInitComplete.wCmd, (c, m) =>
+        {
+            List<MsgBase> held;
+            lock (ms_held)
+            {
+                if (!ms_held.TryGetValue(c, out held))
+                {
+                    return;
+                }
+                ms_held.Remove(c);
+            }
+            held.ForEach(c.Send);
+        });
+    }
+
+    /// <summary>Sends msgs once the client's player is set up in the city.</summary>
+    internal static void SendInCity(GameConnection c, List<MsgBase> msgs)
+    {
+        lock (ms_held)
+        {
+            ms_held.GetValue(c, x => new List<MsgBase>()).AddRange(msgs);
+        }
     }
 
     /// <summary>Runs then after the handler cmd has (if any).</summary>

@@ -184,7 +184,8 @@ public static class RewardHandlers
     }
 
     /// <summary>num experience: a data event for each part of it, and the level-up of each level it
-    /// completes (the table's last level takes no more) with the titles it earns.</summary>
+    /// completes (the table's last level takes no more; the experience starts again at 0, told by a
+    /// data event) with the titles it earns.</summary>
     internal static void AddExp(GameConnection c, uint num, List<MsgBase> sent)
     {
         GameRole role = c.Role;
@@ -201,6 +202,7 @@ public static class RewardHandlers
             num -= part;
             if (role.Exp >= need)
             {
+                sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_EXP, chgVal = -(int)role.Exp, originVal = role.Exp });
                 role.Exp = 0;
                 role.Level++;
                 sent.Add(new GCPlayerLevelUp { playerID = c.Account.PlayerID, curLevel = (byte)role.Level });

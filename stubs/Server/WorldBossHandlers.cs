@@ -142,10 +142,7 @@ public static class WorldBossHandlers
             List<MsgBase> given;
             lock (c.World.Lock)
             {
-                uint exp = uint.Parse(ShopHandlers.Table("Monster_mobile").Find(r => r["ID"] == Bosses().Find(b => b["LevelID"] == level.ToString())["BossID"])["Exp"]);
-                given = RewardHandlers.Grant(c, new[] { new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, exp), new KeyValuePair<uint, uint>(RewardHandlers.GoldItem, RankOneGold) });
-                given.Add(new GCMobileGeneralRewardNtf { rewardType = DamageReward, exp = exp });
-                given.Add(new GCMobileGeneralRewardNtf { rewardType = RankReward, gold = RankOneGold });
+                given = Won(c, Bosses().Find(b => b["LevelID"] == level.ToString())["BossID"], RankOneGold);
             }
             given.ForEach(c.Send);
         }
@@ -154,6 +151,15 @@ public static class WorldBossHandlers
             c.Send(new GCMobileWorldBossFightingEnd { isPassed = passed.Value });
         }
         return true;
+    }
+
+    /// <summary>A won boss fight's rewards, the boss monster's experience (the damage reward) and gold
+    /// (the rank reward), granted (heard in the city): their notices, for the fight's clearing.</summary>
+    internal static List<MsgBase> Won(GameConnection c, string bossID, uint gold)
+    {
+        uint exp = uint.Parse(ShopHandlers.Table("Monster_mobile").Find(r => r["ID"] == bossID)["Exp"]);
+        CityHandlers.SendInCity(c, RewardHandlers.Grant(c, new[] { new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, exp), new KeyValuePair<uint, uint>(RewardHandlers.GoldItem, gold) }));
+        return new List<MsgBase> { new GCMobileGeneralRewardNtf { rewardType = DamageReward, exp = exp }, new GCMobileGeneralRewardNtf { rewardType = RankReward, gold = gold } };
     }
 
     /// <summary>Joining the boss whose fight is on: the role goes to the boss's level.</summary>
