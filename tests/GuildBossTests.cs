@@ -46,6 +46,18 @@ public class GuildBossTests
                 Assert.Contains("screen UI Root/MenuUnion", g.Show());
                 g.Run("click UI Root/MenuUnion/m_SecondPage/m_BossPage/JoinBossBtn");
                 InHall(g);
+                // The HUD's buff panel at the boss row's gold price: Helper's 1000 gold buys the first
+                // buff (Buff_mobile 1, "Attack..."); a second buy is refused, short of gold.
+                g.Run("click UI Root/MenuBattleHUD/WBHaveBuff", "wait 5");
+                Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls2: 1K\n", g.Show());
+                // The buttons are off from a tap until the server's answer.
+                UIButton buy = PlayerHost.Find("UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn").GetComponent<UIButton>();
+                for (int i = 0; i < 2; i++)
+                {
+                    g.Run("click UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn");
+                    g.WaitFor(() => buy.isEnabled, "the buy's answer");
+                    Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls4: Atta\n", g.Show());
+                }
 
                 TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen", 200);
                 Assert.Null(PlayerHost.Find("UI Root/MenuLevelFailure"));

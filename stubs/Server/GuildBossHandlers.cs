@@ -6,7 +6,8 @@
 // fall ends the fight: a fighter's level reports its fight once the boss is dead there (the
 // client runs the boss and counts its damage; the report is its only word of it), its members
 // earn the boss's contribution and are told the fight is won. The fight's time up first ends it
-// lost (the boss table has no time: the stand-in's FightTime).
+// lost (the boss table has no time: the stand-in's FightTime). A fighter buys the boss's buffs at
+// the boss row's prices, each up to its max.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,11 +21,13 @@ public static class GuildBossHandlers
         public uint BossIndex;
         public DateTime EndsAt;
         public List<GameConnection> Fighters = new List<GameConnection>();
+        /// <summary>Each fighter's two bought buffs (0: none yet).</summary>
+        public Dictionary<GameConnection, int[]> Buffs = new Dictionary<GameConnection, int[]>();
         /// <summary>Ends the fight lost when its time is up.</summary>
         public System.Threading.Timer Clock;
     }
 
-    // No code names a refusal of the boss fight request; any value but 0 is one for the client.
+    // No code names a refusal of the boss fight or buff request; any value but 0 is one for the client.
     private const int Refused = -1;
     /// <summary>A union boss fight's length (the real server's setting; a test may shorten it).</summary>
     public static TimeSpan FightTime = TimeSpan.FromMinutes(30);
@@ -35,6 +38,7 @@ public static class GuildBossHandlers
     public static void Register(GameServerStub s)
     {
         s.Handlers[CGMobileUnionBossInfoReq.wCmd] = OnInfo;
+        s.Handlers[CG_Mobile_BossBuyBuffReq.wCmd] = OnBuyBuff;
         Action<GameConnection, byte[]> enter = s.Handlers[CGMobileUnionBossFightingReq.wCmd];
         s.Handlers[CGMobileUnionBossFightingReq.wCmd] = (c, m) => OnFighting(c, m, enter);
         Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
@@ -156,6 +160,47 @@ public static class GuildBossHandlers
             return;
         }
         enter(c, new CGMobileUnionBossFightingReq { bossIndex = req.bossIndex }.GetBytes());
+    }
+
+    /// <summary>A fighter buys the first buff with gold or the second with crystals, at the boss row's
+    /// GoldCoinsCost or CrystalCost: the buff goes a step up, from the row's Buff1 (Buff2) to its Buff1Max
+    /// (Buff2Max); refused at the max or when the role is short.</summary>
+    private static void OnBuyBuff(GameConnection c, byte[] m)
+    {
+        CG_Mobile_BossBuyBuffReq req = Read(new CG_Mobile_BossBuyBuffReq(), m);
+        bool gold = req.useGoldCoin != 0;
+        GC_Mobile_BossBuyBuffRst rst = new GC_Mobile_BossBuyBuffRst { responseCode = Refused, buffIndex = gold ? 0 : 1 };
+        GCObjEventMobile paid = null;
+        lock (c.World.Lock)
+        {
+            Fight f = Running(GuildOf(c));
+            if (f != null && f.Fighters.Contains(c))
+            {
+                string[] boss = UnionBoss(f.BossIndex);
+                string buff = "Buff" + (rst.buffIndex + 1);
+                int[] bought;
+                if (!f.Buffs.TryGetValue(c, out bought))
+                {
+                    f.Buffs[c] = bought = new int[2];
+                }
+                int next = bought[rst.buffIndex] == 0 ? int.Parse(Cell(boss, buff)) : bought[rst.buffIndex] + 1;
+                if (next <= int.Parse(Cell(boss, buff + "Max")))
+                {
+                    paid = ShopHandlers.Pay(c.Role, gold, uint.Parse(Cell(boss, gold ? "GoldCoinsCost" : "CrystalCost")));
+                }
+                if (paid != null)
+                {
+                    bought[rst.buffIndex] = next;
+                    rst.responseCode = (int)EWorldBossBuyBuffResponseCode.E_WBBBRC_SUCCESS;
+                    rst.buffId = next;
+                }
+            }
+        }
+        if (paid != null)
+        {
+            c.Send(paid);
+        }
+        c.Send(rst);
     }
 
     /// <summary>A fighter's level reports its fight: the union's boss has fallen there, and the
