@@ -164,7 +164,7 @@ public static class GuildBossHandlers
 
     /// <summary>A fighter buys the first buff with gold or the second with crystals, at the boss row's
     /// GoldCoinsCost or CrystalCost: the buff goes a step up, from the row's Buff1 (Buff2) to its Buff1Max
-    /// (Buff2Max); refused at the max or when the role is short.</summary>
+    /// (Buff2Max); refused at the max or when the role is short. The payment is heard in the city.</summary>
     private static void OnBuyBuff(GameConnection c, byte[] m)
     {
         CG_Mobile_BossBuyBuffReq req = Read(new CG_Mobile_BossBuyBuffReq(), m);
@@ -198,7 +198,7 @@ public static class GuildBossHandlers
         }
         if (paid != null)
         {
-            c.Send(paid);
+            CityHandlers.SendInCity(c, new List<MsgBase> { paid });
         }
         c.Send(rst);
     }
