@@ -9,10 +9,10 @@ public class GuildBossTests
     // it pays the cost from the union's money, leaves the union screen and loads the boss's hall
     // under the union boss policy. Helper joins the union; its summon is refused while the fight
     // runs (the union has no money left, and the city stays), and the boss page's join button
-    // brings Helper into the fight running. Helper's attacks beat the boss: the server ends the
-    // fight won (the clearing screen shows its rank, second as it joined second, and the
-    // contribution), Helper earns the boss's contribution, and the clearing's reward button leads
-    // back to the city.
+    // brings Helper into the fight running; the buff he buys shows again when he has left the hall
+    // and joined again. Helper's attacks beat the boss: the server ends the fight won (the clearing
+    // screen shows its rank, second as it joined second, and the contribution), Helper earns the
+    // boss's contribution, and the clearing's reward button leads back to the city.
     [Fact]
     public void SummonAndJoin()
     {
@@ -58,6 +58,14 @@ public class GuildBossTests
                     g.WaitFor(() => buy.isEnabled, "the buy's answer");
                     Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls4: Atta\n", g.Show());
                 }
+                // Out of the hall and back in: the server tells the panel the buff bought.
+                g.Run("click UI Root/MenuMainBattle/ExitBattleButton", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn");
+                g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/m_InfoPage/BossBtn", "wait 30",
+                    "click UI Root/MenuUnion/m_SecondPage/m_BossPage/JoinBossBtn");
+                InHall(g);
+                g.Run("click UI Root/MenuBattleHUD/WBHaveBuff", "wait 5");
+                Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls4: Atta\n", g.Show());
 
                 TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuLevelClearing") != null, "clearing screen", 200);
                 Assert.Null(PlayerHost.Find("UI Root/MenuLevelFailure"));

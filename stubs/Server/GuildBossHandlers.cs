@@ -4,10 +4,11 @@
 // union's money, or joins the fight running; either goes on into the boss's level through the
 // level entry BattleHandlers answers (wrapped here: the union pays, not the role). The boss's
 // fall ends the fight: a fighter's level reports its fight once the boss is dead there (the
-// client runs the boss and counts its damage; the report is its only word of it), its members
-// earn the boss's contribution and are told the fight is won. The fight's time up first ends it
+// client runs the boss and counts its damage; the report is its only word of it; a fighter who
+// leaves the hall is out of the fight till he joins again), its members in the hall earn the
+// boss's contribution and are told the fight is won. The fight's time up first ends it
 // lost (the boss table has no time: the stand-in's FightTime). A fighter buys the boss's buffs at
-// the boss row's prices, each up to its max.
+// the boss row's prices, each up to its max, and is told them each time his hall loads.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,6 +42,23 @@ public static class GuildBossHandlers
         s.Handlers[CG_Mobile_BossBuyBuffReq.wCmd] = OnBuyBuff;
         Action<GameConnection, byte[]> enter = s.Handlers[CGMobileUnionBossFightingReq.wCmd];
         s.Handlers[CGMobileUnionBossFightingReq.wCmd] = (c, m) => OnFighting(c, m, enter);
+        Action<GameConnection, byte[]> loaded = s.Handlers[CGMobileCopyLoadingComplete.wCmd];
+        s.Handlers[CGMobileCopyLoadingComplete.wCmd] = (c, m) =>
+        {
+            loaded(c, m);
+            OnLoaded(c);
+        };
+        Action<GameConnection, byte[]> leave = s.Handlers[CGMobileLeaveCopyReq.wCmd];
+        s.Handlers[CGMobileLeaveCopyReq.wCmd] = (c, m) =>
+        {
+            lock (c.World.Lock)
+            {
+                // Out of the hall till he joins again: his level reports its fight as it unloads,
+                // which tells nothing of the boss.
+                Running(GuildOf(c))?.Fighters.Remove(c);
+            }
+            leave(c, m);
+        };
         Action<GameConnection, byte[]> report = s.Handlers[CGSoloCopyFightReport.wCmd];
         s.Handlers[CGSoloCopyFightReport.wCmd] = (c, m) =>
         {
@@ -203,6 +221,26 @@ public static class GuildBossHandlers
         c.Send(rst);
     }
 
+    /// <summary>A fighter's hall loaded (maybe again after he left it): the buffs he has bought in
+    /// the fight, for its buff panel.</summary>
+    private static void OnLoaded(GameConnection c)
+    {
+        GC_Mobile_BuffListInBossFighting list = null;
+        lock (c.World.Lock)
+        {
+            Fight f = Running(GuildOf(c));
+            int[] bought;
+            if (f != null && f.Fighters.Contains(c) && f.Buffs.TryGetValue(c, out bought))
+            {
+                list = new GC_Mobile_BuffListInBossFighting { buff1TypeID = bought[0], buff2TypeID = bought[1] };
+            }
+        }
+        if (list != null)
+        {
+            c.Send(list);
+        }
+    }
+
     /// <summary>A fighter's level reports its fight: the union's boss has fallen there, and the
     /// fight ends won; false when the role fights no union boss.</summary>
     private static bool Fell(GameConnection c)
@@ -222,7 +260,7 @@ public static class GuildBossHandlers
         return true;
     }
 
-    /// <summary>The union's fight ends, won (the boss fell: each member who entered it earns the
+    /// <summary>The union's fight ends, won (the boss fell: each member in its hall earns the
     /// boss's contribution) or lost (its time is up); each fighter is sent the ranking and the end.</summary>
     private static void End(GameWorld w, GuildHandlers.Guild g, Fight f, bool won)
     {
