@@ -78,7 +78,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
     /// <summary>
     /// The world or dungeon boss fight's end (the union boss's policy shows its own): the boss
     /// beaten, the clearing screen with the rewards the server noticed; the time up, the failure
-    /// screen with the damage reward's experience; with the rank of the last ranking.
+    /// screen; with the rank of the last ranking.
     /// </summary>
     private void HandleOnBossFightingEnd(bool bPassed)
     {
@@ -98,7 +98,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
         {
             ComponentSingleton<LevelFailureUI>.Ins.Show();
             GUIGlobalEvent.Instance().SetBossFairlureInfo(m_LevelConfig.Type == ELevelType.DungeonBoss ? LevelFailureUI.EType.DUNGEON : LevelFailureUI.EType.BOSS,
-                new LevelFailureUI.BossFailureData { rank = m_iRank, hurtExpReward = m_iDPSRewardExp });
+                new LevelFailureUI.BossFailureData { rank = m_iRank });
         }
         foreach (Actor actor in ActorManager.Instance().Actors)
         {

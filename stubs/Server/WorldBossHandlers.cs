@@ -3,8 +3,8 @@
 // the role to the boss's level, where the role runs the level (and so spawns the boss) once it has
 // loaded; the boss beaten (the level's report of its fight) ends the fight passed, with its damage
 // reward (the boss monster's experience) and its rank reward (gold) granted and noticed; its time
-// (FightLastTime) up first ends it failed, with its damage reward alone; leaving goes back to the
-// city through the copy leave BattleHandlers answers.
+// (FightLastTime) up first ends it failed; leaving goes back to the city through the copy leave
+// BattleHandlers answers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -120,8 +120,7 @@ public static class WorldBossHandlers
         c.Send(new GCBroadcastWorldBossStatus { worldBossID = uint.Parse(bosses[0]["ID"]), worldBossStatus = (int)EWorldBossActiveState.E_WBAT_Fighting, time = ulong.Parse(bosses[0]["FightLastTime"]) });
     }
 
-    /// <summary>A role's fight ends (passed or not, with its rewards, a failed one's without the rank's
-    /// gold; null: he left); false when he is in none.</summary>
+    /// <summary>A role's fight ends (passed or not, passed with its rewards; null: he left); false when he is in none.</summary>
     private static bool End(GameConnection c, bool? passed)
     {
         uint level;
@@ -138,12 +137,12 @@ public static class WorldBossHandlers
                 return false;
             }
         }
-        if (passed != null)
+        if (passed == true)
         {
             List<MsgBase> given;
             lock (c.World.Lock)
             {
-                given = Won(c, Bosses().Find(b => b["LevelID"] == level.ToString())["BossID"], passed.Value ? RankOneGold : 0);
+                given = Won(c, Bosses().Find(b => b["LevelID"] == level.ToString())["BossID"], RankOneGold);
             }
             given.ForEach(c.Send);
         }
@@ -154,8 +153,8 @@ public static class WorldBossHandlers
         return true;
     }
 
-    /// <summary>A boss fight's rewards, the boss monster's experience (the damage reward) and gold
-    /// (the rank reward), granted (heard in the city): their notices, for the fight's clearing or failure.</summary>
+    /// <summary>A won boss fight's rewards, the boss monster's experience (the damage reward) and gold
+    /// (the rank reward), granted (heard in the city): their notices, for the fight's clearing.</summary>
     internal static List<MsgBase> Won(GameConnection c, string bossID, uint gold)
     {
         uint exp = uint.Parse(ShopHandlers.Table("Monster_mobile").Find(r => r["ID"] == bossID)["Exp"]);
