@@ -11,8 +11,9 @@ public class BloodCastleTests
     // chief, and the castle ends cleared: the reward screen shows the score (four kills) and two
     // flips. The two boxes the user flips reveal the chests whose gold the role got; the third then
     // opens too, with the exit button, which leads back to the city's castle screen with a try
-    // fewer, and its exit to the main screen. The castle has counted its routine row, whose claim
-    // brings the activeness to the first box, and the box gives the table's rewards.
+    // fewer, and its exit to the main screen, whose experience shows the castle's. The castle has
+    // counted its routine row, whose claim brings the activeness to the first box, and the box
+    // gives the table's rewards.
     [Fact]
     public void CastleFoughtFromItsRoutineLink()
     {
@@ -47,6 +48,7 @@ public class BloodCastleTests
             Assert.DoesNotContain("screen UI Root/MenuBloodCastleReward", g.Show());
             g.Run("click UI Root/MenuBloodCastle/m_ExitBtn");
             g.WaitFor(() => !g.Show().Contains("screen UI Root/MenuBloodCastle") && g.Show().Contains("screen UI Root/MenuMainUI"), "the main screen");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: EXP " + g.Role("Castler").Exp + "[FFFF00]"), "the castle's experience on the main screen");
 
             // The castle fought counts its routine row; claimed with Goblin Hunt's, the activeness
             // reaches the Bronze box (20), which gives its gold (more by level) and two potions.

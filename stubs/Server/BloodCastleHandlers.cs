@@ -5,7 +5,7 @@
 // score by the monsters the report counts killed (none when the time ran out; its experience one a
 // point), three chests of gold, experience and potions, and the flips the role gets (two when the
 // castle was cleared, else one) with the chests they reveal; the score's experience and the
-// flipped chests go to the role.
+// flipped chests go to the role, heard once the client is back in the city.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -168,6 +168,6 @@ public static class BloodCastleHandlers
             sent.AddRange(TaskHandlers.Count(c.Role, RoutineBloodCastle));
         }
         c.Send(rst);
-        sent.ForEach(c.Send);
+        CityHandlers.SendInCity(c, sent);
     }
 }

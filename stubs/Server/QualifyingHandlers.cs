@@ -215,7 +215,7 @@ public static class QualifyingHandlers
     }
 
     /// <summary>The duel's end as the client reports it: a win over a better-ranked rival swaps the
-    /// two, and brings gold and honor; both keep a record.</summary>
+    /// two, and brings gold (heard once the client is back in the city) and honor; both keep a record.</summary>
     private static IEnumerable<MsgBase> FightEnd(GameConnection c, bool win)
     {
         Qualify q = Q(c.Role);
@@ -238,7 +238,7 @@ public static class QualifyingHandlers
             end.prizeItems[0].itemDurableOrNum = WinGold;
             end.prizeItems[1].itemType = (ushort)HonorItem;
             end.prizeItems[1].itemDurableOrNum = WinHonor;
-            sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, WinGold));
+            CityHandlers.SendInCity(c, RewardHandlers.Grant(c, RewardHandlers.GoldItem, WinGold));
             sent.Add(GiveHonor(c.Role, WinHonor));
         }
         sent.AddRange(TaskHandlers.Count(c.Role, RoutineQualifying));
