@@ -2,7 +2,7 @@
 // (a try is spent and the role is sent into the square's level, the copy entry BattleHandlers
 // answers), and the fight's end when the square's time (its waves' times in DevilSquare_mobile)
 // is up: the waves beaten, counted from the monsters the client reported spawned against the waves'
-// monster counts, and a prize of gold by wave; or at once, all waves beaten, when the square's
+// monster counts, and a prize of gold by wave (granted, heard in the city); or at once, all waves beaten, when the square's
 // level reports its fight (its last wave cleared).
 using System;
 using System.Collections.Generic;
@@ -192,6 +192,7 @@ public static class DevilSquareHandlers
         lock (c.World.Lock)
         {
             TaskHandlers.Count(c.Role, RoutineDevilSquare).ForEach(c.Send);
+            CityHandlers.SendInCity(c, RewardHandlers.Grant(c, GoldItem, rst.rewards[0].rewardNum));
         }
         c.Send(rst);
     }
