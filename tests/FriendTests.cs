@@ -6,7 +6,8 @@ using Xunit;
 public class FriendTests
 {
     // Job 23, with two accounts on one server (the Player started afresh on it for each): Birch
-    // asks Alder to be friends from the power board (asking again is refused); Alder's friend screen lists the invitation,
+    // taps Alder's row on the power board (the details show Alder's +1 sword) and
+    // asks Alder to be friends from there (asking again is refused); Alder's friend screen lists the invitation,
     // and agreeing lists Birch as a friend, whom Alder sends an action point gift; Birch's friend
     // screen lists Alder with the gift, and taking it counts one of the day's ten and adds its two
     // action points to the role's.
@@ -20,10 +21,12 @@ public class FriendTests
             {
                 TwSdkActivity.Account = "friend-a";
                 g.ToCity("Alder");
+                g.Run("gm @makeitem 2001 1 0", "wait 5", "gm @setequiplevel 0 1", "wait 60", "click UI Root/MenuMainUI/m_rapidEquipRoot/MenuRapidEquip/BtnEquip", "wait 2", "click UI Root/MenuMSGBox/m_OkBtn", "wait 10");
                 OtherDevice(g, "friend-b");
                 g.ToCity("Birch");
                 g.Run("click UI Root/MenuMainUI/ForceRankBtn", "wait 60", "click UI Root/MenuForceRank/ForceWrapContent/1", "wait 10");
                 Assert.Contains("UI Root/MenuForceRank/TargetNameLabel: Alder", g.Show());
+                g.WaitFor(() => g.Show().Contains("UI Root/MenuForceRank/m_equipments0/labels0: +1"), "Alder's details: his +1 sword");
                 g.Run("click UI Root/MenuForceRank/Addfriend", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuForceRank/Addfriend", "wait 10");
                 Assert.Contains("UI Root/MenuMSGBox/m_MsgLabel: The friend request could not be sent.", g.Show());
                 g.Run("click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuForceRank/Close");

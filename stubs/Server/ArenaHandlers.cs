@@ -1,5 +1,5 @@
 // Stands in for the game server's arena and ranking logic (job 32): the in-group PvP leaders and
-// the power, level and union boards are built from the roles the world keeps; each request is
+// the power, level and union boards (and a board row's details) are built from the roles the world keeps; each request is
 // answered with the game's own reply message. Local PvP: each role's challenges left, wins and
 // claimed win-count chests are kept in memory; a challenge is matched at once against the
 // highest-ranked other role (who stays offline: the client runs the duel and reports its end),
@@ -154,6 +154,18 @@ public static class ArenaHandlers
         s.Handlers[CGMobileFightingRankListReq.wCmd] = (c, m) => Answer(c, w => OnFightingRankList(w));
         s.Handlers[CGMobileFightingSelfRankReq.wCmd] = (c, m) => Answer(c, w => new GCMobileFightingSelfRankRst { selfRank = Ranked(w).IndexOf(c.Role) + 1 });
         s.Handlers[CGMobileLevelRankListReq.wCmd] = (c, m) => Answer(c, w => OnLevelRankList(w));
+        // A board row's details, asked by its rank: the role's info; no signets (the info carries
+        // no artifact, so the client shows none).
+        s.Handlers[CGMobileFightingTargetInfoReq.wCmd] = (c, m) =>
+        {
+            uint rank = Read(new CGMobileFightingTargetInfoReq(), m).roleRank;
+            Answer(c, w => At(w, rank, r => new GCMobileFightingTargetInfoRst { roleRank = rank, remoteInfo = QualifyingHandlers.InfoOf(r) }));
+        };
+        s.Handlers[CGMobileLevelRankListTargetInfoReq.wCmd] = (c, m) =>
+        {
+            uint rank = Read(new CGMobileLevelRankListTargetInfoReq(), m).roleRank;
+            Answer(c, w => At(w, rank, r => new GCMobileLevelRankListTargetInfoRst { roleRank = rank, remoteInfo = QualifyingHandlers.InfoOf(r) }));
+        };
         s.Handlers[CGMobileUnionRankListReq.wCmd] = (c, m) => Answer(c, w => new GCMobileUnionRankListRst { isEnd = true });
     }
 
@@ -311,7 +323,10 @@ public static class ArenaHandlers
         {
             msg = reply(c.World);
         }
-        c.Send(msg);
+        if (msg != null)
+        {
+            c.Send(msg);
+        }
     }
 
     /// <summary>Every role of the world, highest level first (the server keeps no power).</summary>
@@ -324,6 +339,14 @@ public static class ArenaHandlers
         }
         roles.Sort((x, y) => x.Level != y.Level ? y.Level.CompareTo(x.Level) : x.ID.CompareTo(y.ID));
         return roles;
+    }
+
+    /// <summary>The reply about the role at a rank of the board; none past its end (the client
+    /// finds no row there either).</summary>
+    private static MsgBase At(GameWorld w, uint rank, Func<GameRole, MsgBase> reply)
+    {
+        List<GameRole> roles = Ranked(w);
+        return rank >= 1 && rank <= roles.Count ? reply(roles[(int)rank - 1]) : null;
     }
 
     /// <summary>One leader a job (slot = job): the highest-ranked role of that job.</summary>
