@@ -1,11 +1,11 @@
 // Stands in for the game server's arena and ranking logic (job 32): the in-group PvP leaders and
-// the power, level and union boards (and a board row's details) are built from the roles the world keeps; each request is
-// answered with the game's own reply message. Local PvP: each role's challenges left, wins and
-// claimed win-count chests are kept in memory; a challenge is matched at once against the
-// highest-ranked other role (who stays offline: the client runs the duel and reports its end),
-// and the server's clock (sent on entering the world) sets the arena's opening hours. Team
-// match: each role's team copy fights of the day are counted and sent with the copies' states;
-// an invitation keeps the team waiting and goes out as world chat.
+// the power, level and union boards (and a board row's details) are built from the roles the world
+// keeps; each request is answered with the game's own reply message. Local PvP: each role's
+// challenges left, wins and claimed win-count chests are kept in memory; a challenge is matched at
+// once against the highest-ranked other role (who stays offline: the client runs the duel and
+// reports its end), and the server's clock (sent on entering the world) sets the arena's opening
+// hours. Team match: each role's team copy fights of the day are counted and sent with the copies'
+// states; an invitation keeps the team waiting and goes out as world chat.
 using System;
 using System.Collections.Generic;
 using System.IO;
