@@ -519,7 +519,7 @@ public static class BattleHandlers
     }
 
     /// <summary>The level is cleared: the score gives the level's money and experience (their data
-    /// events and the role's level-ups follow once the client is back in the city), and stars
+    /// events follow once the client is back in the city, the role's level-ups at once), and stars
     /// by the time taken against the level's Star03 (three) and Star02 (two) seconds, kept (the
     /// best) for the role's level states that follow.</summary>
     private static void OnFightReport(GameConnection c, byte[] m)

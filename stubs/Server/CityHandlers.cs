@@ -3,7 +3,8 @@
 // once a stay, of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
 // GCGetOtherPlayerInfoInMCEnd), and a client there that was told of no one yet is told of it the same
 // way; a role's move (Move) goes to the clients of the other roles in its map (GCMobileMoveInfo);
-// what the client hears only in the city (SendInCity) waits till its player is set up there.
+// the money and experience events the client hears only in the city (SendInCity) wait till its
+// player is set up there.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -41,12 +42,15 @@ public static class CityHandlers
         });
     }
 
-    /// <summary>Sends msgs once the client's player is set up in the city.</summary>
+    /// <summary>Sends msgs' money, skill point and experience events once the client's player is set
+    /// up in the city (only GameStateCity hears them), the others (level-ups too) at once.</summary>
     internal static void SendInCity(GameConnection c, List<MsgBase> msgs)
     {
+        Predicate<MsgBase> held = x => x is GCObjEventMobile e && (e.eventType == (int)EDataEvent.DataEvent_GOLD || e.eventType == (int)EDataEvent.DataEvent_SKILLPOINT || e.eventType == (int)EDataEvent.DataEvent_EXP);
+        msgs.FindAll(x => !held(x)).ForEach(c.Send);
         lock (ms_held)
         {
-            ms_held.GetValue(c, x => new List<MsgBase>()).AddRange(msgs);
+            ms_held.GetValue(c, x => new List<MsgBase>()).AddRange(msgs.FindAll(held));
         }
     }
 
