@@ -250,19 +250,20 @@ public static class AstrologyHandlers
             cells.AddRange(Array.ConvertAll(row[3].Split(';'), uint.Parse));
             floors[uint.Parse(row[0])] = cells.ToArray();
         }
-        Dictionary<uint, uint[]> stars = new Dictionary<uint, uint[]>();
-        foreach (string[] row in Rows(Path.Combine(dir, "Astrology_mobile.csv"), "id", "quality", "level", "nextLevelId", "upgradeNeedNum", "decomposedNum"))
-        {
-            stars[uint.Parse(row[0])] = Array.ConvertAll(row[1..], uint.Parse);
-        }
-        Dictionary<uint, uint[]> holes = new Dictionary<uint, uint[]>();
-        foreach (string[] row in Rows(Path.Combine(dir, "AstrologyHole_mobile.csv"), "hole", "openLevel", "spendCrystalFactor"))
-        {
-            holes[uint.Parse(row[0])] = Array.ConvertAll(row[1..], uint.Parse);
-        }
         s_floors = floors;
-        s_holes = holes;
-        s_stars = stars;
+        s_holes = ByFirst(Path.Combine(dir, "AstrologyHole_mobile.csv"), "hole", "openLevel", "spendCrystalFactor");
+        s_stars = ByFirst(Path.Combine(dir, "Astrology_mobile.csv"), "id", "quality", "level", "nextLevelId", "upgradeNeedNum", "decomposedNum");
+    }
+
+    /// <summary>A table's rows of numbers by their first named column: the other columns.</summary>
+    private static Dictionary<uint, uint[]> ByFirst(string file, params string[] cols)
+    {
+        Dictionary<uint, uint[]> rows = new Dictionary<uint, uint[]>();
+        foreach (string[] row in Rows(file, cols))
+        {
+            rows[uint.Parse(row[0])] = Array.ConvertAll(row[1..], uint.Parse);
+        }
+        return rows;
     }
 
     /// <summary>The named columns of a table's rows.</summary>

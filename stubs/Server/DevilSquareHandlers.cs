@@ -1,9 +1,9 @@
-// Stands in for the game server's devil square (job 34): a role's tries of the day, the fight
-// (a try is spent and the role is sent into the square's level, the copy entry BattleHandlers
-// answers), and the fight's end when the square's time (its waves' times in DevilSquare_mobile)
-// is up: the waves beaten, counted from the monsters the client reported spawned against the waves'
-// monster counts, and a prize of gold by wave (granted, heard in the city); or at once, all waves beaten, when the square's
-// level reports its fight (its last wave cleared).
+// Stands in for the game server's devil square (job 34): a role's tries of the day, the fight (a
+// try is spent and the role is sent into the square's level, the copy entry BattleHandlers
+// answers), and the fight's end when the square's time (its waves' times in DevilSquare_mobile) is
+// up: the waves beaten, counted from the monsters the client reported spawned against the waves'
+// monster counts, and a prize of gold by wave (granted, heard in the city); or at once, all waves
+// beaten, when the square's level reports its fight (its last wave cleared).
 using System;
 using System.Collections.Generic;
 using System.IO;
