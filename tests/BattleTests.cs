@@ -62,7 +62,7 @@ public class BattleTests
     }
 
     // The main screen's experience, and its gold as the gold store reads it (the screen's own "1K" hides it).
-    private static void MainScreenReads(PlayerGame g, string exp, string gold)
+    internal static void MainScreenReads(PlayerGame g, string exp, string gold)
     {
         g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: " + exp), "the main screen's " + exp);
         g.Run("click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/openGoldenTreasureBtn", "wait 30");

@@ -10,7 +10,7 @@ public class DevilSquareTests
     // the user's attacks beat its first wave (the level summons the next: one Goblin Chief) and
     // the chief: the level reports the square cleared, the server's reward shows the clearing
     // screen with the two waves beaten and the prize; its button and the battle screen's exit lead
-    // back to the city.
+    // back to the city, where the gold store holds the prize.
     [Fact]
     public void SquareFoughtFromItsRoutineLink()
     {
@@ -35,6 +35,7 @@ public class DevilSquareTests
                 Assert.Contains("MenuLevelClearing/m_Kills: 2\n", g.Show());
                 g.Run("click UI Root/MenuLevelClearing/m_GetRewardBtn", "wait 10", "click UI Root/MenuMainBattle/ExitBattleButton");
                 g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city");
+                BattleTests.MainScreenReads(g, "EXP ", "1200");
             }
         }
         finally
