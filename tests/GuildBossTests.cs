@@ -73,6 +73,8 @@ public class GuildBossTests
                 string clearing = g.Show();
                 Assert.Contains("UI Root/MenuLevelClearing/m_LevelName: Rank 2\n", clearing);
                 Assert.Contains("UI Root/MenuLevelClearing/m_Kills: 10\n", clearing);
+                // The boss monster's experience (Monster_mobile: the Goblin Warchief's 500).
+                Assert.Contains("UI Root/MenuLevelClearing/m_Exp: 500\n", clearing);
                 g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
                 g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
             }

@@ -6,7 +6,7 @@
 // fall ends the fight: a fighter's level reports its fight once the boss is dead there (the
 // client runs the boss and counts its damage; the report is its only word of it; a fighter who
 // leaves the hall is out of the fight till he joins again), its members in the hall earn the
-// boss's contribution and are told the fight is won. The fight's time up first ends it
+// boss's contribution and experience and are told the fight is won. The fight's time up first ends it
 // lost (the boss table has no time: the stand-in's FightTime). A fighter buys the boss's buffs at
 // the boss row's prices, each up to its max, and is told them each time his hall loads.
 using System;
@@ -182,7 +182,8 @@ public static class GuildBossHandlers
 
     /// <summary>A fighter buys the first buff with gold or the second with crystals, at the boss row's
     /// GoldCoinsCost or CrystalCost: the buff goes a step up, from the row's Buff1 (Buff2) to its Buff1Max
-    /// (Buff2Max); refused at the max or when the role is short. The payment is heard in the city.</summary>
+    /// (Buff2Max); refused at the max or when the role is short. A gold payment is heard in the city,
+    /// crystals at once.</summary>
     private static void OnBuyBuff(GameConnection c, byte[] m)
     {
         CG_Mobile_BossBuyBuffReq req = Read(new CG_Mobile_BossBuyBuffReq(), m);
@@ -261,10 +262,12 @@ public static class GuildBossHandlers
     }
 
     /// <summary>The union's fight ends, won (the boss fell: each member in its hall earns the
-    /// boss's contribution) or lost (its time is up); each fighter is sent the ranking and the end.</summary>
+    /// boss's contribution and experience, as a world boss's) or lost (its time is up); each fighter
+    /// is sent the ranking, his rewards' notices and the end.</summary>
     private static void End(GameWorld w, GuildHandlers.Guild g, Fight f, bool won)
     {
         List<GameConnection> fighters;
+        List<List<MsgBase>> rewards = new List<List<MsgBase>>();
         uint hp;
         lock (w.Lock)
         {
@@ -282,9 +285,10 @@ public static class GuildBossHandlers
             foreach (GameConnection c in fighters)
             {
                 g.Members[c.Role].roleContribution += contribution;
+                rewards.Add(won ? WorldBossHandlers.Won(c, Cell(boss, "BossID"), 0) : new List<MsgBase>());
             }
         }
-        // The final ranking (the stand-in counts no damage), then the fight's end.
+        // The final ranking (the stand-in counts no damage), the rewards' notices, then the fight's end.
         for (int i = 0; i < fighters.Count; i++)
         {
             GCMobileUnionBossFightingNewRank rank = new GCMobileUnionBossFightingNewRank { bossType = (int)EBossFightType.E_BFT_UNIONBOSS, bossHpMax = hp, bossHpLeft = won ? 0 : hp, curPlayerNum = (uint)fighters.Count };
@@ -296,6 +300,7 @@ public static class GuildBossHandlers
             }
             rank.selfRankInfo = new MobileFightingRankInfo { roleName = fighters[i].Role.Name, roleUID = (uint)fighters[i].Role.ID, playerRank = (uint)i };
             fighters[i].Send(rank);
+            rewards[i].ForEach(fighters[i].Send);
             fighters[i].Send(new GCMobileUnionBossFightingEnd { isSucceed = won });
         }
     }
