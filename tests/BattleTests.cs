@@ -7,8 +7,9 @@ public class BattleTests
     // Job 7: from the world map a user enters level 1101 for its action points; on the battle
     // screen the GM's two buff drops (Strength Orb, Guard Orb) show one after the other; a skill,
     // the attack button and (hurt by the goblins) the potion, which heals; the king's fall drops
-    // the level's items where he stood, by the user, who picks them up; the clearing's cards are
-    // drawn and a tap on the screen takes the rewards and leaves for the city.
+    // the level's items where he stood, by the user, who picks them up (the potion onto the bag's
+    // potion stack, the ear into the next cell); the clearing's cards are drawn and a tap on the
+    // screen takes the rewards and leaves for the city.
     // The cleared level's (three stars) one-sweep button, with a sweep ticket, shows the sweep's
     // 200 coins and 9 of 10 sweeps left, and takes the ticket. The main screen's experience and
     // gold follow the clearing (level 2, 1200) and the sweep (100 experience, 1400).
@@ -45,6 +46,9 @@ public class BattleTests
             g.Wait(30);
             Assert.Null(UnityEngine.EngineLoop.LastException);
             MainScreenReads(g, "EXP 0[FFFF00]/400[-]", "1200");
+            g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 60", "click UI Root/MenuBag/m_bagTableEx/norbag_01", "wait 10");
+            Assert.Contains("m_props_name: [00FF00]Goblin Ear[-]\n", g.Show());
+            g.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30");
 
             g.Run("gm @makeitem 12013 1 0");
             g.WaitFor(() => BagManager.Instance().getItemTotalNum(12013) == 1, "the ticket");

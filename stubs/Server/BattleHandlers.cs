@@ -32,7 +32,6 @@ public static class BattleHandlers
 
     /// <summary>A copy's fight time in seconds (the real server's own setting; a test may shorten it).</summary>
     public static uint CopyTimeLimit = 600;
-    private const int MoveSucceed = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS;
     private static ulong s_nextItemUID = 900000;
     private static Dictionary<string, string[]> s_levels, s_monsters, s_worldMap, s_bosses;
     private static readonly ConditionalWeakTable<GameRole, CopyState> s_states = new ConditionalWeakTable<GameRole, CopyState>();
@@ -388,6 +387,7 @@ public static class BattleHandlers
                     item.itemDurableOrNum = 1;
                     st.Drops[item.itemUID] = item;
                 }
+                drops.isPkgFull = !RewardHandlers.Fits(c.Role, Array.ConvertAll(items, i => new KeyValuePair<uint, uint>(uint.Parse(i), 1)));
             }
         }
         if (cfgID == 0)
@@ -402,7 +402,8 @@ public static class BattleHandlers
         c.Send(new GCMobileObjectDieRst { killerInstID = req.killerID, defenderCfgID = cfgID, defenderInstID = req.deadID });
     }
 
-    /// <summary>A dropped item picked up goes to the first free cell of the normal bag.</summary>
+    /// <summary>A dropped item picked up goes where a grant puts it (onto its stack, into its bag);
+    /// the reply names the bag, the cell and what it holds. With no room the drop is not taken.</summary>
     private static void OnPick(GameConnection c, CGMoveItemRequest req)
     {
         GCMoveItemResponse rst = new GCMoveItemResponse { bagType = req.bagType, rgnSrc = req.rgnSrc, rgnTgt = req.rgnTgt, itemSrc = req.itemSrc };
@@ -412,38 +413,22 @@ public static class BattleHandlers
             ItemInMsg_CSharp item;
             if (c.Role != null && State(c).Drops.TryGetValue(req.itemSrc.itemUID, out item))
             {
-                int slot = IntoBag(c.Role, item);
-                State(c).Drops.Remove(item.itemUID);
-                rst.response = MoveSucceed;
-                rst.slotTgt = (byte)slot;
-                rst.itemSrc = item;
-                rst.itemTgt = item;
+                GCMoveItemResponse given = RewardHandlers.Make(c.Role, item.itemType, item.itemDurableOrNum, -1);
+                rst.response = (int)RunItemErrorCode_CSharp.TYPE_BAG_FULL;
+                if (given != null)
+                {
+                    State(c).Drops.Remove(item.itemUID);
+                    given.itemSrc = item;
+                    rst = given;
+                }
             }
         }
         c.Send(rst);
     }
 
-    /// <summary>The first free cell of the normal bag takes the item; its slot.</summary>
-    private static int IntoBag(GameRole role, ItemInMsg_CSharp item)
-    {
-        List<ItemInMsg_CSharp> bag;
-        if (!role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
-        {
-            role.Bags[(int)BagType.Bag_Normal] = bag = new List<ItemInMsg_CSharp>();
-        }
-        int slot = bag.IndexOf(null);
-        if (slot < 0)
-        {
-            slot = bag.Count;
-            bag.Add(null);
-        }
-        bag[slot] = item;
-        return slot;
-    }
-
     /// <summary>A sweep of a cleared level: its money and experience and one of each of the world
-    /// map's drops (into the bag), within the map's sweeps a day, for the level's action points and
-    /// a sweep ticket; then the role's level states.</summary>
+    /// map's drops (into the bag as a grant puts them, by mail with no room), within the map's
+    /// sweeps a day, for the level's action points and a sweep ticket; then the role's level states.</summary>
     private static void OnSweep(GameConnection c, byte[] m)
     {
         CGMobileCopySweepReq req = Read(new CGMobileCopySweepReq(), m);
@@ -471,14 +456,24 @@ public static class BattleHandlers
                 rst.sweepMoneyNum = uint.Parse(level[Column("Level_mobile", "SweepMoney")]);
                 sent.AddRange(RewardHandlers.Grant(c, RewardHandlers.GoldItem, rst.sweepMoneyNum));
                 string[] items = map[Column("worldMap_mobile", "DropItems")].Split(';');
+                List<KeyValuePair<uint, uint>> left = new List<KeyValuePair<uint, uint>>();
                 for (int i = 0; i < items.Length && i < rst.sweepPrizeItems.Length; i++)
                 {
                     ItemInMsg_CSharp item = rst.sweepPrizeItems[i];
                     item.itemUID = ++s_nextItemUID;
                     item.itemType = ushort.Parse(items[i]);
                     item.itemDurableOrNum = 1;
-                    IntoBag(c.Role, item);
+                    GCMoveItemResponse given = RewardHandlers.Make(c.Role, item.itemType, item.itemDurableOrNum, -1);
+                    if (given != null)
+                    {
+                        sent.Add(given);
+                    }
+                    else
+                    {
+                        left.Add(new KeyValuePair<uint, uint>(item.itemType, item.itemDurableOrNum));
+                    }
                 }
+                sent.AddRange(MailHandlers.Post(c.Role, left));
                 RewardHandlers.AddExp(c, rst.sweepExpVal, sent);
             }
             else

@@ -285,7 +285,7 @@ public static class RewardHandlers
             int bagType = BagOf((ushort)it.Key);
             List<ItemInMsg_CSharp> bag;
             role.Bags.TryGetValue(bagType, out bag);
-            if (IsEquipment((ushort)it.Key) || bag == null || !bag.Exists(x => x != null && x.itemType == it.Key))
+            if (IsEquipment((ushort)it.Key) || bag == null || StackOf(bag, (ushort)it.Key, it.Value) < 0)
             {
                 int size = SizeOf(role, bagType);
                 int used = bag == null ? 0 : bag.Take(size).Count(x => x != null);
@@ -326,8 +326,16 @@ public static class RewardHandlers
         return bagType == (int)BagType.Bag_Normal ? (int)role.UnlockedGrids : bagType == (int)BagType.Bag_Element ? BagManager.ELEMENT_NUM : BagManager.GEM_NUM;
     }
 
-    /// <summary>Puts num of the item into its bag: onto a stack of it, else into cell slot when it is
-    /// free (-1: the first free cell); a piece of equipment is a new item with its table's
+    /// <summary>The cell of the bag whose stack of the item takes num more (a stack holds up to the
+    /// item table's max_superposition), or -1.</summary>
+    private static int StackOf(List<ItemInMsg_CSharp> bag, ushort itemType, uint num)
+    {
+        Dictionary<string, string> row = s_items.Find(r => r["ID"] == itemType.ToString());
+        return row == null ? -1 : bag.FindIndex(x => x != null && x.itemType == itemType && x.itemDurableOrNum + num <= uint.Parse(row["max_superposition"]));
+    }
+
+    /// <summary>Puts num of the item into its bag: onto a stack of it with room, else into cell slot
+    /// when it is free (-1: the first free cell); a piece of equipment is a new item with its table's
     /// durability. The message that brings it to the client (an item come into the bag from outside),
     /// or null when the bag has no room or there is no such item.</summary>
     internal static GCMoveItemResponse Make(GameRole role, ushort itemType, uint num, int slot)
@@ -345,7 +353,7 @@ public static class RewardHandlers
         {
             role.Bags[bagType] = bag = new List<ItemInMsg_CSharp>();
         }
-        int at = equip == null ? bag.FindIndex(x => x != null && x.itemType == itemType) : -1;
+        int at = equip == null ? StackOf(bag, itemType, num) : -1;
         if (at < 0)
         {
             int free = bag.IndexOf(null);
