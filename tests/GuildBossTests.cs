@@ -23,7 +23,7 @@ public class GuildBossTests
             {
                 TwSdkActivity.Account = "boss-a";
                 g.ToCity("Raider");
-                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30",
+                g.Run("gm @makeitem 65535 1500 0", "wait 20", "click UI Root/MenuMainUI/UnionBtn", "wait 30",
                     "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Raiders", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30",
                     "click UI Root/MenuUnion/m_MainPage/m_InfoPage/DonateBtn", "wait 30",
                     "click UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_donateEX/m_itemPrototype[0]/buttons0", "wait 30",
@@ -36,6 +36,17 @@ public class GuildBossTests
                 Assert.Equal(1, GameInfo.Instance().UnionBossID);
                 Assert.Equal(6, ActorManager.Instance().Monsters.Values.Single().MonsterCfg.ID);
                 Assert.Equal(0u, UnionMoney(g));
+                // Raider's 2000 gold pays two steps of the gold line's own ladder (Buff1..Buff1Max):
+                // attack 10%, then 20%.
+                g.Run("click UI Root/MenuBattleHUD/WBHaveBuff", "wait 5");
+                UIButton gold = PlayerHost.Find("UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn").GetComponent<UIButton>();
+                for (int i = 0; i < 2; i++)
+                {
+                    g.Run("click UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn");
+                    g.WaitFor(() => gold.isEnabled, "the buy's answer");
+                    Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls4: Atta\n", g.Show());
+                }
+                Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls0: 20%\n", g.Show());
 
                 FriendTests.OtherDevice(g, "boss-b");
                 g.ToCity("Helper");
