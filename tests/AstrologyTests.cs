@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class AstrologyTests
@@ -10,7 +12,8 @@ public class AstrologyTests
     // the cached star moves it into the star bag, dragging it onto the first sign wears it, adding
     // its attack to the role, and dragging it back takes it off; the star's info names both its
     // attributes; a pick with no star waiting leaves wearing open; the locked second slot (level 20)
-    // is bought for 95 crystals; its upgrade without fragments shows where to get them.
+    // is bought for 95 crystals; its upgrade without fragments shows where to get them; of four more
+    // draws, a star of another sign is worn on the bought slot.
     [Fact]
     public void StarTowerDrawPickWearAndTakeOff()
     {
@@ -22,23 +25,24 @@ public class AstrologyTests
             Assert.Contains(Star + "/m_probabilityLabel: [00FF00]Common[-][00FF00]60%[-]\n[0098F9]Fine[-][0098F9]30%[-]\n[916BFF]Rare[-][916BFF]10%[-]", g.Show());
 
             g.Run("click " + Star + "/AstrologyBtn", "wait 30", "click " + Star + "/GetChipBtn");
-            g.WaitFor(() => g.Show().Contains(Star + "/m_towerStarEX/CacheStar_00/labels0: [00FF00]Aries[-]"), "the cached star");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_towerStarEX/CacheStar_00/labels1: Lv1"), "the cached star");
             string cached = g.Show();
-            Assert.Contains(Star + "/m_towerStarEX/CacheStar_00/labels1: Lv1", cached);
+            string star = Regex.Match(cached, "CacheStar_00/labels0: (.*)\n").Groups[1].Value;
+            Assert.Matches(@"^\[[0-9A-F]{6}\][A-Z][a-z]+\[-\]$", star);
             Assert.Contains("UI Root/MenuCommon/m_coinLabel: 0", cached);
             g.Run("click " + Star + "/GetChipBtn", "wait 30");
 
             g.Run("click " + Star + "/m_towerStarEX/CacheStar_00", "wait 30", "click " + Star + "/MyAstrologyBtn");
-            g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: [00FF00]Aries[-]"), "the star in the bag");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: " + star), "the star in the bag");
             Assert.DoesNotContain("CacheStar_00", g.Show());
 
             float attack = MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK);
             g.Run("drag " + Star + "/m_chirtBagEX/BagStar_00 " + Star + "/m_chirt/Chirt0");
-            g.WaitFor(() => g.Show().Contains(Star + "/m_chirt/Chirt0/m_name: [00FF00]Aries[-]") && !g.Show().Contains("BagStar_00/m_name"), "the worn star");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_chirt/Chirt0/m_name: " + star) && !g.Show().Contains("BagStar_00/m_name"), "the worn star");
             g.WaitFor(() => MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) > attack, "the star's attack");
 
             g.Run("drag " + Star + "/m_chirt/Chirt0 " + Star + "/m_chirtBagEX/BagStar_00");
-            g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: [00FF00]Aries[-]") && !g.Show().Contains("Chirt0/m_name"), "the star back in the bag");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_chirtBagEX/BagStar_00/m_name: " + star) && !g.Show().Contains("Chirt0/m_name"), "the star back in the bag");
             g.WaitFor(() => MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) == attack, "the attack without the star");
 
             g.Run("gm @makeitem 65534 95 0");
@@ -50,9 +54,22 @@ public class AstrologyTests
 
             // Its upgrade without fragments: the box tells where to get them.
             g.Run("click " + Star + "/m_chirtBagEX/BagStar_00", "wait 10");
-            Assert.Contains(Star + "/m_info_name: [00FF00]AriesLv1[-] [FFECB4]+10[-][FFC766]Attack [FFECB4]+5[-][FFC766]Defence\n", g.Show());
+            Assert.Matches(Regex.Escape(Star + "/m_info_name: " + star.Replace("[-]", "Lv1[-]")) + @" \[FFECB4\]\+\d+\[-\]\[FFC766\]Attack \[FFECB4\]\+\d+\[-\]\[FFC766\]Defence\n", g.Show());
             g.Run("click " + Star + "/UpgradeBtn", "wait 10");
             Assert.Contains("UI Root/MenuHyperlinkBox/m_lblTopTitle: How to get\n", g.Show());
+
+            // Worn again on the first sign; four more draws into the bag; one of another sign on the second.
+            g.Run("click UI Root/MenuHyperlinkBox/CancelBtn", "wait 10", "drag " + Star + "/m_chirtBagEX/BagStar_00 " + Star + "/m_chirt/Chirt0", "wait 30");
+            g.Run("gm @makeitem 65535 4000 0", "wait 60", "click " + Star + "/StarTowerBtn", "wait 30");
+            for (int i = 0; i < 4; i++)
+                g.Run("click " + Star + "/AstrologyBtn", "wait 30", "click " + Star + "/GetChipBtn", "wait 30", "click " + Star + "/m_towerStarEX/CacheStar_00", "wait 30");
+            g.Run("click " + Star + "/MyAstrologyBtn");
+            g.WaitFor(() => Regex.Matches(g.Show(), "BagStar_\\d+/m_name: ").Count == 4, "four stars in the bag");
+            string sign = Regex.Replace(star, @"\[[^\]]*\]", "");
+            Match other = Regex.Matches(g.Show(), "(BagStar_\\d+)/m_name: (.*)\n").FirstOrDefault(m => Regex.Replace(m.Groups[2].Value, @"\[[^\]]*\]", "") != sign);
+            Assert.True(other != null, "a star of another sign than " + sign);
+            g.Run("drag " + Star + "/m_chirtBagEX/" + other.Groups[1].Value + " " + Star + "/m_chirt/Chirt1");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_chirt/Chirt1/m_name: " + other.Groups[2].Value + "\n") && g.Show().Contains(Star + "/m_chirt/Chirt0/m_name: " + star + "\n"), "two signs worn");
         }
     }
 }
