@@ -1,6 +1,7 @@
-// Stands in for the game server's arena and ranking logic (job 32): the in-group PvP leaders and
-// the power, level and union boards (and a board row's details) are built from the roles the world
-// keeps; each request is answered with the game's own reply message. Local PvP: each role's
+// Stands in for the game server's arena and ranking logic (job 32): the in-group PvP leaders, the
+// power, level and union boards (and a board row's details) and the wing, pet, artifact and gold
+// boards are built from the roles and unions the world keeps, a board in pages of a reply's rows;
+// each request is answered with the game's own reply message. Local PvP: each role's
 // challenges left, wins and claimed win-count chests are kept in memory; a challenge is matched at
 // once against the highest-ranked other role (who stays offline: the client runs the duel and
 // reports its end), and the server's clock (sent on entering the world) sets the arena's opening
@@ -151,9 +152,9 @@ public static class ArenaHandlers
         };
         s.Handlers[CGMobilePvpGetPrizeReq.wCmd] = (c, m) => Answer(c, w => OnGetChest(c, Read(new CGMobilePvpGetPrizeReq(), m)));
         s.Handlers[CGIngroupPvpCurStatusReq.wCmd] = (c, m) => Answer(c, OnIngroupPvpStatus);
-        s.Handlers[CGMobileFightingRankListReq.wCmd] = (c, m) => Answer(c, w => OnFightingRankList(w));
+        s.Handlers[CGMobileFightingRankListReq.wCmd] = (c, m) => SendPages(c, OnFightingRankList, i => new GCMobileFightingRankListRst { pageIndex = i }, p => p.items, p => p.isEnd = true);
         s.Handlers[CGMobileFightingSelfRankReq.wCmd] = (c, m) => Answer(c, w => new GCMobileFightingSelfRankRst { selfRank = Ranked(w).IndexOf(c.Role) + 1 });
-        s.Handlers[CGMobileLevelRankListReq.wCmd] = (c, m) => Answer(c, w => OnLevelRankList(w));
+        s.Handlers[CGMobileLevelRankListReq.wCmd] = (c, m) => SendPages(c, OnLevelRankList, i => new GCMobileLevelRankListRst { pageIndex = i }, p => p.items, p => p.isEnd = true);
         // A board row's details, asked by its rank: the role's info; no signets (the info carries
         // no artifact, so the client shows none).
         s.Handlers[CGMobileFightingTargetInfoReq.wCmd] = (c, m) =>
@@ -166,7 +167,12 @@ public static class ArenaHandlers
             uint rank = Read(new CGMobileLevelRankListTargetInfoReq(), m).roleRank;
             Answer(c, w => At(w, rank, r => new GCMobileLevelRankListTargetInfoRst { roleRank = rank, remoteInfo = QualifyingHandlers.InfoOf(r) }));
         };
-        s.Handlers[CGMobileUnionRankListReq.wCmd] = (c, m) => Answer(c, w => new GCMobileUnionRankListRst { isEnd = true });
+        s.Handlers[CGMobileUnionRankListReq.wCmd] = (c, m) => SendPages(c, OnUnionRankList, i => new GCMobileUnionRankListRst { pageIndex = i }, p => p.items, p => p.isEnd = true);
+        s.Handlers[CGMobileNewRankListReq.wCmd] = (c, m) =>
+        {
+            int type = Read(new CGMobileNewRankListReq(), m).rankListType;
+            SendPages(c, w => OnNewRankList(w, (NewRankListType)type), i => new GCMobileNewRankListRst { rankListType = type, pageIndex = i }, p => p.items, p => p.isEnd = true);
+        };
     }
 
     /// <summary>The team copies: level -> world map entry of each worldMap_mobile row with team fights.</summary>
@@ -367,26 +373,98 @@ public static class ArenaHandlers
         return rst;
     }
 
-    /// <summary>The board on one page (five rows, the page the message holds).</summary>
-    private static MsgBase OnFightingRankList(GameWorld w)
+    /// <summary>Sends a board's rows to the connection's role in pages of as many rows as a reply
+    /// holds, numbered from 0, the last one (for no rows, the one empty page) marked by end.</summary>
+    private static void SendPages<T, TItem>(GameConnection c, Func<GameWorld, List<TItem>> rows, Func<byte, T> page, Func<T, TItem[]> items, Action<T> end) where T : MsgBase
     {
-        GCMobileFightingRankListRst rst = new GCMobileFightingRankListRst { isEnd = true };
-        List<GameRole> roles = Ranked(w);
-        for (int i = 0; i < roles.Count && i < rst.items.Length; i++)
+        if (c.Role == null)
         {
-            rst.items[i] = new FightingRankListItem { roleId = roles[i].ID, roleName = roles[i].Name, roleLevel = (ushort)roles[i].Level, roleClass = roles[i].Job, roleRank = (uint)(i + 1) };
+            return;
         }
-        return rst;
+        List<T> pages = new List<T>();
+        lock (c.World.Lock)
+        {
+            List<TItem> all = rows(c.World);
+            int at = 0;
+            do
+            {
+                T rst = page((byte)pages.Count);
+                TItem[] cells = items(rst);
+                for (int i = 0; i < cells.Length && at < all.Count; i++)
+                {
+                    cells[i] = all[at++];
+                }
+                pages.Add(rst);
+            }
+            while (at < all.Count);
+        }
+        end(pages[pages.Count - 1]);
+        pages.ForEach(c.Send);
     }
 
-    private static MsgBase OnLevelRankList(GameWorld w)
+    private static List<FightingRankListItem> OnFightingRankList(GameWorld w)
     {
-        GCMobileLevelRankListRst rst = new GCMobileLevelRankListRst { isEnd = true };
-        List<GameRole> roles = Ranked(w);
-        for (int i = 0; i < roles.Count && i < rst.items.Length; i++)
+        return Ranked(w).Select((r, i) => new FightingRankListItem { roleId = r.ID, roleName = r.Name, roleLevel = (ushort)r.Level, roleClass = r.Job, roleRank = (uint)(i + 1) }).ToList();
+    }
+
+    private static List<LevelRankListItem> OnLevelRankList(GameWorld w)
+    {
+        return Ranked(w).Select((r, i) => new LevelRankListItem { roleId = r.ID, roleName = r.Name, roleLevel = (ushort)r.Level, roleClass = r.Job, roleRank = (uint)(i + 1) }).ToList();
+    }
+
+    /// <summary>The unions, most members first, then the first founded (the server keeps no power).</summary>
+    private static List<UnionRankListItem> OnUnionRankList(GameWorld w)
+    {
+        return GuildHandlers.Guilds(w).OrderByDescending(g => g.Roles.Count)
+            .Select((g, i) => new UnionRankListItem { unionID = g.Info.simpleInfo.unionID, unionName = g.Info.simpleInfo.unionName, memberNum = (uint)g.Roles.Count, unionRank = (uint)(i + 1) }).ToList();
+    }
+
+    /// <summary>A wing, pet, artifact or gold board, highest first: each role with an active wing by
+    /// its rank and level (the value rank * 100 + level, as the client reads it); each active pet by
+    /// its level, then its evolution (the pet and its evolution in id2 and otherValue); each role
+    /// with an artifact by its id, then its rank; each role by its gold (the value). The pet and
+    /// artifact boards' value is power, which the server doesn't keep.</summary>
+    private static List<NewRankListItemStruct> OnNewRankList(GameWorld w, NewRankListType type)
+    {
+        List<KeyValuePair<long, NewRankListItemStruct>> rows = new List<KeyValuePair<long, NewRankListItemStruct>>();
+        foreach (GameRole r in Ranked(w))
         {
-            rst.items[i] = new LevelRankListItem { roleId = roles[i].ID, roleName = roles[i].Name, roleLevel = (ushort)roles[i].Level, roleClass = roles[i].Job, roleRank = (uint)(i + 1) };
+            NewRankListItemStruct row = new NewRankListItemStruct { id = r.ID, name = r.Name, level = (uint)r.Level };
+            if (type == NewRankListType.NewRankListType_Wing)
+            {
+                row.rankValue = WingHandlers.Grade(r);
+                if (row.rankValue > 0)
+                {
+                    rows.Add(new KeyValuePair<long, NewRankListItemStruct>(row.rankValue, row));
+                }
+            }
+            else if (type == NewRankListType.NewRankListType_PetFight)
+            {
+                foreach (PetData p in PetHandlers.Active(r))
+                {
+                    NewRankListItemStruct pet = new NewRankListItemStruct { id = r.ID, name = r.Name, level = (uint)r.Level, id2 = p.petType, otherValue = p.evolutionLevel };
+                    rows.Add(new KeyValuePair<long, NewRankListItemStruct>((long)PetHandlers.LevelOf(p.petType) << 32 | p.evolutionLevel, pet));
+                }
+            }
+            else if (type == NewRankListType.NewRankListType_Artifact)
+            {
+                RoleArtifactStruct a = ArtifactHandlers.Of(r);
+                if (a != null && a.artifactID != 0)
+                {
+                    rows.Add(new KeyValuePair<long, NewRankListItemStruct>((long)a.artifactID << 16 | a.artifactRank, row));
+                }
+            }
+            else if (type == NewRankListType.NewRankListType_Gold)
+            {
+                row.rankValue = (uint)r.Gold;
+                rows.Add(new KeyValuePair<long, NewRankListItemStruct>(r.Gold, row));
+            }
         }
-        return rst;
+        List<NewRankListItemStruct> ranked = rows.OrderByDescending(x => x.Key).Select(x => x.Value).ToList();
+        for (int i = 0; i < ranked.Count; i++)
+        {
+            ranked[i].rank = (uint)(i + 1);
+        }
+        return ranked;
     }
 }

@@ -55,6 +55,13 @@ public static class ArtifactHandlers
         c.Send(msg);
     }
 
+    /// <summary>The role's artifact; null while it never asked for it.</summary>
+    internal static RoleArtifactStruct Of(GameRole role)
+    {
+        RoleArtifactStruct a;
+        return s_states.TryGetValue(role, out a) ? a : null;
+    }
+
     /// <summary>No artifact yet, rank 1; signet i is of type i + 1 at its star-0 row.</summary>
     private static RoleArtifactStruct NewArtifact(GameRole role)
     {

@@ -66,6 +66,20 @@ public static class PetHandlers
         c.Send(msg);
     }
 
+    /// <summary>The role's activated pets; none while it never asked for its pets.</summary>
+    internal static List<PetData> Active(GameRole role)
+    {
+        PetState st;
+        return s_states.TryGetValue(role, out st) ? new List<PetData>(Array.FindAll(st.Info.pets, p => p != null && p.petType != 0)) : new List<PetData>();
+    }
+
+    /// <summary>A pet's level (Pet_mobile's level column).</summary>
+    internal static uint LevelOf(uint petType)
+    {
+        Tables();
+        return s_pets[petType][1];
+    }
+
     /// <summary>Every pet group locked, no pet in battle, a few souls of each tier.</summary>
     private static PetState NewState(GameRole role)
     {

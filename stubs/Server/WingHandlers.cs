@@ -16,7 +16,7 @@ public static class WingHandlers
     // UIItem.IsAttach: a worn fashion item.
     private const int Worn = 2;
 
-    // Wing table rows by id: next_id, cost_wing_soul, active_wing_soul, success_prab, base_success_prab.
+    // Wing table rows by id: next_id, cost_wing_soul, active_wing_soul, success_prab, base_success_prab, rank, level.
     private static Dictionary<int, int[]> s_wings;
     private static readonly Random s_random = new Random();
     private static readonly ConditionalWeakTable<GameRole, WingData> s_wingsOf = new ConditionalWeakTable<GameRole, WingData>();
@@ -78,6 +78,14 @@ public static class WingHandlers
             msg = reply(s_wingsOf.GetValue(c.Role, r => new WingData()));
         }
         c.Send(msg);
+    }
+
+    /// <summary>The role's active wing as the wing board ranks it: its row's rank * 100 + level; 0 for none.</summary>
+    internal static uint Grade(GameRole role)
+    {
+        WingData w;
+        int[] row = s_wingsOf.TryGetValue(role, out w) && w.isActivate ? Wing(w.wingType) : null;
+        return row == null ? 0 : (uint)(row[5] * 100 + row[6]);
     }
 
     /// <summary>The first wing of the table, for its activation feathers.</summary>
@@ -213,7 +221,7 @@ public static class WingHandlers
             Dictionary<int, int[]> wings = new Dictionary<int, int[]>();
             string[] lines = File.ReadAllLines(Path.Combine(ServerStub.FindRepoRoot(), "src", "Resources", "Wing_mobile.csv"));
             List<string> head = new List<string>(lines[0].Split(','));
-            string[] cols = { "next_id", "cost_wing_soul", "active_wing_soul", "success_prab", "base_success_prab" };
+            string[] cols = { "next_id", "cost_wing_soul", "active_wing_soul", "success_prab", "base_success_prab", "rank", "level" };
             for (int i = 1; i < lines.Length; i++)
             {
                 string[] cells = lines[i].Split(',');
