@@ -14,7 +14,8 @@ public class MineEscortTests
     // escort, the result screen opens and the cart's coins and experience (three levels up) are the
     // role's. Then another Player's cart on the road shows in the plunder list; plundering it takes
     // half its coins at once and one of the day's plunders; it can't be plundered twice. The
-    // routine tasks count the escort and the plunder.
+    // routine tasks count the escort and the plunder. A second cart ends while the role fights a
+    // level: its result screen and coins come with the return to the city.
     [Fact]
     public void MineEscortAndPlunder()
     {
@@ -101,6 +102,24 @@ public class MineEscortTests
                 g.Run("click UI Root/MenuScoopMine/quitMine", "wait 10", "click UI Root/MenuMainUI/ScoopMineBtn");
                 g.WaitFor(() => Regex.IsMatch(g.Show(), @"MenuScoopMine/m_infoTablego/m_iteminfogo\(Clone\)\[\d\]/labels0: 150\n"), "the boosted period");
             }
+
+            // A cart that ends while its owner is in level 1101 (fought to its clearing): back in the
+            // city the result screen opens and the gold store reads the server's gold.
+            MineEscortHandlers.EscortSeconds = 30;
+            g.Run("click UI Root/MenuScoopMine/quitMine", "click UI Root/MenuEscortResultUI/CloseBtn", "gm EscortTest");
+            g.WaitFor(() => g.Show().Contains("m_EscorTimesLabel: 2/3"), "the escort screen again");
+            g.Run("click UI Root/MenuEscortUI/m_Escortbtn", "wait 30", "click UI Root/MenuEscortUI/m_startEscortUIbtn");
+            g.WaitFor(() => g.Show().Contains("m_EscorTimesLabel: 1/3"), "the second cart on the road");
+            g.Run("click UI Root/MenuEscortUI/m_exitEscortUIbtn", "wait 10", "click UI Root/MenuMainUI/MapButton", "wait 30",
+                "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
+            g.WaitFor(() => CityGame.InState(EGameState.Play) && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "level 1101");
+            long onRoad = g.Role("Miner").Gold;
+            TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "clearing");
+            g.WaitFor(() => { Thread.Sleep(10); return g.Role("Miner").Gold >= onRoad + 1000; }, "the cart's end", 3000);
+            g.Run("click UI Root/MenuClearingDraw/m_drawCards0", "click UI Root/MenuClearingDraw");
+            g.WaitFor(() => g.Show().Contains("screen UI Root/MenuEscortResultUI"), "the escort's result in the city", 3000);
+            g.Run("click UI Root/MenuEscortResultUI/CloseBtn", "wait 10", "click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/openGoldenTreasureBtn", "wait 30");
+            Assert.Contains("UI Root/MenuGoldStore/goldLabel: " + g.Role("Miner").Gold + "\n", g.Show());
         }
         finally
         {

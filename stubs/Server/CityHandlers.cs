@@ -3,8 +3,8 @@
 // once a stay, of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
 // GCGetOtherPlayerInfoInMCEnd), and a client there that was told of no one yet is told of it the same
 // way; a role's move (Move) goes to the clients of the other roles in its map (GCMobileMoveInfo);
-// the money and experience events the client hears only in the city (SendInCity) wait till its
-// player is set up there.
+// the money, skill point and experience events and the escort's result, which the client hears only
+// in the city (SendInCity), wait till its player is set up there.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -16,8 +16,9 @@ public static class CityHandlers
     // role it knows at each list's end, so only a client told of no one yet can be told of a
     // newcomer without the roles it shows standing there twice.
     private static readonly ConditionalWeakTable<GameWorld, HashSet<GameConnection>> ms_showing = new ConditionalWeakTable<GameWorld, HashSet<GameConnection>>();
-    // What a client hears only in the city (GameStateCity hooks the money and experience data
-    // events; a level's rewards come while it is in the level), kept till its player is set up there.
+    // What a client hears only in the city (GameStateCity hooks the money, skill point and experience
+    // data events and the escort's result; a level's rewards come while it is in the level), kept till
+    // its player is set up there.
     private static readonly ConditionalWeakTable<GameConnection, List<MsgBase>> ms_held = new ConditionalWeakTable<GameConnection, List<MsgBase>>();
 
     public static void Register(GameServerStub s)
@@ -42,11 +43,12 @@ public static class CityHandlers
         });
     }
 
-    /// <summary>Sends msgs' money, skill point and experience events once the client's player is set
-    /// up in the city (only GameStateCity hears them), the others (level-ups too) at once.</summary>
+    /// <summary>Sends msgs' money, skill point and experience events and escort results once the
+    /// client's player is set up in the city (only GameStateCity hears them), the others (level-ups
+    /// too) at once.</summary>
     internal static void SendInCity(GameConnection c, List<MsgBase> msgs)
     {
-        Predicate<MsgBase> held = x => x is GCObjEventMobile e && (e.eventType == (int)EDataEvent.DataEvent_GOLD || e.eventType == (int)EDataEvent.DataEvent_SKILLPOINT || e.eventType == (int)EDataEvent.DataEvent_EXP);
+        Predicate<MsgBase> held = x => x is GCEscortResultNtf || x is GCObjEventMobile e && (e.eventType == (int)EDataEvent.DataEvent_GOLD || e.eventType == (int)EDataEvent.DataEvent_SKILLPOINT || e.eventType == (int)EDataEvent.DataEvent_EXP);
         msgs.FindAll(x => !held(x)).ForEach(c.Send);
         lock (ms_held)
         {
