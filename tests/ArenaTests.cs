@@ -31,10 +31,11 @@ public class ArenaTests
                 g.Run("gm @makeitem 65535 500 0", "wait 10", "click UI Root/MenuMainUI/ForceRankBtn");
                 g.WaitFor(() => g.Show().Contains("NameLabel: Rival"), "the power board");
                 Assert.Contains("NameLabel: Ranker", g.Show());
-                // The gold tab: the user's 1500 above the rival's 1000.
+                // The gold tab: the user's 1500 above the rival's 1000, and the power board's rows hidden.
                 g.Run("wait 10", "click UI Root/MenuForceRank/toggles6");
                 g.WaitFor(() => g.Show().Contains("GoldWrapContent/1/NameLabel: Rival"), "the gold board");
                 Assert.Contains("GoldWrapContent/0/NameLabel: Ranker", g.Show());
+                Assert.DoesNotContain("ForceWrapContent/", g.Show());
                 g.Run("click UI Root/MenuForceRank/Close", "wait 10");
                 Assert.Null(PlayerHost.Find("UI Root/MenuForceRank"));
             }

@@ -24,7 +24,7 @@ public class FriendTests
                 g.Run("gm @makeitem 2001 1 0", "wait 5", "gm @setequiplevel 0 1", "wait 60", "click UI Root/MenuMainUI/m_rapidEquipRoot/MenuRapidEquip/BtnEquip", "wait 2", "click UI Root/MenuMSGBox/m_OkBtn", "wait 10");
                 OtherDevice(g, "friend-b");
                 g.ToCity("Birch");
-                g.Run("click UI Root/MenuMainUI/ForceRankBtn", "wait 60", "click UI Root/MenuForceRank/ForceWrapContent/1", "wait 10");
+                g.Run("click UI Root/MenuMainUI/ForceRankBtn", "wait 60", "click UI Root/MenuForceRank/ForcePanel/ForceWrapContent/1", "wait 10");
                 Assert.Contains("UI Root/MenuForceRank/TargetNameLabel: Alder", g.Show());
                 g.WaitFor(() => g.Show().Contains("UI Root/MenuForceRank/m_equipments0/labels0: +1"), "Alder's details: his +1 sword");
                 g.Run("click UI Root/MenuForceRank/Addfriend", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuForceRank/Addfriend", "wait 10");

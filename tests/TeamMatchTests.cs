@@ -14,8 +14,8 @@ public class TeamMatchTests
             g.ToCity("Teamer");
             // The power board: the role's own row shows its place, as the others' rows do.
             g.Run("click UI Root/MenuMainUI/ForceRankBtn");
-            g.WaitFor(() => g.Show().Contains("UI Root/MenuForceRank/ForceWrapContent/0/NameLabel: Teamer"), "the power board");
-            Assert.Contains("UI Root/MenuForceRank/ForceWrapContent/0/RankLabel: 1", g.Show());
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuForceRank/ForcePanel/ForceWrapContent/0/NameLabel: Teamer"), "the power board");
+            Assert.Contains("UI Root/MenuForceRank/ForcePanel/ForceWrapContent/0/RankLabel: 1", g.Show());
             g.Run("click UI Root/MenuForceRank/Close", "wait 30");
 
             g.Run("click UI Root/MenuMainUI/MapButton");
