@@ -9,13 +9,15 @@ public class WorldBossTests
     // table's boss; the user's attacks beat it, the server ends the fight passed and the clearing
     // screen shows the rank, the damage and the rewards the server noticed (the rank's gold, the
     // boss's experience); its reward button leaves for the city, whose main screen asks for the
-    // boss again and shows its entry.
+    // boss again and shows its entry, and another player standing in the city.
     [Fact]
     public void WorldBossFromTheMainScreenBeatenByAttacks()
     {
         using (PlayerGame g = new PlayerGame("wboss-test-"))
         {
             g.ToCity("Slayer");
+            using OtherPlayer other = new OtherPlayer("wboss-other-");
+            other.ToCity(g, "Watcher");
             g.WaitFor(() => g.Show().Contains("MenuMainUI/m_worldBossVisitor/labels1: 29:"), "the world boss entry with its fight's time");
             g.Run("click UI Root/MenuMainUI/BtnEnterWorldBoss");
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 1, "the boss's level");
@@ -32,6 +34,7 @@ public class WorldBossTests
             g.Run("wait 60", "click UI Root/MenuLevelClearing/m_GetRewardBtn");
             g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
             g.WaitFor(() => g.Show().Contains("MenuMainUI/m_worldBossVisitor/labels1: 29:"), "the world boss entry again");
+            g.WaitFor(() => g.Show().Contains(": Watcher"), "Watcher in the city again");
         }
     }
 }

@@ -4,7 +4,8 @@
 // GCGetOtherPlayerInfoInMCEnd), and a client there that was told of no one yet is told of it the same
 // way; a role's move (Move) goes to the clients of the other roles in its map (GCMobileMoveInfo);
 // the money, skill point and experience events and the escort's result, which the client hears only
-// in the city (SendInCity), wait till its player is set up there.
+// in the city (SendInCity), go at once while its role is in the city's map, else wait till its player
+// is set up there.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -17,8 +18,8 @@ public static class CityHandlers
     // newcomer without the roles it shows standing there twice.
     private static readonly ConditionalWeakTable<GameWorld, HashSet<GameConnection>> ms_showing = new ConditionalWeakTable<GameWorld, HashSet<GameConnection>>();
     // What a client hears only in the city (GameStateCity hooks the money, skill point and experience
-    // data events and the escort's result; a level's rewards come while it is in the level), kept till
-    // its player is set up there.
+    // data events and the escort's result; a level's rewards come while it is in the level), kept when
+    // sent while its role is out of the city's map, till its player is set up there.
     private static readonly ConditionalWeakTable<GameConnection, List<MsgBase>> ms_held = new ConditionalWeakTable<GameConnection, List<MsgBase>>();
 
     public static void Register(GameServerStub s)
@@ -43,17 +44,21 @@ public static class CityHandlers
         });
     }
 
-    /// <summary>Sends msgs' money, skill point and experience events and escort results once the
-    /// client's player is set up in the city (only GameStateCity hears them), the others (level-ups
-    /// too) at once.</summary>
+    /// <summary>Sends msgs at once while the client's role is in the city's map; else its money,
+    /// skill point and experience events and escort results once the client's player is set up in
+    /// the city (only GameStateCity hears them), the others (level-ups too) at once.</summary>
     internal static void SendInCity(GameConnection c, List<MsgBase> msgs)
     {
         Predicate<MsgBase> held = x => x is GCEscortResultNtf || x is GCObjEventMobile e && (e.eventType == (int)EDataEvent.DataEvent_GOLD || e.eventType == (int)EDataEvent.DataEvent_SKILLPOINT || e.eventType == (int)EDataEvent.DataEvent_EXP);
-        msgs.FindAll(x => !held(x)).ForEach(c.Send);
         lock (ms_held)
         {
-            ms_held.GetValue(c, x => new List<MsgBase>()).AddRange(msgs.FindAll(held));
+            if (c.Role.MapID != c.World.CityMapID)
+            {
+                ms_held.GetValue(c, x => new List<MsgBase>()).AddRange(msgs.FindAll(held));
+                msgs = msgs.FindAll(x => !held(x));
+            }
         }
+        msgs.ForEach(c.Send);
     }
 
     /// <summary>Runs then after the handler cmd has (if any).</summary>
@@ -68,7 +73,9 @@ public static class CityHandlers
         };
     }
 
-    private static void LeaveMap(GameConnection c, byte[] m)
+    /// <summary>Out of the city's map (the world boss's and the qualifying duel's levels, which answer
+    /// their loading themselves, call it there).</summary>
+    internal static void LeaveMap(GameConnection c, byte[] m)
     {
         lock (c.World.Lock)
         {

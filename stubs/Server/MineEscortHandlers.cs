@@ -206,14 +206,12 @@ public static class MineEscortHandlers
     }
 
     /// <summary>The escort's end: the cart's reward for the role's level (half of it when the cart
-    /// was plundered) goes to the role, the cart is done and the result goes to the role's client:
-    /// at once in the city's map, else its money and experience events and the result once it is
-    /// back there (CityHandlers.SendInCity).</summary>
+    /// was plundered) goes to the role, the cart is done and the result goes to the role's client,
+    /// which hears it only in the city (CityHandlers.SendInCity).</summary>
     private static void EndEscort(GameRole role, MineState st)
     {
         List<MsgBase> msgs = new List<MsgBase>();
         GameConnection c = st.Owner;
-        bool inCity;
         lock (c.World.Lock)
         {
             string[] cart;
@@ -232,16 +230,8 @@ public static class MineEscortHandlers
             st.OnRoadSince = null;
             st.EscortEnd.Dispose();
             msgs.Add(SelfInfo(st));
-            inCity = role.MapID == c.World.CityMapID;
         }
-        if (inCity)
-        {
-            msgs.ForEach(c.Send);
-        }
-        else
-        {
-            CityHandlers.SendInCity(c, msgs);
-        }
+        CityHandlers.SendInCity(c, msgs);
     }
 
     /// <summary>A cart's reward for a level (Escort_mobile: coins and experience growing by level

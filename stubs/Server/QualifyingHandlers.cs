@@ -64,6 +64,7 @@ public static class QualifyingHandlers
             {
                 return false;
             }
+            CityHandlers.LeaveMap(c, m);
             c.Send(new GCPlayerSceneLoadedAck());
             return true;
         }, false);

@@ -53,6 +53,7 @@ public static class WorldBossHandlers
                 loaded(c, m);
                 return;
             }
+            CityHandlers.LeaveMap(c, m);
             c.Send(new GCMobileAICtrler { copyTypeID = level, copyTeamID = c.Account.PlayerID, ctrlerPlayerID = c.Account.PlayerID });
             c.Send(new GCPlayerSceneLoadedAck());
             Dictionary<string, string> boss = Bosses().Find(r => r["LevelID"] == level.ToString());
