@@ -73,8 +73,8 @@ public static class CityHandlers
         };
     }
 
-    /// <summary>Out of the city's map (the world boss's and the qualifying duel's levels, which answer
-    /// their loading themselves, call it there).</summary>
+    /// <summary>Out of the city's map (the world boss's, the qualifying duel's and the union fight's
+    /// levels, which answer their loading themselves, call it there).</summary>
     internal static void LeaveMap(GameConnection c, byte[] m)
     {
         lock (c.World.Lock)

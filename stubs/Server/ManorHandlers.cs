@@ -26,6 +26,7 @@ public static class ManorHandlers
         {
             if (InFight(c))
             {
+                CityHandlers.LeaveMap(c, m);
                 c.Send(new GCPlayerSceneLoadedAck());
             }
             else
