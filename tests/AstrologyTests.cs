@@ -62,7 +62,9 @@ public class AstrologyTests
             g.Run("click UI Root/MenuHyperlinkBox/CancelBtn", "wait 10", "drag " + Star + "/m_chirtBagEX/BagStar_00 " + Star + "/m_chirt/Chirt0", "wait 30");
             g.Run("gm @makeitem 65535 4000 0", "wait 60", "click " + Star + "/StarTowerBtn", "wait 30");
             for (int i = 0; i < 4; i++)
+            {
                 g.Run("click " + Star + "/AstrologyBtn", "wait 30", "click " + Star + "/GetChipBtn", "wait 30", "click " + Star + "/m_towerStarEX/CacheStar_00", "wait 30");
+            }
             g.Run("click " + Star + "/MyAstrologyBtn");
             g.WaitFor(() => Regex.Matches(g.Show(), "BagStar_\\d+/m_name: ").Count == 4, "four stars in the bag");
             string sign = Regex.Replace(star, @"\[[^\]]*\]", "");
