@@ -45,4 +45,39 @@ public class ArenaTests
             ArenaHandlers.ClockOffset = TimeSpan.Zero;
         }
     }
+
+    // Job 32: a board of more roles than a reply page holds (five rows). The user's account makes
+    // its five roles and plays the last, Elm; another device's Cedar, the world's sixth role, comes on
+    // the board's second page: the power board shows it below the user's four others.
+    [Fact]
+    public void BoardsSecondPage()
+    {
+        using (PlayerGame g = new PlayerGame("arena-pages-test-"))
+        {
+            g.WaitFor(() => InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
+            g.Run("click UI Root/MenuLogin/EnterGame");
+            g.WaitFor(() => InState(EGameState.SelectRole) && PlayerHost.Find("UI Root/MenuRole/m_NameInput") != null, "the role screen");
+            string[] names = { "Ash", "Birk", "Cole", "Dune", "Elm" };
+            for (int i = 0; i < names.Length; i++)
+            {
+                if (i > 0)
+                {
+                    g.Run("wait 10", "click UI Root/MenuRole/CreateRoleUIButton");
+                }
+                g.Run("type UI Root/MenuRole/m_NameInput " + names[i], "click UI Root/MenuRole/CreateRoleButton");
+                g.WaitFor(() => MyPlayerInfo.Instance().BasicRoleList.Count == i + 1, names[i]);
+            }
+            g.Run("wait 10", "click UI Root/MenuRole/GameStartButton");
+            g.WaitFor(() => InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null && PlayerHost.Find("UI Root/MenuLoading") == null, "the city");
+            using (OtherPlayer other = new OtherPlayer("arena-pages-other-"))
+            {
+                other.ToCity(g, "Cedar");
+                g.Run("click UI Root/MenuMainUI/ForceRankBtn");
+                g.WaitFor(() => g.Show().Contains("ForceWrapContent/5/NameLabel: Cedar"), "the power board's second page");
+                Assert.Contains("ForceWrapContent/5/RankLabel: 6", g.Show());
+                Assert.Contains("ForceWrapContent/0/NameLabel: Elm", g.Show());
+                Assert.Contains("ForceWrapContent/4/NameLabel: Dune", g.Show());
+            }
+        }
+    }
 }
