@@ -56,7 +56,7 @@ public class RoleGrowthTests
 
     // Experience past several levels raises the role level by level, keeping what is left over
     // (1450: 100 to level 2, 400 to 3, 900 to 4, 50 left); the experience table's last level (60)
-    // takes no more.
+    // takes no more. The client still hears the server after the 56 levels: a gold grant shows.
     [Fact]
     public void ExperienceRaisesLevelByLevelUpToTheTablesLast()
     {
@@ -77,6 +77,10 @@ public class RoleGrowthTests
             Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 60", game.Show());
             Assert.Equal(60, role.Level);
             Assert.Equal(0u, role.Exp);
+
+            game.Run("gm @makeitem 65535 1000 0");
+            game.WaitFor(() => game.Show().Contains("UI Root/MenuMainUI/m_cionLabel: 2K\n"), "the gold");
+            Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 60", game.Show());
         }
     }
 }

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 
 public static class AchievementHandlers
 {
-    private const int Level = 1, Gold = 2;
+    internal const int Level = 1, Gold = 2;
     // GCMobileAchievementGetRewardRst.result
     private const int Taken = 1, NotTaken = 0;
 
@@ -43,43 +43,38 @@ public static class AchievementHandlers
         }
     }
 
-    /// <summary>The notices that follow msg when it tells the client of a new level or gold: the
-    /// condition's value, then each achievement of it reached between the old and the new value.</summary>
+    /// <summary>The notices that follow msg when it tells the client of new gold (Changes; a new
+    /// level's follow its level-up in RewardHandlers.AddExp).</summary>
     internal static void Follow(GameConnection c, MsgBase msg)
     {
         GCObjEventMobile evt = msg as GCObjEventMobile;
-        GCPlayerLevelUp up = msg as GCPlayerLevelUp;
-        int condition, from, to;
-        if (up != null)
-        {
-            condition = Level;
-            from = up.curLevel - 1;
-            to = up.curLevel;
-        }
-        else if (evt != null && evt.eventType == (int)EDataEvent.DataEvent_GOLD && evt.chgVal != 0)
-        {
-            condition = Gold;
-            from = (int)evt.originVal;
-            to = from + evt.chgVal;
-        }
-        else
+        if (evt == null || evt.eventType != (int)EDataEvent.DataEvent_GOLD || evt.chgVal == 0)
         {
             return;
         }
-        List<MsgBase> msgs = new List<MsgBase> { new GCMobileAchievementParamChangeRst { condition = condition, param = to } };
+        List<MsgBase> msgs;
         lock (c.World.Lock)
         {
-            HashSet<int> rewarded = c.Role == null ? new HashSet<int>() : s_rewarded.GetOrCreateValue(c.Role);
-            foreach (Dictionary<string, string> row in ShopHandlers.Table("achievement_mobile"))
-            {
-                int id = int.Parse(row["id"]), need = int.Parse(row["param1"]);
-                if (int.Parse(row["condition"]) == condition && from < need && to >= need)
-                {
-                    msgs.Add(new GCMobileAchievementChangeRst { id = id, isEstablished = 1, isRewarded = rewarded.Contains(id) ? 1 : 0 });
-                }
-            }
+            msgs = Changes(c.Role, Gold, (int)evt.originVal, (int)evt.originVal + evt.chgVal);
         }
         msgs.ForEach(c.Send);
+    }
+
+    /// <summary>The condition's new value to, then each achievement of it reached between from and
+    /// to (under the world's lock).</summary>
+    internal static List<MsgBase> Changes(GameRole role, int condition, int from, int to)
+    {
+        List<MsgBase> msgs = new List<MsgBase> { new GCMobileAchievementParamChangeRst { condition = condition, param = to } };
+        HashSet<int> rewarded = role == null ? new HashSet<int>() : s_rewarded.GetOrCreateValue(role);
+        foreach (Dictionary<string, string> row in ShopHandlers.Table("achievement_mobile"))
+        {
+            int id = int.Parse(row["id"]), need = int.Parse(row["param1"]);
+            if (int.Parse(row["condition"]) == condition && from < need && to >= need)
+            {
+                msgs.Add(new GCMobileAchievementChangeRst { id = id, isEstablished = 1, isRewarded = rewarded.Contains(id) ? 1 : 0 });
+            }
+        }
+        return msgs;
     }
 
     private static int Value(GameRole role, int condition)

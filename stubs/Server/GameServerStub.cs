@@ -240,7 +240,7 @@ public class GameConnection
     }
 
     /// <summary>Sends one message, encrypted once the server's StEncDec has gone out; the
-    /// achievement notices a new level or gold brings follow it.</summary>
+    /// achievement notices new gold brings follow it.</summary>
     public void Send(MsgBase msg)
     {
         lock (m_sendLock)

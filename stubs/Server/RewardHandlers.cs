@@ -183,18 +183,19 @@ public static class RewardHandlers
         return row == null ? 0 : uint.Parse(row["Exp"]);
     }
 
-    /// <summary>num experience: a data event for each part of it, and the level-up of each level it
-    /// completes (the table's last level takes no more; the experience starts again at 0, told by a
-    /// data event) with the titles it earns.</summary>
+    /// <summary>num experience: a data event for each part of it (at each level it completes the
+    /// experience starts again at 0, told by a data event; the table's last level takes no more),
+    /// then one level-up to the new level with the achievements and titles of the levels passed.</summary>
     internal static void AddExp(GameConnection c, uint num, List<MsgBase> sent)
     {
         GameRole role = c.Role;
+        int from = role.Level;
         while (num > 0)
         {
             uint need = LevelExp(role.Level);
             if (need == 0 || LevelExp(role.Level + 1) == 0)
             {
-                return;
+                break;
             }
             uint part = Math.Min(num, need - Math.Min(need, role.Exp));
             sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_EXP, chgVal = (int)part, originVal = role.Exp });
@@ -205,9 +206,13 @@ public static class RewardHandlers
                 sent.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_EXP, chgVal = -(int)role.Exp, originVal = role.Exp });
                 role.Exp = 0;
                 role.Level++;
-                sent.Add(new GCPlayerLevelUp { playerID = c.Account.PlayerID, curLevel = (byte)role.Level });
-                sent.AddRange(TitleHandlers.Earned(role));
             }
+        }
+        if (role.Level > from)
+        {
+            sent.Add(new GCPlayerLevelUp { playerID = c.Account.PlayerID, curLevel = (byte)role.Level });
+            sent.AddRange(AchievementHandlers.Changes(role, AchievementHandlers.Level, from, role.Level));
+            sent.AddRange(TitleHandlers.Earned(role));
         }
     }
 
