@@ -8,8 +8,9 @@ public class BattleTests
     // screen the GM's two buff drops (Strength Orb, Guard Orb) show one after the other; a skill,
     // the attack button and (hurt by the goblins) the potion, which heals; the king's fall drops
     // the level's items where he stood, by the user, who picks them up (the potion onto the bag's
-    // potion stack, the ear into the next cell); the clearing's cards are drawn and a tap on the
-    // screen takes the rewards and leaves for the city.
+    // potion stack, the ear past the GM's stack of 99, item_mobile's max_superposition, into the
+    // next cell); the clearing's cards are drawn and a tap on the screen takes the rewards and
+    // leaves for the city.
     // The cleared level's (three stars) one-sweep button, with a sweep ticket, shows the sweep's
     // 200 coins and 9 of 10 sweeps left, and takes the ticket. The main screen's experience and
     // gold follow the clearing (level 2, 1200) and the sweep (100 experience, 1400).
@@ -19,8 +20,8 @@ public class BattleTests
         using (PlayerGame g = new PlayerGame("battle-test-"))
         {
             g.ToCity("Fighter");
-            g.Run("gm @makeitem 1001 2 0");
-            g.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 2, "the potions");
+            g.Run("gm @makeitem 1001 2 0", "wait 5", "gm @makeitem 4001 99 1");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 2 && BagManager.Instance().getItemTotalNum(4001) == 99, "the potions and the ears");
             g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "level 1101");
             Assert.IsType<GamePolicyPVE>(GameStatePlay.Instance().GamePolicy);
@@ -37,7 +38,7 @@ public class BattleTests
             g.WaitFor(() => BagManager.Instance().getItemTotalNum(1001) == 1, "the potion taken");
 
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuClearingDraw") != null, "clearing");
-            g.WaitFor(() => BagManager.Instance().getItemTotalNum(4001) == 1, "the picked drop");
+            g.WaitFor(() => BagManager.Instance().getItemTotalNum(4001) == 100, "the picked drop");
             Assert.Equal(2, (int)BagManager.Instance().getItemTotalNum(1001));
             g.WaitFor(() => g.Show().Contains("MenuClearingDraw/m_rewards_exp_label: 100"), "the clearing's experience");
             // The tap leaves within the unpicked cards' reveal, which ends with the screen.
@@ -48,6 +49,11 @@ public class BattleTests
             MainScreenReads(g, "EXP 0[FFFF00]/400[-]", "1200");
             g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 60", "click UI Root/MenuBag/m_bagTableEx/norbag_01", "wait 10");
             Assert.Contains("m_props_name: [00FF00]Goblin Ear[-]\n", g.Show());
+            // After the tip's slide, the sell tab: a ticked cell sells its stack at the ear's price, 1.
+            g.Run("wait 30", "click UI Root/MenuBag/m_rightTags/BagSellTag", "click UI Root/MenuBag/m_bagTableEx/norbag_02", "wait 5");
+            Assert.Contains("/m_SellCount: 1\n", g.Show());
+            g.Run("click UI Root/MenuBag/m_bagTableEx/norbag_02", "click UI Root/MenuBag/m_bagTableEx/norbag_01", "wait 5");
+            Assert.Contains("/m_SellCount: 99\n", g.Show());
             g.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30");
 
             g.Run("gm @makeitem 12013 1 0");
