@@ -9,10 +9,12 @@ public class GuildBossTests
     // it pays the cost from the union's money, leaves the union screen and loads the boss's hall
     // under the union boss policy. Helper joins the union; its summon is refused while the fight
     // runs (the union has no money left, and the city stays), and the boss page's join button
-    // brings Helper into the fight running; the buff he buys shows again when he has left the hall
-    // and joined again. Helper's attacks beat the boss: the server ends the fight won (the clearing
-    // screen shows its rank, second as it joined second, and the contribution), Helper earns the
-    // boss's contribution, and the clearing's reward button leads back to the city.
+    // brings Helper into the fight running. The hall's buff panel shows the gold price; Helper's
+    // gold buys the gold line's attack buff at 10%, then 20%, and a buy short of gold is refused;
+    // the buff shows again when he has left the hall and joined again. Helper's attacks beat the
+    // boss: the server ends the fight won (the clearing screen shows its rank, second as it joined
+    // second, the contribution and the boss's experience, Exp 500), Helper earns the boss's
+    // contribution, and the clearing's reward button leads back to the city.
     [Fact]
     public void SummonAndJoin()
     {
@@ -23,7 +25,7 @@ public class GuildBossTests
             {
                 TwSdkActivity.Account = "boss-a";
                 g.ToCity("Raider");
-                g.Run("gm @makeitem 65535 1500 0", "wait 20", "click UI Root/MenuMainUI/UnionBtn", "wait 30",
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30",
                     "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Raiders", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn", "wait 30",
                     "click UI Root/MenuUnion/m_MainPage/m_InfoPage/DonateBtn", "wait 30",
                     "click UI Root/MenuUnion/m_SecondPage/m_DonatePage/m_donateEX/m_itemPrototype[0]/buttons0", "wait 30",
@@ -36,17 +38,6 @@ public class GuildBossTests
                 Assert.Equal(1, GameInfo.Instance().UnionBossID);
                 Assert.Equal(6, ActorManager.Instance().Monsters.Values.Single().MonsterCfg.ID);
                 Assert.Equal(0u, UnionMoney(g));
-                // Raider's 2000 gold pays two steps of the gold line's own ladder (Buff1..Buff1Max):
-                // attack 10%, then 20%.
-                g.Run("click UI Root/MenuBattleHUD/WBHaveBuff", "wait 5");
-                UIButton gold = PlayerHost.Find("UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn").GetComponent<UIButton>();
-                for (int i = 0; i < 2; i++)
-                {
-                    g.Run("click UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn");
-                    g.WaitFor(() => gold.isEnabled, "the buy's answer");
-                    Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls4: Atta\n", g.Show());
-                }
-                Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls0: 20%\n", g.Show());
 
                 FriendTests.OtherDevice(g, "boss-b");
                 g.ToCity("Helper");
@@ -57,17 +48,27 @@ public class GuildBossTests
                 Assert.Contains("screen UI Root/MenuUnion", g.Show());
                 g.Run("click UI Root/MenuUnion/m_SecondPage/m_BossPage/JoinBossBtn");
                 InHall(g);
-                // The HUD's buff panel at the boss row's gold price: Helper's 1000 gold buys the first
-                // buff (Buff_mobile 1, "Attack..."); a second buy is refused, short of gold.
+                // The HUD's buff panel at the boss row's gold price: each 1000 gold buys a step of the
+                // gold line's ladder (UnionBoss_mobile's Buff1 4, Strength I, up to Buff1Max): Helper's
+                // 1000 gold buys attack 10%, 1000 more 20%; a third buy is refused, short of gold. The
+                // gold comes a buy's worth at a time: a union boss policy left by an earlier hall in
+                // this process may send a tap's buy again.
                 g.Run("click UI Root/MenuBattleHUD/WBHaveBuff", "wait 5");
                 Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls2: 1K\n", g.Show());
                 // The buttons are off from a tap until the server's answer.
                 UIButton buy = PlayerHost.Find("UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn").GetComponent<UIButton>();
-                for (int i = 0; i < 2; i++)
+                string[] attack = { "10%", "20%", "20%" };
+                for (int i = 0; i < attack.Length; i++)
                 {
+                    if (i == 1)
+                    {
+                        g.Run("gm @makeitem 65535 1000 0", "wait 20");
+                    }
                     g.Run("click UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn");
                     g.WaitFor(() => buy.isEnabled, "the buy's answer");
-                    Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls4: Atta\n", g.Show());
+                    string panel = g.Show();
+                    Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls0: " + attack[i] + "\n", panel);
+                    Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls4: Atta\n", panel);
                 }
                 // Out of the hall and back in: the server tells the panel the buff bought.
                 g.Run("click UI Root/MenuMainBattle/ExitBattleButton", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn");
