@@ -111,6 +111,6 @@ public class ChatOption : MonoBehaviour
     void JoinUnionOnClick(GameObject go)
     {
         HideChatOption();
-        GUIGlobalEventHandler.Instance().RequestJoinUnion(m_unionID);
+        UnionManager.Instance().HandleOnRequestJoinUnion(m_unionID);
     }
 }

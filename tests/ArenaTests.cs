@@ -45,4 +45,42 @@ public class ArenaTests
             ArenaHandlers.ClockOffset = TimeSpan.Zero;
         }
     }
+
+    // Job 32, two accounts on one server: Cedar founds "Pines"; Erin, in no union, opens the power board's union tab,
+    // taps the Pines row (1/50) twice (its option menu) and the menu's join: the join's notice, and the board opened
+    // again shows Pines with two members.
+    [Fact]
+    public void JoinsFromTheUnionBoard()
+    {
+        string account = TwSdkActivity.Account;
+        try
+        {
+            using (PlayerGame g = new PlayerGame("arena-test-"))
+            {
+                TwSdkActivity.Account = "board-a";
+                g.ToCity("Cedar");
+                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "type UI Root/MenuUnion/m_MainPage/m_JoinPage/m_createNameInput Pines",
+                    "click UI Root/MenuUnion/m_MainPage/m_JoinPage/CreateUnionBtn");
+                g.WaitFor(() => g.Show().Contains("m_InfoPage/m_nameLabel: Pines"), "the new union");
+                g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
+
+                FriendTests.OtherDevice(g, "board-b");
+                g.ToCity("Erin");
+                g.Run("click UI Root/MenuMainUI/ForceRankBtn", "wait 30", "click UI Root/MenuForceRank/toggles2");
+                g.WaitFor(() => g.Show().Contains("UnionWrapContent/0/NameLabel: Pines"), "the union board");
+                Assert.Contains("UnionWrapContent/0/LvLabel: 1/50", g.Show());
+                g.Run("click UI Root/MenuForceRank/UnionPanel/UnionWrapContent/0", "wait 10", "click UI Root/MenuForceRank/UnionPanel/UnionWrapContent/0", "wait 10",
+                    "click UI Root/MenuForceRank/ChatOption(Clone)/m_joinUnionBtn");
+                g.WaitFor(() => g.Show().Contains("screen UI Root/MenuMSGBox"), "the join's notice");
+                g.Run("click UI Root/MenuMSGBox/m_OkBtn", "click UI Root/MenuForceRank/Close", "wait 10", "click UI Root/MenuMainUI/ForceRankBtn", "wait 30", "click UI Root/MenuForceRank/toggles2");
+                g.WaitFor(() => g.Show().Contains("UnionWrapContent/0/LvLabel: 2/50"), "the union board again");
+                Assert.Contains("UnionWrapContent/0/NameLabel: Pines", g.Show());
+                g.Run("click UI Root/MenuForceRank/Close", "wait 10");
+            }
+        }
+        finally
+        {
+            TwSdkActivity.Account = account;
+        }
+    }
 }
