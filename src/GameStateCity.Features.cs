@@ -513,6 +513,7 @@ public partial class GameStateCity
         GUIGlobalEventHandler.Instance().OnExitTowerMenu += HandleOnExitTowerMenu;
         GUIGlobalEventHandler.Instance().OnTowerStart += HandleOnTowerStart;
         GUIGlobalEventHandler.Instance().OnGetTowerPVEReward += HandleOnGetTowerPVEReward;
+        GUIGlobalEventHandler.Instance().OnAddEnergyPoint += HandleOnAddEnergyPoint;
         GlobalEvent.Instance().OnChallengeTowerRes += HandleOnChallengeTowerRes;
 
         // Back from a floor's fight: the tower opens again.
@@ -530,6 +531,7 @@ public partial class GameStateCity
         GUIGlobalEventHandler.Instance().OnExitTowerMenu -= HandleOnExitTowerMenu;
         GUIGlobalEventHandler.Instance().OnTowerStart -= HandleOnTowerStart;
         GUIGlobalEventHandler.Instance().OnGetTowerPVEReward -= HandleOnGetTowerPVEReward;
+        GUIGlobalEventHandler.Instance().OnAddEnergyPoint -= HandleOnAddEnergyPoint;
         GlobalEvent.Instance().OnChallengeTowerRes -= HandleOnChallengeTowerRes;
     }
     #endregion

@@ -98,4 +98,11 @@ public partial class GameStateCity
         req.Multiple = (uint)times;
         NetworkProxy.SendMsg(req);
     }
+
+    // The add-energy button: the server fills the tower energy for crystals; its refusal (energy
+    // already full, too few crystals) comes back as the reply's result.
+    void HandleOnAddEnergyPoint()
+    {
+        NetworkProxy.SendMsg(new CGMobileAddFullTowerEnergyReq());
+    }
 }

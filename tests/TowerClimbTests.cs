@@ -20,7 +20,8 @@ public class TowerClimbTests
     // Job 33: the routine task's tower link opens the tower; its start button climbs floor 1: the
     // floor's level loads under the battle screen, the user beats its two waves with a skill and the
     // attack button, draws the clearing's cards and taps on; back in the city the tower shows floor 1
-    // climbed, and its reward button takes the floor's coin once.
+    // climbed, and its reward button takes the floor's coin once. Its add-energy button is refused
+    // while the energy is full.
     [Fact]
     public void TowerFloorClimbedByAttacks()
     {
@@ -32,6 +33,9 @@ public class TowerClimbTests
             g.Run("click " + TaskTests.RoutineRow(g, "Tower Climb") + "/buttons0");
             g.WaitFor(() => g.Show().Contains("MenuTower/m_PVPChallengeTime: 3"), "the tower");
             Assert.Contains("MenuTower/m_DPLabel: 0", g.Show());
+            // The add-energy button asks the server, which refuses: no floor held, the energy is full.
+            g.Run("click UI Root/MenuTower/AddEnergyBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuHintBox/m_MSGLabel: The tower energy is already full."), "the energy refusal");
 
             g.Run("wait 30", "click UI Root/MenuTower/StartTowerBtn");
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "the floor's first wave");

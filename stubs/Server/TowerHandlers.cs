@@ -98,6 +98,16 @@ public static class TowerHandlers
             }
             c.Send(new GCOneButtonGetTowerReward { result = paid != null ? 0 : 1 });
         };
+        // The add-energy button: a held floor's energy, lowered by tower-master fights, is filled for
+        // crystals. Nobody holds a floor here, so the energy is full and the fill is refused.
+        s.Handlers[CGMobileAddFullTowerEnergyReq.wCmd] = (c, m) =>
+        {
+            if (c.Role == null)
+            {
+                return;
+            }
+            c.Send(new GCMobileAddFullTowerEnergyRes { result = (int)TowerReturnCode.Tower_TYPE_EENERGY_ALREADY_FULL });
+        };
         // Entering an abyss floor: the first floor not passed; the client then enters its level.
         s.Handlers[CGEnterAbyssLevelReq.wCmd] = (c, m) =>
         {
