@@ -736,6 +736,22 @@ public partial class GameStateCity
         GUIGlobalEvent.Instance().RefreshBloodCastleCanceMatch();
     }
 
+    // The castle's sweep: its level's sweep; the reply of that level goes to the castle screen.
+    void HandleOnRequestWipeBloodCastleLevel()
+    {
+        CGMobileCopySweepReq req = new CGMobileCopySweepReq();
+        req.levelTypeID = (uint)LevelConfigManager.Instance().GetLevelConfigByLevelType(ELevelType.BloodCastle).ID;
+        NetworkProxy.SendMsg(req, true, false);
+    }
+
+    void HandleOnBloodCastleWipeOutData(GCMobileCopySweepRst msg)
+    {
+        if (msg.sweepRst == 0 && msg.levelTypeID == (uint)LevelConfigManager.Instance().GetLevelConfigByLevelType(ELevelType.BloodCastle).ID)
+        {
+            GUIGlobalEvent.Instance().RefreshBloodWipeOutDatas(msg);
+        }
+    }
+
     // The castle's team is complete: after the count-down the level loads, and the castle screen
     // opens again on returning.
     void BloodCastleTeamMatchSucceed(int iLevelID)
@@ -756,6 +772,8 @@ public partial class GameStateCity
         GlobalEvent.Instance().OnBloodCastleInfoRst += HandleOnBloodCastleInfoRst;
         GlobalEvent.Instance().OnBloodCastleStartMatch += HandleOnBloodCastleStartMatch;
         GlobalEvent.Instance().OnBloodCastleCanceMatch += HandleOnBloodCastleCanceMatch;
+        GUIGlobalEventHandler.Instance().OnRequestWipeBloodCastleLevel += HandleOnRequestWipeBloodCastleLevel;
+        GlobalEvent.Instance().OnRefreshWipeOutData += HandleOnBloodCastleWipeOutData;
         if (GameInfo.Instance().BeforeBattlePage == GUIMenuConfig.E_UINameType.MenuBloodCastle)
         {
             HandleOnOpenBloodCastle();
@@ -769,6 +787,8 @@ public partial class GameStateCity
         GlobalEvent.Instance().OnBloodCastleInfoRst -= HandleOnBloodCastleInfoRst;
         GlobalEvent.Instance().OnBloodCastleStartMatch -= HandleOnBloodCastleStartMatch;
         GlobalEvent.Instance().OnBloodCastleCanceMatch -= HandleOnBloodCastleCanceMatch;
+        GUIGlobalEventHandler.Instance().OnRequestWipeBloodCastleLevel -= HandleOnRequestWipeBloodCastleLevel;
+        GlobalEvent.Instance().OnRefreshWipeOutData -= HandleOnBloodCastleWipeOutData;
     }
     #endregion
 

@@ -464,6 +464,11 @@ public class WorldMapManager
     // Each reply's sweeps left give the level's sweeps today.
     void HandleRefreshWipeOutData(GCMobileCopySweepRst msg)
     {
+        // Only the sweeps asked here (the blood castle's sweep is answered by the same reply).
+        if (m_sweepResults.Count >= m_sweepTimes)
+        {
+            return;
+        }
         PlayerLevelStruct state;
         if (m_sweepLevel != null && m_levelStates.TryGetValue((uint)m_sweepLevel.ID, out state))
         {
@@ -476,6 +481,7 @@ public class WorldMapManager
         }
         List<GCMobileCopySweepRst> results = new List<GCMobileCopySweepRst>(m_sweepResults);
         m_sweepResults.Clear();
+        m_sweepTimes = 0;
         LevelMap level = m_sweepLevel != null ? BuildLevelMap(m_sweepLevel.wmc) : null;
         GUIGlobalEvent.Instance().RefreshWipeOutDatas(results, level);
     }

@@ -5,7 +5,8 @@
 // score by the monsters the report counts killed (none when the time ran out; its experience one a
 // point), three chests of gold, experience and potions, and the flips the role gets (two when the
 // castle was cleared, else one) with the chests they reveal; the score's experience and the
-// flipped chests go to the role, heard once the client is back in the city.
+// flipped chests go to the role, heard once the client is back in the city. A sweep of the castle's
+// level (with a best score) spends a try and gives what a cleared castle of that score gives.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -16,6 +17,7 @@ public static class BloodCastleHandlers
     private const uint GoldByChest = 100;
     private const uint ExpByChest = 50;
     private const uint ChestItem = 1001;
+    private const ushort SweepTicket = 12013;
     // The routine task type of a castle fought (DailyTask_mobile).
     private const int RoutineBloodCastle = 11;
     /// <summary>The castle's time in seconds (the real server's setting).</summary>
@@ -63,6 +65,21 @@ public static class BloodCastleHandlers
                 bc.Ended = false;
             }
             s.Handlers[CGMobileCopyTeamReq.wCmd](c, new CGMobileCopyTeamReq { reqType = NetworkProxy.COPY_TEAM_REQ_ENTER, copyTypeID = ShopHandlers.LevelOf(ELevelType.BloodCastle), isSolo = true }.GetBytes());
+        };
+        // A sweep of the castle's level; other levels' sweeps go on to BattleHandlers.
+        Action<GameConnection, byte[]> sweep = s.Handlers[CGMobileCopySweepReq.wCmd];
+        s.Handlers[CGMobileCopySweepReq.wCmd] = (c, m) =>
+        {
+            CGMobileCopySweepReq req = new CGMobileCopySweepReq();
+            req.FromByteArray(m, 0, m.Length);
+            if (req.levelTypeID == ShopHandlers.LevelOf(ELevelType.BloodCastle))
+            {
+                Sweep(c, req);
+            }
+            else
+            {
+                sweep(c, m);
+            }
         };
         CityHandlers.After(s, CGMobileCopyLoadingComplete.wCmd, OnLoaded);
         // The castle's level reports its monsters beaten: the castle ends cleared (no copy score).
@@ -140,6 +157,20 @@ public static class BloodCastleHandlers
             rst.credits = kills * ScoreByKill;
             bc.MaxScore = Math.Max(bc.MaxScore, rst.credits);
         }
+        List<MsgBase> sent;
+        lock (c.World.Lock)
+        {
+            sent = RewardHandlers.Grant(c, Chests(rst, cleared));
+            sent.AddRange(TaskHandlers.Count(c.Role, RoutineBloodCastle));
+        }
+        c.Send(rst);
+        CityHandlers.SendInCity(c, sent);
+    }
+
+    /// <summary>The reward of a castle ended with rst's score: the score's experience, the three
+    /// chests and the flips (two when cleared, else one) with the chests they reveal; what they give.</summary>
+    private static List<KeyValuePair<uint, uint>> Chests(GCBloodyCastleRewardRst rst, bool cleared)
+    {
         rst.creditsExp = rst.credits;
         List<int> order = new List<int> { 0, 1, 2 };
         for (int i = 0; i < 3; i++)
@@ -161,13 +192,72 @@ public static class BloodCastleHandlers
             won.Add(new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, rst.exps[chest]));
             won.Add(new KeyValuePair<uint, uint>(rst.items[chest], rst.itemNums[chest]));
         }
-        List<MsgBase> sent;
+        return won;
+    }
+
+    /// <summary>A sweep (a try left, a best score, the castle's sweep tickets): a try is spent and
+    /// the role gets what a cleared castle of its best score gives (its flips as they fall); the
+    /// reply lists the experience, the gold and the chests' items, and the castle's info follows.</summary>
+    private static void Sweep(GameConnection c, CGMobileCopySweepReq req)
+    {
+        Castle bc = DevilSquareHandlers.Of(s_castles, c);
+        if (bc == null)
+        {
+            return;
+        }
+        GCMobileCopySweepRst rst = new GCMobileCopySweepRst { levelTypeID = req.levelTypeID, sweepRst = 1 };
+        GCBloodyCastleRewardRst reward = new GCBloodyCastleRewardRst();
+        List<MsgBase> sent = new List<MsgBase>();
+        uint tickets = ShopHandlers.WorldPar(E_WORLD_PAR.BLOODCASTLE_WIPE_TICKET);
         lock (c.World.Lock)
         {
-            sent = RewardHandlers.Grant(c, won);
-            sent.AddRange(TaskHandlers.Count(c.Role, RoutineBloodCastle));
+            int cell = BagHandlers.Cell(c.Role, SweepTicket);
+            lock (s_castles)
+            {
+                if (bc.Left > 0 && bc.MaxScore > 0 && (tickets == 0 || cell >= 0 && c.Role.Bags[(int)BagType.Bag_Normal][cell].itemDurableOrNum >= tickets))
+                {
+                    bc.Left--;
+                    reward.credits = bc.MaxScore;
+                    rst.sweepRst = 0;
+                }
+                rst.leftSweepTimes = bc.Left;
+            }
+            if (rst.sweepRst == 0)
+            {
+                if (tickets > 0)
+                {
+                    sent.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)cell, tickets));
+                }
+                List<KeyValuePair<uint, uint>> won = Chests(reward, true);
+                List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
+                foreach (KeyValuePair<uint, uint> it in won)
+                {
+                    if (it.Key == RewardHandlers.ExpItem)
+                    {
+                        rst.sweepExpVal += it.Value;
+                    }
+                    else if (it.Key == RewardHandlers.GoldItem)
+                    {
+                        rst.sweepMoneyNum += it.Value;
+                    }
+                    else
+                    {
+                        items.Add(it);
+                    }
+                }
+                items.Insert(0, new KeyValuePair<uint, uint>(RewardHandlers.GoldItem, rst.sweepMoneyNum));
+                items.Insert(0, new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, rst.sweepExpVal));
+                for (int i = 0; i < items.Count && i < rst.sweepPrizeItems.Length; i++)
+                {
+                    rst.sweepPrizeItems[i].itemType = (ushort)items[i].Key;
+                    rst.sweepPrizeItems[i].itemDurableOrNum = items[i].Value;
+                }
+                sent.AddRange(RewardHandlers.Grant(c, won));
+                sent.AddRange(TaskHandlers.Count(c.Role, RoutineBloodCastle));
+            }
         }
         c.Send(rst);
         CityHandlers.SendInCity(c, sent);
+        c.Send(Info(bc));
     }
 }

@@ -197,7 +197,7 @@ public static class GameHandlers
         DevilSquareHandlers.Register(s); // wraps the level entry BattleHandlers answers
         SacredRuinsHandlers.Register(s); // wraps the level entry, clearing and leave BattleHandlers answer
         CrystalLandHandlers.Register(s); // wraps the level entry, copy loading and leave BattleHandlers answer
-        BloodCastleHandlers.Register(s); // wraps the level entry, loading, report and leave BattleHandlers answer
+        BloodCastleHandlers.Register(s); // wraps the level entry, loading, report, leave and sweep BattleHandlers answer
         CrystalConvertHandlers.Register(s);
         RenameHandlers.Register(s);
         QualifyingHandlers.Register(s); // wraps the duel's loading, end and leave ArenaHandlers answers
