@@ -63,6 +63,9 @@ public class WorldMapManager
     private int m_sweepTimes;
     private LevelMap m_sweepLevel;
     private List<GCMobileCopySweepRst> m_sweepResults = new List<GCMobileCopySweepRst>();
+    // the level whose sweeps a reset was asked for, and the difficulty its dialog shows
+    private int m_resetLevelID;
+    private ELevelNandu m_dialogNandu;
     // the level the match screen opens on when the world map's team-up button opened it
     private int m_matchLevelID;
 
@@ -75,9 +78,11 @@ public class WorldMapManager
         ge.OnGetPlayerLevelRewardRes += HandleGetPlayerLevelRewardRes;
         ge.OnGetWorldMapAward += HandleGetWorldMapAward;
         ge.OnRefreshWipeOutData += HandleRefreshWipeOutData;
+        ge.OnResetRaidCount += HandleResetRaidCount;
         GUIGlobalEventHandler ih = GUIGlobalEventHandler.Instance();
         ih.OnEnterLevelFromWorldMap += HandleEnterLevelFromWorldMap;
         ih.OnWipeOutLevel += HandleWipeOutLevel;
+        ih.OnRequesetRaidCount += HandleRequestResetRaidCount;
         ih.OnCloseWorldMapUI += HandleCloseWorldMapUI;
         ih.OnGetWorldMapAward += HandleRequestWorldMapAward;
         ih.OnRequestRefreshCopyFightCount += HandleRequestRefreshCopyFightCount;
@@ -95,9 +100,11 @@ public class WorldMapManager
         ge.OnGetPlayerLevelRewardRes -= HandleGetPlayerLevelRewardRes;
         ge.OnGetWorldMapAward -= HandleGetWorldMapAward;
         ge.OnRefreshWipeOutData -= HandleRefreshWipeOutData;
+        ge.OnResetRaidCount -= HandleResetRaidCount;
         GUIGlobalEventHandler ih = GUIGlobalEventHandler.Instance();
         ih.OnEnterLevelFromWorldMap -= HandleEnterLevelFromWorldMap;
         ih.OnWipeOutLevel -= HandleWipeOutLevel;
+        ih.OnRequesetRaidCount -= HandleRequestResetRaidCount;
         ih.OnCloseWorldMapUI -= HandleCloseWorldMapUI;
         ih.OnGetWorldMapAward -= HandleRequestWorldMapAward;
         ih.OnSetLastBigWorldMapId -= HandleSetLastBigWorldMapID;
@@ -372,6 +379,7 @@ public class WorldMapManager
 
     void HandleRequestOpenLevelDialog(int levelID, ELevelNandu nandu)
     {
+        m_dialogNandu = nandu;
         WorldMapConfig wmc = WorldMapConfigManager.Instance().GetWorldMapConfig(levelID);
         if (wmc == null)
         {
@@ -478,6 +486,33 @@ public class WorldMapManager
         m_sweepResults.Clear();
         LevelMap level = m_sweepLevel != null ? BuildLevelMap(m_sweepLevel.wmc) : null;
         GUIGlobalEvent.Instance().RefreshWipeOutDatas(results, level);
+    }
+
+    // The level dialog's reset button: the level's sweeps today start again.
+    void HandleRequestResetRaidCount(int levelID)
+    {
+        m_resetLevelID = levelID;
+        CGResetSweepNumReq req = new CGResetSweepNumReq();
+        req.worldMapID = (uint)levelID;
+        NetworkProxy.SendMsg(req, true, false);
+    }
+
+    // Done: the level has all its sweeps again and one reset fewer, and its dialog shows so; else
+    // the server's reason.
+    void HandleResetRaidCount(GCResetSweepNumRes res)
+    {
+        if (res.result != (int)ResetSweepNumResCode.ResetSweepNum_SUCCEED)
+        {
+            Helper.showOpMsg(res.result);
+            return;
+        }
+        PlayerLevelStruct state;
+        if (m_levelStates.TryGetValue((uint)m_resetLevelID, out state))
+        {
+            state.sweepNumToday = 0;
+            state.sweepResetNum++;
+        }
+        HandleRequestOpenLevelDialog(m_resetLevelID, m_dialogNandu);
     }
 
     #endregion

@@ -68,6 +68,18 @@ public class BattleTests
             Assert.Contains("UI Root/MenuBigWorld/raidNeedLabel: 0\n", g.Show());
             g.Run("click UI Root/MenuBigWorld/BackButton", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 30");
             MainScreenReads(g, "EXP 100[FFFF00]/400[-]", "1400");
+
+            // The other 9 sweeps, then the dialog's reset (VIP 0: 1 a day) gives the level its 10 again.
+            g.Run("gm @makeitem 12013 9 0", "wait 10", "click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/MutilRaid");
+            for (int left = 4; left >= 0; left--)
+            {
+                g.WaitFor(() => PlayerHost.Find("UI Root/MenuSweepReward") != null && BagManager.Instance().getItemTotalNum(12013) == left, "the sweep's reward");
+                g.Run("click UI Root/MenuSweepReward/buttons0", "wait 10", left > 0 ? "click UI Root/MenuBigWorld/OnceRaid" : "wait 1");
+            }
+            Assert.Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 0/10\n", g.Show());
+            Assert.Contains("UI Root/MenuBigWorld/m_DL_ResetLabel: Resets left: 1/1\n", g.Show());
+            g.Run("click UI Root/MenuBigWorld/ResetRaidBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 10/10\n"), "the level's sweeps again");
         }
     }
 

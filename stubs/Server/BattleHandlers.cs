@@ -24,6 +24,8 @@ public static class BattleHandlers
         public Dictionary<uint, PosInMsg_CSharp> Places = new Dictionary<uint, PosInMsg_CSharp>();
         /// <summary>Sweeps done, by level (the stand-in's day never ends).</summary>
         public Dictionary<uint, uint> Sweeps = new Dictionary<uint, uint>();
+        /// <summary>Resets of the sweeps done, by level.</summary>
+        public Dictionary<uint, uint> Resets = new Dictionary<uint, uint>();
         /// <summary>The stars of each cleared level's best clearing, by level.</summary>
         public Dictionary<uint, uint> Stars = new Dictionary<uint, uint>();
         /// <summary>Dropped items lying in the copy, by item UID.</summary>
@@ -75,6 +77,7 @@ public static class BattleHandlers
         s.Handlers[CGSoloCopyFightReport.wCmd] = OnFightReport;
         s.Handlers[CGMobileLeaveCopyReq.wCmd] = OnLeaveCopy;
         s.Handlers[CGMobileCopySweepReq.wCmd] = OnSweep;
+        s.Handlers[CGResetSweepNumReq.wCmd] = OnResetSweeps;
         s.Handlers[CGMobileKindomBossInfoReq.wCmd] = OnKindomBossInfo;
         s.Handlers[CGMobileUnionBossFightingReq.wCmd] = OnBossFighting;
         Action<GameConnection, byte[]> move = s.Handlers[CGMoveItemRequest.wCmd];
@@ -487,7 +490,42 @@ public static class BattleHandlers
         SendLevelStates(c);
     }
 
-    /// <summary>The role's level states, 50 a message: each cleared level's stars and sweeps today.</summary>
+    /// <summary>The level dialog's reset: a cleared level's sweeps today start again, within the VIP
+    /// table's story level resets (the client's StoryLevelResetTimes); then the role's level states.</summary>
+    private static void OnResetSweeps(GameConnection c, byte[] m)
+    {
+        CGResetSweepNumReq req = Read(new CGResetSweepNumReq(), m);
+        GCResetSweepNumRes rst = new GCResetSweepNumRes { result = (int)ResetSweepNumResCode.ResetSweepNum_SYS_ERROR };
+        lock (c.World.Lock)
+        {
+            string[] map;
+            if (c.Role == null)
+            {
+                return;
+            }
+            uint level, resets;
+            CopyState st = State(c);
+            if (Table("worldMap_mobile", ref s_worldMap).TryGetValue(req.worldMapID.ToString(), out map)
+                && st.Stars.ContainsKey(level = uint.Parse(map[Column("worldMap_mobile", "LevelID")])))
+            {
+                st.Resets.TryGetValue(level, out resets);
+                if (resets < ShopHandlers.Vip0(VipPlusConfig.Type.StoryLevelResetTimes))
+                {
+                    st.Resets[level] = resets + 1;
+                    st.Sweeps.Remove(level);
+                    rst.result = (int)ResetSweepNumResCode.ResetSweepNum_SUCCEED;
+                }
+                else
+                {
+                    rst.result = (int)ResetSweepNumResCode.ResetSweepNum_Reset_Limit;
+                }
+            }
+        }
+        c.Send(rst);
+        SendLevelStates(c);
+    }
+
+    /// <summary>The role's level states, 50 a message: each cleared level's stars, sweeps and resets today.</summary>
     public static void SendLevelStates(GameConnection c)
     {
         List<GCGetPlayerLevelState> packs = new List<GCGetPlayerLevelState> { new GCGetPlayerLevelState() };
@@ -503,11 +541,13 @@ public static class BattleHandlers
                     n = 0;
                 }
                 PlayerLevelStruct level = packs[packs.Count - 1].playerLevelState[n++];
-                uint done;
+                uint done, resets;
                 st.Sweeps.TryGetValue(cleared.Key, out done);
+                st.Resets.TryGetValue(cleared.Key, out resets);
                 level.levelID = cleared.Key;
                 level.levelGetStarNumOrComTowerNum = (sbyte)cleared.Value;
                 level.sweepNumToday = (byte)done;
+                level.sweepResetNum = (byte)resets;
             }
         }
         packs.ForEach(c.Send);
