@@ -79,6 +79,7 @@ public class WorldMapManager
         ge.OnGetWorldMapAward += HandleGetWorldMapAward;
         ge.OnRefreshWipeOutData += HandleRefreshWipeOutData;
         ge.OnResetRaidCount += HandleResetRaidCount;
+        ge.OnAddCopyLevelRes += HandleAddCopyLevelRes;
         GUIGlobalEventHandler ih = GUIGlobalEventHandler.Instance();
         ih.OnEnterLevelFromWorldMap += HandleEnterLevelFromWorldMap;
         ih.OnWipeOutLevel += HandleWipeOutLevel;
@@ -86,6 +87,7 @@ public class WorldMapManager
         ih.OnCloseWorldMapUI += HandleCloseWorldMapUI;
         ih.OnGetWorldMapAward += HandleRequestWorldMapAward;
         ih.OnRequestRefreshCopyFightCount += HandleRequestRefreshCopyFightCount;
+        ih.OnAddCopyFightCount += HandleAddCopyFightCount;
         ih.OnSetLastBigWorldMapId += HandleSetLastBigWorldMapID;
         ih.OnRequestOpenLevelDialog += HandleRequestOpenLevelDialog;
         ih.OnRequestWorldMapUnderData += HandleRequestWorldMapUnderData;
@@ -101,12 +103,14 @@ public class WorldMapManager
         ge.OnGetWorldMapAward -= HandleGetWorldMapAward;
         ge.OnRefreshWipeOutData -= HandleRefreshWipeOutData;
         ge.OnResetRaidCount -= HandleResetRaidCount;
+        ge.OnAddCopyLevelRes -= HandleAddCopyLevelRes;
         GUIGlobalEventHandler ih = GUIGlobalEventHandler.Instance();
         ih.OnEnterLevelFromWorldMap -= HandleEnterLevelFromWorldMap;
         ih.OnWipeOutLevel -= HandleWipeOutLevel;
         ih.OnRequesetRaidCount -= HandleRequestResetRaidCount;
         ih.OnCloseWorldMapUI -= HandleCloseWorldMapUI;
         ih.OnGetWorldMapAward -= HandleRequestWorldMapAward;
+        ih.OnAddCopyFightCount -= HandleAddCopyFightCount;
         ih.OnSetLastBigWorldMapId -= HandleSetLastBigWorldMapID;
         ih.OnRequestOpenLevelDialog -= HandleRequestOpenLevelDialog;
         ih.OnRequestWorldMapUnderData -= HandleRequestWorldMapUnderData;
@@ -582,6 +586,23 @@ public class WorldMapManager
         {
             LevelMap map = BuildLevelMap(wmc);
             GUIGlobalEvent.Instance().RefreshCopyLevelChallengeCount(map.GetRemainFightCount(), map.StarCount);
+        }
+    }
+
+    // The match screen's add button: one more fight today on its level.
+    void HandleAddCopyFightCount(int copyLevelID)
+    {
+        CGAddCopyChallnegeNumReq req = new CGAddCopyChallnegeNumReq();
+        req.playerCopyLevelIDInLevelList = (ushort)copyLevelID;
+        NetworkProxy.SendMsg(req, true, false);
+    }
+
+    // Added: the copy states are asked for again, and the match screen shows their fights left.
+    void HandleAddCopyLevelRes(bool isSuccess)
+    {
+        if (isSuccess)
+        {
+            OpenCopyTeamMatchMenu(false);
         }
     }
 

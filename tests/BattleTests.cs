@@ -80,6 +80,7 @@ public class BattleTests
             Assert.Contains("UI Root/MenuBigWorld/m_DL_ResetLabel: Resets left: 1/1\n", g.Show());
             g.Run("click UI Root/MenuBigWorld/ResetRaidBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 10/10\n"), "the level's sweeps again");
+            g.Run("click UI Root/MenuBigWorld/BackButton", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 30");
         }
     }
 

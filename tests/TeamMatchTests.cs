@@ -4,8 +4,9 @@ using Xunit;
 public class TeamMatchTests
 {
     // Job 32: the world map's level dialog has a team-up button: it opens the team match screen on
-    // that level with the fights left today from the server's copy states; its match button enters
-    // the copy. (The copy shows no battle screen yet, so there is no way back to count the fight.)
+    // that level with the fights left today from the server's copy states, one more after its add
+    // button; its match button enters the copy. (The copy shows no battle screen yet, so there is
+    // no way back to count the fight.)
     [Fact]
     public void TeamUpFromTheWorldMapEntersTheCopy()
     {
@@ -25,6 +26,9 @@ public class TeamMatchTests
             g.Run("click UI Root/MenuBigWorld/MorePlayerBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuTeamMatch/m_FihgtCount: 3"), "the team match with 3 fights left");
             Assert.Contains("UI Root/MenuTeamMatch/m_level_name: Goblin Woods", g.Show());
+            // The add button: one more fight today (VIP 0 adds 1 a day).
+            g.Run("click UI Root/MenuTeamMatch/AddFihgtCountBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuTeamMatch/m_FihgtCount: 4"), "the added fight");
 
             g.Run("click UI Root/MenuTeamMatch/MatchTeamBtn");
             g.WaitFor(() => CityGame.InState(EGameState.Play) && GameInfo.Instance().LevelID == 1101, "the copy", 3000);

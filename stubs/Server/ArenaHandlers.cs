@@ -5,8 +5,8 @@
 // challenges left, wins and claimed win-count chests are kept in memory; a challenge is matched at
 // once against the highest-ranked other role (who stays offline: the client runs the duel and
 // reports its end), and the server's clock (sent on entering the world) sets the arena's opening
-// hours. Team match: each role's team copy fights of the day are counted and sent with the copies'
-// states; an invitation keeps the team waiting and goes out as world chat.
+// hours. Team match: each role's team copy fights of the day, and those it added, are counted and
+// sent with the copies' states; an invitation keeps the team waiting and goes out as world chat.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +25,8 @@ public static class ArenaHandlers
         public bool InDuel;
         /// <summary>Team copy fights today, by world map entry.</summary>
         public Dictionary<uint, int> TeamFights = new Dictionary<uint, int>();
+        /// <summary>Team copy fights added today, by world map entry.</summary>
+        public Dictionary<uint, int> TeamFightsAdded = new Dictionary<uint, int>();
     }
 
     private const int ChallengesADay = 10;
@@ -105,15 +107,32 @@ public static class ArenaHandlers
             int i = 0;
             foreach (uint entry in TeamCopies().Values)
             {
-                int n;
+                int n, added;
                 Pvp(c.Role).TeamFights.TryGetValue(entry, out n);
+                Pvp(c.Role).TeamFightsAdded.TryGetValue(entry, out added);
                 if (i < rst.playerCopyLevelID.Length)
                 {
                     rst.playerCopyLevelID[i] = entry;
                     rst.playerLevelState[i].levelID = entry;
                     rst.playerLevelState[i].todayFightedCount = (byte)n;
+                    rst.playerLevelState[i].addFightCount = (byte)added;
                     i++;
                 }
+            }
+            return rst;
+        });
+        // The match screen's add button: one more fight today on a team copy, within the VIP
+        // table's buys a day that the screen reads (EquipLevelBuyTimes, TeamMatchUI.RefreshAddFightCountVip).
+        s.Handlers[CGAddCopyChallnegeNumReq.wCmd] = (c, m) => Answer(c, w =>
+        {
+            uint entry = Read(new CGAddCopyChallnegeNumReq(), m).playerCopyLevelIDInLevelList;
+            int added;
+            Pvp(c.Role).TeamFightsAdded.TryGetValue(entry, out added);
+            GCAddCopyChallnegeNumRes rst = new GCAddCopyChallnegeNumRes();
+            rst.isSuccess = TeamCopies().ContainsValue(entry) && added < ShopHandlers.Vip0(VipPlusConfig.Type.EquipLevelBuyTimes);
+            if (rst.isSuccess)
+            {
+                Pvp(c.Role).TeamFightsAdded[entry] = added + 1;
             }
             return rst;
         });
