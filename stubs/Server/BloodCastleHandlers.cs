@@ -17,7 +17,6 @@ public static class BloodCastleHandlers
     private const uint GoldByChest = 100;
     private const uint ExpByChest = 50;
     private const uint ChestItem = 1001;
-    private const ushort SweepTicket = 12013;
     // The routine task type of a castle fought (DailyTask_mobile).
     private const int RoutineBloodCastle = 11;
     /// <summary>The castle's time in seconds (the real server's setting).</summary>
@@ -211,7 +210,7 @@ public static class BloodCastleHandlers
         uint tickets = ShopHandlers.WorldPar(E_WORLD_PAR.BLOODCASTLE_WIPE_TICKET);
         lock (c.World.Lock)
         {
-            int cell = BagHandlers.Cell(c.Role, SweepTicket);
+            int cell = BagHandlers.Cell(c.Role, BattleHandlers.SweepTicket);
             lock (s_castles)
             {
                 if (bc.Left > 0 && bc.MaxScore > 0 && (tickets == 0 || cell >= 0 && c.Role.Bags[(int)BagType.Bag_Normal][cell].itemDurableOrNum >= tickets))
