@@ -122,7 +122,7 @@ public static class ArenaHandlers
             return rst;
         });
         // The match screen's add button: one more fight today on a team copy, within the VIP
-        // table's buys a day that the screen reads (EquipLevelBuyTimes, TeamMatchUI.RefreshAddFightCountVip).
+        // table's buys a day, the row TeamMatchUI.RefreshAddFightCountVip names (EquipLevelBuyTimes).
         s.Handlers[CGAddCopyChallnegeNumReq.wCmd] = (c, m) => Answer(c, w =>
         {
             uint entry = Read(new CGAddCopyChallnegeNumReq(), m).playerCopyLevelIDInLevelList;
