@@ -218,9 +218,10 @@ public static class EquipHandlers
     }
 
     /// <summary>Composites the gem of the gem bag's cell into its StoneComposite row's higher gem,
-    /// low_stone_num gems and the row's gold each time (a batch as often as the cell and the purse
-    /// allow), into the cell the client named (empty, or a stack of the higher gem): the low gem's
-    /// cell with its new count and the gold paid go first, then the result with the higher gem.</summary>
+    /// low_stone_num gems and the row's gold each time (a batch as often as the cell, the purse and
+    /// the named cell's room below item_mobile's max_superposition allow), into the cell the client
+    /// named (empty, or a stack of the higher gem): the low gem's cell with its new count and the
+    /// gold paid go first, then the result with the higher gem.</summary>
     private static void OnStoneComposite(GameConnection c, byte[] m)
     {
         CGItemStoneCompositeReq req = Read(new CGItemStoneCompositeReq(), m);
@@ -228,6 +229,7 @@ public static class EquipHandlers
         GCBagRemoveItemRes taken = null;
         GCObjEventMobile paid = null;
         List<Dictionary<string, string>> rows = Table("StoneComposite_mobile");
+        List<Dictionary<string, string>> items = Table("item_mobile");
         lock (c.World.Lock)
         {
             List<ItemInMsg_CSharp> gems = Bag(c.Role, (int)BagType.Bag_Ruby);
@@ -257,7 +259,8 @@ public static class EquipHandlers
             else if (row != null)
             {
                 uint low = uint.Parse(row["low_stone_num"]), gold = uint.Parse(row["gold_fixed_cost"]);
-                uint times = req.batchFlag ? (uint)Math.Min(gem.itemDurableOrNum / low, gold == 0 ? long.MaxValue : c.Role.Gold / gold) : 1;
+                uint room = uint.Parse(items.Find(r => r["ID"] == row["high_stone_id"])["max_superposition"]) - (high == null ? 0 : high.itemDurableOrNum);
+                uint times = req.batchFlag ? (uint)Math.Min(Math.Min(gem.itemDurableOrNum / low, room), gold == 0 ? long.MaxValue : c.Role.Gold / gold) : 1;
                 taken = BagHandlers.Take(c, (int)BagType.Bag_Ruby, req.slot, times * low);
                 paid = ShopHandlers.Pay(c.Role, true, times * gold);
                 if (high == null)
