@@ -610,7 +610,7 @@ public partial class Actor : MonoBehaviour
         if (eCrit == ECriticalType.ExCritical)
             info.infoFlag |= 8;
         SubtractHP(attacker, (int)uiDamage, -1, eCrit);
-        if (attacker != null)
+        if (attacker != null && skill != null)
             attacker.OnAttacked(this, skill, uiDamage, eCrit, bBlock, bDodge);
         if (m_bIsAlive && skill != null && skill.HitFlyRate > 0f && Random.value < skill.HitFlyRate)
             ChangeState(EActorState.HitFly, skill);
