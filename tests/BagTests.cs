@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 public class BagTests
@@ -11,7 +12,8 @@ public class BagTests
     // pieces in cell 10; the main screen's hero icon opens the bag with the server's list in its
     // cells; a click on a cell shows its item's tip (a potion has no gem level); the use button uses a potion, the first locked
     // cell opens for the pieces, a drag moves the potions, the sort button sorts, and the sell tab
-    // sells the cell a tap ticks for its price: each goes to the server and back.
+    // sells the cell a tap ticks for its price: each goes to the server and back. A drag onto a
+    // stack of the same item fills it up to the item's cap (99) and leaves the rest in its cell.
     [Fact]
     public void BagListsUsesOpensMovesSortsAndSells()
     {
@@ -48,6 +50,7 @@ public class BagTests
             g.WaitFor(() => Cell(7) == potion && Cell(3) == null, "the moved potions");
             g.Run("click " + Bag + "/CleanUpBagBtn");
             g.WaitFor(() => Cell(7) == null && Cell(0) != null, "the sorted bag");
+            g.WaitFor(() => { lock (g.Server.Game.World.Lock) { ItemInMsg_CSharp first = g.Role("Bagger").Bags[(int)BagType.Bag_Normal][0]; return first != null && first.itemType == 1001; } }, "the server's sorted bag");
             Assert.Equal(1001u, Cell(0).Cfg.id);
             Assert.Equal(4, Cell(0).Count);
             lock (g.Server.Game.World.Lock)
@@ -68,6 +71,14 @@ public class BagTests
             g.WaitFor(() => Cell(5) != null, "the made sword");
             g.Run("click " + Cells + "norbag_05");
             Assert.Contains("/m_SellCount: 80\n", g.Show());
+
+            // 49 potions dropped on 60 fill them to the stack's 99; the other 10 stay in their cell.
+            g.Run("click " + Bag + "/m_rightTags/BagInfoTag", "gm @makeitem 1001 60 0", "wait 5", "gm @makeitem 1001 49 1");
+            g.WaitFor(() => Cell(1) != null, "the made potions");
+            g.Run("drag " + Cells + "norbag_01 " + Cells + "norbag_00");
+            g.WaitFor(() => Cell(0).Count == 99 && Cell(1) != null && Cell(1).Count == 10, "the filled stack");
+            lock (g.Server.Game.World.Lock)
+                Assert.Equal(new uint[] { 99, 10 }, g.Role("Bagger").Bags[(int)BagType.Bag_Normal].Take(2).Select(x => x.itemDurableOrNum));
 
             // The sale pays the four potions' price (10 each): the gold store shows 1000 + 40.
             g.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30", "click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/openGoldenTreasureBtn");

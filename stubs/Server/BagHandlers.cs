@@ -61,8 +61,9 @@ public static class BagHandlers
         return item ?? new ItemInMsg_CSharp();
     }
 
-    /// <summary>A drag between two cells (bag or worn equipment): a stack of the same item joins
-    /// the target, anything else (equipment too: it never stacks) swaps; an item worn becomes
+    /// <summary>A drag between two cells (bag or worn equipment): a stack of the same item fills
+    /// the target up to the item's cap and the rest stays in the source cell; a full stack on
+    /// either side, and anything else (equipment too: it never stacks), swaps; an item worn becomes
     /// bound; a piece put into the temple gives its gems back to the gem bag (sent after the
     /// reply). itemSrc is the dragged item afterwards, itemTgt the other.</summary>
     private static void OnMove(GameConnection c, byte[] m)
@@ -83,11 +84,17 @@ public static class BagHandlers
             else
             {
                 ItemInMsg_CSharp tgt = to[req.slotTgt];
-                if (tgt != null && tgt != src && tgt.itemType == src.itemType && !RewardHandlers.IsEquipment(src.itemType) && srcBag != (int)BagType.EquipBlob && tgtBag != (int)BagType.EquipBlob)
+                uint cap = RewardHandlers.Cap(src.itemType);
+                if (tgt != null && tgt != src && tgt.itemType == src.itemType && !RewardHandlers.IsEquipment(src.itemType) && srcBag != (int)BagType.EquipBlob && tgtBag != (int)BagType.EquipBlob
+                    && src.itemDurableOrNum < cap && tgt.itemDurableOrNum < cap)
                 {
-                    tgt.itemDurableOrNum += src.itemDurableOrNum;
-                    src.itemDurableOrNum = 0;
-                    from[req.slotSrc] = null;
+                    uint num = Math.Min(src.itemDurableOrNum, cap - tgt.itemDurableOrNum);
+                    tgt.itemDurableOrNum += num;
+                    src.itemDurableOrNum -= num;
+                    if (src.itemDurableOrNum == 0)
+                    {
+                        from[req.slotSrc] = null;
+                    }
                 }
                 else
                 {

@@ -339,6 +339,15 @@ public static class RewardHandlers
         return row == null ? -1 : bag.FindIndex(x => x != null && x.itemType == itemType && x.itemDurableOrNum + num <= uint.Parse(row["max_superposition"]));
     }
 
+    /// <summary>The most of the item a cell holds: the item table's max_superposition (0 for an
+    /// item not in it).</summary>
+    internal static uint Cap(ushort itemType)
+    {
+        s_items = s_items ?? ShopHandlers.Table("item_mobile");
+        Dictionary<string, string> row = s_items.Find(r => r["ID"] == itemType.ToString());
+        return row == null ? 0 : uint.Parse(row["max_superposition"]);
+    }
+
     /// <summary>Puts num of the item into its bag: onto a stack of it with room, else into cell slot
     /// when it is free (-1: the first free cell); a piece of equipment is a new item with its table's
     /// durability. The message that brings it to the client (an item come into the bag from outside),
