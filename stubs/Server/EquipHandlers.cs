@@ -229,7 +229,6 @@ public static class EquipHandlers
         GCBagRemoveItemRes taken = null;
         GCObjEventMobile paid = null;
         List<Dictionary<string, string>> rows = Table("StoneComposite_mobile");
-        List<Dictionary<string, string>> items = Table("item_mobile");
         lock (c.World.Lock)
         {
             List<ItemInMsg_CSharp> gems = Bag(c.Role, (int)BagType.Bag_Ruby);
@@ -259,7 +258,7 @@ public static class EquipHandlers
             else if (row != null)
             {
                 uint low = uint.Parse(row["low_stone_num"]), gold = uint.Parse(row["gold_fixed_cost"]);
-                uint room = uint.Parse(items.Find(r => r["ID"] == row["high_stone_id"])["max_superposition"]) - (high == null ? 0 : high.itemDurableOrNum);
+                uint room = RewardHandlers.Cap(ushort.Parse(row["high_stone_id"])) - (high == null ? 0 : high.itemDurableOrNum);
                 uint times = req.batchFlag ? (uint)Math.Min(Math.Min(gem.itemDurableOrNum / low, room), gold == 0 ? long.MaxValue : c.Role.Gold / gold) : 1;
                 taken = BagHandlers.Take(c, (int)BagType.Bag_Ruby, req.slot, times * low);
                 paid = ShopHandlers.Pay(c.Role, true, times * gold);
