@@ -168,7 +168,8 @@ public class MayaManager : ICommonManager
                     curPartQuality = FindActiveHighQuality(m_bodyPartDatas[partIdx]);
                     if (m_activeQuality[partIdx] != curPartQuality)
                     {
-                        m_dictAttValue[m_bodyPartDatas[partIdx].eAddtionAtt] -= ComponentSingleton<MayaUI>.Ins.GetAddValByQuality(m_bodyPartDatas[partIdx], m_activeQuality[partIdx]);
+                        if (m_activeQuality[partIdx] != MayaQuality.Maya_Quality_NULL)
+                            m_dictAttValue[m_bodyPartDatas[partIdx].eAddtionAtt] -= ComponentSingleton<MayaUI>.Ins.GetAddValByQuality(m_bodyPartDatas[partIdx], m_activeQuality[partIdx]);
                         // The old active-quality bonus is subtracted before the new one is added,
                         // so the total stays in step with m_activeQuality. Changing this order, or
                         // skipping the assignment below, would count a bonus twice on the next

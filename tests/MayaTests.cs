@@ -4,21 +4,23 @@ using Xunit;
 
 public class MayaTests
 {
-    // Job 16: a new role gets 500 knowledge (the item 65533 of rewards) and 5 Maya stones from the
+    // Job 16: a new role gets 500 knowledge (the item 65533 of rewards) and 6 Maya stones from the
     // GM console; the common page's Maya button asks the server for the six limb groups; the
     // screen builds the body parts with their energy holes (the head's open at level 1, the
     // chest's at 30); a tap on the head's first hole and its break button break the stone with the
     // role's knowledge and a Maya stone: the hole gets a quality (its roll cost shows) and 5 of 500
-    // knowledge go. A roll holding Critical, saved, shows in the left list as the roll showed it.
-    // The common page's back button leaves it.
+    // knowledge go. The head's other five holes broken, the part's bonus (Maya_mobile's Head: Life 10
+    // at Green to 40 at Orange, the lowest quality of the six) shows in the left list. A roll holding
+    // Critical, saved, shows in the left list as the roll showed it. The common page's back button
+    // leaves it.
     [Fact]
     public void MayaShowsTheBodyPartsAndAHole()
     {
         using (PlayerGame game = new PlayerGame("maya-test-"))
         {
             game.ToCity("Mayan");
-            game.Run("gm @makeitem 65533 500 0", "wait 2", "gm @makeitem 12009 5 0");
-            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.knowledge == 500 && BagManager.Instance().getItemTotalNum(12009) == 5, "the knowledge and stones");
+            game.Run("gm @makeitem 65533 500 0", "wait 2", "gm @makeitem 12009 6 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.knowledge == 500 && BagManager.Instance().getItemTotalNum(12009) == 6, "the knowledge and stones");
 
             game.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuCommon/m_ButtonEx/Common_05");
             MayaUI ui = ComponentSingleton<MayaUI>.Ins;
@@ -35,8 +37,18 @@ public class MayaTests
             game.WaitFor(() => MayaManager.Instance().AlreayUseUpateQualityNum == 1, "the break");
             Assert.Equal("495/5", ui.m_accessor.m_quality_lblSeeingNum.text);
             Assert.Contains(ui.m_accessor.m_right_property_explbl.text, new[] { "10", "20", "30", "40" });
-            Assert.Equal(4, BagManager.Instance().getItemTotalNum(12009));
+            Assert.Equal(5, BagManager.Instance().getItemTotalNum(12009));
             Assert.Matches(@"m_right_quality_collider/QualityRst: \w+ essence\n", game.Show());
+            string[] qualities = { "Green", "Blue", "Purple", "Orange" };
+            UILabel rst = ActorHelper.FindChild(ui.m_accessor.m_right_quality_collider.transform, "QualityRst").GetComponent<UILabel>();
+            int lowest = Array.IndexOf(qualities, rst.text.Split(' ')[0]);
+            for (int i = 1; i < 6; i++)
+            {
+                game.Run("click " + PlayerPath.Of(holes[i].gameObject), "click " + PlayerPath.Of(ui.GetWinObj()) + "/BtnMayaBroken");
+                game.WaitFor(() => MayaManager.Instance().AlreayUseUpateQualityNum == i + 1, "the break");
+                lowest = Math.Min(lowest, Array.IndexOf(qualities, rst.text.Split(' ')[0]));
+            }
+            Assert.Contains("UI Root/MenuMaya/m_leftTableEx/m_itemPrototype[5]/labels1: " + (10 * lowest + 10) + "\n", game.Show());
             // The attribute page's spin starts and stops: the screen stays to offer the roll again.
             string win = PlayerPath.Of(ui.GetWinObj());
             game.Run("click " + win + "/BtnProperty", "click " + win + "/BtnStart", "wait 30", "click " + win + "/BtnStart", "wait 90");
