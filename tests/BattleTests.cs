@@ -13,7 +13,11 @@ public class BattleTests
     // leaves for the city.
     // The cleared level's (three stars) one-sweep button, with a sweep ticket, shows the sweep's
     // 200 coins and 9 of 10 sweeps left, and takes the ticket. The main screen's experience and
-    // gold follow the clearing (level 2, 1200) and the sweep (100 experience, 1400).
+    // gold follow the clearing (level 2, 1200) and the sweep (100 experience, 1400). While sweeps
+    // remain the dialog hides its reset button, which takes no tap. Nine more sweeps leave 0 of 10,
+    // and the dialog's reset (VIP 0: one a day, "Resets left: 1/1") gives the 10 again; a second
+    // reset, tapped before the first's reply, is refused (row 69401, "This level's sweeps can't be
+    // reset again today.").
     [Fact]
     public void Level1101FoughtPickedAndLeft()
     {
@@ -66,10 +70,11 @@ public class BattleTests
             Assert.Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 9/10\n", shown);
             g.Run("click UI Root/MenuSweepReward/buttons0", "wait 10");
             Assert.Contains("UI Root/MenuBigWorld/raidNeedLabel: 0\n", g.Show());
+            Assert.StartsWith("no active object", g.Do("click UI Root/MenuBigWorld/ResetRaidBtn"));
             g.Run("click UI Root/MenuBigWorld/BackButton", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 30");
             MainScreenReads(g, "EXP 100[FFFF00]/400[-]", "1400");
 
-            // The other 9 sweeps, then the dialog's reset (VIP 0: 1 a day) gives the level its 10 again.
+            // The other 9 sweeps, then the dialog's reset (VIP 0: 1 a day) gives the level its 10 again; a second tap's reset is refused.
             g.Run("gm @makeitem 12013 9 0", "wait 10", "click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/MutilRaid");
             for (int left = 4; left >= 0; left--)
             {
@@ -78,9 +83,10 @@ public class BattleTests
             }
             Assert.Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 0/10\n", g.Show());
             Assert.Contains("UI Root/MenuBigWorld/m_DL_ResetLabel: Resets left: 1/1\n", g.Show());
-            g.Run("click UI Root/MenuBigWorld/ResetRaidBtn");
+            g.Run("click UI Root/MenuBigWorld/ResetRaidBtn", "click UI Root/MenuBigWorld/ResetRaidBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuBigWorld/raidTimesLabel: Sweeps left: 10/10\n"), "the level's sweeps again");
-            g.Run("click UI Root/MenuBigWorld/BackButton", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 30");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuMSGBox/m_MsgLabel: This level's sweeps can't be reset again today.\n"), "the second reset refused");
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 10", "click UI Root/MenuBigWorld/BackButton", "wait 30");
         }
     }
 
