@@ -11,9 +11,9 @@ public class BloodCastleTests
     // chief, and the castle ends cleared: the reward screen shows the score (four kills) and two
     // flips. The two boxes the user flips reveal the chests whose gold the role got; the third then
     // opens too, with the exit button, which leads back to the city's castle screen with a try
-    // fewer; its sweep spends one more, and its exit leads to the main screen, whose experience
-    // shows the castle's. The castle has counted its routine row, whose claim brings the
-    // activeness to the first box, and the box gives the table's rewards.
+    // fewer; its sweep spends one more and lists its rewards, and its exit leads to the main
+    // screen, whose experience shows the castle's. The castle has counted its routine row, whose
+    // claim brings the activeness to the first box, and the box gives the table's rewards.
     [Fact]
     public void CastleFoughtFromItsRoutineLink()
     {
@@ -49,6 +49,7 @@ public class BloodCastleTests
             // The castle's sweep (a best score now) spends another try.
             g.Run("click UI Root/MenuBloodCastle/m_SweptButton");
             g.WaitFor(() => g.Show().Contains("MenuBloodCastle/m_CurrentCount: 1"), "the sweep's try spent");
+            g.WaitFor(() => g.Show().Contains("MenuBloodCastle/raidReward/parent(Clone)/template(Clone)/title: Top rewards"), "the sweep's reward list");
             g.Run("click UI Root/MenuBloodCastle/m_ExitBtn");
             g.WaitFor(() => !g.Show().Contains("screen UI Root/MenuBloodCastle") && g.Show().Contains("screen UI Root/MenuMainUI"), "the main screen");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpLabel: EXP " + g.Role("Castler").Exp + "[FFFF00]"), "the castle's experience on the main screen");

@@ -5,8 +5,8 @@ public class TeamMatchTests
 {
     // Job 32: the world map's level dialog has a team-up button: it opens the team match screen on
     // that level with the fights left today from the server's copy states, one more after its add
-    // button; its match button enters the copy. (The copy shows no battle screen yet, so there is
-    // no way back to count the fight.)
+    // button, which refuses a second (VIP 0 adds one a day); its match button enters the copy.
+    // (The copy shows no battle screen yet, so there is no way back to count the fight.)
     [Fact]
     public void TeamUpFromTheWorldMapEntersTheCopy()
     {
@@ -29,6 +29,15 @@ public class TeamMatchTests
             // The add button: one more fight today (VIP 0 adds 1 a day).
             g.Run("click UI Root/MenuTeamMatch/AddFihgtCountBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuTeamMatch/m_FihgtCount: 4"), "the added fight");
+            // A second add is refused: its reply shows nothing, and the fights stay 4.
+            bool? added = null;
+            GlobalEvent.AddCopyLevelResHandler onAdd = ok => added = ok;
+            GlobalEvent.Instance().OnAddCopyLevelRes += onAdd;
+            g.Run("click UI Root/MenuTeamMatch/AddFihgtCountBtn");
+            g.WaitFor(() => added != null, "the second add's reply");
+            GlobalEvent.Instance().OnAddCopyLevelRes -= onAdd;
+            Assert.False(added);
+            Assert.Contains("UI Root/MenuTeamMatch/m_FihgtCount: 4", g.Show());
 
             g.Run("click UI Root/MenuTeamMatch/MatchTeamBtn");
             g.WaitFor(() => CityGame.InState(EGameState.Play) && GameInfo.Instance().LevelID == 1101, "the copy", 3000);

@@ -98,8 +98,8 @@ public static class BattleHandlers
     /// <summary>The items the client spends in a fight: a revive's reborn coin (GamePolicyBase.RefreshReboinUIInfo)
     /// and the potion button's healing potion.</summary>
     private const ushort RebornCoin = 134, Potion = 1001;
-    /// <summary>The sweep ticket: one a level's sweep (WorldMapUI.IsEnoughRaidItem), the blood castle's by its setting.</summary>
-    internal const ushort SweepTicket = 12013;
+    /// <summary>The sweep ticket, one a sweep (WorldMapUI.IsEnoughRaidItem).</summary>
+    private const ushort SweepTicket = 12013;
 
     /// <summary>The mall row's price of one of the item (in crystals).</summary>
     private static uint MallPrice(ushort item)

@@ -194,7 +194,7 @@ public static class BloodCastleHandlers
         return won;
     }
 
-    /// <summary>A sweep (a try left, a best score, the castle's sweep tickets): a try is spent and
+    /// <summary>A sweep (a try left, a best score): a try is spent and
     /// the role gets what a cleared castle of its best score gives (its flips as they fall); the
     /// reply lists the experience, the gold and the chests' items, and the castle's info follows.</summary>
     private static void Sweep(GameConnection c, CGMobileCopySweepReq req)
@@ -207,13 +207,11 @@ public static class BloodCastleHandlers
         GCMobileCopySweepRst rst = new GCMobileCopySweepRst { levelTypeID = req.levelTypeID, sweepRst = 1 };
         GCBloodyCastleRewardRst reward = new GCBloodyCastleRewardRst();
         List<MsgBase> sent = new List<MsgBase>();
-        uint tickets = ShopHandlers.WorldPar(E_WORLD_PAR.BLOODCASTLE_WIPE_TICKET);
         lock (c.World.Lock)
         {
-            int cell = BagHandlers.Cell(c.Role, BattleHandlers.SweepTicket);
             lock (s_castles)
             {
-                if (bc.Left > 0 && bc.MaxScore > 0 && (tickets == 0 || cell >= 0 && c.Role.Bags[(int)BagType.Bag_Normal][cell].itemDurableOrNum >= tickets))
+                if (bc.Left > 0 && bc.MaxScore > 0)
                 {
                     bc.Left--;
                     reward.credits = bc.MaxScore;
@@ -223,10 +221,6 @@ public static class BloodCastleHandlers
             }
             if (rst.sweepRst == 0)
             {
-                if (tickets > 0)
-                {
-                    sent.Add(BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)cell, tickets));
-                }
                 List<KeyValuePair<uint, uint>> won = Chests(reward, true);
                 List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
                 foreach (KeyValuePair<uint, uint> it in won)
@@ -252,6 +246,7 @@ public static class BloodCastleHandlers
                     rst.sweepPrizeItems[i].itemDurableOrNum = items[i].Value;
                 }
                 sent.AddRange(RewardHandlers.Grant(c, won));
+                sent.RemoveAll(x => x is GCGainItemDispNotiInBag);
                 sent.AddRange(TaskHandlers.Count(c.Role, RoutineBloodCastle));
             }
         }
