@@ -7,14 +7,14 @@ public class GuildBossTests
     // Job 20, the union boss, with two accounts on one server: Raider founds a union and donates
     // its money; the union screen's boss page lists the union's boss with its cost, and summoning
     // it pays the cost from the union's money, leaves the union screen and loads the boss's hall
-    // under the union boss policy. Helper joins the union; its summon is refused while the fight
-    // runs (the union has no money left, and the city stays), and the boss page's join button
-    // brings Helper into the fight running. The hall's buff panel shows the gold price; Helper's
-    // gold buys the gold line's attack buff at 10%, then 20%, and a buy short of gold is refused;
-    // the buff shows again when he has left the hall and joined again. Helper's attacks beat the
-    // boss: the server ends the fight won (the clearing screen shows its rank, second as it joined
-    // second, the contribution and the boss's experience, Exp 500), Helper earns the boss's
-    // contribution, and the clearing's reward button leads back to the city.
+    // under the union boss policy; Raider leaves the hall and logs out. Helper joins the union; its
+    // summon is refused while the fight runs (the union has no money left, and the city stays), and
+    // the boss page's join button brings Helper into the fight running. The hall's buff panel shows
+    // the gold price; Helper's gold buys the gold line's attack buff at 10%, then 20%, and a buy
+    // short of gold is refused; the buff shows again when he has left the hall and joined again.
+    // Helper's attacks beat the boss: the server ends the fight won (the clearing screen shows its
+    // rank, first as the hall's only fighter, the contribution and the boss's experience, Exp 500),
+    // Helper earns the boss's contribution, and the clearing's reward button leads back to the city.
     [Fact]
     public void SummonAndJoin()
     {
@@ -38,10 +38,14 @@ public class GuildBossTests
                 Assert.Equal(1, GameInfo.Instance().UnionBossID);
                 Assert.Equal(6, ActorManager.Instance().Monsters.Values.Single().MonsterCfg.ID);
                 Assert.Equal(0u, UnionMoney(g));
+                g.Run("click UI Root/MenuMainBattle/ExitBattleButton", "wait 10", "click UI Root/MenuMSGBox/m_OkBtn");
+                g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
+                g.Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
+                g.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
 
                 FriendTests.OtherDevice(g, "boss-b");
                 g.ToCity("Helper");
-                g.Run("click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/buttons0", "wait 30",
+                g.Run("gm @makeitem 65535 1000 0", "click UI Root/MenuMainUI/UnionBtn", "wait 30", "click UI Root/MenuUnion/m_MainPage/m_JoinPage/m_unionEX/m_itemPrototype/buttons0", "wait 30",
                     "click UI Root/MenuUnion/m_MainPage/m_InfoPage/BossBtn", "wait 30",
                     "click UI Root/MenuUnion/m_SecondPage/m_BossPage/m_bossEX/m_itemPrototype/buttons0", "wait 30");
                 Assert.True(CityGame.InState(EGameState.City));
@@ -50,9 +54,7 @@ public class GuildBossTests
                 InHall(g);
                 // The HUD's buff panel at the boss row's gold price: each 1000 gold buys a step of the
                 // gold line's ladder (UnionBoss_mobile's Buff1 4, Strength I, up to Buff1Max): Helper's
-                // 1000 gold buys attack 10%, 1000 more 20%; a third buy is refused, short of gold. The
-                // gold comes a buy's worth at a time: a union boss policy left by an earlier hall in
-                // this process may send a tap's buy again.
+                // 2000 gold buys attack 10%, then 20%; a third buy is refused, short of gold.
                 g.Run("click UI Root/MenuBattleHUD/WBHaveBuff", "wait 5");
                 Assert.Contains("UI Root/MenuBattleHUD/m_wbBuffInner/m_wbBuffInnerLbls2: 1K\n", g.Show());
                 // The buttons are off from a tap until the server's answer.
@@ -60,10 +62,6 @@ public class GuildBossTests
                 string[] attack = { "10%", "20%", "20%" };
                 for (int i = 0; i < attack.Length; i++)
                 {
-                    if (i == 1)
-                    {
-                        g.Run("gm @makeitem 65535 1000 0", "wait 20");
-                    }
                     g.Run("click UI Root/MenuBattleHUD/m_wbBuffInner/WBGoldBtn");
                     g.WaitFor(() => buy.isEnabled, "the buy's answer");
                     string panel = g.Show();
@@ -83,7 +81,7 @@ public class GuildBossTests
                 Assert.Null(PlayerHost.Find("UI Root/MenuLevelFailure"));
                 Assert.Equal(10u, Contribution(g, "Helper"));
                 string clearing = g.Show();
-                Assert.Contains("UI Root/MenuLevelClearing/m_LevelName: Rank 2\n", clearing);
+                Assert.Contains("UI Root/MenuLevelClearing/m_LevelName: Rank 1\n", clearing);
                 Assert.Contains("UI Root/MenuLevelClearing/m_Kills: 10\n", clearing);
                 // The boss monster's experience (Monster_mobile: the Goblin Warchief's 500).
                 Assert.Contains("UI Root/MenuLevelClearing/m_Exp: 500\n", clearing);
@@ -98,7 +96,8 @@ public class GuildBossTests
     }
 
     // The fight's time runs out with the boss alive: the server ends it lost, the failure screen
-    // shows and no contribution is earned.
+    // shows and no contribution is earned; a tap on the screen leads back to the city, and Raider
+    // logs out.
     [Fact]
     public void FightTimeUpIsLost()
     {
@@ -120,6 +119,10 @@ public class GuildBossTests
                 g.WaitFor(() => PlayerHost.Find("UI Root/MenuLevelFailure") != null, "the failure screen", 5000);
                 Assert.Null(PlayerHost.Find("UI Root/MenuLevelClearing"));
                 Assert.Equal(donated, Contribution(g, "Raider"));
+                g.Run("wait 60", "click UI Root/MenuLevelFailure");
+                g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuLoading") == null, "the city", 3000);
+                g.Run("click UI Root/MenuMainUI/SettingBt", "wait 30", "click UI Root/MenuSetting/btn_logout");
+                g.WaitFor(() => CityGame.InState(EGameState.Login) && PlayerHost.Find("UI Root/MenuLogin/inputUI_currServer") != null, "the login screen");
             }
         }
         finally
