@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -96,7 +97,8 @@ public class GuildTests
     // The union list goes by pages of five: six roles of six accounts found six unions; a
     // seventh sees the first five and the next page's button, whose click shows the sixth alone
     // and hides the button (no page after it: the Player would make a hidden button anew, so the
-    // widget is read); the previous page's button brings the five back.
+    // widget is read); the previous page's button brings the five back. The search by the fifth's
+    // number shows it alone, and its join button joins it.
     [Fact]
     public void JoinListPages()
     {
@@ -145,7 +147,12 @@ public class GuildTests
                 Assert.Contains(list + "m_unionEX/m_itemPrototype[4]/labels0: Union4", screen);
                 Assert.DoesNotContain("Union5", screen);
                 Assert.True(next().activeSelf);
-                g.Run("click " + list + "m_unionEX/m_itemPrototype[4]/buttons0", "wait 30");
+                string number = Regex.Match(screen, Regex.Escape(list + "m_unionEX/m_itemPrototype[4]/labels2: ") + "(\\d+)").Groups[1].Value;
+                g.Run("type " + list + "m_findInput " + number, "click " + list + "FindUnionBtn", "wait 30");
+                screen = g.Show();
+                Assert.Contains(list + "m_unionEX/m_itemPrototype/labels0: Union4", screen);
+                Assert.DoesNotContain("Union0", screen);
+                g.Run("click " + list + "m_unionEX/m_itemPrototype/buttons0", "wait 30");
                 Assert.Contains("UI Root/MenuUnion/m_MainPage/m_InfoPage/m_nameLabel: Union4", g.Show());
                 g.Run("click UI Root/MenuUnion/m_MainPage/CloseBtn", "wait 5");
             }

@@ -161,6 +161,10 @@ public class GameConnection
                 Console.Error.WriteLine("GameServerStub: connection closed: " + e);
             }
         }
+        lock (World.Lock)
+        {
+            ChatHandlers.Online(World).Remove(this);
+        }
         Close();
     }
 

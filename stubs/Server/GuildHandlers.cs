@@ -37,6 +37,7 @@ public static class GuildHandlers
         s.Handlers[CGMobileCreateUnionReq.wCmd] = OnCreate;
         s.Handlers[CGMobileUnionGetUnionListReq.wCmd] = OnList;
         s.Handlers[CGMobileUnionApplyReq.wCmd] = OnApply;
+        s.Handlers[CGMobileUnionSearchReq.wCmd] = OnSearch;
         s.Handlers[CGMobileUnionDonateReq.wCmd] = OnDonate;
         s.Handlers[CGMobileUnionOpReq.wCmd] = OnOp;
         s.Handlers[CGMobileUnionShopInfoReq.wCmd] = OnShop;
@@ -179,6 +180,24 @@ public static class GuildHandlers
         }
     }
 
+    /// <summary>The union of the searched number, or a refusal when there is none.</summary>
+    private static void OnSearch(GameConnection c, byte[] m)
+    {
+        CGMobileUnionSearchReq req = Read(new CGMobileUnionSearchReq(), m);
+        GCMobileUnionSearchRst rst = new GCMobileUnionSearchRst { unionSearchRst = Refused, unionOwnerName = string.Empty };
+        lock (c.World.Lock)
+        {
+            Guild g = Guilds(c.World).Find(x => x.Info.simpleInfo.unionID == req.unionID);
+            if (g != null)
+            {
+                rst.unionSearchRst = (int)EMobileUnionRst.EMobileUnionSearchSucceed;
+                rst.unionSearched = g.Info.simpleInfo;
+                rst.memberNum = (uint)g.Roles.Count;
+            }
+        }
+        c.Send(rst);
+    }
+
     private static void OnApply(GameConnection c, byte[] m)
     {
         CGMobileUnionApplyReq req = Read(new CGMobileUnionApplyReq(), m);
@@ -203,8 +222,8 @@ public static class GuildHandlers
         c.Send(rst);
     }
 
-    /// <summary>Gold donations (donate_type 1) of the table's row for unionDonateType + 1, once a
-    /// day; crystals the server's roles don't hold.</summary>
+    /// <summary>Gold (donate_type 1) or crystal (2) donations of the table's row for
+    /// unionDonateType + 1, once a day.</summary>
     private static void OnDonate(GameConnection c, byte[] m)
     {
         CGMobileUnionDonateReq req = Read(new CGMobileUnionDonateReq(), m);
@@ -217,10 +236,9 @@ public static class GuildHandlers
             if (g != null && g.Info.simpleInfo.unionID == req.unionID && Donations().TryGetValue((req.unionDonateType + 1).ToString(), out row))
             {
                 MobileUnionMemberDetailInfo me = g.Members[c.Role];
-                long gold = long.Parse(row[2]);
-                if (row[1] == "1" && me.donateTimeOfToday < 1 && c.Role.Gold >= gold)
+                bool gold = row[1] == "1";
+                if ((gold || row[1] == "2") && me.donateTimeOfToday < 1 && (paid = ShopHandlers.Pay(c.Role, gold, uint.Parse(row[2]))) != null)
                 {
-                    paid = ShopHandlers.Pay(c.Role, true, (uint)gold);
                     g.Info.unionMoney += uint.Parse(row[3]);
                     me.roleContribution += uint.Parse(row[4]);
                     me.donateTimeOfToday++;
