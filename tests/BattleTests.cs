@@ -5,7 +5,8 @@ using static CityGame;
 public class BattleTests
 {
     // Job 7: from the world map a user enters level 1101 for its action points; on the battle
-    // screen the GM's two buff drops (Strength Orb, Guard Orb) show one after the other; a skill,
+    // screen the level 1 Warrior's HP and MP of the job table (300/300, 50/50);
+    // the GM's two buff drops (Strength Orb, Guard Orb) show one after the other; a skill,
     // the attack button and (hurt by the goblins) the potion, which heals; the king's fall drops
     // the level's items where he stood, by the user, who picks them up (the potion onto the bag's
     // potion stack, the ear past the GM's stack of 99, item_mobile's max_superposition, into the
@@ -29,6 +30,7 @@ public class BattleTests
             g.Run("click UI Root/MenuMainUI/MapButton", "wait 30", "click UI Root/MenuBigWorld/m_MapTableEx/1/m_LevelRoot/Level_1101", "wait 10", "click UI Root/MenuBigWorld/QuickEnterBtn");
             g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle/AttackButton") != null, "level 1101");
             Assert.IsType<GamePolicyPVE>(GameStatePlay.Instance().GamePolicy);
+            g.WaitFor(() => g.Show().Contains("m_HpLabel: 300/300\n") && g.Show().Contains("m_MpLabel: 50/50\n"), "the level 1 Warrior's 300 HP and 50 MP (Job_mobile)");
             g.Run("gm buffdrop");
             g.WaitFor(() => g.Show().Contains("m_BuffDropC/BuffDrop(Clone)/m_visitor/labels0: Strength Orb"), "the GM's first buff drop");
             g.WaitFor(() => g.Show().Contains("m_BuffDropC/BuffDrop(Clone)/m_visitor/labels0: Guard Orb"), "the GM's second buff drop");

@@ -67,11 +67,14 @@ public sealed class StartAndLoginRun : IDisposable
                     lock (Server.Game.World.Lock)
                         Account = Server.Game.World.Accounts.Values.Single();
                     break;
-                case 3: // roles: a refused name, create, delete, create, select, enter the city
+                case 3: // roles: a refused name, a name too long, create, delete, create, select, enter the city
                     Do("type " + Role + "/m_NameInput admin1");
                     Do("click " + Role + "/CreateRoleButton");
                     Wait(15);
                     RefusedName = Show();
+                    // 15 characters, over the name rule's 14: the server refuses it, no role.
+                    Do("type " + Role + "/m_NameInput Abcdefghijklmno");
+                    Do("click " + Role + "/CreateRoleButton");
                     CreateRole("Hero");
                     Created = Show();
                     CreateRole("Doomed");

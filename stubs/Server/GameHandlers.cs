@@ -4,8 +4,11 @@
 // more jobs add rows to Register.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
+using System.Text;
 
 public class GameRole
 {
@@ -88,10 +91,11 @@ public class GameWorld
     }
 
     /// <summary>Whether a role may take the name (under Lock): CREATE_SUC, or the ERoleCreateRst
-    /// code that refuses it (none, or a role's already).</summary>
+    /// code that refuses it (none, longer than 14 with a non-ASCII character counting 2, as the
+    /// client's ForbidenWordsConfigManager.SetLimitLength counts, or a role's already).</summary>
     public int NameRst(string name)
     {
-        if (string.IsNullOrWhiteSpace(name))
+        if (string.IsNullOrWhiteSpace(name) || name.Sum(ch => Encoding.UTF8.GetByteCount(ch.ToString()) > 1 ? 2 : 1) > 14)
         {
             return (int)ERoleCreateRst.INVALID_ROLENAME;
         }
@@ -320,12 +324,22 @@ public static class GameHandlers
             d.actionPoint.curActionPoint = RewardHandlers.ActionPoints(role);
             d.actionPoint.nextAddOnePointTime = (uint)(DateTime.UtcNow - role.ApSince).TotalSeconds;
         }
-        d.curHp = d.maxHp = 100;
-        d.curMp = d.maxMp = 100;
+        d.curHp = d.maxHp = MaxOf(role, "Con", "BaseHpFactor");
+        d.curMp = d.maxMp = MaxOf(role, "Int", "BaseMpFactor");
         d.bagNum = 92; // BagManager.BAG_NUM
         c.Send(detail);
         BattleHandlers.SendLevelStates(c);
         c.Send(new GCEnterMap { mapID = c.World.CityMapID, playerPos = c.World.CityEntry });
+    }
+
+    /// <summary>The role's maximum HP (attribute Con) or MP (Int) at its level, as the client's
+    /// PlayerProperty derives it from the job table: (base + per-level * (level - 1)) * factor, cut
+    /// to a whole number.</summary>
+    private static uint MaxOf(GameRole role, string attribute, string factor)
+    {
+        Dictionary<string, string> job = ShopHandlers.Table("Job_mobile").Find(r => r["JobType"] == ((E_JOB_TYPE)role.Job).ToString());
+        float value = float.Parse(job["Base" + attribute], CultureInfo.InvariantCulture) + float.Parse(job["Level" + attribute], CultureInfo.InvariantCulture) * (role.Level - 1);
+        return (uint)(value * float.Parse(job[factor], CultureInfo.InvariantCulture));
     }
 
     /// <summary>How many GCReceiveBagItemList pages the bag takes; the list request follows.</summary>
