@@ -23,7 +23,7 @@ public class DevilSquareTests
                 g.Run("gm LevelUp(30)", "wait 30", "click UI Root/MenuMainUI/NewDailyTaskBtn");
                 g.WaitFor(() => g.Show().Contains("UI Root/MenuRoutineTasks/ProgressLabel"), "the routine tasks");
                 g.Run("click " + TaskTests.RoutineRow(g, "Devil Square") + "/buttons0");
-                g.WaitFor(() => g.Show().Contains("MenuDevilSquareEntrance/labels0: 3/"), "the entrance screen");
+                g.WaitFor(() => g.Show().Contains("MenuDevilSquareEntrance/labels0: 3/3"), "the entrance screen");
 
                 g.Run("click UI Root/MenuDevilSquareEntrance/buttons0");
                 g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 8, "the square's first wave");

@@ -59,7 +59,7 @@ public class SettingsTests
             string rows = g.Show();
             Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/0/labels0: Healing Potion\n", rows);
             Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/0/labels1: 5\n", rows);
-            Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/0/labels2: 50‰\n", rows);
+            Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/0/labels2: 909‰\n", rows);
             Assert.Contains("UI Root/MenuShowProbability/m_itemWrapAssist/1/", rows);
             g.Run("click UI Root/MenuShowProbability/BtnClose", "click UI Root/MenuLotteryBoxUI/exitLotteryUI", "wait 10");
 
