@@ -14,7 +14,7 @@ public class SaleTests
     // role's shop offers 3 rubies at 20. The main screen's sale button opens the sale screen with
     // the role's own shop and the other shop's offers; buying 2 rubies costs 40 crystals and leaves
     // 1 on offer; 2 potions go on the role's shelf at 15 each from the bag, and come off it back to
-    // the bag.
+    // the bag; an Iron Sword goes on the shelf whole and leaves the bag.
     [Fact]
     public void SaleListsBuysSellsAndWithdraws()
     {
@@ -31,8 +31,8 @@ public class SaleTests
             string name = "Seller";
             game.ToCity(name);
             GameRole role = game.Role(name);
-            game.Run("gm @makeitem 65534 100 0", "wait 2", "gm @makeitem 1001 5 0");
-            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.blue_crystal == 100 && BagManager.Instance().getItemTotalNum(1001) == 5, "the crystals and potions");
+            game.Run("gm @makeitem 65534 100 0", "wait 2", "gm @makeitem 1001 5 0", "wait 2", "gm @makeitem 2005 1 2");
+            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.blue_crystal == 100 && BagManager.Instance().getItemTotalNum(1001) == 5 && BagManager.Instance().bagCells[2] != null, "the crystals, potions and sword");
 
             // Open: the own shop's name, the other shop and its offer.
             game.Run("click " + PlayerPath.Of(ComponentSingleton<MainUI>.Ins.m_accessor.SaleBtn.gameObject));
@@ -74,6 +74,13 @@ public class SaleTests
             ui.HandlerItemInfoUI(SaleItemData.e_SaleRegion.Shelve);
             game.WaitFor(() => !shelf.sprites[0].gameObject.activeSelf, "the shelf emptied");
             Assert.Equal(5, BagManager.Instance().bagCells[0].Count);
+
+            // Put the sword on the shelf at 30: it is no longer in the bag.
+            game.Run("click " + PlayerPath.Of(Rows<SaleUIVisitor>(ui.m_accessor.m_BagCellEx).First(v => v.Index == 2).gameObject));
+            ui.HandlerItemInfoUI(SaleItemData.e_SaleRegion.Mybag);
+            game.Run("type " + PlayerPath.Of(dialog.m_accessor.m_input.gameObject) + " 30", "click " + PlayerPath.Of(dialog.GetWinObj()) + "/BuyButton");
+            game.WaitFor(() => shelf.labels[2].text == "30", "the sword on the shelf");
+            Assert.Null(BagManager.Instance().bagCells[2]);
 
             game.Run("click " + PlayerPath.Of(ui.GetWinObj()) + "/CloseUIBtn");
             Assert.False(ui.IsShow);

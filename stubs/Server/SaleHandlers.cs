@@ -24,6 +24,9 @@ public static class SaleHandlers
         public ulong Owner;
         public string Name;
         public ConsignmentShopDetailInfo Shelves = new ConsignmentShopDetailInfo();
+        /// <summary>The durability of each shelf's piece of equipment (0: not equipment); on the
+        /// shelf a piece counts 1, as the client counts it.</summary>
+        public uint[] Durabilities = new uint[MsgType.CONSIGNMENT_GRID_MAX_NUM];
     }
 
     private static readonly ConditionalWeakTable<GameWorld, List<Shop>> ms_shops = new ConditionalWeakTable<GameWorld, List<Shop>>();
@@ -157,13 +160,15 @@ public static class SaleHandlers
         return bag;
     }
 
-    /// <summary>Puts the item in the cell (joining a stack of the same item there), or in the
-    /// first cell that takes it when slot is out of the bag; false when nothing takes it.</summary>
+    /// <summary>Puts the item in the cell (joining a stack of the same item there that has room for
+    /// it; equipment never stacks), or in the first cell that takes it when slot is out of the bag
+    /// or doesn't take it; false when nothing takes it.</summary>
     private static bool Give(List<ItemInMsg_CSharp> bag, int slot, ItemInMsg_CSharp item, uint unlocked)
     {
-        if (slot < 0 || slot >= unlocked || (bag[slot] != null && bag[slot].itemType != item.itemType))
+        Predicate<ItemInMsg_CSharp> joins = x => x != null && x.itemType == item.itemType && !RewardHandlers.IsEquipment(x.itemType) && x.itemDurableOrNum + item.itemDurableOrNum <= RewardHandlers.Cap(x.itemType);
+        if (slot < 0 || slot >= unlocked || (bag[slot] != null && !joins(bag[slot])))
         {
-            slot = bag.FindIndex(x => x != null && x.itemType == item.itemType);
+            slot = bag.FindIndex(joins);
             if (slot < 0 || slot >= unlocked)
             {
                 slot = bag.FindIndex(x => x == null);
@@ -198,9 +203,16 @@ public static class SaleHandlers
         return copy;
     }
 
-    /// <summary>On: itemCount of the bag cell goes to shelf shopIdx at the price, the cell's new
-    /// count first. Off: the shelf's item goes to the bag cell the client chose (slot), the bag
-    /// anew first.</summary>
+    /// <summary>num of the shelf's item as it goes to a bag: a piece of equipment with its
+    /// durability.</summary>
+    private static ItemInMsg_CSharp Piece(Shop shop, int idx, uint num)
+    {
+        return Copy(shop.Shelves.items[idx], shop.Durabilities[idx] != 0 ? shop.Durabilities[idx] : num);
+    }
+
+    /// <summary>On: itemCount of the bag cell (a piece of equipment whole, its itemDurableOrNum
+    /// being its durability) goes to shelf shopIdx at the price, the cell's new count first. Off:
+    /// the shelf's item goes to the bag cell the client chose (slot), the bag anew first.</summary>
     private static void OnOnOff(GameServerStub s, GameConnection c, byte[] m)
     {
         CGMobileShopItemOnOffReq req = Read(new CGMobileShopItemOnOffReq(), m);
@@ -210,16 +222,20 @@ public static class SaleHandlers
         {
             if (c.Role != null && req.shopIdx < MsgType.CONSIGNMENT_GRID_MAX_NUM)
             {
-                ConsignmentShopDetailInfo shelves = Own(c).Shelves;
+                Shop shop = Own(c);
+                ConsignmentShopDetailInfo shelves = shop.Shelves;
                 List<ItemInMsg_CSharp> bag = Bag(c, req.bagType);
                 ItemInMsg_CSharp item = req.slot < bag.Count ? bag[req.slot] : null;
                 ItemInMsg_CSharp onShelf = shelves.items[req.shopIdx];
                 if (req.isOn && item != null && onShelf.itemType == 0 && req.itemCount > 0 && req.itemCount <= item.itemDurableOrNum)
                 {
-                    shelves.items[req.shopIdx] = Copy(item, req.itemCount);
+                    bool equip = RewardHandlers.IsEquipment(item.itemType);
+                    uint num = equip ? item.itemDurableOrNum : req.itemCount;
+                    shelves.items[req.shopIdx] = Copy(item, equip ? 1 : num);
+                    shop.Durabilities[req.shopIdx] = equip ? num : 0;
                     shelves.prices[req.shopIdx] = req.price;
                     shelves.leftTimes[req.shopIdx] = rst.leftTime = ShelfSeconds;
-                    item.itemDurableOrNum -= req.itemCount;
+                    item.itemDurableOrNum -= num;
                     if (item.itemDurableOrNum == 0)
                     {
                         bag[req.slot] = null;
@@ -227,7 +243,7 @@ public static class SaleHandlers
                     left = new GCBagRemoveItemRes { bagType = req.bagType, gridNum = req.slot, nErrorCode = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, equipItem = item };
                     rst.rst = Success;
                 }
-                else if (!req.isOn && onShelf.itemType != 0 && Give(bag, req.slot, Copy(onShelf, onShelf.itemDurableOrNum), c.Role.UnlockedGrids))
+                else if (!req.isOn && onShelf.itemType != 0 && Give(bag, req.slot, Piece(shop, req.shopIdx, onShelf.itemDurableOrNum), c.Role.UnlockedGrids))
                 {
                     shelves.items[req.shopIdx] = new ItemInMsg_CSharp();
                     shelves.prices[req.shopIdx] = shelves.leftTimes[req.shopIdx] = 0;
@@ -282,9 +298,9 @@ public static class SaleHandlers
             Shop shop = Shops(c.World).Find(x => x.Id == req.shopId);
             ItemInMsg_CSharp item = shop == null || req.itemIndex >= shop.Shelves.items.Length ? null : shop.Shelves.items[req.itemIndex];
             long cost = item == null ? 0 : (long)shop.Shelves.prices[req.itemIndex] * req.itemNum;
-            if (c.Role != null && item != null && shop.Owner != c.Role.ID && item.itemType == req.itemType && req.itemNum > 0
-                && req.itemNum <= item.itemDurableOrNum && shop.Shelves.leftTimes[req.itemIndex] != 0 && cost == req.totalCrystal && cost <= c.Role.Crystal
-                && Give(Bag(c, bagType), -1, Copy(item, req.itemNum), c.Role.UnlockedGrids))
+            bool sale = c.Role != null && item != null && shop.Owner != c.Role.ID && item.itemType == req.itemType && req.itemNum > 0
+                && req.itemNum <= item.itemDurableOrNum && shop.Shelves.leftTimes[req.itemIndex] != 0 && cost == req.totalCrystal && cost <= c.Role.Crystal;
+            if (sale && Give(Bag(c, bagType), -1, Piece(shop, req.itemIndex, req.itemNum), c.Role.UnlockedGrids))
             {
                 paid = new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_BLUECRYSTAL, chgVal = -(int)cost, originVal = c.Role.Crystal };
                 c.Role.Crystal -= (uint)cost;
@@ -306,6 +322,10 @@ public static class SaleHandlers
                 }
                 rst.itemNewNum = (ushort)item.itemDurableOrNum;
                 rst.rst = Success;
+            }
+            else if (sale)
+            {
+                rst.rst = BagFull;
             }
             else if (c.Role != null && cost > c.Role.Crystal)
             {
