@@ -9,7 +9,8 @@ public class ShopTests
     // button leaves the main screen there. The golden castle's treasure button opens the gold store
     // with 10 draws a box: one wood box draw costs 100 gold and brings its prize; the silver box (paid
     // in crystals) is refused and takes nothing. The main screen's exchange button lists the
-    // exchanges: without goblin ears the ruby's exchange is off; with 20 its button exchanges 10.
+    // exchanges: without goblin ears the ruby's exchange is off; with 20 its button exchanges 10
+    // for a ruby, which comes into the gem bag.
     [Fact]
     public void ItemMallGoldStoreAndExchange()
     {
@@ -53,6 +54,7 @@ public class ShopTests
             g.Run("click UI Root/MenuExchangeInMainUI/ConvertTemplateParent/1/ConvertButton");
             g.WaitFor(() => g.Show().Contains("ConvertTemplateParent/1/ConvertDesLabel: 4/5 exchanges left"), "the exchange");
             Assert.Equal(ears - 10, BagManager.Instance().getItemTotalNum(4001));
+            Assert.True(BagManager.Instance().getItemAllNum(1) == 0 && BagManager.Instance().getItemTotalNum(1) == 1, "the ruby in the gem bag");
         }
     }
 }

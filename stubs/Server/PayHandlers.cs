@@ -130,7 +130,7 @@ public static class PayHandlers
             else
             {
                 rst.rst = 1;
-                Give(c.Role, req.vipLevel, req.isDailyReward, given);
+                Give(c, req.vipLevel, req.isDailyReward, given);
                 if (req.isDailyReward)
                 {
                     vip.getDailyRewards |= bit;
@@ -150,9 +150,9 @@ public static class PayHandlers
     }
 
     /// <summary>The gift of a VIP level (vip_mobile's row 2 one-time, 3 daily, names its VipGift
-    /// row): the award of the role's job and the row's items, gold as gold; the messages that
-    /// bring them to the client.</summary>
-    private static void Give(GameRole role, int vipLevel, bool daily, List<MsgBase> given)
+    /// row): the award of the role's job and the row's items, gold as gold, granted (what finds no
+    /// room comes by mail); the messages that bring them to the client.</summary>
+    private static void Give(GameConnection c, int vipLevel, bool daily, List<MsgBase> given)
     {
         Dictionary<string, string> level = ShopHandlers.Table("vip_mobile").Find(r => r["id"] == (daily ? "3" : "2"));
         string giftId;
@@ -167,33 +167,14 @@ public static class PayHandlers
         }
         string[] jobAward = { "worrior_award", "mage_award", "archer_award", "rogue_award" };
         List<KeyValuePair<uint, uint>> items = new List<KeyValuePair<uint, uint>>();
-        if (role.Job < jobAward.Length)
+        if (c.Role.Job < jobAward.Length)
         {
-            items.Add(new KeyValuePair<uint, uint>(uint.Parse(gift[jobAward[role.Job]]), 1));
+            items.Add(new KeyValuePair<uint, uint>(uint.Parse(gift[jobAward[c.Role.Job]]), 1));
         }
         for (int i = 1; i <= 5; i++)
         {
             items.Add(new KeyValuePair<uint, uint>(uint.Parse(gift["item_" + i + "_id"]), uint.Parse(gift["item_" + i + "_num"])));
         }
-        foreach (KeyValuePair<uint, uint> item in items)
-        {
-            if (item.Key == 0 || item.Value == 0)
-            {
-                continue;
-            }
-            if (item.Key == 65535)
-            {
-                given.Add(new GCObjEventMobile { eventType = (int)EDataEvent.DataEvent_GOLD, chgVal = (int)item.Value, originVal = (uint)role.Gold });
-                role.Gold += item.Value;
-            }
-            else
-            {
-                MsgBase msg = ShopHandlers.Give(role, (ushort)item.Key, item.Value);
-                if (msg != null)
-                {
-                    given.Add(msg);
-                }
-            }
-        }
+        given.AddRange(RewardHandlers.Grant(c, items));
     }
 }

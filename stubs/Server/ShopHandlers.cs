@@ -95,40 +95,12 @@ public static class ShopHandlers
         return paid;
     }
 
-    /// <summary>Puts num of the item in the normal bag (on a stack of it, or the first empty
-    /// unlocked cell), under World.Lock; the message that brings it to the client (an item moved
-    /// in from outside the bags), or null when the bag has no room.</summary>
+    /// <summary>Puts num of the item into its bag, under World.Lock (RewardHandlers.Make: onto a
+    /// stack of it with room, else the first free cell); the message that brings it to the client
+    /// (an item moved in from outside the bags), or null when the bag has no room.</summary>
     internal static GCMoveItemResponse Give(GameRole role, ushort itemType, uint num)
     {
-        List<ItemInMsg_CSharp> bag;
-        if (!role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag))
-        {
-            role.Bags[(int)BagType.Bag_Normal] = bag = new List<ItemInMsg_CSharp>();
-        }
-        while (bag.Count < role.UnlockedGrids)
-        {
-            bag.Add(null);
-        }
-        int slot = bag.FindIndex(x => x != null && x.itemType == itemType);
-        if (slot < 0 || slot >= role.UnlockedGrids)
-        {
-            slot = bag.FindIndex(x => x == null);
-        }
-        if (slot < 0 || slot >= role.UnlockedGrids)
-        {
-            return null;
-        }
-        if (bag[slot] == null)
-        {
-            bag[slot] = new ItemInMsg_CSharp { itemUID = (ulong)DateTime.UtcNow.Ticks, itemType = itemType };
-        }
-        bag[slot].itemDurableOrNum += num;
-        return new GCMoveItemResponse
-        {
-            response = (int)RunItemErrorCode_CSharp.TYPE_SUCCESS, bagType = (int)BagType.Bag_Normal,
-            rgnSrc = (int)E_ITEMOP_REGION_CSharp.OUTER, itemSrc = new ItemInMsg_CSharp { itemUID = bag[slot].itemUID, itemType = itemType, itemDurableOrNum = num },
-            rgnTgt = (int)E_ITEMOP_REGION_CSharp.BAG, slotTgt = (byte)slot, itemTgt = bag[slot],
-        };
+        return RewardHandlers.Make(role, itemType, num, -1);
     }
 
     /// <summary>goodsCount lots of a mall row (Num items each) at UnitPrice an item, paid in its
