@@ -62,13 +62,13 @@ public static class ArenaHandlers
         // The copy requests of the local PvP duel go in front of the level handlers registered
         // before this (other copies pass on to them), so Register runs after those.
         Chain(s, CGMobileCopyTeamReq.wCmd, OnCopyTeam, false);
-        // A team copy entered with others (the match screen's, not the world map's solo entry)
-        // uses one of the day's fights of its world map entry.
+        // A team copy entered with others (the match screen's, not the world map's solo entry nor
+        // an abyss floor's) uses one of the day's fights of its world map entry.
         Chain(s, CGMobileCopyTeamReq.wCmd, (c, m) =>
         {
             CGMobileCopyTeamReq req = Read(new CGMobileCopyTeamReq(), m);
             uint entry;
-            if (c.Role != null && req.reqType == NetworkProxy.COPY_TEAM_REQ_ENTER && !req.isSolo && TeamCopies().TryGetValue(req.copyTypeID, out entry))
+            if (c.Role != null && req.reqType == NetworkProxy.COPY_TEAM_REQ_ENTER && !req.isSolo && !TowerHandlers.FightsAbyss(c.Role) && TeamCopies().TryGetValue(req.copyTypeID, out entry))
             {
                 lock (c.World.Lock)
                 {

@@ -206,14 +206,15 @@ public static class MineEscortHandlers
     }
 
     /// <summary>The escort's end: the cart's reward for the role's level (half of it when the cart
-    /// was plundered) goes to the role, the cart is done and the result goes to the role's client,
-    /// which hears it only in the city (CityHandlers.SendInCity).</summary>
+    /// was plundered) goes to the role, the cart is done and the result goes to the role's client
+    /// (the one it is online with now), which hears it only in the city (CityHandlers.SendInCity).</summary>
     private static void EndEscort(GameRole role, MineState st)
     {
         List<MsgBase> msgs = new List<MsgBase>();
         GameConnection c = st.Owner;
         lock (c.World.Lock)
         {
+            c = ChatHandlers.Online(c.World).Find(x => x.Role == role) ?? c;
             string[] cart;
             if (st.OnRoadSince == null || !Table("Escort_mobile", ref s_escorts).TryGetValue(st.Escort.escortId.ToString(), out cart))
             {

@@ -170,6 +170,12 @@ public static class TowerHandlers
         };
     }
 
+    /// <summary>Whether the role entered an abyss floor that it fights now.</summary>
+    internal static bool FightsAbyss(GameRole r)
+    {
+        return Of(r).AbyssFighting > 0;
+    }
+
     private static Climb Of(GameRole r)
     {
         return s_climbs.GetValue(r, x => new Climb());
