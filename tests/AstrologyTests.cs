@@ -13,7 +13,8 @@ public class AstrologyTests
     // its attack to the role, and dragging it back takes it off; the star's info names both its
     // attributes; a pick with no star waiting leaves wearing open; the locked second slot (level 20)
     // is bought for 95 crystals; its upgrade without fragments shows where to get them; of four more
-    // draws, a star of another sign is worn on the bought slot.
+    // draws, a star of another sign is worn on the bought slot; the bag tidied up, its lower-quality
+    // stars decompose into their fragments.
     [Fact]
     public void StarTowerDrawPickWearAndTakeOff()
     {
@@ -70,8 +71,15 @@ public class AstrologyTests
             string sign = Regex.Replace(star, @"\[[^\]]*\]", "");
             Match other = Regex.Matches(g.Show(), "(BagStar_\\d+)/m_name: (.*)\n").FirstOrDefault(m => Regex.Replace(m.Groups[2].Value, @"\[[^\]]*\]", "") != sign);
             Assert.True(other != null, "a star of another sign than " + sign);
+            attack = MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK);
             g.Run("drag " + Star + "/m_chirtBagEX/" + other.Groups[1].Value + " " + Star + "/m_chirt/Chirt1");
-            g.WaitFor(() => g.Show().Contains(Star + "/m_chirt/Chirt1/m_name: " + other.Groups[2].Value + "\n") && g.Show().Contains(Star + "/m_chirt/Chirt0/m_name: " + star + "\n"), "two signs worn");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_chirt/Chirt1/m_name: " + other.Groups[2].Value + "\n") && g.Show().Contains(Star + "/m_chirt/Chirt0/m_name: " + star + "\n")
+                && MyPlayerInfo.Instance().Property.getProperty(E_PROPERTY_ITEM_TYPE.ASTROLOGY, E_PROPERTY.ATK) > attack, "two signs worn");
+
+            // The bag tidied up, its Common (5) and Fine (10) stars decompose together into their fragments.
+            int fragments = Regex.Matches(g.Show(), @"BagStar_\d+/m_name: \[(00FF00|0098F9)\]").Sum(m => m.Groups[1].Value == "00FF00" ? 5 : 10);
+            g.Run("click " + Star + "/CleanUpBtn", "click " + Star + "/BatchDecomponseBtn");
+            g.WaitFor(() => g.Show().Contains(Star + "/m_ownChipCount: " + fragments + "\n"), "the fragments");
         }
     }
 }

@@ -1,11 +1,12 @@
 // Stands in for the game server's astrology (star sign) logic (job 15): each role's star tower
 // floor and the star waiting on it, its cache, bag and worn stars and its star fragments are kept
 // in memory. A tower draw costs the floor's gold, draws a level-1 star by the floor's quality odds
-// and climbs a floor by its odds (else falls back to floor 0); the star is picked into the cache,
-// moved to the bag, worn, decomposed into fragments or upgraded with them, as the astrology tables
-// say. The star slots open are those the role bought or as many as its level opens; the next is
-// bought with crystals for the levels it opens early. Every reply is the game's own message, built
-// from the request.
+// and climbs a floor by its odds (else falls back to floor 0), a star still waiting there becoming
+// its fragments; the star is picked into the cache, moved to the bag, worn, decomposed into
+// fragments or upgraded with them, as the astrology tables say; the bag as the client tidied it is
+// taken when it holds the same stars. The star slots open are those the role bought or as many as
+// its level opens; the next is bought with crystals for the levels it opens early. Every reply is
+// the game's own message, built from the request.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -97,6 +98,7 @@ public static class AstrologyHandlers
         s.Handlers[CGEquipMyAstrology.wCmd] = (c, m) => Answer(c, st => OnEquip(st, Read(new CGEquipMyAstrology(), m)));
         s.Handlers[CGDecMyAstrology.wCmd] = (c, m) => Answer(c, st => OnDecompose(st, Read(new CGDecMyAstrology(), m)));
         s.Handlers[CGUpgradeMyAstrology.wCmd] = (c, m) => Answer(c, st => OnUpgrade(st, Read(new CGUpgradeMyAstrology(), m)));
+        s.Handlers[CGClearAstrologyBagReq.wCmd] = (c, m) => Answer(c, st => OnClearBag(st, Read(new CGClearAstrologyBagReq(), m)));
     }
 
     private static void Answer(GameConnection c, Func<Stars, MsgBase> reply)
@@ -143,10 +145,17 @@ public static class AstrologyHandlers
             }
         }
         List<uint> from = ofQuality.Count > 0 ? ofQuality : level1;
+        // A star left waiting on the tower becomes its decomposedNum fragments.
+        uint[] waiting;
+        if (s_stars.TryGetValue(st.Waiting, out waiting))
+        {
+            st.Fragments += waiting[4];
+        }
         st.Waiting = from.Count > 0 ? from[s_random.Next(from.Count)] : 0;
         st.Floor = s_random.Next(100) < floor[1] && s_floors.ContainsKey(st.Floor + 1) ? st.Floor + 1 : 0;
         rst.toFloor = st.Floor;
         rst.curGetAstrology = st.Waiting;
+        rst.curDecNum = st.Fragments;
         rst.result = OK;
         return rst;
     }
@@ -203,6 +212,20 @@ public static class AstrologyHandlers
             }
         }
         return new GCDecMyAstrology { result = OK, decNum = st.Fragments };
+    }
+
+    /// <summary>The client's tidied bag becomes the bag when it holds the same stars.</summary>
+    private static MsgBase OnClearBag(Stars st, CGClearAstrologyBagReq req)
+    {
+        uint[] mine = (uint[])st.Bag.Clone(), tidied = (uint[])req.getAstrologyList.Clone();
+        Array.Sort(mine);
+        Array.Sort(tidied);
+        if (!mine.AsSpan().SequenceEqual(tidied))
+        {
+            return new GCClearAstrologyBagRes { result = (int)AstrologyReturnCode.Astrology_TYPE_Clean_Fail };
+        }
+        Array.Copy(req.getAstrologyList, st.Bag, st.Bag.Length);
+        return new GCClearAstrologyBagRes { result = OK };
     }
 
     /// <summary>The star's upgradeNeedNum fragments make it its next level.</summary>
