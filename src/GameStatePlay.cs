@@ -135,6 +135,7 @@ public class GameStatePlay : GameStateBase
         // The battle screens the policy showed go with the level.
         ComponentSingleton<MainBattleUI>.Ins.Hide(true);
         ComponentSingleton<BattleHUDUI>.Ins.Hide(true);
+        ComponentSingleton<ClearingDrawUI>.Ins.Hide(true);
         m_LevelConfig = null;
     }
 

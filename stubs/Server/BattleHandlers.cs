@@ -16,6 +16,8 @@ public static class BattleHandlers
     private class CopyState
     {
         public uint LevelID;
+        /// <summary>The level's fight is over (its clearing reported): the copy can't be rejoined.</summary>
+        public bool Scored;
         public DateTime EnteredAt;
         /// <summary>Ends the fight when the copy's time is up.</summary>
         public System.Threading.Timer Clock;
@@ -131,7 +133,9 @@ public static class BattleHandlers
     }
 
     /// <summary>Entering a level alone: the team is made at once and the player is sent to its map,
-    /// a world map level for its action points (refused without them).</summary>
+    /// a world map level for its action points (refused without them). Entering the level the role
+    /// is still in (the client's rejoin after a lost link) costs nothing; a level whose fight is over
+    /// can't be rejoined, and the role leaves it.</summary>
     private static void OnCopyTeam(GameConnection c, byte[] m)
     {
         CGMobileCopyTeamReq req = Read(new CGMobileCopyTeamReq(), m);
@@ -141,24 +145,35 @@ public static class BattleHandlers
         }
         bool known = Table("Level_mobile", ref s_levels).ContainsKey(req.copyTypeID.ToString());
         GCObjEventMobile spent = null;
+        bool again, over;
         lock (c.World.Lock)
         {
-            uint cost = known ? ActionPointCost(req.copyTypeID, req.copyDiffcult) : 0;
+            CopyState st = State(c);
+            again = known && st.LevelID == req.copyTypeID;
+            over = again && st.Scored;
+            uint cost = known && !again ? ActionPointCost(req.copyTypeID, req.copyDiffcult) : 0;
             if (cost > 0)
             {
                 spent = RewardHandlers.SpendActionPoints(c.Role, cost);
                 known = spent != null;
             }
+            if (over)
+            {
+                st.LevelID = 0;
+                st.Drops.Clear();
+                st.Monsters.Clear();
+                st.Places.Clear();
+            }
         }
         c.Send(new GCMobileCopyTeamRst
         {
-            rstType = (int)(known ? ECopyTeamRstType.ECopyTeamSuc : ECopyTeamRstType.ECopyTeamTeamInterrupted),
+            rstType = (int)(over ? ECopyTeamRstType.ECopyTeamReconnEnterFailed : known ? ECopyTeamRstType.ECopyTeamSuc : ECopyTeamRstType.ECopyTeamTeamInterrupted),
             copyTypeID = req.copyTypeID,
             copyTeamID = c.Account.PlayerID,
             isInviteMode = req.isInviteMode,
             isAcceptInvite = req.isAcceptInvite,
         });
-        if (!known)
+        if (!known || over)
         {
             return;
         }
@@ -170,6 +185,7 @@ public static class BattleHandlers
         {
             CopyState st = State(c);
             st.LevelID = req.copyTypeID;
+            st.Scored = false;
             st.Monsters.Clear();
             st.Places.Clear();
             st.Drops.Clear();
@@ -330,6 +346,7 @@ public static class BattleHandlers
                 }
                 CopyState st = State(c);
                 st.LevelID = level;
+                st.Scored = false;
                 st.Monsters.Clear();
                 st.Places.Clear();
                 st.Drops.Clear();
@@ -570,6 +587,7 @@ public static class BattleHandlers
             {
                 return;
             }
+            st.Scored = true;
             // A dungeon boss's lair is cleared by its boss's fall: the boss fight ends won, with the
             // boss's experience, as a world boss's.
             string[] boss = DungeonBoss(st.LevelID);
