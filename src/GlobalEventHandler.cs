@@ -148,6 +148,7 @@ public class GlobalEventHandler
         WorldMapManager.ClearInstance();
 
         WingDevilManager.ClearInstance();
+        SuperWingManager.ClearInstance();
         // 清除倒计时
         ComponentSingleton<CountDownManager>.Ins.OnGameRestart();
 

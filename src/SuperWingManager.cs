@@ -25,6 +25,13 @@ public class SuperWingManager : ICommonManager
         }
         return _instance;
     }
+
+    // A new role starts from a fresh manager, whose init adds the role's worn super wing to its
+    // new properties.
+    public static void ClearInstance()
+    {
+        _instance = null;
+    }
     private uint _currSuperWingID;
     public uint m_CurrSuperWingID
     {

@@ -80,6 +80,10 @@ public class BagTests
             lock (g.Server.Game.World.Lock)
                 Assert.Equal(new uint[] { 99, 10 }, g.Role("Bagger").Bags[(int)BagType.Bag_Normal].Take(2).Select(x => x.itemDurableOrNum));
 
+            // The tip of the 10 potions: its batch toggle and its own use button use them all.
+            g.Run("click " + Cells + "norbag_01", "wait 10", "click " + Bag + "/m_itemInfoRoot/ItemInfoPrab(Clone)/m_accessor/m_props_batchToggle", "click " + Bag + "/m_itemInfoRoot/ItemInfoPrab(Clone)/m_accessor/m_props_useBtn");
+            g.WaitFor(() => Cell(1) == null, "the potions used at once");
+
             // The sale pays the four potions' price (10 each): the gold store shows 1000 + 40.
             g.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30", "click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/openGoldenTreasureBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuGoldStore/goldLabel: 1040\n"), "the sale's gold");

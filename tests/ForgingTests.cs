@@ -108,6 +108,14 @@ public class ForgingTests
             game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 2, "the ruby taken out");
             Assert.Null(BagManager.Instance().gemCells[1]);
 
+            // A tapped ruby goes into the first hole; a fine ruby tapped then takes its place there,
+            // the ruby going back to its cell.
+            game.Run("gm @makeitem 9 1 1", "wait 10", "click UI Root/MenuStrengthen/m_leftEquipmentsController/m_GemBagTableEX/0");
+            game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 1 && BagManager.Instance().gemCells[1] != null, "the ruby in the first hole");
+            game.Run("click UI Root/MenuStrengthen/m_leftEquipmentsController/m_GemBagTableEX/1");
+            game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 2 && BagManager.Instance().gemCells[1] == null, "the ruby replaced");
+            Assert.Equal(9u, PlayerHost.Find(PlayerPath.Of(stren.GetWinObj()) + "/m_Inlay_GemsTabelEx/GemSlot_0").GetComponent<StrengthenGemSlot>().RealItem.Cfg.id);
+
             // Set again, the sword decomposed from the bag's decompose tab: its ruby comes back.
             game.Run("drag UI Root/MenuStrengthen/m_leftEquipmentsController/m_GemBagTableEX/0 " + slot);
             game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 1, "the ruby set");

@@ -36,7 +36,7 @@ public class WingTests
             g.Run("gm @makeitem 12008 20 0", "wait 5", "gm @makeitem 6001 1 1");
             g.WaitFor(() => BagManager.Instance().getItemTotalNum(6001) == 1 && BagManager.Instance().getItemTotalNum(12008) == 20, "the made items");
             g.Run("click " + Bag + "WingBtn", "wait 30");
-            Assert.Contains("20/10", Label(Wing + "m_wing_ownlabel"));
+            Assert.Contains("20/10", Label(Wing + "m_wing_activeRoot/m_wing_ownlabel"));
             Assert.Equal("Feather WingsLv1", Label(Wing + "m_wing_name"));
 
             g.Run("click " + Bag + "ActiveWingBtn");
@@ -45,6 +45,9 @@ public class WingTests
             // The page stays after the activation (its count-down row hides alone) and upgrades.
             g.Run("click " + Bag + "WingBtn", "wait 30", "click " + Wing + "m_wing_upgradeBtn", "wait 30");
             Assert.Equal("9 more blessing to the next level", Label(Wing + "m_upgrade_explain"));
+            // The activation view's feather count is moved out of the page with its view.
+            WingAccessor page = PlayerHost.Find(Wing.TrimEnd('/')).GetComponent<WingAccessor>();
+            Assert.Equal(2000f, page.transform.InverseTransformPoint(page.m_wing_ownlabel.transform.position).x, 1);
             // The full blessing turns the button to the upgrade, with its effect.
             for (int i = 0; i < 9; i++)
                 g.Run("click " + Wing + "m_wing_upgradeBtn", "wait 15");
@@ -56,6 +59,15 @@ public class WingTests
             g.WaitFor(() => MyPlayerInfo.Instance().SuperWingID == 6001, "the super wing worn");
             g.Wait(10);
             Assert.Equal(GUIHelper.ParseStringTable(1050969), Label(Super + "m_WingInfoVisitor/labels2"));
+
+            // The worn super wing's attack bonus stays after a new login.
+            g.Run("click " + Super + "ExitButton", "wait 10", "click " + Bag + "AttributeBtn", "wait 10");
+            string attack = Label("UI Root/MenuRoleAttributes/m_attributes3");
+            g.Run("click UI Root/MenuRoleAttributes/CloseBtn", "wait 5", "click UI Root/MenuCommon/BackIconBtn", "wait 30");
+            g.EnterAgain();
+            g.WaitFor(() => CityGame.InState(EGameState.City) && PlayerHost.Find("UI Root/MenuMainUI") != null, "the city");
+            g.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 30", "click " + Bag + "AttributeBtn", "wait 10");
+            Assert.Equal(attack, Label("UI Root/MenuRoleAttributes/m_attributes3"));
         }
     }
 }

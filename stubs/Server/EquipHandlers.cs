@@ -283,16 +283,17 @@ public static class EquipHandlers
 
     /// <summary>Opens a locked hole of the item (its EquipHole row: the first default_hole holes are
     /// open, maxHole in all; the record's itemHoleFlags marks the others opened), taking one puncher;
-    /// sets the gem of the gem bag's cell stoneId into an open, empty hole of the item (the record's
-    /// itemStone; the hole's stone type is the gem's sub type), taking the gem and binding the item;
+    /// sets the gem of the gem bag's cell stoneId into an open hole of the item (the record's
+    /// itemStone; the hole's stone type is the gem's sub type), taking the gem and binding the item
+    /// (a gem already in the hole goes back to the gem bag first, as a take-out's does);
     /// or takes the hole's gem out onto its stack in the gem bag, or its first free cell, as a grant
-    /// does (sent as a pick-up; refused when the gem bag has no room). The puncher's or gem cell's
-    /// new count goes before the result.</summary>
+    /// does (sent as a pick-up; refused when the gem bag has no room). The returned gem's, the
+    /// puncher's or the gem cell's new count goes before the result.</summary>
     private static void OnStoneOperate(GameConnection c, byte[] m)
     {
         CGItemStoneOperateReq req = Read(new CGItemStoneOperateReq(), m);
         GCItemStoneOperateRst rst = new GCItemStoneOperateRst { region = req.region, slot = req.slot, itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_CANNOT };
-        MsgBase moved = null;
+        MsgBase moved = null, back = null;
         List<Dictionary<string, string>> holes = Table("EquipHole_mobile");
         List<Dictionary<string, string>> items = Table("item_mobile");
         lock (c.World.Lock)
@@ -328,13 +329,18 @@ public static class EquipHandlers
                 {
                     rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_NO_ENOUGH_STONE;
                 }
-                else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_INLAY && stones[req.holeIdx] == 0 && gemRow["sub_type"] == holeType)
+                else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_INLAY && gemRow["sub_type"] == holeType)
                 {
-                    stones[req.holeIdx] = gem.itemType;
-                    item.itemFlags |= BagHandlers.Bound;
-                    moved = BagHandlers.Take(c, (int)BagType.Bag_Ruby, req.stoneId, 1);
-                    rst.item = item;
-                    rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
+                    // With no room in the gem bag for the gem the hole holds, the inlay is refused.
+                    rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_DETACHED_STONE_TO_BAG_ERROR;
+                    if (stones[req.holeIdx] == 0 || (back = RewardHandlers.Make(c.Role, stones[req.holeIdx], 1, -1)) != null)
+                    {
+                        stones[req.holeIdx] = gem.itemType;
+                        item.itemFlags |= BagHandlers.Bound;
+                        moved = BagHandlers.Take(c, (int)BagType.Bag_Ruby, req.stoneId, 1);
+                        rst.item = item;
+                        rst.itemRst = (int)ItemStoneOperateRst.ITEM_STONE_OPERATE_SUCCEED;
+                    }
                 }
                 else if (req.opreateType == (int)ItemStoneOperateType.ITEM_STONE_OPERATE_DETACH && stones[req.holeIdx] != 0)
                 {
@@ -347,6 +353,10 @@ public static class EquipHandlers
                     }
                 }
             }
+        }
+        if (back != null)
+        {
+            c.Send(back);
         }
         if (moved != null)
         {

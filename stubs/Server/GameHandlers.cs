@@ -252,6 +252,7 @@ public static class GameHandlers
                     b.roleName = r.Name;
                     b.roleClass = r.Job;
                     b.roleLevel = r.Level;
+                    b.wingDressID = WingHandlers.Dress(r);
                     e.roleUID = r.ID;
                     FillCells(e.playerEquips, r, (int)BagType.EquipBlob, 0);
                 }

@@ -88,6 +88,14 @@ public static class WingHandlers
         return row == null ? 0 : (uint)(row[5] * 100 + row[6]);
     }
 
+    /// <summary>The item type of the super wing the role wears (the normal bag's item marked worn), or 0.</summary>
+    internal static uint Dress(GameRole role)
+    {
+        List<ItemInMsg_CSharp> bag;
+        ItemInMsg_CSharp worn = role.Bags.TryGetValue((int)BagType.Bag_Normal, out bag) ? bag.Find(i => i != null && (i.itemFlags & Worn) != 0) : null;
+        return worn == null ? 0u : worn.itemType;
+    }
+
     /// <summary>The first wing of the table, for its activation feathers.</summary>
     private static MsgBase OnActivate(GameConnection c, WingData w)
     {
