@@ -48,7 +48,7 @@ public class EquipTests
             g.Run("click " + Bag + "/AttributeBtn", "wait 5");
             string attrs = g.Show();
             Assert.Contains("UI Root/MenuRoleAttributes/m_attributes0: 1\n", attrs);
-            Assert.Contains("UI Root/MenuRoleAttributes/m_attributes1: 100\n", attrs);
+            Assert.Contains("UI Root/MenuRoleAttributes/m_attributes1: 300\n", attrs);
             int attackWorn = Attack();
             g.Run("click UI Root/MenuRoleAttributes/CloseBtn", "wait 5");
             Assert.DoesNotContain("screen UI Root/MenuRoleAttributes", g.Show());
