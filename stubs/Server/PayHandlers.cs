@@ -151,7 +151,8 @@ public static class PayHandlers
 
     /// <summary>The gift of a VIP level (vip_mobile's row 2 one-time, 3 daily, names its VipGift
     /// row): the award of the role's job and the row's items, gold as gold, granted (what finds no
-    /// room comes by mail); the messages that bring them to the client.</summary>
+    /// room comes by mail); the messages that bring them to the client (the item notices, not the
+    /// bag popup).</summary>
     private static void Give(GameConnection c, int vipLevel, bool daily, List<MsgBase> given)
     {
         Dictionary<string, string> level = ShopHandlers.Table("vip_mobile").Find(r => r["id"] == (daily ? "3" : "2"));
@@ -176,5 +177,6 @@ public static class PayHandlers
             items.Add(new KeyValuePair<uint, uint>(uint.Parse(gift["item_" + i + "_id"]), uint.Parse(gift["item_" + i + "_num"])));
         }
         given.AddRange(RewardHandlers.Grant(c, items));
+        given.RemoveAll(x => x is GCGainItemDispNotiInBag);
     }
 }
