@@ -79,7 +79,7 @@ public class LuckyDrawTests
             rewardnode prize = bacc.rewardpanel.GetComponent<rewardnode>();
             Assert.True(prize.m_cells[0].gameObject.activeSelf);
             Assert.True(BagManager.Instance().bagCells.Where(c => c != null && c.Cfg.id == 1001).Sum(c => c.Count) == potions + 5
-                || BagManager.Instance().bagCells.Any(c => c != null && c.Cfg.id == 1));
+                || BagManager.Instance().gemCells.Any(c => c != null && c.Cfg.id == 1));
             Assert.Equal(crystals, role.Crystal);
             game.Wait(35);
             game.Run("click " + PlayerPath.Of(box.GetWinObj()) + "/BuyOneTimeButton");
