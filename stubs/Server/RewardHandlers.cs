@@ -335,8 +335,7 @@ public static class RewardHandlers
     /// item table's max_superposition), or -1.</summary>
     private static int StackOf(List<ItemInMsg_CSharp> bag, ushort itemType, uint num)
     {
-        Dictionary<string, string> row = s_items.Find(r => r["ID"] == itemType.ToString());
-        return row == null ? -1 : bag.FindIndex(x => x != null && x.itemType == itemType && x.itemDurableOrNum + num <= uint.Parse(row["max_superposition"]));
+        return bag.FindIndex(x => x != null && x.itemType == itemType && x.itemDurableOrNum + num <= Cap(itemType));
     }
 
     /// <summary>The most of the item a cell holds: the item table's max_superposition (0 for an
