@@ -37,6 +37,7 @@ public class MailTests
 
             g.Run("click " + row, "wait 30");
             string read = g.Show();
+            Assert.Contains("UI Root/MenuMail/m_mailC_data: Your reward is attached.", read);
             Assert.Contains("Healing Potion[-]5", read);
             // Taking it while the bag is full is refused: the full-bag text, the mail stays.
             g.Run("click UI Root/MenuMail/m_btnRecvMail/BtnRecvMail");

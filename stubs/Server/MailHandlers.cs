@@ -80,7 +80,7 @@ public static class MailHandlers
         List<Mail> box = ms_boxes.GetValue(role, r => new List<Mail>());
         for (int at = 0; at < items.Count; at += 5)
         {
-            Mail mail = NewMail(2, string.Join(", ", items.Skip(at).Take(5).Select(it => it.Value + " x " + ItemName(it.Key))));
+            Mail mail = NewMail(2, string.Empty);
             mail.Brief.hasAttach = true;
             for (int i = 0; i < 5 && at + i < items.Count; i++)
             {
@@ -91,12 +91,6 @@ public static class MailHandlers
             news.Add(new GCMobileNewMailNtf { newMail = mail.Brief });
         }
         return news;
-    }
-
-    private static string ItemName(uint id)
-    {
-        Dictionary<string, string> row = ShopHandlers.Table("item_mobile").Concat(ShopHandlers.Table("equip_mobile")).FirstOrDefault(r => r["ID"] == id.ToString());
-        return row == null ? id.ToString() : row["name"];
     }
 
     private static List<Mail> Box(GameConnection c)
