@@ -22,9 +22,10 @@ public class TaskTests
 
     // Job 31: the main screen shows the daily board's dice and the main task, whose button opens
     // the world map. The routine task button lists the server's progress for the role's level: the
-    // done task's claim adds its activeness and takes the row away; a task above the role's level
-    // is locked. Each task's link (its "Go") closes the list and opens its mode; the mode's own
-    // way back returns to the main screen (or to the list the link came from).
+    // done task's claim adds its activeness and its row's gold and experience and takes the row
+    // away; a task above the role's level is locked. Each task's link (its "Go") closes the list
+    // and opens its mode; the mode's own way back returns to the main screen (or to the list the
+    // link came from).
     [Fact]
     public void RoutineTasksClaimAndTheirLinksOpenTheModes()
     {
@@ -46,7 +47,10 @@ public class TaskTests
             Assert.DoesNotContain("Goblin Hunt[", g.Show());
             // The locked row's button is off: it takes no tap.
             Assert.StartsWith("disabled object", g.Do("click " + RoutineRow(g, "Abyss Trial") + "/buttons0"));
-            g.Run("click UI Root/MenuRoutineTasks/exitRoutineTasksUI", "gm LevelUp(30)", "wait 30");
+            g.Run("click UI Root/MenuRoutineTasks/exitRoutineTasksUI");
+            // The row pays 100 experience (level 1's whole bar: level 2) and 200 gold.
+            BattleTests.MainScreenReads(g, "EXP 0[FFFF00]/400[-]", "1200");
+            g.Run("gm LevelUp(30)", "wait 30");
 
             string[][] links =
             {

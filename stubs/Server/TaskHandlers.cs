@@ -151,7 +151,8 @@ public static class TaskHandlers
     }
 
     /// <summary>A done task of the role's list is taken once: its activeness is added (the new
-    /// activeness goes out first), then the result.</summary>
+    /// activeness goes out first), then the result, then its row's experience and gold (more by
+    /// each level past level_min) and items.</summary>
     private static void OnPick(GameConnection c, int type)
     {
         if (c.Role == null)
@@ -160,6 +161,7 @@ public static class TaskHandlers
         }
         GCPickBranchTaskRewardRst rst = new GCPickBranchTaskRewardRst { btType = type, rst = (int)EBranchTaskRst.EBranchTask_TASK_TYPE_INVALID };
         GCDailyTaskActivenessInfoRst activeness = null;
+        List<MsgBase> won = new List<MsgBase>();
         lock (c.World.Lock)
         {
             TaskState st = s_states.GetValue(c.Role, NewState);
@@ -184,6 +186,14 @@ public static class TaskHandlers
                     st.Activeness += uint.Parse(row[16]);
                     activeness = Activeness(c.Role, st);
                     rst.rst = (int)EBranchTaskRst.EBranchTask_OK;
+                    uint past = (uint)(c.Role.Level - int.Parse(row[2]));
+                    won = RewardHandlers.Grant(c, new[]
+                    {
+                        new KeyValuePair<uint, uint>(RewardHandlers.ExpItem, uint.Parse(row[7]) + past * uint.Parse(row[9])),
+                        new KeyValuePair<uint, uint>(RewardHandlers.GoldItem, uint.Parse(row[8]) + past * uint.Parse(row[10])),
+                        new KeyValuePair<uint, uint>(uint.Parse(row[11]), uint.Parse(row[12])),
+                        new KeyValuePair<uint, uint>(uint.Parse(row[13]), uint.Parse(row[14])),
+                    });
                 }
             }
         }
@@ -192,6 +202,7 @@ public static class TaskHandlers
             c.Send(activeness);
         }
         c.Send(rst);
+        won.ForEach(c.Send);
     }
 
     /// <summary>A reachable box is taken once, with its row's experience and gold (more by each
