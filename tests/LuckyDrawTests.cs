@@ -100,4 +100,28 @@ public class LuckyDrawTests
             Assert.Equal(1100, role.Gold);
         }
     }
+
+    // Job 29: a lottery prize that finds no room in the bag (40 cells, each holding a staff the GM
+    // console made) comes by mail: ten draws for 90 of 100 crystals, then the main screen's mail
+    // button lists a reward mail beside the welcome mail, and reading it shows the potions.
+    [Fact]
+    public void FullBagPrizeByMail()
+    {
+        using (PlayerGame game = new PlayerGame("lucky-full-test-"))
+        {
+            game.ToCity("Crammed");
+            for (int i = 0; i < 40; i++)
+                game.Run("gm @makeitem 2002 1 " + i, "wait 2");
+            game.Run("gm @makeitem 65534 100 0");
+            game.WaitFor(() => BagManager.Instance().bagCells.Count(c => c != null) == 40 && game.Role("Crammed").Crystal == 100, "a full bag and the crystals");
+            game.Run("click UI Root/MenuMainUI/ValueableBoxBtn", "wait 30", "click UI Root/MenuLotteryBoxUI/BuyTenTimesButton");
+            game.WaitFor(() => MailManager.Instance().HasNew, "the prize mail");
+            game.Run("click UI Root/MenuLotteryBoxUI/exitLotteryUI", "wait 10", "click UI Root/MenuMainUI/MailBtn", "wait 30");
+            string list = game.Show();
+            Assert.Contains("/labels1: Welcome", list);
+            string reward = list.Split('\n').First(l => l.Contains("/labels1: Reward")).Trim();
+            game.Run("click " + reward.Substring(0, reward.IndexOf("/labels1")), "wait 30");
+            Assert.Contains("Healing Potion[-]5", game.Show());
+        }
+    }
 }

@@ -168,7 +168,8 @@ public static class LuckyDrawHandlers
     }
 
     /// <summary>One or ten draws of a paper: free when single and its free time has come (the next
-    /// then a freetime later), else paid in crystals; the prizes go to the bag before the result.</summary>
+    /// then a freetime later), else paid in crystals; the prizes go to the bag (what finds no room
+    /// by mail) before the result.</summary>
     private static void OnLotteryBox(GameConnection c, byte[] m)
     {
         CGOpenValueableBoxReq req = Read(new CGOpenValueableBoxReq(), m);
@@ -198,6 +199,7 @@ public static class LuckyDrawHandlers
                     }
                     state.OpenedToday[req.paper] += (ushort)n;
                     int total = prizes.ConvertAll(r => int.Parse(r["showProbability"])).Sum();
+                    List<KeyValuePair<uint, uint>> won = new List<KeyValuePair<uint, uint>>();
                     for (int i = 0; i < n; i++)
                     {
                         int roll = ms_random.Next(total);
@@ -206,11 +208,7 @@ public static class LuckyDrawHandlers
                         got.configID = uint.Parse(prize["ID"]);
                         got.itemID = uint.Parse(prize["itemId"]);
                         got.itemNum = int.Parse(prize["itemNum"]);
-                        GCMoveItemResponse given = ShopHandlers.Give(c.Role, (ushort)got.itemID, (uint)got.itemNum);
-                        if (given != null)
-                        {
-                            sent.Add(given);
-                        }
+                        won.Add(new KeyValuePair<uint, uint>(got.itemID, (uint)got.itemNum));
                         if (prize["itemRare"] != "0")
                         {
                             List<BroadcastInOpenValueableBox> news = ms_lotteryNews.GetOrCreateValue(c.World);
@@ -221,6 +219,8 @@ public static class LuckyDrawHandlers
                             }
                         }
                     }
+                    sent.AddRange(RewardHandlers.Grant(c, won));
+                    sent.RemoveAll(x => x is GCGainItemDispNotiInBag);
                     rst.nextClickTime = state.NextFree[req.paper];
                     rst.result = BoxSuccess;
                 }

@@ -237,7 +237,7 @@ public static class MineEscortHandlers
 
     /// <summary>A cart's reward for a level (Escort_mobile: coins and experience growing by level
     /// above its minimum, its items), a share of it (1 whole, 2 half) given to role, whose client
-    /// is c.</summary>
+    /// is c; the items that find no room in the bag come by mail.</summary>
     private static void Reward(GameConnection c, GameRole role, string[] cart, int level, uint share, List<MsgBase> msgs, out uint exp, out uint gold)
     {
         uint above = (uint)Math.Max(0, level - int.Parse(cart[2]));
@@ -249,6 +249,7 @@ public static class MineEscortHandlers
         {
             RewardHandlers.AddExp(c, exp, msgs);
         }
+        List<KeyValuePair<uint, uint>> left = new List<KeyValuePair<uint, uint>>();
         for (int i = 9; i <= 11; i += 2)
         {
             uint item = uint.Parse(cart[i]), num = uint.Parse(cart[i + 1]) / share;
@@ -257,6 +258,15 @@ public static class MineEscortHandlers
             {
                 msgs.Add(given);
             }
+            else if (item != 0 && num != 0)
+            {
+                left.Add(new KeyValuePair<uint, uint>(item, num));
+            }
+        }
+        List<MsgBase> news = MailHandlers.Post(role, left);
+        if (c.Role == role)
+        {
+            msgs.AddRange(news);
         }
     }
 

@@ -169,7 +169,8 @@ public static class ShopHandlers
 
     /// <summary>requestNum draws of a box (1 wood for gold, 2 silver, 3 gold, 4 mix for crystals)
     /// at its WorldPar price each; a draw gives one item of the item table (no currency) of the
-    /// box's quality (wood 1, silver 2, gold 3; mix any), at random.</summary>
+    /// box's quality (wood 1, silver 2, gold 3; mix any), at random; what finds no room in the bag
+    /// comes by mail.</summary>
     private static void OnDrawBox(GameConnection c, byte[] m)
     {
         CGMobileDrawGoldenHallBoxReq req = Read(new CGMobileDrawGoldenHallBoxReq(), m);
@@ -188,17 +189,16 @@ public static class ShopHandlers
                     left[req.boxType - 1] -= req.requestNum;
                     sent.Add(paid);
                     List<Dictionary<string, string>> items = Table("item_mobile").FindAll(r => r["type"] != "0" && (req.boxType == 4 || r["quality"] == req.boxType.ToString()));
+                    List<KeyValuePair<uint, uint>> won = new List<KeyValuePair<uint, uint>>();
                     for (int i = 0; i < req.requestNum && items.Count > 0; i++)
                     {
                         ushort drawn = ushort.Parse(items[Random.Shared.Next(items.Count)]["ID"]);
-                        GCMoveItemResponse given = Give(c.Role, drawn, 1);
-                        if (given != null)
-                        {
-                            sent.Add(given);
-                            rst.drawedItemType[i] = drawn;
-                            rst.drawedItemNum[i] = 1;
-                        }
+                        won.Add(new KeyValuePair<uint, uint>(drawn, 1));
+                        rst.drawedItemType[i] = drawn;
+                        rst.drawedItemNum[i] = 1;
                     }
+                    sent.AddRange(RewardHandlers.Grant(c, won));
+                    sent.RemoveAll(x => x is GCGainItemDispNotiInBag);
                     rst.rst = BoxSuccess;
                 }
             }
