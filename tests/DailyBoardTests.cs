@@ -8,7 +8,8 @@ public class DailyBoardTests
     // moves the player to a square, whose task the screen then shows; its button goes to the world
     // map to do it, closing the board, and the world map's back button comes back to the board;
     // abandoned (once the player confirms), the task goes from the screen. Past the fifth roll the
-    // roll button asks nothing more and tells the player; the count stays 0. The board closes
+    // roll button asks nothing more and tells the player; the count stays 0. A dice item in the
+    // bag then adds a die through the board's add button and leaves the bag. The board closes
     // after the mine's full-screen screen too.
     [Fact]
     public void RollAndGoToTask()
@@ -52,6 +53,12 @@ public class DailyBoardTests
             s = g.Show();
             Assert.Contains("screen UI Root/MenuMSGBox", s);
             Assert.Contains("UI Root/MenuDailyTasks/m_diceCountLabel: 0/5", s);
+
+            g.Run("click UI Root/MenuMSGBox/m_OkBtn", "gm @makeitem 12071 1 0");
+            g.WaitFor(() => BagManager.Instance().getItemAllNum(12071u) == 1, "the dice item");
+            g.Run("click UI Root/MenuDailyTasks/AddDiceBtn");
+            g.WaitFor(() => g.Show().Contains("UI Root/MenuDailyTasks/m_diceCountLabel: 1/5"), "the die added");
+            Assert.Equal(0, BagManager.Instance().getItemAllNum(12071u));
         }
     }
 }

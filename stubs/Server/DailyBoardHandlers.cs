@@ -76,7 +76,8 @@ public static class DailyBoardHandlers
                 return rst;
             });
         };
-        s.Handlers[CGAddDiceCountReq.wCmd] = OnAddDice;
+        Action<GameConnection, byte[]> use = s.Handlers[CGUseItemRequest.wCmd];
+        s.Handlers[CGUseItemRequest.wCmd] = (c, m) => OnAddDice(c, m, use);
     }
 
     /// <summary>The task of the player's square completed at once, for the crystals of the VIP
@@ -107,30 +108,26 @@ public static class DailyBoardHandlers
         c.Send(rst);
     }
 
-    /// <summary>One die more for a dice item from the normal bag: the item taken, then the result.</summary>
-    private static void OnAddDice(GameConnection c, byte[] m)
+    /// <summary>The bag's use answer first; a dice item from the normal bag then adds a die, told
+    /// by the add-dice result (on which the client asks for the board again).</summary>
+    private static void OnAddDice(GameConnection c, byte[] m, Action<GameConnection, byte[]> use)
     {
-        if (c.Role == null)
+        CGUseItemRequest req = GameHandlers.Read(new CGUseItemRequest(), m);
+        bool dice;
+        lock (c.World.Lock)
+        {
+            dice = c.Role != null && req.bagType == (int)BagType.Bag_Normal && BagHandlers.Cell(c.Role, DiceItem) == req.itemPosInBag;
+        }
+        use(c, m);
+        if (!dice)
         {
             return;
         }
-        GCAddDiceCountRes rst = new GCAddDiceCountRes { result = (int)E_StringTable_OperationFeedback.error_dailyTaskItem_notEnough };
-        GCBagRemoveItemRes taken = null;
         lock (c.World.Lock)
         {
-            int slot = BagHandlers.Cell(c.Role, DiceItem);
-            if (slot >= 0)
-            {
-                taken = BagHandlers.Take(c, (int)BagType.Bag_Normal, (uint)slot, 1);
-                s_states.GetValue(c.Role, NewBoard).Board.changeUseCountByAward++;
-                rst.result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success;
-            }
+            s_states.GetValue(c.Role, NewBoard).Board.changeUseCountByAward++;
         }
-        if (taken != null)
-        {
-            c.Send(taken);
-        }
-        c.Send(rst);
+        c.Send(new GCAddDiceCountRes { result = (int)E_DailyTasks_ReqRstType.get_daily_task_award_success });
     }
 
     private static void Answer(GameConnection c, Func<GameRole, DailyTaskList, MsgBase> reply)
