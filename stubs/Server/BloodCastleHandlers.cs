@@ -245,8 +245,7 @@ public static class BloodCastleHandlers
                     rst.sweepPrizeItems[i].itemType = (ushort)items[i].Key;
                     rst.sweepPrizeItems[i].itemDurableOrNum = items[i].Value;
                 }
-                sent.AddRange(RewardHandlers.Grant(c, won));
-                sent.RemoveAll(x => x is GCGainItemDispNotiInBag);
+                sent.AddRange(RewardHandlers.Grant(c, won, popup: false));
                 sent.AddRange(TaskHandlers.Count(c.Role, RoutineBloodCastle));
             }
         }

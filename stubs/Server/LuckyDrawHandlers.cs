@@ -219,8 +219,7 @@ public static class LuckyDrawHandlers
                             }
                         }
                     }
-                    sent.AddRange(RewardHandlers.Grant(c, won));
-                    sent.RemoveAll(x => x is GCGainItemDispNotiInBag);
+                    sent.AddRange(RewardHandlers.Grant(c, won, popup: false));
                     rst.nextClickTime = state.NextFree[req.paper];
                     rst.result = BoxSuccess;
                 }

@@ -176,7 +176,6 @@ public static class PayHandlers
         {
             items.Add(new KeyValuePair<uint, uint>(uint.Parse(gift["item_" + i + "_id"]), uint.Parse(gift["item_" + i + "_num"])));
         }
-        given.AddRange(RewardHandlers.Grant(c, items));
-        given.RemoveAll(x => x is GCGainItemDispNotiInBag);
+        given.AddRange(RewardHandlers.Grant(c, items, popup: false));
     }
 }

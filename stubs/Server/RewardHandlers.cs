@@ -217,8 +217,9 @@ public static class RewardHandlers
     }
 
     /// <summary>Grants the (item, number) pairs to the connection's role, items into cell slot of
-    /// their bag where it is free (-1: the first free cell): what to send, in order.</summary>
-    internal static List<MsgBase> Grant(GameConnection c, IEnumerable<KeyValuePair<uint, uint>> items, int slot = -1)
+    /// their bag where it is free (-1: the first free cell): what to send, in order (the bag popup of
+    /// the bagged items only when popup is set).</summary>
+    internal static List<MsgBase> Grant(GameConnection c, IEnumerable<KeyValuePair<uint, uint>> items, int slot = -1, bool popup = true)
     {
         List<MsgBase> sent = new List<MsgBase>();
         List<KeyValuePair<uint, uint>> bagged = new List<KeyValuePair<uint, uint>>(), left = new List<KeyValuePair<uint, uint>>();
@@ -260,7 +261,7 @@ public static class RewardHandlers
                 bagged.Add(it);
             }
         }
-        if (bagged.Count > 0)
+        if (popup && bagged.Count > 0)
         {
             GCGainItemDispNotiInBag noti = new GCGainItemDispNotiInBag();
             for (int i = 0; i < bagged.Count && i < noti.gainedItems.Length; i++)
@@ -335,7 +336,8 @@ public static class RewardHandlers
     /// item table's max_superposition), or -1.</summary>
     private static int StackOf(List<ItemInMsg_CSharp> bag, ushort itemType, uint num)
     {
-        return bag.FindIndex(x => x != null && x.itemType == itemType && x.itemDurableOrNum + num <= Cap(itemType));
+        uint cap = Cap(itemType);
+        return bag.FindIndex(x => x != null && x.itemType == itemType && x.itemDurableOrNum + num <= cap);
     }
 
     /// <summary>The most of the item a cell holds: the item table's max_superposition (0 for an

@@ -197,8 +197,7 @@ public static class ShopHandlers
                         rst.drawedItemType[i] = drawn;
                         rst.drawedItemNum[i] = 1;
                     }
-                    sent.AddRange(RewardHandlers.Grant(c, won));
-                    sent.RemoveAll(x => x is GCGainItemDispNotiInBag);
+                    sent.AddRange(RewardHandlers.Grant(c, won, popup: false));
                     rst.rst = BoxSuccess;
                 }
             }
