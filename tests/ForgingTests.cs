@@ -113,8 +113,10 @@ public class ForgingTests
             game.Run("gm @makeitem 9 1 1", "wait 10", "click UI Root/MenuStrengthen/m_leftEquipmentsController/m_GemBagTableEX/0");
             game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 1 && BagManager.Instance().gemCells[1] != null, "the ruby in the first hole");
             game.Run("click UI Root/MenuStrengthen/m_leftEquipmentsController/m_GemBagTableEX/1");
-            game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 2 && BagManager.Instance().gemCells[1] == null, "the ruby replaced");
-            Assert.Equal(9u, PlayerHost.Find(PlayerPath.Of(stren.GetWinObj()) + "/m_Inlay_GemsTabelEx/GemSlot_0").GetComponent<StrengthenGemSlot>().RealItem.Cfg.id);
+            // The bag's moves come before the inlay's answer, which sets the hole.
+            Func<StrengthenGemSlot> first = () => PlayerHost.Find(PlayerPath.Of(stren.GetWinObj()) + "/m_Inlay_GemsTabelEx/GemSlot_0").GetComponent<StrengthenGemSlot>();
+            game.WaitFor(() => BagManager.Instance().gemCells[0].Count == 2 && BagManager.Instance().gemCells[1] == null && first().RealItem.Cfg.id != 1u, "the ruby replaced");
+            Assert.Equal(9u, first().RealItem.Cfg.id);
 
             // Set again, the sword decomposed from the bag's decompose tab: its ruby comes back.
             game.Run("drag UI Root/MenuStrengthen/m_leftEquipmentsController/m_GemBagTableEX/0 " + slot);
