@@ -34,12 +34,11 @@ public class AIInputHandler : InputHandler
             if (m_OwnerActor.ActorType == EActorType.Pet &&
                 GameInfo.Instance().LevelType == ELevelType.PetSoul)
             {
-                // Pets in PetSoul levels get a "_jjc" suffix, but the load below uses the
-                // unsuffixed path.
+                // Pets in PetSoul levels get a "_jjc" suffix.
                 pythonPath += @"_jjc";
             }
 
-            m_Reactable = PrefabCache.Instance().LoadPrefab(m_OwnerActor.ReactableAI, E_LOADASSET_TYPE.REACTABLES) as Reactable;
+            m_Reactable = PrefabCache.Instance().LoadPrefab(pythonPath, E_LOADASSET_TYPE.REACTABLES) as Reactable;
             if (m_Reactable == null)
             {
                 Logger.LogError("Failed to find Reactable:" + pythonPath);
