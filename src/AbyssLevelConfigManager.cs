@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -241,9 +242,9 @@ public class AbyssLevelConfigManager
 
         if (!string.IsNullOrEmpty(sc["PowerFactor"]))
         {
-            // float.Parse uses the current culture, so a decimal point may be read differently on
+            // float.Parse uses the invariant culture, so a decimal point is read the same on
             // devices that use a comma separator.
-            lvConfig.PowerFactor = float.Parse(sc["PowerFactor"]);
+            lvConfig.PowerFactor = float.Parse(sc["PowerFactor"], CultureInfo.InvariantCulture);
         }
         
         if (!string.IsNullOrEmpty(sc["Time"]))
@@ -318,17 +319,17 @@ public class AbyssLevelConfigManager
 
         if (!string.IsNullOrEmpty(sc["PowerFactor"]))
         {
-            indexConfig.PowerFactor = float.Parse(sc["PowerFactor"]);
+            indexConfig.PowerFactor = float.Parse(sc["PowerFactor"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["GoldFactor"]))
         {
-            indexConfig.GoldFactor = float.Parse(sc["GoldFactor"]);
+            indexConfig.GoldFactor = float.Parse(sc["GoldFactor"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["SeeingFactor"]))
         {
-            indexConfig.SeeingFactor = float.Parse(sc["SeeingFactor"]);
+            indexConfig.SeeingFactor = float.Parse(sc["SeeingFactor"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["IncentivesProps"]))

@@ -100,7 +100,7 @@ public class ArtifactSystemConfigManager
         if (!string.IsNullOrEmpty(sc["SignetUpCondition"])) cfg.SignetUpCondition = int.Parse(sc["SignetUpCondition"]);
         if (!string.IsNullOrEmpty(sc["starUpNeedLv"])) cfg.starUpNeedLv = uint.Parse(sc["starUpNeedLv"]);
         if (!string.IsNullOrEmpty(sc["attachPropID"])) cfg.attachPropID = int.Parse(sc["attachPropID"]);
-        if (!string.IsNullOrEmpty(sc["attachPropValue"])) cfg.attachPropValue = float.Parse(sc["attachPropValue"]);
+        if (!string.IsNullOrEmpty(sc["attachPropValue"])) cfg.attachPropValue = float.Parse(sc["attachPropValue"], System.Globalization.CultureInfo.InvariantCulture);
         return cfg;
     }
 

@@ -56,9 +56,9 @@ public class AstrologyConfigManager
         if (!string.IsNullOrEmpty(sc["level"])) cfg.level = uint.Parse(sc["level"]);
         if (!string.IsNullOrEmpty(sc["nextLevelId"])) cfg.nextLevelId = uint.Parse(sc["nextLevelId"]);
         if (!string.IsNullOrEmpty(sc["attributeType1"])) cfg.attributeType1 = (E_PROPERTY)Enum.Parse(typeof(E_PROPERTY), sc["attributeType1"], true);
-        if (!string.IsNullOrEmpty(sc["attributeValue1"])) cfg.attributeValue1 = float.Parse(sc["attributeValue1"]);
+        if (!string.IsNullOrEmpty(sc["attributeValue1"])) cfg.attributeValue1 = float.Parse(sc["attributeValue1"], System.Globalization.CultureInfo.InvariantCulture);
         if (!string.IsNullOrEmpty(sc["attributeType2"])) cfg.attributeType2 = (E_PROPERTY)Enum.Parse(typeof(E_PROPERTY), sc["attributeType2"], true);
-        if (!string.IsNullOrEmpty(sc["attributeValue2"])) cfg.attributeValue2 = float.Parse(sc["attributeValue2"]);
+        if (!string.IsNullOrEmpty(sc["attributeValue2"])) cfg.attributeValue2 = float.Parse(sc["attributeValue2"], System.Globalization.CultureInfo.InvariantCulture);
         if (!string.IsNullOrEmpty(sc["upgradeNeedLevel"])) cfg.upgradeNeedLevel = uint.Parse(sc["upgradeNeedLevel"]);
         if (!string.IsNullOrEmpty(sc["upgradeNeedNum"])) cfg.upgradeNeedNum = uint.Parse(sc["upgradeNeedNum"]);
         if (!string.IsNullOrEmpty(sc["decomposedNum"])) cfg.decomposedNum = uint.Parse(sc["decomposedNum"]);

@@ -76,7 +76,7 @@ public class DailyTasksConfigManager
         if (!string.IsNullOrEmpty(sc["ID"])) cfg.ID = int.Parse(sc["ID"]);
         if (!string.IsNullOrEmpty(sc["isRandGird"])) cfg.isRandGird = int.Parse(sc["isRandGird"]) != 0;
         if (!string.IsNullOrEmpty(sc["quality"])) cfg.quality = int.Parse(sc["quality"]);
-        if (!string.IsNullOrEmpty(sc["rewardParameter"])) cfg.rewardParameter = float.Parse(sc["rewardParameter"]);
+        if (!string.IsNullOrEmpty(sc["rewardParameter"])) cfg.rewardParameter = float.Parse(sc["rewardParameter"], System.Globalization.CultureInfo.InvariantCulture);
         return cfg;
     }
 
@@ -86,7 +86,7 @@ public class DailyTasksConfigManager
         if (!string.IsNullOrEmpty(sc["ID"])) cfg.ID = int.Parse(sc["ID"]);
         if (!string.IsNullOrEmpty(sc["icon"])) cfg.icon = sc["icon"];
         if (!string.IsNullOrEmpty(sc["resultType"])) cfg.resultType = int.Parse(sc["resultType"]);
-        if (!string.IsNullOrEmpty(sc["resultParameter"])) cfg.resultParameter = float.Parse(sc["resultParameter"]);
+        if (!string.IsNullOrEmpty(sc["resultParameter"])) cfg.resultParameter = float.Parse(sc["resultParameter"], System.Globalization.CultureInfo.InvariantCulture);
         return cfg;
     }
 

@@ -221,7 +221,7 @@ public class DialogConfigManager
             }
             if (!string.IsNullOrEmpty(sc["Time"]))
             {
-                section.Time = float.Parse(sc["Time"]);
+                section.Time = float.Parse(sc["Time"], System.Globalization.CultureInfo.InvariantCulture);
             }
             else
             {

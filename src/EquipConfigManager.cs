@@ -118,7 +118,7 @@ public class EquipConfigManager
         if (!string.IsNullOrEmpty(sc["level_down_protected_item_num"])) cfg.level_down_protected_item_num = uint.Parse(sc["level_down_protected_item_num"]);
         if (!string.IsNullOrEmpty(sc["level_down_protected_item_type"])) cfg.level_down_protected_item_type = uint.Parse(sc["level_down_protected_item_type"]);
         if (!string.IsNullOrEmpty(sc["fx"])) cfg.fx = sc["fx"];
-        if (!string.IsNullOrEmpty(sc["base_attr_add"])) cfg.base_attr_add = float.Parse(sc["base_attr_add"]);
+        if (!string.IsNullOrEmpty(sc["base_attr_add"])) cfg.base_attr_add = float.Parse(sc["base_attr_add"], System.Globalization.CultureInfo.InvariantCulture);
         if (!string.IsNullOrEmpty(sc["vip1_percent_add"])) cfg.vip1_percent_add = uint.Parse(sc["vip1_percent_add"]);
         if (!string.IsNullOrEmpty(sc["vip2_percent_add"])) cfg.vip2_percent_add = uint.Parse(sc["vip2_percent_add"]);
         if (!string.IsNullOrEmpty(sc["vip3_percent_add"])) cfg.vip3_percent_add = uint.Parse(sc["vip3_percent_add"]);

@@ -114,7 +114,7 @@ public class FlowLightConfigManager
         {
 			for( int i=0; i<4; ++i)
 			{
-				val[i] = float.Parse(arrString[i]);
+				val[i] = float.Parse(arrString[i], System.Globalization.CultureInfo.InvariantCulture);
 				
 				if( val[i] == 0.0f )
 				{
@@ -181,7 +181,7 @@ public class FlowLightConfigManager
 
         if( !string.IsNullOrEmpty(sc["LightFactor"]))
         {
-            config.LightFactor = float.Parse(sc["LightFactor"]);
+            config.LightFactor = float.Parse(sc["LightFactor"], System.Globalization.CultureInfo.InvariantCulture);
         }
         else
         {

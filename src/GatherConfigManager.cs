@@ -62,10 +62,10 @@ public class GatherConfigManager
         if (!string.IsNullOrEmpty(sc["shoe_attr"])) cfg.shoe_attr = uint.Parse(sc["shoe_attr"]);
         if (!string.IsNullOrEmpty(sc["shoe_attr_value"])) cfg.shoe_attr_value = int.Parse(sc["shoe_attr_value"]);
         if (!string.IsNullOrEmpty(sc["full_add_attr_type"])) cfg.full_add_attr_type = (E_PROPERTY)int.Parse(sc["full_add_attr_type"]);
-        if (!string.IsNullOrEmpty(sc["full_add_attr"])) cfg.full_add_attr = float.Parse(sc["full_add_attr"]);
+        if (!string.IsNullOrEmpty(sc["full_add_attr"])) cfg.full_add_attr = float.Parse(sc["full_add_attr"], System.Globalization.CultureInfo.InvariantCulture);
         if (!string.IsNullOrEmpty(sc["full_return_percent"])) cfg.full_return_percent = int.Parse(sc["full_return_percent"]);
         if (!string.IsNullOrEmpty(sc["exercise_add_percent"])) cfg.exercise_add_percent = int.Parse(sc["exercise_add_percent"]);
-        if (!string.IsNullOrEmpty(sc["orangeMax"])) cfg.orangeMax = float.Parse(sc["orangeMax"]);
+        if (!string.IsNullOrEmpty(sc["orangeMax"])) cfg.orangeMax = float.Parse(sc["orangeMax"], System.Globalization.CultureInfo.InvariantCulture);
         if (!string.IsNullOrEmpty(sc["reward1_type"])) cfg.reward1_type = int.Parse(sc["reward1_type"]);
         if (!string.IsNullOrEmpty(sc["reward1_num"])) cfg.reward1_num = int.Parse(sc["reward1_num"]);
         if (!string.IsNullOrEmpty(sc["reward2_type"])) cfg.reward2_type = int.Parse(sc["reward2_type"]);

@@ -165,7 +165,7 @@ public class GuideConfigManager : TSingleton<GuideConfigManager>
                 // other count leaves the default vector, but a non-numeric part still throws.
                 if (splitArray != null && splitArray.Length == 2)
                 {
-                    cLevelData.ArrowOffset = new UnityEngine.Vector2(float.Parse(splitArray[0]), float.Parse(splitArray[1]));
+                    cLevelData.ArrowOffset = new UnityEngine.Vector2(float.Parse(splitArray[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(splitArray[1], System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
 
@@ -174,7 +174,7 @@ public class GuideConfigManager : TSingleton<GuideConfigManager>
                 string[] splitArray = CSVHelper.ConvertToArrayData(ent["FrameOffset"]);
                 if (splitArray != null && splitArray.Length == 2)
                 {
-                    cLevelData.FrameOffset = new UnityEngine.Vector2(float.Parse(splitArray[0]), float.Parse(splitArray[1]));
+                    cLevelData.FrameOffset = new UnityEngine.Vector2(float.Parse(splitArray[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(splitArray[1], System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
 

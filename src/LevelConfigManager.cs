@@ -47,8 +47,8 @@ public class LevelConfigManager
         if (!string.IsNullOrEmpty(sc["Entry"])) cfg.Entry = ToVector3Array(sc["Entry"]);
         if (!string.IsNullOrEmpty(sc["EntryYaw"])) cfg.EntryYaw = CSVHelper.ArrayDataConvertToFloat(CSVHelper.ConvertToArrayData(sc["EntryYaw"]));
         if (!string.IsNullOrEmpty(sc["RequestPlayerNum"])) cfg.RequestPlayerNum = int.Parse(sc["RequestPlayerNum"]);
-        if (!string.IsNullOrEmpty(sc["Star02"])) cfg.Star02 = float.Parse(sc["Star02"]);
-        if (!string.IsNullOrEmpty(sc["Star03"])) cfg.Star03 = float.Parse(sc["Star03"]);
+        if (!string.IsNullOrEmpty(sc["Star02"])) cfg.Star02 = float.Parse(sc["Star02"], System.Globalization.CultureInfo.InvariantCulture);
+        if (!string.IsNullOrEmpty(sc["Star03"])) cfg.Star03 = float.Parse(sc["Star03"], System.Globalization.CultureInfo.InvariantCulture);
         if (!string.IsNullOrEmpty(sc["SweepExp"])) cfg.SweepExp = int.Parse(sc["SweepExp"]);
         if (!string.IsNullOrEmpty(sc["SweepMoney"])) cfg.SweepMoney = int.Parse(sc["SweepMoney"]);
         if (!string.IsNullOrEmpty(sc["UnderWater"])) cfg.UnderWater = int.Parse(sc["UnderWater"]) != 0;

@@ -133,9 +133,9 @@ public class SacredLevelConfigManager
 		}
         if (!string.IsNullOrEmpty(sc["speed"]))
         {
-            // float.Parse uses the current culture, so the decimal separator depends on the device
-            // locale.
-            config.speed = float.Parse(sc["speed"]);
+            // float.Parse uses the invariant culture, so the decimal separator does not depend on the
+            // device locale.
+            config.speed = float.Parse(sc["speed"], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         // An empty minimap cell becomes Vector3.zero instead of throwing.

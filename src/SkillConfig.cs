@@ -247,11 +247,11 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["Range"]))
         {
-            config.Range = float.Parse(sc["Range"]);
+            config.Range = float.Parse(sc["Range"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["CDTime"]))
         {
-            config.CDTime = float.Parse(sc["CDTime"]);
+            config.CDTime = float.Parse(sc["CDTime"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["Mp"]))
         {
@@ -267,7 +267,7 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["Accuracy"]))
         {
-            config.Accuracy = float.Parse(sc["Accuracy"]);
+            config.Accuracy = float.Parse(sc["Accuracy"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["Buff"]))
         {
@@ -311,19 +311,19 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["BaseDamage"]))
         {
-            config.BaseDamage = float.Parse(sc["BaseDamage"]);
+            config.BaseDamage = float.Parse(sc["BaseDamage"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["DamageFactor"]))
         {
-            config.DamageFactor = float.Parse(sc["DamageFactor"]);
+            config.DamageFactor = float.Parse(sc["DamageFactor"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["CritRate"]))
         {
-            config.CritRate = float.Parse(sc["CritRate"]);
+            config.CritRate = float.Parse(sc["CritRate"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["CritMultiply"]))
         {
-            config.CritMultiply = float.Parse(sc["CritMultiply"]);
+            config.CritMultiply = float.Parse(sc["CritMultiply"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["SkillDirection"]))
         {
@@ -331,35 +331,35 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["HitRate"]))
         {
-            config.HitRate = float.Parse(sc["HitRate"]);
+            config.HitRate = float.Parse(sc["HitRate"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitBackDuration"]))
         {
-            config.HitBackDuration = float.Parse(sc["HitBackDuration"]);
+            config.HitBackDuration = float.Parse(sc["HitBackDuration"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitBackSpeed"]))
         {
-            config.HitBackSpeed = float.Parse(sc["HitBackSpeed"]);
+            config.HitBackSpeed = float.Parse(sc["HitBackSpeed"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitBackRate"]))
         {
-            config.HitBackRate = float.Parse(sc["HitBackRate"]);
+            config.HitBackRate = float.Parse(sc["HitBackRate"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitDownRate"]))
         {
-            config.HitDownRate = float.Parse(sc["HitDownRate"]);
+            config.HitDownRate = float.Parse(sc["HitDownRate"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitFlyDuration"]))
         {
-            config.HitFlyDuration = float.Parse(sc["HitFlyDuration"]);
+            config.HitFlyDuration = float.Parse(sc["HitFlyDuration"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitFlySpeed"]))
         {
-            config.HitFlySpeed = float.Parse(sc["HitFlySpeed"]);
+            config.HitFlySpeed = float.Parse(sc["HitFlySpeed"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitFlyRate"]))
         {
-            config.HitFlyRate = float.Parse(sc["HitFlyRate"]);
+            config.HitFlyRate = float.Parse(sc["HitFlyRate"], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["UpgradeID"]))
@@ -376,7 +376,7 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["HitVFXDuration"]))
         {
-            config.HitVFXDuration = float.Parse(sc["HitVFXDuration"]);
+            config.HitVFXDuration = float.Parse(sc["HitVFXDuration"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitBackVFX"]))
         {
@@ -384,7 +384,7 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["HitBackVFXDuration"]))
         {
-            config.HitBackVFXDuration = float.Parse(sc["HitBackVFXDuration"]);
+            config.HitBackVFXDuration = float.Parse(sc["HitBackVFXDuration"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitDownVFX"]))
         {
@@ -392,7 +392,7 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["HitDownVFXDuration"]))
         {
-            config.HitDownVFXDuration = float.Parse(sc["HitDownVFXDuration"]);
+            config.HitDownVFXDuration = float.Parse(sc["HitDownVFXDuration"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["Learn"]))
         {
@@ -432,15 +432,15 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["CloneFactor"]))
         {
-            config.CloneFactor = float.Parse(sc["CloneFactor"]);
+            config.CloneFactor = float.Parse(sc["CloneFactor"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["CloneDuration"]))
         {
-            config.CloneDuration = float.Parse(sc["CloneDuration"]);
+            config.CloneDuration = float.Parse(sc["CloneDuration"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitTimeScale"]))
         {
-            config.HitTimeScale = float.Parse(sc["HitTimeScale"]);
+            config.HitTimeScale = float.Parse(sc["HitTimeScale"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitTimeScaleFrames"]))
         {
@@ -448,7 +448,7 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["HitBackDistance"]))
         {
-            config.HitBackDistance = float.Parse(sc["HitBackDistance"]);
+            config.HitBackDistance = float.Parse(sc["HitBackDistance"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitShakeEffect"]))
         {
@@ -477,7 +477,7 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["BeginVoiceRate"]))
         {
-            config.BeginVoiceRate = float.Parse(sc["BeginVoiceRate"]);
+            config.BeginVoiceRate = float.Parse(sc["BeginVoiceRate"], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["HitSFX"]))
         {
@@ -519,11 +519,11 @@ public class SkillConfigManager
         }
         if (!string.IsNullOrEmpty(sc["Value" + index]))
         {
-            val = float.Parse(sc["Value" + index]);
+            val = float.Parse(sc["Value" + index], System.Globalization.CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["Factor" + index]))
         {
-            factor = float.Parse(sc["Factor" + index]);
+            factor = float.Parse(sc["Factor" + index], System.Globalization.CultureInfo.InvariantCulture);
         }
         cfg.PSkillAttrs[index - 1] = changeProperty(prop);
         prop_factor = val != 0f ? val : (factor / 100f);

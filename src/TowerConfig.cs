@@ -43,7 +43,7 @@ public class TowerConfig
         TowerFloorConfig cfg = new TowerFloorConfig();
         if (!string.IsNullOrEmpty(sc["Floor"])) cfg.Floor = int.Parse(sc["Floor"]);
         if (!string.IsNullOrEmpty(sc["LevelID"])) cfg.LevelID = int.Parse(sc["LevelID"]);
-        if (!string.IsNullOrEmpty(sc["DailyRewardCoinBase"])) cfg.DailyRewardCoinBase = float.Parse(sc["DailyRewardCoinBase"]);
+        if (!string.IsNullOrEmpty(sc["DailyRewardCoinBase"])) cfg.DailyRewardCoinBase = float.Parse(sc["DailyRewardCoinBase"], System.Globalization.CultureInfo.InvariantCulture);
         if (!string.IsNullOrEmpty(sc["PVPRewardCoinPerHour"])) cfg.PVPRewardCoinPerHour = int.Parse(sc["PVPRewardCoinPerHour"]);
         return cfg;
     }

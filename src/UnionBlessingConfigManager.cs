@@ -38,7 +38,7 @@ public class UnionBlessingConfigManager
         if (!string.IsNullOrEmpty(sc["Benediction_type"])) cfg.Benediction_type = (EBuffTypeInUnion)Enum.Parse(typeof(EBuffTypeInUnion), sc["Benediction_type"], true);
         if (!string.IsNullOrEmpty(sc["Benediction_Name"])) cfg.Benediction_Name = sc["Benediction_Name"];
         if (!string.IsNullOrEmpty(sc["Benediction_Lv"])) cfg.Benediction_Lv = int.Parse(sc["Benediction_Lv"]);
-        if (!string.IsNullOrEmpty(sc["Effect"])) cfg.Effect = float.Parse(sc["Effect"]);
+        if (!string.IsNullOrEmpty(sc["Effect"])) cfg.Effect = float.Parse(sc["Effect"], System.Globalization.CultureInfo.InvariantCulture);
         return cfg;
     }
 

@@ -94,11 +94,11 @@ public class UnionBossConfigManager
             }
             if (!string.IsNullOrEmpty(vSingleContent["YOffset"]))
             {
-                config.YOffset = float.Parse(vSingleContent["YOffset"]);
+                config.YOffset = float.Parse(vSingleContent["YOffset"], System.Globalization.CultureInfo.InvariantCulture);
             }
             if (!string.IsNullOrEmpty(vSingleContent["UIScale"]))
             {
-                config.UIScale = float.Parse(vSingleContent["UIScale"]);
+                config.UIScale = float.Parse(vSingleContent["UIScale"], System.Globalization.CultureInfo.InvariantCulture);
             }
             if (!string.IsNullOrEmpty(vSingleContent["Cost"]))
             {
