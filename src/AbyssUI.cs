@@ -465,7 +465,7 @@ public class AbyssUI : UILogicBase<AbyssUI>
         {
             MoveToView(levelIndexOfPassed);
         }
-        else if (levelIndexOfPassed != _index)
+        else if (levelIndexOfPassed != _index && levelIndexOfPassed > 0)
         {
             UISprite sprite = m_lstLevelElement[levelIndexOfPassed].m_levelIcon;
             sprite.enabled = false;
