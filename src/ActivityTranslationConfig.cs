@@ -81,9 +81,10 @@ public class ActivityTranslationConfigManager
             translation = ptc.translation;
         }
 
-        // Dictionary.Add throws on a duplicate enumid, so each enumid must appear only once in the
-        // table.
-        dicTranslation.Add(typeId, translation);
+        // The first row for an enumid supplies its translation; later rows with the same enumid are
+        // not added again.
+        if (!dicTranslation.ContainsKey(typeId))
+            dicTranslation.Add(typeId, translation);
 
         return ptc;
     }
