@@ -155,8 +155,9 @@ public static class ActorHelper
     {
         Pet actor = CreateActor(iCfgID, position, rotation, "Pet") as Pet;
 
-        // CreateActor can return null, and actor.gameObject then throws here.
-        PetFlowLight(actor.gameObject, evoLevel, groupId);
+        // CreateActor can return null, and then no flow light is applied.
+        if (actor != null)
+            PetFlowLight(actor.gameObject, evoLevel, groupId);
 
         return actor;
     }
@@ -212,7 +213,8 @@ public static class ActorHelper
     {
         LocalPet actor = CreateActor(iCfgID, position, rotation, "LocalPet") as LocalPet;
 
-        PetFlowLight(actor.gameObject, evoLevel, groupId);
+        if (actor != null)
+            PetFlowLight(actor.gameObject, evoLevel, groupId);
 
         return actor;
 
@@ -253,15 +255,13 @@ public static class ActorHelper
         float rawAngle = 0;
         Vector3 rawAxis = Vector3.zero;
         rotation.ToAngleAxis(out rawAngle, out rawAxis);
-        // ToAngleAxis returns an angle in 0..360 with an axis that may point down; negating for a
-        // -Y axis keeps the sign of the yaw consistent.
+        // ToAngleAxis returns an angle in 0..360 with an axis that may point down; for a -Y axis
+        // the angle is mirrored into 0..360 about +Y.
         if (rawAxis.y < 0)
         {
-            rawAngle = -rawAngle;
+            rawAngle = 360 - rawAngle;
         }
         // Maps degrees onto the ushort range, e.g. 90 degrees about +Y gives 90/360*65535 = 16383.
-        // A negative angle from a -Y axis becomes negative before the cast, so its result depends
-        // on the unchecked float-to-ushort conversion.
         return (ushort)(rawAngle / 360 * 65535);
     }
 
@@ -1406,8 +1406,8 @@ public static class ActorHelper
                 new string[] {AssetBundleHelper.getMonsterAssetbundlePath(actorCfg.Prefab)},
                   (object o) =>
                   {
-                      // When master is null this check passes and master.transform below throws.
-                      if (master != null && master.transform == null)
+                      // The master may have been destroyed while the bundle was loading.
+                      if (master == null || master.transform == null)
                       {
                           return;
                       }
