@@ -196,7 +196,7 @@ public class ArtifactSystemManager : ICommonManager
         m_artifactSystemprop.Clear();
         RoleArtifactStruct roleArtifactinfo = MyPlayerInfo.Instance().m_CurArtifact;
         // With no artifact, the map stays empty and the player's property items are not touched.
-        if (roleArtifactinfo.artifactID > 0)
+        if (roleArtifactinfo != null && roleArtifactinfo.artifactID > 0)
         {
             ArtifactRankUpConfig rankcfg = ArtifactSystemConfigManager.Instance().getRankUpcfg(roleArtifactinfo.artifactRank);
             ArtifactConfig artifaccfg = ArtifactSystemConfigManager.Instance().getArtifactcfg(roleArtifactinfo.artifactID);
