@@ -552,12 +552,14 @@ public class ArtifactSystemUI : UILogicBase<ArtifactSystemUI>
                     setArtifactPropValue(m_accessor.m_CurrArtifactInfo.GetComponent<UIVisitor>(), currRankUpCfg);
                     setArtifactPropValue(m_accessor.m_NextArtifactInfo.GetComponent<UIVisitor>(), currRankUpCfg);
                     GUIHelper.SetButtonActive(false, m_accessor.m_RankUpBtn.GetComponent<UIButton>());
+                    m_accessor.m_ArtifactRankUpPanel.transform.localPosition = Vector3.zero;
                     return;
                 }
                 ArtifactRankUpConfig nextRankUpCfg = ArtifactSystemConfigManager.Instance().getRankUpcfg(currRankUpCfg.nextID);
                 string needlabel = GUIHelper.ParseStringTable(1050240);
                 if (nextRankUpCfg.NeddItemID1 > 0)
                 {
+                    m_accessor.m_needItem1.SetActive(true);
                     UIVisitor needitem1 = m_accessor.m_needItem1.GetComponent<UIVisitor>();
                     int itemnum = BagManager.Instance().getItemAllNum((uint)nextRankUpCfg.NeddItemID1);
                     ItemConfig itemcfg = ItemConfigManager.Instance().GetItemConfigFromCSV((uint)nextRankUpCfg.NeddItemID1);
@@ -579,7 +581,9 @@ public class ArtifactSystemUI : UILogicBase<ArtifactSystemUI>
                     if (nextRankUpCfg.NeddItemID1 <= 0)
                     {
                         needitem2 = m_accessor.m_needItem1.GetComponent<UIVisitor>();
+                        m_accessor.m_needItem2.SetActive(false);
                     }
+                    needitem2.gameObject.SetActive(true);
                     int itemnum = BagManager.Instance().getItemAllNum((uint)nextRankUpCfg.NeddItemID2);
                     ItemConfig itemcfg = ItemConfigManager.Instance().GetItemConfigFromCSV((uint)nextRankUpCfg.NeddItemID2);
                     needitem2.labels[1].text = itemcfg.name;
