@@ -497,6 +497,7 @@ public class AssetBundleDownloader : MonoBehaviour
                             else if (curTask.type == E_LOADTYPE.SHUTDOWN_NOTICE)
                             {
                                 this.shutdownNoticeLoaded(curTask);
+                                this.loadedCheck(curTask);
                             }
                             else if (curTask.type == E_LOADTYPE.PIC_LIST)
                             {
@@ -1487,6 +1488,7 @@ public class AssetBundleDownloader : MonoBehaviour
         }
         int latestVersion = 0;
         int verData = PlayerPrefs.GetInt(E_LOCAL_DATA.ver.ToString());
+        this.m_latestVer = verData;
         if (Logger.ms_bEnabled)
         {
             Logger.Log("latestVer :" + latestVersion);
@@ -1541,7 +1543,7 @@ public class AssetBundleDownloader : MonoBehaviour
             {
                 if (latestVersion > AssetBundleDownloader.BASE_VERSION)
                 {
-                    PlayerPrefs.SetInt("ver", latestVersion);
+                    this.m_latestVer = latestVersion;
                 }
                 if (this.m_taskPack != null)
                 {
@@ -2429,8 +2431,8 @@ public class AssetBundleDownloader : MonoBehaviour
         if (m_loadedSceneList == null)
         {
             m_loadedSceneList = new List<string>();
-            m_loadedSceneList.Add(task.url);
         }
+        m_loadedSceneList.Add(task.url.ToLower());
         if (Logger.ms_bEnabled)
         {
             Logger.Log("sceneLoaded url:"+task.url);
@@ -2970,8 +2972,16 @@ public class AssetBundleDownloader : MonoBehaviour
         if (zipBytes == null)
         {
             FileStream file = File.OpenRead(filePath);
-            byte[] fileBuff = new byte[1024 * 1024 * 2];
-            readLen = file.Read(fileBuff, 0, fileBuff.Length);
+            byte[] fileBuff = new byte[(int)file.Length];
+            while (readLen < fileBuff.Length)
+            {
+                int n = file.Read(fileBuff, readLen, fileBuff.Length - readLen);
+                if (n <= 0)
+                {
+                    break;
+                }
+                readLen += n;
+            }
             readBytes = fileBuff;
             file.Close();
         }
