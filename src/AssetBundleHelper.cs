@@ -309,8 +309,8 @@ public class AssetBundleHelper
                     assetUrl = FOLDER_PATH + "designwork/" + name + ".assetbundle";
                     break;
                 case E_LOADASSET_TYPE.REACTABLES:
-                    string rawName = getMonsterPrefabRawName(url);
-                    assetUrl = FOLDER_PATH + url + ".assetbundle";
+                    string rawName = getMonsterPrefabRawName(name);
+                    assetUrl = FOLDER_PATH + name + ".assetbundle";
                     return AssetBundleDownloader.Instance().getCachedAssetByUrl(assetUrl, rawName.ToLower());
                 default:
                     break;
