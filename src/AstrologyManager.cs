@@ -1260,10 +1260,13 @@ public class AstrologyManager:ICommonManager
                 AstrologyData seedData = genUIItem(m_curAstrologyData.cfg.nextLevelId, m_curAstrologyData.Index, m_curAstrologyData.mRegion);
                 seedData.bagIndex = m_curAstrologyData.bagIndex;
                 // Remove the old level's stat bonus before replacing the entry, then add the new
-                // level's bonus below. Both the Bag and Equip branches adjust stats, even though
-                // only equipped stars are counted in HandleOnGetEquipAstrology.
-                addToProperty(m_curAstrologyData.cfg.attributeType1, m_curAstrologyData.cfg.attributeValue1, false);
-                addToProperty(m_curAstrologyData.cfg.attributeType2, m_curAstrologyData.cfg.attributeValue2, false);                                
+                // level's bonus below. Only equipped stars adjust stats, matching
+                // HandleOnGetEquipAstrology.
+                if (m_curAstrologyData.mRegion == AstrologyData.Region.Equip)
+                {
+                    addToProperty(m_curAstrologyData.cfg.attributeType1, m_curAstrologyData.cfg.attributeValue1, false);
+                    addToProperty(m_curAstrologyData.cfg.attributeType2, m_curAstrologyData.cfg.attributeValue2, false);
+                }
                 if (m_curAstrologyData.mRegion == AstrologyData.Region.Bag)
                 {
                     m_bagList[m_curAstrologyData.Index] = seedData;
@@ -1277,9 +1280,12 @@ public class AstrologyManager:ICommonManager
 
                 m_decNum = decNum;
                 m_curAstrologyData = seedData;
-                addToProperty(m_curAstrologyData.cfg.attributeType1, m_curAstrologyData.cfg.attributeValue1, true);
+                if (m_curAstrologyData.mRegion == AstrologyData.Region.Equip)
+                {
+                    addToProperty(m_curAstrologyData.cfg.attributeType1, m_curAstrologyData.cfg.attributeValue1, true);
 
-                addToProperty(m_curAstrologyData.cfg.attributeType2, m_curAstrologyData.cfg.attributeValue2, true);
+                    addToProperty(m_curAstrologyData.cfg.attributeType2, m_curAstrologyData.cfg.attributeValue2, true);
+                }
 
                 int bagCount = (int)getBagNum();
                 GUIGlobalEvent.Instance().RefreshAstrologyBagCount(bagCount, (int)m_decNum, true);                
@@ -1329,6 +1335,9 @@ public class AstrologyManager:ICommonManager
                         m_equipList[idx] = null;
                         m_equipDataList[idx] = 0;
                         m_equipNum = getEquipedNum();
+                        addToProperty(m_curAstrologyData.cfg.attributeType1, m_curAstrologyData.cfg.attributeValue1, false);
+                        addToProperty(m_curAstrologyData.cfg.attributeType2, m_curAstrologyData.cfg.attributeValue2, false);
+                        PetManager.Instance().updatePetProperty();
                         GUIGlobalEvent.Instance().RefreshAstrologyChirp((int)m_equipNum, (int)m_equipLimit);
                         GUIGlobalEvent.Instance().SetStarToAstrologyZone(idx, m_curAstrologyData.mRegion, null, true);
                     }
