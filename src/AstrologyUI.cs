@@ -582,9 +582,9 @@ public class AstrologyUI : UILogicBase<AstrologyUI>
                 , 2);
             if (fx != null)
             {
-                // The star was just appended, so the last list index is its grid cell, and the
-                // effect flies there before the card is shown.
-                int uiIndex = m_cacheStars.Count - 1;
+                // The star's list index is its grid cell, and the effect flies there before the
+                // card is shown.
+                int uiIndex = m_cacheStars.IndexOf(visitor);
                 if (Logger.ms_bEnabled)
                 {
                     Logger.Log("m_cacheStars uiIndex : " + uiIndex);
