@@ -37,6 +37,7 @@ public class AvatarGenerator
 			return;
 		}
 		m_arrAvatarParts = arrAvatarParts;
+		m_CharacterElements.Clear();
 		
 		string strPart = null;
 		for(int i=0;i<m_arrAvatarParts.Length;i++)
