@@ -476,19 +476,19 @@ public class BagManager : ICommonManager
             }
             return;
         }
+        DateTime now = DateTime.Now;
+        int ticks = (int)(now - GameInfo.TIME_START).TotalSeconds;
+        // Seconds since GameInfo.TIME_START. A new sort request is refused until
+        // RESORT_TIME_SPAN (5 s) has passed since the last one.
+        if (ticks < m_resortEndTime)
+        {
+            Helper.ShowOpHint(1014005);
+            return;
+        }
         //先做合并排序
         ItemInMsg_CSharp[] sortedlist = resortBag();  //这边要做背包移除整理之后的物品，所以只需要转化背包缓存的东西就行了
         if (sortedlist != null)
         {
-            DateTime now = DateTime.Now;
-            int ticks = (int)(now - GameInfo.TIME_START).TotalSeconds;
-            // Seconds since GameInfo.TIME_START. A new sort request is refused until
-            // RESORT_TIME_SPAN (5 s) has passed since the last one.
-            if (ticks < m_resortEndTime)
-            {
-                Helper.ShowOpHint(1014005);
-                return;
-            }
             sendSortMsg(sortedlist, BagType.Bag_Normal);
             DateTime resortFinishTime = DateTime.Now;
             // The cooldown is set only when a sort is actually sent. HandleOnEndCleanBagRes resets
@@ -516,13 +516,12 @@ public class BagManager : ICommonManager
     {
         // The server is told a clean is starting before any CGCleanBag packet and told it has
         // ended after the last one; HandleOnEndCleanBagRes reacts to that end reply.
-        NetworkProxy.SendMsg(new CGStartCleanBagReq { bagType = (int)bagType });
-
         int len = sortedList.Length;
         if (len == 0)
         {
             return;
         }
+        NetworkProxy.SendMsg(new CGStartCleanBagReq { bagType = (int)bagType });
         uint endPos = 0;
         // Each CGCleanBag packet carries a window of 15 entries; startPos is the first sorted
         // index that does not fit in the current window, endPos is the first index of the window.
@@ -1818,8 +1817,8 @@ public class BagManager : ICommonManager
         for (int i = 0; i < cellNum; i++)
         {
             item = m_bagCells[i];
-            // The item id is not compared here, so any stack with room for num more items matches.
-            if (item != null && item.Count + num < item.Cfg.stack)
+            // Only a stack of the same item with room for num more items matches.
+            if (item != null && item.Cfg.id == itemID && item.Count + num < item.Cfg.stack)
             {
                 return i;
             }
@@ -1849,7 +1848,7 @@ public class BagManager : ICommonManager
         for (int i = startSlot; i < cellNum; i++)
         {
             item = m_bagCells[i];
-            if (item != null)
+            if (item != null && item.Cfg.id == itemID)
             {
                 if (num == 0 || item.Count + num < item.Cfg.stack)
                 {
@@ -3099,7 +3098,7 @@ public class BagManager : ICommonManager
                 ItemInMsg_CSharp toItemMsg = null;
                 // The server may return the two sides in either order. The uid, slot and region
                 // recorded before the move are used to tell which side is which.
-                if (itemSrc != null && itemSrc.itemUID == m_fromItem.itemMsgRef.itemUID)
+                if (itemSrc != null && m_fromItem != null && itemSrc.itemUID == m_fromItem.itemMsgRef.itemUID)
                 {
                     fromItemMsg = itemSrc;
                     toItemMsg = itemTgt;
@@ -3113,7 +3112,7 @@ public class BagManager : ICommonManager
                 int fSlot;
                 E_ITEMOP_REGION_CSharp tRgn;
                 E_ITEMOP_REGION_CSharp fRgn;
-                if (m_fromBefore.slot == slotSrc)
+                if (m_fromBefore != null && m_fromBefore.slot == slotSrc)
                 {
                     fSlot = slotSrc;
                     tSlot = slotTgt;
@@ -3124,7 +3123,7 @@ public class BagManager : ICommonManager
                     tSlot = slotSrc;
                 }
 
-                if ((int)m_fromBefore.rgn == rgnSrc)
+                if (m_fromBefore != null && (int)m_fromBefore.rgn == rgnSrc)
                 {
                     fRgn = (E_ITEMOP_REGION_CSharp)rgnSrc;
                     tRgn = (E_ITEMOP_REGION_CSharp)rgnTgt;
@@ -3221,11 +3220,11 @@ public class BagManager : ICommonManager
                             m_toItem.Index = fSlot;
                             m_toItem.itemRegion = E_ITEMOP_REGION_CSharp.EQUIP;
                             #region 两个戒指的修正
-                            if (slotTgt == 6 && m_toItem.EquipSlot == E_UI_ITEMS_EQUIP.RingLeft)
+                            if (fSlot == 6 && m_toItem.EquipSlot == E_UI_ITEMS_EQUIP.RingLeft)
                             {
                                 m_toItem.EquipSlot = E_UI_ITEMS_EQUIP.RingRight;
                             }
-                            if (slotTgt == 5 && m_toItem.EquipSlot == E_UI_ITEMS_EQUIP.RingRight)
+                            if (fSlot == 5 && m_toItem.EquipSlot == E_UI_ITEMS_EQUIP.RingRight)
                             {
                                 m_toItem.EquipSlot = E_UI_ITEMS_EQUIP.RingLeft;
                             }
@@ -3276,9 +3275,11 @@ public class BagManager : ICommonManager
 
                 break;
         }
-        // Runs on both success and failure, so m_fromItem must be set by the time the reply
-        // arrives; otherwise this throws.
-        m_fromItem.LockEndTime = 0;
+        // Runs on both success and failure, for whichever items the last local move involved.
+        if (m_fromItem != null)
+        {
+            m_fromItem.LockEndTime = 0;
+        }
         if (m_toItem != null)
         {
             m_toItem.LockEndTime = 0;
