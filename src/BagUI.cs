@@ -801,7 +801,7 @@ public partial class BagUI : UILogicBase<BagUI> {
             GUIBagItemSlot bSlot = m_GemBag.GetSlot(index);
             bSlot.m_item = item;
 		}
-        else if (m_uiCacheGems != null)
+        if (m_uiCacheGems != null)
         {
             m_uiCacheGems[index] = item;
         }
