@@ -266,9 +266,14 @@ public class BattleHUDUI : UILogicBase<BattleHUDUI>
                     m_times = times.GetComponent<UILabel>();
                 }
             }
-            else
+            else if (m_quartzSlider != null)
             {
                 GUIHelper.ShowActive(m_quartzSlider.transform, true);
+            }
+
+            if (m_quartzSlider == null)
+            {
+                return;
             }
 
             if (m_name != null)
@@ -306,6 +311,11 @@ public class BattleHUDUI : UILogicBase<BattleHUDUI>
 
         public void CastQuartz(float castTime)
         {
+            if (m_quartzSlider == null)
+            {
+                return;
+            }
+
             if (tb != null)
             {
                 // The previous tween's finish handler is removed first, so the interrupted cast
@@ -1019,11 +1029,19 @@ public class BattleHUDUI : UILogicBase<BattleHUDUI>
         // InitData before the first wait.
         m_ExtraSkillStopTime = 0.5f;
         m_ExtraSkillAnimIsPlaying = true;
+        if (skillID == 0)
+        {
+            StartCoroutine(PlayNextTips());
+            yield break;
+        }
         if (skillID!=0)
         {
             _item = GetExtraSkillTipsItem(skillID);
             if(_item == null)
+            {
+                StartCoroutine(PlayNextTips());
                 yield break;
+            }
 
             GUIHelper.ShowActive(m_accessor.m_ExtraSkillBlurEffect.transform, true);
 
@@ -1246,7 +1264,7 @@ public class BattleHUDUI : UILogicBase<BattleHUDUI>
             ActivityFightInfo[] activityInfo = GameInfo.Instance().GoldenHallInfo.goldenHallInfo.guardPlayerRankInfo;
             // The struct array starts zeroed. Entries skipped for an empty name keep a null
             // StrName, so RefreshBattleRank hides their rows.
-            UnionBossRankData[] datas = new UnionBossRankData[5];
+            UnionBossRankData[] datas = new UnionBossRankData[6];
             for (int i = 0; i < activityInfo.Length && i < 5; ++i)
             {
                 if (activityInfo[i].resInsName == string.Empty)
@@ -1270,7 +1288,7 @@ public class BattleHUDUI : UILogicBase<BattleHUDUI>
             m_accessor.m_arrRankInfoVisitor[6].labels[0].text = string.Empty;
             m_accessor.m_lblFightPlayerNum.text = string.Empty;
             ActivityFightInfo[] activityInfo = GameInfo.Instance().GoldenHallInfo.goldenHallInfo.unionRankInfo;
-            UnionBossRankData[] datas = new UnionBossRankData[3];
+            UnionBossRankData[] datas = new UnionBossRankData[4];
             for (int i = 0; i < activityInfo.Length && i < 3; ++i)
             {
                 if (activityInfo[i].resInsName == string.Empty)
