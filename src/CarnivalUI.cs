@@ -160,6 +160,10 @@ public class CarnivalUI : UILogicBase<CarnivalUI>
         // Rows are reused, so the UID-to-row map is rebuilt from scratch on every task list; a VIP
         // reply that arrives late only finds the current rows.
         this.m_roleIDViDic.Clear();
+        for (int i = 0; i < m_taskEleList.Count; i++)
+        {
+            GUIHelper.ShowActive(m_taskEleList[i].transform, false);
+        }
         for (int i = 0; i < tasks.Count; i++)
         {
             // Every "_All" task fills the player's own row; every other type takes a pooled
