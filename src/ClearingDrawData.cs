@@ -147,9 +147,9 @@ public class ClearingDrawData
         int ranIndex = 0;
         if (drawLib.Count > 1)
         {
-            // The integer Random.Range excludes its upper bound, so the last index in the pool is
-            // never chosen while more than one remains.
-            ranIndex = Random.Range(0, drawLib.Count - 1);
+            // The integer Random.Range excludes its upper bound, so passing the count covers every
+            // index in the pool.
+            ranIndex = Random.Range(0, drawLib.Count);
         }
 
         UIItem item = drawItems[drawLib[ranIndex]];
@@ -172,7 +172,7 @@ public class ClearingDrawData
         int ranIndex = 0;
         if (unpickLib.Count > 1)
         {
-            ranIndex = Random.Range(0, unpickLib.Count - 1);
+            ranIndex = Random.Range(0, unpickLib.Count);
         }
 
         UIItem item = unpickedItems[unpickLib[ranIndex]];
