@@ -87,6 +87,7 @@ public class ClickAndPressingButton : MonoBehaviour
         {
             //开始
             pressing = true;
+            clickSendBlock = false;
             StartCoroutine(PressWait());
         }
         if (!isPress)
