@@ -212,7 +212,7 @@ public class CustomFontMesh : MonoBehaviour {
             if (!fontMesh.textOrImge) {
                 // An emoticon that would cross mWidth is moved to the next line before it is
                 // placed, unlike text, which wraps only after a glyph reaches the edge.
-                bool lineEnd = (lastLinewidth + (faceSize)) > mWidth;
+                bool lineEnd = mWidth >= m_iSize && lastLinewidth > 0 && (lastLinewidth + (faceSize)) > mWidth;
                 if (lineEnd) {
                     startPos = new Vector3(0, startPos.y - (SpacingHeight), 0);
                     lastLinewidth = 0;
@@ -438,6 +438,9 @@ public class CustomFontMesh : MonoBehaviour {
     void ClearFontMeshEntrys() {
         for (int i = 0, imax = fontMeshs.Count; i < imax; i++) {
             FontMeshEntry tmp = fontMeshs[i];
+            if (tmp != null && tmp.mesh != null) {
+                DestroyImmediate(tmp.mesh);
+            }
             if (tmp == null || tmp.fontDrawcall == null) {
                 continue;
             }
