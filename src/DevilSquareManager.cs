@@ -19,7 +19,7 @@ public class DevilSquareManager : TSingleton<DevilSquareManager>
 		{
 			return;
 		}
-		_IsEnter = false;
+		_IsEnter = true;
 
 		GUIGlobalEventHandler.Instance().OnDevilSquareAllLotteryDelegate += SetDevilSquareAllLottery;
 		GUIGlobalEventHandler.Instance().OnDevilSquareOnceLotteryDelegate += SetDevilSquareOnceLottery;
@@ -36,6 +36,7 @@ public class DevilSquareManager : TSingleton<DevilSquareManager>
 		GUIGlobalEventHandler.Instance().OnDevilSquareConfirmRstDelegate -= SetDevilSquareConfirmRst;
 		GUIGlobalEventHandler.Instance().OnDevilSquareLotteryAniOverDelegate -= SetDevilSquareLotteryAniOver;
 		ComponentSingleton<DevilSquareLotteryUI>.Ins.Hide(true);
+		_IsEnter = false;
 	}
 
 	/// <summary>
