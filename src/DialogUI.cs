@@ -25,6 +25,7 @@ public class DialogUI : UILogicBase<DialogUI>
     private bool bInUIAnim;
     private float endTime;
 	private bool skipbtn = true;
+    private bool m_isPressing;
     private List<UIVisitor> m_itemList = new List<UIVisitor>();
     private bool bDialogSection = true;       // 记录当前是左边还是右边
 	const float bottomAnchorHeightAward = 122f;
@@ -354,6 +355,7 @@ public class DialogUI : UILogicBase<DialogUI>
 
     IEnumerator AnimHide(bool bLeft, System.Action callBack)
     {
+        canClick = false;
         // 上下红条缩小过程
         TweenScale.Begin(m_accessor.m_GoBottomAnchorSp, 0.2f, new Vector3(1, 0, 1));
         TweenAlpha.Begin(m_accessor.m_GoBottomAnchorSp, 0.2f, 0);
@@ -433,13 +435,14 @@ public class DialogUI : UILogicBase<DialogUI>
 
     void OnPress(GameObject go, bool state)
     {
+        m_isPressing = state;
         StartCoroutine(TestCanSendNext(state));
     }
 
     IEnumerator TestCanSendNext(bool state)
     {
 
-        while (state)
+        while (state && m_isPressing)
         {
             if (IsUIAnimOpen)
                 yield return new WaitForSeconds(0.4f);
