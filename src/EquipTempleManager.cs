@@ -573,6 +573,7 @@ public class EquipTempleManager : ICommonManager
         if (true == isEnd)
         {
             m_templeDataList = m_tempTempleDataList.ToArray();
+            m_tempTempleDataList.Clear();
 
             if (ComponentSingleton<EquipTempleUI>.Ins.IsShow)
             {
@@ -726,6 +727,7 @@ public class EquipTempleManager : ICommonManager
     {
         m_curGatherData = data;
         m_curSetIndex = getUISetIndex(setIndex);
+        m_isEquipFull = checkEquipFull();
         EquipTempleData eqTempleData = m_templeDataList[m_curSetIndex];
         UIItem[] arrUI = eqTempleData.arrEquip;
 
@@ -734,6 +736,8 @@ public class EquipTempleManager : ICommonManager
             eqTempleData.strengthLevel = getMinimumLevel(eqTempleData);
             addToProperty(eqTempleData, false);
             cleanRefinedAttrList(eqTempleData, true);
+            // While a move is pending, the move reply decides whether the bonus applies again.
+            m_isEquipFull = !m_isMoving;
         }
 
 
@@ -747,7 +751,7 @@ public class EquipTempleManager : ICommonManager
         // Equipment is not in this message, so the UI items from the replaced data are carried
         // over.
         etd.arrEquip = arrUI;
-        etd.arrEquipProp = CalculatePropertyByEquip(m_curSetIndex, etd);
+        etd.arrEquipProp = CalculatePropertyByEquip(setIndex, etd);
 
         // During a pending item move, HandleOnMoveItemRes applies the bonus and refreshes the UI
         // instead.
@@ -841,14 +845,14 @@ public class EquipTempleManager : ICommonManager
             }
         }
         // Per-item bonuses apply even when the set is not full. The full-set bonus needs every
-        // slot filled and a lowest level of at least PROP_LVL.
+        // slot filled and a lowest level of at least SLOT_NUM, the first level addToProperty counts.
         etd.arrEquipProp = CalculatePropertyByEquip(setIndex, etd);
         for (int i = 0; i < etd.arrEquipProp.Length; i++)
         {
             addToPropertySingle(etd.arrEquipProp[i], true);
         }
 
-        if (minimumLevel >= PROP_LVL && isEquipFull)
+        if (minimumLevel >= SLOT_NUM && isEquipFull)
         {
             addToProperty(etd, true);
             calcuEquipAttachAttrs(etd, gatherConf);
@@ -952,6 +956,10 @@ public class EquipTempleManager : ICommonManager
     /// <param name="response"></param>
     private void HandleOnMoveItemRes(int response, int bagType, ItemInMsg_CSharp itemSrc, ItemInMsg_CSharp itemTgt, int rgnSrc, int rgnTgt, byte slotSrc, byte slotTgt)
     {
+        if (!m_isMoving)
+        {
+            return;
+        }
         RunItemErrorCode_CSharp errCode = (RunItemErrorCode_CSharp)response;
         ///显示在  哪个套装 中的装备
         EquipTempleData curTemplateData = m_templeDataList[m_curSetIndex];
@@ -973,9 +981,16 @@ public class EquipTempleManager : ICommonManager
                 // Checked before the new item is placed, so a set that goes from full to not full
                 // can drop its skill.
                 bool isFullBeforeWear = checkEquipFull();
+                if (isFullBeforeWear && m_isEquipFull)
+                {
+                    curTemplateData.strengthLevel = currMinLvl;
+                    addToProperty(curTemplateData, false);
+                    cleanRefinedAttrList(curTemplateData, true);
+                }
+                addToPropertySingle(curTemplateData.arrEquipProp[toSlot], false);
                 curTemplateData.arrEquip[toSlot] = m_from;
                 //计算被替换上去的装备生成的temple属性.
-                curTemplateData.arrEquipProp[toSlot] = genEtpByUItem(m_curSetIndex, m_from, toSlot);
+                curTemplateData.arrEquipProp[toSlot] = genEtpByUItem(curTemplateData.setIndex, m_from, toSlot);
                 addToPropertySingle(curTemplateData.arrEquipProp[toSlot], true);
                 if (m_to != null)
                 {
@@ -1067,8 +1082,14 @@ public class EquipTempleManager : ICommonManager
                 m_from.checkBind();
                 UIItem ui = BagManager.Instance().genUIItem(itemSrc, (uint)m_from.Index, 0);
                 BagManager.Instance().bagCells[m_from.Index] = ui;
-                // No full-set bonus is removed here. The following DataChangeRst does that only
-                // while m_isEquipFull was still true, and this line sets it to false before that.
+                // The full-set bonus is removed here unless a DataChangeRst that came first has
+                // already removed it.
+                if (isFullBeforeUnWear && m_isEquipFull)
+                {
+                    curTemplateData.strengthLevel = currMinLvl;
+                    addToProperty(curTemplateData, false);
+                    cleanRefinedAttrList(curTemplateData, true);
+                }
                 m_isEquipFull = false;
 
                 if (isFullBeforeUnWear)
@@ -1279,7 +1300,7 @@ public class EquipTempleManager : ICommonManager
         ActorPropertyItem syncAttr = mythPro.getPropertyItem(E_PROPERTY_ITEM_TYPE.TEMPLE_EXT);
         if (gatherCfg == null)
         {
-            gatherCfg = GatherConfigManager.Instance().GetGatherConfigFromCSV(m_curSetIndex + 1, etd.strengthLevel);
+            gatherCfg = GatherConfigManager.Instance().GetGatherConfigFromCSV(etd.setIndex + 1, etd.strengthLevel);
         }
         // Percent return, e.g. full_return_percent 20 with exercise_add_percent 5 and 3 stars
         // gives (20+15)/100 = 0.35.
@@ -1290,6 +1311,8 @@ public class EquipTempleManager : ICommonManager
             etd.attachAttrList = new float[68];
             etd.scaleAttachAttrList = new float[68];
         }
+        Array.Clear(etd.attachAttrList, 0, etd.attachAttrList.Length);
+        Array.Clear(etd.scaleAttachAttrList, 0, etd.scaleAttachAttrList.Length);
 
         UIItem[] arrUI = etd.arrEquip;
         UIItem ui = null;
@@ -1328,10 +1351,9 @@ public class EquipTempleManager : ICommonManager
                 fTuneVal = fTuneVal * returnCoeff;
                 text += fTuneVal;
                 fScaleVal = fScaleVal * returnCoeff;
-                // Assigned, not summed, so when two items share an attribute type the later one
-                // wins.
-                etd.attachAttrList[(int)attrAttType] = fTuneVal;
-                etd.scaleAttachAttrList[(int)attrAttType] = fScaleVal;
+                // Summed, so items that share an attribute type all count.
+                etd.attachAttrList[(int)attrAttType] += fTuneVal;
+                etd.scaleAttachAttrList[(int)attrAttType] += fScaleVal;
 
             }
         }
