@@ -576,11 +576,17 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
             }
 
         }
-        // The remaining slots take inactive skills in order, so their number must not exceed the
-        // inactive entries.
+        // The remaining slots take inactive skills in order; slots beyond the inactive entries are
+        // left empty.
         for (int i = 0; i < tempTransLst.Count; ++i)
         {
             EquipTempleVisitor visitor = tempTransLst[i].GetComponent<EquipTempleVisitor>();
+            if (i >= m_lstUnActiveDicSkilAndIndex.Count)
+            {
+                visitor.sprites[0].enabled = false;
+                UIEventListener.Get(visitor.mTrans.GetComponent<BoxCollider>().gameObject).onPress = null;
+                continue;
+            }
             visitor.sprites[0].spriteName = m_lstUnActiveDicSkilAndIndex[i].skill.Icon;
             visitor.mTrans.GetComponent<UIButtonColor>().enabled = false;
             visitor.sprites[0].color = Color.black;
@@ -749,6 +755,9 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
         #region Strengthen Label
         // The strength label appears from +5. The activation sound and share check fire only when
         // the level rose to 7 or more, and only on a server refresh, not when a room is opened.
+        // Writes the received data back into the room array, because strength, skill, cost and
+        // lock code read m_arrEquipData[m_lastSetIndex].
+        m_arrEquipData[m_lastSetIndex] = equipData;
         bool showLabel = m_lowestStrengthLevel >= 5;
         EquipGatherAccessor.m_lowestLbl.enabled = showLabel;
         if (m_lowestStrengthLevel > lastStrengthLevel && m_lowestStrengthLevel >= 7 && bRefresh)
@@ -798,9 +807,6 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
         #endregion
 
         JudgeRedPoint(equipData);
-        // Writes the received data back into the room array, because cost and lock code read
-        // m_arrEquipData[m_lastSetIndex].
-        m_arrEquipData[m_lastSetIndex] = equipData;
 
 
         // Clearing the busy flag also turns off the hole collider through the m_bEquipEnd setter.
@@ -960,6 +966,11 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
             for (int i = 0; i < m_arrPropertyLevel.Length; i++)
             {
                 config = GatherConfigManager.Instance().GetGatherConfigFromCSV(data.setIndex + 1, m_arrPropertyLevel[i]);
+                if (config == null)
+                {
+                    EquipGatherAccessor.m_lbAttributes[i].text = string.Empty;
+                    continue;
+                }
                 PropertyDescConfig propertyDescConfig = PropertyDescConfigManager.Instance().
                     GetCofig((int)config.full_add_attr_type);
 
@@ -973,6 +984,11 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
             for (int i = 0; i < m_arrPropertyLevel.Length; i++)
             {
                 config = GatherConfigManager.Instance().GetGatherConfigFromCSV(data.setIndex + 1, m_arrPropertyLevel[i]);
+                if (config == null)
+                {
+                    EquipGatherAccessor.m_lbAttributes[i].text = string.Empty;
+                    continue;
+                }
                 PropertyDescConfig propertyDescConfig = PropertyDescConfigManager.Instance().
                     GetCofig((int)config.full_add_attr_type);
 
@@ -1378,10 +1394,11 @@ public class EquipTempleUI : UILogicBase<EquipTempleUI>
     private void SelectSkillEvent()
     {
         SetSkillIconSize(skillSlidePage.curIndex);
-        // visitor.SkillIndex indexes the active list. This relies on the current slot being inside
-        // m_minIndex to m_maxIndex.
+        // visitor.SkillIndex indexes the active list. Slots outside m_minIndex to m_maxIndex hold
+        // inactive skills and send nothing.
         EquipTempleVisitor visitor = m_lstSkillTrans[skillSlidePage.curIndex].GetComponent<EquipTempleVisitor>();
-        if (visitor != null)
+        if (visitor != null && m_lstActiveDicSkillAndIndex.Count != 0
+            && skillSlidePage.curIndex >= m_minIndex && skillSlidePage.curIndex <= m_maxIndex)
         {
             m_accessor.m_skillSelectTiplbl.text = m_lstActiveDicSkillAndIndex[visitor.SkillIndex].skill.Name;
 
