@@ -390,7 +390,11 @@ public class EscortDartCarUI : UILogicBase<EscortDartCarUI>
         }
         // Coin scales by level the same way. For example, base 200, level 25, minimum 20 and a
         // factor of 10 give 200 + 5*10 = 250.
-        uint _coin = ecscfg.RewardCoin + ((uint)MyPlayerInfo.Instance().Level - ecscfg.Level_min) * ecscfg.RewardCoinPar;
+        uint _coin = ecscfg.RewardCoin;
+        if (MyPlayerInfo.Instance().Level >= ecscfg.Level_min)
+        {
+            _coin = ecscfg.RewardCoin + ((uint)MyPlayerInfo.Instance().Level - ecscfg.Level_min) * ecscfg.RewardCoinPar;
+        }
         if (_coin > 0)
         {
             ItemConfig cfg = ItemConfigManager.Instance().GetItemConfigFromCSV(65535);
@@ -418,7 +422,11 @@ public class EscortDartCarUI : UILogicBase<EscortDartCarUI>
 
         // The guardian's level stored at row click takes precedence over the player's own level
         // when it is above zero.
-        uint rolelv = (uint)MyPlayerInfo.Instance().Level-escortcfg.Level_min;
+        uint rolelv = 0;
+        if (MyPlayerInfo.Instance().Level >= escortcfg.Level_min)
+        {
+            rolelv = (uint)MyPlayerInfo.Instance().Level-escortcfg.Level_min;
+        }
         if (GameInfo.Instance().m_CurrentEscortRolelevel > 0)
         {
             rolelv = (uint)GameInfo.Instance().m_CurrentEscortRolelevel - escortcfg.Level_min;
@@ -593,6 +601,7 @@ public class EscortDartCarUI : UILogicBase<EscortDartCarUI>
             if (cfg != null)
             {
                 setCarque(cfg.taskType);
+                isCanEscort = true;
                 if (cfg.NeeditemId > 0)
                 {
                     m_accessor.m_CurrentEscortTypeLabel.text = setstringqua(cfg.taskType);
@@ -870,7 +879,7 @@ public class EscortDartCarUI : UILogicBase<EscortDartCarUI>
         }
         else
         {
-            showGameobjto3dview(go, curActorCfg);
+            showGameobjto3dview(Instantiate(go) as GameObject, curActorCfg);
         }
 
     }
