@@ -84,8 +84,8 @@ public class ForbidenWordsConfigManager
 
 		foreach (ForbidenWordsConfig fwc in _datas)
 		{
-			// A row with an empty ForbidenWords cell leaves text null, and Contains(null) throws.
-			if (text.Contains(fwc.text))
+			// A row with an empty ForbidenWords cell leaves text null, so such rows are skipped.
+			if (fwc.text != null && text.Contains(fwc.text))
 			{
 				return false;
 			}
@@ -188,7 +188,7 @@ public class ForbidenWordsConfigManager
 
         foreach (ForbidenWordsConfig fwconfig in _datas)
         {
-            if (text.Contains(fwconfig.text))
+            if (fwconfig.text != null && text.Contains(fwconfig.text))
             {
                 string replaceStr = string.Empty;
                 for (int i = 0; i < fwconfig.text.Length; ++i)
