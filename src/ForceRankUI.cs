@@ -739,7 +739,7 @@ public class ForceRankUI : UILogicBase<ForceRankUI>
             }
             // The stored selection is only updated once the Pet board has data.
             if(_nowNewSelectRoleIdDic.ContainsKey(type)) _nowNewSelectRoleIdDic[type] = roleId;
-            _nowPetSelectId = rank.id2;
+            if(rank != null) _nowPetSelectId = rank.id2;
             if(_newRanksMonosDic.ContainsKey(type))
             {
                 var rankMonoS = _newRanksMonosDic[type];
