@@ -1297,6 +1297,7 @@ public partial class GUIGlobalEvent
         if (OnRefreshLevelDialog != null)
         {
             OnRefreshLevelDialog(nandu, config, force, awards, info, level);
+            return true;
         }
         return false;
     }
