@@ -301,10 +301,10 @@ public static class GUIHelper
 
         // A pivot offset of 1 keeps the full width, 0 adds none and anything else adds half. The
         // target x is then the label x plus offset plus that amount.
-        if (label.pivotOffset.y == 1.0f)//右边
+        if (label.pivotOffset.x == 1.0f)//右边
         {
         }
-        else if (label.pivotOffset.y == 0f)//左边
+        else if (label.pivotOffset.x == 0f)//左边
         {
             labelHalfWidth = 0;
         }
@@ -2067,9 +2067,11 @@ public static class GUIHelper
 
             
             Animation anim = goNotPlayer.GetComponent<Animation>();
-            // An Animation component must be present, because CrossFade is called before the null
-            // check below.
-            anim.CrossFade(DefaultAnim);
+            // Models without an Animation component skip the default animation.
+            if (anim != null)
+            {
+                anim.CrossFade(DefaultAnim);
+            }
             
             if (releaseOtherAnims && anim != null && anim.GetClipCount() > 0)
             {
