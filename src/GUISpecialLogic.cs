@@ -558,6 +558,12 @@ public class AICityRemotePlayer : CityRemotePlayer
         initArragedPos();
     }
 
+    protected override void OnDestroyForChild()
+    {
+        base.OnDestroyForChild();
+        GamePlayEvent.Instance().OnCustomEvent -= HandleOnCustomEvent;
+    }
+
     void initArragedPos()
     {
         // The fifth NPC position is the anchor point for idling. With four or fewer NPCs, no
