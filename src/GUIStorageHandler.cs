@@ -124,16 +124,16 @@ public class GUIStorageHandler
         int count = m_ItemSlotDict.Count;
         for (int i = 0; i < count; ++i)
         {
-            // The dictionary indexer throws if a key from 0 to Count-1 is missing, so this assumes
-            // slots are numbered without gaps.
-            if (m_ItemSlotDict[i].RealItem == null)
+            // Keys from 0 to Count-1 that are missing are skipped.
+            GUIBagItemSlot slot;
+            if (!m_ItemSlotDict.TryGetValue(i, out slot) || slot.RealItem == null)
             {
                 continue;
             }
-            UIItem item = m_ItemSlotDict[i].RealItem;
+            UIItem item = slot.RealItem;
             if (item.Cfg.type == itemType && item.Cfg.sub_type == item_Sub_Type)
             {
-                return m_ItemSlotDict[i];
+                return slot;
             }
         }
         return null;
