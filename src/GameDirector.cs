@@ -151,9 +151,9 @@ public class GameDirector : MonoBehaviour
             return;
         }
 
-        // Fires in the window 00:00:01..00:00:59. The 60-second re-poll that follows lands after
-        // 00:01, so the event fires once per day.
-        if (iHour == 0 && iMinute == 0 && iSecond > 0)
+        // Fires in the window 00:00:00..00:00:59. The 60-second re-poll that follows lands at or
+        // after 00:01, so the event fires once per day.
+        if (iHour == 0 && iMinute == 0 && iSecond >= 0)
         {
             GlobalEvent.Instance().GameInfoUpdate();
 
@@ -335,7 +335,7 @@ public class GameDirector : MonoBehaviour
             // No reconnect is attempted while a restart is in progress.
             if (!m_bInRestart)
             {
-                if (!MComm.CommIns.IsConnected() || bForceReconnect || uiPing >= 10000)
+                if (MComm.CommIns != null && (!MComm.CommIns.IsConnected() || bForceReconnect || uiPing >= 10000))
                 {
                     if (!TSingleton<Reconnector>.Instance().IsInConnect() && 
                         !GameInfo.Instance().Queuing &&
