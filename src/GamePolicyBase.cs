@@ -180,8 +180,8 @@ public class GamePolicyBase
             }
             else if (GameInfo.Instance().IsServerControl)
             {
-                // On server-controlled levels a non-QTE monster death is raised here. A PVE boss
-                // can raise MonsterDead a second time below.
+                // On server-controlled levels a non-QTE monster death is raised here, and only
+                // here.
                 GamePlayEvent.Instance().MonsterDead(killer as Monster, -1);
             }
 
@@ -211,7 +211,7 @@ public class GamePolicyBase
             // actor as dead.
             killer.IsAlive = false;
 
-            if (GameInfo.Instance().LevelType == ELevelType.PVE && killer.ActorType == EActorType.Monster)
+            if (GameInfo.Instance().LevelType == ELevelType.PVE && killer.ActorType == EActorType.Monster && !GameInfo.Instance().IsServerControl)
             {
                 Monster monster = killer as Monster;
                 if (monster.MonsterType == EMonsterType.Boss)
@@ -606,7 +606,7 @@ public class GamePolicyBase
                 // 以取代它.
                 if (newPet.Master == null)
                 {
-                    ActorManager.Instance().RemovePet(MyPlayerInfo.Instance().PetInstID, true);
+                    ActorManager.Instance().RemovePet(playerInfo.PetInstID, true);
                     ActorHelper.SpawnPet(master, playerInfo);
                 }
             }
@@ -1178,7 +1178,10 @@ public class GamePolicyBase
         //重新计算可以使用的宠物技能。
         for (int i = 0; i < 3; i++)
         {
-            _actorBasicSkill[i] = transInfo.transSkillInfos[i].transSkillTypeID;
+            if (i < _actorBasicSkill.Count)
+                _actorBasicSkill[i] = transInfo.transSkillInfos[i].transSkillTypeID;
+            else
+                _actorBasicSkill.Add(transInfo.transSkillInfos[i].transSkillTypeID);
 
         }
 
