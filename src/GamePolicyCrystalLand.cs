@@ -402,9 +402,9 @@ public class GamePolicyCrystalLand : GamePolicyBase
 
                 if (msg.notiReason == 1)        //gather
                 {
-                    // item comes from TryGetValue and may be null here, yet its position is read
-                    // before the null check on the next line.
-                    actor.ChangeState(EActorState.Gather, new ActorStateGather.GatherParam(msg.playerCrystalGatherInfo.crystalGatherTgtID, msg.playerCrystalGatherInfo.crystalGatherLeftTick * MathConstant.kThousandthConvertRatio, item.transform.position));
+                    // item comes from TryGetValue and may be null here, in which case the actor's
+                    // own position is used instead of the crystal's.
+                    actor.ChangeState(EActorState.Gather, new ActorStateGather.GatherParam(msg.playerCrystalGatherInfo.crystalGatherTgtID, msg.playerCrystalGatherInfo.crystalGatherLeftTick * MathConstant.kThousandthConvertRatio, item ? item.transform.position : actor.Position));
 
                     if (actor.PlayerType == EPlayerType.Local && item)
                     {
@@ -500,7 +500,8 @@ public class GamePolicyCrystalLand : GamePolicyBase
                     foreach (RemotePlayer remote in ActorManager.Instance().RemotePlayers.Values)
                     {
                         PlayerInfo remoteinfo = PlayerInfoManager.Instance().GetPlayerInfo(remote.ID);
-                        _CreatePVPArrowAndHUD(remote, remoteinfo);
+                        if (remoteinfo != null)
+                            _CreatePVPArrowAndHUD(remote, remoteinfo);
                     }
 
                     if (info.PVPMode == ECrystalGatherMode.ECGM_NONE)
