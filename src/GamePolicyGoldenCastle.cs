@@ -184,6 +184,10 @@ public class GamePolicyGoldenCastle : GamePolicyBase
         }
         else
         {
+            if (GameInfo.Instance().GoldenHallInfo == null)
+            {
+                return;
+            }
             foreach (PlayerInfo info in PlayerInfoManager.Instance().Dict.Values)
             {
                 if (info.ID != GameInfo.Instance().GoldenHallInfo.guardPlayerID)
