@@ -81,13 +81,13 @@ partial class GameStateCity
     }
 
     /// <summary>
-    /// No level filter here, so team changes from any copy reach the ruins UI while this state is
-    /// active.
+    /// Only team changes for level 6017 reach the ruins UI; changes for other copies are ignored.
     /// </summary>
     void HandleOnSacredRuinsTeamInfoChg(uint copyTypeID,
         uint copyTeamID,
         CopyTeamInfoChg infoChg)
     {
+        if (copyTypeID != 6017u) { return; }
         GUIGlobalEvent.Instance().HandleSacredRuinsMatchPlayerEnd(infoChg);
         List<UInt64> uids = new List<ulong>();
         uids.Add(infoChg.roleUID);
