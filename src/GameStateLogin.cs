@@ -437,9 +437,11 @@ public class GameStateLogin : GameStateBase
                 }
                 break;
             case OnlineRst.AccountNotExist:
+                m_loginElapsedTime = -1;
                 Helper.showOpMsg(onlineRst);
                 break;
             case OnlineRst.PasswordError:
+                m_loginElapsedTime = -1;
                 Helper.showOpMsg(onlineRst);
                 break;
 
