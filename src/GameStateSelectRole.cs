@@ -157,6 +157,10 @@ public class GameStateSelectRole : GameStateBase
 	private void GameStateSelectRole_OnRotateRole(bool direction)
 	{
 		// Each button press turns by 2.5 degrees after the 0.5 factor; true turns negative.
+		if (this.m_CurrDisplay == null || this.m_CurrDisplay.Actor == null)
+		{
+			return;
+		}
 		float angle = (!direction) ? 5f : -5f;
 		Quaternion rhs = Quaternion.AngleAxis(angle * 0.5f, Vector3.up);
 		this.m_CurrDisplay.Actor.Transform.rotation *= rhs;
