@@ -224,8 +224,11 @@ public class GlobalEventHandler
             actor.LevelUp((int)uiLevel);
 
             // HP and MP are refilled to the new maximums that the actor's level-up produced.
-            playerInfo.CurrHP = playerInfo.MaxHP = (uint)actor.ActorData.MaxHP;
-            playerInfo.CurrMP = playerInfo.MaxMP = (uint)actor.ActorData.MaxMP;
+            if (playerInfo.ID == uiActorID)
+            {
+                playerInfo.CurrHP = playerInfo.MaxHP = (uint)actor.ActorData.MaxHP;
+                playerInfo.CurrMP = playerInfo.MaxMP = (uint)actor.ActorData.MaxMP;
+            }
         }
     }
 
@@ -270,9 +273,9 @@ public class GlobalEventHandler
         {
             _Level.Instance().SetReactorPause(false);
         }
-        // This line calls _Level.Instance() without the null check made above and below it; the
-        // cached menus are reopened for every level type except DevilSquare and the PVP types.
-        if (GameInfo.Instance().LevelType != ELevelType.DevilSquare &&_Level.Instance().LevelCfg.Type != ELevelType.PVP && _Level.Instance().LevelCfg.Type != ELevelType.LocalPvp && _Level.Instance().LevelCfg.Type != ELevelType.AutoPVP)
+        // When a level and its config exist, the cached menus are reopened for every level type
+        // except DevilSquare and the PVP types.
+        if (GameInfo.Instance().LevelType != ELevelType.DevilSquare && _Level.Instance() != null && _Level.Instance().LevelCfg != null && _Level.Instance().LevelCfg.Type != ELevelType.PVP && _Level.Instance().LevelCfg.Type != ELevelType.LocalPvp && _Level.Instance().LevelCfg.Type != ELevelType.AutoPVP)
         {
             MenuPlatform.Ins.OpenAllCacheMenus();
         }
