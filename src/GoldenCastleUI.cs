@@ -294,7 +294,7 @@ public class GoldenCastleUI : UILogicBase<GoldenCastleUI>
 
         GameObject go = null;
         // When the prefab is not cached, it is loaded asynchronously and instantiated in the
-        // callback; the cached path passes the asset itself.
+        // callback; the cached path instantiates the cached asset.
         string rawName = AssetBundleHelper.getMonsterPrefabRawName(actorCfg.Prefab);
         go = AssetBundleHelper.getAsset(rawName, E_LOADASSET_TYPE.MONSTER) as GameObject;
         if (go == null)
@@ -314,7 +314,7 @@ public class GoldenCastleUI : UILogicBase<GoldenCastleUI>
         }
         else
         {
-            showGameobjto3dview(go, actorCfg);
+            showGameobjto3dview(GameObject.Instantiate(go) as GameObject, actorCfg);
         }
     }
 
