@@ -36,6 +36,7 @@ public class Guardian : MonoBehaviour
 	{
 	    m_FollowTarget = Master.HeadTransform;
         m_Transform = transform;
+        m_IdlePos = m_Transform.position;
 		
 		//清理之前清理
 		if(m_dictGuardians.ContainsKey( Master))
