@@ -61,14 +61,16 @@ public class HyperlinkBoxUI : UILogicBase<HyperlinkBoxUI> {
     }
     
     private void ShowMsgBox() {
-        // A second call while the box is already shown only replaces the stored parms; the list is
-        // rebuilt only by InitMenuProc.
+        // A second call while the box is already shown rebuilds the list and title from the newly
+        // stored parms.
         if (!IsShow) {
             Show();
             if (m_accessor.m_popupUIAnim != null) {
                 m_accessor.m_popupUIAnim.PlayAnim(0f);
             }
             GUISFXHelper.DialogPopCommonSfx();
+        } else {
+            ShowMsgBox(m_parms, titleMsg);
         }
     }
     
