@@ -217,7 +217,7 @@ public class ItemConfigManager
         List<ItemConfig> result = new List<ItemConfig>();
         foreach (ItemConfig cfg in m_CSVConfigs.Values)
         {
-            if (cfg.bind_type == 1)
+            if (cfg.bind_type == 0)
             {
                 result.Add(cfg);
             }
