@@ -290,9 +290,9 @@ public class ItemMallConfigManager
 
         if (!string.IsNullOrEmpty(sc["Discount"]))
         {
-            // float.Parse follows the current culture, so the decimal separator depends on the
-            // device locale.
-            cfg.Discount = float.Parse(sc["Discount"]);
+            // float.Parse uses the invariant culture, so the decimal separator does not depend on
+            // the device locale.
+            cfg.Discount = float.Parse(sc["Discount"], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["BuyType"]))
