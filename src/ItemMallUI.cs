@@ -1030,8 +1030,8 @@ public class ItemMallUI : UILogicBase<ItemMallUI>
 					}
 				}
 				// Clicking the remembered sub-type rebuilds the list. If that sub-type no longer
-				// has goods, no tag matches and no page is built here.
-				if(m_subTypeList[i] == curSubType)
+				// has goods, the "All" tag is clicked instead.
+				if(m_subTypeList[i] == curSubType || (i == 0 && !m_subTypeList.Contains(curSubType)))
 				{
 					SubTagOnClick(vi.buttons[0].gameObject);
 				}
