@@ -314,6 +314,8 @@ public class LevelElement : MonoBehaviour
 		// With isMission false the hint object stays active, but its sprite is hidden.
 		if (!isMission && (m_levelMissionHintSprite != null)) {
 			m_levelMissionHintSprite.enabled = false;
+		} else if (isMission && (levelMissionHintSprite != null)) {
+			levelMissionHintSprite.enabled = true;
 		}
         if (mark && isMission)
         {
