@@ -126,6 +126,7 @@ public class LoadingUI : UILogicBase<LoadingUI>
     {
         GUIGlobalEvent.Instance().OnRefreshLoadingSlider -= RefreshLoadingSlider;
 
+        isCallEndFunction = false;
         HideCallBack();
         MenuPlatform.Ins.ActiveEasyTouchTrans();
 
@@ -381,7 +382,7 @@ public class LoadingUI : UILogicBase<LoadingUI>
 
     void Update()
     {
-        if (!forceEndRefreshFunction && OnTickUpdate != null)
+        if (forceEndRefreshFunction && OnTickUpdate != null)
         {
             OnTickUpdate();
         }
