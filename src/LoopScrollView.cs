@@ -238,7 +238,12 @@ public class LoopScrollView : MonoBehaviour
 
             item.name = newIndex.ToString();
 
-            mMovedWidgets.Add(item);
+            bool hasData = newIndex >= 0 && newIndex < mMaxCount;
+            item.gameObject.SetActive(hasData);
+            if (hasData)
+            {
+                mMovedWidgets.Add(item);
+            }
         }
 
         SendMsg(mMovedWidgets);
