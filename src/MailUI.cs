@@ -127,11 +127,12 @@ public class MailUI:UILogicBase<MailUI>
             if (datas.Length > 0)
             {
                 // A new mail arrives alone in datas[0] and goes on top, so the other rows' indexes
-                // are shifted by one before it joins the list; a row added this way gets no
-                // OpenMail click handler.
+                // are shifted by one before it joins the list; the row gets the OpenMail click
+                // handler like any other.
                 if (isNew)//新来的那条在最上面.直接位移动就好了。
                 {
                     Transform newFileTrans = m_accessor.m_mailFilesEX.Add(string.Empty, true, false);
+                    GUIHelper.RegistButtonEvent(newFileTrans.gameObject, OpenMail, false);
                     UIVisitor newFileVis = newFileTrans.GetComponent<UIVisitor>();
                     SetMailFile(newFileVis, datas[0]);
                     newFileVis.Index = datas[0].mailIndex;
@@ -155,10 +156,10 @@ public class MailUI:UILogicBase<MailUI>
 
                         SetMailFile(visitor, data);
                         visitor.Index = data.mailIndex;
-                        // A row found by index is added to m_MailFileList again, so a refresh
-                        // without a resort can hold the same visitor twice; removal in DeleteMail
-                        // drops only one of the entries.
-                        m_MailFileList.Add(visitor);
+                        // A row found by index is already in m_MailFileList, so only new rows
+                        // are added and each visitor appears once.
+                        if (!m_MailFileList.Contains(visitor))
+                            m_MailFileList.Add(visitor);
                     }
 
                     if (!firstInit) {
@@ -170,7 +171,7 @@ public class MailUI:UILogicBase<MailUI>
             }
 
             //全部无物品。那就禁用这个按钮
-            if (datas.All(x => x.hasAttachItems == false))
+            if (!isNew && datas.All(x => x.hasAttachItems == false))
             {
                 GUIHelper.SetButtonActive(false,m_accessor.m_batchGetItemsBtn.GetComponent<UIButton>());
             }
