@@ -2354,7 +2354,10 @@ public class MainBattleUI : UILogicBase<MainBattleUI>
         }
         GUIHelper.ShowActive(m_accessor.m_exSlider.transform.parent, bShow);
         GUIHelper.ShowActive(m_accessor.m_TransExLock, !bShow);
-        UIEventListener.Get(m_accessor.m_exCollider.gameObject).onPress = null;
+        if (!bShow)
+        {
+            UIEventListener.Get(m_accessor.m_exCollider.gameObject).onPress = null;
+        }
 
         if (VariantManager.Instance().m_isOnTrans)
         {
