@@ -3763,6 +3763,11 @@ public class MainUI : UILogicBase<MainUI>
         //时间判定、转换
         DateTime now = GameInfo.Instance().CurrentTime;
         DateTime st = new DateTime(now.Year, now.Month, now.Day, startTime, 0, 0);
+        // A window that started yesterday and crosses midnight may still be open now.
+        if (now < st && st.AddHours(endTime - startTime - 24) > now)
+        {
+            st = st.AddDays(-1);
+        }
         // The end is the start plus the window length in hours. This lets a window that crosses
         // midnight end on the next calendar day.
         DateTime et = st.AddHours(endTime - startTime);
@@ -3884,6 +3889,12 @@ public class MainUI : UILogicBase<MainUI>
                 // For start 20:30 and end 22:15 this gives 22:15 today. An end hour pushed past 24
                 // rolls into the next day.
                 DateTime et = new DateTime(now.Year, now.Month, now.Day, 0, lPar[i].endmin, 0).AddHours(endTime);
+                // A window that started yesterday and crosses midnight may still be open now.
+                if (now < st && et.AddDays(-1) > now)
+                {
+                    st = st.AddDays(-1);
+                    et = et.AddDays(-1);
+                }
                 if ((st - now).TotalSeconds <= 0)
                 {
                     if ((et - now).TotalSeconds > 0)
