@@ -1081,6 +1081,7 @@ public class MayaUI : UILogicBase<MayaUI>
             if(IsHoleAllQualityBE(m_bodyPartDatas[partIndex], rd[i].quality))
             {
                 m_arrBodyItemVisitor[partIndex].sprites[0].enabled = false;
+                m_arrBodyItemVisitor[partIndex].labels[2].enabled = true;
                 m_arrBodyItemVisitor[partIndex].labels[1].color = GetColor(rd[i].quality);
                 m_arrBodyItemVisitor[partIndex].labels[2].color = GetColor(rd[i].quality);
                 m_arrBodyItemVisitor[partIndex].labels[1].transform.localPosition = new Vector3(170, 30, 0);
@@ -1807,6 +1808,8 @@ public class MayaUI : UILogicBase<MayaUI>
         if(m_oldAtrr != null && m_tempArrPropItem != null)
         {
             GUIGlobalEventHandler.Instance().RequestDeleteUnSavedAttr(m_oldAtrr, m_tempArrPropItem);
+            m_oldAtrr = null;
+            m_tempArrPropItem = null;
         }
     }
 
@@ -1822,6 +1825,8 @@ public class MayaUI : UILogicBase<MayaUI>
         m_accessor.m_right_property_btnlbl.text = GUIHelper.ParseStringTable(1050584);
         GUIGlobalEventHandler.Instance().RequestMayaSaveData(m_lastHoleVisitor.m_partIndex + 1, m_lastHoleVisitor.Index);
         bSaveAttr = true;
+        m_oldAtrr = null;
+        m_tempArrPropItem = null;
     }
 
     #endregion
@@ -1948,6 +1953,7 @@ public class MayaUI : UILogicBase<MayaUI>
 
             this.m_tempArrPropItem = items;
             this.m_oldAtrr = hole.attrItem;
+            bSaveAttr = false;
 
             // The region index from the last spin selects the dialog title. Region 0 has an empty
             // entry, and regions 1 to 4 each have their own title.
