@@ -49,7 +49,7 @@ public class MenuParmsConfigManager : TSingleton<MenuParmsConfigManager>
 
             if (!string.IsNullOrEmpty(sc["openAnimDur"]))
             {
-                config.openAnimDur = float.Parse(sc["openAnimDur"]);
+                config.openAnimDur = float.Parse(sc["openAnimDur"], System.Globalization.CultureInfo.InvariantCulture);
             }            
 
             // Add throws on a repeated menuType; rows with an empty menuType all map to 0, so two
