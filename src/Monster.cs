@@ -431,14 +431,13 @@ public class Monster : Actor
     void OnDestroy()
     {
         _AIEnd();
-        // When a linked effect exists, its VFX is returned to the pool and the method returns
-        // early. In that case the HUD, minimap and buff cleanup below does not run.
+        // When a linked effect exists, its VFX is returned to the pool before the HUD, minimap
+        // and buff cleanup below runs.
         if (m_LinkEffect != null && m_LinkEffect.VFX != null)
         {
             TSingleton<VFXPool>.Instance(true, false).ReleaseVFX(m_LinkEffect.VFX, false);
             m_LinkEffect = null;
-            return;
-        }else
+        }
         {
             if (ComponentSingleton<BattleHUDUI>.Ins)
             {
@@ -1158,7 +1157,7 @@ public class Monster : Actor
         else
         {
             bool isPlayerPet = false;
-            if (attacker.ActorType == EActorType.Pet)
+            if (attacker != null && attacker.ActorType == EActorType.Pet)
             {
                 Pet p = attacker as Pet;
                 if (p.Master != null && p.Master.PlayerType == EPlayerType.Local)
@@ -1170,7 +1169,7 @@ public class Monster : Actor
             // Under server control, hits on a world boss from other players are only shown
             // locally. The damage is computed for display alone, and null is returned. Local
             // players, their pets and the AI clones of the local player take the normal path.
-            if (MonsterType == EMonsterType.WorldBoss && attacker.PlayerType != EPlayerType.Local && !isPlayerPet)
+            if (MonsterType == EMonsterType.WorldBoss && attacker != null && attacker.PlayerType != EPlayerType.Local && !isPlayerPet)
             {
                 if (attacker.PlayerType == EPlayerType.AIRemote)
                 {
@@ -1179,6 +1178,10 @@ public class Monster : Actor
                     {
                         return info;
                     }
+                }
+                if (skill == null)
+                {
+                    return null;
                 }
                 DamageResult result;
                 if (skill.IsNormalAttack)
