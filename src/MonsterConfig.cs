@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 public class MonsterConfig
 {
@@ -176,47 +177,47 @@ public class MonsterConfigManager
 
         if (!string.IsNullOrEmpty(sc["Attack"]))
         {
-            _result.Attack = float.Parse(sc["Attack"]);
+            _result.Attack = float.Parse(sc["Attack"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["Defence"]))
         {
-            _result.Defence = float.Parse(sc["Defence"]);
+            _result.Defence = float.Parse(sc["Defence"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["HitRate"]))
         {
-            _result.HitRate = float.Parse(sc["HitRate"]);
+            _result.HitRate = float.Parse(sc["HitRate"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["Dodge"]))
         {
-            _result.Dodge = float.Parse(sc["Dodge"]);
+            _result.Dodge = float.Parse(sc["Dodge"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["Critical"]))
         {
-            _result.Critical = float.Parse(sc["Critical"]);
+            _result.Critical = float.Parse(sc["Critical"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["CriticalMutiply"]))
         {
-            _result.CriticalMutiply = float.Parse(sc["CriticalMutiply"]);
+            _result.CriticalMutiply = float.Parse(sc["CriticalMutiply"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["Tough"]))
         {
-            _result.Tough = float.Parse(sc["Tough"]);
+            _result.Tough = float.Parse(sc["Tough"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["HP"]))
         {
-            _result.HP = float.Parse(sc["HP"]);
+            _result.HP = float.Parse(sc["HP"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["MP"]))
         {
-            _result.MP = float.Parse(sc["MP"]);
+            _result.MP = float.Parse(sc["MP"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["Exp"]))
@@ -226,7 +227,7 @@ public class MonsterConfigManager
 
         if (!string.IsNullOrEmpty(sc["ActionR"]))
         {
-            _result.ActionR = float.Parse(sc["ActionR"]);
+            _result.ActionR = float.Parse(sc["ActionR"], CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["Isitem"]))
         {
@@ -264,27 +265,27 @@ public class MonsterConfigManager
 
         if (!string.IsNullOrEmpty(sc["AttackFactor"]))
         {
-            _result.AttackFactor = float.Parse(sc["AttackFactor"]);
+            _result.AttackFactor = float.Parse(sc["AttackFactor"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["DefenceFactor"]))
         {
-            _result.DefenceFactor = float.Parse(sc["DefenceFactor"]);
+            _result.DefenceFactor = float.Parse(sc["DefenceFactor"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["HPFactor"]))
         {
-            _result.HPFactor = float.Parse(sc["HPFactor"]);
+            _result.HPFactor = float.Parse(sc["HPFactor"], CultureInfo.InvariantCulture);
         }
 
         if (!string.IsNullOrEmpty(sc["DodgeFactor"]))
         {
-            _result.DodgeFactor = float.Parse(sc["DodgeFactor"]);
+            _result.DodgeFactor = float.Parse(sc["DodgeFactor"], CultureInfo.InvariantCulture);
         }
         
         if (!string.IsNullOrEmpty(sc["ToughFactor"]))
         {
-            _result.ToughFactor = float.Parse(sc["ToughFactor"]);
+            _result.ToughFactor = float.Parse(sc["ToughFactor"], CultureInfo.InvariantCulture);
         }
 
 		// The CSV column is named Rage, not RagePoint.
@@ -298,7 +299,7 @@ public class MonsterConfigManager
         _result.RingScale = 1;
         if (!string.IsNullOrEmpty(sc["RingScale"]))
         {
-            _result.RingScale = float.Parse(sc["RingScale"]);
+            _result.RingScale = float.Parse(sc["RingScale"], CultureInfo.InvariantCulture);
         }
         if (!string.IsNullOrEmpty(sc["QteID"]))
         {            
@@ -306,14 +307,14 @@ public class MonsterConfigManager
         }
         if (!string.IsNullOrEmpty(sc["QteDuration"]))
         {
-            _result.QteDuration = float.Parse(sc["QteDuration"]);
+            _result.QteDuration = float.Parse(sc["QteDuration"], CultureInfo.InvariantCulture);
         }
 
         // Used when the cell is empty, giving roughly three AI ticks per second.
         _result.AITickDuration = 0.33f;
         if (!string.IsNullOrEmpty(sc["AITickDuration"]))
         {
-            _result.AITickDuration = float.Parse(sc["AITickDuration"]);
+            _result.AITickDuration = float.Parse(sc["AITickDuration"], CultureInfo.InvariantCulture);
         }
 
         _result.AIStepsInFrame = 1;
