@@ -64,6 +64,10 @@ public class MonsterSpawnConfigManager
 
             if (string.IsNullOrEmpty(prefabName))
             {
+                if (monsterConfig == null)
+                {
+                    continue;
+                }
                 ActorConfig activeconfig = ActorConfigManager.Instance().GetActorConfigFromCSV(monsterConfig.ActorCfgID);
                 prefabName = AssetBundleHelper.getMonsterPrefabRawName(activeconfig.Prefab);                                
             }
