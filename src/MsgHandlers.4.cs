@@ -172,9 +172,8 @@ public partial class MsgHandlers
         // copied unchanged.
         MyPlayerInfo.Instance().QihooUid = account.Replace("360__", string.Empty);
 
-        // This overwrites the trimmed Account set above with the raw field, so Account ends up
-        // holding the untrimmed value.
-        MyPlayerInfo.Instance().Account = oMsg.account;
+        // This assigns the trimmed value again, so Account keeps the trimmed text.
+        MyPlayerInfo.Instance().Account = account;
     }
 
     private static void OnGetOperationActionTaskInfoRes(MComm inMComm, byte[] rcvBuf, int bufOffset, ushort msgLen)
