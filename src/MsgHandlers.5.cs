@@ -453,7 +453,7 @@ public partial class MsgHandlers
         msg.FromByteArray(rcvBuf, bufOffset, msgLen);
         // These four codes are forwarded to the event layer and the handler returns early. Any
         // other code is shown as an operation message instead.
-        if (msg.opRst == 84721 ||
+        if (msg.opRst == (int)ETransOpRst.ETransOpRst_TRANSSUCC ||
             msg.opRst == (int)ETransOpRst.ETransOpRst_ADDTMPTRANS ||
             msg.opRst == (int)ETransOpRst.ETransOpRst_GETTMPTRANS ||
             msg.opRst == (int)ETransOpRst.ETransOpRst_GETAWARD
