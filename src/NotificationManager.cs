@@ -1857,6 +1857,12 @@ public class NotificationManager
         GlobalEvent.Instance().OnDevilSquareInfoRst -= DevilSquareInfoRst;
         GlobalEvent.Instance().OnUnionManorInfo -= OnUnionManorInfo;
 
+        GUIGlobalEvent.Instance().OnInitEquipTempleNotification -= new GUIGlobalEvent.InitEquipTempleNotificationDelegate(HandleInitEquipTempleNotification);
+        GUIGlobalEvent.Instance().OnRefreshEquipTepmpleNotification -= new GUIGlobalEvent.RefreshEquipTempleNotificationDelegate(RefreshEquipTempleTip);
+        GlobalEvent.Instance().OnMobileVipInfoDelegate -= OnMobileVipInfo;
+        GlobalEvent.Instance().OnGoldHallLeftTimesDelegate -= EquipCastManager_OnGoldHallEquipCastEndTimeDelegate;
+        GlobalEvent.Instance().OnGoldTreeBasicInfoDelegate -= OnSetGoldTreeOpen;
+
         Destroy();
 
         // After this the old instance still exists for anyone holding it, but Instance() returns a
