@@ -526,7 +526,7 @@ public class OpenActivityTaskElement : UIVisitor
         int _sumR = 0;
         m_realAwardItemCount = 0;
 
-        for (int i = 0; i < task.packageOfGift.Length; i++)
+        for (int i = 0; task.packageOfGift != null && i < task.packageOfGift.Length; i++)
         {
             if (task.packageOfGift[i] != null && task.packageOfGift[i].Cfg != null)
             {
@@ -634,7 +634,7 @@ public class OpenActivityTaskElement : UIVisitor
         UIEventListener.Get(buttons[0].gameObject).onClick = GetBtnExchangeOnClick;
         GenAwardItems();
 
-        if (task.packageOfGift!=null && task.packageOfGift.Length>0)
+        if (task.packageOfGift!=null && task.packageOfGift.Length>0 && task.packageOfGift[0] != null && task.packageOfGift[0].Cfg != null)
         {
             labels[4].text = GUIHelper.SetQulityItemColor(task.packageOfGift[0].Cfg.name, (int)task.packageOfGift[0].Cfg.quality);//名称染色
         }
