@@ -336,6 +336,7 @@ public class OpenActivityUI : UILogicBase<OpenActivityUI>
             if (opType == OperateActionTaskType.OperateActionTask_RechargePoint)
             {//充值送点活动
                 LastShow = m_accessor.m_STrans[7];
+                m_lastBgTexture = m_accessor.m_Textures[7];
                 SetS9Data(taskList);
             }
             else
@@ -1985,6 +1986,7 @@ public class OpenActivityUI : UILogicBase<OpenActivityUI>
         var clone = Instantiate(template) as GameObject;
         if (clone != null)
         {
+            clone.SetActive(true);
             GameObject parent = new GameObject();
             parent.transform.parent = template.transform.parent;
             parent.name = "NewParent";
