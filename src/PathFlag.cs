@@ -49,6 +49,11 @@ public class PathFlag : MonoBehaviour
         ms_listPathFlag.Add(this);
     }
 
+    void OnDestroy()
+    {
+        ms_listPathFlag.Remove(this);
+    }
+
     void OnEnter()
     {
     }
