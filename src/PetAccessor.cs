@@ -1105,10 +1105,13 @@ public class PetInfoElement : UIIndex
 
         // Star sprite is named by the star count, then shrunk to 70% of its pixel-perfect size,
         // e.g. 40 becomes 28.
-        m_starVis.spriteName = petData.cfg.star.ToString();
-        m_starVis.MakePixelPerfect();
-        m_starVis.width = (int)(m_starVis.width*0.7);
-        m_starVis.height = (int)(m_starVis.height*0.7);
+        if (petData.cfg != null)
+        {
+            m_starVis.spriteName = petData.cfg.star.ToString();
+            m_starVis.MakePixelPerfect();
+            m_starVis.width = (int)(m_starVis.width*0.7);
+            m_starVis.height = (int)(m_starVis.height*0.7);
+        }
         m_starVis.color = isLock ? Color.black : Color.white;
     }
 
