@@ -329,8 +329,8 @@ public class PetManager : ICommonManager
     {
         get
         {
-            // Guards only against -1; callers expect m_activeIndex to stay within the three slots.
-            if (m_activeIndex < 0) return null;
+            // Returns null before the data arrives and after the last pet has died.
+            if (m_activeIndex < 0 || m_propertyList == null || m_activeIndex >= m_propertyList.Length) return null;
             return m_propertyList[m_activeIndex];
         }
     }
@@ -874,8 +874,8 @@ public class PetManager : ICommonManager
             return;
         }
 
-        // This compares the prestige requirement with the crystal total, not with needPresitge.
-        if (pdConfig.prestige_req > myPlayerInfo.MyAssetProperty.totalCrystal)
+        // This compares the prestige requirement with the player's prestige.
+        if (pdConfig.prestige_req > needPresitge)
         {
             Helper.showOpMsg(1003003);
             return;
