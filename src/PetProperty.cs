@@ -168,6 +168,7 @@ public class PetProperty : ActorProperty
             }
             else if(prop == E_PROPERTY.CRI || prop == E_PROPERTY.PET_CRI_PER)
             {
+                recalcuSingleProperty(E_PROPERTY.CRI);
                 calcuPercentFinal(E_PROPERTY.CRI, E_PROPERTY.PET_CRI_PER);
             }
             else if(prop == E_PROPERTY.DMG_REDUCE || prop == E_PROPERTY.PET_DMG_REDUCE_PER)
