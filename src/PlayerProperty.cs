@@ -525,8 +525,8 @@ public class PlayerProperty : ActorProperty
 		float	val			= m_scaleFinal.getProperty(E_PROPERTY.DEF);
 		val					-= valRef;
 		m_scaleFinal.setProperty(E_PROPERTY.DEF_FINAL, val * (1.0f + m_scaleFinal.getProperty(E_PROPERTY.DEF_ADD)) + valRef);
-		// Uses the defence sum without the m_scaleRefined part and without DEF_ADD, unlike
-		// DEF_FINAL just above.
+		// Uses DEF_FINAL just above, like the main defence formula.
+		val					= m_scaleFinal.getProperty(E_PROPERTY.DEF_FINAL);
 		m_scaleFinal.setProperty(E_PROPERTY.DMG_REDUCE, val / (val + m_jobConfig.BaseDmgDecreFactor));
 	}
 	
