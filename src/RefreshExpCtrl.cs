@@ -106,7 +106,7 @@ public class RefreshExpCtrl : MonoBehaviour
                 // override the bar set directly.
                 if(stopExpSlider)
                 {
-                    yield break;
+                    continue;
                 }
 
                 lastValue = temp;
