@@ -340,7 +340,12 @@ public class RoleInfoUI : UILogicBase<RoleInfoUI>
             }
         }
 
-        // The lines from here on read model without a null check, so model must not be null.
+        // The lines from here on read model, so there is nothing more to set up without one.
+        if (model == null)
+        {
+            return;
+        }
+
         SpinWithMouse modleSpin = m_accessor.ModelRoot.GetComponent<SpinWithMouse>();
         if (modleSpin != null)
         {
