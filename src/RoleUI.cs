@@ -250,7 +250,16 @@ public class RoleUI : UILogicBase<RoleUI>
                 var target = _roles.Find(x => x.Guid == _rolesID[i]);
                 if (target == null)
                 {
-                    CreatRole(i, _rolesID[i], _rolesName[i], jobs[i], levels[i]);
+                    var empty = _roles.Find(x => x.Guid == 0);
+                    if (empty != null)
+                    {
+                        empty.SetType(RoleSelectItem.EType.Role);
+                        empty.SetData(_rolesID[i], _rolesName[i], "Lv" + levels[i].ToString(), (E_JOB_TYPE)jobs[i]);
+                    }
+                    else
+                    {
+                        CreatRole(i, _rolesID[i], _rolesName[i], jobs[i], levels[i]);
+                    }
                 }
             }
             else if (_roles.Count < ConstMaxRoleNum)
