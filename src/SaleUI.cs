@@ -1031,6 +1031,8 @@ public class SaleUI : UILogicBase<SaleUI>
 
         m_accessor.m_scrollViewItem.ResetPosition();
         UIVisitor visitor = obj.GetComponent<UIVisitor>();
+        if (visitor != null && visitor.Index >= m_lstOtherShopData.Count)
+            return;
         if (visitor != null)
         {
             m_shopDataClicked = m_lstOtherShopData[visitor.Index];
