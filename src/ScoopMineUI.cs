@@ -134,7 +134,10 @@ public class ScoopMineUI : UILogicBase<ScoopMineUI>
             ComponentSingleton<HintBoxExUI>.Ins.ShowHintBoxEx(GUIHelper.ParseStringTable(1050685), GUIHelper.ParseStringTable(1050686), () =>
             {
                 StopScoopMineBtnOnClick(null);
-            }, GUIHelper.ParseStringTable(1050687)); //确定 取消
+            }, GUIHelper.ParseStringTable(1050687), () =>
+            {
+                isWantUseBuffer = false;
+            }); //确定 取消
         }
         else
         {
@@ -506,6 +509,7 @@ public class ScoopMineUI : UILogicBase<ScoopMineUI>
         // addItemInfoObj print just the label with no number.
         if ((int)status == (int)CurMineStatus.None)
         {
+            CancelInvoke("updatetime");
             m_accessor.m_MineInfoGo.SetActive(true);
             m_accessor.m_GainsInfoGo.SetActive(false);
             // Rows are added across frames, one per yield, so the table is built gradually.
@@ -532,8 +536,9 @@ public class ScoopMineUI : UILogicBase<ScoopMineUI>
         else if (status == CurMineStatus.Scooping_Mine)
         {
             m_StartTime = startTime;
-            // The once-per-second tick is started on every refresh in the mining state. Nothing
-            // here cancels the tick before it is started again.
+            // The once-per-second tick is started on every refresh in the mining state. Any
+            // earlier tick is cancelled before it is started again.
+            CancelInvoke("updatetime");
             InvokeRepeating("updatetime", 0.01f, 1f);
             // A short wait before the animation root is shown and the animation is played.
             yield return new WaitForSeconds(0.02f);
