@@ -365,7 +365,7 @@ public class ShareInfoUI : UILogicBase<ShareInfoUI> {
         // 1200 to 1000 gives 2 to 2 but 1000 is 500*2 and shares.
         int beforeScale = beforeRank / v;
         int curretScale = currentRank / v;
-        if (beforeScale > curretScale || (currentRank == (v * curretScale) && currentRank > beforeRank))
+        if (beforeScale > curretScale || (currentRank == (v * curretScale) && currentRank != beforeRank))
         {
             string shareInfo = GetDesInfo((int)ShareType.ShareRank);
             shareInfo = string.Format(shareInfo, currentRank.ToString());
