@@ -383,8 +383,8 @@ public class SkillManager : ICommonManager
         CGEquipSkill msg = new CGEquipSkill();
         msg.skillID = info.originCfg.ID;
         msg.position = (uint)slotID;
-        // m_curSkill is the skill the equip reply will place; the auto-equip path below does not
-        // set it, so a reply to it acts on whatever m_curSkill was before.
+        // m_curSkill is the skill the equip reply will place; the auto-equip path below sets it
+        // from the skill id it sends.
         m_curSkill = info;
         msg.skillPage = (byte)m_skillPage;
         NetworkProxy.SendMsg(msg, true);
@@ -395,6 +395,17 @@ public class SkillManager : ICommonManager
         CGEquipSkill msg = new CGEquipSkill();
         msg.skillID = skillID;
         msg.position = slotID;
+        if (m_skillList != null)
+        {
+            for (int i = 0; i < m_skillList.Length; i++)
+            {
+                if (m_skillList[i] != null && m_skillList[i].originCfg != null && m_skillList[i].originCfg.ID == skillID)
+                {
+                    m_curSkill = m_skillList[i];
+                    break;
+                }
+            }
+        }
         msg.skillPage = (byte)m_skillPage;
         NetworkProxy.SendMsg(msg, true);
     }
