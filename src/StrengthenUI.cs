@@ -1295,6 +1295,8 @@ public class StrengthenUI : UILogicBase<StrengthenUI>
         m_accessor.m_next_EquipmentInfos.RefreshInfos(nextLevelItem,false);
     }
 
+    Transform m_buyLimitBtn = null;
+
     void JudgeEquipIsPurple(UIItem item)
     {
         if (item == null || item.Cfg == null)
@@ -1314,6 +1316,11 @@ public class StrengthenUI : UILogicBase<StrengthenUI>
             {
                 GUIHelper.ShowActive(m_accessor.m_buyLimitBtnRoot, true);
                 GUIHelper.ShowActive(m_accessor.m_OrangeIconRoot.transform, false);
+                if (m_buyLimitBtn != null)
+                {
+                    Destroy(m_buyLimitBtn.gameObject);
+                    m_buyLimitBtn = null;
+                }
                 Transform BuyLimitBtn = GUIHelper.LoadGUIPrefab("GUIPrefabs/BuyLimitBtn").transform;
                 // If the prefab is missing, it falls back to the plain orange icon.
                 if (BuyLimitBtn == null)
@@ -1323,6 +1330,7 @@ public class StrengthenUI : UILogicBase<StrengthenUI>
                     GUIHelper.FormatEquipView(m_accessor.m_OrangeIconRoot.sprites[0], item, null);
                     return;
                 }
+                m_buyLimitBtn = BuyLimitBtn;
                 BuyLimitBtn.parent = m_accessor.m_buyLimitBtnRoot;
                 BuyLimitBtn.GetComponent<UIPanel>().depth = 3;
                 BuyLimitBtn.localPosition = Vector3.zero;
@@ -2224,11 +2232,12 @@ public class StrengthenUI : UILogicBase<StrengthenUI>
                     continue;
                 }
                 UIVisitor visitor;
-                // Reused toggles are looked up by attribute position i. Lines skipped for an empty
-                // title create no toggle on the first build.
-                if (m_ReforgToggles.Count > 0 && theSameItem)
+                // Reused toggles are looked up by the attribute index stored in their visitor. Lines
+                // skipped for an empty title create no toggle on the first build.
+                UIToggle reused = theSameItem ? m_ReforgToggles.Find(x => x.GetComponent<UIVisitor>().Index == i) : null;
+                if (reused != null)
                 {
-                    visitor = m_ReforgToggles[i].transform.GetComponent<UIVisitor>();
+                    visitor = reused.transform.GetComponent<UIVisitor>();
                 }
                 else
                 {
@@ -2363,7 +2372,11 @@ public class StrengthenUI : UILogicBase<StrengthenUI>
         int lastIndex = GetLastLockIndex();
         if (lastIndex != -1)
         {
-            m_ReforgToggles[lastIndex].value = false;
+            UIToggle lastToggle = m_ReforgToggles.Find(x => x.GetComponent<UIVisitor>().Index == lastIndex);
+            if (lastToggle != null)
+            {
+                lastToggle.value = false;
+            }
         }
         return;
     }
