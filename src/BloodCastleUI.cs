@@ -250,9 +250,9 @@ public class BloodCastleUI : UILogicBase<BloodCastleUI>
             if (items[i] == null || items[i].itemType == 0 || items[i].itemDurableOrNum <= 0)
                 continue;
             realIndex++;
-            // The cell position comes from the raw array index i, not realIndex, so skipped
-            // entries leave gaps in the five-wide grid.
-            CreateRaidItem(i, items[i].itemType, items[i].itemLev, items[i].itemDurableOrNum, big.template.gameObject, big.parent);
+            // The cell position comes from realIndex, so skipped entries leave no gaps in the
+            // five-wide grid.
+            CreateRaidItem(realIndex - 1, items[i].itemType, items[i].itemLev, items[i].itemDurableOrNum, big.template.gameObject, big.parent);
             yield return delta;
         }
         Bounds size = NGUIMath.CalculateRelativeWidgetBounds(newObj.transform);

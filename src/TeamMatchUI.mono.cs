@@ -414,9 +414,8 @@ public class TeamMatchUI : UILogicBase<TeamMatchUI>
                 // order.
                 bossLevelCaches[i].index = i;
                 BossLevelCache cache = bossLevelCaches[i];
-                // Adds one slider member per cache on every call; repeated calls append to what
-                // the grid already holds.
-                Transform boss = m_accessor.m_CopyMapEx.Add(string.Empty, false, false);
+                // Adds one slider member per cache on the first call; later calls reuse it.
+                Transform boss = cache.m_visitor != null ? cache.m_visitor.mTrans : m_accessor.m_CopyMapEx.Add(string.Empty, false, false);
                 cache.m_visitor = boss.GetComponent<UIVisitor>();
                 cache.m_visitor.indexStr = "CopyLevel_";
                 cache.m_visitor.Index = i;
@@ -568,7 +567,7 @@ public class TeamMatchUI : UILogicBase<TeamMatchUI>
 
     /// <summary>
     /// Slots are reused by their Index; only positions past the drop count up to 6 get an empty
-    /// placeholder, and only when first created.
+    /// placeholder.
     /// </summary>
     void RefreshCopyDropItems(BossLevelCache cache)
     {
@@ -623,8 +622,9 @@ public class TeamMatchUI : UILogicBase<TeamMatchUI>
                     visitor.indexStr = "Empty_";
                     visitor.Index = i;
                     m_dropItemVisitros.Add(visitor);
-                    SetEmptyItem(visitor, true);
                 }
+                SetEmptyItem(visitor, true);
+                visitor.labels[1].text = string.Empty;
             }
         }
         
@@ -2211,10 +2211,9 @@ public class TeamMatchUI : UILogicBase<TeamMatchUI>
                     continue;
                 realIndex++;
 
-                // Real items take positions by their array index, so a skipped empty entry leaves
-                // a gap; experience and gold then use the count of real items, which can land on
-                // an already used cell.
-                CreateRaidItem(j, items[j].itemType, items[j].itemLev, items[j].itemDurableOrNum, big.template.gameObject, big.parent);
+                // Real items take consecutive positions by their count, so skipped empty entries
+                // leave no gap; experience and gold follow in the next cells.
+                CreateRaidItem(realIndex - 1, items[j].itemType, items[j].itemLev, items[j].itemDurableOrNum, big.template.gameObject, big.parent);
 
                 yield return step1;
             }
