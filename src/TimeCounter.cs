@@ -91,7 +91,7 @@ public class TimeCounter : MonoBehaviour
             timeCounter = go.AddComponent<TimeCounter>();
         }
         timeCounter.ResetStarTime();
-        timeCounter.enabled = true;
+        timeCounter.Resume();
         return timeCounter;
     }
 
@@ -102,7 +102,7 @@ public class TimeCounter : MonoBehaviour
         {
             timeCounter = label.gameObject.AddComponent<TimeCounter>();
         }
-        timeCounter.enabled = true;
+        timeCounter.Resume();
         timeCounter.mlabel = label;
         timeCounter.ResetStarTime();
         return timeCounter;
