@@ -209,8 +209,9 @@ public class UITableEX : MonoBehaviour, IEnumerable
 	public void MoveItemPrototype( Transform parent )
 	{
 		// Saves the current parent first, so clones keep going where rows lived. A second call
-		// overwrites it with the newer parent.
-		itemPrototypeParent = itemPrototype.parent;
+		// keeps the parent saved by the first.
+		if (itemPrototypeParent == null)
+			itemPrototypeParent = itemPrototype.parent;
 		itemPrototype.parent = parent;
 	}
 }
