@@ -1084,6 +1084,10 @@ public class UnionManager : ICommonManager
                 GUIGlobalEvent.Instance().RefreshUnionDonateResInfo((int)m_myUnionInfo.unionMoney, m_myMemberInfo.donateTimeOfToday, 1, (int)m_myMemberInfo.roleContribution);
                 break;
             case EMobileUnionRst.EMobileUnionQryNotInUnion:
+                m_myUnionInfo = null;
+                m_myMemberInfo = null;
+                m_myMemberSimpleInfo = null;
+                MyPlayerInfo.Instance().UnionID = 0;
                 if (ComponentSingleton<UnionUI>.Ins.IsShow)
                 {
                     GUIGlobalEvent.Instance().SetUnionType(false);
@@ -1812,13 +1816,16 @@ public class UnionManager : ICommonManager
             case EMobileUnionOpType.EUnionOpDenyApply:
                 removeApplyItem(applyRequestID);
                 break;
-            // Disbanding clears the union info but keeps the member info and MyPlayerInfo.UnionID,
-            // unlike quitting, which clears both.
+            // Disbanding clears the union info, the member info and MyPlayerInfo.UnionID, as
+            // quitting does.
             case EMobileUnionOpType.EUnionOpDisbandUnion:
                 GUIGlobalEvent.Instance().SetUnionType(false);
                 GUIGlobalEvent.Instance().RefreshUnionCreateNeedInfo(CREATE_LEVEL, CREATE_VIP_LEVEL, CREATE_CRYSTAL);
                 m_myUnionInfo = null;
                 m_mySimpleUnionInfo = null;
+                m_myMemberInfo = null;
+                m_myMemberSimpleInfo = null;
+                MyPlayerInfo.Instance().UnionID = 0;
                 m_inited = false;
                 m_ubdDic.Clear();
                 break;
