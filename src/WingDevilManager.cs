@@ -1166,8 +1166,11 @@ public class WingDevilManager
     static bool hasShowDialog = false;
     bool CheckGuardianResumeHint(uint leftTime)
     {
-        // Reads guardianData before its null check below, so a null guardianData throws here.
-        Logger.Log("CheckGuardianResumeHint : Guardian ---guardianType : " + MyPlayerInfo.Instance().guardianData.refData.guardianType + "****endAbsoluteTime :" + MyPlayerInfo.Instance().guardianData.refData.endAbsoluteTime + "****leftTime : " + leftTime);
+        // Logs guardian details only when guardianData exists.
+        if (MyPlayerInfo.Instance().guardianData != null)
+        {
+            Logger.Log("CheckGuardianResumeHint : Guardian ---guardianType : " + MyPlayerInfo.Instance().guardianData.refData.guardianType + "****endAbsoluteTime :" + MyPlayerInfo.Instance().guardianData.refData.endAbsoluteTime + "****leftTime : " + leftTime);
+        }
 
         // 新手期间不弹出守护续期提示.
         if (!hasShowDialog && !TSingleton<GuideHandler>.Instance(true, false).InGuide &&
@@ -1358,13 +1361,14 @@ public class WingDevilManager
     }
 
     /// <summary>
-    /// Only HP_PERCENT and ATK_ADD_PERCENT are zeroed here, so a type 3 guardian's ATK_ADD_CRT
-    /// bonus stays set after the timer ends.
+    /// HP_PERCENT, ATK_ADD_PERCENT and ATK_ADD_CRT are zeroed here, so no guardian bonus stays
+    /// set after the timer ends.
     /// </summary>
     public void cleanGuardianProperty()
     {
         PlayerProperty pp = MyPlayerInfo.Instance().Property;
         pp.setProperty(E_PROPERTY_ITEM_TYPE.GUARDIAN, E_PROPERTY.HP_PERCENT, 0);
         pp.setProperty(E_PROPERTY_ITEM_TYPE.GUARDIAN, E_PROPERTY.ATK_ADD_PERCENT, 0);
+        pp.setProperty(E_PROPERTY_ITEM_TYPE.GUARDIAN, E_PROPERTY.ATK_ADD_CRT, 0);
     }
 }
