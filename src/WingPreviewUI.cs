@@ -130,8 +130,9 @@ public class WingPreviewUI : UILogicBase<WingPreviewUI>
                 GUIHelper.CreateUIModleView(param);
             }
         }
-        // This scaling is not guarded by the model check above, so model must not be null for
-        // these professions.
+        // The scaling, spin handle and animation setting below apply only to a wing preview model.
+        if (null == model || type != RoleUI.DisplayType.WingPreview)
+            return;
         if (playerData != null)
         {
             if (playerData.JobType == (int)E_ProfessionType.MuQin)
@@ -145,7 +146,7 @@ public class WingPreviewUI : UILogicBase<WingPreviewUI>
             }
         }
 
-        // The spin handle and the animation setting also use model without a null check.
+        // The spin handle and the animation setting also use model.
         SpinWithMouse spinComponent = _accessor.ModelRoot.GetComponent<SpinWithMouse>();
         if (null != spinComponent)
         {
