@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using ICSharpCode.SharpZipLib.GZip;
 
 public class WorldBossConfig
@@ -92,11 +93,11 @@ public class WorldBossConfigManager : TSingleton<WorldBossConfigManager>
             }
             if(!string.IsNullOrEmpty(vSingleContent["YOffset"]))
             {
-                config.YOffset = float.Parse(vSingleContent["YOffset"]);
+                config.YOffset = float.Parse(vSingleContent["YOffset"], CultureInfo.InvariantCulture);
             }
             if(!string.IsNullOrEmpty(vSingleContent["UIScale"]))
             {
-                config.UIScale = float.Parse(vSingleContent["UIScale"]);
+                config.UIScale = float.Parse(vSingleContent["UIScale"], CultureInfo.InvariantCulture);
             }
             if(!string.IsNullOrEmpty(vSingleContent["Cost"]))
             {
