@@ -100,8 +100,15 @@ public class WorldBossUI : UILogicBase<WorldBossUI>
     {
 
 
-        // Only the tracking list is cleared here. Rows are added to m_itemEx without removing
-        // earlier ones.
+        // Rows from an earlier call are removed before new rows are added to m_itemEx.
+        foreach (Transform oldTran in m_lstItemTrans)
+        {
+            if (oldTran != null)
+            {
+                oldTran.parent = null;
+                Object.Destroy(oldTran.gameObject);
+            }
+        }
         m_lstItemTrans.Clear();
         /// 实例化新的数据项
         for (int i = 0; i < m_lstLevelData.Count; i++)
