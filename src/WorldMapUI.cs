@@ -273,6 +273,7 @@ public class WorldMapUI : UILogicBase<WorldMapUI>
         GUIGlobalEvent.Instance().OnRefreshBigWorldUnderInfo -= new GUIGlobalEvent.RefreshBigWorldUnderInfoDelegate(RefreshUnderData);
         GUIGlobalEvent.Instance().OnRefreshWipeOutDatas -= new GUIGlobalEvent.RefreshWipeOutDatasDelegate(this.WorldMapUI_OnRefreshWipeOutDatas);
         GUIGlobalEvent.Instance().OnShowMapLoadMask -= new GUIGlobalEvent.showMapLoadingMaskDelegate(showlMapLoadMask);
+        GUIGlobalEvent.Instance().OnMapPreloadComplete -= new GUIGlobalEvent.mapPreloadCompleteDelegate(HandleOnMapPreloadComplete);
         GUIGlobalEvent.Instance().OnPlayBigWorldmapOpenAnim -= this.HidePlayAnim;
         GUIGlobalEvent.Instance().OnInitBigWorldMapOpenAnimPos -= this.HandleInitOriAnimPos;
         GUIGlobalEvent.Instance().OnLevelUpCallBack -= this.HandleOnLevelUpCallBack;
@@ -334,8 +335,7 @@ public class WorldMapUI : UILogicBase<WorldMapUI>
         int num = levelElement.CacheIndex - 1;
         if (num < 0)
         {
-            LevelElement levelElementByIndex = bigMap.GetLevelElementByIndex(10);
-            return this.GetNearLevelElement(bigID - 1, levelElementByIndex.LevelID);
+            return this.GetNearLevelElement(bigID - 1, this.LastLevelID(bigID - 1));
         }
         LevelElement levelElementByIndex2 = bigMap.GetLevelElementByIndex(num);
         if (levelElementByIndex2 != null)
