@@ -34,7 +34,8 @@ public class WorldParamConfig : TSingleton<WorldParamConfig>
     public int GetParam(int iKey)
     {
         int value = -1;
-        m_Dict.TryGetValue(iKey, out value);
+        if (!m_Dict.TryGetValue(iKey, out value))
+            value = -1;
         return value;
     }
 }
