@@ -1626,7 +1626,7 @@ public class _Level : MonoBehaviour
         if ( null != actor )
         {
             Transform t = actor.CamFocus;
-            t.position = ActorManager.Instance().LocalPlayer.Position + new Vector3( 0.0f, fHeight, 0.0f );
+            t.position = actor.Position + new Vector3( 0.0f, fHeight, 0.0f );
             _DoSetCameraTarget( t, new Vector3( fOffsetX, fOffsetY, fOffsetZ ), fInterpolateTime );
             yield return NodeResult.Success;
         }
@@ -3177,6 +3177,10 @@ public class _Level : MonoBehaviour
 
         Vector3 pos = Config.Entry[0];
         Quaternion rot = Quaternion.AngleAxis( Config.EntryYaw[0], Vector3.up );
+        if ( null != ActorManager.Instance().LocalPlayer )
+        {
+            Destroy( ActorManager.Instance().LocalPlayer.gameObject );
+        }
         ActorManager.Instance().LocalPlayer = null;
         StartCoroutine( _DelayCreateLocalPlayer( MyPlayerInfo.Instance().ID, pos, rot, "LocalPlayerNewbie", strAnim ) );
 
