@@ -83,6 +83,28 @@ public class RoleGrowthTests
             Assert.Contains("UI Root/MenuMainUI/m_heroLevelLabel: 60", game.Show());
         }
     }
+
+    // The EXP bar follows a grant that comes after a level-up: 30, then 100 takes level 2 with 30
+    // left (the level-up refreshes the bar without its effect while the first gain's tween waits),
+    // then 100 more fills the bar to 130/400.
+    [Fact]
+    public void ExpBarMovesOnAfterALevelUp()
+    {
+        using (PlayerGame game = new PlayerGame("growth-test-"))
+        {
+            game.ToCity("Filler");
+            game.Run("gm @makeitem 65530 30 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Exp == 30, "30 experience");
+            game.Run("gm @makeitem 65530 100 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Level == 2 && MyPlayerInfo.Instance().Exp == 30, "level 2");
+            game.Wait(30);
+            game.Run("gm @makeitem 65530 100 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().Exp == 130, "130 experience");
+            game.Wait(30);
+            UISlider bar = PlayerHost.Find("UI Root/MenuMainUI/m_refreshExpCtrl/m_ExpProgress").GetComponent<UISlider>();
+            Assert.Equal(0.325f, bar.value, 3);
+        }
+    }
 }
 
 /// <summary>The Player's path of an object on screen (as `show` prints it), for the tests' clicks on
