@@ -68,4 +68,34 @@ public class MayaTests
             Assert.False(ui.IsShow);
         }
     }
+
+    // Job 16: the head's six holes broken one by one, the part's bonus value (the lowest quality's
+    // Life bonus) shows beside its name on the body part once the sixth hole has its quality.
+    [Fact]
+    public void HeadBonusValueShowsOnceAllSixHolesAreBroken()
+    {
+        using (PlayerGame game = new PlayerGame("maya-bonus-test-"))
+        {
+            game.ToCity("Mayan");
+            game.Run("gm @makeitem 65533 500 0", "wait 2", "gm @makeitem 12009 6 0");
+            game.WaitFor(() => MyPlayerInfo.Instance().MyAssetProperty.knowledge == 500 && BagManager.Instance().getItemTotalNum(12009) == 6, "the knowledge and stones");
+            game.Run("click UI Root/MenuMainUI/HeroIconBtn", "wait 10", "click UI Root/MenuCommon/m_ButtonEx/Common_05");
+            MayaUI ui = ComponentSingleton<MayaUI>.Ins;
+            game.WaitFor(() => ui.IsShow && ui.m_accessor != null && ui.m_accessor.m_bodyPartsEx.transform.childCount > 6, "the body parts");
+            Assert.Contains("UI Root/MenuMaya/m_bodyPartsEx/m_itemPrototype/labels1: Not active\n", game.Show());
+
+            for (int i = 0; i < 6; i++)
+            {
+                game.Run("click UI Root/MenuMaya/m_bodyPartsEx/m_itemPrototype/m_energyHoleTrans/MayaVisitor" + i, "click UI Root/MenuMaya/BtnMayaBroken");
+                game.WaitFor(() => MayaManager.Instance().AlreayUseUpateQualityNum == i + 1, "the break");
+            }
+            game.Wait(10);
+            string shown = game.Show();
+            Assert.Contains("UI Root/MenuMaya/m_bodyPartsEx/m_itemPrototype/labels1: Health\n", shown);
+            Assert.Matches(@"UI Root/MenuMaya/m_bodyPartsEx/m_itemPrototype/labels2: \+(10|20|30|40)\n", shown);
+
+            game.Run("click UI Root/MenuCommon/BackIconBtn");
+            Assert.False(ui.IsShow);
+        }
+    }
 }
