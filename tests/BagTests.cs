@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using Xunit;
 
 public class BagTests
@@ -87,6 +88,34 @@ public class BagTests
             // The sale pays the four potions' price (10 each): the gold store shows 1000 + 40.
             g.Run("click UI Root/MenuCommon/BackIconBtn", "wait 30", "click UI Root/MenuMainUI/GoldenCastleBtn", "wait 30", "click UI Root/MenuGoldenCastle/openGoldenTreasureBtn");
             g.WaitFor(() => g.Show().Contains("UI Root/MenuGoldStore/goldLabel: 1040\n"), "the sale's gold");
+        }
+    }
+
+    // Job 8: a second sort within the five seconds after the last one is refused whole: the
+    // moved potions stay in their cell, as they do on the server.
+    [Fact]
+    public void SortWithinItsPauseLeavesTheCellsAsOnTheServer()
+    {
+        using (PlayerGame g = new PlayerGame("bag-sort-test-"))
+        {
+            g.ToCity("Sorter");
+            g.Run("gm @makeitem 1001 5 3");
+            g.WaitFor(() => Cell(3) != null, "the made potions");
+            g.Run("click UI Root/MenuMainUI/HeroIconBtn");
+            g.WaitFor(() => g.Show().Contains("screen " + Bag), "the bag");
+            // The pause runs on the clock, and a sort earlier in this process may still be in it.
+            Thread.Sleep(5100);
+            g.Run("click " + Bag + "/CleanUpBagBtn");
+            g.WaitFor(() => Cell(3) == null && Cell(0) != null && Cell(0).Cfg.id == 1001, "the sorted bag");
+            g.Run("drag " + Cells + "norbag_00 " + Cells + "norbag_07");
+            g.WaitFor(() => Cell(7) != null && Cell(0) == null, "the moved potions");
+            g.Run("click " + Bag + "/CleanUpBagBtn", "wait 30");
+            Assert.NotNull(Cell(7));
+            Assert.Equal(1001u, Cell(7).Cfg.id);
+            lock (g.Server.Game.World.Lock)
+                Assert.Equal(1001u, g.Role("Sorter").Bags[(int)BagType.Bag_Normal][7].itemType);
+            // The pause is let run out, so the next sort in this process goes through.
+            Thread.Sleep(5100);
         }
     }
 }
