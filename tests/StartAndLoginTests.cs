@@ -22,6 +22,7 @@ public sealed class StartAndLoginRun : IDisposable
     public float LoadingBarMax;
     public GameAccount Account;
     public string[] RolesAfterCreate, RolesAfterDelete;
+    public int RoleRowsAfterCreate;
     public ulong SelectedRole;
     public EGameState StateAfterSelect;
     public int LevelAfterSelect;
@@ -79,6 +80,7 @@ public sealed class StartAndLoginRun : IDisposable
                     Created = Show();
                     CreateRole("Doomed");
                     RolesAfterCreate = Roles();
+                    RoleRowsAfterCreate = PlayerHost.Find(Role + "/RoleSelectItemParent").GetComponentsInChildren<RoleSelectItem>(true).Length;
                     Do("click " + Role + "/DeleteRoleButton"); // the selected one
                     for (int i = 0; i < 3; i++)
                     {
@@ -179,5 +181,12 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
         Assert.Contains("UI Root/MenuMainUI/m_heroNameLabel: " + left, m_run.CityScreen);
         Assert.Contains("UI Root/MenuMainUI/m_AcitonPointLabel: 100/100", m_run.CityScreen);
         Assert.NotNull(ActorManager.Instance().LocalPlayer);
+    }
+
+    [Fact]
+    public void Job4_CreatedRolesFillTheEmptyRowsOfTheFive()
+    {
+        m_run.Reach(4);
+        Assert.Equal(5, m_run.RoleRowsAfterCreate);
     }
 }
