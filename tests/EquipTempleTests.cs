@@ -73,6 +73,11 @@ public class EquipTempleTests
             Assert.Contains(Gather + "/m_lblJadeCost: 30/10\n", full);
             Assert.Contains(Gather + "/m_lblGoldCost: 1K/1K\n", full);
 
+            // Its skill is the only unlocked one in the skill list: the list's down arrow moves onto
+            // a locked skill and the up arrow comes back, with no error.
+            g.Run("click UI Root/MenuEquipTemple/m_skillDownArrow", "wait 10", "click UI Root/MenuEquipTemple/m_skillUpArrow", "wait 10");
+            Assert.Null(UnityEngine.EngineLoop.LastException);
+
             // The exercise pays 1000 gold and 10 jade and lights the first star (5% return).
             g.Run("click " + Gather + "/m_modifyBtn");
             g.WaitFor(() => EquipTempleManager.Instance().TemplateDataList[0].stars == 1, "the star");
