@@ -1,5 +1,5 @@
 /// <summary>
-/// The dialog screen's notifier, in the pattern of the hub's other parts.
+/// The dialog screen's notifier, in the pattern of the hub's other notifiers.
 /// </summary>
 public partial class GUIGlobalEvent
 {

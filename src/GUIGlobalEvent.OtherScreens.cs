@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System;
 
 /// <summary>
-/// The events and notifiers of the hub that its first four parts leave out, in their pattern: a
+/// The hub's events and notifiers for the remaining screens, in the pattern of the others: a
 /// screen adds a handler to an event, a sender calls the notifier, which hands its arguments on
 /// unchanged to every handler, in the order they were added, and does nothing when none is
 /// attached. Notifiers whose callers test the result return true when a handler ran.

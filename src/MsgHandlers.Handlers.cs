@@ -2,7 +2,8 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The handlers HandleMsg dispatches to that the other parts do not hold. Each decodes its reply
+/// Handlers HandleMsg dispatches to: login, roles and connection, players and fight sync in
+/// copies, astrology, pets, wings and guardians, the union. Each decodes its reply
 /// and hands on what the receiver reads; a reply the game has no receiver for is decoded and logged.
 /// </summary>
 public partial class MsgHandlers
