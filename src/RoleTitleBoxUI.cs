@@ -38,12 +38,12 @@ public class RoleTitleBoxUI : UILogicBase<RoleTitleBoxUI>
     }
 
     // 被销毁的时候，清空缓存图集
-    static UIAtlas a1 = null;
-    static UIAtlas a2 = null;
+    static UIAtlas iconAtlas1 = null;
+    static UIAtlas iconAtlas2 = null;
     void OnDestroy()
     {
-        a1 = null;
-        a2 = null;
+        iconAtlas1 = null;
+        iconAtlas2 = null;
     }
 
     public void SetData(List<int> titleList)
@@ -60,40 +60,40 @@ public class RoleTitleBoxUI : UILogicBase<RoleTitleBoxUI>
             RoleTitleConfig config = configs.Find(x => x.id == titleList[i]);
             if (config != null)
             {
-                if (a1 == null)
+                if (iconAtlas1 == null)
                 {
                     UIAtlas obj1 = UIAtlasManager.Ins.GetAtlas("RoleTitleIconRef 1");
                     if (obj1 != null)
                     {
-                        a1 = obj1.GetComponent<UIAtlas>();
+                        iconAtlas1 = obj1.GetComponent<UIAtlas>();
                     }
                 }
-                if (a2 == null)
+                if (iconAtlas2 == null)
                 {
                     UIAtlas obj2 = UIAtlasManager.Ins.GetAtlas("RoleTitleIconRef 2");
                     if (obj2 != null)
                     {
-                        a2 = obj2.GetComponent<UIAtlas>();
+                        iconAtlas2 = obj2.GetComponent<UIAtlas>();
                     }
                 }
 
-                if (a1 != null)
+                if (iconAtlas1 != null)
                 {
-                    UISpriteData udata1 = a1.GetSprite(config.icon_ID);
+                    UISpriteData udata1 = iconAtlas1.GetSprite(config.icon_ID);
                     if (udata1 != null)
                     {
-                        _accessor.IconSprite.atlas = a1;
+                        _accessor.IconSprite.atlas = iconAtlas1;
                         _accessor.IconSprite.spriteName = config.icon_ID;
                     }
                 }
 
                 // When both atlases hold the icon, the second one is the one used.
-                if (a2 != null)
+                if (iconAtlas2 != null)
                 {
-                    UISpriteData udata2 = a2.GetSprite(config.icon_ID);
+                    UISpriteData udata2 = iconAtlas2.GetSprite(config.icon_ID);
                     if (udata2 != null)
                     {
-                        _accessor.IconSprite.atlas = a2;
+                        _accessor.IconSprite.atlas = iconAtlas2;
                         _accessor.IconSprite.spriteName = config.icon_ID;
                     }
                 }
