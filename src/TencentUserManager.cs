@@ -175,15 +175,15 @@ public class TencentUserManager
                     continue;
                 EasyTouchTencentData.TxData TxData = new EasyTouchTencentData.TxData();
                 TxData.friendInfo = k;
-                RelationQQFriendsDetailRes_PlayerInfo tttt = GetBaseInfo(FriendInfos.relationFriend_QQBaseInfo, k.OpenId);
-                if (tttt != null)
+                RelationQQFriendsDetailRes_PlayerInfo baseInfo = GetBaseInfo(FriendInfos.relationFriend_QQBaseInfo, k.OpenId);
+                if (baseInfo != null)
                 {
-                    TxData.relationFriend_QQBaseInfo = tttt;
+                    TxData.relationFriend_QQBaseInfo = baseInfo;
                 }
-                List<GetQQFriends_VIPDetailInfo> vvvv = GetVipInfo(FriendInfos.friendVIPInfo, k.OpenId);
-                if (vvvv != null)
+                List<GetQQFriends_VIPDetailInfo> vipInfo = GetVipInfo(FriendInfos.friendVIPInfo, k.OpenId);
+                if (vipInfo != null)
                 {
-                    TxData.friendVIPInfo = vvvv;
+                    TxData.friendVIPInfo = vipInfo;
                 }
 
                 AllData.Data.Add(TxData);
@@ -216,10 +216,10 @@ public class TencentUserManager
                     continue;
                 EasyTouchTencentData.TxData TxData = new EasyTouchTencentData.TxData();
                 TxData.friendInfo = k;
-                RelationWeinXinFriendsDetailRes_PlayerInfo tttt = GetWxInfo(FriendInfos.relationFriend_WeiXinBaseInfo, k.OpenId);
-                if (tttt != null)
+                RelationWeinXinFriendsDetailRes_PlayerInfo baseInfo = GetWxInfo(FriendInfos.relationFriend_WeiXinBaseInfo, k.OpenId);
+                if (baseInfo != null)
                 {
-                    TxData.relationFriend_WeiXinBaseInfo = tttt;
+                    TxData.relationFriend_WeiXinBaseInfo = baseInfo;
                 }
 
                 AllData.Data.Add(TxData);
