@@ -41,7 +41,7 @@ public static class QualifyingHandlers
     private const int RoutineQualifying = 3;
     // Seconds a role counts as made before it was (QualifyingTests sets it; 0 in play).
     public static uint Aged = 0;
-    private static readonly ConditionalWeakTable<GameRole, Qualify> s_q = new ConditionalWeakTable<GameRole, Qualify>();
+    private static readonly ConditionalWeakTable<GameRole, Qualify> s_states = new ConditionalWeakTable<GameRole, Qualify>();
     private static readonly ConditionalWeakTable<GameWorld, List<GameRole>> s_ranks = new ConditionalWeakTable<GameWorld, List<GameRole>>();
 
     public static void Register(GameServerStub s)
@@ -94,7 +94,7 @@ public static class QualifyingHandlers
 
     private static Qualify Q(GameRole r)
     {
-        return s_q.GetValue(r, x => new Qualify());
+        return s_states.GetValue(r, x => new Qualify());
     }
 
     /// <summary>The rank list: each role of the world, those first seen earlier (made earlier) first.</summary>
