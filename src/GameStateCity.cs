@@ -472,12 +472,12 @@ public partial class GameStateCity : GameStateBase
         // flag stops repeated calls from toggling it again.
         if (GameInfo.Instance().IsGoldenGuarder && !m_bIsGoldenCastleCity)
         {
-            GameObject obj = LevelObjectManager.Find("Commen");
-            GameObject obj2 = LevelObjectManager.Find("Golden palace");
-            if (obj && obj2)
+            GameObject commonScenery = LevelObjectManager.Find("Commen");
+            GameObject goldenPalaceScenery = LevelObjectManager.Find("Golden palace");
+            if (commonScenery && goldenPalaceScenery)
             {
-                obj.SetActive(false);
-                obj2.SetActive(true);
+                commonScenery.SetActive(false);
+                goldenPalaceScenery.SetActive(true);
                 m_bIsGoldenCastleCity = true;
             }
         }
@@ -485,14 +485,14 @@ public partial class GameStateCity : GameStateBase
         {
             // Without the guarder role, the common scenery is restored and the flag is cleared,
             // even if an object is missing.
-            GameObject obj = LevelObjectManager.Find("Commen");
-            GameObject obj2 = LevelObjectManager.Find("Golden palace");
-            if (obj)
+            GameObject commonScenery = LevelObjectManager.Find("Commen");
+            GameObject goldenPalaceScenery = LevelObjectManager.Find("Golden palace");
+            if (commonScenery)
             {
-                obj.SetActive(true);
-                if (obj2)
+                commonScenery.SetActive(true);
+                if (goldenPalaceScenery)
                 {
-                    obj2.SetActive(false);
+                    goldenPalaceScenery.SetActive(false);
                 }
             }
 
