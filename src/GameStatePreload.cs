@@ -85,20 +85,20 @@ public class GameStatePreload : GameStateBase
 			}
 			else
 			{
-				float num = (float)AssetBundleDownloader.Instance().getPackLoadPercent() / 100f;
+				float progress = (float)AssetBundleDownloader.Instance().getPackLoadPercent() / 100f;
 				// Fake early progress: grows 0.05 per second of game time and only applies under
 				// 0.1, e.g. at 1 s it shows 0.05 if the real download is lower.
-				float num2 = Time.time / 20f;
-				if (num2 < 0.1f && num2 > num)
+				float earlyProgress = Time.time / 20f;
+				if (earlyProgress < 0.1f && earlyProgress > progress)
 				{
-					num = num2;
+					progress = earlyProgress;
 				}
 				if (!MComm.CommIns.IsRSAInited)
 				{
 					// Caps the bar at 0.9 until the RSA setup started in OnEnter has finished.
-					num = Mathf.Min(0.9f, num);
+					progress = Mathf.Min(0.9f, progress);
 				}
-				GUIGlobalEvent.Instance().RefreshLoadingSlider(num, int.MinValue, false);
+				GUIGlobalEvent.Instance().RefreshLoadingSlider(progress, int.MinValue, false);
 			}
 		}
 	}
