@@ -1,4 +1,4 @@
-// Stands in for the game server's achievements (job 31): each achievement of the achievement table
+// Stands in for the game server's achievements: each achievement of the achievement table
 // is reached once the role's value of its condition (1: level, 2: gold) comes to its param1; its
 // reward (reward x rewardNum into the bag) is taken once. The list and the condition values go out
 // in the game's pages (begin, data pages, end); the rewards taken are kept per role in memory. When

@@ -1,4 +1,4 @@
-// Stands in for the game server's arena and ranking logic (job 32): the in-group PvP leaders, the
+// Stands in for the game server's arena and ranking logic: the in-group PvP leaders, the
 // power, level and union boards (and a board row's details) and the wing, pet, artifact and gold
 // boards are built from the roles and unions the world keeps, a board in pages of a reply's rows;
 // each request is answered with the game's own reply message. Local PvP: each role's

@@ -1,4 +1,4 @@
-// Stands in for the game server's artifact and signet logic (job 17): each role's artifact is kept
+// Stands in for the game server's artifact and signet logic: each role's artifact is kept
 // in memory; unlocking the next artifact and ranking up take their materials from the role's bag
 // (as the artifact tables ask), signets take the experience asked for and go up a star at the
 // table's need. Each request is answered with the game's own reply message. The element bag is the

@@ -1,4 +1,4 @@
-// Stands in for the game server's astrology (star sign) logic (job 15): each role's star tower
+// Stands in for the game server's astrology (star sign) logic: each role's star tower
 // floor and the star waiting on it, its cache, bag and worn stars and its star fragments are kept
 // in memory. A tower draw costs the floor's gold, draws a level-1 star by the floor's quality odds
 // and climbs a floor by its odds (else falls back to floor 0), a star still waiting there becoming

@@ -1,4 +1,4 @@
-// Stands in for the game server's bag logic (job 8): moving, using, selling (removing, for the
+// Stands in for the game server's bag logic: moving, using, selling (removing, for the
 // items' sell_price), sorting
 // and unlocking cells of the role's bags kept in GameRole.Bags, each answered with the game's
 // own reply message built from the request. The bag list itself is answered in GameHandlers.

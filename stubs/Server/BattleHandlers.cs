@@ -1,7 +1,7 @@
-// Stands in for the game server's copy (level) logic (job 7): entering a level, the scene-loaded
+// Stands in for the game server's copy (level) logic: entering a level, the scene-loaded
 // handshake and who runs the monsters, the potion, a boss's death and its drops, picking them up,
 // reviving, the clearing score, sweeps (and their reset) and leaving for the city; and of the timed
-// modes (job 34) the kingdom (dungeon) boss: the bosses' state, the fight's entry, its damage
+// modes the kingdom (dungeon) boss: the bosses' state, the fight's entry, its damage
 // ranking and experience. Each role's copy is kept in memory; each request is answered with the
 // game's own reply message, built from the request, that state and the tables in src/Resources.
 using System;

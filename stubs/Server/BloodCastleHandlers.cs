@@ -1,4 +1,4 @@
-// Stands in for the game server's blood castle (job 34): a role's tries of the day (the WorldPar's
+// Stands in for the game server's blood castle: a role's tries of the day (the WorldPar's
 // castle count) and best score, the solo entry (a try is spent and the role is sent into the
 // castle's level, the copy entry BattleHandlers answers), and the fight's end: when the level
 // reports its monsters beaten (its fight report), or when the castle's time is up. The reward: a

@@ -1,4 +1,4 @@
-// Stands in for the game server's opening events and carnival (job 27).
+// Stands in for the game server's opening events and carnival.
 // Opening events: the operating activities (as the admin tool sets them) are Activities below, by
 // default one level gift running from today with the rewards of the activity table's row 1; asked
 // for them, the server sends the tasks three a message, the role's progress and the end; a task

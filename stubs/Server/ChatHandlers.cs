@@ -1,4 +1,4 @@
-// Stands in for the game server's chat service (job 21): a message (CGChat) goes out as GCChat,
+// Stands in for the game server's chat service: a message (CGChat) goes out as GCChat,
 // under the sender's role as the server knows it, to the roles in the world that its channel
 // reaches: everyone for the world and all-server channels, the sender's union for union chat, the
 // target and the sender for private talk. A private message to a role that isn't online, or union

@@ -1,4 +1,4 @@
-// Stands in for the game server's city (job 6): who is in which map (GameRole.MapID); a client whose
+// Stands in for the game server's city: who is in which map (GameRole.MapID); a client whose
 // local player is set up in the city (CGClientPlayerInitComplete) is put in the city's map and told,
 // once a stay, of the other roles there (GCGetOtherPlayerInfoInMC, four a message, then
 // GCGetOtherPlayerInfoInMCEnd), and a client there that was told of no one yet is told of it the same

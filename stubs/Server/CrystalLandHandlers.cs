@@ -1,4 +1,4 @@
-// Stands in for the game server's crystal land (job 34): the crystal land's screen enters its level
+// Stands in for the game server's crystal land: the crystal land's screen enters its level
 // (the Level_mobile row of type CrystalLand) on a line through the copy entry BattleHandlers
 // answers; once the level has loaded the role is told its line, its gather mode (union, as the
 // client starts it) and its gathers left, and the land's crystals (the stand-in's few, of the

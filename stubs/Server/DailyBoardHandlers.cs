@@ -1,4 +1,4 @@
-// Stands in for the game server's daily task board (job 31): each role's board (a task on each
+// Stands in for the game server's daily task board: each role's board (a task on each
 // square of the grid table, the square and round it stands on, the dice thrown today, the task of
 // its square, the valuable box of each round gone round), kept in memory. The dice and the random
 // squares' awards are drawn here; each request is answered with the game's own reply message,

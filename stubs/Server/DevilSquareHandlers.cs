@@ -1,4 +1,4 @@
-// Stands in for the game server's devil square (job 34): a role's tries of the day, the fight (a
+// Stands in for the game server's devil square: a role's tries of the day, the fight (a
 // try is spent and the role is sent into the square's level, the copy entry BattleHandlers
 // answers), and the fight's end when the square's time (its waves' times in DevilSquare_mobile) is
 // up: the waves beaten, counted from the monsters the client reported spawned against the waves'

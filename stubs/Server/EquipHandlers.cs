@@ -1,4 +1,4 @@
-// Stands in for the game server's equipment logic (jobs 9-11): another role's details and worn
+// Stands in for the game server's equipment logic: another role's details and worn
 // equipment for the look-up screen, strengthening (the EquipLevelup table), casting (the EquipCast
 // table), decomposing into essence (the EquipDecompose table), setting gems into the holes of the
 // EquipHole table and taking them out, compositing gems (the StoneComposite table), rerolling (the

@@ -1,4 +1,4 @@
-// Stands in for the game server's friend service (job 23), kept in memory per role: its friends,
+// Stands in for the game server's friend service, kept in memory per role: its friends,
 // the roles asking to befriend it, the action point gifts friends sent it and not yet taken, and
 // how many it took today. The friend list goes out with the invitations (both with the roles'
 // names) and the gift counts (the client asks for the list alone, on entering the city and

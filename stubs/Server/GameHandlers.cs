@@ -1,7 +1,7 @@
 // Stands in for the game server's logic: what it keeps (GameWorld: accounts, roles, bags, gold) and
 // the table of request -> reply, each reply built from the request with the game's message classes
-// and read by the handler MsgHandlers dispatches it to. Jobs 1-4 (login, roles, entering the city);
-// more jobs add rows to Register.
+// and read by the handler MsgHandlers dispatches it to. Here: login, roles, entering the city;
+// Register calls the other handler classes' Register, which add their rows.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,4 +1,4 @@
-// Stands in for the game server's guardian logic (job 18): each role's guardian (its type, the end
+// Stands in for the game server's guardian logic: each role's guardian (its type, the end
 // of its term, auto-renewal) is kept in memory. Using a renewal book (an item of type 7, sub-type 9)
 // from the bag adds the book's effect_value in seconds to the term, and a role without a guardian
 // gets the first one; the guardian can be changed to any unlocked one; auto-renewal is switched.

@@ -1,4 +1,4 @@
-// Stands in for the game server's union boss service (job 20): a union's boss fight, kept in
+// Stands in for the game server's union boss service: a union's boss fight, kept in
 // memory by union. The union's boss state tells which boss is being fought and for how long yet;
 // a member summons a union boss (a row of the boss table marked as a union's) for its cost in the
 // union's money, or joins the fight running; either goes on into the boss's level through the

@@ -1,4 +1,4 @@
-// Stands in for the game server's union (guild) service (job 20): the unions of a world, kept in
+// Stands in for the game server's union (guild) service: the unions of a world, kept in
 // memory. A role creates a union and owns it, or joins one from the union list (every union takes
 // newcomers at once); its own union's details go out with the member list in pages of ten; a
 // donation of gold (the donation table's row) raises the union's money and the member's

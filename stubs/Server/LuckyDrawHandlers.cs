@@ -1,4 +1,4 @@
-// Stands in for the game server's lucky draws (job 29): the world's money tree (pay crystals, get a
+// Stands in for the game server's lucky draws: the world's money tree (pay crystals, get a
 // random number of crystals in its range; the last winners are listed) and the golden hand (a
 // role's uses a day by the VIP table, each paid and paid out by the GoldenHand table). Money
 // changes go out as the role's data events. The lottery boxes draw by the OpenValueablebox table's

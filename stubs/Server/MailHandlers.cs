@@ -1,4 +1,4 @@
-// Stands in for the game server's mail service (job 22): each role's mailbox, kept in memory. A
+// Stands in for the game server's mail service: each role's mailbox, kept in memory. A
 // role that enters the world for the first time gets the welcome mail (reason 1 of the mail reason
 // table); a reward that finds no room in the bag comes as a reward mail (reason 2) with the items as
 // attachments (RewardHandlers); each new mail is announced by GCMobileNewMailNtf. The list goes out

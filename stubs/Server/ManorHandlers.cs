@@ -1,4 +1,4 @@
-// Stands in for the game server's manor (union fight) service (job 20), its smallest part: a
+// Stands in for the game server's manor (union fight) service, its smallest part: a
 // union member joins a manor fight (a row of the union fight table) and is sent to the fight's
 // level (the scene-loaded handshake answered for it); the fight ends when its time (the row's
 // FightDuration, in seconds from the first member's joining) is up, and names the union (the

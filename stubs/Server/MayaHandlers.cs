@@ -1,4 +1,4 @@
-// Stands in for the game server's Maya training (job 16): each role's six limb groups of six energy
+// Stands in for the game server's Maya training: each role's six limb groups of six energy
 // holes (quality and attributes, a rolled attribute set awaiting its save) and its knowledge are
 // kept in memory. A hole opens at the Maya table's level; breaking its stone costs knowledge
 // (FirstNeedSeeing, then NeedSeeing) and NeedMayaStone stones from the bag, and rolls a quality by the table's odds; rolling attributes

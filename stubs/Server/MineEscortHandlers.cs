@@ -1,4 +1,4 @@
-// Stands in for the game server's treasure mining and escort (job 30): each role's mining is kept
+// Stands in for the game server's treasure mining and escort: each role's mining is kept
 // in memory (idle, or mining since a start time), and its escort (the cart it holds, the day's
 // escorts, crystal escorts and plunders left); the requests are answered with the game's own reply
 // messages, the yield worked out from the mine table and the time mined, the carts from the

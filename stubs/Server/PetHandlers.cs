@@ -1,4 +1,4 @@
-// Stands in for the game server's pet logic (job 13): each role's pets (one a pet group of the pet
+// Stands in for the game server's pet logic: each role's pets (one a pet group of the pet
 // table, locked until activated), its battle slots, its souls and its revenge list are kept in
 // memory; each request is answered with the game's own reply message, built from the request.
 using System;

@@ -1,4 +1,4 @@
-// Stands in for the game server's sacred ruins (job 34): the ruins are open in the windows of the
+// Stands in for the game server's sacred ruins: the ruins are open in the windows of the
 // Sacredlevel table's rows (the status the ruins' screen asks for: open and the seconds left); the
 // match button queues the role, and when the match time (the row's Teamtime) is up the role goes
 // into the ruins' level through the copy entry BattleHandlers answers; the level's report of its

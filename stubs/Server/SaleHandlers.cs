@@ -1,4 +1,4 @@
-// Stands in for the game server's consignment sale (job 24): each role's shop of 8 shelves opens
+// Stands in for the game server's consignment sale: each role's shop of 8 shelves opens
 // with the sale screen; items go on a shelf from the bag and come off it back to the bag; other
 // players' shops are listed, shown and bought from, paid in crystals (GameRole.Crystal) that go to
 // the seller (its client told by a data event). The shops live with the world; the bag changes

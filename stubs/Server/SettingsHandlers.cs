@@ -1,4 +1,4 @@
-// Stands in for the game server's part of the settings screen (job 35): the player's suggestion
+// Stands in for the game server's part of the settings screen: the player's suggestion
 // (CGMobileSendFeedBackReq) is kept with the role's and answered, and the five-star rating
 // (CGMobile5StarReq) is a report that wants no answer.
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Stands in for the game server's shops (job 25): the item mall sells the goods of the mall table
+// Stands in for the game server's shops: the item mall sells the goods of the mall table
 // (itemMall_mobile) at their price in the role's crystals or gold; the golden hall's treasure boxes
 // (the gold store) keep each role's draws left today and sell draws at the WorldPar prices. Money
 // changes go out as the role's data events, bought or drawn goods as items coming into the bag.

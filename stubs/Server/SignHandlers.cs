@@ -1,5 +1,5 @@
-// Stands in for the game server's sign-in, total-login, online and reach-level reward logic (job
-// 28): each role's state is kept in memory, and each request is answered with the game's own reply
+// Stands in for the game server's sign-in, total-login, online and reach-level reward logic:
+// each role's state is kept in memory, and each request is answered with the game's own reply
 // message, built from the request and that state. A reward taken grants what its table row names
 // (signsysconf: the day's row; TotalLogin_mobile; onlinerewards: the stage's row) before the reply;
 // a level gift is the reach-level table's row of the role's job, at its level (its items granted).

@@ -1,4 +1,4 @@
-// Stands in for the game server's skill system (job 12): each role has two skill pages (the
+// Stands in for the game server's skill system: each role has two skill pages (the
 // second opened with CGActiveSkillPageReq), each with its own points, skill levels and three
 // equip slots. Points: one a role level. Every reply is built from the request with the game's
 // message classes; what later replies need stays in memory per role.

@@ -1,4 +1,4 @@
-// Stands in for the game server's task logic (job 31): the main task it hands the player once the
+// Stands in for the game server's task logic: the main task it hands the player once the
 // player stands in the world, the routine (branch) tasks with their activeness and its boxes (the
 // daily task board is DailyBoardHandlers). Each role's state is kept in memory; each request is
 // answered with the game's own reply message, built from the request and that state.

@@ -1,4 +1,4 @@
-// Stands in for the game server's timed modes (job 34) beyond the dungeon boss: the golden castle
+// Stands in for the game server's timed modes beyond the dungeon boss: the golden castle
 // (golden hall) war. The hall is held by the union that last broke it, else by the world's oldest
 // union (none while there is none); its war is on, and lasts WarSeconds from the first look at the
 // hall. Entering the war is the copy entry BattleHandlers

@@ -1,4 +1,4 @@
-// Stands in for the game server's role titles (job 19): each role's earned titles and worn title
+// Stands in for the game server's role titles: each role's earned titles and worn title
 // are kept in memory. When the role levels up or the list is asked for, a title whose condition the
 // role now meets (Activation_type 1: the role's level reaches param1) is earned and announced; the list goes
 // out as begin, pages of the title table's rows (owned or not) and end with the worn title. A title

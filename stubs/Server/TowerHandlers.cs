@@ -1,4 +1,4 @@
-// Stands in for the game server's tower and abyss logic (job 33): each role's tower climb (floors
+// Stands in for the game server's tower and abyss logic: each role's tower climb (floors
 // climbed, the floor being fought, when the day's floor reward comes again; nobody holds a floor)
 // and abyss floors (the levels the client drew for them, passed floors and unclaimed chests, the
 // floor being fought) are kept in memory, and each request is answered with the game's own reply

@@ -1,4 +1,4 @@
-// Stands in for the game server's union territories (manors) before their fight (job 20): the
+// Stands in for the game server's union territories (manors) before their fight: the
 // manors of the union territory table, each open for bids except while its fight runs (its Day1/
 // Time1 and Day2/Time2 hours, for the union fight table's prepare and fight time); a union's bid
 // is paid in union money and raises the union's bid; the two highest bidders are the manor's

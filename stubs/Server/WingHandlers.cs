@@ -1,4 +1,4 @@
-// Stands in for the game server's wing logic (job 14): each role's wing (WingData) is kept in
+// Stands in for the game server's wing logic: each role's wing (WingData) is kept in
 // memory; activating takes the first wing's feathers from the normal bag, feeding adds feathers to
 // the level's bless until its cost is paid, and the next press rolls the level-up by the wing
 // table's odds. Every reply is the game's own message, built from the request.

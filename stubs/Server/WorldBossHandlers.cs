@@ -1,4 +1,4 @@
-// Stands in for the game server's world boss service (job 34): every world boss of the table is
+// Stands in for the game server's world boss service: every world boss of the table is
 // listed, the first one's fight is on (its state, asked by the main screen, too); joining it sends
 // the role to the boss's level, where the role runs the level (and so spawns the boss) once it has
 // loaded; the boss beaten (the level's report of its fight) ends the fight passed, with its damage
