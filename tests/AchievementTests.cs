@@ -3,7 +3,7 @@ using Xunit;
 
 public class AchievementTests
 {
-    // Job 31: the main screen's achievement button opens the list from the server's pages, a row
+    // The main screen's achievement button opens the list from the server's pages, a row
     // a group of the achievement table; a reached one's reward comes into the bag and its row goes
     // on to the next of its group; one not reached takes no tap. Gold and level that reach one
     // bring it into the list and pop it up, its reward button on.

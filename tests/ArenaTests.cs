@@ -4,7 +4,7 @@ using static CityGame;
 
 public class ArenaTests
 {
-    // Job 32: the local PvP screen's rank button shows the server's in-group leaders, one card a
+    // The local PvP screen's rank button shows the server's in-group leaders, one card a
     // job (the user's archer and the rival magician among them); the main screen's
     // rank button opens the power board with the server's roles, and its gold tab ranks them by gold.
     [Fact]
@@ -46,7 +46,7 @@ public class ArenaTests
         }
     }
 
-    // Job 32: a board of more roles than a reply page holds (five rows). The user's account makes
+    // A board of more roles than a reply page holds (five rows). The user's account makes
     // its five roles and plays the last, Elm; another device's Cedar, the world's sixth role, comes on
     // the board's second page: the power board shows it below the user's four others.
     [Fact]
@@ -81,7 +81,7 @@ public class ArenaTests
         }
     }
 
-    // Job 32, two accounts on one server: Cedar founds "Pines"; Erin, in no union, opens the power board's union tab,
+    // Two accounts on one server: Cedar founds "Pines"; Erin, in no union, opens the power board's union tab,
     // taps the Pines row (1/50) twice (its option menu) and the menu's join: the join's notice, and the board opened
     // again shows Pines with two members.
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 public class ArtifactTests
 {
-    // Job 17: a new role gets 15 goblin ears from the GM console (5 unlock the first artifact, 10
+    // A new role gets 15 goblin ears from the GM console (5 unlock the first artifact, 10
     // rank it up). The bag's artifact button opens the artifact screen with the server's state
     // (none yet: the list, the first artifact to unlock); its unlock button pays the bag's items
     // and the artifact's page shows its rank and first signet; the rank-up page's button ranks it

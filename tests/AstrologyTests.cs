@@ -6,7 +6,7 @@ public class AstrologyTests
 {
     const string Star = "UI Root/MenuAstrology";
 
-    // Job 15: in the city, the hero icon's frame and its astrology button show the star tower's
+    // In the city, the hero icon's frame and its astrology button show the star tower's
     // first floor from the server, its odds by quality name; its draw button draws a star on the
     // tower (paid with the role's 1000 gold), its pick button puts the star into the cache, a tap on
     // the cached star moves it into the star bag, dragging it onto the first sign wears it, adding

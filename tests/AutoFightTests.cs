@@ -5,7 +5,7 @@ using static CityGame;
 
 public class AutoFightTests
 {
-    // Jobs 5 and 7: above level 5 the battle screen's auto button turns auto fight on, and its icon
+    // Above level 5 the battle screen's auto button turns auto fight on, and its icon
     // then offers manual play; the hero's auto-fight AI walks to level 1101's goblins and strikes
     // with no attack pressed. Tapped off, the hero stands while the king lives; tapped on again, the
     // hero beats the goblins to the clearing.

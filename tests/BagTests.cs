@@ -9,7 +9,7 @@ public class BagTests
 
     static UIItem Cell(int i) { return BagManager.Instance().bagCells[i]; }
 
-    // Job 8: the GM console's item maker gives the role 5 healing potions in cell 3 and 22 bag
+    // The GM console's item maker gives the role 5 healing potions in cell 3 and 22 bag
     // pieces in cell 10; the main screen's hero icon opens the bag with the server's list in its
     // cells; a click on a cell shows its item's tip (a potion has no gem level); the use button uses a potion, the first locked
     // cell opens for the pieces, a drag moves the potions, the sort button sorts, and the sell tab

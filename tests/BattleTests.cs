@@ -4,7 +4,7 @@ using static CityGame;
 
 public class BattleTests
 {
-    // Job 7: from the world map a user enters level 1101 for its action points; on the battle
+    // From the world map a user enters level 1101 for its action points; on the battle
     // screen the level 1 Warrior's HP and MP of the job table (300/300, 50/50);
     // the GM's two buff drops (Strength Orb, Guard Orb) show one after the other; a skill,
     // the attack button and (hurt by the goblins) the potion, which heals; the king's fall drops

@@ -5,7 +5,7 @@ using static CityGame;
 
 public class BloodCastleTests
 {
-    // Job 34, the blood castle: at level 20 the routine task "Blood Castle" links to the castle
+    // The blood castle: at level 20 the routine task "Blood Castle" links to the castle
     // screen with the server's tries of the day; its solo challenge spends one and, after the
     // count-down, enters the castle's level; the user's attacks beat its goblins and then their
     // chief, and the castle ends cleared: the reward screen shows the score (four kills) and two

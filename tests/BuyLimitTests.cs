@@ -3,7 +3,7 @@ using Xunit;
 
 public class BuyLimitTests
 {
-    // Job 25: entering the city opens the day's gift pack (the recharge list's card type 2) with
+    // Entering the city opens the day's gift pack (the recharge list's card type 2) with
     // its price and its content; its buy button pays with real money: an order for the pack goes to
     // the billing, which answers unpaid, so no crystals come, the pack stays on offer and the button
     // waits out its count-down.

@@ -4,7 +4,7 @@ using Xunit;
 
 public class CarnivalTests
 {
-    // Job 27: a new role of the Player's login: the main screen's carnival button opens the
+    // A new role of the Player's login: the main screen's carnival button opens the
     // carnival with the server's day: the role's level goal can be claimed and the level ranking
     // names the role first; claiming grants the reward's 2 healing potions and the goal shows it
     // taken. Its events button opens the opening events with the server's level gift, which is

@@ -1,6 +1,6 @@
 using Xunit;
 
-// Job 21's item links, in a process of their own (run.sh runs each class in one): the chat's
+// Item links in chat, in a process of their own (run.sh runs each class in one): the chat's
 // screens keep their state from one test to the next within a process.
 public class ChatLinkTests
 {

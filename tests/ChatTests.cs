@@ -5,7 +5,7 @@ using Xunit;
 
 public class ChatTests
 {
-    // Job 21: the chat button opens the big chat panel on the all-server tab; a send with nothing
+    // The chat button opens the big chat panel on the all-server tab; a send with nothing
     // typed is refused (1017003); two typed lines, the second after the three seconds' cooldown,
     // come back from the server's chat under the role's name on the all-server tab and on the
     // main screen's chat line; a line from the GM console has no join link. With a horn (item

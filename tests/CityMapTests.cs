@@ -3,11 +3,11 @@ using Xunit;
 
 public class CityMapTests
 {
-    // Job 6: in the city, the npc table's elder stands in the city and going to him (the GM
+    // In the city, the npc table's elder stands in the city and going to him (the GM
     // console's PathFinding, what a tap on him asks) plays his dialog; taps on the screen go on and
     // its skip button ends it; the main screen's map button opens the world map with the tables'
     // chapter and levels, a level's dialog, and its back button brings the main screen back.
-    // (Entering a level from the map and coming back is job 7's BattleTests.)
+    // (Entering a level from the map and coming back is in BattleTests.)
     [Fact]
     public void NpcDialogAndWorldMapFromTheCity()
     {

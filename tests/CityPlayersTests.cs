@@ -7,7 +7,7 @@ using Xunit;
 
 public class CityPlayersTests
 {
-    // Job 6 (other players): two Players on one server, each a device of its own (its own platform
+    // Other players: two Players on one server, each a device of its own (its own platform
     // account). The one entering the city second is shown the one already there, with its name over
     // its head; the first is told of the second as it enters, and shows it at once.
     [Fact]

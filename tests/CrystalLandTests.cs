@@ -5,7 +5,7 @@ using static CityGame;
 
 public class CrystalLandTests
 {
-    // Job 34, the crystal land: the main screen's entrance opens the land's screen with the role's
+    // The crystal land: the main screen's entrance opens the land's screen with the role's
     // gathers left; its enter button loads the land's level under the crystal land policy with the
     // server's crystals, on line 1 in union mode; the battle screen's peace button switches the
     // mode through the server; the user's attacks beat the land's monsters, and the battle

@@ -3,7 +3,7 @@ using Xunit;
 
 public class DailyBoardTests
 {
-    // Job 31: the daily task board. The main screen's daily task button opens the board's screen
+    // The daily task board. The main screen's daily task button opens the board's screen
     // (its scene is not shipped) with the day's five dice; a roll takes one and the server's die
     // moves the player to a square, whose task the screen then shows; its button goes to the world
     // map to do it, closing the board, and the world map's back button comes back to the board;

@@ -3,7 +3,7 @@ using Xunit;
 
 public class DailyMissionTests
 {
-    // Jobs 28 and 10: the main screen's daily mission button opens the level rewards of the role's
+    // The main screen's daily mission button opens the level rewards of the role's
     // job (ReachLevel_mobile), the day's free action points (WorldPar's four pickups) and the
     // strengthen rewards (ForgingEquipReward_mobile; off without strengthened equipment); a level
     // reward is taken once the role has the level: its gold and items come in, and it can't be

@@ -5,7 +5,7 @@ using static CityGame;
 
 public class DevilSquareTests
 {
-    // Job 34, the devil square: at level 30 the routine task "Devil Square" links to the entrance
+    // The devil square: at level 30 the routine task "Devil Square" links to the entrance
     // screen with the server's tries left; its start button spends a try and enters the square;
     // the user's attacks beat its first wave (the level summons the next: one Goblin Chief) and
     // the chief: the level reports the square cleared, the server's reward shows the clearing

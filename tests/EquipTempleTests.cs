@@ -5,7 +5,7 @@ public class EquipTempleTests
 {
     const string Gather = "UI Root/MenuEquipTemple/m_equipGatherRoot/EquipGather(Clone)";
 
-    // Job 11: a level 5 warrior (the GM console's LevelUp and item maker) carries a +5 knight
+    // A level 5 warrior (the GM console's LevelUp and item maker) carries a +5 knight
     // sword; the hero icon's frame and its temple button open the temple with the server's five
     // sets, each named after its level; the first room opens its set, the weapon hole offers the
     // removal and the sword, and picking the sword puts it in the set's weapon hole, on the server

@@ -8,7 +8,7 @@ public class EquipTests
 
     static UIItem Worn(E_UI_ITEMS_EQUIP slot) { return BagManager.Instance().equipCells[(int)slot]; }
 
-    // Job 9: the GM console's item maker gives the new warrior a short sword and leather armour;
+    // The GM console's item maker gives the new warrior a short sword and leather armour;
     // the quick-equip panel offers the sword and wears it (after the bind prompt's OK), on the
     // server too, and offers the armour next, which its close button skips; the bag shows the
     // sword in its slot and the armour's use button wears it; the attribute button opens the

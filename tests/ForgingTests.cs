@@ -4,7 +4,7 @@ using Xunit;
 
 public class ForgingTests
 {
-    // Job 10: a new role gets a short sword (raised to +1), 6 goblin ears and a necklace from the
+    // A new role gets a short sword (raised to +1), 6 goblin ears and a necklace from the
     // GM console; the main screen's golden castle button and the castle's cast button open the
     // cast screen listing the sword with the 5 ears and 100 gold the table asks; its upgrade button
     // casts it into an iron sword, on the server too, taking 5 ears; the list then has nothing left

@@ -5,7 +5,7 @@ using Xunit;
 
 public class FriendTests
 {
-    // Job 23, with two accounts on one server (the Player started afresh on it for each): Birch
+    // With two accounts on one server (the Player started afresh on it for each): Birch
     // taps Alder's row on the power board (the details show Alder's +1 sword) and
     // asks Alder to be friends from there (asking again is refused); Alder's friend screen lists the invitation,
     // and agreeing lists Birch as a friend, whom Alder sends an action point gift; Birch's friend

@@ -2,7 +2,7 @@ using Xunit;
 
 public class GmConsoleTests
 {
-    // Job 37: from the Player's start to the login screen, ten taps on its hidden GM opener
+    // From the Player's start to the login screen, ten taps on its hidden GM opener
     // (LoginUI.opengmOnClick) turn the console on; a command typed into it (Cheat.OnGUI ->
     // CheckCode) then runs its branch, here a message box. In level 1101, "KillMonster(101)"
     // kills the goblin as a plain hit, with no exception.

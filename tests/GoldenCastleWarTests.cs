@@ -4,7 +4,7 @@ using static CityGame;
 
 public class GoldenCastleWarTests
 {
-    // Job 34, the golden castle war: Keeper founds the world's first union, which holds the hall;
+    // The golden castle war: Keeper founds the world's first union, which holds the hall;
     // Sieger, on another device, founds his. The main screen's golden castle button opens the
     // castle screen with the server's hall (its war on); the castle page's start button enters
     // the war's level. The battle screen's exit, confirmed, leaves it for the city; entered again,

@@ -5,7 +5,7 @@ public class GuardianTests
     const string Bag = "UI Root/MenuBag";
     const string Page = Bag + "/m_GuardianRoot/DevilMenu(Clone)";
 
-    // Job 18: with two renewal books (the GM console's item maker), the bag's guardian button
+    // With two renewal books (the GM console's item maker), the bag's guardian button
     // opens the guardian page; its renew button uses a book and the server's term and first
     // guardian show on the bag; a swipe of the page to the next guardian chooses it.
     [Fact]

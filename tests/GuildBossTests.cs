@@ -4,7 +4,7 @@ using Xunit;
 
 public class GuildBossTests
 {
-    // Job 20, the union boss, with two accounts on one server: Raider founds a union and donates
+    // The union boss, with two accounts on one server: Raider founds a union and donates
     // its money; the union screen's boss page lists the union's boss with its cost, and summoning
     // it pays the cost from the union's money, leaves the union screen and loads the boss's hall
     // under the union boss policy; Raider leaves the hall and logs out. Helper joins the union; its

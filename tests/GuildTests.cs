@@ -6,7 +6,7 @@ using Xunit;
 
 public class GuildTests
 {
-    // Job 20, with two accounts on one server (the Player started afresh on it for each): the
+    // With two accounts on one server (the Player started afresh on it for each): the
     // main screen's union button opens the union screen on founding or joining; founding with no
     // name is refused (1002016); Founder founds "Elders" (its success text) and owns it, donates gold (the union's
     // money and Founder's contribution rise, with its text) and buys a potion from the union's shop with the

@@ -11,7 +11,7 @@ public class LevelFailureTests
         g.WaitFor(() => InState(EGameState.Play) && ActorManager.Instance().Monsters.Count == 2 && PlayerHost.Find("UI Root/MenuMainBattle") != null, "level 1101");
     }
 
-    // Job 7, a level lost: in level 1101 the user falls (GM console): the reborn screen's revive,
+    // A level lost: in level 1101 the user falls (GM console): the reborn screen's revive,
     // with a reborn coin, brings him back at full life; fallen again, its exit leaves for the city.
     // Entered again, the server's clock for the copy runs out: its time-out box's OK leaves for the city.
     [Fact]

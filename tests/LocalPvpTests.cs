@@ -32,7 +32,7 @@ public class LocalPvpTests
         g.WaitFor(() => g.Show().Contains("MenuLocalPvp/m_lblChallengeCnt"), "the local PvP screen");
     }
 
-    // Job 32: in the arena's hours (the server's clock says 15:00) the main screen's arena tip opens
+    // In the arena's hours (the server's clock says 15:00) the main screen's arena tip opens
     // the local PvP screen; its match button finds the rival, the duel loads and the user's attacks
     // fell him: the server counts the win and the user is back on the PvP screen with a challenge
     // less. After three wins the first chest is claimed: its 1000 gold and 5 potions. A fourth duel

@@ -10,7 +10,7 @@ public class LuckyDrawTests
         return table.GetComponentsInChildren<T>().Where(v => v.transform.parent == table).ToArray();
     }
 
-    // Job 29: a new role gets 100 crystals from the GM console and has its 1000 gold; it reaches
+    // A new role gets 100 crystals from the GM console and has its 1000 gold; it reaches
     // level 10 by made experience and enters the world again. The main screen's money tree button
     // opens the tree (10 crystals a shake); a shake pays out 5 to 20 crystals and the winner is
     // listed when the tree opens again. The add-coin button opens the golden hand with 5 uses, the
@@ -101,7 +101,7 @@ public class LuckyDrawTests
         }
     }
 
-    // Job 29: a lottery prize that finds no room in the bag (40 cells, each holding a staff the GM
+    // A lottery prize that finds no room in the bag (40 cells, each holding a staff the GM
     // console made) comes by mail: ten draws for 90 of 100 crystals, then the main screen's mail
     // button lists a reward mail beside the welcome mail, and reading it shows the potions.
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 public class MailTests
 {
-    // Job 22: a reward that finds no room in the bag (40 cells, each holding a sword the GM
+    // A reward that finds no room in the bag (40 cells, each holding a sword the GM
     // console made) comes by mail: the day's sign-in with a full bag. The main screen's mail button
     // opens the list (senders and titles from the mail reason table) beside the welcome mail; the
     // take button before any mail is read takes nothing; a tap on the reward mail's row reads it:

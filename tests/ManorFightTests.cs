@@ -2,7 +2,7 @@ using Xunit;
 
 public class ManorFightTests
 {
-    // Job 20, the manor fight: without a union the main screen's manor fight button (from level
+    // The manor fight: without a union the main screen's manor fight button (from level
     // 40, by the GM console) opens the union screen with a refusal (1002039); the role founds a
     // union there, and the union screen's manor page lists the union fight table's fight, whose
     // entry leaves the union screen and loads the fight's level under the union fight policy.

@@ -4,7 +4,7 @@ using Xunit;
 
 public class MayaTests
 {
-    // Job 16: a new role gets 500 knowledge (the item 65533 of rewards) and 6 Maya stones from the
+    // A new role gets 500 knowledge (the item 65533 of rewards) and 6 Maya stones from the
     // GM console; the common page's Maya button asks the server for the six limb groups; the
     // screen builds the body parts with their energy holes (the head's open at level 1, the
     // chest's at 30); a tap on the head's first hole and its break button break the stone with the

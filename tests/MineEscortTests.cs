@@ -6,7 +6,7 @@ using Xunit;
 
 public class MineEscortTests
 {
-    // Job 30: the treasure hunt screen shows the server's mining state and starts mining (counted from
+    // The treasure hunt screen shows the server's mining state and starts mining (counted from
     // eleven minutes ago; a second start is refused); its stop button takes the ten minutes' coins
     // and experience; the routine tasks' escort link opens the escort screen with the day's counts; its escort button
     // gets the lowest-tier cart, the crystal escort (free in the tables) makes it the highest

@@ -74,7 +74,7 @@ public class NetworkTests
         }
     }
 
-    // Issue 5: a request goes out through Network/MComm to a loopback server, encrypted after the
+    // A request goes out through Network/MComm to a loopback server, encrypted after the
     // handshake, and the reply comes back through MsgHandlers.HandleMsg to its GlobalEvent.
     [Fact]
     public void RequestThroughMCommReachesTheReplyHandler()

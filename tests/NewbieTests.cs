@@ -4,7 +4,7 @@ using static CityGame;
 
 public class NewbieTests
 {
-    // Job 5: from the role screen a user takes the newbie level (the simulated server runs it),
+    // From the role screen a user takes the newbie level (the simulated server runs it),
     // beats its goblins with the battle screen's attack button, takes the clearing's reward, names
     // the role on the naming screen (a name the account's other role holds is refused there) and
     // reaches the city as the new role.

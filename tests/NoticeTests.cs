@@ -2,7 +2,7 @@ using Xunit;
 
 public class NoticeTests
 {
-    // Job 2: the resource server's notice board shows on the login screen, a tab a notice with its
+    // The resource server's notice board shows on the login screen, a tab a notice with its
     // title and text; the popup's close button closes it.
     [Fact]
     public void NoticeOnTheLoginScreen()

@@ -3,7 +3,7 @@ using Xunit;
 
 public class PayTests
 {
-    // Job 26: the main screen's crystal "+" opens the recharge screen with the server's packs, their
+    // The main screen's crystal "+" opens the recharge screen with the server's packs, their
     // crystals and prices; buying one opens an order, the platform's billing answers unpaid and the
     // server confirms nothing, so no crystals and no VIP come of it. The VIP screen's level 0 gift
     // is taken once: the answer says so and the gift's row (the job's award, its items, its gold)

@@ -24,7 +24,7 @@ public class PetTests
         return g;
     }
 
-    // Job 13: the card's button activates the pet; a tap on the card opens its training, where a
+    // The card's button activates the pet; a tap on the card opens its training, where a
     // soul trains it to the next level; the card's battle button puts it into the first battle
     // slot; the card's button evolves it; the revenge page button opens the revenge page.
     [Fact]

@@ -4,7 +4,7 @@ using static CityGame;
 
 public class QualifyingTests
 {
-    // Job: the ranked challenge. Two roles (Rival made first, so ranked first); the played role, at
+    // The ranked challenge. Two roles (Rival made first, so ranked first); the played role, at
     // level 30, opens the qualifying screen from its routine task row: rank 2, ten challenges, Rival
     // to challenge. The duel against Rival is won by attacks: the clearing screen shows the win's
     // gold and honor, and back on the screen the role is first with a challenge less; the records

@@ -4,7 +4,7 @@ using static CityGame;
 
 public class ReconnectTests
 {
-    // Job 36: in the city the game server goes away under the client (its connections close) and
+    // In the city the game server goes away under the client (its connections close) and
     // comes back on its port with what it kept; the client sees the link lost, reconnects by itself
     // (Reconnector, MComm: the spinner, the platform account's login, its role again) and carries on.
     [Fact]

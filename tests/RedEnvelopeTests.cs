@@ -5,7 +5,7 @@ using Xunit;
 
 public class RedEnvelopeTests
 {
-    // Job 29: a new role gets 10 crystals from the GM console; the main screen's opening events
+    // A new role gets 10 crystals from the GM console; the main screen's opening events
     // button opens the events; the red envelope tag shows the table's envelope and what saving it
     // costs (the bound crystal's icon); saving it takes a crystal, and the button then takes the
     // envelope's 1000 crystals once.

@@ -5,7 +5,7 @@ using Xunit;
 
 public class RefineGemTests
 {
-    // Job 10: a new role reaches level 10 (the gem opening level: the common page asks whether the
+    // A new role reaches level 10 (the gem opening level: the common page asks whether the
     // strengthen page's Inlay button is open) from the experience the GM console makes, and gets an
     // iron sword (+1), an essence and five rubies (into the gem bag) from it. From the bag it opens
     // the common page's forging menu on the sword. Its inlay tab shows the sword's three holes (the

@@ -4,7 +4,7 @@ using static CityGame;
 
 public class SacredRuinsTests
 {
-    // Job 34, the sacred ruins: the main screen's ruins entrance opens the ruins' screen with the
+    // The sacred ruins: the main screen's ruins entrance opens the ruins' screen with the
     // time they stay open; its match button queues the user (the match page lists him) and when
     // the match time is up the ruins' level loads under the ruins' policy; the user's attacks beat
     // its guardians, the server ends the ruins won and the statistic screen shows the victory and

@@ -10,7 +10,7 @@ public class SaleTests
         return table.GetComponentsInChildren<T>().Where(v => v.transform.parent == table).ToArray();
     }
 
-    // Job 24: a new role gets 100 crystals and 5 healing potions from the GM console; another
+    // A new role gets 100 crystals and 5 healing potions from the GM console; another
     // role's shop offers 3 rubies at 20. The main screen's sale button opens the sale screen with
     // the role's own shop and the other shop's offers; buying 2 rubies costs 40 crystals and leaves
     // 1 on offer; 2 potions go on the role's shelf at 15 each from the bag, and come off it back to

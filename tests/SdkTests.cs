@@ -4,10 +4,10 @@ using Xunit;
 
 public class SdkTests
 {
-    // Job 39: the login screen's enter button signs in with the Taiwan SDK (SDKManager_Tw); the SDK
+    // The login screen's enter button signs in with the Taiwan SDK (SDKManager_Tw); the SDK
     // signs the device in with its own account, made on its first sign-in and kept in its
     // persistent data, which the game logs in with: logged out and in again, it is the same account
-    // with the same role. Job 40: leaving the game from the city with stamina spent hands the
+    // with the same role. Leaving the game from the city with stamina spent hands the
     // stamina notice (when the stamina will be full) to the device's local notifications.
     [Fact]
     public void TheDevicesAccountAndTheStaminaNotice()

@@ -6,7 +6,7 @@ public class SettingsTests
 {
     const string Setting = "UI Root/MenuSetting";
 
-    // Job 35: in the city, the main screen's settings button opens the settings screen with the
+    // In the city, the main screen's settings button opens the settings screen with the
     // switches kept on the device; a switch click stores its new state, a suggestion reaches the
     // game server, which answers it, and log-out restarts at the login screen. The rating button
     // opens the share screen in rating mode, the world map's help button the help screen with the

@@ -4,7 +4,7 @@ using Xunit;
 
 public class ShopTests
 {
-    // Job 25: a new role (1000 gold, no crystals). The main screen's store button opens the item
+    // A new role (1000 gold, no crystals). The main screen's store button opens the item
     // mall over the main screen; its blue crystal tab sells the healing potion at 10; its close
     // button leaves the main screen there. The golden castle's treasure button opens the gold store
     // with 10 draws a box: one wood box draw costs 100 gold and brings its prize; the silver box (paid

@@ -4,7 +4,7 @@ using Xunit;
 
 public class SignTests
 {
-    // Job 28: a new role of the Player's login, in the city: the main screen's sign-in button opens
+    // A new role of the Player's login, in the city: the main screen's sign-in button opens
     // the sign-in screen with the server's state; its sign button takes today's gift (the table's
     // first row: 5 healing potions, into the bag) and the screen marks the day; its close button
     // closes it. The total-login button opens the calendar with the day to take, its button takes

@@ -17,7 +17,7 @@ public class SkillTests
         return ComponentSingleton<SkillUI>.Ins.m_accessor.m_equipSkillBg[slot].spriteName;
     }
 
-    // Job 12: a level 3 role (the experience from the GM console) has three points; the skill page
+    // A level 3 role (the experience from the GM console) has three points; the skill page
     // lists the warrior's skills and the points the server gives; the passive tab shows a tap on
     // the warrior's passive skill, Iron Skin, and its upgrade button learns it for a point; a click
     // chooses Whirlwind, the upgrade button spends the other points on it (after its confirmation;
@@ -77,7 +77,7 @@ public class SkillTests
         }
     }
 
-    // Job 12: page 2, bought for 100 blue crystals, left for page 1 and chosen again switches with no
+    // Page 2, bought for 100 blue crystals, left for page 1 and chosen again switches with no
     // second price; a reset takes the one Reset Scroll, so the next press offers to buy one.
     [Fact]
     public void OpenedPage2IsEnteredAgainAndTheResetUsesUpTheScroll()

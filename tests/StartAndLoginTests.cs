@@ -1,7 +1,7 @@
-// Jobs 1-4 of JOBS.md from the program's start: a user's run of the Player (PlayerGame) with the
-// server stand-ins in this process. The engine and the game keep static state (singletons), so
-// the four jobs are stages of one shared run (StartAndLoginRun): each test brings the run to its
-// stage and checks what the stage left behind.
+// Boot, resource update, login and roles, from the program's start: a user's run of the Player
+// (PlayerGame) with the server stand-ins in this process. The engine and the game keep static
+// state (singletons), so these four are stages of one shared run (StartAndLoginRun): each test
+// brings the run to its stage and checks what the stage left behind.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -133,7 +133,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
     public StartAndLoginTests(StartAndLoginRun run) { m_run = run; }
 
     [Fact]
-    public void Job1_StartOpensTheLoginScreenWithTheServerList()
+    public void StartOpensTheLoginScreenWithTheServerList()
     {
         m_run.Reach(1);
         Assert.Equal(1f, m_run.LoadingBarMax);
@@ -144,7 +144,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
     }
 
     [Fact]
-    public void Job2_ResourceUpdateReadsVersionServerListAndTables()
+    public void ResourceUpdateReadsVersionServerListAndTables()
     {
         m_run.Reach(2);
         Assert.Equal(1013119, m_run.TablesVersion);
@@ -155,7 +155,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
     }
 
     [Fact]
-    public void Job3_LogInShowsTheRoleScreen()
+    public void LogInShowsTheRoleScreen()
     {
         m_run.Reach(3);
         Assert.NotNull(m_run.Account);
@@ -165,7 +165,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
     }
 
     [Fact]
-    public void Job4_RolesCreateRefuseDeleteSelectAndEnterTheCity()
+    public void RolesCreateRefuseDeleteSelectAndEnterTheCity()
     {
         m_run.Reach(4);
         Assert.Contains("m_warnLabel: That name is not allowed.", m_run.RefusedName);

@@ -21,7 +21,7 @@ public class TablesTests
         throw new DirectoryNotFoundException("src/Resources");
     }
 
-    // Job 1: the start creates the config managers over the shipped tables; the rows the jobs use
+    // The start creates the config managers over the shipped tables; the rows the tests use
     // come back through them, and the world parameters reach the game's settings.
     [Fact]
     public void InitSingletonsReadsTheShippedTables()

@@ -20,7 +20,7 @@ public class TaskTests
         g.WaitFor(() => g.Show().Contains("UI Root/MenuRoutineTasks/ProgressLabel"), "the routine tasks");
     }
 
-    // Job 31: the main screen shows the daily board's dice and the main task, whose button opens
+    // The main screen shows the daily board's dice and the main task, whose button opens
     // the world map. The routine task button lists the server's progress for the role's level: the
     // done task's claim adds its activeness and its row's gold and experience and takes the row
     // away; a task above the role's level is locked. Each task's link (its "Go") closes the list

@@ -3,7 +3,7 @@ using Xunit;
 
 public class TeamMatchTests
 {
-    // Job 32: the world map's level dialog has a team-up button: it opens the team match screen on
+    // The world map's level dialog has a team-up button: it opens the team match screen on
     // that level with the fights left today from the server's copy states, one more after its add
     // button, which refuses a second (VIP 0 adds one a day); its match button enters the copy.
     // (The copy shows no battle screen yet, so there is no way back to count the fight.)

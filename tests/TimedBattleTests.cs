@@ -5,7 +5,7 @@ using static CityGame;
 public class TimedModeTests
 {
     // (Not "TimedBattleTests": run.sh's filter for BattleTests would take this class too.)
-    // Job 34, the kingdom (dungeon) boss: a user founds a union (the world's first, which holds
+    // The kingdom (dungeon) boss: a user founds a union (the world's first, which holds
     // the lair) and donates; the main screen's golden castle button, its dungeon tab with the
     // server's boss, cost (the table's Cost, 60) and the union's money (100); the boss's fight button
     // enters the lair (the union pays the cost: the gold stays what the donation left), the user's

@@ -4,7 +4,7 @@ using Xunit;
 
 public class TitleTests
 {
-    // Job 19: a new role reaches level 5 from the experience the GM console makes and earns the
+    // A new role reaches level 5 from the experience the GM console makes and earns the
     // first title; back in the city (from level 1101, cleared) its
     // box announces it, and the box's button opens the title page with the server's list, where
     // the title can be worn and taken off by its wear button.

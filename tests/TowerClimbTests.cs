@@ -17,7 +17,7 @@ public class TowerClimbTests
         Assert.True(done(), "no " + what + "\n" + g.Show());
     }
 
-    // Job 33: the routine task's tower link opens the tower; its start button climbs floor 1: the
+    // The routine task's tower link opens the tower; its start button climbs floor 1: the
     // floor's level loads under the battle screen, the user beats its two waves with a skill and the
     // attack button, draws the clearing's cards and taps on; back in the city the tower shows floor 1
     // climbed, and its reward button takes the floor's coin once. Its add-energy button is refused

@@ -12,7 +12,7 @@ public class TowerTests
         return PlayerHost.Find(Abyss + "m_levelRoot/AbyssLevelElement" + (n - 1)).GetComponent<AbyssLevelElement>();
     }
 
-    // Job 33, the abyss: at level 18 the routine task "Abyss Trial" links to the abyss, which
+    // The abyss: at level 18 the routine task "Abyss Trial" links to the abyss, which
     // shows the floors the client drew for the day (the server keeps them). A tap on floor 1 opens
     // its dialog, whose confirm button enters the floor's level; the user's attacks beat it, and
     // after the clearing the abyss shows floor 1 passed, its chest waiting. Floor 2 stays shut

@@ -14,7 +14,7 @@ public class WingTests
         return go != null ? go.GetComponent<UILabel>().text : null;
     }
 
-    // Job 14: the bag's fashion button opens the super wing screen even before a wing is active;
+    // The bag's fashion button opens the super wing screen even before a wing is active;
     // with 20 wing feathers and a super wing made by the GM console, the bag's wing button shows
     // the first wing with the feathers it takes, its activate button spends 10 on it, and the
     // super wing screen lists the super wing, whose wear button puts it on.

@@ -4,7 +4,7 @@ using static CityGame;
 
 public class WorldBossTests
 {
-    // Job 34, the world boss: the main screen's entry shows the server's boss fight on and its
+    // The world boss: the main screen's entry shows the server's boss fight on and its
     // time; its button joins the fight, whose level loads under the boss fight policy with the
     // table's boss; the user's attacks beat it, the server ends the fight passed and the clearing
     // screen shows the rank, the damage and the rewards the server noticed (the rank's gold, the
