@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds, then runs each test class in a process of its own: each job's test starts the program
+# Builds, then runs each test class in a process of its own: each class starts the program
 # afresh, and the game's singletons and event hubs live as long as the process.
 set -u
 cd "$(dirname "$0")/.."
