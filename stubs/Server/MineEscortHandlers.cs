@@ -178,7 +178,7 @@ public static class MineEscortHandlers
         {
             return true;
         }
-        if (item == 65535)
+        if (item == RewardHandlers.GoldItem)
         {
             if (c.Role.Gold < num)
             {
