@@ -328,7 +328,7 @@ public class GamePolicyGlobalBoss : GamePolicyBase
                 // Time between rank updates, used for the HUD pop. The first update assumes 5
                 // seconds.
                 float realInterval = (lastRankTime != 0) ? (Time.realtimeSinceStartup - lastRankTime) : 5f;
-                GUIGlobalEvent.Instance().WorldBossHUDPop((int)(m_GlobalBoss.ActorData.HP - uiBossHPLeft), (int)uiBossHPLeft, (float)((float)uiBossHPLeft / (float)uiBossHPMax), realInterval, (int)curPlayerNum);
+                GUIGlobalEvent.Instance().WorldBossHUDPop((int)(m_GlobalBoss.ActorData.HP - uiBossHPLeft), (int)uiBossHPLeft, (float)uiBossHPLeft / (float)uiBossHPMax, realInterval, (int)curPlayerNum);
                 HandleOnSyncMonsterHP(m_GlobalBoss.ID, (int)(hpLast - selfRankInfo.dmgValue), uiBossHPLeft);
                 lastRankTime = Time.realtimeSinceStartup;
             }

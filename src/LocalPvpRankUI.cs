@@ -142,7 +142,7 @@ public class LocalPvpRankUI : UILogicBase<LocalPvpRankUI>
             {
                 modleCameraCtr.AttachModle(go, modlePos, moldelRot, modleScale);
             }
-            modleCameraCtr.SetCameraField((int)25);
+            modleCameraCtr.SetCameraField(25);
         }
     }
 

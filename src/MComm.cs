@@ -857,7 +857,7 @@ public class MComm
 
                     CGChkStr cgChkStr = new CGChkStr();
                     cgChkStr.visitorAccountToBind = new VisitorInfo();
-                    int isMsgSended = PlayerPrefs.GetInt(E_LOCAL_DATA.bind_msg_sended.ToString(), (int)0);
+                    int isMsgSended = PlayerPrefs.GetInt(E_LOCAL_DATA.bind_msg_sended.ToString(), 0);
                     if (1 == isMsgSended
                         || GameInfo.ENABLE_BIND_ACCOUNT //开启游客账户绑定功能
                         && PlayerPrefs.HasKey(E_LOCAL_DATA.guest_account.ToString())

@@ -347,26 +347,26 @@ public partial class MsgHandlers
             // other currency branches.
             Helper.ShowGetAnim(65527, ObjEventMobile.chgVal, UnityEngine.Color.white);
 
-            MyPlayerInfo.Instance().MyAssetProperty.pvpMedalNum = (uint)ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal;
+            MyPlayerInfo.Instance().MyAssetProperty.pvpMedalNum = ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal;
             GUIGlobalEvent.Instance().RefreshPVPMedal(MyPlayerInfo.Instance().MyAssetProperty.pvpMedalNum);
         }
         else if (ObjEventMobile.eventType == (byte)EDataEvent.DataEvent_GROUPPVPTIMES)
         {
             // The sum is truncated to ushort. A total above 65535 keeps only its low 16 bits.
-            GameInfo.Instance().localPvpInfo.ingroupPvpLeftTimes = (ushort)((uint)ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal);
+            GameInfo.Instance().localPvpInfo.ingroupPvpLeftTimes = (ushort)(ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal);
 
             GlobalEvent.Instance().InGroupPvpInfoRcved(GameInfo.Instance().localPvpInfo);
         }
         else if (ObjEventMobile.eventType == (byte)EDataEvent.DataEvent_CrystalGatherCount)
         {
-            MyPlayerInfo.Instance().CrystalGatherLeftTimes = (uint)((uint)ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal);
+            MyPlayerInfo.Instance().CrystalGatherLeftTimes = ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal;
         }
         else if (ObjEventMobile.eventType == (byte)EDataEvent.DataEvent_SacredSeal)
         {
             // The same sum is computed twice. Both places must stay in step if the formula
             // changes.
-            MyPlayerInfo.Instance().MyAssetProperty.sacredSeal = (uint)((uint)ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal);
-            GUIGlobalEvent.Instance().RefreshSacredSeal((uint)((uint)ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal));
+            MyPlayerInfo.Instance().MyAssetProperty.sacredSeal = ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal;
+            GUIGlobalEvent.Instance().RefreshSacredSeal(ObjEventMobile.originVal + (uint)ObjEventMobile.chgVal);
         }
         return true;
     }
