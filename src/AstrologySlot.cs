@@ -61,8 +61,7 @@ public class AstrologySlot : GUIDragSlotBase {
 	{
 		get
 		{
-			AstrologyData result = GUIDragSlotBase.s_DragItem as AstrologyData;
-			return result;
+			return GUIDragSlotBase.s_DragItem as AstrologyData;
 		}
 	}
 

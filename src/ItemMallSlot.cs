@@ -53,8 +53,7 @@ public class ItemMallSlot : MonoBehaviour {
 
     UIItem CreateUIItem(ItemConfig cfg)
     {
-        UIItem item = new UIItem() { Cfg = cfg };
-        return item;
+        return new UIItem() { Cfg = cfg };
     }
 
     IEnumerator PressWait()

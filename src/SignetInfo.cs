@@ -19,10 +19,7 @@ public class SignetInfo : MonoBehaviour
         {
             for (int i = 0; i < Starlist.Count; i++)
             {
-
-                GameObject tmp1 = Starlist[i];
-                NGUITools.Destroy(tmp1);
-                tmp1 = null;
+                NGUITools.Destroy(Starlist[i]);
             }
             Starlist.Clear();
         }
