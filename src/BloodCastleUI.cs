@@ -872,7 +872,6 @@ public class BloodCastleUI : UILogicBase<BloodCastleUI>
     /// <param name="forces"></param>
     private void ShowPlayInfo(UIVisitor visitor, string name, int level, int forces, uint viplevel)
     {
-		List<ulong> ssss = new List<ulong>();
         visitor.labels[0].text = name;
         visitor.labels[1].text = "Lv" + level.ToString();
         // If forces is not positive, the power label keeps its previous text.
