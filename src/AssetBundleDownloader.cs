@@ -3208,8 +3208,7 @@ public class AssetBundleDownloader : MonoBehaviour
 
     private Object loadResourceFile(string url)
     {
-        Object target = Resources.Load(url);
-        return target;
+        return Resources.Load(url);
     }
 
     private void unloadResourceFile(Object obj)

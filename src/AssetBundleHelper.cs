@@ -196,15 +196,13 @@ public class AssetBundleHelper
     public static string getMonsterPrefabRawName(string petPath)
     {
         string[] petNameArray = petPath.Split(new string[] { "/" }, StringSplitOptions.None);
-        string prefabRawName = petNameArray[petNameArray.Length - 1];
-        return prefabRawName;
+        return petNameArray[petNameArray.Length - 1];
     }
 
     public static string getMonsterAssetbundlePath(string petPath)
     {
         string[] petNameArray = petPath.Split(new string[] { "/" }, StringSplitOptions.None);
-        string loadPath = getMonsterFolderPath() + petNameArray[petNameArray.Length - 1] + ".assetbundle";
-        return loadPath;
+        return getMonsterFolderPath() + petNameArray[petNameArray.Length - 1] + ".assetbundle";
     }
 
     public static string getMonsterFolderPath()
@@ -216,8 +214,7 @@ public class AssetBundleHelper
 
     public static string getMonsterLoadPathByRawName(string rawName)
     {
-        string url = getMonsterFolderPath() + rawName + ".assetbundle";
-        return url;
+        return getMonsterFolderPath() + rawName + ".assetbundle";
     }
 
     public static string getAssetFolderPath()

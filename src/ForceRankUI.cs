@@ -1375,8 +1375,7 @@ public class ForceRankUI : UILogicBase<ForceRankUI>
     private Transform GetLineVFX( int index )
     {
         if(index<0||index >7 )return null;
-        Transform lineVFXTransform = _lineVFXs[index];
-        return lineVFXTransform;
+        return _lineVFXs[index];
     }
 
     /// <summary>

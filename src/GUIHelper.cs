@@ -3719,8 +3719,7 @@ public static class GUIHelper
 
     public static Texture GetLineVFXTexByName(string name)
     {
-        Texture tex = PrefabCache.Instance().LoadPrefab(sLineTexPath + name) as Texture;
-        return tex;
+        return PrefabCache.Instance().LoadPrefab(sLineTexPath + name) as Texture;
     }
 
     public static void PlayPetRebirthAnim()

@@ -1495,8 +1495,7 @@ public class _Level : MonoBehaviour
             return null;
         }
 
-        TargetFollowCamera tc = go.GetComponent<TargetFollowCamera>();
-        return tc;
+        return go.GetComponent<TargetFollowCamera>();
     }
 
     public IEnumerator<NodeResult> CameraFocusToMonster( int iMonsterMark, float fInterpolateTime )
