@@ -2593,15 +2593,15 @@ public class PetManager : ICommonManager
         {
             case E_DragonSoulType.Unkown:
                 fragmentList = m_lowFragment;
-                soulID = 12004;
+                soulID = SOUL_MARK;
                 break;
             case E_DragonSoulType.Middle:
                 fragmentList = m_midFragment;
-                soulID = 12005;
+                soulID = SOUL_MARK + 1;
                 break;
             case E_DragonSoulType.High:
                 fragmentList = m_highFragment;
-                soulID = 12006;
+                soulID = SOUL_MARK + 2;
                 break;
         }
 

@@ -303,8 +303,7 @@ public class WorldMapUI : UILogicBase<WorldMapUI>
             }
             return null;
         }
-        LevelElement levelElement = bigMap.GetLevelElement(levelID);
-        return levelElement;
+        return bigMap.GetLevelElement(levelID);
     }
 
     /// <summary>
@@ -2466,7 +2465,7 @@ public class WorldMapUI : UILogicBase<WorldMapUI>
         this.m_preloadPercent = 0;
         // The deadline is PreloadTimeout (180) seconds after reset, measured in whole seconds
         // since GameInfo.TIME_START.
-        this.m_preloadEdTime = (int)(DateTime.Now - GameInfo.TIME_START).TotalSeconds + 180;
+        this.m_preloadEdTime = (int)(DateTime.Now - GameInfo.TIME_START).TotalSeconds + PreloadTimeout;
         base.CancelInvoke("updatePreloadStatus");
     }
 
