@@ -62,9 +62,9 @@ public class GamePolicyCrystalLand : GamePolicyBase
 
         // These three entries are added on every call, so the list only holds exactly three lines
         // if the main UI is shown once per entry.
-        m_listLine.Add(new stLine((int)1, GUIHelper.ParseStringTable(1050084), ELineState.Empty));
-        m_listLine.Add(new stLine((int)2, GUIHelper.ParseStringTable(1050085), ELineState.Empty));
-        m_listLine.Add(new stLine((int)3, GUIHelper.ParseStringTable(1050086), ELineState.Empty));
+        m_listLine.Add(new stLine(1, GUIHelper.ParseStringTable(1050084), ELineState.Empty));
+        m_listLine.Add(new stLine(2, GUIHelper.ParseStringTable(1050085), ELineState.Empty));
+        m_listLine.Add(new stLine(3, GUIHelper.ParseStringTable(1050086), ELineState.Empty));
 
         GUIGlobalEvent.Instance().SetCrystalLandLeftTime((int)MyPlayerInfo.Instance().CrystalGatherLeftTimes);
         // Line is 1-based; clamping keeps m_listLine[iPlayerLine-1] in range when Line is 0 or

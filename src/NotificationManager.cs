@@ -1460,7 +1460,7 @@ public class NotificationManager
             DailyMissionActionPoint apItem = new DailyMissionActionPoint();
             apItem.ap = ap;
             apItem.index = index++;
-            apItem.des = string.Format(GUIHelper.ParseStringTable((int)1050138), ap);
+            apItem.des = string.Format(GUIHelper.ParseStringTable(1050138), ap);
             // IsGetState is the inverse of claimable. Outside its window, or when not yet due, an
             // entry shows as already taken.
             apItem.IsGetState = !morningEnable ? true : false;
@@ -1479,7 +1479,7 @@ public class NotificationManager
             DailyMissionActionPoint apItem = new DailyMissionActionPoint();
             apItem.ap = ap;
             apItem.index = index++;
-            apItem.des = string.Format(GUIHelper.ParseStringTable((int)1050139), ap);
+            apItem.des = string.Format(GUIHelper.ParseStringTable(1050139), ap);
             apItem.IsGetState = !midEnable ? true : false;
             _dailyMissionApTip |= midEnable;
             apList.Add(apItem);
@@ -1496,7 +1496,7 @@ public class NotificationManager
             DailyMissionActionPoint apItem = new DailyMissionActionPoint();
             apItem.ap = ap;
             apItem.index = index++;
-            apItem.des = string.Format(GUIHelper.ParseStringTable((int)1050140), ap);
+            apItem.des = string.Format(GUIHelper.ParseStringTable(1050140), ap);
             apItem.IsGetState = !eveEnable ? true : false;
             _dailyMissionApTip |= eveEnable;
             apList.Add(apItem);
@@ -1512,7 +1512,7 @@ public class NotificationManager
             DailyMissionActionPoint apItem = new DailyMissionActionPoint();
             apItem.ap = ap;
             apItem.index = index++;
-            apItem.des = string.Format(GUIHelper.ParseStringTable((int)1050141), ap);
+            apItem.des = string.Format(GUIHelper.ParseStringTable(1050141), ap);
             apItem.IsGetState = !dawnEnable ? true : false;
             _dailyMissionApTip |= dawnEnable;
             apList.Add(apItem);
