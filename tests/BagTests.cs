@@ -91,7 +91,7 @@ public class BagTests
         }
     }
 
-    // Job 8: a second sort within the five seconds after the last one is refused whole: the
+    // A second sort within the five seconds after the last one is refused whole: the
     // moved potions stay in their cell, as they do on the server.
     [Fact]
     public void SortWithinItsPauseLeavesTheCellsAsOnTheServer()

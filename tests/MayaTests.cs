@@ -69,7 +69,7 @@ public class MayaTests
         }
     }
 
-    // Job 16: the head's six holes broken one by one, the part's bonus value (the lowest quality's
+    // The head's six holes broken one by one, the part's bonus value (the lowest quality's
     // Life bonus) shows beside its name on the body part once the sixth hole has its quality.
     [Fact]
     public void HeadBonusValueShowsOnceAllSixHolesAreBroken()

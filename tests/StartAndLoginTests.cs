@@ -184,7 +184,7 @@ public class StartAndLoginTests : IClassFixture<StartAndLoginRun>
     }
 
     [Fact]
-    public void Job4_CreatedRolesFillTheEmptyRowsOfTheFive()
+    public void CreatedRolesFillTheEmptyRowsOfTheFive()
     {
         m_run.Reach(4);
         Assert.Equal(5, m_run.RoleRowsAfterCreate);
