@@ -1029,11 +1029,6 @@ public class BattleHUDUI : UILogicBase<BattleHUDUI>
         // InitData before the first wait.
         m_ExtraSkillStopTime = 0.5f;
         m_ExtraSkillAnimIsPlaying = true;
-        if (skillID == 0)
-        {
-            StartCoroutine(PlayNextTips());
-            yield break;
-        }
         if (skillID!=0)
         {
             _item = GetExtraSkillTipsItem(skillID);
@@ -1075,6 +1070,10 @@ public class BattleHUDUI : UILogicBase<BattleHUDUI>
 
             yield return null;
         }   
+        else
+        {
+            StartCoroutine(PlayNextTips());
+        }
     }
 
     void PlayNextPositionTween() 
