@@ -142,7 +142,6 @@ public class GameDirector : MonoBehaviour
 
         int iHour = dateTime.Hour;
         int iMinute = dateTime.Minute;
-        int iSecond = dateTime.Second;
 
         // From 23:58 it polls every 5 seconds, so the first minute after midnight is not skipped.
         if (iHour == 23 && iMinute >= 58)
@@ -153,7 +152,7 @@ public class GameDirector : MonoBehaviour
 
         // Fires in the window 00:00:00..00:00:59. The 60-second re-poll that follows lands at or
         // after 00:01, so the event fires once per day.
-        if (iHour == 0 && iMinute == 0 && iSecond >= 0)
+        if (iHour == 0 && iMinute == 0)
         {
             GlobalEvent.Instance().GameInfoUpdate();
 
