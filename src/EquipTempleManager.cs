@@ -733,9 +733,7 @@ public class EquipTempleManager : ICommonManager
 
         if (m_isEquipFull)
         {
-            eqTempleData.strengthLevel = getMinimumLevel(eqTempleData);
-            addToProperty(eqTempleData, false);
-            cleanRefinedAttrList(eqTempleData, true);
+            removeFullSetBonus(eqTempleData, getMinimumLevel(eqTempleData));
             // While a move is pending, the move reply decides whether the bonus applies again.
             m_isEquipFull = !m_isMoving;
         }
@@ -983,9 +981,7 @@ public class EquipTempleManager : ICommonManager
                 bool isFullBeforeWear = checkEquipFull();
                 if (isFullBeforeWear && m_isEquipFull)
                 {
-                    curTemplateData.strengthLevel = currMinLvl;
-                    addToProperty(curTemplateData, false);
-                    cleanRefinedAttrList(curTemplateData, true);
+                    removeFullSetBonus(curTemplateData, currMinLvl);
                 }
                 addToPropertySingle(curTemplateData.arrEquipProp[toSlot], false);
                 curTemplateData.arrEquip[toSlot] = m_from;
@@ -1086,9 +1082,7 @@ public class EquipTempleManager : ICommonManager
                 // already removed it.
                 if (isFullBeforeUnWear && m_isEquipFull)
                 {
-                    curTemplateData.strengthLevel = currMinLvl;
-                    addToProperty(curTemplateData, false);
-                    cleanRefinedAttrList(curTemplateData, true);
+                    removeFullSetBonus(curTemplateData, currMinLvl);
                 }
                 m_isEquipFull = false;
 
@@ -1372,6 +1366,17 @@ public class EquipTempleManager : ICommonManager
             if (Logger.ms_bEnabled)
                 Logger.Log("calcu temple_ext final:\n" + text);;
         }
+    }
+
+    /// <summary>
+    /// Takes a full set's bonus off: the bonus rows up to the given lowest strength level and the
+    /// refined attributes.
+    /// </summary>
+    private void removeFullSetBonus(EquipTempleData etd, int minimumLevel)
+    {
+        etd.strengthLevel = minimumLevel;
+        addToProperty(etd, false);
+        cleanRefinedAttrList(etd, true);
     }
 
     private void cleanRefinedAttrList(EquipTempleData etd, bool isRecalcu = false)
