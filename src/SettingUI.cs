@@ -30,10 +30,9 @@ public class SettingUI : UILogicBase<SettingUI>
 	#region 菜单生命周期
 
 	/// <summary>
-	/// Runs the set-up steps in order: hide or show tabs from server config, lay out the visible
-	/// tabs, then hook only the visible ones to RadioBtEvent. initBindUI runs last and can show or
-	/// hide tab 2 again after layout and hooking, so a tab it reveals keeps its old position and
-	/// gets no callback.
+	/// Runs the set-up steps in order: hide or show tabs from server config (initBindUI has the
+	/// last word on tab 2), lay out the visible tabs, then hook only the visible ones to
+	/// RadioBtEvent.
 	/// </summary>
 	protected override void InitMenuProc ()
 	{
@@ -43,8 +42,8 @@ public class SettingUI : UILogicBase<SettingUI>
 			m_accessor = uiCtrlObj.GetComponent<SettingUIAccessor> ();
 			InitEvent ();
             
-			// Tab 2 is shown only when config 297 is non-zero. The result is not null-checked, so
-			// a missing entry throws here.
+			// Tab 2 is shown when config 297 is non-zero, unless initBindUI below decides it. The
+			// result is not null-checked, so a missing entry throws here.
 			uint ShowRegist = WorldParConfigManager.Instance().getParConfig(297).parValue;
 			if (ShowRegist == 0)
 			{
@@ -95,6 +94,7 @@ public class SettingUI : UILogicBase<SettingUI>
 					m_accessor.toggles[4].gameObject.SetActive(false);
 				}
 			}
+			initBindUI();
 	
 			if (m_accessor != null &&m_accessor.toggles!=null)
 			{
@@ -124,8 +124,6 @@ public class SettingUI : UILogicBase<SettingUI>
 					
 				}
 			}
-
-            initBindUI();
 		}
 
 		// These subscriptions run even when uiCtrlObj is null. DestroyMenuProc removes each one,
