@@ -409,6 +409,8 @@ public class ChatLabel : MonoBehaviour
         else
         {
             go = Instantiate(ChatGrid.sChatLink) as GameObject;
+            chatLink = go.GetComponent<ChatLink>();
+            chatLink.SetCustomFontPanel(SoftPanel);
         }
 
         Transform tr = go.transform;
@@ -451,11 +453,6 @@ public class ChatLabel : MonoBehaviour
         }
         else
         {
-            if (chatLink == null)
-            {
-                chatLink = go.GetComponent<ChatLink>();
-                chatLink.SetCustomFontPanel(SoftPanel);
-            }
             chatLink.SetData(data.cci, data.chatAdditionType, ref tempoffset, FontSize, data.senderRoleID);
         }
 
