@@ -82,11 +82,11 @@ public class BloodCastleRewardUI : UILogicBase<BloodCastleRewardUI>
 
     void OnClickitemBox(GameObject go)
     {
-        // Detaches the handler before anything else, so a second click on the same box cannot
-        // spend another flip.
-        UIEventListener.Get(go).onClick = null;
         if (m_TuinCount > 0)
         {
+            // Detaches the handler once a flip is spent, so a second click on the same box cannot
+            // spend another flip.
+            UIEventListener.Get(go).onClick = null;
             m_TuinCount--;
 
             // m_Cardindex gives, in flip order, which reward each click reveals, whatever box the

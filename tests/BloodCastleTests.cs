@@ -31,6 +31,10 @@ public class BloodCastleTests
             Assert.Equal(ELevelType.BloodCastle, GameStatePlay.Instance().GetLevelType());
             long gold = g.Role("Castler").Gold;
             TowerClimbTests.AttackUntil(g, () => PlayerHost.Find("UI Root/MenuBloodCastleReward") != null, "reward screen", 600);
+            // A box clicked while the tallies still count up (no flips yet) stays shut and can be
+            // flipped once the flips arrive.
+            Assert.DoesNotContain("m_RewardInfo/labels7: Cards left", g.Show());
+            g.Run("click UI Root/MenuBloodCastleReward/Itembox2");
             g.WaitFor(() => g.Show().Contains("MenuBloodCastleReward/m_RewardInfo/labels7: Cards left: 2") && g.Show().Contains("m_RewardInfo/labels8: 40"), "the score and flips");
 
             g.Run("click UI Root/MenuBloodCastleReward/Itembox2", "wait 10", "click UI Root/MenuBloodCastleReward/Itembox0");
