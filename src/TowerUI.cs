@@ -666,7 +666,7 @@ public class TowerUI : UILogicBase<TowerUI>
         else
         {
             m_accessor.m_PVEGetTip.text = GUIHelper.ParseStringTable(1050761);//恭喜你获得
-            m_accessor.m_PVERewardLabel.text = GUIHelper.ParseStringTable(1050759);//已领奖
+            m_accessor.m_PVERewardLabel.text = GUIHelper.ParseStringTable(1050375);//马上领取
             GUIHelper.ShowActive(m_accessor.m_TopRootTip, true);
             hasGain = false;
         }
@@ -981,7 +981,7 @@ public class TowerUI : UILogicBase<TowerUI>
     {
         HandlePVERewardBtn((int)PveToggleType + 1);
         SetPVERewardBtn(false);
-        m_accessor.m_PVERewardLabel.text = GUIHelper.ParseStringTable(1050375);//马上领取
+        m_accessor.m_PVERewardLabel.text = GUIHelper.ParseStringTable(1050759);//已领奖
         m_accessor.m_PVEGetTip.text = GUIHelper.ParseStringTable(1050760);//本层尚无可领奖励
         GUIHelper.ShowActive(m_accessor.m_TopRootTip, false);
     }

@@ -47,10 +47,12 @@ public class TowerClimbTests
             g.WaitFor(() => InState(EGameState.City) && g.Show().Contains("MenuTower/m_DPLabel: 1"), "the tower with floor 1 climbed");
             Assert.Null(PlayerHost.Find("UI Root/MenuMainBattle"));
             Assert.Contains("MenuTower/m_PVEAward_coin: 100", g.Show());
+            Assert.Contains("MenuTower/m_PVERewardLabel: Claim now", g.Show());
 
             long gold = g.Role("Climber").Gold;
             g.Run("click UI Root/MenuTower/PVERewardBtn");
             g.WaitFor(() => g.Role("Climber").Gold == gold + 100, "the floor's coin");
+            Assert.Contains("MenuTower/m_PVERewardLabel: Claimed", g.Show());
             g.Run("click UI Root/MenuTower/PVERewardBtn", "wait 30");
             Assert.Equal(gold + 100, g.Role("Climber").Gold);
 
