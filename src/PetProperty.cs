@@ -150,7 +150,7 @@ public class PetProperty : ActorProperty
 		if(isNeedRecalcu == true)
 		{
 			recalcuSingleProperty(prop);
-			if(prop == E_PROPERTY.ATK || prop == E_PROPERTY.ATK_FINAL)
+			if(prop == E_PROPERTY.ATK || prop == E_PROPERTY.ATK_FINAL || prop == E_PROPERTY.PET_ATK_PER)
             {
                 calcuAtkFinal();
             }
