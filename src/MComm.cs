@@ -1059,13 +1059,12 @@ public class MComm
             m_rcvBufEnd += chkLen;
             int leftLen = m_rcvBufEnd - m_rcvBufBegin;
             int bufLen = RCV_BUF_SIZE - m_rcvBufEnd;
-            if (bufLen > m_maxMsgSize + 20)
+            if (bufLen < m_maxMsgSize + 20)
             {
                 Buffer.BlockCopy(m_rcvBuf, m_rcvBufBegin, m_rcvBuf, 0, leftLen);
+                m_rcvBufBegin = 0;
+                m_rcvBufEnd = leftLen;
             }
-
-            m_rcvBufBegin = 0;
-            m_rcvBufEnd = leftLen;
 
             NewRcvSt();
         }
